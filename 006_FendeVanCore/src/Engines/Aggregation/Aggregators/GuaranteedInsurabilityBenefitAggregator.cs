@@ -1,0 +1,98 @@
+using System.Data.Entity;
+using System.Linq;
+using System.Threading.Tasks;
+using FendeVan.Core.Engines.Aggregation.Constants;
+using FendeVan.Core.Engines.Aggregation.Helpers;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.ACORD2.Extensions;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts.Factory.ConnectionStrings;
+using FendeVan.Shared.Models.Constants;
+
+namespace FendeVan.Core.Engines.Aggregation.Aggregators
+{
+    /// <summary>
+    /// Figures the guaranteed insurability bound from the configured base value and the summed face
+    /// amount of top-level base and term covers, unmultiplied.
+    /// </summary>
+    public class GuaranteedInsurabilityBenefitAggregator : IAggregator
+    {
+        private readonly IFendeVanDbContextFactory _dbContextFactory;
+
+        private readonly IAggregationHelper _aggregationHelper;
+
+        public GuaranteedInsurabilityBenefitAggregator(
+            IFendeVanDbContextFactory dbContextFactory,
+            IAggregationHelper aggregationHelper)
+        {
+            _dbContextFactory = dbContextFactory;
+            _aggregationHelper = aggregationHelper;
+        }
+
+        public bool IsApplicable(AggregatorConfiguration aggregatorConfiguration, AggregationApplyFor aggregationApplyFor)
+        {
+            return aggregatorConfiguration.AggregationApplyFor == aggregationApplyFor;
+        }
+
+        public async Task<decimal?> Eval(AggregatorConfiguration aggregatorConfiguration, Insured insuredEntity)
+        {
+            return _aggregationHelper.ApplyAggregation(aggregatorConfiguration, await this.GetResults(aggregatorConfiguration, insuredEntity));
+        }
+
+        public async Task<decimal?> Eval(AggregatorConfiguration aggregatorConfiguration, int insuredId)
+        {
+            Insured insuredEntity = await _dbContextFactory.Get().Insureds.FirstOrDefaultAsync(i => i.InsuredId == insuredId);
+
+            return _aggregationHelper.ApplyAggregation(aggregatorConfiguration, await this.GetResults(aggregatorConfiguration, insuredEntity));
+        }
+
+        private async Task<System.Collections.Generic.List<decimal?>> GetResults(AggregatorConfiguration aggregatorConfiguration, Insured insuredEntity)
+        {
+            // The base value is always a candidate, so aggregation still has input when no cover
+            // amount is added.
+            var result = new System.Collections.Generic.List<decimal?>() { aggregatorConfiguration.BaseValue };
+
+            decimal? termAmount = null;
+
+            var hasEmptyEquityValue = false;
+
+            // Only top-level base and term covers count; riders are excluded by requiring no
+            // parent coverage.
+            foreach (var coverage in insuredEntity.InsuredCoverages.Select(ic => ic.Coverage).Where(c => (c.ProductCode == CoverageProductCode.Term || c.ProductCode == CoverageProductCode.Base) && c.ParentCoverage == null))
+            {
+                // The first specified face amount or cover option transaction is used; a null
+                // Amount turns the running sum null.
+                var transaction = coverage.Transactions.FirstOrDefault(
+                    ct =>
+                    (ct.TransactionType == TransactionType.FaceAmount &&
+                     ct.SubType == TransactionSubType.FaceAmountSpecified)
+                    || ct.TransactionType == TransactionType.CovOption);
+
+                if (transaction == null)
+                {
+                    // A single cover lacking an amount drops the sum entirely, leaving only the
+                    // base value.
+                    hasEmptyEquityValue = true;
+                    break;
+                }
+
+                if (termAmount != null)
+                {
+                    termAmount += transaction.Amount;
+                }
+                else
+                {
+                    termAmount = transaction.Amount;
+                }
+            }
+
+            // For example covers of 100,000 and 50,000 add 150,000 as a candidate alongside the
+            // base value.
+            if (termAmount != null && !hasEmptyEquityValue)
+                result.Add(termAmount);
+
+            return result;
+        }
+    }
+}

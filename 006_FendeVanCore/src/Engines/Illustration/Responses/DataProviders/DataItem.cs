@@ -1,0 +1,18 @@
+using System;
+using FendeVan.Core.Infrastructure.Types.Enums;
+
+namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders
+{
+    /// <summary>
+    /// One report value with its header text, owning entity and value type.
+    /// </summary>
+    public class DataItem
+    {
+        public string HeaderKey { get; set; }
+        public string HeaderValue { get; set; }
+        public int? EntityId { get; set; }
+        public EntityType EntityType { get; set; }
+        public Type TypeOfValue { get; set; }
+        public object Value { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Xml.Linq;
+using FendeVan.Core.Infrastructure.DependencyInjection;
+
+namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators.Interfaces
+{
+    /// <summary>
+    /// Scoped generator that builds illustration number XML.
+    /// </summary>
+    public interface IIllustrationNumberXmlGenerator : IScopedDependency
+    {
+        /// <summary>
+        /// The dbContext is optional and defaults to null.
+        /// </summary>
+        XElement GenerateXml(int policyId,
+            Models.DatabaseContexts.IFendeVanDbContext dbContext = null);
+    }
+}

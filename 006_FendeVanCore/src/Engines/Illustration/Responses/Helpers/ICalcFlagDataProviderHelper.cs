@@ -1,0 +1,21 @@
+using FendeVan.Core.Infrastructure.DependencyInjection;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace FendeVan.Core.Engines.Illustration.Responses.Helpers
+{
+    /// <summary>
+    /// Scoped helper for reading calc flags.
+    /// </summary>
+    public interface ICalcFlagDataProviderHelper : IScopedDependency
+    {
+        /// <summary>
+        /// Flags come back as lists of strings grouped by key.
+        /// </summary>
+        Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId);
+        /// <summary>
+        /// Reads a single calc variable as a boolean flag.
+        /// </summary>
+        Task<bool> GetCalcFlag(int policyId, string calcVariable);
+    }
+}

@@ -1,0 +1,50 @@
+using AutoMapper;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Shared.Models.Constants;
+using FendeVan.Shared.Workflows.BusinessCards.Queries;
+using ShortBus;
+using System.Data.Entity.Migrations;
+using System.Threading.Tasks;
+
+namespace FendeVan.Core.Engines.Persistence.Entity
+{
+    public class PortfolioEntity : IEntityPersistence<Portfolio>
+    {
+        private readonly IMediator _mediator;
+        public PortfolioEntity(IMediator mediator)
+        {
+            _mediator = mediator;
+        }
+
+        /// <summary>
+        /// Upserts a mapped copy of the portfolio. For the Local schema, a portfolio with no
+        /// business card gets the agent's default card, if one exists.
+        /// </summary>
+        public async Task CopyEntity(IFendeVanDbContext dbContext, SchemaName destinationSchemaName, Portfolio source, bool preserveDates = false)
+        {
+            if (source != null)
+            {
+                // The copy is mapped here, before the card is looked up, so the BusinessCardId set
+                // further down goes onto source, not onto this copy.
+                dbContext.Portfolios.AddOrUpdate(Mapper.Map<Portfolio>(source));
+
+                if (destinationSchemaName == SchemaName.Local)
+                {
+                    if (!source.BusinessCardId.HasValue)
+                    {
+                        var response = await _mediator.RequestAsync(new DefaultBusinessCardQuery { AgentId = source.AgentId });
+
+                        // When the agent has no default card, BusinessCardId stays null.
+                        if (response.Data.BusinessCard != null)
+                        {
+                            source.BusinessCardId = response.Data.BusinessCard.BusinessCardId;
+                        }
+                    }
+                }
+
+                await dbContext.SaveChangesAsync(preserveDates);
+            }
+        }
+    }
+}

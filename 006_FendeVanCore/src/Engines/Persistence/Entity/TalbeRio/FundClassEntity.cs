@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using FendeVan.Core.Engines.Persistence.Helpers;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Shared.Models.Constants;
+
+namespace FendeVan.Core.Engines.Persistence.Entity.TalbeRio
+{
+    /// <summary>
+    /// Copies fund classes; a dest fund class is dropped with its allocations when its AnnuityId is
+    /// absent from source.
+    /// </summary>
+    public class FundClassEntity : IEntityPersistence<FundClass>
+    {
+        private readonly IPersistenceHelper _persistenceHelper;
+
+        public FundClassEntity(IPersistenceHelper persistenceHelper)
+        {
+            _persistenceHelper = persistenceHelper;
+        }
+
+        public async Task CopyEntities(IFendeVanDbContext dbContext, IEnumerable<FundClass> source,
+            IEnumerable<FundClass> dest, bool preserveDates = false)
+        {
+            if (dest != null)
+            {
+                // The filter compares AnnuityId, not FundClassId. Example: source classes all
+                // under annuity 5 remove every dest class under annuity 7, but keep dest classes
+                // under annuity 5 even when their FundClassId is missing from source.
+                var fundClassDestIdsToRemove = dest
+                    .Where(d => source.All(s => s.AnnuityId != d.AnnuityId))
+                    .Select(x => x.FundClassId)
+                    .ToList();
+
+                if (fundClassDestIdsToRemove.Any())
+                {
+                    fundClassDestIdsToRemove.ForEach(id => {
+                        DeleteFundClassAndChildren(dbContext, id);
+                    });
+                    await dbContext.SaveChangesAsync(false);
+                }
+            }
+
+            await _persistenceHelper.SaveChangesAsync<FundClass>(dbContext, source, dest, x => x.FundClassId, preserveDates);
+        }
+
+        public Task CopyEntity(IFendeVanDbContext dbContext, SchemaName destinationSchemaName,
+            FundClass entity,
+            bool preserveDates = false)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        private void DeleteFundClassAndChildren(IFendeVanDbContext dbContext, int fundClassId)
+        {
+            // Allocations go before their fund class.
+            _persistenceHelper.RemoveEntites<FundClassAssetAllocation>(dbContext, x => x.FundClassId, fundClassId);
+            _persistenceHelper.RemoveEntites<FundClass>(dbContext, x => x.FundClassId, fundClassId);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace FendeVan.Core.Engines.UpdateService.Requests
+{
+    /// <summary>
+    /// Asks for the last update date of an application tag and creator.
+    /// </summary>
+    public class GetLastUpdateDateRequest
+    {
+        public string ApplicationTag { get; set; }
+        public string Creator { get; set; }
+    }
+}

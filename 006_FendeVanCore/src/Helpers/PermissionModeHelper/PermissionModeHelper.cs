@@ -1,0 +1,14 @@
+using FendeVan.Shared.Exceptions;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
+
+namespace FendeVan.Core.Helpers.PermissionModeHelper
+{
+    [Bind]
+    public class PermissionModeHelper : IPermissionModeHelper
+    {
+        public int? GetPermissionMode()
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using AutoMapper;
+
+namespace FendeVan.Core.Infrastructure.AutoMapper
+{
+    /// <summary>
+    /// Exposes the AutoMapper configuration store and the mapping engine built from it.
+    /// </summary>
+    public interface IAutoMapperConfiguration
+    {
+        ConfigurationStore GetConfigurationStore();
+        IMappingEngine GetMappingEngine();
+    }
+}

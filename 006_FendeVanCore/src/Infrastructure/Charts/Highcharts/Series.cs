@@ -1,0 +1,6 @@
+namespace FendeVan.Core.Infrastructure.Charts.Highcharts
+{
+    public class Series
+    {
+    }
+}

@@ -1,0 +1,48 @@
+using System.Globalization;
+using System.Threading;
+using FendeVan.Shared.Models.Constants;
+
+namespace FendeVan.Core.Infrastructure.Helpers
+{
+    public static class ReportLanguageHelper
+    {
+        /// <summary>
+        /// Any UI culture other than French falls back to English.
+        /// </summary>
+        public static Language GetLanguageFromCulture()
+        {
+            var language = Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName.ToLower();
+
+            switch (language)
+            {
+                case "en":
+                    return Language.English;
+                case "fr":
+                    return Language.French;
+                default:
+                    return Language.English;
+            }
+        }
+
+        /// <summary>
+        /// Both languages use the Canadian culture; null or an unknown value gives en-CA.
+        /// </summary>
+        public static CultureInfo GetCultureFromLanguage(Language? language)
+        {
+            if (language == null)
+            {
+                return new CultureInfo("en-CA");
+            }
+
+            switch (language)
+            {
+                case Language.English:
+                    return new CultureInfo("en-CA");
+                case Language.French:
+                    return new CultureInfo("fr-CA");
+                default:
+                    return new CultureInfo("en-CA");
+            }
+        }
+    }
+}

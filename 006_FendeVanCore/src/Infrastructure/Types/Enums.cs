@@ -1,0 +1,232 @@
+using System;
+using System.ComponentModel;
+
+namespace FendeVan.Core.Infrastructure.Types
+{
+    /// <summary>
+    /// Container class for enumerations shared across the core; it holds no members of its own,
+    /// only nested enum types.
+    /// </summary>
+    public class Enums
+    {
+        public enum EntityAction
+        {
+            Create,
+            Update,
+            Delete
+        }
+
+        public enum EntityAddRemoveType
+        {
+            Added,
+            Removed
+        }
+
+        /// <summary>
+        /// Each Description is built with nameof, so renaming a model class changes the text read
+        /// from the attribute; None carries an empty description.
+        /// </summary>
+        public enum EntityType
+        {
+            [Description("")]
+            None,
+            [Description(nameof(Models.Case))]
+            Case,
+            [Description(nameof(Models.Policy))]
+            Policy,
+            [Description(nameof(Models.Insured))]
+            Insured,
+            [Description(nameof(Models.Coverage))]
+            Coverage,
+            [Description(nameof(Models.OptionalBenefit))]
+            OptionalBenefit,
+            [Description(nameof(Models.TermInsuranceBenefit))]
+            TermInsuranceBenefit,
+            [Description(nameof(Models.OwnerWaiver))]
+            OwnerWaiver,
+            [Description(nameof(Models.PlanDetails))]
+            PlanDetails,
+            [Description(nameof(Models.BusinessCard))]
+            BusinessCard,
+            [Description(nameof(Models.Transaction))]
+            Transaction,
+            [Description(nameof(Models.Annuity))]
+            Annuity,
+            [Description(nameof(Models.FundClass))]
+            FundClass,
+            [Description(nameof(Models.FundClassAssetAllocation))]
+            FundClassAssetAllocation,
+            [Description(nameof(Models.Email))]
+            Email,
+            [Description(nameof(Models.CaseTemplateDetails))]
+            CaseTemplateDetails,
+            [Description(nameof(Models.Rate))]
+            Rate,
+            [Description(nameof(Models.WithdrawalsOrLoans))]
+            WithdrawalsOrLoans,
+            [Description(nameof(Models.CoveragePremiumOptions))]
+            CoveragePremiumOptions,
+            [Description(nameof(Models.CoveragePlusPremium))]
+            CoveragePlusPremium,
+            [Description(nameof(Models.GuaranteedROPD))]
+            GuaranteedROPD,
+            [Description(nameof(Models.DividendOption))]
+            DividendOption,
+            [Description(nameof(Models.CoveragePremiumOffset))]
+            CoveragePremiumOffset,
+            [Description(nameof(Models.Payments))]
+            Payments,
+            [Description(nameof(Models.PolicyDetails))]
+            PolicyDetails,
+            [Description(nameof(Models.Age))]
+            Age,
+            [Description(nameof(Models.Portfolio))]
+            Portfolio,
+            [Description(nameof(Models.AdditionalInsured))]
+            AdditionalInsured,
+            /// <summary>
+            /// Product names the nested type Models.Product.Product, so its description is
+            /// "Product" like the others.
+            /// </summary>
+            [Description(nameof(Models.Product.Product))]
+            Product,
+            [Description(nameof(Models.TemplateContent))]
+            TemplateContent,
+            [Description(nameof(Models.NavigationInformation))]
+            NavigationInformation,
+            [Description(nameof(Models.Rider))]
+            Rider
+        }
+        
+        public enum EventType
+        {
+            DeleteAllTransactions
+        }
+        
+        public enum FieldType
+        {
+            Unknown,
+            Boolean, 
+            Int,
+            Percentage,
+            Currency,
+            Decimal,
+            String
+        }
+
+        public enum GraphicFormat
+        {
+            [Description("png")]
+            PNG,
+            [Description("svg")]
+            SVG
+        }
+
+        /// <summary>
+        /// Values are explicit and have gaps, as 13 to 16 are unused and Pdf is 17, so stored or
+        /// transmitted numbers stay stable; adding a member must not reuse an existing number.
+        /// </summary>
+        public enum MimeType
+        {
+            Unknown = 0,
+            PlainText = 1,
+            RichText = 2,
+            Jpeg = 3,
+            Gif = 4,
+            G3fax = 5,
+            Mpeg = 6,
+            Basic = 7,
+            Postscript = 8,
+            Octet = 9,
+            Oda = 10,
+            Tiff = 11,
+            Mixed = 12,
+            Pdf = 17,
+            /// <summary>
+            /// Other sits at int.MaxValue so it stays after any value added later.
+            /// </summary>
+            Other = int.MaxValue
+        }
+
+        /// <summary>
+        /// Numbering starts at 1, so First5 is 2, First10 is 3 and First20 is 4;
+        /// default(ReportDurations) is 0 and matches no member.
+        /// </summary>
+        public enum ReportDurations
+        {
+            [Description("All")]
+            All = 1,
+            [Description("First 5")]
+            First5,
+            [Description("First 10")]
+            First10,
+            [Description("First 20")]
+            First20
+        }
+
+        /// <summary>
+        /// Unknown is 0 and Illustration is set to 1 explicitly, so Compare is 2.
+        /// </summary>
+        public enum ReportOptionReportType
+        {
+            Unknown,
+            Illustration = 1,
+            Compare
+        }
+
+        /// <summary>
+        /// Unknown is declared last, so it is the highest value, not the default;
+        /// default(ReportType) is Client.
+        /// </summary>
+        public enum ReportType
+        {
+            [Description("Client Quote")]
+            Client,
+            [Description("Advisor Quote")]
+            Advisor,
+            [Description("Quick Compare")]
+            QuickCompare,
+            [Description("Shared Ownership Quote")]
+            SharedOwnership,
+            [Description("Compare")]
+            Compare,
+            [Description("Combine")]
+            Combine,
+            Unknown
+        }
+
+        public enum UpdateInformationEnum
+        {
+            HardLimitReached,
+            SoftLimitReached,
+            UpdateMandatoryAvailable,
+            UpdateAvailable,
+            NoUpdateAvailable
+        }
+
+        /// <summary>
+        /// Each Description is the text that stands for the action, and it differs from the member
+        /// name, so match on the attribute rather than on ToString().
+        /// </summary>
+        public enum UpdateServiceActionEnum
+        {
+            [Description("cancel-update")]
+            StopApplication,
+            [Description("update-now")]
+            UpdateApplication,
+            [Description("None")]
+            CancelUpdate,
+        }
+        
+        public enum ValidationMessageType
+        {
+            Error,
+            ValueChange,
+            Warning,
+            Decision,
+            Information,
+            Silent
+        }
+    
+    }
+}

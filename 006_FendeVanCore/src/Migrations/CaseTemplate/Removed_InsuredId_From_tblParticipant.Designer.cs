@@ -1,0 +1,28 @@
+namespace FendeVan.Core.Migrations.CaseTemplate
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.1-30610")]
+    public sealed partial class Removed_InsuredId_From_tblParticipant : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(Removed_InsuredId_From_tblParticipant));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201504131730065_Removed_InsuredId_From_tblParticipant"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace FendeVan.Core.Migrations.CaseTemplate
+{
+    using System;
+    using System.Data.Entity.Migrations;
+    
+    public partial class Update_Coverage_Columns : DbMigration
+    {
+        public override void Up()
+        {
+            // Dropping and re-adding changes the type from string to int and discards any values
+            // already stored.
+            DropColumn("CaseTemplate.tblCoverage", "MaturityBenefitOption");
+            AddColumn("CaseTemplate.tblCoverage", "MaturityBenefitOption", c => c.Int());
+        }
+        
+        public override void Down()
+        {
+            // Down re-adds the column and then drops it, so the column is absent after rollback.
+            AddColumn("CaseTemplate.tblCoverage", "MaturityBenefitOption", c => c.String());
+            DropColumn("CaseTemplate.tblCoverage", "MaturityBenefitOption");
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System.CodeDom.Compiler;
+using System.Data.Entity.Migrations;
+using System.Data.Entity.Migrations.Infrastructure;
+using System.Resources;
+
+namespace FendeVan.Core.Migrations.Common
+{
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed class AddParentCoverageProductProperty : DbMigration, IMigrationMetadata
+    {
+        public override void Up()
+        {
+            AddColumn("Common.tblCoverage", "ParentCoverageProductProductCode", c => c.Int());
+        }
+        
+        public override void Down()
+        {
+            DropColumn("Common.tblCoverage", "ParentCoverageProductProductCode");
+        }
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201801051906030_AddParentCoverageProductProperty"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+        
+        private readonly ResourceManager Resources = new global::System.Resources.ResourceManager(typeof(AddParentCoverageProductProperty));
+    }
+}

@@ -1,0 +1,71 @@
+namespace FendeVan.Core.Migrations.Common
+{
+    using System;
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.1-30610")]
+    public class Add_Participant : DbMigration, IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(Add_Participant));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201504131709443_Add_Participant"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+        
+        public override void Up()
+        {
+            CreateTable(
+                "Common.tblParticipant",
+                c => new
+                    {
+                        ParticipantId = c.Int(nullable: false, identity: true),
+                        AccessId = c.Int(nullable: false),
+                        ClientId = c.String(maxLength: 50),
+                        ClientSecret = c.String(maxLength: 50),
+                        ApplicationType = c.String(maxLength: 1),
+                        Active = c.Boolean(),
+                        RefreshTokenLifeTime = c.Int(),
+                        CreatedDT = c.DateTime(),
+                        UpdatedBy = c.Int(),
+                        Notify = c.Boolean(nullable: false),
+                        LinkNotify = c.Boolean(nullable: false),
+                        NotifyCount = c.Int(nullable: false),
+                        FeeAmount = c.Decimal(storeType: "money"),
+                        VolumeAmount = c.Decimal(storeType: "money"),
+                        CategoryGroupId = c.Int(nullable: false),
+                        LineOfAuthorityCodeId = c.Byte(nullable: false),
+                        ReportPassword = c.String(maxLength: 16),
+                        AddressPassword = c.String(maxLength: 16),
+                        StateAbbreviation = c.String(maxLength: 50),
+                        AllSignatories = c.Int(),
+                        AnySignatory = c.Int(),
+                        IsAssociation = c.Boolean(),
+                        IsProducer = c.Boolean(),
+                        IsParticipant = c.Boolean(),
+                        IsBroker = c.Boolean(),
+                        IsUnderwriter = c.Boolean(),
+                    })
+                .PrimaryKey(t => t.ParticipantId);
+            
+        }
+        
+        public override void Down()
+        {
+            DropTable("Common.tblParticipant");
+        }
+    }
+}

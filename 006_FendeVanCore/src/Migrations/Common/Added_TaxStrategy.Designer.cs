@@ -1,0 +1,28 @@
+namespace FendeVan.Core.Migrations.Common
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.1-30610")]
+    public sealed partial class Added_TaxStrategy : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(Added_TaxStrategy));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201507101938230_Added_TaxStrategy"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace FendeVan.Core.Migrations.Scripts
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class UpdateCreateGetEntitiesRelatedToPolicySP : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(UpdateCreateGetEntitiesRelatedToPolicySP));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201806082036289_UpdateCreateGetEntitiesRelatedToPolicySP"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace FendeVan.Core.Migrations.Snapshot {
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.0-30225")]
+    public sealed partial class ElteVikMigrationSnapshot200 : IMigrationMetadata {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(ElteVikMigrationSnapshot200));
+        
+        string IMigrationMetadata.Id {
+            get { return "201502120236597_IE.Core.Migration.Snapshot.2.0.0"; }
+        }
+        
+        string IMigrationMetadata.Source {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

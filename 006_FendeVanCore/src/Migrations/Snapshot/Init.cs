@@ -1,0 +1,618 @@
+namespace FendeVan.Core.Migrations.Snapshot
+{
+    using FendeVan.Shared.Infrastructure.Extensions;
+    using FendeVan.Shared.Migrations.Helpers;
+    using System;
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Reflection;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class Init : DbMigration
+    {
+        public override void Up()
+        {
+            CreateTable(
+                "Snapshot.tblAnnuity",
+                c => new
+                    {
+                        AnnuityId = c.Int(nullable: false),
+                        PolicyId = c.Int(nullable: false),
+                        ExchangeMappingIdentifier = c.String(),
+                        ParentL1AnnuityId = c.Int(),
+                        ParentL2AnnuityId = c.Int(),
+                        ParentL3AnnuityId = c.Int(),
+                        WeightPercentage = c.Decimal(precision: 18, scale: 2),
+                        SumAssured = c.Int(nullable: false),
+                        SumAssuredLapseDate = c.Int(),
+                        CommencementDate = c.Int(),
+                        FundValue = c.Decimal(nullable: false, precision: 19, scale: 4),
+                        AllocatedBasePremium = c.Decimal(precision: 19, scale: 4),
+                        Load = c.Int(nullable: false),
+                        IsRetrenchment = c.Boolean(nullable: false),
+                        RetrenchmentId = c.Guid(),
+                    })
+                .PrimaryKey(t => t.AnnuityId)
+                .ForeignKey("Snapshot.tblPolicy", t => t.PolicyId)
+                .Index(t => t.PolicyId);
+            
+            CreateTable(
+                "Snapshot.tblFundClass",
+                c => new
+                    {
+                        FundClassId = c.Int(nullable: false),
+                        Class = c.Int(nullable: false),
+                        AnnuityId = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.FundClassId)
+                .ForeignKey("Snapshot.tblAnnuity", t => t.AnnuityId)
+                .Index(t => t.AnnuityId);
+            
+            CreateTable(
+                "Snapshot.tblFundClassAssetAllocation",
+                c => new
+                    {
+                        FundClassAssetAllocationId = c.Int(nullable: false),
+                        FundClassId = c.Int(nullable: false),
+                        AssetId = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.FundClassAssetAllocationId)
+                .ForeignKey("Snapshot.tblFundClass", t => t.FundClassId)
+                .Index(t => t.FundClassId);
+            
+            CreateTable(
+                "Snapshot.tblGraph",
+                c => new
+                    {
+                        GraphId = c.Int(nullable: false),
+                        CoverageId = c.Int(nullable: false),
+                        PolicyId = c.Int(nullable: false),
+                        AnnuityId = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.GraphId)
+                .ForeignKey("Snapshot.tblCoverage", t => t.CoverageId)
+                .ForeignKey("Snapshot.tblPolicy", t => t.PolicyId)
+                .ForeignKey("Snapshot.tblAnnuity", t => t.AnnuityId)
+                .Index(t => t.PolicyId)
+                .Index(t => t.AnnuityId)
+                .Index(t => t.CoverageId);
+            
+            CreateTable(
+                "Snapshot.tblCoverage",
+                c => new
+                    {
+                        CoverageId = c.Int(nullable: false),
+                        ParentCoverageId = c.Int(nullable: false),
+                        PolicyId = c.Int(nullable: false),
+                        InterestId = c.Int(nullable: false),
+                        ProductExtensionId = c.Int(nullable: false),
+                        ProductGroupCode = c.String(maxLength: 50),
+                        ProductType = c.Int(nullable: false),
+                        ExchangeMappingIdentifier = c.String(),
+                        CoverPeriod = c.Int(nullable: false),
+                        ProratisationPremium = c.Boolean(nullable: false),
+                        ProratisationBenefit = c.Boolean(nullable: false),
+                        PaymentMode = c.Int(nullable: false),
+                        RestitutionMode = c.Int(nullable: false),
+                        BenefitIncreaseMode = c.Int(nullable: false),
+                        IncreasePercentage = c.Int(nullable: false),
+                        IncreaseValue = c.Int(nullable: false),
+                        IncreaseType = c.Int(nullable: false),
+                        IncreasePremium = c.Int(nullable: false),
+                        IncreasePremiumType = c.Int(nullable: false),
+                        ValidFrom = c.Int(nullable: false),
+                        ValidTo = c.Int(),
+                        RetirementAge = c.Int(),
+                        IsRetrenchment = c.Boolean(nullable: false),
+                        RetrenchmentFundMode = c.Int(nullable: false),
+                        RetrenchmentId = c.Guid(),
+                        EstimatedTerminationDate = c.Int(),
+                        ActualTerminationDate = c.Int(),
+                    })
+                .PrimaryKey(t => t.CoverageId)
+                .ForeignKey("Snapshot.tblCoverage", t => t.ParentCoverageId)
+                .ForeignKey("Snapshot.tblPolicy", t => t.PolicyId)
+                .Index(t => t.ParentCoverageId)
+                .Index(t => t.PolicyId);
+            
+            CreateTable(
+                "Snapshot.tblDividendOption",
+                c => new
+                    {
+                        DividendOptionId = c.Int(nullable: false),
+                        AccumulatedDividendId = c.Int(nullable: false),
+                        CoverageId = c.Int(nullable: false),
+                        DividendOptionPosition = c.Int(nullable: false),
+                        DividendInterval = c.Decimal(nullable: false, precision: 18, scale: 2),
+                        AmountPerThousand = c.Decimal(nullable: false, precision: 18, scale: 2),
+                        StartingBonusUsed = c.Boolean(nullable: false),
+                        DividendStartYear = c.Int(nullable: false),
+                        DividendEndYear = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.DividendOptionId)
+                .ForeignKey("Snapshot.tblCoverage", t => t.CoverageId)
+                .Index(t => t.CoverageId);
+            
+            CreateTable(
+                "Snapshot.tblInsuredCoverage",
+                c => new
+                    {
+                        InsuredId = c.Int(nullable: false),
+                        CoverageId = c.Int(nullable: false),
+                        InsuredType = c.Byte(nullable: false),
+                    })
+                .PrimaryKey(t => new { t.InsuredId, t.CoverageId, t.InsuredType })
+                .ForeignKey("Snapshot.tblCoverage", t => t.CoverageId)
+                .ForeignKey("Snapshot.tblInsured", t => t.InsuredId)
+                .Index(t => t.InsuredId)
+                .Index(t => t.CoverageId);
+            
+            CreateTable(
+                "Snapshot.tblInsured",
+                c => new
+                    {
+                        InsuredId = c.Int(nullable: false),
+                        ParticipantId = c.Int(nullable: false),
+                        PolicyId = c.Int(nullable: false),
+                        CategoryClass = c.Int(nullable: false),
+                        IsSmoker = c.Boolean(nullable: false),
+                        IsOccupational = c.Boolean(nullable: false),
+                        OccupationSection = c.Int(nullable: false),
+                        AverageAnnualIncome = c.Decimal(nullable: false, precision: 19, scale: 4),
+                        DisabilitySchedule = c.Decimal(nullable: false, precision: 19, scale: 4),
+                        HazardGroup = c.Byte(nullable: false),
+                        IndexationPercentage = c.Boolean(nullable: false),
+                        IndexationCessation = c.Boolean(nullable: false),
+                        PremiumIncreasePercentage = c.Int(nullable: false),
+                        CommencementDate = c.Int(nullable: false),
+                        LastIndexedDate = c.Int(nullable: false),
+                        CessationDate = c.Int(nullable: false),
+                        RetireAge = c.Int(nullable: false),
+                        Functionary = c.Guid(nullable: false),
+                    })
+                .PrimaryKey(t => new { t.InsuredId, t.ParticipantId, t.PolicyId })
+                .ForeignKey("Snapshot.tblParticipant", t => t.ParticipantId)
+                .ForeignKey("Snapshot.tblPolicy", t => t.PolicyId)
+                .Index(t => t.PolicyId)
+                .Index(t => t.ParticipantId);
+            
+            CreateTable(
+                "Snapshot.tblInsuredAnnuity",
+                c => new
+                    {
+                        InsuredId = c.Int(nullable: false),
+                        AnnuityId = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => new { t.InsuredId, t.AnnuityId })
+                .ForeignKey("Snapshot.tblAnnuity", t => t.AnnuityId)
+                .ForeignKey("Snapshot.tblInsured", t => t.InsuredId)
+                .Index(t => t.InsuredId)
+                .Index(t => t.AnnuityId);
+            
+            CreateTable(
+                "Snapshot.tblInsuredRelation",
+                c => new
+                    {
+                        ParentInsuredId = c.Int(nullable: false),
+                        ChildInsuredId = c.Int(nullable: false),
+                        InsuredRelationType = c.Byte(nullable: false),
+                    })
+                .PrimaryKey(t => new { t.ParentInsuredId, t.ChildInsuredId, t.InsuredRelationType })
+                .ForeignKey("Snapshot.tblInsured", t => t.ChildInsuredId)
+                .ForeignKey("Snapshot.tblInsured", t => t.ParentInsuredId)
+                .Index(t => t.ParentInsuredId)
+                .Index(t => t.ChildInsuredId);
+            
+            CreateTable(
+                "Snapshot.tblParticipant",
+                c => new
+                    {
+                        ParticipantId = c.Int(nullable: false),
+                        PortfolioId = c.Int(nullable: false),
+                        Code = c.String(maxLength: 50),
+                        Firstname = c.String(maxLength: 50),
+                        Lastname = c.String(maxLength: 1),
+                        Male = c.Boolean(nullable: false),
+                        Birthdate = c.Int(nullable: false),
+                        IdentityFire = c.String(maxLength: 16),
+                        IdentityCompany = c.String(maxLength: 16),
+                        Category = c.String(maxLength: 50),
+                        CategoryClass = c.Int(nullable: false),
+                        ClientReferenceId = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.ParticipantId)
+                .ForeignKey("Snapshot.tblPortfolio", t => t.PortfolioId)
+                .Index(t => t.PortfolioId);
+            
+            CreateTable(
+                "Snapshot.tblPolicy",
+                c => new
+                    {
+                        PolicyId = c.Int(nullable: false),
+                        PortfolioId = c.Int(nullable: false),
+                        PolicyNumber = c.String(maxLength: 50),
+                        ExchangeMappingIdentifier = c.String(maxLength: 255),
+                        ChecksumLink = c.Boolean(nullable: false),
+                        Timestamp = c.DateTime(nullable: false, precision: 0),
+                        ProductCode = c.String(maxLength: 20),
+                        T0 = c.Int(nullable: false),
+                        NumberOfSettlements = c.Int(nullable: false),
+                        FundValueEstimated = c.Decimal(nullable: false, precision: 18, scale: 2),
+                        IsEstimatedFundValue = c.Boolean(nullable: false),
+                        Sensitised = c.Int(nullable: false),
+                        LockForageDate = c.Int(nullable: false),
+                        ProjectedMaturityDate = c.Int(nullable: false),
+                        LockDate = c.DateTime(nullable: false, precision: 0),
+                        CurrentDate = c.DateTime(nullable: false, precision: 0),
+                        ValDate = c.DateTime(nullable: false, precision: 0),
+                        RecalculationDate = c.Int(),
+                        ReceivedDate = c.Int(),
+                        PaymentDate = c.Int(),
+                        ActivationDate = c.Int(),
+                        CreationDate = c.Int(),
+                        RuleDate = c.Int(),
+                        ApplicationDate = c.Int(),
+                        Unitized = c.Boolean(nullable: false),
+                        Linked = c.Boolean(nullable: false),
+                        RefNumber = c.String(maxLength: 50),
+                        DeclineReason = c.String(maxLength: 255),
+                        InsuredSameAsHolder = c.Boolean(nullable: false),
+                        EndOfRisk = c.Int(nullable: false),
+                        LastPremiumReceipt = c.Int(nullable: false),
+                        LastBonusPremiumReceipt = c.Int(nullable: false),
+                        PolicyId1 = c.Int(),
+                        PortfolioId1 = c.Int(),
+                    })
+                .PrimaryKey(t => t.PolicyId)
+                .ForeignKey("Snapshot.tblPortfolio", t => t.PortfolioId)
+                .Index(t => t.PortfolioId);
+            
+            CreateTable(
+                "Snapshot.tblBinaryDocumentDef",
+                c => new
+                    {
+                        DocumentId = c.Int(nullable: false),
+                        PolicyId = c.Int(nullable: false),
+                        Name = c.String(nullable: false, maxLength: 100),
+                        NameOfDataFile = c.Int(nullable: false),
+                        Description = c.String(nullable: false, maxLength: 200),
+                        DataLength = c.Int(nullable: false),
+                        WhenCreated = c.DateTime(nullable: false, precision: 0),
+                        WhenModified = c.DateTime(nullable: false, precision: 0),
+                        Path = c.String(),
+                    })
+                .PrimaryKey(t => t.DocumentId)
+                .ForeignKey("Snapshot.tblPolicy", t => t.PolicyId)
+                .Index(t => t.PolicyId);
+            
+            CreateTable(
+                "Snapshot.tblBinaryDocumentData",
+                c => new
+                    {
+                        DocumentId = c.Int(nullable: false),
+                        Data = c.Binary(nullable: false),
+                    })
+                .PrimaryKey(t => t.DocumentId)
+                .ForeignKey("Snapshot.tblBinaryDocumentDef", t => t.DocumentId)
+                .Index(t => t.DocumentId);
+            
+            CreateTable(
+                "Snapshot.tblPolicyMetadata",
+                c => new
+                    {
+                        PolicyMetadataId = c.Int(nullable: false),
+                        PolicyId = c.Int(nullable: false),
+                        Year = c.Int(nullable: false),
+                        MappedToHistoricalScenario = c.Boolean(nullable: false),
+                        MetadataKey = c.String(),
+                        MetadataValue = c.String(),
+                        MetadataGroup = c.String(),
+                    })
+                .PrimaryKey(t => t.PolicyMetadataId)
+                .ForeignKey("Snapshot.tblPolicy", t => t.PolicyId)
+                .Index(t => t.PolicyId);
+            
+            CreateTable(
+                "Snapshot.tblPortfolio",
+                c => new
+                    {
+                        PortfolioId = c.Int(nullable: false),
+                        ProductGroup = c.Int(nullable: false),
+                        ProductType = c.Int(nullable: false),
+                        Scope = c.Int(nullable: false),
+                        Code = c.String(maxLength: 50),
+                        ExchangeMappingIdentifier = c.String(maxLength: 255),
+                        FundCode = c.Int(nullable: false),
+                        UsePremiumForInvestmentOption = c.Boolean(nullable: false),
+                        Modified = c.DateTime(nullable: false, precision: 0),
+                        FactsheetModified = c.DateTime(precision: 0),
+                        BuildingConstructionModified = c.DateTime(precision: 0),
+                        DividendModified = c.DateTime(nullable: false, precision: 0),
+                    })
+                .PrimaryKey(t => t.PortfolioId);
+            
+            CreateTable(
+                "Snapshot.tblPortfolioMetadata",
+                c => new
+                    {
+                        PortfolioMetadataId = c.Int(nullable: false),
+                        PortfolioId = c.Int(nullable: false),
+                        Year = c.Int(nullable: false),
+                        MappedToHistoricalScenario = c.Boolean(nullable: false),
+                        MetadataKey = c.String(),
+                        MetadataValue = c.String(),
+                        MetadataGroup = c.String(),
+                    })
+                .PrimaryKey(t => t.PortfolioMetadataId)
+                .ForeignKey("Snapshot.tblPortfolio", t => t.PortfolioId)
+                .Index(t => t.PortfolioId);
+            
+            CreateTable(
+                "Snapshot.tblPortfolioEApp",
+                c => new
+                    {
+                        PortfolioEAppId = c.Int(nullable: false),
+                        PolicyId = c.Int(nullable: false),
+                        PortfolioId = c.Int(nullable: false),
+                        EvaluationTransactionId = c.Int(),
+                    })
+                .PrimaryKey(t => t.PortfolioEAppId)
+                .ForeignKey("Snapshot.tblPolicy", t => t.PolicyId)
+                .ForeignKey("Snapshot.tblPortfolio", t => t.PortfolioId)
+                .Index(t => t.PortfolioId)
+                .Index(t => t.PolicyId);
+            
+            CreateTable(
+                "Snapshot.tblPortfolioStatusHistory",
+                c => new
+                    {
+                        PortfolioStatusHistoryId = c.Int(nullable: false),
+                        PortfolioId = c.Int(nullable: false),
+                        AsAtDate = c.DateTime(nullable: false, precision: 0),
+                        StatusCode = c.Int(nullable: false),
+                        ReasonCode = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.PortfolioStatusHistoryId)
+                .ForeignKey("Snapshot.tblPortfolio", t => t.PortfolioId)
+                .Index(t => t.PortfolioId);
+            
+            CreateTable(
+                "Snapshot.tblRate",
+                c => new
+                    {
+                        InterestRateId = c.Int(nullable: false, identity: true),
+                        InvestmentOptionId = c.Int(nullable: false),
+                        PolicyId = c.Int(nullable: false),
+                        Year = c.Int(nullable: false),
+                        Rate = c.Decimal(nullable: false, precision: 19, scale: 4),
+                        Counter = c.Int(nullable: false),
+                        IsRetrenchment = c.Boolean(nullable: false),
+                        RetrenchmentId = c.Guid(nullable: false),
+                        RetrenchmentModeId = c.Int(nullable: false),
+                        RetrenchmentLink = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.InterestRateId)
+                .ForeignKey("dbo.tblInvestmentOption", t => t.InvestmentOptionId)
+                .ForeignKey("Snapshot.tblPolicy", t => t.PolicyId)
+                .Index(t => t.PolicyId)
+                .Index(t => t.InvestmentOptionId);
+            
+            CreateTable(
+                "Snapshot.tblReport",
+                c => new
+                    {
+                        ReportId = c.Int(nullable: false),
+                        PolicyId = c.Int(nullable: false),
+                        IsLocked = c.Boolean(nullable: false),
+                        IsUnitized = c.Boolean(nullable: false),
+                        Name = c.String(maxLength: 100),
+                        Year = c.Int(nullable: false),
+                        Element = c.Int(nullable: false),
+                        Instance = c.Int(nullable: false),
+                        StatusId = c.Int(nullable: false),
+                        PortfolioDataJson = c.String(),
+                    })
+                .PrimaryKey(t => t.ReportId)
+                .ForeignKey("Snapshot.tblPolicy", t => t.PolicyId)
+                .Index(t => t.PolicyId);
+            
+            CreateTable(
+                "Snapshot.tblReportFile",
+                c => new
+                    {
+                        ReportFileId = c.Int(nullable: false),
+                        ReportId = c.Int(nullable: false),
+                        HasError = c.Boolean(nullable: false),
+                        CultureName = c.String(nullable: false),
+                        XsltFileName = c.String(),
+                        FileName = c.Int(nullable: false),
+                        Data = c.Binary(nullable: false),
+                    })
+                .PrimaryKey(t => t.ReportFileId)
+                .ForeignKey("Snapshot.tblReport", t => t.ReportId)
+                .Index(t => t.ReportId);
+            
+            CreateTable(
+                "Snapshot.tblReportMetadata",
+                c => new
+                    {
+                        ReportMetadataId = c.Int(nullable: false),
+                        ReportId = c.Int(nullable: false),
+                        Year = c.Int(nullable: false),
+                        IsLocked = c.Boolean(nullable: false),
+                        ProcessType = c.String(),
+                        Profile = c.String(),
+                        ProcessVersion = c.String(),
+                    })
+                .PrimaryKey(t => t.ReportMetadataId)
+                .ForeignKey("Snapshot.tblReport", t => t.ReportId)
+                .Index(t => t.ReportId);
+            
+            CreateTable(
+                "Snapshot.tblReportReportOption",
+                c => new
+                    {
+                        ReportReportOptionId = c.Int(nullable: false),
+                        ReportId = c.Int(nullable: false),
+                        ReportOptionId = c.Int(nullable: false),
+                        Active = c.String(),
+                    })
+                .PrimaryKey(t => t.ReportReportOptionId)
+                .ForeignKey("Snapshot.tblReport", t => t.ReportId)
+                .ForeignKey("dbo.tblReportOption", t => t.ReportOptionId)
+                .Index(t => t.ReportId)
+                .Index(t => t.ReportOptionId);
+            
+            CreateTable(
+                "Snapshot.tblTransaction",
+                c => new
+                    {
+                        CaseTransactionId = c.Int(nullable: false),
+                        PolicyId = c.Int(nullable: false),
+                        IsLinked = c.Boolean(nullable: false),
+                        TransactionId = c.Int(nullable: false),
+                        ExecutionDate = c.Int(),
+                        CommissionType = c.Byte(),
+                        Timestamp = c.Int(),
+                        Amount = c.Decimal(precision: 19, scale: 4),
+                        CoverageId = c.Int(),
+                        AnnuityId = c.Int(),
+                        PaymentMode = c.Int(),
+                        AccountFrom = c.Int(),
+                        AccountTo = c.Int(),
+                        GrossPercentage = c.Decimal(precision: 5, scale: 2),
+                        Interest = c.Decimal(precision: 19, scale: 4),
+                        InvestmentOptionId = c.Int(),
+                        ValidToDate = c.Int(),
+                        Breakeven = c.Boolean(),
+                        TerminationReason = c.Int(),
+                        ComponentName = c.String(),
+                        XmlId = c.Guid(nullable: false),
+                    })
+                .PrimaryKey(t => t.CaseTransactionId)
+                .ForeignKey("Snapshot.tblPolicy", t => t.PolicyId)
+                .ForeignKey("Snapshot.tblCoverage", t => t.CoverageId)
+                .ForeignKey("Snapshot.tblAnnuity", t => t.AnnuityId)
+                .Index(t => t.PolicyId)
+                .Index(t => t.CoverageId)
+                .Index(t => t.AnnuityId);
+            
+            CreateTable(
+                "Snapshot.tblXmlDocumentDef",
+                c => new
+                    {
+                        DocumentId = c.Int(nullable: false),
+                        PolicyId = c.Int(nullable: false),
+                        Name = c.String(nullable: false, maxLength: 100),
+                        Path = c.String(),
+                        WhenCreated = c.DateTime(nullable: false, precision: 0),
+                        WhenModified = c.DateTime(nullable: false, precision: 0),
+                        CpiCalculation = c.String(),
+                    })
+                .PrimaryKey(t => t.DocumentId)
+                .ForeignKey("Snapshot.tblPolicy", t => t.PolicyId)
+                .Index(t => t.PolicyId);
+            
+            CreateTable(
+                "Snapshot.tblXmlDocumentData",
+                c => new
+                    {
+                        DocumentId = c.Int(nullable: false),
+                        Data = c.String(nullable: false),
+                    })
+                .PrimaryKey(t => t.DocumentId)
+                .ForeignKey("Snapshot.tblXmlDocumentDef", t => t.DocumentId)
+                .Index(t => t.DocumentId);
+            
+            CreateTable(
+                "Snapshot.tblGraphGraphOption",
+                c => new
+                    {
+                        GraphGraphOptionId = c.Int(nullable: false),
+                        GraphId = c.Int(nullable: false),
+                        GraphOptionId = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.GraphGraphOptionId)
+                .ForeignKey("Snapshot.tblGraph", t => t.GraphId)
+                .ForeignKey("dbo.tblGraphOption", t => t.GraphOptionId)
+                .Index(t => t.GraphOptionId)
+                .Index(t => t.GraphId);
+            
+            CreateTable(
+                "Snapshot.tblRider",
+                c => new
+                    {
+                        RiderId = c.Int(nullable: false),
+                        AnnuityId = c.Int(nullable: false),
+                        Label = c.String(nullable: false),
+                        Type = c.Int(nullable: false),
+                        MaxAmount = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.RiderId)
+                .ForeignKey("Snapshot.tblAnnuity", t => t.AnnuityId)
+                .Index(t => t.AnnuityId);
+            
+            CreateTable(
+                "Snapshot.tblGenericMetadata",
+                c => new
+                    {
+                        GenericMetadataId = c.Int(nullable: false),
+                        EntityId = c.Int(nullable: false),
+                        Entity = c.String(maxLength: 100),
+                        Year = c.Int(nullable: false),
+                        MappedToHistoricalScenario = c.Boolean(nullable: false),
+                        MetadataKey = c.String(),
+                        MetadataValue = c.String(),
+                        MetadataGroup = c.String(),
+                    })
+                .PrimaryKey(t => t.GenericMetadataId);
+            
+            CreateTable(
+                "Snapshot.tblOwner",
+                c => new
+                    {
+                        OwnerId = c.Int(nullable: false),
+                        ParticipantId = c.Int(nullable: false),
+                        PolicyId = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.OwnerId)
+                .ForeignKey("Snapshot.tblParticipant", t => t.ParticipantId)
+                .Index(t => t.ParticipantId);
+            
+            CreateTable(
+                "Snapshot.tblPortfolioHolder",
+                c => new
+                    {
+                        PortfolioHolderId = c.Int(nullable: false),
+                        ParticipantId = c.Int(nullable: false),
+                        PortfolioId = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.PortfolioHolderId)
+                .ForeignKey("Snapshot.tblParticipant", t => t.ParticipantId)
+                .Index(t => t.ParticipantId);
+            
+            ScriptMigrationHelper migrationHelper = new ScriptMigrationHelper(typeof(Init).Assembly);
+            string sqlPolicyProducts = "FendeVan.Core.Migrations.Scripts.Common.PolicyProductsInformation.sql";
+            migrationHelper.MergeScriptsAndAdd(new string[]
+            {
+                sqlPolicyProducts,
+                "FendeVan.Core.Migrations.Scripts.Common.PopulatePolicyProductGroupCodeAndTypeColumnInSnapshot.sql"
+            });
+            migrationHelper.AddScript("FendeVan.Core.Migrations.Scripts.Common.PopulateMappingIdentifierColumnInSnapshot.sql");
+            migrationHelper.AddScript("FendeVan.Core.Migrations.Scripts.GraphOptions.CopyGraphGraphOptionForSnapshot.sql");
+            migrationHelper.AddScript("FendeVan.Core.Migrations.Scripts.Participants.UpdateParticipantWithPortfolioIdForSnapshot.sql");
+            this.ExecuteScripts(Assembly.GetExecutingAssembly(), "FendeVan.Core.Migrations.Scripts.EconomicScenario.UpdateHistoricalScenario19702014ToHistoricalScenario1987InSnapshot.sql");
+            var scripts = migrationHelper.GetScripts();
+            foreach (var sqlScript in scripts.Keys)
+            {
+                scripts.TryGetValue(sqlScript, out var script);
+                Sql(script);
+            }
+
+            DropIndex("Snapshot.tblGraphGraphOption", "IX_AnnuityId");
+            DropForeignKey("Snapshot.tblGraphGraphOption", "AnnuityId", "Snapshot.tblAnnuity");
+            DropColumn("Snapshot.tblGraphGraphOption", "AnnuityId");
+            DropForeignKey("dbo.tblTemplate", "PolicyId", "Snapshot.tblPolicy");
+        }
+    }
+}

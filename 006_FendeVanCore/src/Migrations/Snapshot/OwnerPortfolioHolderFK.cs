@@ -1,0 +1,43 @@
+namespace FendeVan.Core.Migrations.Snapshot
+{
+    using System.Data.Entity.Migrations;
+    
+    public partial class OwnerPortfolioHolderFK : DbMigration
+    {
+        public override void Up()
+        {
+            // Existing rows get ParticipantId 0 and must be repointed before the foreign key below
+            // can hold.
+            AddColumn("Snapshot.tblOwner", "ParticipantId", c => c.Int(nullable: false, defaultValue: 0));
+            AddColumn("Snapshot.tblPortfolioHolder", "ParticipantId", c => c.Int(nullable: false, defaultValue: 0));
+            // The link to tblParticipant is dropped before the primary keys change, and is added
+            // back only once the new keys exist.
+            DropForeignKey("Snapshot.tblOwner", "ParticipantId", "Snapshot.tblParticipant");
+            DropForeignKey("Snapshot.tblPortfolioHolder", "ParticipantId", "Snapshot.tblParticipant");
+            DropPrimaryKey("Snapshot.tblOwner");
+            DropPrimaryKey("Snapshot.tblPortfolioHolder");
+            // Rows are now keyed by their own id, so one participant can hold several owner or
+            // portfolio holder rows.
+            AddPrimaryKey("Snapshot.tblOwner", "OwnerId");
+            AddPrimaryKey("Snapshot.tblPortfolioHolder", "PortfolioHolderId");
+            // This fails if any row still points at a ParticipantId with no participant, such as
+            // the 0 default.
+            AddForeignKey("Snapshot.tblOwner", "ParticipantId", "Snapshot.tblParticipant", "ParticipantId");
+            AddForeignKey("Snapshot.tblPortfolioHolder", "ParticipantId", "Snapshot.tblParticipant", "ParticipantId");
+        }
+        
+        public override void Down()
+        {
+            DropForeignKey("Snapshot.tblPortfolioHolder", "ParticipantId", "Snapshot.tblParticipant");
+            DropForeignKey("Snapshot.tblOwner", "ParticipantId", "Snapshot.tblParticipant");
+            DropPrimaryKey("Snapshot.tblPortfolioHolder");
+            DropPrimaryKey("Snapshot.tblOwner");
+            // Keying by ParticipantId again fails if one participant now has more than one owner
+            // or holder row.
+            AddPrimaryKey("Snapshot.tblPortfolioHolder", "ParticipantId");
+            AddPrimaryKey("Snapshot.tblOwner", "ParticipantId");
+            AddForeignKey("Snapshot.tblPortfolioHolder", "ParticipantId", "Snapshot.tblParticipant", "ParticipantId");
+            AddForeignKey("Snapshot.tblOwner", "ParticipantId", "Snapshot.tblParticipant", "ParticipantId");
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System.ComponentModel.DataAnnotations;
+using System.Linq;
+
+namespace FendeVan.Core.Models.Constants
+{
+    /// <summary>
+    /// Numbers are explicit codes; keep them when adding members.
+    /// </summary>
+    public enum AgeCalculationMethod
+    {
+        /// <summary>
+        /// Valid codes run from 1 to 6; Unknown sits at int.MaxValue so it never collides with a
+        /// real code.
+        /// </summary>
+        AgeNextBirthday = 1,
+        AgeLastBirthday = 2,
+        AgeNearestInDays = 3,
+        AgeNearestInMonths = 4,
+        AgeAdjusted = 5,
+        AgeOnDecember31 = 6,
+
+        /// <summary>
+        /// This value is merely used when Age Calculation Method value from FIM is <see langword="null"/>.
+        /// </summary>
+        Unknown = int.MaxValue,
+    }
+}

@@ -1,0 +1,17 @@
+namespace FendeVan.Core.Models.Constants
+{
+    public enum BinaryDocumentType
+    {
+        /// <summary>
+        /// Codes 1 to 3 line up with datastore type codes, so they must not be renumbered.
+        /// </summary>
+        PaperForm = 1, // This matches the ApplicationDatastoreTypeCode::PaperForms
+        Report = 2, // This matches the ApplicationDatastoreTypeCode::Reports
+        ExternalDocument = 3, // This matches the ApplicationDatastoreTypeCode::ExternalDocuments
+        /// <summary>
+        /// Codes 4 and 5 store serialized calc responses.
+        /// </summary>
+        CalcResponse = 4,
+        QuickCompareCalcResponse = 5,
+    }
+}

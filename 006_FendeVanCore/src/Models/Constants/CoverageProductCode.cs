@@ -1,0 +1,63 @@
+namespace FendeVan.Core.Models.Constants
+{
+    public enum CoverageProductCode
+    {
+        /// <summary>
+        /// These are stored product codes, not a sequence.
+        /// </summary>
+        Base = 4,
+        Term = 8,
+        ChronicIllness = 20,
+        ChildrensLevelTermRider = 22,
+        SpouseTermRider = 25,
+
+        /// <summary>
+        /// AccidentalDisabilityRider
+        /// </summary>
+        AccidentalDisabilityBenefit = 31,
+
+        GuaranteedInsurability = 33,
+        AccidentalDeathBenefit = 34,
+
+        /// <summary>
+        /// Waiver of Cost of Insurance
+        /// </summary>
+        WaiverSpecifiedPremium = 35,
+
+        WaiverMontlyDeductions = 36,
+        InvoluntaryUnemploymentWaiverOfPremium = 38,
+
+        CriticalIllnessPremium = 42,
+        DeathBenefit = 45,
+
+        WaiverDeath = 48,
+        WaiverDisability = 49,
+        WaiverDeathAndDisability = 50,
+
+        DisabilityIncome = 65,
+
+        ReturnOfPremium = 68,
+        ReturnOfPremiumOnCancellationOrExpiry = 69,
+
+        /// <summary>
+        /// Life Income Duration
+        /// </summary>
+        LossOfIndependentExistance = 70,
+
+        ReturnOfPremiumOnDeath = 71,
+        LongTermCare = 72,
+        NoneCriticalIllness = 73,
+        AccidentalDeathBenefitCommonCarrier = 75,
+        IncomeTerm = 76,
+        ReturnOfPremiumSurrender = 77,
+        ReturnOfPremiumExpriration = 78,
+        TermAdditionalInsured = 80,
+        TerminalIllness = 87,
+        PresumptiveDisabilityForSpecificLoss = 88,
+        AccidentalDeathAndDismemberment = 133,
+        PartnerProtection = 165,
+
+        CriticalIllness = 500,
+        BusinessValueProtection = 650
+    }
+}

@@ -1,0 +1,11 @@
+namespace FendeVan.Core.Models.Constants
+{
+    public enum CoverageType
+    {
+        /// <summary>
+        /// This matches the ACORD object types CoverageProduct and CovOptionProduct.
+        /// </summary>
+        Coverage = 1,
+        CovOption = 2
+    }
+}

@@ -1,0 +1,19 @@
+namespace FendeVan.Core.Models.Messages
+{
+    public enum MessageSeverity
+    {
+        /// <summary>
+        /// Values are distinct bit flags so several severities can be combined with bitwise OR and
+        /// tested with HasFlag. A new member needs the next unused shift, here 1 &lt;&lt; 8, to
+        /// avoid overlapping an existing flag.
+        /// </summary>
+        Info = 1 << 0,  // 1
+        Warning = 1 << 1,  // 2
+        Error = 1 << 2,  // 4
+        ProductUnavailable = 1 << 3,  // 8
+        SaveError = 1 << 4,
+        RunError = 1 << 5,
+        EAppError = 1 << 6,
+        CaseSubmitError = 1 << 7,
+    }
+}

@@ -1,0 +1,17 @@
+using FendeVan.Shared.Models;
+
+namespace FendeVan.Core.Models
+{
+    /// <summary>
+    /// Metadata rows attached to one policy.
+    /// </summary>
+    public class PolicyMetadata : BaseMetadata
+    {
+        public int PolicyMetadataId { get; set; }
+        public int PolicyId { get; set; }
+
+        #region Navigation Properties
+        public virtual Policy Policy { get; set; }
+        #endregion
+    }
+}

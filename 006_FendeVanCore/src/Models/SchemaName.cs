@@ -1,0 +1,12 @@
+namespace FendeVan.Core.Models
+{
+    /// <summary>
+    /// Implicit values from 0 in declaration order.
+    /// </summary>
+    public enum SchemaName
+    {
+        Common,
+        Snapshot,
+        CaseTemplate
+    }
+}

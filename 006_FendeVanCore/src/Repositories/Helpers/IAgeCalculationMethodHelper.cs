@@ -1,0 +1,13 @@
+using FendeVan.Core.Models.ACORD2;
+using FendeVan.Shared.Models.Constants;
+
+namespace FendeVan.Core.Repositories.Helpers
+{
+    public interface IAgeCalculationMethodHelper
+    {
+        /// <summary>
+        /// Works out the age calculation method for a product.
+        /// </summary>
+        AgeCalculationMethod Get(PolicyProduct policyProduct);
+    }
+}

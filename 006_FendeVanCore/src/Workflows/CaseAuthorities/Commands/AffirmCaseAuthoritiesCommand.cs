@@ -1,0 +1,12 @@
+using ShortBus;
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.CaseAuthorities.Commands
+{
+	/// <summary>
+	/// Carries no data: the handler checks every lock against the configured limits.
+	/// </summary>
+	public class AffirmCaseAuthoritiesCommand : IAsyncRequest<CommandResponse>
+	{
+	}
+}

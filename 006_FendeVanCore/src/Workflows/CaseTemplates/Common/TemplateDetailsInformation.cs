@@ -1,0 +1,8 @@
+namespace FendeVan.Core.Workflows.CaseTemplates.Common
+{
+    public class TemplateDetailsInformation : TemplateSummaryInformation
+    {
+
+        public string Image { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using FendeVan.Shared.Models.Constants;
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.CaseTemplates.Queries
+{
+    public class SaveCaseTemplateQueryResponse : QueryResponse
+    {
+        public int PortfolioId { get; set; }
+
+        public string CaseName { get; set; }
+
+        public IList<string> PolicyProductCodes { get; set; }
+
+        public CaseTemplateVisibility Visibility { get; set; }
+    }
+}

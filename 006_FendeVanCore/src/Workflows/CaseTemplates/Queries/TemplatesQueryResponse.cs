@@ -1,0 +1,14 @@
+namespace FendeVan.Core.Workflows.CaseTemplates.Queries
+{
+    using System.Collections.Generic;
+    using Shared.Workflows.Common.Responses;
+    using Common;
+
+    /// <summary>
+    /// Templates visible to the agent for the requested product.
+    /// </summary>
+    public class TemplatesQueryResponse : QueryResponse
+    {
+        public List<TemplateDetailsInformation> TemplateDetails { get; set; }
+    }
+}

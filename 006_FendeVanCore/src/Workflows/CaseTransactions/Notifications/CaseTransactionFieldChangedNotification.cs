@@ -1,0 +1,14 @@
+using FendeVan.Core.Engines.Notifications;
+using FendeVan.Core.Infrastructure.Types;
+using FendeVan.Core.Models;
+
+namespace FendeVan.Core.Workflows.CaseTransactions.Notifications
+{
+    /// <summary>
+    /// Raised when one field of the given transaction changes, with the shared notification data.
+    /// </summary>
+    public class CaseTransactionFieldChangedNotification : BaseNotification, INotification
+    {
+        public CaseTransaction CaseTransaction { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using FendeVan.Core.Models;
+using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
+
+#nullable enable
+
+namespace FendeVan.Core.Workflows.CovOptions.Helpers
+{
+    /// <summary>
+    /// Calc key helper interface
+    /// </summary>
+    public interface IOptionalBenefitCostCalcKeyHelper
+    {
+        /// <summary>
+        /// Get calcKey for optional benefit cost
+        /// </summary>
+        /// <param name="optionalBenefit"></param>
+        /// <returns></returns>
+        DataItemHeader GetOptionalBenefitCostCalcKey(Coverage optionalBenefit);
+    }
+}

@@ -1,0 +1,9 @@
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Coverages.Commands
+{
+    public class UpdateCoverageCommandResponse : CommandResponse
+    {
+        public int? EntityId { get; set; }
+    }
+}

@@ -1,0 +1,38 @@
+using System.Reflection;
+using System.Threading.Tasks;
+using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Shared.Workflows.DesktopTokens.Commands;
+using FendeVan.Shared.Workflows.DesktopTokens.Commands.Helpers;
+using log4net;
+using ShortBus;
+
+namespace FendeVan.Core.Workflows.DesktopTokens.Commands
+{
+    /// <summary>
+    /// Creates a desktop token, or updates one that already exists, from the token carried by the
+    /// command.
+    /// </summary>
+    public class CreateDesktopTokenFromTokenCommandHandler : IAsyncRequestHandler<CreateDesktopTokenFromTokenCommand, CommandResponse>
+    {
+        private readonly IDesktopTokenCommandHelper _desktopTokenCommandHelper;
+        private readonly ILog _log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+
+        public CreateDesktopTokenFromTokenCommandHandler(IDesktopTokenCommandHelper desktopTokenCommandHelper)
+        {
+            _desktopTokenCommandHelper = desktopTokenCommandHelper;
+        }
+
+        /// <summary>
+        /// Errors surface only as exceptions from the helper; the returned response never carries
+        /// messages.
+        /// </summary>
+        [Logging]
+        public virtual async Task<CommandResponse> HandleAsync(CreateDesktopTokenFromTokenCommand command)
+        {
+            await _desktopTokenCommandHelper.CreateOrUpdateTokenFromToken(command.DesktopToken);
+
+            return new CommandResponse();
+        }
+    }
+}

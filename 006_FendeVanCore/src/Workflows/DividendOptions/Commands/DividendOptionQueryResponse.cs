@@ -1,0 +1,13 @@
+using FendeVan.Core.Workflows.DividendOptions.Common;
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.DividendOptions.Commands
+{
+    /// <summary>
+    /// DividendOption is null when no option matched the id.
+    /// </summary>
+    public class DividendOptionQueryResponse : QueryResponse
+    {
+        public DividendOptionInformation DividendOption { get; set; }
+    }
+}

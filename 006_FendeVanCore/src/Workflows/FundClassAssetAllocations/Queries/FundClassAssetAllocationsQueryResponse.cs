@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.FundClassAssetAllocations.Queries
+{
+    /// <summary>
+    /// Holds one entry per allocation row of the chosen fund class, and is empty when that fund
+    /// class has none.
+    /// </summary>
+    public class FundClassAssetAllocationsQueryResponse : QueryResponse
+    {
+        public List<FundClassAssetAllocationInformation> FundClassAssetAllocations { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Xml.Linq;
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Illustration.Commands
+{
+    /// <summary>
+    /// RequestDocument is null whenever generation failed.
+    /// </summary>
+    public class CreateIllustrationRequestCommandResponse : CommandResponse
+    {
+        public XDocument RequestDocument { get; set; }
+        public bool IsRequestGenerationWasSuccessful { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using FendeVan.Core.Workflows.Illustration.Common;
+using FendeVan.Shared.Workflows.Common.Responses;
+using ShortBus;
+
+namespace FendeVan.Core.Workflows.Illustration.Commands
+{
+    /// <summary>
+    /// Runs the full illustration calculation and answers with a plain command response.
+    /// </summary>
+    public class RunIllustrationCommand : RunIllustrationInformation, IAsyncRequest<CommandResponse>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Illustration.Commands
+{
+    /// <summary>
+    /// Carries only the shared messages.
+    /// </summary>
+    public class RunPartialIllustrationCommandResponse : CommandResponse
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using FendeVan.Core.Workflows.Illustration.Common;
+using FendeVan.Shared.Workflows.Common.Responses;
+using ShortBus;
+
+namespace FendeVan.Core.Workflows.Illustration.Commands
+{
+    /// <summary>
+    /// Stores a calculated illustration response as a document.
+    /// </summary>
+    public class SaveIllustrationResponseCommand : SaveIllustrationResponseInformation, IAsyncRequest<SaveIllustrationResponseCommandResponse>
+    {
+    }
+}

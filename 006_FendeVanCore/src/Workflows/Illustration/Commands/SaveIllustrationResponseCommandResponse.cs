@@ -1,0 +1,12 @@
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Illustration.Commands
+{
+    /// <summary>
+    /// False whenever the save failed or threw a HelperException.
+    /// </summary>
+    public class SaveIllustrationResponseCommandResponse : CommandResponse
+    {
+        public bool IsSaveIllustrationSuccessful { get; set; }
+    }
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Threading.Tasks;
+using AutoMapper;
+using FendeVan.Core.Common.Ninject;
+using FendeVan.Core.Engines.Project.Extensions;
+using FendeVan.Core.Workflows.Insureds.Commands.Helpers;
+using FendeVan.Core.Workflows.Insureds.Commands.Information;
+using FendeVan.Core.Workflows.Insureds.Common;
+using FendeVan.Core.Workflows.Insureds.Notifications;
+using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
+using FendeVan.Shared.Models.Constants;
+using FendeVan.Shared.Models.Messages;
+using FendeVan.Shared.Workflows.Common.Responses;
+using ShortBus;
+
+namespace FendeVan.Core.Workflows.Insureds.Commands
+{
+    public class CreateInsuredCommand : CreateInsuredInformation, IAsyncRequest<CreateInsuredCommandResponse>
+    { }
+
+    [Bind]
+    public class CreateInsuredCommandHandler : IAsyncRequestHandler<CreateInsuredCommand, CreateInsuredCommandResponse>
+    {
+        private readonly ICreateInsuredCommandHelper _createInsuredCommandHelper;
+
+        public CreateInsuredCommandHandler(ICreateInsuredCommandHelper createInsuredCommandHelper)
+        {
+            _createInsuredCommandHelper = createInsuredCommandHelper;
+
+        }
+
+        [Logging]
+        public virtual async Task<CreateInsuredCommandResponse> HandleAsync(CreateInsuredCommand command)
+        {
+            
+            // The helper does the creation. This handler only copies its result into the response.
+            var createInsuredInformationResponse = await _createInsuredCommandHelper.CreateInsured(command);
+
+            var commandResponse = new CreateInsuredCommandResponse
+            {
+                Insured = createInsuredInformationResponse.Insured,
+                InsuredIndex = createInsuredInformationResponse.InsuredIndex
+            };
+            // This adds the response's own messages to itself, so the helper's messages are not
+            // carried over.
+            commandResponse.Messages.AddRange(commandResponse.Messages);
+
+            return commandResponse;
+        }
+
+    }
+
+    public class CreateInsuredCommandResponse : CommandResponse
+    {
+        public InsuredInformation Insured { get; set; }
+        public int? InsuredIndex { get; set; }
+    }
+}

@@ -1,0 +1,38 @@
+using AutoMapper;
+using FendeVan.Core.Common;
+using FendeVan.Core.Engines.Payor;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.ACORD2.Extensions;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Workflows.Common.Notifications;
+using FendeVan.Core.Workflows.Coverages.Commands.GI;
+using FendeVan.Core.Workflows.Coverages.Commands.Waivers;
+using FendeVan.Core.Workflows.Insureds.Commands.Helpers;
+using FendeVan.Core.Workflows.Insureds.Common;
+using FendeVan.Core.Workflows.Insureds.Notifications;
+using FendeVan.Core.Workflows.Policies.Helpers;
+using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Shared.Infrastructure.Ninject;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
+using FendeVan.Shared.Models.Constants;
+using FendeVan.Shared.Workflows.Common;
+using FendeVan.Shared.Workflows.Common.Responses;
+using ShortBus;
+
+namespace FendeVan.Core.Workflows.Insureds.Commands
+{
+    /// <summary>
+    /// Request carrying only the policy and the SignalR connection to notify.
+    /// </summary>
+    public class CreateOwnerWaiverInsuredCommand : IAsyncRequest<CreateOwnerWaiverInsuredCommandResponse>
+    {
+        public int PolicyId {get; set;}
+        public string ConnectionId { get; set; }
+    }
+
+    public class CreateOwnerWaiverInsuredCommandResponse : CommandResponse
+    {
+        public Insured Insured { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using FendeVan.Core.Workflows.Insureds.Common;
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Insureds.Queries
+{
+    /// <summary>
+    /// Carries one insured's details as built by the insured query helper.
+    /// </summary>
+    public class InsuredQueryResponse : QueryResponse
+    {
+        public InsuredInformation Insured { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using FendeVan.Core.Workflows.Insureds.Common;
+using FendeVan.Shared.Workflows.Common.Responses;
+using System.Collections.Generic;
+
+namespace FendeVan.Core.Workflows.Insureds.Queries
+{
+    /// <summary>
+    /// The policy's insureds as InsuredInformation entries.
+    /// </summary>
+    public class InsuredsQueryResponse : QueryResponse
+    {
+        public List<InsuredInformation> Insureds { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using FendeVan.Shared.Models.Constants;
+using ShortBus;
+
+namespace FendeVan.Core.Workflows.Matadata.Queries
+{
+    /// <summary>
+    /// Identifies one record by id and type name; both must be set or the handler throws.
+    /// </summary>
+    public class GenericMetadataQuery : IAsyncRequest<GenericMetadataQueryResponse>
+    {
+        public int EntityId { get; set; }
+        public string EntityType { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using FendeVan.Core.Models;
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Matadata.Queries
+{
+    /// <summary>
+    /// Carries every metadata row found for one entity; the list is empty, not null, when nothing
+    /// matches.
+    /// </summary>
+    public class GenericMetadataQueryResponse
+    {
+        public List<GenericMetadata> Metadata { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using FendeVan.Core.Models;
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Payments.Commands
+{
+    /// <summary>
+    /// Holds the lump-sum transaction found before the change, which is null when one was just
+    /// created.
+    /// </summary>
+    public class SetAdditionalPaymentCommandResponse : CommandResponse
+    {
+        public Transaction AdditionalPayment { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Payments.Commands
+{
+    /// <summary>
+    /// Carries no data; only success or failure matters.
+    /// </summary>
+    public class UpdatePaymentsFrequencyCommandResponse : CommandResponse
+    {
+    }
+}

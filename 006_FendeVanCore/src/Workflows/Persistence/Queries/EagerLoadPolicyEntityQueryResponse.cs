@@ -1,0 +1,13 @@
+using FendeVan.Core.Models;
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Persistence.Queries
+{
+    /// <summary>
+    /// Carries the loaded policy, which may be null.
+    /// </summary>
+    public class EagerLoadPolicyEntityQueryResponse : QueryResponse
+    {
+        public Policy Policy { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using FendeVan.Core.Models;
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Policies.Commands
+{
+    /// <summary>
+    /// Returns the same policy instance that was passed in, now populated.
+    /// </summary>
+    public class GroupInitializerCommandResponse : CommandResponse
+    {
+        public Policy Policy { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using FendeVan.Core.Workflows.Common.Commands;
+using ShortBus;
+
+namespace FendeVan.Core.Workflows.Policies.Commands
+{
+    public class UpdatePolicyCommand : IllustrationBaseUpdateCommand, IAsyncRequest<UpdatePolicyCommandResponse>
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using FendeVan.Core.Models;
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Policies.Helpers
+{
+    /// <summary>
+    /// Interface for the <see cref="PostPolicyDetailsQueryHelper">PostPolicyDetailsQueryHelper</see> implementation.
+    /// </summary>
+    public interface IPostPolicyDetailsQueryHelper
+    {
+        /// <summary>
+        /// Sets the post-return logic values in the PolicyDetailsQueryResponse..
+        /// </summary>
+        /// <param name="policy"></param>
+        void Execute(Policy policy, QueryResponse response);
+    }
+}

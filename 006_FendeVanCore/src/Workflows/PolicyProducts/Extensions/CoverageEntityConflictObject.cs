@@ -1,0 +1,13 @@
+using FendeVan.Core.Models.Constants;
+
+namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
+{
+    /// <summary>
+    /// Pairs a product code with a coverage type to describe a coverage conflict.
+    /// </summary>
+    public class CoverageEntityConflictObject
+    {
+        public CoverageProductCode ProductCode { get; set; }
+        public CoverageType CoverageType { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using FendeVan.Core.Models;
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Portfolios.Commands
+{
+    public class CreatePortfolioCommandResponse : CommandResponse
+    {
+        /// <summary>
+        /// Holds the entity returned by the create helper.
+        /// </summary>
+        public Portfolio Portfolio { get; set; }                
+    }
+}

@@ -1,0 +1,9 @@
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Portfolios.Commands
+{
+    public class DeletePortfolioRelatedEntitesCommandResponse : CommandResponse
+    {        
+        public bool Success { get; set; }
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Linq.Expressions;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Models.DatabaseContexts.Factories;
+using FendeVan.Core.Models.Repositories;
+using FendeVan.Core.Modules.Ninject.Extensions;
+using FendeVan.Shared.Extensions.Common;
+using FendeVan.Shared.Models.Constants;
+using ShortBus;
+
+namespace FendeVan.Core.Workflows.Portfolios.Helpers
+{
+    /// <summary>
+    /// Provides access to portfolio database contexts.
+    /// </summary>
+    public interface IPortfolioHelper
+    {
+        /// <summary>
+        /// Obsolete; new code should get contexts from IFendeVanDbContextFactory.Get
+        /// instead of this method.
+        /// </summary>
+        [Obsolete("Use IFendeVanDbContextFactory.Get<>()")]
+        IFendeVanDbContext GetFendeVanPortfolioDbContext(SchemaName schema);
+    }
+}

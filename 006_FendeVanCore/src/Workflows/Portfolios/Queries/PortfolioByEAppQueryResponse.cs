@@ -1,0 +1,13 @@
+using FendeVan.Core.Models;
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Portfolios.Queries
+{
+    /// <summary>
+    /// Portfolio is null when an error message is returned.
+    /// </summary>
+    public class PortfolioByEAppQueryResponse : QueryResponse
+    {
+        public Portfolio Portfolio { get; set; }
+    }
+}

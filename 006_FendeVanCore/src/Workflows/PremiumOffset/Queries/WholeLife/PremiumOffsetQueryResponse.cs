@@ -1,0 +1,13 @@
+using FendeVan.Core.Workflows.PremiumOffset.Common;
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.PremiumOffset.Queries.WholeLife
+{
+    /// <summary>
+    /// PremiumOffsetInformation is never null when it comes back from the handler.
+    /// </summary>
+    public class PremiumOffsetQueryResponse : QueryResponse
+    {
+        public PremiumOffsetInformation PremiumOffsetInformation { get; set; }
+    }
+}

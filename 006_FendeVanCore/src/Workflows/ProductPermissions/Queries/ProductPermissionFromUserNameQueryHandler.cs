@@ -1,0 +1,36 @@
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Repositories.Services;
+using FendeVan.Core.Workflows.ProductPermissions.Queries.Helpers;
+using ShortBus;
+
+namespace FendeVan.Core.Workflows.ProductPermissions.Queries
+{
+	/// <summary>
+	/// Resolves product permissions for the current user through ICurrentInformationService.
+	/// </summary>
+	public class ProductPermissionFromUserNameQueryHandler : IRequestHandler<ProductPermissionFromUserNameQuery, ProductPermissionFromUserNameQueryResponse>
+	{
+		private readonly ICurrentInformationService _currentInformationService;
+		private readonly IProductPermissionsQueryHelper _productPermissionsQueryHelper;
+
+		public ProductPermissionFromUserNameQueryHandler(IProductPermissionsQueryHelper productPermissionsQueryHelper
+                                                        ,ICurrentInformationService currentInformationService)
+		{
+			_productPermissionsQueryHelper = productPermissionsQueryHelper;
+		    _currentInformationService = currentInformationService;
+		}
+
+        [Logging]
+		public virtual ProductPermissionFromUserNameQueryResponse Handle(ProductPermissionFromUserNameQuery query)
+		{
+			// The query argument is not used. The current-information service decides whose
+			// permissions are returned, ordered by priority inside the helper.
+			var productPermissionFromUser = new ProductPermissionFromUserNameQueryResponse
+			{
+				ProductPermissions = _productPermissionsQueryHelper.GetProductPermissionsInformationByPriority(_currentInformationService)
+		    };
+            return productPermissionFromUser;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using FendeVan.Core.Models;
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Rates.Commands
+{
+    public class AddRateCommandResponse : CommandResponse
+    {
+        public Rate Rate { get; set; }
+    }
+}

@@ -1,0 +1,27 @@
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
+using FendeVan.Shared.Workflows.Common.Commands.Updaters.Helpers;
+using FendeVan.Shared.Workflows.Common.Information;
+using System.Threading.Tasks;
+
+namespace FendeVan.Core.Workflows.Rates.Commands.Updaters
+{
+    [Bind("FromAge")]
+    public class FromAgeUpdater : IRateFieldUpdater
+    {
+        private readonly IUpdaterValueHelper _updaterValueHelper;
+
+        public FromAgeUpdater(IUpdaterValueHelper updaterValueHelper)
+        {
+            _updaterValueHelper = updaterValueHelper;
+        }
+
+        public async Task<BaseUpdaterInformation> Update(UpdateRateCommand command, Models.Rate rateToUpdate,
+            IFendeVanDbContext dbContext)
+        {
+            rateToUpdate.FromAge = _updaterValueHelper.GetInt(command.FieldValue);
+
+            return new BaseUpdaterInformation();
+        }
+    }
+}

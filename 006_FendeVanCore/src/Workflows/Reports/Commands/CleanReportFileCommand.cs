@@ -1,0 +1,12 @@
+namespace FendeVan.Core.Workflows.Reports.Commands
+{
+    using FendeVan.Shared.Workflows.Common.Responses;
+    using ShortBus;
+
+    /// <summary>CleanReportFileCommand</summary>
+    public class CleanReportFileCommand : IAsyncRequest<CommandResponse>, IRequest<CommandResponse>
+    {
+        /// <summary>Gets or sets the number of days case not modified.</summary>
+        public int NumberOfDaysCaseNotModified { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using FendeVan.Core.Models;
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Reports.Commands
+{
+    /// <summary>
+    /// Holds the report entity that was created.
+    /// </summary>
+    public class CreateReportCommandResponse : CommandResponse
+    {
+        public Report Report { get; set; }
+    }
+}

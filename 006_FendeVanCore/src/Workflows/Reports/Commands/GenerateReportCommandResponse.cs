@@ -1,0 +1,12 @@
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Reports.Commands
+{
+    /// <summary>
+    /// Holds the PDF produced by GeneratePdfReport.
+    /// </summary>
+    public class GenerateReportCommandResponse : CommandResponse
+    {
+        public byte[] ReportPdf { get; set; }
+    }
+}

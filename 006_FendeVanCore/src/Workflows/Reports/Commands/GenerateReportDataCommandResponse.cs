@@ -1,0 +1,13 @@
+using System.Xml.Linq;
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Reports.Commands
+{
+    /// <summary>
+    /// Null whenever generation failed; check Messages then.
+    /// </summary>
+    public class GenerateReportDataCommandResponse : CommandResponse
+    {
+        public XDocument ReportData { get; set; }
+    }
+}

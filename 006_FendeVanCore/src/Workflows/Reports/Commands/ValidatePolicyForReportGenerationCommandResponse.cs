@@ -1,0 +1,13 @@
+namespace FendeVan.Core.Workflows.Reports.Commands
+{
+    using FendeVan.Shared.Workflows.Common.Responses;
+
+    /// <summary>ValidatePolicyForReportGenerationCommandResponse</summary>
+    public class ValidatePolicyForReportGenerationCommandResponse : CommandResponse
+    {
+        /// <summary>
+        /// Defaults to false and is set to true only after all three checks pass.
+        /// </summary>
+        public bool IsValid { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace FendeVan.Core.Workflows.Reports.Common
+{
+    /// <summary>
+    /// Holds only the ReportAs setting.
+    /// </summary>
+    public class ReportMetadataInformation
+    {
+        public int ReportAs { get; set; }
+    }
+}

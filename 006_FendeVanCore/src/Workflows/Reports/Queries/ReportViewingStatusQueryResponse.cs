@@ -1,0 +1,9 @@
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Reports.Queries
+{
+    public class ReportViewingStatusQueryResponse : CommandResponse
+    {
+        public bool IsEnabled { get; set; }
+    }
+}

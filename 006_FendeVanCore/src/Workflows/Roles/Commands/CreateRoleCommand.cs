@@ -1,0 +1,20 @@
+using FendeVan.Core.Models;
+
+namespace FendeVan.Core.Workflows.Roles.Commands
+{
+    using System.Collections.Generic;
+    using ShortBus;
+
+    /// <summary>
+    /// Asks for a new role with the given name and permissions.
+    /// </summary>
+    public class CreateRoleCommand : IAsyncRequest<CreateRoleCommandResponse>
+    {
+        public string Name { get; set; }
+
+        /// <summary>
+        /// Permissions are named, not given by id.
+        /// </summary>
+        public ICollection<string> PermissionsName { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace FendeVan.Core.Workflows.Security.Queries
+{
+    /// <summary>
+    /// Result of the entity authorization check.
+    /// </summary>
+    public class EntityIsAuthorizedQueryResponse
+    {
+        public bool IsAuthorized { get; set; }
+    }
+}

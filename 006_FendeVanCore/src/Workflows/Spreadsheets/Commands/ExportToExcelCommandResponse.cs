@@ -1,0 +1,10 @@
+using FendeVan.Shared.Infrastructure.Messages;
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Spreadsheets.Commands
+{
+    public class ExportToExcelCommandResponse : CommandResponse
+    {
+        public byte[] ExcelDocument { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using FendeVan.Shared.Workflows.Common.Responses;
+
+namespace FendeVan.Core.Workflows.Spreadsheets.Commands
+{
+    public class UpdateSpreadsheetCommandResponse : CommandResponse
+    {
+        public int? EntityId { get; set; }
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using System.Threading.Tasks;
+using FendeVan.Core.Workflows.Tools.Commands;
+using FendeVan.Core.Workflows.Tools.Commands.Common;
+using FendeVan.Core.Workflows.Tools.Queries;
+using FendeVan.Engine.Library.Exception;
+using FendeVan.Shared.Engines.Illustration.Json.Common.Error;
+using FendeVan.Shared.Engines.Illustration.Json.Responses;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
+using FendeVan.Shared.Models.Constants;
+using FendeVan.Shared.Workflows.Common.Exceptions;
+using FendeVan.Shared.Workflows.Common.Utilities;
+using FendeVan.Shared.Workflows.Illustration.Commands;
+using FendeVan.Shared.Workflows.Tools.Commands.Common;
+using FendeVan.Shared.Workflows.Tools.Common;
+using FendeVan.Shared.Workflows.Tools.Queries;
+using Newtonsoft.Json;
+
+namespace FendeVan.Core.Workflows.Tools.Commands.Helpers
+{
+    [Bind]
+    public class ExecuteCalcRequestHelper : IExecuteCalcRequestHelper
+    {
+        private readonly IProcessIllustrationHelper _processIllustrationHelper;
+
+        #region Ctor and dependencies
+
+        public ExecuteCalcRequestHelper(IProcessIllustrationHelper processIllustrationHelper)
+        {   
+            _processIllustrationHelper = processIllustrationHelper;
+        }
+
+        #endregion
+
+
+        #region API
+
+        /// <summary>
+        /// Maps the tool request onto a process request field by field. A field added to
+        /// CalcRequestInformation is not forwarded unless it is copied here.
+        /// </summary>
+        public async Task<ProcessIllustrationResponse> Execute(CalcRequestInformation calcRequestInformation)
+        {
+            return await _processIllustrationHelper.ProcessRequest(new ProcessIllustrationRequest()
+            {
+                PortfolioId = calcRequestInformation.PortfolioId,
+                CompareCode = calcRequestInformation.CompareCode,
+                ProductCode = calcRequestInformation.ProductCode,
+                UseOfflineIllustrationServer = calcRequestInformation.UseOfflineIllustrationServer,
+                IllustrationServerRequest = calcRequestInformation.IllustrationServerRequest,
+                PersistenceInformation = calcRequestInformation.PersistenceInformation
+            });
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using FendeVan.Shared.Engines.Illustration.Responses.Results;
+using FendeVan.Shared.Workflows.Tools.Commands.Common;
+
+namespace FendeVan.Core.Workflows.Tools.Commands.Helpers
+{
+    /// <summary>
+    /// Builds one compare result out of a list of calc requests.
+    /// </summary>
+    public interface ICalcToolGetListResultHelper
+    {
+        Task<CalcToolCompareResult> GetCalcToolCompareResult(List<CalcRequestInformation> calcRequestInformations);
+    }
+}

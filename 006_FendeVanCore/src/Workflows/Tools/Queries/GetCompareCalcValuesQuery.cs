@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using ShortBus;
+using FendeVan.Core.Engines.Compare;
+using FendeVan.Core.Repositories;
+using FendeVan.Core.Workflows.Portfolios.Commands;
+using FendeVan.Core.Workflows.Tools.Commands.Helpers;
+using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
+using FendeVan.Shared.Models.Constants;
+using FendeVan.Shared.Workflows.Tools.Commands.Common;
+
+namespace FendeVan.Core.Workflows.Tools.Queries
+{
+    /// <summary>
+    /// Asks for the calculated values of several requests to be compared within a given precision.
+    /// </summary>
+    public class GetCompareCalcValuesQuery : IAsyncRequest<GetCompareCalcValuesQueryResponse>
+    {
+        /// <summary>
+        /// The allowed difference when comparing values.
+        /// </summary>
+        public decimal ComparePrecision { get; set; }
+        public List<CalcRequestInformation> CalcRequests { get; set; }
+    }
+}

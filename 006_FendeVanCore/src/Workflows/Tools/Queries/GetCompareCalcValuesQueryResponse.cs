@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
+
+namespace FendeVan.Core.Workflows.Tools.Queries
+{
+    /// <summary>
+    /// Lists the values that differed by more than the precision.
+    /// </summary>
+    public class GetCompareCalcValuesQueryResponse
+    {
+        public decimal ComparePrecision { get; set; }
+        public List<DataItem> ErrorValues { get; set; }
+    }
+}

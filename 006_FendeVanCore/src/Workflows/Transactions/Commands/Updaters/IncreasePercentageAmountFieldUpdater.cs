@@ -1,0 +1,40 @@
+using FendeVan.Core.Infrastructure.Types;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Workflows.Notifications.Information;
+using FendeVan.Core.Workflows.Payments.Notifications.Information;
+using FendeVan.Core.Workflows.Policies.Queries.Information;
+using FendeVan.Core.Workflows.Payments.Commands.Information;
+using FendeVan.Core.Workflows.Payments.Notifications;
+using FendeVan.Core.Workflows.Payouts.Commands.Information;
+using FendeVan.Core.Workflows.Transactions.Commands;
+using FendeVan.Core.Workflows.Transactions.Commands.Information;
+using FendeVan.Core.Workflows.Transactions.Extensions;
+using FendeVan.Core.Workflows.Withdrawals.Commands.Information;
+using FendeVan.Shared.Infrastructure.Managers;
+using FendeVan.Shared.Infrastructure.Ninject;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
+using FendeVan.Shared.Workflows.Common.Commands.Updaters.Helpers;
+using ShortBus;
+using System.Threading.Tasks;
+
+namespace FendeVan.Core.Workflows.Transactions.Commands.Updaters
+{
+    [Bind("IncreasePercentageAmount")]
+    public class IncreasePercentageAmountFieldUpdater : ITransactionFieldUpdater
+    {
+        private readonly IUpdaterValueHelper _updaterValueHelper;
+
+        public IncreasePercentageAmountFieldUpdater(IUpdaterValueHelper updaterValueHelper)
+        {
+            _updaterValueHelper = updaterValueHelper;
+        }
+
+        public async Task<TransactionUpdaterInformation> Update(UpdateTransactionCommand command, Transaction transactionToUpdate, IFendeVanDbContext dbContext, TransactionUpdaterInformation transactionUpdaterInformation)
+        {
+            transactionToUpdate.IncreasePercent = _updaterValueHelper.GetNullableDecimal(command.FieldValue);
+
+            return transactionUpdaterInformation;
+        }
+    }
+}

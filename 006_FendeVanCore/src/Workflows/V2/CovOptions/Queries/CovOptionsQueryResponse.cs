@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using FendeVan.Core.Workflows.V2.CovOptions.Common;
+
+namespace FendeVan.Core.Workflows.V2.CovOptions.Queries
+{
+    /// <summary>
+    /// The list is set from the helper as it is.
+    /// </summary>
+    public class CovOptionsQueryResponse
+    {
+        public List<CovOptionInformation> CovOptions { get; set; }
+    }
+}

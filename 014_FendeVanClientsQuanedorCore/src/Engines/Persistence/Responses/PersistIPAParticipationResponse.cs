@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using FendeVan.Core.Workflows.Validation.Common;
+
+namespace FendeVan.Clients.Quanedor.Core.Engines.Persistence.Responses
+{
+    /// <summary>
+    /// Result of copying participation data for one policy.
+    /// </summary>
+    public class PersistIPAParticipationResponse
+    {
+        public bool IsValid { get; set; }
+        public List<ValidationMessage> ValidationMessages { get; set; }
+    }
+}

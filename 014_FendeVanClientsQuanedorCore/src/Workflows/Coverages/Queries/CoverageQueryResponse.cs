@@ -1,0 +1,12 @@
+using FendeVan.Core.Workflows.Common.Responses;
+
+namespace FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Queries
+{
+    /// <summary>
+    /// Carries one coverage, for a single-coverage request.
+    /// </summary>
+    public class CoverageQueryResponse : QueryResponse
+    {
+        public CoverageQueryInfo Coverage { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using FendeVan.Clients.Quanedor.Core.Engines.Notifications;
+using FendeVan.Core.Infrastructure.Types;
+
+namespace FendeVan.Clients.Quanedor.Core.Workflows.Depot.Notifications
+{
+    /// <summary>
+    /// Raised when a custom deposit is saved; Montant is nullable and may be absent.
+    /// </summary>
+    public class DepotPersonnaliseEnregistrementotification : IPABaseNotification, INotification
+    {
+        public bool PossedeVersement { get; set; }
+        public decimal? Montant { get; set; }
+    }
+}

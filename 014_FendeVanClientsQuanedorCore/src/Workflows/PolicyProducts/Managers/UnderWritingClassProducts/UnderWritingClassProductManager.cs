@@ -1,0 +1,118 @@
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.ACORD2;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Clients.Quanedor.Core.Models;
+using FendeVan.Clients.Quanedor.Core.WorkFlows.PolicyProducts.QueryHandlers.Managers;
+using System.Linq;
+using CommonLogging = Common.Logging;
+using System.Data.Entity;
+using FendeVan.Clients.Quanedor.Core.WorkFlows.PolicyProducts.EntityFramework.Query;
+using FendeVan.Core.Workflows.PolicyProducts.QueryHandlers.Managers;
+using FendeVan.Core.Models.Common;
+using FendeVan.Core.Models.Common.Attributes;
+using IACoreModel = FendeVan.Core.Models;
+using FendeVan.Core.Repositories.Services;
+using FendeVan.Core.WorkFlows.PolicyProducts.Managers;
+using IACoreData = FendeVan.Core.Data;
+using VALVIVIO.IPA.Service.Produit.Interface.Service;
+using VALVIVIO.IPA.Service.Produit.Model;
+using FendeVan.Clients.Quanedor.Core.Types.Enums;
+using FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Extensions;
+
+namespace FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Managers.UnderWritingClassProducts
+{
+	public class UnderWritingClassProductManager: IUnderWritingClassProductManager
+	{
+		private readonly ICurrentInformationService _currentInformationService;
+		private readonly IACoreModel.DatabaseContexts.IFendeVanDbContextFactory _dbContextFactory;
+		private readonly IProduitProtection _serviceProduitProtection;
+		private readonly IProduitPolice _serviceProduitPolice;
+
+		public UnderWritingClassProductManager(
+			IACoreModel.DatabaseContexts.IFendeVanDbContextFactory dbContextFactory,
+			ICurrentInformationService currentInformationService,
+			IProduitProtection serviceProduitProtection,
+			IProduitPolice serviceProduitPolice)
+		{
+			_dbContextFactory = dbContextFactory;
+			_serviceProduitProtection = serviceProduitProtection;
+			_serviceProduitPolice = serviceProduitPolice;
+			_currentInformationService = currentInformationService;
+		}
+
+		public UnderWritingClassProductManager(IACoreModel.DatabaseContexts.IFendeVanDbContextFactory dbContextFactory, PolicyProduct overridePolicyProduct)
+		{
+			_dbContextFactory = dbContextFactory;
+		}
+
+		/// <summary>
+		/// The result is a deferred IQueryable. The amount, smoker and age filters run only when
+		/// the caller enumerates it.
+		/// </summary>
+		public IQueryable<UnderwritingClassProduct> RetrieveAvailableUnderWritingClassProductForCoverageProduct(int coverageId, int? age, decimal? montant, bool estFumeur, bool estCotationSpeciale)
+		{
+			var underwritingClassProduct = RetrieveAvailableUnderWritingClassProductForCoverageProduct(coverageId, estCotationSpeciale);
+			// The smoker test is an equality, so a non-smoker request keeps only classes whose
+			// basis is not "Smoker". The amount bounds are inclusive: 50000 passes a class with
+			// MinIssueAmt 10000 and MaxIssueAmt 50000. A null amount skips only the amount check,
+			// not the smoker check.
+			underwritingClassProduct = underwritingClassProduct.Where(w => ((montant == null) || ((w.MinIssueAmt <= montant) && (w.MaxIssueAmt >= montant))) && (w.TobaccoPremiumBasis.Value == "Smoker") == estFumeur);
+
+			// Age bounds are inclusive, and a null age skips the check. Age 65 passes a class with
+			// MaxIssueAge 65.
+			underwritingClassProduct = underwritingClassProduct.Where(w => (age==null )|| ((w.MinIssueAge <= age) && (w.MaxIssueAge >= age)));
+
+			return underwritingClassProduct;
+        }
+
+        public IQueryable<UnderwritingClassProduct> RetrieveAvailableUnderWritingClassProductForCoverageProduct(IPACoverageEx coverage, int? age, decimal? montant, bool estFumeur, bool estCotationSpeciale)
+        {
+            // The product family is looked up with the policy's own EstCotationSpeciale flag. The
+            // estCotationSpeciale parameter only decides lives-type filtering, so the two flags
+            // can differ.
+            var policyProduct = InnerGetPolicyProduct(_serviceProduitProtection.ObtenirFamille(coverage.ProductCode, ((IPAPolicyEx)coverage.Policy).EstCotationSpeciale).Donnees);
+
+            var underwritingClassProduct = InnerRetrieveAvailableUnderWritingClassProductForCoverageProduct(coverage, policyProduct, estCotationSpeciale);
+            underwritingClassProduct = underwritingClassProduct.Where(w => ((montant == null) || ((w.MinIssueAmt <= montant) && (w.MaxIssueAmt >= montant))) && (w.TobaccoPremiumBasis.Value == "Smoker") == estFumeur);
+
+            underwritingClassProduct = underwritingClassProduct.Where(w => (age == null) || ((w.MinIssueAge <= age) && (w.MaxIssueAge >= age)));
+
+            return underwritingClassProduct;
+        }
+
+        public IQueryable<UnderwritingClassProduct> RetrieveAvailableUnderWritingClassProductForCoverageProduct(int coverageId, bool estCotationSpeciale)
+        {
+            var dbContext = _dbContextFactory.Get(SchemaName.AFF);
+            // The insureds and the policy are loaded eagerly. The cast to IPAPolicyEx below needs
+            // the policy in order to read EstCotationSpeciale.
+            var coverage = dbContext.Coverages
+                                    .Where(c => c.CoverageId == coverageId)
+                                    .Include(c => c.InsuredCoverages.Select(ic => ic.Insured))
+                                    .Include(c => c.Policy)
+                                    .FirstOrDefault() as IPACoverageEx;
+            var policyProduct = InnerGetPolicyProduct(_serviceProduitProtection.ObtenirFamille(coverage.ProductCode, ((IPAPolicyEx)coverage.Policy).EstCotationSpeciale).Donnees);
+            return InnerRetrieveAvailableUnderWritingClassProductForCoverageProduct(coverage, policyProduct, estCotationSpeciale);            
+        }
+
+        private IQueryable<UnderwritingClassProduct> InnerRetrieveAvailableUnderWritingClassProductForCoverageProduct(Coverage coverageEntity, PolicyProduct policyProduct, bool estCotationSpeciale)
+        {
+            var coverageProductList = policyProduct.RetrieveAllAvailableCoverageProducts(coverageEntity.ProductCode, true).AsQueryable();
+            // Special-quotation cases keep coverage products of every lives type. All other cases
+            // keep only those matching the coverage's CoverageLivesType.
+            if (!estCotationSpeciale)
+            {
+                coverageProductList = coverageProductList.FilterByLivesType(coverageEntity.CoverageLivesType);
+            }
+            // Classes from every remaining coverage product are flattened into one sequence, and
+            // duplicates across products are kept.
+            return coverageProductList.SelectMany(cp => cp.UnderwritingClassProductList);
+        }
+
+        private PolicyProduct InnerGetPolicyProduct(PolicyProductType productType)
+        {
+            // The policy product code comes from the current information service, not from the
+            // coverage. Only the product type comes from the coverage's family.
+            return _serviceProduitPolice.ObtenirProduit(_currentInformationService.GetProductCode(), productType).Donnees;
+        }
+    }
+}

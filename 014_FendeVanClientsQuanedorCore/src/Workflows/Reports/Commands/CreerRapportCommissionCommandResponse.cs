@@ -1,0 +1,15 @@
+using FendeVan.Core.Workflows.Common.Responses;
+
+namespace FendeVan.Clients.Quanedor.Core.Workflows.Reports.Commands
+{
+    /// <summary>
+    /// Classe de la réponse utilisée lors de l'utilisation de la commande servant à générer le rapport de commissions.
+    /// </summary>
+    public class CreerRapportCommissionCommandResponse : CommandResponse
+    {
+        /// <summary>
+        /// Le fichier PDF à rendre dispnible pour téléchargement.
+        /// </summary>
+        public byte[] FichierPDF { get; set; }
+    }
+}

@@ -1,0 +1,36 @@
+using System.Resources;
+using VALVIVIO.IPA.Desktop.Constants;
+using VALVIVIO.IPA.Service.Calcul.Engines.IIllustrationServer;
+using FendeVan.Core.Infrastructure.Helpers;
+using FendeVan.Core.Repositories;
+using FendeVan.Core.Repositories.Services;
+using FendeVan.Core.Workflows.PolicyProducts.Managers;
+using FendeVan.Desktop.CoreNew.Providers.Settings;
+using FendeVan.Desktop.CoreNew.Servers.LocalWebServer;
+using FendeVan.Engine.Library.Interface;
+using ShortBus;
+using ShortBus.Ninject;
+using VALVIVIO.IPA.Desktop.Providers.Settings;
+
+namespace VALVIVIO.IPA.Desktop.Ninject
+{
+    /// <summary>
+    /// The core module holds all the common injection of the application
+    /// </summary>
+    public class CoreModule : global::Ninject.Modules.NinjectModule
+    {
+        public override void Load()
+        {
+            Bind<IMediator>().To<Mediator>().InSingletonScope();
+            Bind<IPolicySpecificMediatorHelper>().To<PolicySpecificMediatorHelper>().InSingletonScope();
+            Bind<IDependencyResolver>().To<NinjectDependencyResolver>().InSingletonScope(); // ShortBus needs this one        
+            Bind<IIllustrationServer>().To<CalculIllustrationServer>().InSingletonScope();
+            Bind<ICurrentInformationService>().To<DesktopContextCurrentInformationService>().InSingletonScope();
+            Bind<IPolicyProductManagerFactory>().To<PolicyProductManagerFactory>().InSingletonScope();
+            Bind<IMediatorRepository>().To<MediatorRepository>().InSingletonScope();
+            Bind<IWebServer>().To<WebServerIisExpress>().InSingletonScope();
+            Bind<ResourceManager>().ToMethod(ctx => Properties.Resources.ResourceManager).InSingletonScope();
+            Bind<ISettingsProvider>().To<SettingsProvider>().InSingletonScope();
+        }
+    }
+}

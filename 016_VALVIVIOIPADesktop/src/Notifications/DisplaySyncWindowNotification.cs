@@ -1,0 +1,9 @@
+namespace VALVIVIO.IPA.Desktop.Notifications
+{
+    /// <summary>
+    /// Carries no data; its arrival alone requests the synchronisation window.
+    /// </summary>
+    public class DisplaySyncWindowNotification
+    {
+    }
+}

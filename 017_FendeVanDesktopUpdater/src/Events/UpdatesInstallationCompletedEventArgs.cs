@@ -1,0 +1,6 @@
+namespace FendeVan.Desktop.Updater.Events
+{
+    public class UpdatesInstallationCompletedEventArgs
+    {
+    }
+}

@@ -1,0 +1,25 @@
+using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessComponent;
+using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities;
+
+/// <summary>
+/// Cette classe détermine les variables
+/// - PerIndemnisation
+/// 
+/// Créée le 19/02/2016
+/// </summary> 
+namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessComponent.ElementsVariationParProduit
+{
+    /// <summary>
+    /// Service de détermination des variables d'un tarif.
+    /// </summary>
+    public class ElementsVariation_PIIP : IElementsVariationParProduit
+    {
+        public void MettreAJourElementVariationParProduit(
+            ElementsVariationsBd elementsVariationsBd)
+        {
+            // The income-protection indemnity period becomes the first generic lookup field. No
+            // other field is changed.
+            elementsVariationsBd.EV1 = elementsVariationsBd.PeriodeIndemnisationIP;
+        }
+    }
+}

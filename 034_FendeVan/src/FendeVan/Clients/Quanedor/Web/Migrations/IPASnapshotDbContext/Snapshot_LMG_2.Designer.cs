@@ -1,0 +1,28 @@
+namespace FendeVan.Clients.Quanedor.Web.Migrations.IPASnapshotDbContext
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class Snapshot_LMG_2 : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(Snapshot_LMG_2));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201710111516497_Snapshot_LMG_2"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

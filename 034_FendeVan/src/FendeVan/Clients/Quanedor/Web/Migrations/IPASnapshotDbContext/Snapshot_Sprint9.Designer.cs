@@ -1,0 +1,30 @@
+#pragma warning disable 1591
+
+namespace FendeVan.Clients.Quanedor.Web.Migrations.IPASnapshotDbContext
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class Snapshot_Sprint9 : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(Snapshot_Sprint9));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201607151912432_Snapshot_Sprint9"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete;
+
+namespace VALVIVIO.IPA.Service.Illustration.BusinessEntity.Requete
+{
+    /// <summary>
+    /// Duree is null when no single duration is targeted.
+    /// </summary>
+    public class SupprimerVersementsForfaitairesRequete : ISupprimerVersementsForfaitairesRequete
+    {
+        public int PoliceId { get; set; }
+
+        public int? Duree { get; set; }
+    }
+}

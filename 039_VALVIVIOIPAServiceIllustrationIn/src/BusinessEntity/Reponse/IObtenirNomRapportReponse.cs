@@ -1,0 +1,10 @@
+namespace VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Reponse
+{
+    /// <summary>
+    /// Computed report name.
+    /// </summary>
+    public interface IObtenirNomRapportReponse
+    {
+        string NomRapport { get; set; }
+    }
+}

@@ -1,0 +1,23 @@
+namespace VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete
+{
+    /// <summary>
+    /// Savings field targeted by an update; Vide, zero, stands for no field.
+    /// </summary>
+    public enum ChampMiseAJourEpargne
+    {
+        Vide = 0,
+        ModeDepot,
+        MontantSpecifie,
+        DureeDepot,
+        ValeurFonds,
+        DureeFonds,
+        TauxImpot,
+        TauxCompteTransitoire,
+        TauxRendementInitial,
+        TauxRendementInitialDuree,
+        TauxRendementFinal,
+        InclureVersements,
+        InclureRetraits,
+        CalculerRetraitNet
+    }
+}

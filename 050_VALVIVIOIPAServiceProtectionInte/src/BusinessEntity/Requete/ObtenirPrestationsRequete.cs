@@ -1,0 +1,7 @@
+namespace VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete
+{
+    public class ObtenirPrestationsRequete
+    {
+        public int PoliceId { get; set; }
+    }
+}

@@ -1,0 +1,33 @@
+using System.Web;
+using AutoMapper;
+using FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.MicroTransactions;
+using FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Notifications;
+
+namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
+{
+    public static class AutoMapperConfiguration
+    {
+        /// <summary>
+        /// Each mapper adds to the static AutoMapper configuration. GlobalConfig runs first, and
+        /// ValidationConfig comes after the mappers listed before it.
+        /// </summary>
+        public static void Configure()
+        {
+            GlobalConfig.Configure();
+            RepresentantMapper.Configure();
+            IllustrationMapper.Configure();
+            ClientMapper.Configure();
+            PreneurMapper.Configure();
+            EntrepriseMapper.Configure();
+            UpdateInsuredMapper.Configure();
+            UpdateParticipantMapper.Configure();            
+            SommaireMapper.Configure();
+            RapportMapper.Configure();    
+            ValidationConfig.Configure();
+            MicroTransactionsConfiguration.Configure();
+            NotificationConfiguration.Configure();
+            RechercheIllustrationMapper.Configure();
+            SauvegarderModifierIllustrationMapper.Configure();
+        }
+    }
+}

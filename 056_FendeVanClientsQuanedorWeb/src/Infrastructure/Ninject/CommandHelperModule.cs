@@ -1,0 +1,25 @@
+using FendeVan.Clients.Quanedor.Core.Workflows.DesktopTokens.Commands.Helpers;
+using FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Commands.Helpers;
+using FendeVan.Core.Workflows.Insureds.Commands.Helpers;
+using FendeVan.Core.Workflows.Persistence.Helpers;
+using Ninject.Modules;
+
+namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
+{
+    /// <summary>
+    /// Ninject module binding the command helpers for desktop tokens, insured creation and
+    /// deletion, and persistence workflows.
+    /// </summary>
+    public class CommandHelperModule : NinjectModule
+    {
+        public override void Load()
+        {
+            // Every binding is a singleton, so one instance serves all requests and must not keep
+            // per-request state.
+            Bind<IDesktopTokenCommandHelper>().To<DesktopTokenCommandHelper>().InSingletonScope();
+            Bind<ICreateInsuredCommandHandlerHelper>().To<CreateInsuredCommandHandlerHelper>().InSingletonScope();
+            Bind<IDeleteInsuredCommandHandlerHelper>().To<DeleteInsuredCommandHandlerHelper>().InSingletonScope();
+            Bind<IPersistenceWorkflowHelper>().To<PersistenceWorkflowHelper>().InSingletonScope();
+        }
+    }
+}

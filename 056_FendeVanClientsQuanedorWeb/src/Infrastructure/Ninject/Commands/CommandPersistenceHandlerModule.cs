@@ -1,0 +1,22 @@
+using FendeVan.Core.Workflows.Persistence.Commands;
+using Ninject.Modules;
+using ShortBus;
+using FendeVan.Clients.Quanedor.Core.Workflows.Persistence.Commands;
+
+namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.Commands
+{
+    /// <summary>
+    /// Command handlers that create a policy or portfolio from an existing one; both are
+    /// singletons.
+    /// </summary>
+    public class CommandPersistenceHandlerModule : NinjectModule
+    {
+        public override void Load()
+        {
+            // Singleton scope means any database context must be obtained per call, not kept in a
+            // field.
+            Bind<IAsyncRequestHandler<NewPolicyFromExistingPolicyCommand, NewPolicyFromExistingPolicyCommandResponse>>().To<NewPolicyFromExistingPolicyCommandHandler>().InSingletonScope();
+            Bind<IAsyncRequestHandler<NewPortfolioFromExistingPortfolioCommand, NewPortfolioFromExistingPortfolioCommandResponse>>().To<NewPortfolioFromExistingPortfolioCommandHandler>().InSingletonScope();
+        }
+    }
+}

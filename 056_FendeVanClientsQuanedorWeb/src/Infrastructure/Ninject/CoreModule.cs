@@ -1,0 +1,25 @@
+using Ninject.Modules;
+using FendeVan.Clients.Quanedor.Core.BusinessComponent;
+using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
+
+namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
+{
+    /// <summary>
+    /// Binds the resource managers and the helpers for current information and authorization.
+    /// </summary>
+    public class CoreModule : NinjectModule
+    {
+        public override void Load()
+        {
+            // Both ResourceManager bindings share one service type with no name or condition, so
+            // resolving a single ResourceManager is ambiguous; only resolving all of them returns
+            // both.
+            Bind<System.Resources.ResourceManager>().ToMethod(ctx => Properties.Settings.ResourceManager).InSingletonScope();
+            Bind<System.Resources.ResourceManager>().ToMethod(ctx => Properties.Labels.ResourceManager).InSingletonScope();
+            Bind<ISetCurrentInformationHelper>().To<SetCurrentInformationHelper>().InSingletonScope();
+            // IEntiteAutorisation is also bound in IllustrationModule; loading both modules gives
+            // two bindings for the same interface.
+            Bind<IEntiteAutorisation>().To<EntiteAutorisation>().InSingletonScope();
+        }
+    }
+}

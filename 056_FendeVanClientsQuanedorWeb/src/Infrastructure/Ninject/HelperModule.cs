@@ -1,0 +1,62 @@
+using FendeVan.Core.Engines.Validation.Helpers;
+using FendeVan.Core.Engines.Adjustment.Helpers;
+using FendeVan.Core.Workflows.CaseTransactions.Helpers;
+using FendeVan.Core.Workflows.Portfolios.Helpers;
+using FendeVan.Core.Workflows.Reports.Helpers;
+using FendeVan.Core.Workflows.Validation.Helpers;
+using FendeVan.Core.Engines.Persistence.Helpers;
+using FendeVan.Core.Engines.Illustration.Requests.Helpers;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Tools.Interfaces;
+using Ninject.Modules;
+using VALVIVIO.IPA.Core.TEMP.Engines.Persistence.Helpers;
+using FendeVan.Core.Tools;
+using FendeVan.Clients.Quanedor.Core.Engines.Validation.Helpers;
+using FendeVan.Clients.Quanedor.Web.BusinessComponents;
+using FendeVan.Clients.Quanedor.Web.Helper;
+
+namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
+{
+    /// <summary>
+    /// Registers the helpers for validation, adjustment, portfolio, reports, persistence and
+    /// related tools, all as singletons.
+    /// </summary>
+    public class HelperModule : NinjectModule
+    {
+        public override void Load()
+        {
+            Bind<IValidateCaseHelper>().To<ValidateCaseHelper>().InSingletonScope();
+            Bind<IIPAValidationHelper>().To<IPAValidationHelper>().InSingletonScope();
+            // Fully qualified because more than one imported namespace offers a
+            // ValidationResultHelper; this picks the client-specific one.
+            Bind<IValidationResultHelper>().To<Clients.Quanedor.Core.Engines.Validation.Helpers.ValidationResultHelper>().InSingletonScope();
+            Bind<IIPAValidationResultHelper>().To<IPAValidationResultHelper>().InSingletonScope();
+            Bind<IValidationsCommunes>().To<ValidationsCommunes>().InSingletonScope();
+            Bind<IValidationHelper>().To<ValidationHelper>().InSingletonScope();
+
+            // The client and core namespaces each define IAdjustmentHelper and AdjustmentHelper;
+            // this line binds the client pair and the next line binds the core pair, so each
+            // interface resolves to its own implementation.
+            Bind<Clients.Quanedor.Core.Engines.Adjustment.Helpers.IAdjustmentHelper>().To<Clients.Quanedor.Core.Engines.Adjustment.Helpers.AdjustmentHelper>().InSingletonScope();
+            Bind<IAdjustmentHelper>().To<AdjustmentHelper>().InSingletonScope();
+            Bind<IPortfolioAuthorizeHelper>().To<PortfolioAuthorizeHelper>().InSingletonScope();
+            Bind<IGenerateReportHelper>().To<GenerateReportHelper>().InSingletonScope();
+            Bind<IReportFileHelper>().To<ReportFileHelper>().InSingletonScope();
+            Bind<IPersistenceHelper>().To<PersistenceHelper>().InSingletonScope();
+            Bind<IPersistenceMappingHelper>().To<PersistenceMappingHelper>().InSingletonScope();
+            Bind<ICaseTransactionHelper>().To<CaseTransactionHelper>().InSingletonScope();
+            Bind<IReportDataDocumentHelper>().To<ReportDataDocumentHelper>().InSingletonScope();
+            Bind<IGuidHelper>().To<GuidHelper>().InSingletonScope();
+
+            Bind<IMergePdfTool>().To<MergePdfTool>().InSingletonScope();
+
+            // A named binding: consumers get this portfolio helper only by requesting the name
+            // built from PolicyProductGroupCode.IPA, and an unnamed request does not pick it.
+            Bind<IPortfolioHelper>().To<PortfolioHelper>().InSingletonScope().Named(PolicyProductGroupCode.IPA.ToString());
+
+            Bind<IMimeType>().To<MimeType>().InSingletonScope();
+            Bind<ISommaireHelper>().To<SommaireHelper>().InSingletonScope();
+            Bind<ITriGaranties>().To<TriGaranties>().InSingletonScope();
+        }
+    }
+}

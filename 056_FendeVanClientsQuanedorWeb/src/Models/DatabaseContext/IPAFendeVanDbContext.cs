@@ -1,0 +1,17 @@
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
+
+namespace FendeVan.Clients.Quanedor.Web.Models.DatabaseContext
+{
+    /// <summary>
+    /// Web-side type over the core context of the same name, so the web project can bind this type
+    /// while the core one keeps the mapping.
+    /// </summary>
+    public class IPAFendeVanDbContext : FendeVan.Clients.Quanedor.Core.Models.DatabaseContext.IPAFendeVanDbContext
+    {
+        public IPAFendeVanDbContext()
+        {
+
+        }
+    }
+}

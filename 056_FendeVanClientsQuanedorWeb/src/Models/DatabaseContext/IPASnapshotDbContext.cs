@@ -1,0 +1,17 @@
+using System.Data.Entity;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
+
+namespace FendeVan.Clients.Quanedor.Web.Models.DatabaseContext
+{
+    /// <summary>
+    /// Web-side type over the core snapshot context of the same name, adding nothing to it.
+    /// </summary>
+    public class IPASnapshotDbContext : FendeVan.Clients.Quanedor.Core.Models.DatabaseContext.IPASnapshotDbContext
+    {
+        public IPASnapshotDbContext()
+        {
+
+        }
+    }
+}

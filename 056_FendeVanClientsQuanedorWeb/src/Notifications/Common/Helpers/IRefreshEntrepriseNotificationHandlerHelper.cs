@@ -1,0 +1,15 @@
+using FendeVan.Clients.Quanedor.Core.Models;
+using FendeVan.Clients.Quanedor.Web.Infrastructure.Types;
+using Microsoft.AspNet.SignalR.Hubs;
+using System.Threading.Tasks;
+
+namespace FendeVan.Clients.Quanedor.Web.Notifications.Common.Helpers
+{
+    /// <summary>
+    /// Refreshes one piece of company information on the page of the given connection.
+    /// </summary>
+    public interface IRefreshEntrepriseNotificationHandlerHelper
+    {
+        Task RefreshEntrepriseInformation(IPAEntreprise entreprise, UIEnums.EntrepriseInformation info, string connectionId, IHub hub);
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject;
+using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common;
+
+namespace FendeVan.Clients.Quanedor.Web.Notifications.Common
+{
+    /// <summary>
+    /// Collects validation messages and the callbacks to send to the page.
+    /// </summary>
+    public interface INotification
+    {
+        void AjouterMessagesValidation(List<ValidationMessage> listeMessage);
+        ICollection<DummySignalR.CallbackInfo> ListeCallback { get; }
+    }
+}

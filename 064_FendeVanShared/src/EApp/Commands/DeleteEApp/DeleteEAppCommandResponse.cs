@@ -1,0 +1,10 @@
+namespace FendeVan.Shared.EApp.Commands.DeleteEApp
+{
+    /// <summary>
+    /// Empty response; deletion returns no data.
+    /// </summary>
+    public class DeleteEAppCommandResponse
+    {
+
+    }
+}
