@@ -1,5 +1,5 @@
-using Microsoft.Practices.Unity;
-using Microsoft.Practices.Unity.RegistrationByConvention;
+using Unity;
+using Unity.RegistrationByConvention;
 using System.Collections.Generic;
 using System.Reflection;
 

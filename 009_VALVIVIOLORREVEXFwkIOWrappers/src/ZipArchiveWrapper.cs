@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.IO.Compression;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace VALVIVIO.LORREVEX.Fwk.IOWrappers
 {
