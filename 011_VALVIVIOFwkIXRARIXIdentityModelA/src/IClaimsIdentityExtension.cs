@@ -12,7 +12,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
         /// <summary>
         /// Names come from each actor identity and can be null when an actor has no name claim.
         /// </summary>
-        public static List<string> GetFlattenedActorNamesHierarchy(ClaimsIdentity claimsIdentity)
+        public static List<string> GetFlattenedActorNamesHierarchy(this ClaimsIdentity claimsIdentity)
         {
             List<ClaimsIdentity> vHierarchy = GetFlattenedActorsHierarchy(claimsIdentity);
             return (from x in vHierarchy select x.Name).ToList();

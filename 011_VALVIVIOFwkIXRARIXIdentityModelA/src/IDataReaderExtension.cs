@@ -7,12 +7,12 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 	/// <summary>
 	/// Méthodes d'aide pour IDataReader
 	/// </summary>
-	internal sealed class IDataReaderExtension
+	internal static class IDataReaderExtension
 	{
 		/// <summary>
 		/// Renvoi la valeur booléenne d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static bool GetBoolean(IDataReader dataReader, string name)
+		public static bool GetBoolean(this IDataReader dataReader, string name)
 		{
 			return dataReader.GetBoolean(dataReader.GetOrdinal(name));
 		}
@@ -20,7 +20,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur booléenne nullable d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static bool? GetBooleanNullable(IDataReader dataReader, string name)
+		public static bool? GetBooleanNullable(this IDataReader dataReader, string name)
 		{
 			return GetBooleanNullable(dataReader, dataReader.GetOrdinal(name));
 		}
@@ -28,7 +28,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur booléenne nullable d'une colonne avec l'index de la colonne
 		/// </summary>
-		public static bool? GetBooleanNullable(IDataReader dataReader, int index)
+		public static bool? GetBooleanNullable(this IDataReader dataReader, int index)
 		{
 			if (dataReader.IsDBNull(index))
 				return null;
@@ -41,7 +41,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur byte d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static byte GetByte(IDataReader dataReader, string name)
+		public static byte GetByte(this IDataReader dataReader, string name)
 		{
 			return dataReader.GetByte(dataReader.GetOrdinal(name));
 		}
@@ -49,7 +49,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur byte nullable d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static byte? GetByteNullable(IDataReader dataReader, string name)
+		public static byte? GetByteNullable(this IDataReader dataReader, string name)
 		{
 			return GetByteNullable(dataReader, dataReader.GetOrdinal(name));
 		}
@@ -57,7 +57,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur byte nullable d'une colonne avec son index
 		/// </summary>
-		public static byte? GetByteNullable(IDataReader dataReader, int index)
+		public static byte? GetByteNullable(this IDataReader dataReader, int index)
 		{
 			if (dataReader.IsDBNull(index))
 				return null;
@@ -70,7 +70,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur de bytes d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static long GetBytes(IDataReader dataReader, string name, long fieldOffset, byte[] buffer, int bufferoffset, int length)
+		public static long GetBytes(this IDataReader dataReader, string name, long fieldOffset, byte[] buffer, int bufferoffset, int length)
 		{
 			return dataReader.GetBytes(dataReader.GetOrdinal(name), fieldOffset, buffer, bufferoffset, length);
 		}
@@ -78,7 +78,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur char d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static char GetChar(IDataReader dataReader, string name)
+		public static char GetChar(this IDataReader dataReader, string name)
 		{
 			return dataReader.GetChar(dataReader.GetOrdinal(name));
 		}
@@ -86,7 +86,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur char nullable d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static char? GetCharNullable(IDataReader dataReader, string name)
+		public static char? GetCharNullable(this IDataReader dataReader, string name)
 		{
 			return GetCharNullable(dataReader, dataReader.GetOrdinal(name));
 		}
@@ -94,7 +94,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur char d'une colonne avec son index
 		/// </summary>
-		public static char? GetCharNullable(IDataReader dataReader, int index)
+		public static char? GetCharNullable(this IDataReader dataReader, int index)
 		{
 			if (dataReader.IsDBNull(index))
 				return null;
@@ -107,7 +107,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur de char d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static long GetChars(IDataReader dataReader, string name, long fieldOffset, char[] buffer, int bufferoffset, int length)
+		public static long GetChars(this IDataReader dataReader, string name, long fieldOffset, char[] buffer, int bufferoffset, int length)
 		{
 			return dataReader.GetChars(dataReader.GetOrdinal(name), fieldOffset, buffer, bufferoffset, length);
 		}
@@ -115,7 +115,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi dataReader
 		/// </summary>
-		public static IDataReader GetData(IDataReader dataReader, string name)
+		public static IDataReader GetData(this IDataReader dataReader, string name)
 		{
 			return dataReader.GetData(dataReader.GetOrdinal(name));
 		}
@@ -123,7 +123,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi GetDataTypeName
 		/// </summary>
-		public static string GetDataTypeName(IDataReader dataReader, string name)
+		public static string GetDataTypeName(this IDataReader dataReader, string name)
 		{
 			return dataReader.GetDataTypeName(dataReader.GetOrdinal(name));
 		}
@@ -131,7 +131,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur DateTime d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static DateTime GetDateTime(IDataReader dataReader, string name)
+		public static DateTime GetDateTime(this IDataReader dataReader, string name)
 		{
 			return dataReader.GetDateTime(dataReader.GetOrdinal(name));
 		}
@@ -139,7 +139,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur DateTime nullable d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static DateTime? GetDateTimeNullable(IDataReader dataReader, string name)
+		public static DateTime? GetDateTimeNullable(this IDataReader dataReader, string name)
 		{
 			return GetDateTimeNullable(dataReader, dataReader.GetOrdinal(name));
 		}
@@ -147,7 +147,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur DateTime d'une colonne avec son index
 		/// </summary>
-		public static DateTime? GetDateTimeNullable(IDataReader dataReader, int index)
+		public static DateTime? GetDateTimeNullable(this IDataReader dataReader, int index)
 		{
 			if (dataReader.IsDBNull(index))
 				return null;
@@ -160,7 +160,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur décimal d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static decimal GetDecimal(IDataReader dataReader, string name)
+		public static decimal GetDecimal(this IDataReader dataReader, string name)
 		{
 			return dataReader.GetDecimal(dataReader.GetOrdinal(name));
 		}
@@ -168,7 +168,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur décimal nullable d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static decimal? GetDecimalNullable(IDataReader dataReader, string name)
+		public static decimal? GetDecimalNullable(this IDataReader dataReader, string name)
 		{
 			return GetDecimalNullable(dataReader, dataReader.GetOrdinal(name));
 		}
@@ -176,7 +176,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur décimal d'un champ au numéro de l'index
 		/// </summary>
-		public static decimal? GetDecimalNullable(IDataReader dataReader, int index)
+		public static decimal? GetDecimalNullable(this IDataReader dataReader, int index)
 		{
 			if (dataReader.IsDBNull(index))
 				return null;
@@ -189,7 +189,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur double d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static double GetDouble(IDataReader dataReader, string name)
+		public static double GetDouble(this IDataReader dataReader, string name)
 		{
 			return dataReader.GetDouble(dataReader.GetOrdinal(name));
 		}
@@ -197,7 +197,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur double nullable d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static double? GetDoubleNullable(IDataReader dataReader, string name)
+		public static double? GetDoubleNullable(this IDataReader dataReader, string name)
 		{
 			return GetDoubleNullable(dataReader, dataReader.GetOrdinal(name));
 		}
@@ -205,7 +205,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur double d'un champ au numéro de l'index
 		/// </summary>
-		public static double? GetDoubleNullable(IDataReader dataReader, int index)
+		public static double? GetDoubleNullable(this IDataReader dataReader, int index)
 		{
 			if (dataReader.IsDBNull(index))
 				return null;
@@ -218,7 +218,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur du Type de la colonne avec le nom de la colonne
 		/// </summary>
-		public static Type GetFieldType(IDataReader dataReader, string name)
+		public static Type GetFieldType(this IDataReader dataReader, string name)
 		{
 			return dataReader.GetFieldType(dataReader.GetOrdinal(name));
 		}
@@ -226,7 +226,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur float d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static float GetFloat(IDataReader dataReader, string name)
+		public static float GetFloat(this IDataReader dataReader, string name)
 		{
 			return dataReader.GetFloat(dataReader.GetOrdinal(name));
 		}
@@ -234,7 +234,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur float nullable d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static float? GetFloatNullable(IDataReader dataReader, string name)
+		public static float? GetFloatNullable(this IDataReader dataReader, string name)
 		{
 			return GetFloatNullable(dataReader, dataReader.GetOrdinal(name));
 		}
@@ -242,7 +242,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur float d'un champ au numéro de l'index
 		/// </summary>
-		public static float? GetFloatNullable(IDataReader dataReader, int index)
+		public static float? GetFloatNullable(this IDataReader dataReader, int index)
 		{
 			if (dataReader.IsDBNull(index))
 				return null;
@@ -255,7 +255,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur Guid d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static Guid GetGuid(IDataReader dataReader, string name)
+		public static Guid GetGuid(this IDataReader dataReader, string name)
 		{
 			return dataReader.GetGuid(dataReader.GetOrdinal(name));
 		}
@@ -263,7 +263,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur Guid nullable d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static Guid? GetGuidNullable(IDataReader dataReader, string name)
+		public static Guid? GetGuidNullable(this IDataReader dataReader, string name)
 		{
 			return GetGuidNullable(dataReader, dataReader.GetOrdinal(name));
 		}
@@ -271,7 +271,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur Guid d'un champ au numéro de l'index
 		/// </summary>
-		public static Guid? GetGuidNullable(IDataReader dataReader, int index)
+		public static Guid? GetGuidNullable(this IDataReader dataReader, int index)
 		{
 			if (dataReader.IsDBNull(index))
 				return null;
@@ -284,7 +284,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur Int16 d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static short GetInt16(IDataReader dataReader, string name)
+		public static short GetInt16(this IDataReader dataReader, string name)
 		{
 			return dataReader.GetInt16(dataReader.GetOrdinal(name));
 		}
@@ -292,7 +292,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur Int16 nullable d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static short? GetInt16Nullable(IDataReader dataReader, string name)
+		public static short? GetInt16Nullable(this IDataReader dataReader, string name)
 		{
 			return GetInt16Nullable(dataReader, dataReader.GetOrdinal(name));
 		}
@@ -300,7 +300,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur Int16 nullable d'une colonne avec son index
 		/// </summary>
-		public static short? GetInt16Nullable(IDataReader dataReader, int index)
+		public static short? GetInt16Nullable(this IDataReader dataReader, int index)
 		{
 			if (dataReader.IsDBNull(index))
 				return null;
@@ -313,7 +313,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur Int32 d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static int GetInt32(IDataReader dataReader, string name)
+		public static int GetInt32(this IDataReader dataReader, string name)
 		{
 			return dataReader.GetInt32(dataReader.GetOrdinal(name));
 		}
@@ -321,7 +321,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur Int32 nullable d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static int? GetInt32Nullable(IDataReader dataReader, string name)
+		public static int? GetInt32Nullable(this IDataReader dataReader, string name)
 		{
 			return GetInt32Nullable(dataReader, dataReader.GetOrdinal(name));
 		}
@@ -329,7 +329,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur Int32 nullable d'une colonne avec son index
 		/// </summary>
-		public static int? GetInt32Nullable(IDataReader dataReader, int index)
+		public static int? GetInt32Nullable(this IDataReader dataReader, int index)
 		{
 			if (dataReader.IsDBNull(index))
 				return null;
@@ -342,7 +342,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur Int64 d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static long GetInt64(IDataReader dataReader, string name)
+		public static long GetInt64(this IDataReader dataReader, string name)
 		{
 			return dataReader.GetInt64(dataReader.GetOrdinal(name));
 		}
@@ -350,7 +350,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur Int64 nullable d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static long? GetInt64Nullable(IDataReader dataReader, string name)
+		public static long? GetInt64Nullable(this IDataReader dataReader, string name)
 		{
 			return GetInt64Nullable(dataReader, dataReader.GetOrdinal(name));
 		}
@@ -358,7 +358,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur Int64 nullable d'une colonne avec son index
 		/// </summary>
-		public static long? GetInt64Nullable(IDataReader dataReader, int index)
+		public static long? GetInt64Nullable(this IDataReader dataReader, int index)
 		{
 			if (dataReader.IsDBNull(index))
 				return null;
@@ -371,7 +371,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur string d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static string GetString(IDataReader dataReader, string name)
+		public static string GetString(this IDataReader dataReader, string name)
 		{
 			return dataReader.GetString(dataReader.GetOrdinal(name));
 		}
@@ -379,7 +379,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur string nullable d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static string GetStringNullable(IDataReader dataReader, string name)
+		public static string GetStringNullable(this IDataReader dataReader, string name)
 		{
 			return GetStringNullable(dataReader, dataReader.GetOrdinal(name));
 		}
@@ -387,7 +387,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur string d'un champ au numéro de l'index
 		/// </summary>
-		public static string GetStringNullable(IDataReader dataReader, int index)
+		public static string GetStringNullable(this IDataReader dataReader, int index)
 		{
 			if (dataReader.IsDBNull(index))
 				return null;
@@ -400,7 +400,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur Object d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static object GetValue(IDataReader dataReader, string name)
+		public static object GetValue(this IDataReader dataReader, string name)
 		{
 			return dataReader.GetValue(dataReader.GetOrdinal(name));
 		}
@@ -408,7 +408,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur Object nullable d'une colonne avec le nom de la colonne
 		/// </summary>
-		public static object GetValueNullable(IDataReader dataReader, string name)
+		public static object GetValueNullable(this IDataReader dataReader, string name)
 		{
 			return GetValueNullable(dataReader, dataReader.GetOrdinal(name));
 		}
@@ -416,7 +416,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 		/// <summary>
 		/// Renvoi la valeur Object d'une colonne avec son index
 		/// </summary>
-		public static object GetValueNullable(IDataReader dataReader, int index)
+		public static object GetValueNullable(this IDataReader dataReader, int index)
 		{
 			if (dataReader.IsDBNull(index))
 				return null;

@@ -9,6 +9,7 @@ using VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization.BusinessEntity;
 using VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization.BusinessEntity.AutorisationPEExtranet;
 using VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization.Caching;
 using VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization.IXRARIXHeader;
+using PointEntree = VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization.IXRARIXHeader.PointEntree;
 using VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization.Utility;
 
 namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization

@@ -12,6 +12,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization.Caching
         private bool mIndRequiertPTEExtranet;
         private bool mIndRequiertRelationProprietaire;
         private List<string> mListeTypeActivite;
+        private bool mIndJournalisable;
 
         /// <summary>
         /// NomPhysique starts as an empty string; ListeTypeActivite stays null until set.
@@ -83,6 +84,22 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization.Caching
             set
             {
                 mListeTypeActivite = value;
+            }
+        }
+
+        /// <summary>
+        /// Whether calls to this resource are written to the journal. Not filled by the cache
+        /// load, so it stays false until set.
+        /// </summary>
+        public bool IndJournalisable
+        {
+            get
+            {
+                return mIndJournalisable;
+            }
+            set
+            {
+                mIndJournalisable = value;
             }
         }
 

@@ -60,7 +60,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization.ContextAuthorization
             Tracing.Information(MethodBase.GetCurrentMethod().Name, "Vérification de l'autorisation de contexte en mode actif.");
             
             // An unknown resource is refused outright rather than allowed by default.
-            if (!Caching.RessourceAttributes.TryGetRessource(tRessourceDemande: targetRessource, tRessourceTrouvee: ref vRessourceAttributesInfo))
+            if (!Caching.RessourceAttributes.TryGetRessource(nomPhysiqueRessource: targetRessource, ressource: ref vRessourceAttributesInfo))
             {
                 Tracing.ErreurFonctionnelle("Ressource non retrouvée : {0}", targetRessource);
                 return false;

@@ -137,15 +137,13 @@ namespace VALVIVIO.Fwk.IXRARIX.ServiceModel.Behavior
             string TZFormat = null;
             if (ts.Hours < 0)
             {
-                // For negative offsets the minutes are negative too, so -3:30 gives "-03" followed
-                // by "-30", which is not a valid offset.
                 TZFormat = "-" + checked(ts.Hours * -1).ToString().PadLeft(2, '0');
             }
             else
             {
                 TZFormat = "+" + ts.Hours.ToString().PadLeft(2, '0');
             }
-            TZFormat += ts.Minutes.ToString().PadLeft(2, '0');
+            TZFormat += Math.Abs(ts.Minutes).ToString().PadLeft(2, '0');
             return TZFormat;
         }
     }

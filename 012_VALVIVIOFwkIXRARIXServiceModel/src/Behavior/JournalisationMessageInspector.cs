@@ -5,6 +5,7 @@ using System.ServiceModel.Channels;
 using System.ServiceModel.Dispatcher;
 using VALVIVIO.Fwk.IXRARIX.ServiceModel.Journalisation;
 using VALVIVIO.Fwk.IXRARIX.ServiceModel.Utility;
+using IXRARIXHeader = VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization.IXRARIXHeader;
 
 namespace VALVIVIO.Fwk.IXRARIX.ServiceModel.Behavior
 {

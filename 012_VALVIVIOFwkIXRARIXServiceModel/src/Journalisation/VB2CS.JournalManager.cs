@@ -11,8 +11,9 @@ using System.Security.Claims;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Xml;
-using VALVIVIO.Fwk.IXRARIX.ServiceModel.Caching;
-using VALVIVIO.Fwk.IXRARIX.ServiceModel.IXRARIXHeader;
+using VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization.Caching;
+using VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization.IXRARIXHeader;
+using IXRARIXHeader = VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization.IXRARIXHeader;
 using VALVIVIO.Fwk.IXRARIX.ServiceModel.Journalisation;
 using VALVIVIO.Fwk.IXRARIX.ServiceModel.Utility;
 using Microsoft.VisualBasic.CompilerServices;
@@ -90,7 +91,7 @@ namespace VALVIVIO.Fwk.IXRARIX.ServiceModel.Journalisation
 			mActivityID = ExtractActivityIdFromMessage();
 			mCodeRetour = CodeRetourValue.Reussi;
 			mCodeRetourApplicatif = CodeRetourValue.ErreurApplicativeServiceRendu;
-			mNumeroConfirmation = string.IsNullOrEmpty(NumeroConfirmation.Get()) ? vRandomStringGenerator.Generate() : NumeroConfirmation.Get();
+			mNumeroConfirmation = string.IsNullOrEmpty(IXRARIXHeader.NumeroConfirmation.Get()) ? vRandomStringGenerator.Generate() : IXRARIXHeader.NumeroConfirmation.Get();
 		}
 
 		/// <summary>
@@ -119,7 +120,7 @@ namespace VALVIVIO.Fwk.IXRARIX.ServiceModel.Journalisation
 			mActivityID = Guid.Empty;
 			mCodeRetour = CodeRetour;
 			mCodeRetourApplicatif = CodeRetourValue.ErreurApplicativeServiceRendu;
-			mNumeroConfirmation = string.IsNullOrEmpty(NumeroConfirmation.Get()) ? vRandomStringGenerator.Generate() : NumeroConfirmation.Get();
+			mNumeroConfirmation = string.IsNullOrEmpty(IXRARIXHeader.NumeroConfirmation.Get()) ? vRandomStringGenerator.Generate() : IXRARIXHeader.NumeroConfirmation.Get();
 		}
 
 		public string MachineDnsName {

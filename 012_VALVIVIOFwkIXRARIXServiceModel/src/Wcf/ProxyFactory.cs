@@ -21,6 +21,8 @@ using System.Xml;
 
 namespace VALVIVIO.Fwk.IXRARIX.ServiceModel.Wcf
 {
+    using Binding = System.ServiceModel.Channels.Binding;
+
     /// <summary>
     /// Proxy factory, based on ChannelFactory, that provides ready to use channel for services called with the lates WIF/WCF standard.
     /// All channel will be generated through a SecurityTokenService over WS-Trust protocol.
