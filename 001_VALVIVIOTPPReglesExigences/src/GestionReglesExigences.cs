@@ -15,11 +15,12 @@ using VALVIVIO.TPP.Exigences._42.DeterminerRegles.Regles.RuleExpressions.Gestion
 using VALVIVIO.TPP.Exigences._42.DeterminerRegles.Regles.TableCodes;
 using VALVIVIO.TPP.Exigences.Commun;
 using VALVIVIO.TPP.Exigences.Commun.AccesDonnees;
-using VALVIVIO.TPP.Exigences.Commun.ConstantesExigences;
+using static VALVIVIO.TPP.Exigences.Commun.ConstantesExigences;
 using VALVIVIO.TPP.WCF.Contrat.GestionReglesExigences;
 using VALVIVIO.TPP.WCF.Contrat.GestionReglesExigences.Entities.Request;
 using VALVIVIO.TPP.WCF.Contrat.GestionReglesExigences.Entities.Response;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Injection;
 
 namespace VALVIVIO.TPP.ReglesExigences
 {
@@ -128,7 +129,7 @@ namespace VALVIVIO.TPP.ReglesExigences
             // This is a named registration, so IDeterminerExigencesAccesDonnees resolves to
             // LecteurReglesXML only when asked for by this name. A resolve without the name does
             // not find this mapping.
-            string id = IdClassesIDeterminerExigenceAccesDonnees.CompilationTPP.ToString();
+            string id = IdClassesIDeterminerExigenceAccesDonnees.LectXML.ToString();
             InjectionConstructor injectionConstructor = ObtenirLecteurXMLInjectionConstructor();
 
             Injection.Container.RegisterType<IDeterminerExigencesAccesDonnees, LecteurReglesXML>(id, injectionConstructor);

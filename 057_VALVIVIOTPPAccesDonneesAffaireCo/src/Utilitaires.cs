@@ -46,7 +46,7 @@ namespace VALVIVIO.TPP.AccesDonneesAffaire.Commun
             {
                 // Gauche keeps the rightmost characters: "ABCDEF" cut to 4 gives "CDEF". Any other
                 // alignment keeps the leftmost characters, "ABCD".
-                if (alignementTrunc == TexteAlignement.Gauche)
+                if (alignementTrunc == TexteAlignement.Left)
                 {
                     chaineARemplir = chaineARemplir.Substring(chaineARemplir.Length - requis);
                 }
@@ -80,7 +80,7 @@ namespace VALVIVIO.TPP.AccesDonneesAffaire.Commun
             // character, the result is longer than requis.
             for (int i = length; i <= requis - 1; i++)
             {
-                if (alignement == TexteAlignement.Gauche)
+                if (alignement == TexteAlignement.Left)
                 {
                     // Inserting at the original length puts the fill on the right, so the text
                     // stays left-aligned.

@@ -6,7 +6,7 @@ using VALVIVIO.LORREVEX.Fwk.IOWrappers.Interfaces;
 using VALVIVIO.TPP.AccesDonneesAffaire.Commun.AccesDonnees;
 using VALVIVIO.TPP.AccesDonneesAffaire.Commun;
 using VALVIVIO.TPP.Exigences.Commun.AccesDonnees.SDR;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace VALVIVIO.TPP.Exigences.Commun
 {
@@ -38,7 +38,7 @@ namespace VALVIVIO.TPP.Exigences.Commun
         private const string ORDER_BY_AGE_AND_AMOUNT_VIEW = " ORDER BY min_amt,min_age";
 
         /// Initialiser les paramètres de connexion de l'accès aux données.
-        public AccesDonneesExigencesXPert(string uniteTraitement) : base(uniteTraitement, VALVIVIO.TPP.AccesDonneesAffaire.Commun.ConnexionBD.XPert)
+        public AccesDonneesExigencesXPert(string uniteTraitement) : base(uniteTraitement, VALVIVIO.TPP.AccesDonneesAffaire.Commun.ConnexionBD.TPP)
         {
         }
 

@@ -1,7 +1,5 @@
 using System;
 using VALVIVIO.LORREVEX.Fwk.Configuration;
-using VALVIVIO.LORREVEX.Fwk.Account;
-using VALVIVIO.TPP.AccesDonneesAffaire.Commun.Helper;
 using Microsoft.VisualBasic;
 
 namespace VALVIVIO.TPP.AccesDonneesAffaire.Commun.Affaire

@@ -236,9 +236,9 @@ namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.Affaire
         {
             return new InputReqtsAgeAndAmountDTO
             {
-                ChartNameXPert = _valeursXPert.ObtenirValeurXPert(ConstantesExigences.CategoriesAMapper.TABLES_PRODUITS_SEMENTAIRE)?.ToString(),
-                TypeDemandeXPert = _valeursXPert.ObtenirValeurXPert(ConstantesExigences.CategoriesAMapper.TYPE_DEMANDE)?.ToString(),
-                PlanCodeXPert = _valeursXPert.ObtenirValeurXPert(ConstantesExigences.CategoriesAMapper.PRODUIT)?.ToString(),
+                ChartNameXPert = _valeursXPert.ObtenirValeurXPert(ConstantesExigences.CategoriesAMapper.Chart_Name)?.ToString(),
+                TypeDemandeXPert = _valeursXPert.ObtenirValeurXPert(ConstantesExigences.CategoriesAMapper.Type_Demande)?.ToString(),
+                PlanCodeXPert = _valeursXPert.ObtenirValeurXPert(ConstantesExigences.CategoriesAMapper.Plan_Code)?.ToString(),
                 AgeMontant = ageMontant
             };
         }

@@ -53,7 +53,7 @@ namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.Affaire
             }
             else
             {
-                throw new TPPValidationException((int)ConstantesExigences.CodesErreur.ERR_ASSURES_NON_PRESENTS);
+                throw new TPPValidationException((int)ConstantesExigences.CodesErreur.AucunAssure);
             }
         }
         
@@ -78,7 +78,7 @@ namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.Affaire
             }
             else
             {
-                throw new TPPValidationException((int)ConstantesExigences.CodesErreur.ERR_COUVERTURES_NON_PRESENTS);
+                throw new TPPValidationException((int)ConstantesExigences.CodesErreur.AucunCouverture);
             }
 
         }
@@ -107,7 +107,7 @@ namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.Affaire
             // IsNullOrWhiteSpace treats null, "" and "   " alike as missing.
             if (string.IsNullOrWhiteSpace(valeurParam))
             {
-                throw new TPPValidationException((int)ConstantesExigences.CodesErreur.ERR_PARAMETRE_OBLIGATOIRE_VIDE, nomParam);
+                throw new TPPValidationException((int)ConstantesExigences.CodesErreur.ParamAbsent, nomParam);
             }
         }
 

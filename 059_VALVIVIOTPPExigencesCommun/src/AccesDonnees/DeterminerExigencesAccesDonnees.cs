@@ -4,7 +4,7 @@ using System.Data;
 using VALVIVIO.LORREVEX.Fwk.Injection;
 using VALVIVIO.LORREVEX.Fwk.IOWrappers.Interfaces;
 using VALVIVIO.TPP.Exigences.Commun.AccesDonnees.SDR;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.VisualBasic.CompilerServices;
 
 namespace VALVIVIO.TPP.Exigences.Commun.AccesDonnees

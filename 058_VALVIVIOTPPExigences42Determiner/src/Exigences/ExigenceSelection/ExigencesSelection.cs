@@ -3,7 +3,7 @@ using VALVIVIO.TPP.Exceptions.Commun;
 using VALVIVIO.TPP.Exigences.Commun;
 using VALVIVIO.TPP.Exigences._42.DeterminerRegles.ObtenirDonnees.Donnees;
 using VALVIVIO.LORREVEX.Fwk.Injection;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.VisualBasic.CompilerServices;
 
 namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.Exigences.ExigenceSelection

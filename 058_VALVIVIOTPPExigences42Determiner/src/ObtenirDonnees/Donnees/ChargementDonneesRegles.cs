@@ -3,7 +3,7 @@ using VALVIVIO.TPP.Exceptions.Commun.Utilities;
 using VALVIVIO.TPP.Exigences.Commun.AccesDonnees;
 using System;
 using VALVIVIO.TPP.Exigences.Commun;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.VisualBasic.CompilerServices;
 
 namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.ObtenirDonnees.Donnees
@@ -55,7 +55,7 @@ namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.ObtenirDonnees.Donnees
 
         private ContextDonneesRegles ObtenirDonneesBD()
         {
-            IDeterminerExigencesAccesDonnees sourceDonnees = Injection.Container.Resolve<IDeterminerExigencesAccesDonnees>(ConstantesExigences.IdClassesIDeterminerExigenceAccesDonnees.DeterminerExigencesAccesDonneesParADO.ToString());
+            IDeterminerExigencesAccesDonnees sourceDonnees = Injection.Container.Resolve<IDeterminerExigencesAccesDonnees>(ConstantesExigences.IdClassesIDeterminerExigenceAccesDonnees.AccesDonnees.ToString());
             return ChargerSelonSourceDonnees(sourceDonnees);
         }
 
@@ -67,7 +67,7 @@ namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.ObtenirDonnees.Donnees
 
         private ContextDonneesRegles ChargerAPartirDuFichierXML()
         {
-            IDeterminerExigencesAccesDonnees sourceDonnees = Injection.Container.Resolve<IDeterminerExigencesAccesDonnees>(ConstantesExigences.IdClassesIDeterminerExigenceAccesDonnees.DeterminerExigencesAccesDonneesParXML.ToString());
+            IDeterminerExigencesAccesDonnees sourceDonnees = Injection.Container.Resolve<IDeterminerExigencesAccesDonnees>(ConstantesExigences.IdClassesIDeterminerExigenceAccesDonnees.LectXML.ToString());
             return ChargerSelonSourceDonnees(sourceDonnees);
         }
 

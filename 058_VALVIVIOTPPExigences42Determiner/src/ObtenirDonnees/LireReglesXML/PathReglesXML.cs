@@ -13,7 +13,7 @@ namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.ObtenirDonnees.LireReglesX
         {
             // CodeBase is a file URI, so Uri.LocalPath turns it back into a local path; the file
             // is always looked up beside the assembly as regles.xml.
-            return new Uri(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase)).LocalPath + "\\regles.xml";
+            return Path.Combine(Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath), "regles.xml");
         }
     }
 }

@@ -176,9 +176,9 @@ namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.Regles.AgeAndAmountView
 
         private void ValiderCleSousDictionnaire(string chartNm, string caseTypCd, string prodCd)
         {
-            ValiderParam(chartNm, ConstantesExigences.CodesErreur.ERR_REGLES_COMBI_CHART_NM_INTROUVEE);
-            ValiderParam(caseTypCd, ConstantesExigences.CodesErreur.ERR_REGLES_COMBI_CASE_TYP_INTROUVEE);
-            ValiderParam(prodCd, ConstantesExigences.CodesErreur.ERR_REGLES_COMBI_PROD_CD_INTROUVEE);
+            ValiderParam(chartNm, ConstantesExigences.CodesErreur.ChartNmAbsentXPert);
+            ValiderParam(caseTypCd, ConstantesExigences.CodesErreur.CaseTypCdAbsentXPert);
+            ValiderParam(prodCd, ConstantesExigences.CodesErreur.ProdCdAbsentXPert);
         }
 
         private void ValiderParam(string param, ConstantesExigences.CodesErreur codeErreur)

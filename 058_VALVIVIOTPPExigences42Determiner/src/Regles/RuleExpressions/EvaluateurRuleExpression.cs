@@ -1,6 +1,6 @@
 using VALVIVIO.LORREVEX.Fwk.Injection;
 using VALVIVIO.TPP.Exigences._42.DeterminerRegles.Regles.RuleExpressions.GestionParamExpression;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.VisualBasic.CompilerServices;
 using System.Collections.Generic;
 using System.Data;

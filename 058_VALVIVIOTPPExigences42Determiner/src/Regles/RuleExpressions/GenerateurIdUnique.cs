@@ -1,6 +1,6 @@
 using VALVIVIO.LORREVEX.Fwk.Injection;
 using VALVIVIO.LORREVEX.Fwk.IOWrappers.Interfaces;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;

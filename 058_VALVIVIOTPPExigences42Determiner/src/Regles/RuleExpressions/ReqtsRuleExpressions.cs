@@ -3,7 +3,8 @@ using VALVIVIO.TPP.Exigences.Commun;
 using VALVIVIO.TPP.Exigences._42.DeterminerRegles.ObtenirDonnees.Donnees;
 using VALVIVIO.TPP.Exigences._42.DeterminerRegles.Regles.RuleExpressions.GestionParamExpression;
 using VALVIVIO.TPP.Exigences._42.DeterminerRegles.Regles.TableCodes;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using System.Collections.Generic;
 
 namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.Regles.RuleExpressions

@@ -1,4 +1,4 @@
-using VALVIVIO.TPP.Exigences.Commun.ConstantesExigences;
+using static VALVIVIO.TPP.Exigences.Commun.ConstantesExigences;
 using VALVIVIO.TPP.WCF.Contrat.GestionReglesExigences.Entities.Request;
 
 namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.Regles.TableCodes

@@ -31,37 +31,37 @@ namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.Regles.TableCodes
         public void MapperValeursCouverture(string systeme, Couverture couverture)
         {
             MapperIndTauxPref(systeme, couverture.IndTauxPref);
-            MapperValeur(systeme, ConstantesExigences.CategoriesAMapper.Plan.ToString(), couverture.Plan);
-            MapperValeur(systeme, ConstantesExigences.CategoriesAMapper.PlanUnit.ToString(), couverture.Plan);
+            MapperValeur(systeme, ConstantesExigences.CategoriesAMapper.Plan_Code.ToString(), couverture.Plan);
+            MapperValeur(systeme, ConstantesExigences.CategoriesAMapper.Chart_Name.ToString(), couverture.Plan);
             MapperTypeDemande(systeme, couverture.TypeDemande);
 
             //S'il y a une indication de taux prefere et que c'est pour une demande d'assurance vie on map le param special Taux_prefere
             if (Operators.CompareString(couverture.IndTauxPref, "O", false) == 0 && Operators.CompareString(couverture.TypeProtection, "Life", false) == 0)
-                MapperValeur("Individuel", ConstantesExigences.CategoriesAMapper.TypeProtection.ToString(), "Life_Pref");
+                MapperValeur("Individuel", ConstantesExigences.CategoriesAMapper.Couverture_Code.ToString(), "Life_Pref");
             else
-                MapperValeur(systeme, ConstantesExigences.CategoriesAMapper.TypeProtection.ToString(), couverture.TypeProtection);
+                MapperValeur(systeme, ConstantesExigences.CategoriesAMapper.Couverture_Code.ToString(), couverture.TypeProtection);
         }
 
         private void MapperIndTauxPref(string systeme, string indTauxPref)
         {
             List<string> valeursPossiblesIndTauxPref = Enum.GetNames(typeof(ConstantesExigences.DomaineIndTauxPref)).ToList();
             _validateurDomaineValeurs.ValiderValeurSelonDomaine(indTauxPref, "IndicateurTauxPeferentiel", valeursPossiblesIndTauxPref);
-            MapperValeur(systeme, ConstantesExigences.CategoriesAMapper.IndicateurTauxPeferentiel.ToString(), indTauxPref);
+            MapperValeur(systeme, ConstantesExigences.CategoriesAMapper.Ind_Taux_Pref.ToString(), indTauxPref);
         }
 
         private void MapperTypeDemande(string systeme, string typeDemande)
         {
             List<string> valeursPossiblesTypeDemande = Enum.GetNames(typeof(ConstantesExigences.DomaineTypeDemande)).ToList();
             _validateurDomaineValeurs.ValiderValeurSelonDomaine(typeDemande, "TypeDemande", valeursPossiblesTypeDemande);
-            MapperValeur(systeme, ConstantesExigences.CategoriesAMapper.TypeDemande.ToString(), typeDemande);
+            MapperValeur(systeme, ConstantesExigences.CategoriesAMapper.Type_Demande.ToString(), typeDemande);
         }
 
         public void MapperValeursRequest(ObtenirReglesExigencesRequest request)
         {
             List<string> valeursPossibles = Enum.GetNames(typeof(ConstantesExigences.DomainePreneur)).ToList();
             _validateurDomaineValeurs.ValiderValeurSelonDomaine(request.TypePreneur, "TypePreneur", valeursPossibles);
-            MapperValeur(request.Systeme, ConstantesExigences.CategoriesAMapper.TypePreneur.ToString(), request.TypePreneur);
-            MapperValeur(request.Systeme, ConstantesExigences.CategoriesAMapper.TypePreneurUnit.ToString(), request.TypePreneur);
+            MapperValeur(request.Systeme, ConstantesExigences.CategoriesAMapper.Type_Preneur.ToString(), request.TypePreneur);
+            MapperValeur(request.Systeme, ConstantesExigences.CategoriesAMapper.Ind_Preneur.ToString(), request.TypePreneur);
 
         }
 

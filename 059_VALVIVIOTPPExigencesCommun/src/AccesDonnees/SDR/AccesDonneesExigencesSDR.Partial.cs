@@ -31,7 +31,7 @@ namespace VALVIVIO.TPP.Exigences.Commun.AccesDonnees.SDR
         /// Binds this access object to the SDR connection for the given processing unit.
         /// </summary>
         public AccesDonneesExigencesSDR(string uniteTraitement)
-            : base(uniteTraitement, ConnexionBD.SDR)
+            : base(uniteTraitement, ConnexionBD.SelectionDesRisques)
         { }
 
         public AccesDonneesExigencesSDR()

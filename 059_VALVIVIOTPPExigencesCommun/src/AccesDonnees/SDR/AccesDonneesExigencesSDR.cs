@@ -2,7 +2,7 @@ using System.Data;
 using VALVIVIO.LORREVEX.Fwk.Injection;
 using VALVIVIO.LORREVEX.Fwk.IOWrappers.Interfaces;
 using VALVIVIO.TPP.AccesDonneesAffaire.Commun.AccesDonnees;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace VALVIVIO.TPP.Exigences.Commun.AccesDonnees.SDR
 {

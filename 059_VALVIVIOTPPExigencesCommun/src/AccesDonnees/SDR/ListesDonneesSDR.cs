@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using VALVIVIO.LORREVEX.Fwk.Injection;
 using VALVIVIO.LORREVEX.Fwk.IOWrappers.Interfaces;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.VisualBasic.CompilerServices;
 
 namespace VALVIVIO.TPP.Exigences.Commun.AccesDonnees.SDR

@@ -73,7 +73,7 @@ namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.Regles.RuleExpressions.Ges
             CultureInfo cultureInfo = CultureInfo.CreateSpecificCulture("en-CA");
             AjouterParamMontantSelonTypeProtection(dictParam, typeProtection, ageMontant.Montant.ToString(cultureInfo));
 
-            string nomVariableCodeAge = _nomVariablesXPert.ObtenirNomVariable(ConstantesExigences.CategoriesNonAMapper.Age.ToString());
+            string nomVariableCodeAge = _nomVariablesXPert.ObtenirNomVariable(ConstantesExigences.CategoriesNonAMapper.Age_Assure.ToString());
             dictParam.Add(nomVariableCodeAge, new ParamExpression(Conversions.ToString(ageMontant.Age), typeof(int)));          
         }
 
@@ -93,33 +93,33 @@ namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.Regles.RuleExpressions.Ges
         /// </summary>
         private void AjouterParamMontantCasCI(Dictionary<string, ParamExpression> dictionnaireParam, string montant)
         {
-            string nomVariableMontantPorteesCapitalCI = _nomVariablesXPert.ObtenirNomVariable(ConstantesExigences.CategoriesNonAMapper.MontantCapital.ToString());
+            string nomVariableMontantPorteesCapitalCI = _nomVariablesXPert.ObtenirNomVariable(ConstantesExigences.CategoriesNonAMapper.Mnt_Couverture_CI.ToString());
             dictionnaireParam.Add(nomVariableMontantPorteesCapitalCI, new ParamExpression(montant, typeof(decimal)));
 
-            string nomVariableMontantPorteesRenteVie = _nomVariablesXPert.ObtenirNomVariable(ConstantesExigences.CategoriesNonAMapper.MontantRenteVie.ToString());
+            string nomVariableMontantPorteesRenteVie = _nomVariablesXPert.ObtenirNomVariable(ConstantesExigences.CategoriesNonAMapper.Mnt_Couverture_Vie.ToString());
             dictionnaireParam.Add(nomVariableMontantPorteesRenteVie, new ParamExpression(Conversions.ToString(0), typeof(decimal)));
         }
 
         private void AjouterParamMontantCasVie(Dictionary<string, ParamExpression> dictionnaireParam, string montant)
         {
-            string nomVariableMontantPorteesCapitalCI = _nomVariablesXPert.ObtenirNomVariable(ConstantesExigences.CategoriesNonAMapper.MontantCapital.ToString());
+            string nomVariableMontantPorteesCapitalCI = _nomVariablesXPert.ObtenirNomVariable(ConstantesExigences.CategoriesNonAMapper.Mnt_Couverture_CI.ToString());
             dictionnaireParam.Add(nomVariableMontantPorteesCapitalCI, new ParamExpression(Conversions.ToString(0), typeof(decimal)));
 
-            string nomVariableMontantPorteesRenteVie = _nomVariablesXPert.ObtenirNomVariable(ConstantesExigences.CategoriesNonAMapper.MontantRenteVie.ToString());
+            string nomVariableMontantPorteesRenteVie = _nomVariablesXPert.ObtenirNomVariable(ConstantesExigences.CategoriesNonAMapper.Mnt_Couverture_Vie.ToString());
             dictionnaireParam.Add(nomVariableMontantPorteesRenteVie, new ParamExpression(montant, typeof(decimal)));
         }
 
         private void AjouterParamsStringSansConvertion(Dictionary<string, ParamExpression> dictionnaireParam, Affaire.RequeteInfosDTO requeteInfos)
         {
             dictionnaireParam.Add(
-                _nomVariablesXPert.ObtenirNomVariable(ConstantesExigences.CategoriesNonAMapper.Systeme.ToString()),
+                _nomVariablesXPert.ObtenirNomVariable(ConstantesExigences.CategoriesNonAMapper.Systeme_Appelant.ToString()),
                 new ParamExpression(requeteInfos.Systeme, typeof(string))
                 );
 
             AjouterLigneAffaire(dictionnaireParam, requeteInfos.LigneAffaire);
 
             dictionnaireParam.Add(
-                _nomVariablesXPert.ObtenirNomVariable(ConstantesExigences.CategoriesNonAMapper.Reseau.ToString()),
+                _nomVariablesXPert.ObtenirNomVariable(ConstantesExigences.CategoriesNonAMapper.Reseau_Distrib.ToString()),
                 new ParamExpression(requeteInfos.Reseau, typeof(string))
                 );
         }
@@ -132,7 +132,7 @@ namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.Regles.RuleExpressions.Ges
             _validateurDomaineValeurs.ValiderValeurSelonDomaine(ligneAffaire, "LigneAffaire", valeursPossibles);
 
             dictionnaireParam.Add(
-                _nomVariablesXPert.ObtenirNomVariable(ConstantesExigences.CategoriesNonAMapper.LigneAffaire.ToString()),
+                _nomVariablesXPert.ObtenirNomVariable(ConstantesExigences.CategoriesNonAMapper.Ligne_Affaire.ToString()),
                 new ParamExpression(ligneAffaire, typeof(string))
                 );
         }
