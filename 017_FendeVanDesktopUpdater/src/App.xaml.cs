@@ -20,7 +20,7 @@ namespace FendeVan.Desktop.Updater
         {
             ConfigureLogger();
 
-            var processes = System.Diagnostics.Process.GetProcessesByName("VALVIVIO.IPA.Desktop.exe");
+            var processes = System.Diagnostics.Process.GetProcessesByName("VALVIVIO.IPA.Desktop");
 
             if (processes.Any())
             {
@@ -29,8 +29,8 @@ namespace FendeVan.Desktop.Updater
                 if (updaterProcess == null)
                     return;
 
-                updaterProcess.Exited += (sender, args) => StartUpdaterApp(e);
                 updaterProcess.WaitForExit();
+                StartUpdaterApp(e);
             }
             else
                 StartUpdaterApp(e);

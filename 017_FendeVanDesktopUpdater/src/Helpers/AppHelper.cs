@@ -62,7 +62,10 @@ namespace FendeVan.Desktop.Updater.Helpers
             CultureInfo culture = CultureInfo.CreateSpecificCulture(parser.Object.Culture);
             Thread.CurrentThread.CurrentCulture = culture;
             Thread.CurrentThread.CurrentUICulture = culture;
-            InitUpdateInstallationWindow(parser.Object.ApplicationTag, new Uri(parser.Object.URL));
+            if (parser.Object.DebugMode)
+                InitDebugWindow(parser.Object.ApplicationTag, new Uri(parser.Object.URL));
+            else
+                InitUpdateInstallationWindow(parser.Object.ApplicationTag, new Uri(parser.Object.URL));
             _log.InfoFormat("URL :{0}\nCulture : {1}\nDebug :{2}\nApplicationTag:{3}", parser.Object.URL.ToString(),
                 parser.Object.Culture.ToString(), parser.Object.DebugMode.ToString(), parser.Object.ApplicationTag.ToString());
         }

@@ -34,12 +34,12 @@ namespace FendeVan.Desktop.Updater.Views
                 if (_viewModel.Exception is FileNotFoundException)
                 {
                     FileNotFoundException ex = _viewModel.Exception as FileNotFoundException;
-                    string message = $"{Resources.miseajour_progress_fichierManquant}: {ex.FileName}";
-                    MessageBox.Show(Application.Current.MainWindow, message, Resources.miseajour_progress_titre, MessageBoxButton.OK, MessageBoxImage.Error);
+                    string message = $"{VALVIVIO.IPA.Desktop.Updater.Properties.Resources.miseajour_progress_fichierManquant}: {ex.FileName}";
+                    MessageBox.Show(Application.Current.MainWindow, message, VALVIVIO.IPA.Desktop.Updater.Properties.Resources.miseajour_progress_titre, MessageBoxButton.OK, MessageBoxImage.Error);
                 }
                 else
                 {
-                    MessageBox.Show(Application.Current.MainWindow, Resources.miseajour_progress_erreurInconnue, Resources.miseajour_progress_titre, MessageBoxButton.OK, MessageBoxImage.Error);
+                    MessageBox.Show(Application.Current.MainWindow, VALVIVIO.IPA.Desktop.Updater.Properties.Resources.miseajour_progress_erreurInconnue, VALVIVIO.IPA.Desktop.Updater.Properties.Resources.miseajour_progress_titre, MessageBoxButton.OK, MessageBoxImage.Error);
                 }                
             }
             Close();

@@ -127,9 +127,9 @@ namespace FendeVan.Desktop.Updater.Providers.Update
 
                     progress.Report(eventArgs);
 
-                    foreach (var availableUpdate in availableUpdates.OrderBy(availableUpdate => availableUpdate.GetVersion()))
+                    foreach (var availableUpdate in availableUpdates.AsQueryable().OrderByVersion())
                     {
-                        if (!Update(availableUpdate, progress, nbUpdateInstalled, availableUpdates.Count))
+                        if (!Update(availableUpdate, progress, nbUpdateInstalled++, availableUpdates.Count))
                             break; //Exception occurred...
                     }
 

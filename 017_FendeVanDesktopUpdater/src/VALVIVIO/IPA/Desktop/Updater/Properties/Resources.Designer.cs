@@ -48,6 +48,105 @@ namespace VALVIVIO.IPA.Desktop.Updater.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Additional External Content.
+        /// </summary>
+        public static string Client_Update_AdditionalExternalContent {
+            get {
+                return ResourceManager.GetString("Client_Update_AdditionalExternalContent", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Update comment.
+        /// </summary>
+        public static string Client_Update_Comment {
+            get {
+                return ResourceManager.GetString("Client_Update_Comment", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Update created on.
+        /// </summary>
+        public static string Client_Update_CreatedOn {
+            get {
+                return ResourceManager.GetString("Client_Update_CreatedOn", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Update creator.
+        /// </summary>
+        public static string Client_Update_Creator {
+            get {
+                return ResourceManager.GetString("Client_Update_Creator", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Something went wrong while applying an update. Please try again.
+        /// </summary>
+        public static string Error_ApplyUpdateError {
+            get {
+                return ResourceManager.GetString("Error_ApplyUpdateError", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Something went wrong with the database while fetching the latest updates. Please try again.
+        /// </summary>
+        public static string Error_CheckUpdateDatabaseError {
+            get {
+                return ResourceManager.GetString("Error_CheckUpdateDatabaseError", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Manifest is empty or not sent.
+        /// </summary>
+        public static string Error_EmptyManifest {
+            get {
+                return ResourceManager.GetString("Error_EmptyManifest", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Something went wrong fetching the latest updates. Please try again.
+        /// </summary>
+        public static string Error_FetchUpdateServiceError {
+            get {
+                return ResourceManager.GetString("Error_FetchUpdateServiceError", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Something went wrong with the update service while loading the manifest. Please try again later.
+        /// </summary>
+        public static string Error_LoadManifestServiceError {
+            get {
+                return ResourceManager.GetString("Error_LoadManifestServiceError", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Something bad happened with the update service. Please contact support.
+        /// </summary>
+        public static string Error_UpdateServiceUnknownError {
+            get {
+                return ResourceManager.GetString("Error_UpdateServiceUnknownError", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Something went wrong while updating update history. Please try again.
+        /// </summary>
+        public static string Error_UpdateUpdatedDatabaseHistoryError {
+            get {
+                return ResourceManager.GetString("Error_UpdateUpdatedDatabaseHistoryError", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Recherche une chaîne localisée semblable à Nouvelle version.
         /// </summary>
         public static string miseajour_progress_attente {
