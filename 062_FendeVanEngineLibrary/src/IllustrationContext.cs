@@ -19,6 +19,11 @@ namespace FendeVan.Engine.Library
 
         public XDocument AsXML { get { return _asXML; } }
 
+        /// <summary>
+        /// The guid of the policy the request is about.
+        /// </summary>
+        public string PrimaryGuid { get { return Policy.PolicyGuid; } }
+
         private IllustrationContext(XDocument asXml)
         {
             _asXML = asXml;

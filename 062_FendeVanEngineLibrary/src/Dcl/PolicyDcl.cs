@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using FendeVan.Engine.Library.Dcl;
-using FendeVan.Engine.Library.Enum;
 using System.Xml.Linq;
 using FendeVan.Engine.Library.Helpers.Interface;
 using Ninject;
@@ -133,7 +132,7 @@ namespace FendeVan.Engine.Library.Dcl
 
             foreach (XElement illustrationBasasis in illustrationBases)
             {
-                IllustrationBasisDcl illustrationBasisDcl = IllustrationBasisDcl.BuildFromXml(element, illustrationRequest);
+                IllustrationBasisDcl illustrationBasisDcl = IllustrationBasisDcl.BuildFromXml(illustrationBasasis, illustrationRequest);
 
                 illustrationRequest.IllustrationBases.Add(illustrationBasisDcl);
 
@@ -189,7 +188,7 @@ namespace FendeVan.Engine.Library.Dcl
                 { "PlanGUID", policy.PlanGuid == null ? null : policy.PlanGuid.Replace("'", "''") }
             };
 
-            ISqlHelper sqlHelper = Ninject.NinjectKernelHelper.GetKernel().Get<ISqlHelper>();
+            ISqlHelper sqlHelper = Infrastructure.Ninject.NinjectKernelHelper.GetKernel().Get<ISqlHelper>();
 
             List<Dictionary<string, object>> funds =
                 sqlHelper.SelectListOfRows(@"SELECT 
@@ -228,7 +227,7 @@ namespace FendeVan.Engine.Library.Dcl
                 {"FundGuid", fund.FundGUID == null ? null : fund.FundGUID.Replace("'", "''") }
             };
 
-            ISqlHelper sqlHelper = Ninject.NinjectKernelHelper.GetKernel().Get<ISqlHelper>();
+            ISqlHelper sqlHelper = Infrastructure.Ninject.NinjectKernelHelper.GetKernel().Get<ISqlHelper>();
 
             List<Dictionary<string, object>> fundFields = sqlHelper.SelectListOfRows(@"SELECT 
                                      AsFundField.FundGUID,AsFundField.FieldName,AsFundField.FieldTypeCode,AsFundField.DateValue,AsFundField.textValue,

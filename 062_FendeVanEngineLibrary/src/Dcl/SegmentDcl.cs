@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using FendeVan.Engine.Library.Dcl;
-using FendeVan.Engine.Library.Enum;
 using System.Xml.Linq;
 using log4net;
 

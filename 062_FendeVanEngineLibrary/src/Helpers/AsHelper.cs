@@ -87,6 +87,27 @@ namespace FendeVan.Engine.Library.Helpers
             return date.Value.ToString("MM/dd/yyyy");
         }
 
+        /// <summary>
+        /// "True" or "False", which ToBool reads back.
+        /// </summary>
+        public string ToText(bool v)
+        {
+            return v.ToString();
+        }
+
+        /// <summary>
+        /// A date prints as ToString(DateTime?) does; null stays null, as in ToString(string).
+        /// </summary>
+        public string ToString(object v)
+        {
+            if (v is DateTime)
+            {
+                return ToString((DateTime?)v);
+            }
+
+            return v == null ? null : v.ToString();
+        }
+
         public double Pow(double x, double y)
         {
             return Math.Pow(x, y);
@@ -353,6 +374,14 @@ namespace FendeVan.Engine.Library.Helpers
             decimal rounded = Math.Round(factor * decimalValue / factor, precision, MidpointRounding.AwayFromZero);
 
             return Convert.ToDouble(rounded);
+        }
+
+        /// <summary>
+        /// A precision held in a double is truncated to whole decimal places.
+        /// </summary>
+        public double Round(double value, double precision)
+        {
+            return Round(value, ToInt(precision));
         }
 
         public DateTime? ConvertToDateTime(object value)
@@ -792,12 +821,45 @@ namespace FendeVan.Engine.Library.Helpers
             return null;
         }
 
+        /// <summary>
+        /// The key is the index's text, so a number finds what CollectionSetValue stored under it.
+        /// </summary>
+        public object ItemAtIndex(IDictionary<string, object> dictionary, object index)
+        {
+            string key = index == null ? null : index.ToString();
+            if (dictionary != null && key != null && dictionary.ContainsKey(key))
+            {
+                return dictionary[key];
+            }
+
+            return null;
+        }
+
+        public object ItemAtIndex(Dictionary<string, object> dictionary, int index)
+        {
+            return ItemAtIndex(dictionary, index.ToString());
+        }
+
+        /// <summary>
+        /// A missing level gives null, as ItemAtIndex(IList, int) does for one level.
+        /// </summary>
+        public object ItemAtIndex(IList list, int[] indexes)
+        {
+            object item = list;
+            foreach (int index in indexes)
+            {
+                item = ItemAtIndex(item as IList, index);
+            }
+
+            return item;
+        }
+
         public void InsertItemAt(IList list, int index, object item)
         {
             list.Insert(index, item);
         }
 
-        public void RemoveItems<T>(List<T> list, IList<int> removeIndexes)
+        public void RemoveItems<T>(IList<T> list, IList<int> removeIndexes)
         {
             if (!list.Any())
             {
@@ -823,7 +885,18 @@ namespace FendeVan.Engine.Library.Helpers
             destinationList.RemoveAt(index);
         }
 
-        public void CollectionSetValue(Dictionary<string, object> col, string key, object value)
+        public Dictionary<string, object> CollectionSetValue(Dictionary<string, object> col, string key, object value)
+        {
+            if (key == null)
+            {
+                return col;
+            }
+
+            col[key] = value;
+            return col;
+        }
+
+        public void CollectionSetValue(IDictionary<string, object> col, string key, object value)
         {
             if (key == null)
             {
@@ -886,6 +959,11 @@ namespace FendeVan.Engine.Library.Helpers
         public bool Exists(List<string> list, string Lookup)
         {
             return list.Any(x => x == Lookup);           
+        }
+
+        public bool Exists<T>(IList<T> list, T value)
+        {
+            return list.Contains(value);
         }
 
 
@@ -994,6 +1072,152 @@ namespace FendeVan.Engine.Library.Helpers
         public List<T> Expand<T>(List<T> inputList, int multiplier)
         {
             return Expand(inputList, multiplier, multiplier, multiplier);
+        }
+
+        /// <summary>
+        /// Typed form of DeepClone for lists, so the copy needs no cast.
+        /// </summary>
+        public List<T> DeepClone<T>(List<T> source)
+        {
+            return (List<T>)DeepClone((object)source);
+        }
+
+        /// <summary>
+        /// Null lists are skipped, as in CheckSameSize; with no non-null list the result is 0.
+        /// </summary>
+        public int GetMinLength(params IList[] lists)
+        {
+            var counts = lists.Where(l => l != null).Select(l => l.Count).ToList();
+            return counts.Any() ? counts.Min() : 0;
+        }
+
+        /// <summary>
+        /// ref lets a null list be replaced by a new one. A list of T given as item is appended
+        /// item by item; anything else is added as one item and must be a T.
+        /// </summary>
+        public void AppendTo<T>(ref List<T> list, object item)
+        {
+            if (list == null)
+            {
+                list = new List<T>();
+            }
+
+            if (!(item is T) && item is IEnumerable<T>)
+            {
+                list.AddRange((IEnumerable<T>)item);
+                return;
+            }
+
+            list.Add((T)item);
+        }
+
+        /// <summary>
+        /// Cuts toward zero through decimal, so 2.349 at precision 2 gives 2.34 and -2.349 gives
+        /// -2.34, without binary artefacts such as 0.29 giving 0.28.
+        /// </summary>
+        public double TruncateNumber(double value, int precision)
+        {
+            decimal factor = (decimal)Math.Pow(10, precision);
+            return Convert.ToDouble(Math.Truncate((decimal)value * factor) / factor);
+        }
+
+        /// <summary>
+        /// An anniversary on 29 February falls on 28 February in other years. When endDate is
+        /// before startDate the result is negative. A null date becomes DateTime.MinValue, as in
+        /// YearsDiffOf.
+        /// </summary>
+        public int DurationOf(DateTime? startDate, DateTime? endDate)
+        {
+            DateTime start = startDate.GetValueOrDefault();
+            DateTime end = endDate.GetValueOrDefault();
+
+            if (end < start)
+            {
+                return -DurationOf(end, start);
+            }
+
+            int years = end.Year - start.Year;
+            if (start.AddYears(years) > end)
+            {
+                years--;
+            }
+
+            return years;
+        }
+
+        /// <summary>
+        /// Position of the first item equal to item, or -1 when it is absent or the list is null.
+        /// </summary>
+        public int IndexOf(IList list, object item)
+        {
+            if (list == null)
+            {
+                return -1;
+            }
+
+            return list.IndexOf(item);
+        }
+
+        /// <summary>
+        /// Items 0, step, 2*step and so on: a 240-item monthly list with step 12 gives 20 items.
+        /// </summary>
+        public List<T> Stride<T>(List<T> list, int step)
+        {
+            var result = new List<T>();
+            for (int i = 0; i < list.Count; i += step)
+            {
+                result.Add(list[i]);
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Keeps month and day; 29 February becomes 28 February in a year that has none.
+        /// </summary>
+        public DateTime ReplaceYear(DateTime? date, int year)
+        {
+            if (date == null)
+            {
+                throw new ArgumentNullException("date", "Function ReplaceYear(): date is null");
+            }
+
+            return date.Value.AddYears(year - date.Value.Year);
+        }
+
+        /// <summary>
+        /// The first length characters; the whole text when it is shorter, and "" for null.
+        /// </summary>
+        public string Left(string value, int length)
+        {
+            value = value ?? string.Empty;
+            return value.Substring(0, Math.Min(Math.Max(length, 0), value.Length));
+        }
+
+        /// <summary>
+        /// The last length characters; the whole text when it is shorter, and "" for null.
+        /// </summary>
+        public string Right(string value, int length)
+        {
+            value = value ?? string.Empty;
+            return value.Substring(value.Length - Math.Min(Math.Max(length, 0), value.Length));
+        }
+
+        /// <summary>
+        /// The text without its first length characters; "" when it is not longer than that.
+        /// </summary>
+        public string RemoveLeft(string value, int length)
+        {
+            value = value ?? string.Empty;
+            return value.Substring(Math.Min(Math.Max(length, 0), value.Length));
+        }
+
+        /// <summary>
+        /// A null text has length 0.
+        /// </summary>
+        public int StringLength(string value)
+        {
+            return value == null ? 0 : value.Length;
         }
         #endregion
     }

@@ -6,6 +6,7 @@ using System.Configuration;
 using System.Data.SqlClient;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using FendeVan.Engine.Library.Helpers.Interface;
 
@@ -128,6 +129,44 @@ namespace FendeVan.Engine.Library.Helpers
                         //caching...
                         MapCache.TryAdd(newSql, returnValues);
                     }
+                }
+            }
+
+            return returnValues;
+        }
+
+        /// <summary>
+        /// Same map and cache as above, keyed by the SQL text and the parameter values. The
+        /// parameters are taken off the command after the read, so the caller may pass them again.
+        /// </summary>
+        public Dictionary<string, dynamic> SelectMap(string sql, params SqlParameter[] parameters)
+        {
+            Dictionary<string, dynamic> returnValues;
+
+            var cacheKey = sql + string.Concat(parameters.Select(p => "|" + p.ParameterName + "=" + p.Value));
+            if (MapCache.TryGetValue(cacheKey, out returnValues))
+            {
+                return returnValues;
+            }
+
+            using (var cn = new SqlConnection(GetConnectionString()))
+            {
+                cn.Open();
+                using (var cmd = new SqlCommand(sql, cn))
+                {
+                    cmd.Parameters.AddRange(parameters);
+                    using (var rdr = cmd.ExecuteReader())
+                    {
+                        returnValues = new Dictionary<string, dynamic>();
+                        while (rdr.Read())
+                        {
+                            // When a key repeats, the last row read wins.
+                            returnValues[rdr[0].ToString()] = rdr[1];
+                        }
+
+                        MapCache.TryAdd(cacheKey, returnValues);
+                    }
+                    cmd.Parameters.Clear();
                 }
             }
 

@@ -1,8 +1,9 @@
 using log4net;
+using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Ninject;
 using Ninject;
 
-namespace FendeVan.Engine.Library.Ninject
+namespace FendeVan.Engine.Library.Infrastructure.Ninject
 {
     /// <summary>
     /// Holds one process-wide kernel; SetKernel replaces it, and GetKernel builds a default one on
@@ -28,6 +29,14 @@ namespace FendeVan.Engine.Library.Ninject
                 SetupKernel();
             }
             return _kernel;
+        }
+
+        /// <summary>
+        /// The IAsHelper bound in the kernel; generated code takes it once per class.
+        /// </summary>
+        public static IAsHelper GetAsHelper()
+        {
+            return GetKernel().Get<IAsHelper>();
         }
 
         private static void SetupKernel()

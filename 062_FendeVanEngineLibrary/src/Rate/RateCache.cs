@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
-using FendeVan.Engine.Library.Client.Interface;
 using FendeVan.Engine.Library.Dcl;
 using FendeVan.Engine.Library.Helpers.Interface;
 using log4net;
@@ -58,6 +57,14 @@ namespace FendeVan.Engine.Library.Rate
 
             return result;
             
+        }
+
+        /// <summary>
+        /// Rounded to the nearest whole number, so a stored 44.9999 reads as 45.
+        /// </summary>
+        public int GetRateIntValue(RateRequest request)
+        {
+            return Convert.ToInt32(GetRate(request));
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using FendeVan.Engine.Library.Dcl;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.Tools.GeneratedCode;
 using System.Reflection;
 using System.Data.SqlClient;
 

@@ -1,7 +1,6 @@
 using FendeVan.Engine.Library.Tools.Interface;
 using System;
 using FendeVan.Engine.Library.Dcl;
-using FendeVan.Engine.Library.Tools.GeneratedCode;
 using System.Reflection;
 using FendeVan.Engine.Library.Helpers.Interface;
 

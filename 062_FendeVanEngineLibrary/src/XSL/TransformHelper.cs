@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using FendeVan.Engine.Library.XSL;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.Ninject;
+using FendeVan.Engine.Library.Infrastructure.Ninject;
 using Ninject;
 
 namespace FendeVan.Engine.Library.XSL

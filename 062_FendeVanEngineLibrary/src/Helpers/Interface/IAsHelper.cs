@@ -21,20 +21,22 @@ namespace FendeVan.Engine.Library.Helpers.Interface
         string ToString(Double? v);
         string ToText(DateTime? date);
         string ToString(DateTime? date);
+        string ToText(Boolean v);
+        string ToString(Object v);
         double Pow(double x, double y);
         Double ToDecimal(String s);
         Boolean ToBool(String s);
-        Boolean ToBool(bool b);
+        Boolean ToBool(bool value);
         Boolean ToBool(Object b);
         Double ToDecimal(Int32 i);
         Double ToDouble(String s);
-        Double ToDouble(Object s);
+        Double ToDouble(Object value);
         Double ToDecimal(double d);
         Int32 ToInt(String s);
         Int32 ToInteger(Object s);
         Int32 ToInt(Object s);
         Int32 ToInteger(Int32 i);
-        Int32 ToInt(Int32 i);
+        Int32 ToInt(Int32 value);
         Int32 ToInteger(Double d);
         Int32 ToInt(Double d);
         DateTime? ToDate(String dateString);
@@ -59,6 +61,7 @@ namespace FendeVan.Engine.Library.Helpers.Interface
         List<Double?> Round(List<Double?> value, int precision);
         double Round(double? value, int precision);
         double Round(double value, int precision);
+        double Round(double value, double precision);
         int YearOf(DateTime? startDate);
         DateTime? ConvertToDateTime(Object value);
         DateTime? YearsAdd(DateTime? date, Int32 year);
@@ -98,20 +101,31 @@ namespace FendeVan.Engine.Library.Helpers.Interface
         Object ItemAtIndex(Dictionary<String, String> dictionary, String index);
         Object ItemAtIndex(Dictionary<String, double> dictionary, String index);
         Object ItemAtIndex(IList list, Int32 index);
+        Object ItemAtIndex(IDictionary<String, Object> dictionary, Object index);
+        Object ItemAtIndex(Dictionary<String, Object> dictionary, Int32 index);
+        /// <summary>
+        /// indexes go one level down each: { 2, 0 } gives item 0 of the list at position 2.
+        /// </summary>
+        Object ItemAtIndex(IList list, Int32[] indexes);
         void InsertItemAt(IList list, Int32 index, Object item);
         /// <summary>
         /// removeIndexes refer to positions in the original list, so removal order matters if the
         /// list is changed one item at a time.
         /// </summary>
-        void RemoveItems<T>(List<T> list, IList<int> removeIndexes);
+        void RemoveItems<T>(IList<T> list, IList<int> removeIndexes);
         void RemoveItemAt<T>(IList<T> sourceList, IList<T> destinationList, Int32 index);
-        void CollectionSetValue(Dictionary<String, Object> col, String key, Object value);
+        /// <summary>
+        /// Returns col, so a call can stand where the collection is expected.
+        /// </summary>
+        Dictionary<String, Object> CollectionSetValue(Dictionary<String, Object> col, String key, Object value);
         void CollectionSetValue(Dictionary<String, Int32> col, String key, Int32 value);
         void CollectionSetValue(Dictionary<String, String> col, String key, String value);
         void CollectionSetValue(Dictionary<String, Double> col, String key, double value);
         void CollectionSetValue(Dictionary<String, Object> col, Int32 key, Object value);
+        void CollectionSetValue(IDictionary<String, Object> col, String key, Object value);
         Boolean Exists(List<Double?> list, double value);
         Boolean Exists(List<String> list, String lookup);
+        Boolean Exists<T>(IList<T> list, T value);
         /// <summary>
         /// Passed by ref so that an implementation may replace the list rather than alter it in
         /// place.
@@ -124,5 +138,33 @@ namespace FendeVan.Engine.Library.Helpers.Interface
         /// </summary>
         List<T> Expand<T>(List<T> inputList, Int32 firstMultiplier, Int32 middleMultiplier, Int32 lastMultiplier);
         List<T> Expand<T>(List<T> inputList, Int32 multiplier);
+        List<T> DeepClone<T>(List<T> source);
+        /// <summary>
+        /// The smallest count among the lists, e.g. the number of rows that aligned arrays share.
+        /// </summary>
+        Int32 GetMinLength(params IList[] lists);
+        /// <summary>
+        /// item may be a single T or a list of T, whose items are appended in order.
+        /// </summary>
+        void AppendTo<T>(ref List<T> list, Object item);
+        /// <summary>
+        /// precision is the number of decimal places kept; the rest is cut, not rounded.
+        /// </summary>
+        Double TruncateNumber(Double value, Int32 precision);
+        /// <summary>
+        /// Whole years completed from startDate to endDate, counted on anniversaries, such as an
+        /// age last birthday or a policy duration.
+        /// </summary>
+        Int32 DurationOf(DateTime? startDate, DateTime? endDate);
+        Int32 IndexOf(IList list, Object item);
+        /// <summary>
+        /// Every step-th item from the first, e.g. the first month of each year of a monthly array.
+        /// </summary>
+        List<T> Stride<T>(List<T> list, Int32 step);
+        DateTime ReplaceYear(DateTime? date, Int32 year);
+        String Left(String value, Int32 length);
+        String Right(String value, Int32 length);
+        String RemoveLeft(String value, Int32 length);
+        Int32 StringLength(String value);
     }
 }

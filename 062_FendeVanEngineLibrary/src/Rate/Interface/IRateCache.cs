@@ -10,6 +10,10 @@ namespace FendeVan.Engine.Library.Rate.Interface
     {
         RateRequest CreateRequest(string description, DateTime effectiveDate, DateTime activeDate);
         Double GetRate(RateRequest request);
+        /// <summary>
+        /// The rate as a whole number, for tables that hold ages or codes.
+        /// </summary>
+        Int32 GetRateIntValue(RateRequest request);
         List<Nullable<Double>> GetRateArray(RateRequest request, Int32 start, Int32 end);
     }
 }
