@@ -1,5 +1,5 @@
 using Ninject;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
 
 namespace VALVIVIO.IPA.Service.Calcul.Infrastructure
 {
@@ -33,7 +33,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Infrastructure
             return Resolve<T>(plateformeProduit, null, null, null, cleBinding);
         }
 
-        public T TryResolve<T>(int? plateformeProduit, string cleBinding) where T : class
+        public T TryResolve<T>(int? plateformeProduit, string cleBinding = null) where T : class
         {
             return TryResolve<T>(plateformeProduit, null, null, null, cleBinding);
         }
@@ -158,12 +158,12 @@ namespace VALVIVIO.IPA.Service.Calcul.Infrastructure
             return o;
         }
 
-        public static string NomBindingCodeProduit(string codeProduit, string codeVersionProduit)
+        public static string NomBindingCodeProduit(string codeProduit, string codeVersionProduit = null)
         {
             return NomBindingComplet(null, null, codeProduit, codeVersionProduit, null);
         }
 
-        public static string NomBindingCodeProduitLiee(string codeProduit, string codeVersionProduit, string codeProduitLiee, string codeVersionProduitLiee)
+        public static string NomBindingCodeProduitLiee(string codeProduit, string codeVersionProduit, string codeProduitLiee, string codeVersionProduitLiee = null)
         {
             return NomBindingCodeProduitLiee(codeProduit, codeVersionProduit, codeProduitLiee, codeVersionProduitLiee, null);
         }
@@ -188,7 +188,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Infrastructure
             return NomBindingComplet(null, null, codeProduit, codeVersionProduit, cleBinding);
         }
         
-        public static string NomBindingPlateformeFamille(int? plateforme, FamilleProtection? famille)
+        public static string NomBindingPlateformeFamille(int? plateforme = null, FamilleProtection? famille = null)
         {
             // A null int? or null enum converts to an empty string, which leaves that segment
             // blank. Family Temporaires with no platform gives "_Temporaires__".

@@ -8,7 +8,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Formules.BusinessComponent
 	/// <summary>
 	/// Gestion valeur de liste
 	/// </summary>
-	public class GestionListeValeur
+	public static class GestionListeValeur
 	{
 		/// <summary>
 		/// Obtenir l'element
@@ -16,7 +16,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Formules.BusinessComponent
 		/// <param name="col">   Les colonnes.</param>
 		/// <param name="iDuree">L'ojbet duree.</param>
 		/// <returns>L element obtenu</returns>
-		public static decimal ObtenirElement(IColonne col, int iDuree)
+		public static decimal ObtenirElement(this IColonne col, int iDuree = 1)
 		{
 			var element = 0M;
 			if (col != null)
@@ -34,7 +34,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Formules.BusinessComponent
 		/// <param name="listeValeurs">La liste à obtenir</param>
 		/// <param name="iDuree"> Le i duree.</param>
 		/// <returns>Une liste de T</returns>
-		public static T ObtenirElement<T>(List<T> listeValeurs, int iDuree)
+		public static T ObtenirElement<T>(this List<T> listeValeurs, int iDuree)
 		{
 			var output = default(T);
 			if (listeValeurs != null)
@@ -58,7 +58,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Formules.BusinessComponent
 		/// <param name="listeValeurs">Liste des Valeurs.</param>
 		/// <param name="iDuree">Une duree</param>
 		/// <returns>Une Liste des  decimals</returns>
-		public static decimal ObtenirElement(List<decimal> listeValeurs, int iDuree)
+		public static decimal ObtenirElement(this List<decimal> listeValeurs, int iDuree)
 		{
 			// A null list or an index out of range reads as 0, which lets callers ask for year 0
 			// or absent dividends without checks.

@@ -2,6 +2,8 @@ namespace VALVIVIO.IPA.Service.Calcul.Formules.Injection
 {
 	using VALVIVIO.IPA.Service.Calcul.Formules.BusinessComponent;
 	using VALVIVIO.IPA.Service.Calcul.Interfaces.Formules.BusinessComponent;
+	using VALVIVIO.IPA.Service.Calcul.Formules.BusinessWorkflow;
+	using VALVIVIO.IPA.Service.Calcul.Interfaces.Formules.BusinessWorkflow;
 
 	using Ninject.Modules;
 
@@ -18,6 +20,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Formules.Injection
 			// GestionOperationSimple holds no state, so one shared instance serves every request
 			// that resolves IGestionOperationSimple.
 			this.Bind<IGestionOperationSimple>().To<GestionOperationSimple>().InSingletonScope();
+			this.Bind<IFormulesHelper>().To<FormulesHelper>().InSingletonScope();
 		}
 	}
 }

@@ -27,6 +27,8 @@ namespace VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities
             public const int VieParticipante = 1037400003;
             public const int Invalidite = 1037400004;
             public const int SoinsMedicauxEtDentaires = 1037400005;
+            public const int Collective = 1037400006;
+            public const int Individuelle = 1037400007;
         }
         /// <summary>
         /// Enum values are stored codes, so each member must keep its exact number.
@@ -43,6 +45,49 @@ namespace VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities
             SoloProprio = 1037443000,
             SoloSoinsSante = 1037451000,
             GarantiesComplementaires = 1037409000,
+            /// <summary>
+            /// Family of the disability riders (coverage codes 10374486xx).
+            /// </summary>
+            AvenantInvalidite = 1037448600,
+            AUTOMOBILE = 1001,
+            BaseHospit = 1002,
+            BaseVie = 1003,
+            COLLECTIVITE_FRAIS_MEDICAUX = 1004,
+            Epargne = 1005,
+            GRP = 1006,
+            GestionAutonomieFamille = 1007,
+            GestionAutonomieFamilleUnique = 1008,
+            INP = 1009,
+            INVAvenir = 1010,
+            Invalidité = 1011,
+            Jeunes = 1012,
+            MGCPP = 1013,
+            MGCPPTI = 1014,
+            MIXTE = 1015,
+            MOTO = 1016,
+            PEVCPP = 1017,
+            PEVCPP_Deces = 1018,
+            PRET = 1019,
+            PermanentesMonoCombinees = 1020,
+            PolicyFee = 1021,
+            ProtectionCongeMaternite = 1022,
+            ProtectionInvaliditeConjointAccidentMaladie = 1023,
+            ProtectionInvaliditeTitulaireAccidentMaladie = 1024,
+            ProtectionSalaireOption1 = 1025,
+            ProtectionSalairePasOption1 = 1026,
+            RP = 1027,
+            Seniors = 1028,
+            Sommaire120Pct = 1029,
+            Sommaire120PctNonFiscal = 1030,
+            TemporaireInvalidité = 1031,
+            TemporaireInvaliditéMGINVConstant = 1032,
+            TemporaireInvaliditéMGINVConstantDecrochable = 1033,
+            TemporaireInvaliditéMGINVModulé = 1034,
+            ViagereInvalidité = 1035,
+            ViagereInvaliditéSansDID = 1036,
+            VieEntiere = 1037,
+            Sante_Frais_Medicaux = 1038,
+            ObsèquesComplètes = 1039
         }
 
         [Obsolete]
@@ -52,7 +97,10 @@ namespace VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities
             Projections,
             Commission,
             Fiscalite,
-            Globale
+            Globale,
+            CommissionApresVente,
+            EtudeSommaire,
+            ProjectionUniqueParticipante
         }
         public enum TypeCodePlanSupp
         {

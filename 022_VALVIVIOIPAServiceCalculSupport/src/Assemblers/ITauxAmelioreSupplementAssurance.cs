@@ -1,6 +1,5 @@
 using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities;
 using System.Collections.Generic;
-using Envelope = VALVIVIO.IPA.Service.Calcul.Interfaces.Support.BusinessEntities.Envelope;
 using TauxAmeliorerSupplementAssuranceReponse = VALVIVIO.IPA.Service.Calcul.Interfaces.Support.Responses.TauxAmeliorerSupplementAssuranceReponse;
 using TauxAmeliorerSupplementAssuranceRequete = VALVIVIO.IPA.Service.Calcul.Interfaces.Support.Requests.TauxAmeliorerSupplementAssuranceRequete;
 using DonneesCouverture = VALVIVIO.IPA.Service.Calcul.Interfaces.Support.BusinessEntities.DonneesCouverture;

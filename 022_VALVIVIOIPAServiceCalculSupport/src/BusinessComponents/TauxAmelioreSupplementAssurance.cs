@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Support.AccessLayers;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Support.BusinessEntities;
-using VALVIVIO.IPA.Service.Calcul.Support.AccessLayer.QueryParams;
 using VALVIVIO.IPA.Service.Calcul.BusinessEntities;
 using DonneesCouverture = VALVIVIO.IPA.Service.Calcul.Interfaces.Support.BusinessEntities.DonneesCouverture;
 

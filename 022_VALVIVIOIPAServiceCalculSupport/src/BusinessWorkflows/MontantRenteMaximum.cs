@@ -49,7 +49,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Support.BusinessWorkflows
         /// Returns the benefit amount and, only when requested, the employment-insurance amount;
         /// null otherwise.
         /// </summary>
-        public (int montantRente, int? montantAssuranceEmploiRente) Obtenir(MontantRenteMaximumRequete requete)
+        public (int montantRente, int? montantAssuranceEmploi) Obtenir(MontantRenteMaximumRequete requete)
         {
             int montantRente;
             int? montantAssuranceEmploiRente = null;

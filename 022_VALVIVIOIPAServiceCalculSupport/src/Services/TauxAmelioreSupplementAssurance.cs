@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using VALVIVIO.IPA.Service.Calcul.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities;
-using Envelope = VALVIVIO.IPA.Service.Calcul.Interfaces.Support.BusinessEntities.Envelope;
 using DonneesCouverture = VALVIVIO.IPA.Service.Calcul.Interfaces.Support.BusinessEntities.DonneesCouverture;
 using ITauxAmelioreSupplementAssurance = VALVIVIO.IPA.Service.Calcul.Interfaces.Support.Services.ITauxAmelioreSupplementAssurance;
 using TauxAmeliorerSupplementAssuranceRequete = VALVIVIO.IPA.Service.Calcul.Interfaces.Support.Requests.TauxAmeliorerSupplementAssuranceRequete;

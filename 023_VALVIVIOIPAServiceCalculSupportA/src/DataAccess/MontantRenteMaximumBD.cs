@@ -166,7 +166,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Support.AccessLayer.DataAccess
         /// <summary>
         /// Returns the tiers just below (or equal) and just above the income in the given family.
         /// </summary>
-        public (TrancheMontantRente basse, TrancheMontantRente haute) ObtenirMontantRenteMax(int montantRevenu, int famille)
+        public (TrancheMontantRente trancheMontantRenteMin, TrancheMontantRente trancheMontantRenteMax) ObtenirMontantRenteMax(int montantRevenu, int famille)
         {
             using (var connexion = new SqlConnection(ChaineConnexion))
             {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities;
 
 namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities

@@ -1,5 +1,5 @@
 using System.Diagnostics;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities;
 
 namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities

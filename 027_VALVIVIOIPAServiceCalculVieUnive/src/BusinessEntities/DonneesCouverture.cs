@@ -1,8 +1,9 @@
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
 using System;
 using System.Collections.Generic;
+using Tableau = VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessEntities.Tableau;
 
 namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessEntities
 {

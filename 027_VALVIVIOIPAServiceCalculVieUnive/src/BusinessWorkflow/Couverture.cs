@@ -8,7 +8,7 @@ using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessComponent;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Infrastructure;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
 using VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessEntities;
 
 namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow

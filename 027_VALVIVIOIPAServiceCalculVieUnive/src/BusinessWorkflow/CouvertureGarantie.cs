@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessComponent;
 
 using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities;

@@ -1,6 +1,6 @@
 using Ninject;
 using Ninject.Modules;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessEntities.Produits;
 using VALVIVIO.IPA.Service.Calcul.Infrastructure;
 using VALVIVIO.IPA.Service.Calcul.VieUniverselle.Assembleurs.Entree;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.Assembleurs.Entree;
@@ -13,7 +13,8 @@ using VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow.Projections;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessComponent;
 using VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessComponent.Taux;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
+using ICouvertures = VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessWorkflow.ICouvertures;
 
 namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Injection
 {

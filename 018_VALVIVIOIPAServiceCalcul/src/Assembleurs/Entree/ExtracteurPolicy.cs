@@ -23,9 +23,9 @@ namespace VALVIVIO.IPA.Service.Calcul.Assembleurs.Entree
             
             // The product code must be present and parse as an int; how a missing value is handled
             // depends on ObtenirValeurAsInt.
-            donneesPolice.PlateformeProduit = nav.ObtenirValeurAsInt(_XPathPlateformeProduit);
+            donneesPolice.PlateformeProduit = XPath.ObtenirValeurAsInt(nav, _XPathPlateformeProduit);
             // A missing IndProdCPP yields 0, which selects the default coverage binding.
-            donneesPolice.IndicateurCPP = nav.ObtenirValeurAsInt(_XPathIndicateurCPP,0);
+            donneesPolice.IndicateurCPP = XPath.ObtenirValeurAsInt(nav, _XPathIndicateurCPP,0);
 
             return donneesPolice;
         }

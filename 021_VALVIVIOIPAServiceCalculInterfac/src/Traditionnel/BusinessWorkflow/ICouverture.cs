@@ -1,4 +1,4 @@
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities;
 
 namespace VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessWorkflow

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
 
 
 namespace VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessComponent

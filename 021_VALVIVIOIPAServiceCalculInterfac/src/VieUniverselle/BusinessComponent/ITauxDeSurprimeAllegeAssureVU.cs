@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 
 using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessEntities;
 
 

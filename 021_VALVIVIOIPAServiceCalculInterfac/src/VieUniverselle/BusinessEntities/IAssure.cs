@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.InterfaceProduct;
 
 namespace VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessEntities
 {

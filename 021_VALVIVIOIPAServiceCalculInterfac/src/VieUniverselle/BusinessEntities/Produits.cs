@@ -25,7 +25,12 @@ namespace VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessEntities
             CGA00,
             CVMCI,
             CGASE,
-            CACCI
+            CACCI,
+            VUAC,
+            VUGA,
+            VUGAE,
+            VUMMA,
+            VUVMI
         }
     }
 }

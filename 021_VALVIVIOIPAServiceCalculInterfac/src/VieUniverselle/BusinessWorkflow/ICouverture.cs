@@ -1,8 +1,7 @@
 using System;
 
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessEntities;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.InterfaceProduct;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
 
 
 

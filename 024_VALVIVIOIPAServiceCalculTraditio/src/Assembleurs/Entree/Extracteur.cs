@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml.XPath;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Assembleurs.Entree;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities;

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Xml.XPath;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Assembleurs.Entree;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Infrastructure;

@@ -1,6 +1,7 @@
 #region Usings
 
 using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities;
+using VALVIVIO.IPA.Service.Calcul.Interfaces.Assembleurs.Sortie;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Assembleurs.Sortie;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessWorkflow;
@@ -11,6 +12,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml;
+using Tableau = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Tableau;
 
 #endregion
 

@@ -5,9 +5,9 @@ using System.Linq;
 using VALVIVIO.IPA.Service.Calcul.Formules.BusinessComponent;
 using VALVIVIO.IPA.Service.Calcul.Infrastructure;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Assembleurs.Sortie;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Produits;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessWorkflow;
 using Ninject;
 
@@ -18,7 +18,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
     /// annual and modal premiums is resolved once, in the constructor, and reused for every
     /// coverage.
     /// </summary>
-    public class Reply : IReply, VALVIVIO.IPA.Service.Calcul.Interfaces.Assembleurs.Sortie.IReply
+    public class Reply : VALVIVIO.IPA.Service.Calcul.Interfaces.Assembleurs.Sortie.IReply
     {
         readonly CalculFactory _factory;
         readonly ICorrespondanceColonnesParCodeProduit _correspondancePrimeAnnuelleModale;
@@ -26,7 +26,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
         public Reply()
         {
             _factory = new CalculFactory();
-            _correspondancePrimeAnnuelleModale = _factory.Resolve<ICorrespondanceColonnesParCodeProduit>(contexte: "PrimeAnnuelleModale");
+            _correspondancePrimeAnnuelleModale = _factory.Resolve<ICorrespondanceColonnesParCodeProduit>(null, "PrimeAnnuelleModale");
         }
 
         public string Assemble(VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessWorkflow.ICouvertures couvertures, IMessageCalcul messageCalculErreur)
@@ -176,11 +176,11 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
             // The column holding the annual and modal premium depends on the product code, so the
             // mapping is resolved per coverage. The column found must exist and have a first
             // value, or the Find result will fail when it is dereferenced.
-            _correspondancePrimeAnnuelleModale.Obtenir(colonneId: "PrimeAnnuelle", codeProduit: couverture.DonneesCouvCourante.CodeProduit, nomColonne: out colonnePrimeAnnuelle);
+            _correspondancePrimeAnnuelleModale.Obtenir("PrimeAnnuelle", couverture.DonneesCouvCourante.CodeProduit, out colonnePrimeAnnuelle);
             couvertureXElement.Add(new System.Xml.Linq.XElement("PrimeAnnuelle", ((Tableau)couverture.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == colonnePrimeAnnuelle).Elements[0]));
 
             string colonnePrimeModale;
-            _correspondancePrimeAnnuelleModale.Obtenir(colonneId: "PrimeModale", codeProduit: couverture.DonneesCouvCourante.CodeProduit, nomColonne: out colonnePrimeModale);
+            _correspondancePrimeAnnuelleModale.Obtenir("PrimeModale", couverture.DonneesCouvCourante.CodeProduit, out colonnePrimeModale);
             couvertureXElement.Add(new System.Xml.Linq.XElement("PrimeModale", ((Tableau)couverture.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == colonnePrimeModale).Elements[0]));
 
             if (projectionExiste)

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessComponent.Taux;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Donnees;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Traditionnel.Donnees;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Produits;
 using VALVIVIO.IPA.Service.Calcul.Infrastructure;
 
 namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessComponent.Taux

@@ -5,6 +5,7 @@ using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Formules.BusinessWorkf
 using VALVIVIO.IPA.Service.Calcul.Formules.BusinessComponent;
 using VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities;
+using TableauColonneIds = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Tableau.IdColonne;
 
 namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Globale
 {

@@ -6,6 +6,7 @@ using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Formules.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities;
 using Tableau = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Tableau;
+using ColonneProjGlob = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Tableau.IdColonne;
 
 namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Globale
 {

@@ -4,7 +4,6 @@ using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Formules.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities;
-using VALVIVIO.IPA.Service.Calcul.Traditionnel.Common;
 using System.Linq;
 using Tableau = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Tableau;
 

@@ -1,5 +1,4 @@
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessWorkflow.Projections;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Formules.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities;
 

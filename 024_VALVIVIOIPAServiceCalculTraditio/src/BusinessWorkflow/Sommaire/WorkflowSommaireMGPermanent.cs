@@ -4,6 +4,8 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Sommaire
     using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities;
     using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Formules.BusinessWorkflow;
     using VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities;
+    using Tableau = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Tableau;
+    using ICalculContext = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.ICalculContext;
 
     /// <summary>
     /// Classe pour identifier le workflow sommaire mortalité-permanent

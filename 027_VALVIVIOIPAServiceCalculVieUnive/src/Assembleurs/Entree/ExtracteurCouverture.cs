@@ -2,12 +2,12 @@ using System.IO;
 using System.Xml.XPath;
 using VALVIVIO.IPA.Service.Calcul.Infrastructure;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Assembleurs;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.Assembleurs.Entree;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessWorkflow;
-using Utilitaires=VALVIVIO.IPA.Service.Calcul.Utilitaires.XPath;
 namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Assembleurs.Entree
 {
+    using Utilitaires = VALVIVIO.IPA.Service.Calcul.Utilitaires.XPath;
     /// <summary>
     /// Fills the current coverage from the request XML, then hands the insured persons to an
     /// extractor chosen for that coverage.

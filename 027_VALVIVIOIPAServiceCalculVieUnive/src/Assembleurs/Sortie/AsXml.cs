@@ -1,3 +1,4 @@
+using VALVIVIO.IPA.Service.Calcul.Interfaces.Assembleurs.Sortie;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.Assembleurs.Sortie;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessWorkflow;

@@ -1,5 +1,6 @@
 using VALVIVIO.IPA.Service.Calcul.Infrastructure;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities;
+using VALVIVIO.IPA.Service.Calcul.Interfaces.Assembleurs.Sortie;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.Assembleurs.Sortie;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessWorkflow;
 using System;

@@ -1,5 +1,5 @@
 using VALVIVIO.IPA.Service.Calcul.Infrastructure;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.AccessLayer.DataAccess;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessComponent;
 using System;

@@ -1,4 +1,4 @@
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessComponent;
 using System.Collections.Generic;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities;

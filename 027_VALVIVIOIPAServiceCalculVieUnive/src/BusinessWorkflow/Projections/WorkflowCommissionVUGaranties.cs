@@ -2,6 +2,8 @@ using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.Formules.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessEntities;
+using Tableau = VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessEntities.Tableau;
+using ICalculContext = VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessEntities.ICalculContext;
 
 namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow.Projections
 {

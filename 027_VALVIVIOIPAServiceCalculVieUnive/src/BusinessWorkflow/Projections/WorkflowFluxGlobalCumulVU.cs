@@ -3,6 +3,7 @@ using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.Formules.BusinessWor
 using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessEntities;
 using System.Linq;
+using Tableau = VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessEntities.Tableau;
 
 namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow.Projections
 {

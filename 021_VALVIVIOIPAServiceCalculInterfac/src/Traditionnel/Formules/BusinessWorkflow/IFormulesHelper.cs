@@ -4,6 +4,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Formules.BusinessW
 
     using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities;
     using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities;
+    using ICalculContext = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.ICalculContext;
 
     /// <summary>
     ///     Fabrique pour l'obtention et l'exécution des formules

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessEntities;
+using ICalculContext = VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessEntities.ICalculContext;
 
 #endregion
 

@@ -1,9 +1,9 @@
 using VALVIVIO.IPA.Service.Calcul.Infrastructure;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.AccessLayer.DataAccess;
 using Ninject.Modules;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
 using VALVIVIO.IPA.Service.Calcul.Traditionnel.AccessLayer.DataAccess;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Produits;
+using static VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Produits;
 
 namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.AccessLayer.Injection
 {

@@ -1,0 +1,9 @@
+namespace VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessComponent.Taux
+{
+    /// <summary>
+    /// Taux de surprime allégée d'une couverture de base portant un plan supplémentaire de type GAV.
+    /// </summary>
+    public interface ITauxDeSurprimeAllegeAssureBaseAvecGAV : ITauxDeSurprimeAllegeAssure
+    {
+    }
+}
