@@ -1,0 +1,73 @@
+using System.Configuration;
+using System.Data.SqlClient;
+using VALVIVIO.LORREVEX.Fwk.IOWrappers;
+using Xunit;
+
+namespace SqlServer.Tests
+{
+    /// <summary>Through part 009's SQLWrapper, against the SQL Server stand-in started by .ci/run.</summary>
+    public class SQLWrapperTests
+    {
+        static SQLWrapper Ouvrir()
+        {
+            var sql = new SQLWrapper();
+            sql.DefinirConnectionString(ConfigurationManager.ConnectionStrings["SqlServer"].ConnectionString);
+            return sql;
+        }
+
+        static SqlCommand Insertion(string nom, decimal montant, bool actif)
+        {
+            var commande = new SqlCommand("INSERT INTO [dbo].[EssaiWrapper] ([Nom], [Montant], [Actif]) VALUES (@nom, @montant, @actif)");
+            commande.Parameters.AddWithValue("@nom", nom);
+            commande.Parameters.AddWithValue("@montant", montant);
+            commande.Parameters.AddWithValue("@actif", actif);
+            return commande;
+        }
+
+        [Fact]
+        public void Ecrit_et_relit_dans_une_transaction_puis_plus_rien_apres_rollback()
+        {
+            using (var sql = Ouvrir())
+            {
+                sql.ExecuterNonQuery(new SqlCommand("IF OBJECT_ID(N'dbo.EssaiWrapper') IS NOT NULL DROP TABLE [dbo].[EssaiWrapper]"));
+                sql.ExecuterNonQuery(new SqlCommand("CREATE TABLE [dbo].[EssaiWrapper] ([Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY, [Nom] nvarchar(50) NOT NULL, [Montant] decimal(18,2) NULL, [Actif] bit NOT NULL)"));
+            }
+            using (var sql = Ouvrir())
+            {
+                sql.CommencerTransaction();
+                Assert.Equal(1, sql.ExecuterNonQuery(Insertion("Tremblay", 12.50m, true)));
+                Assert.Equal(1, sql.ExecuterNonQuery(Insertion("Gagnon", 7m, false)));
+                using (var lecteur = sql.ExecuterSqlCommand(new SqlCommand("SELECT Nom, [Montant] FROM EssaiWrapper WHERE [Actif] = 1 ORDER BY [Id]")))
+                {
+                    Assert.True(lecteur.Read());
+                    Assert.Equal("Tremblay", lecteur["Nom"]);
+                    Assert.Equal(12.50m, lecteur.GetDecimal(1));
+                    Assert.False(lecteur.Read());
+                }
+                Assert.Equal(2, (int)sql.ExecuterScalar(new SqlCommand("SELECT COUNT(*) FROM [dbo].[EssaiWrapper]")));
+                sql.RollBackTransaction();
+            }
+            using (var sql = Ouvrir())
+                Assert.Equal(0, (int)sql.ExecuterScalar(new SqlCommand("SELECT COUNT(*) FROM [dbo].[EssaiWrapper]")));
+        }
+
+        [Fact]
+        public void Table_absente_leve_l_erreur_208_et_la_transaction_continue()
+        {
+            using (var sql = Ouvrir())
+            {
+                sql.ExecuterNonQuery(new SqlCommand("IF OBJECT_ID(N'dbo.EssaiErreur') IS NULL CREATE TABLE [dbo].[EssaiErreur] ([Nom] nvarchar(50) NOT NULL)"));
+                sql.CommencerTransaction();
+                sql.ExecuterNonQuery(new SqlCommand("DELETE [dbo].[EssaiErreur]"));
+                var erreur = Assert.Throws<SqlException>(() => sql.ExecuterScalar(new SqlCommand("SELECT * FROM [dbo].[TableAbsente]")));
+                Assert.Equal(208, erreur.Number);
+                var insertion = new SqlCommand("INSERT [dbo].[EssaiErreur] ([Nom]) VALUES (@nom)");
+                insertion.Parameters.AddWithValue("@nom", "Roy");
+                sql.ExecuterNonQuery(insertion);
+                sql.TerminerTransaction();
+            }
+            using (var sql = Ouvrir())
+                Assert.Equal("Roy", sql.ExecuterScalar(new SqlCommand("SELECT TOP (1) [Nom] FROM [dbo].[EssaiErreur]")));
+        }
+    }
+}
