@@ -2,9 +2,6 @@ using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Interface;
 using FendeVan.Engine.Library.Dcl;
 using FendeVan.Engine.Library.Helpers;
-using FendeVan.Engine.Library.Extensions;
-using FendeVan.Engine.Library.Errorhandling;
-using FendeVan.Engine.Library.Logging;
 
 namespace FendeVan.CalcEngine.Generated.Context.Illustration_ACME_SSPUL
 {

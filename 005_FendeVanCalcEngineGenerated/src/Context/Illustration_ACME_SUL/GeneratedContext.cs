@@ -2,7 +2,6 @@ using FendeVan.Engine.Library.Interface;
 using System.Collections.Generic;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Dcl;
-using FendeVan.Engine.Library.Functions;
 using System;
 using FendeVan.Engine.Library.Helpers;
 

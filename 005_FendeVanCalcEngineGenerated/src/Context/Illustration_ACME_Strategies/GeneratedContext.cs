@@ -7,8 +7,6 @@ namespace FendeVan.CalcEngine.Generated.Context.Illustration_ACME_Strategies
     using FendeVan.Engine.Library.Dcl;
     using FendeVan.Engine.Library.Helpers;
     using FendeVan.Engine.Library.Interface;
-    using FendeVan.Engine.Library.Interpreter.Runtime;
-    using FendeVan.Engine.Library.ManualCode.Helpers;
 
 
     /// <summary>

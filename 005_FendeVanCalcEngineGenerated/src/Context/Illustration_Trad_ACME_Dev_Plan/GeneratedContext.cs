@@ -1506,6 +1506,67 @@ namespace FendeVan.CalcEngine.Generated.Context.Illustration_Trad_ACME_Dev_Plan
 			public Int32 QuickCompareTermLengthLoopIndex;
 			public String ThisQuickCompareProduct;
 			public List<Int32?> QuickCompareTermLengthArray;
+			/// <summary>
+			/// Transaction schedule and cash value fields of CopyBook_ACME_CashValueIntegration (060);
+			/// they stood in 060's older copy of this context only.
+			///
+			/// Typed as object, so a reader has to cast it to the concrete transaction type. A wrong
+			/// cast throws InvalidCastException when it runs, not when it compiles.
+			/// </summary>
+			public object IllusTxn;
+			public string IllusTxnGuid;
+			public string IllusTxnPrimaryType;
+			public string IllusTxnSecondaryType;
+			public double IllusTxnAmount;
+			public string IllusTxnMode;
+			/// <summary>
+			/// Nullable, so a transaction with no start or end date stays null. Check HasValue before
+			/// reading Value, or the read throws InvalidOperationException.
+			/// </summary>
+			public DateTime? StartDate;
+			public DateTime? EndDate;
+			public double WithdrawalAmount;
+			public int TxnIllusStartYear;
+			public int TxnIllusEndYear;
+			/// <summary>
+			/// The element type is double?, so a year slot can hold null as well as 0. Consumers that
+			/// add these values up must decide how to treat null, because double? arithmetic turns a
+			/// sum null if any part is null.
+			/// </summary>
+			public List<double?> WithdrawalAmountArray;
+			public List<double?> LoanAmountArray;
+			public double DepositAmount;
+			public List<double?> DepositAmountArray;
+			/// <summary>
+			/// These running totals carry over from one pass to the next unless something resets them.
+			/// Reusing the same context for another scenario keeps the previous totals.
+			/// </summary>
+			public double COIToDateBucket;
+			public double CVToDateBucket;
+			public double LoanBalanceToDateBucket;
+			public int ACME_CV_LoopIndex;
+			public double ThisTotalPremium;
+			public double ThisLoanAmount;
+			public double ThisWithdrawalAmount;
+			public double ThisDepositAmount;
+			public double ThisCVPortion;
+			public double ThisCOIPortion;
+			public double ThisLoanInterest;
+			public List<double?> LoanInterestArray;
+			public List<double?> COIToDateArray;
+			public List<double?> CVToDateArray;
+			/// <summary>
+			/// The Scenario1_ arrays are separate list fields from the working arrays of the same name.
+			/// They only hold a scenario's results if the lists are filled or copied into them. If one
+			/// list object is assigned to both fields, a later change through either field shows
+			/// through the other.
+			/// </summary>
+			public List<double?> Scenario1_ACME_CashValueArray;
+			public List<double?> Scenario1_ACME_LoanInterestArray;
+			public List<double?> Scenario1_ACME_LoanBalanceArray;
+			public List<double?> Scenario1_ACME_WithdrawalAmountArray;
+			public List<double?> Scenario1_ACME_DepositAmountArray;
+			public List<double?> Scenario1_ACME_LoanAmountArray;
 		#endregion
 
 		#region Collections
@@ -1598,6 +1659,9 @@ namespace FendeVan.CalcEngine.Generated.Context.Illustration_Trad_ACME_Dev_Plan
 		public Int32 SegmentOWLoop_QC_Indexer;
 		public List<SegmentDcl> SegmentOWLoop_QC;
 		public Int32 QuickCompareTermLengthLoop_Indexer;
+		public int IllusTxnLoop_Indexer;
+		public List<IllustrationTransactionDcl> IllusTxnLoop;
+		public int ACME_CV_Loop_Indexer;
 		#endregion
 	}
 }

@@ -1,11 +1,8 @@
 using FendeVan.CalcEngine.Generated.Context.Illustration_ACME_CII;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Data;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Interface;
-using FendeVan.Engine.Library.Tests;
-using FendeVan.Engine.CalcEngine.Data.Common;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 
 namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_ACME_CII

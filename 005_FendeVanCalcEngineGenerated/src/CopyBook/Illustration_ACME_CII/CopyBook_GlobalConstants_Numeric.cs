@@ -5,7 +5,6 @@ using FendeVan.Engine.Library.Interface;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Tools.Interface;
-using FendeVan.Engine.EDL.Interface;
 using FendeVan.CalcEngine.Generated.Context.Illustration_ACME_CII;
 using Ninject;
 using Ninject.Parameters;

@@ -21,7 +21,7 @@ namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_ACME_PAR
         /// </summary>
         public void Process(IllustrationContext illusCtx, GeneratedContext genCtx)
         {
-            var ai = Engine.Library.Infrastructure.Ninject.NinjectKernelHelper.GetAsHelper();
+            var ai = FendeVan.Engine.Library.Infrastructure.Ninject.NinjectKernelHelper.GetAsHelper();
             
             // The constant copybooks must run first, because every default below reads their ZERO,
             // NOT_APPLIES and code values.

@@ -6,8 +6,6 @@ using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Tools.Interface;
 using FendeVan.CalcEngine.Generated.Context.Illustration_ACME_SSPPL;
 using FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPPL;
-using ManualDataObject =  FendeVan.Engine.Library.DataObjects.Interface;
-using MapData = FendeVan.Engine.Library.DataObjects;
 
 namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_ACME_SSPPL
 {

@@ -4,8 +4,6 @@ using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.CalcEngine.Generated.Context.Illustration_ACME_SSPUL;
 using FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL;
-using ManualDataObject =  FendeVan.Engine.Library.DataObjects.Interface;
-using MapData = FendeVan.Engine.Library.DataObjects;
 
 namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_ACME_SSPUL
 {

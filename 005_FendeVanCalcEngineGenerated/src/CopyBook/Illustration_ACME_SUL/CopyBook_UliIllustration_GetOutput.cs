@@ -8,18 +8,12 @@ using FendeVan.Engine.Library.Tools.Interface;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
 
-using FendeVan.AccountValue.ChangeAnalysis.Lib;
-using FendeVan.Reporting;
-using FendeVan.Reporting.Interface;
 
 using FendeVan.CalcEngine.Generated.Context.Illustration_ACME_SUL;
 using FendeVan.CalcEngine.Generated.CopyBook.Illustration_ACME_SUL;
 
-using FendeVan.CalcEngine.Generated.CopyBook.Illustration_ACME_Common;
-using FendeVan.CalcEngine.Generated.Enum.Illustration_ACME_Common;
 
 using FendeVan.CalcEngine.Generated.CopyBook.Illustration_ACME_Strategies;
-using FendeVan.CalcEngine.Generated.Enum.Illustration_ACME_Strategies;
 
 
 namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_ACME_SUL

@@ -10,9 +10,6 @@ using FendeVan.Engine.Library.Tools.Interface;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
 
-using FendeVan.AccountValue.ChangeAnalysis.Lib;
-using FendeVan.Reporting;
-using FendeVan.Reporting.Interface;
 
 using FendeVan.CalcEngine.Generated.Context.Illustration_ACME_Strategies;
 

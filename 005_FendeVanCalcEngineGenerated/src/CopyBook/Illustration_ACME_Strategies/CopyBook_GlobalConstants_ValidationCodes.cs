@@ -2,7 +2,6 @@ namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_ACME_Strategies
 {
 	using FendeVan.Engine.Library.Tools.Interface;
 	using FendeVan.Engine.Library.Helpers.Interface;
-	using FendeVan.Engine.Library.Storage.Interface;
 	using FendeVan.Engine.Library.Infrastructure.Ninject;
 	
 	using FendeVan.CalcEngine.Generated.Context.Illustration_ACME_Strategies;

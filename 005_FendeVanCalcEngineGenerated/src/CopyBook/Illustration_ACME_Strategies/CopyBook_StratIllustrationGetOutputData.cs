@@ -3,15 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Domain;
-using FendeVan.Engine.Library.Domain.Entities;
-using FendeVan.Engine.Library.Core;
 using FendeVan.Engine.Library.Helpers.Interface;
 
-using FendeVan.CalcEngine.Parameter;
-using FendeVan.CalcEngine.Input;
-using FendeVan.CalcEngine.Output;
-using FendeVan.CalcEngine.Helper;
 
 using FendeVan.Engine.Library.Interface;
 namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_ACME_Strategies

@@ -5,7 +5,6 @@ using FendeVan.CalcEngine.Generated.Util;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Tools.Interface;
 using FendeVan.Engine.Library.Rate.Interface;
-using FendeVan.Engine.Library.Rate.Interface.Statistics;
 using FendeVan.Engine.Library.Rate;
 
 namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_Trad_ACME_Dev_Plan

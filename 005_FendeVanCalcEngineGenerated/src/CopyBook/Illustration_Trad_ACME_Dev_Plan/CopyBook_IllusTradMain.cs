@@ -5,7 +5,6 @@ using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Infrastructure;
 using FendeVan.CalcEngine.Generated.Context.Illustration_Trad_ACME_Dev_Plan;
-using FendeVan.CalcEngine.Generated.CalcEngineFunction.Illustration_Trad_ACME_Dev_Plan;
 
 namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_Trad_ACME_Dev_Plan
 {

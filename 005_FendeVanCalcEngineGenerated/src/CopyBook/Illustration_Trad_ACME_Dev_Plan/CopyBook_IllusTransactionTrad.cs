@@ -8,7 +8,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using FendeVan.CalcEngine.Generated.Context.Illustration_Trad_ACME_Dev_Plan;
-using FendeVan.CalcEngine.Generated.CalcEngineFunction.Illustration_Trad_ACME_Dev_Plan;
 
 namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_Trad_ACME_Dev_Plan
 {

@@ -1,5 +1,4 @@
 using FendeVan.CalcEngine.Generated.Context.Illustration_Trad_ACME_Dev_Plan;
-using FendeVan.CalcEngine.Generated.Dcl.Illustration_Trad_ACME_Dev_Plan;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Dcl;
 using FendeVan.Engine.Library.Helpers.Interface;

@@ -1,14 +1,11 @@
-using FendeVan.CalcEngine.Generated.Operation.Illustration_Trad_ACME_Dev_Plan;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using Ninject;
 using FendeVan.CalcEngine.Generated.CopyBook.Illustration_Trad_ACME_Dev_Plan;
 using FendeVan.CalcEngine.Generated.Context.Illustration_Trad_ACME_Dev_Plan;
-using FendeVan.Engine.Library.Operations.Interface;
 using FendeVan.Engine.Library.Tools.Interface;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.Core.R3.Factory;
 using FendeVan.Engine.Library.Interface;
 
 namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_Trad_ACME_Dev_Plan

@@ -5,8 +5,6 @@ using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Infrastructure.Extensions;
-using FendeVan.Engine.Library.Infrastructure.DataAccess;
 using FendeVan.CalcEngine.Generated.Context.Illustration_Trad_ACME_Dev_Plan;
 
 namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_Trad_ACME_Dev_Plan

@@ -10,13 +10,13 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_CII
         /// <summary>
         /// The helper is resolved once from the shared Ninject kernel and reused on every call.
         /// </summary>
-        private static readonly Engine.Library.Helpers.Interface.IAsHelper AsHelper = Ninject.ResolutionExtensions.Get<Engine.Library.Helpers.Interface.IAsHelper>(Engine.Library.Infrastructure.Ninject.NinjectKernelHelper.GetKernel());
+        private static readonly FendeVan.Engine.Library.Helpers.Interface.IAsHelper AsHelper = Ninject.ResolutionExtensions.Get<FendeVan.Engine.Library.Helpers.Interface.IAsHelper>(FendeVan.Engine.Library.Infrastructure.Ninject.NinjectKernelHelper.GetKernel());
 
 		/// <summary>
 		/// This reads the illustration and segment inputs, fills PremiumsDataCollection with the
 		/// band, the rates and the yearly and monthly premiums, and returns that same dictionary.
 		/// </summary>
-		public static Dictionary<String, Object> Execute(Engine.Library.IllustrationContext illusCtx , Dictionary<String, Object> IllustrationInputDataCollection , Dictionary<String, Object> SegmentsDataCollection , Dictionary<String, Object> RolesDataCollection , Dictionary<String, Object> PremiumsDataCollection)
+		public static Dictionary<String, Object> Execute(FendeVan.Engine.Library.IllustrationContext illusCtx , Dictionary<String, Object> IllustrationInputDataCollection , Dictionary<String, Object> SegmentsDataCollection , Dictionary<String, Object> RolesDataCollection , Dictionary<String, Object> PremiumsDataCollection)
 		{
 			int TrialSolveFlagTrue = default(int);
 			Double FactorOneValue = default(Double);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Ninject;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Data;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 
@@ -228,7 +227,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_CII
             // This zero-filled list is thrown away, because the next statement replaces it with
             // the stored array. So the length of the stored array is what decides which indexes
             // are valid.
-            dblAccumulatedPremium.AddRange(Enumerable.Repeat<double?>(value: dbl_Zero, count: AsHelper.ToInt(intYearsToIllustrate)));
+            dblAccumulatedPremium.AddRange(Enumerable.Repeat<double?>(element: dbl_Zero, count: AsHelper.ToInt(intYearsToIllustrate)));
 
             //This is the premium that comes into the CrossOver year
             dblAccumulatedPremium = (List<double?>)AsHelper.ItemAtIndex(PremiumsDataCollection, "FullYearTotalPremiumArrayKey");
@@ -245,7 +244,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_CII
             var dblROPC40Amount = new List<double?>(AsHelper.ToInt(intYearsToIllustrate));
             // The same applies here: the zero fill is replaced by the stored ROPC array on the
             // next statement.
-            dblROPC40Amount.AddRange(Enumerable.Repeat<double?>(value: dbl_Zero, count: AsHelper.ToInt(intYearsToIllustrate)));
+            dblROPC40Amount.AddRange(Enumerable.Repeat<double?>(element: dbl_Zero, count: AsHelper.ToInt(intYearsToIllustrate)));
 
             dblROPC40Amount = (List<double?>)AsHelper.ItemAtIndex(PremiumsDataCollection, "ROPCAmountArrayKey");
 

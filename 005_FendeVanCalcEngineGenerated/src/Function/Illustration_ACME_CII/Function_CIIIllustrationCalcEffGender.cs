@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Ninject;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Data;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 

@@ -10,8 +10,6 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_CII
     using FendeVan.Engine.Library.Helpers.Interface;
     using FendeVan.Engine.Library.Infrastructure.Ninject;
     using Ninject;
-    using FendeVan.CalcEngine.Generated.Function.Persistency;
-    using FendeVan.CalcEngine.Generated.Function.CommonModules;
     /// <summary>
     /// Orchestrates the total premium for the illustration: runs the base premium step, then each
     /// optional benefit step whose trigger is set, and then derives yearly and monthly totals from

@@ -8,8 +8,6 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_CII
     using FendeVan.Engine.Library.Helpers.Interface;
     using FendeVan.Engine.Library.Infrastructure.Ninject;
     using Ninject;
-    using FendeVan.CalcEngine.Generated.Function.Persistency;
-    using FendeVan.CalcEngine.Generated.Function.CommonModules;
     /// <summary>
     /// Gives the number of years to illustrate as the gap between maturity age and effective issue
     /// age.

@@ -2,18 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ninject;
-using FendeVan.CalcEngine.Generated.Early_Bound;
-using FendeVan.CalcEngine.Generated.Early_Bound.Interface;
-using FendeVan.CalcEngine.Generated.Enum;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure;
-using FendeVan.Engine.Library.Infrastructure.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Infrastructure.Utility;
-using FendeVan.Engine.Library.Infrastructure.Utility.Interface;
-using ILS.CalcEngine.Generated.Early_Bound.Interface;
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_CII
 {
 	public static class Function_CIIIllustrationSolveCoverage

@@ -5,8 +5,6 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_CII
 	using System.Linq;
 	using Ninject;
 	using FendeVan.Engine.Library;
-	using FendeVan.Engine.Library.Helpers.Impl;
-	using FendeVan.Engine.Library.Helpers.AMath;
 	using FendeVan.Engine.Library.Infrastructure.Ninject;
 	using FendeVan.Engine.Library.Helpers.Interface;
 

@@ -5,7 +5,6 @@ using Ninject;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.IllustrationRoot.Interface;
 using FendeVan.Engine.Library.Rate.Interface;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR

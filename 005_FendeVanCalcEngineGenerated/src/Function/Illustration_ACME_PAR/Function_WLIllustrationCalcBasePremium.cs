@@ -158,10 +158,10 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR {
             iaCOITriggerArray.AddRange(Enumerable.Repeat<int?>(new int?(0), AsHelper.ToInt(0)));
             // The trigger array is used below as a per-year multiplier, so a zero entry zeroes
             // that year's premium, fee and extra. Most later arrays are cut to its length.
-            int EffectivePremiumTriggerArrayLength = Function_WLIllustrationGetCOITriggerArray.Execute(illusCtx, iEffectiveDurationToIllustrate, iCOIDurationFromMap, out iaCOITriggerArray);
+            int EffectivePremiumTriggerArrayLength = Function_WLIllustrationGetCOITriggerArray.Execute(illusCtx, iEffectiveDurationToIllustrate, iCOIDurationFromMap, ref iaCOITriggerArray);
             List<double?> EffTempFlatExtraArray = new List<double?>(AsHelper.ToInt(0));
             EffTempFlatExtraArray.AddRange(Enumerable.Repeat<double?>(new double?(0), AsHelper.ToInt(0)));
-            String sFunctionResult = Function_WLIllustrationCalcEffTempFlatExtraAmt.Execute(illusCtx, SegmentRolesGUIDArray, RolesDataCollection, PremiumsDataCollection, iEffectiveDurationToIllustrate, IllustrationEffectiveDate, dEffAmount, out EffTempFlatExtraArray);
+            String sFunctionResult = Function_WLIllustrationCalcEffTempFlatExtraAmt.Execute(illusCtx, SegmentRolesGUIDArray, RolesDataCollection, PremiumsDataCollection, iEffectiveDurationToIllustrate, IllustrationEffectiveDate, dEffAmount, ref EffTempFlatExtraArray);
             AsHelper.CollectionSetValue(PremiumsDataCollection, "EffTempFlatExtraPremiumArrayKey", EffTempFlatExtraArray);
             // The temp flat extras are cut to the shorter of the two arrays before masking, so
             // indexing the trigger array inside the loop stays in range.
@@ -195,7 +195,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR {
             dBaseRatingFactorArray.AddRange(Enumerable.Repeat<double?>(new double?(0), AsHelper.ToInt(0)));
             // The scalar factor is kept as BaseRatingFactorKey, while the per-year factors used
             // for the rated premium come from RatingFactorArrayKey in the out dictionary.
-            double dEffRatingFactor = Function_WLIllustrationCalcRatingFactor.Execute(illusCtx, IllustrationEffectiveDate, GetSegmentsRulesCollection, PremiumsDataCollection, SegmentRolesGUIDArray, RolesDataCollection, out cDictionaryValues);
+            double dEffRatingFactor = Function_WLIllustrationCalcRatingFactor.Execute(illusCtx, IllustrationEffectiveDate, GetSegmentsRulesCollection, PremiumsDataCollection, SegmentRolesGUIDArray, RolesDataCollection, ref cDictionaryValues);
             dBaseRatingFactorArray = (List<double?>)AsHelper.ItemAtIndex(cDictionaryValues, "RatingFactorArrayKey");
             FlagC118 = AsHelper.ToBool(AsHelper.ItemAtIndex(cDictionaryValues, "FlagC118Key"));
             // The out dictionary is replaced after its two values are read, so nothing below reads
@@ -206,7 +206,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR {
             AsHelper.CollectionSetValue(PremiumsDataCollection, "BaseRatingFactorKey", dBaseRatingFactor);
             List<double?> dBaseCOIRateArray = new List<double?>(AsHelper.ToInt(iEffectiveDurationToIllustrate));
             dBaseCOIRateArray.AddRange(Enumerable.Repeat<double?>(new double?(FZEROCONST), AsHelper.ToInt(iEffectiveDurationToIllustrate)));
-            sFunctionResult = Function_WLIllustrationCalcBaseCOIRateArray.Execute(illusCtx, iEffectiveDurationToIllustrate, iEffIssueAge, IllustrationEffectiveDate, sEffGender, sEffTobaccoPremiumBasis, sEffBand, sEffLivesType, GetSegmentsRulesCollection, out dBaseCOIRateArray);
+            sFunctionResult = Function_WLIllustrationCalcBaseCOIRateArray.Execute(illusCtx, iEffectiveDurationToIllustrate, iEffIssueAge, IllustrationEffectiveDate, sEffGender, sEffTobaccoPremiumBasis, sEffBand, sEffLivesType, GetSegmentsRulesCollection, ref dBaseCOIRateArray);
             // Captures the first-year table rate before any specified override below, so
             // DefaultBaseCOIKey always holds the rate from the table call even when a specified
             // rate replaces the array.
@@ -227,7 +227,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR {
             }
             List<double?> dBaseNPRRateArray = new List<double?>(AsHelper.ToInt(0));
             dBaseNPRRateArray.AddRange(Enumerable.Repeat<double?>(new double?(0), AsHelper.ToInt(0)));
-            sFunctionResult = Function_WLIllustrationCalcNPRRateArray.Execute(illusCtx, IllustrationEffectiveDate, SegmentRolesGUIDArray, sProductCode, sEffLivesType, iEffIssueAge, iCOIDurationFromMap, sEffGender, sEffTobaccoPremiumBasis, PremiumsDataCollection, RolesDataCollection, dDBO3PremFrequecy, dDBO3PremFrequecy, dDBO3PremFrequecy, out dBaseNPRRateArray);
+            sFunctionResult = Function_WLIllustrationCalcNPRRateArray.Execute(illusCtx, IllustrationEffectiveDate, SegmentRolesGUIDArray, sProductCode, sEffLivesType, iEffIssueAge, iCOIDurationFromMap, sEffGender, sEffTobaccoPremiumBasis, PremiumsDataCollection, RolesDataCollection, dDBO3PremFrequecy, dDBO3PremFrequecy, dDBO3PremFrequecy, ref dBaseNPRRateArray);
             List<int?> dBaseNPRRateTriggerArray = new List<int?>(AsHelper.ToInt(0));
             dBaseNPRRateTriggerArray.AddRange(Enumerable.Repeat<int?>(new int?(0), AsHelper.ToInt(0)));
             // This replaces the empty list with the trigger array that the NPR rate call left in
@@ -235,10 +235,10 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR {
             dBaseNPRRateTriggerArray = (List<int?>)AsHelper.ItemAtIndex(PremiumsDataCollection, "NPRRateTriggerArrayKey");
             List<double?> dBaseNAARArray = new List<double?>(AsHelper.ToInt(0));
             dBaseNAARArray.AddRange(Enumerable.Repeat<double?>(new double?(0), AsHelper.ToInt(0)));
-            sFunctionResult = Function_WLIllustrationCalcNAAR.Execute(illusCtx, dEffAmount, iEffectiveDurationToIllustrate, sProductCode, dBaseNPRRateArray, dBaseNPRRateTriggerArray, out dBaseNAARArray);
+            sFunctionResult = Function_WLIllustrationCalcNAAR.Execute(illusCtx, dEffAmount, iEffectiveDurationToIllustrate, sProductCode, dBaseNPRRateArray, dBaseNPRRateTriggerArray, ref dBaseNAARArray);
             List<double?> dBaseNCPIRateArray = new List<double?>(AsHelper.ToInt(0));
             dBaseNCPIRateArray.AddRange(Enumerable.Repeat<double?>(new double?(0), AsHelper.ToInt(0)));
-            sFunctionResult = Function_WLIllustrationCalcNCPIRateArray.Execute(illusCtx, SegmentRolesGUIDArray, sProductCode, sEffLivesType, sCOITypeFromMap, RolesDataCollection, PremiumsDataCollection, out dBaseNCPIRateArray);
+            sFunctionResult = Function_WLIllustrationCalcNCPIRateArray.Execute(illusCtx, SegmentRolesGUIDArray, sProductCode, sEffLivesType, sCOITypeFromMap, RolesDataCollection, PremiumsDataCollection, ref dBaseNCPIRateArray);
             double dPolicyFee = AsHelper.ToDouble(AsHelper.ItemAtIndex(PremiumsDataCollection, "PolicyFeeKey"));
             // The policy fee is charged in each year where the trigger is nonzero.
             List<double?> dPolicyFeeArray = new List<double?>(iaCOITriggerArray.Count);

@@ -6,10 +6,8 @@ using System.Resources;
 
 using Ninject;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Base;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Rate;
-using FendeVan.Engine.Library.Rate.Enum;
 using FendeVan.Engine.Library.Rate.Interface;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;

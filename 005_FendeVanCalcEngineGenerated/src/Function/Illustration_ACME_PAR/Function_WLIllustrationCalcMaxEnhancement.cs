@@ -3,22 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Ninject;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Calculation;
-using FendeVan.Engine.Library.Database;
 using FendeVan.Engine.Library.Tools;
 using FendeVan.Engine.Library.Tools.Interface;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.MapTable;
-using FendeVan.Engine.Library.PolicyBase;
-using FendeVan.Engine.Library.Date;
-using FendeVan.Engine.Library.Policy.Repository.Dataset;
-using FendeVan.Engine.Library.Policy.Repository.Dataset.ProductSpecific;
-using FendeVan.Engine.Library.Policy;
-using FendeVan.Engine.Library.NativeCalcEngine;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Rate.Interface;
-using NumericValidation = FendeVan.CalcEngine.HandCoded.NumericValidation;
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
 {
     /// <summary>

@@ -1,11 +1,8 @@
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Instruction;
 using FendeVan.Engine.Library.Rate;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.Util;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Infrastructure.Logging;
 using System;
 using System.Collections;
 using System.Collections.Generic;

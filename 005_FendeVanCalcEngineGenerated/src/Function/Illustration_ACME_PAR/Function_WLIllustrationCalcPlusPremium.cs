@@ -6,8 +6,6 @@ using FendeVan.Engine.Library.Constants;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Logger.Interface;
-using FendeVan.Engine.Library.Math.Interface;
 using FendeVan.Engine.Library.Tools.Interface;
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
 {

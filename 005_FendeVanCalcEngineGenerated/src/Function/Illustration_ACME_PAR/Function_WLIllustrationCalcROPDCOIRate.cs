@@ -8,7 +8,6 @@ using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using Rate = FendeVan.Engine.Library.Rate.Interface;
 using Ninject;
-using DataMapping = FendeVan.Engine.Library.Object;
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
 {
     /// <summary>

@@ -9,7 +9,6 @@ using Rate = FendeVan.Engine.Library.Rate.Interface;
 
 using FendeVan.Engine.Library.Rate;
 
-using DataMapping = FendeVan.Engine.Library.Object;
 using Ninject;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR

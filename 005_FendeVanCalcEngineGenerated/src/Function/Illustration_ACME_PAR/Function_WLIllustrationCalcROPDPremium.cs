@@ -6,13 +6,8 @@ using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Infrastructure;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using Ninject;
-using FendeVan.Engine.Library.ObjectSystem;
-using FendeVan.Engine.Library.Schedules;
-using FendeVan.Engine.Library.Formulae.Authoring;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Helpers;
-using FendeVan.CalcEngine.Generated.CommonLibrary;
-using FendeVan.CalcEngine.Generated.Validation;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
 {

@@ -1,7 +1,6 @@
 using FendeVan.Engine.Library;
 using System;
 using System.Linq;
-using FendeVan.Engine.Library.CalcBlock;
 using FendeVan.Engine.Library.Infrastructure;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using System.Linq.Expressions;
 using System.Collections.Concurrent;
 using Microsoft.CSharp.RuntimeBinder;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Types;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using FendeVan.Engine.Library.CalcEngine;
-using FendeVan.Engine.Library.Common;
 using FendeVan.Engine.Library.Ninject;
 using FendeVan.Engine.Library;
 using Ninject;

@@ -3,15 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.Intrinsic.Interface;
 using FendeVan.Engine.Library.Exceptions;
-using FendeVan.Engine.Library.Exceptions.Interface;
 using Ninject;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Tools;
 using FendeVan.Engine.Library.Tools.Interface;
-using FendeVan.Engine.Library.Table;
-using FendeVan.Engine.Library.Table.Interface;
 using FendeVan.Engine.Library.Rate;
 using FendeVan.Engine.Library.Rate.Interface;
 

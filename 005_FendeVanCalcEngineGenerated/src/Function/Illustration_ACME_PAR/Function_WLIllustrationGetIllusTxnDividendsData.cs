@@ -5,14 +5,10 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
     using System.Linq;
     using FendeVan.Engine.Library;
     using FendeVan.Engine.Library.Attributes;
-    using FendeVan.Engine.Library.Conversions;
     using FendeVan.Engine.Library.Dcl;
-    using FendeVan.Engine.Library.Enums;
     using FendeVan.Engine.Library.Helpers.Interface;
     using FendeVan.Engine.Library.Infrastructure.Ninject;
-    using FendeVan.Engine.Library.Interfaces;
     using FendeVan.Engine.Library.Tools.Interface;
-    using FendeVan.Engine.Library.Vector;
     using Ninject;
 
     /// <summary>

@@ -2,18 +2,11 @@ using System;
 using Ninject;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Constants;
-using FendeVan.Engine.Library.Datastore;
-using FendeVan.Engine.Library.Datatype;
-using FendeVan.Engine.Library.Datatype.Enum;
 using FendeVan.Engine.Library.Dcl;
-using FendeVan.Engine.Library.Factory;
-using FendeVan.Engine.Library.Factory.Interface;
-using FendeVan.Engine.Library.Fund;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Helpers.Interface.Functions;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Log;
 using FendeVan.Engine.Library.Rate;
 using FendeVan.Engine.Library.Rate.Interface;
 

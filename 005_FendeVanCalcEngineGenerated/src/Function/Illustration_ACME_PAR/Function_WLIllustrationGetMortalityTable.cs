@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using FendeVan.Engine.Library;
-using Infrastructure;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Helpers;
 using Ninject;

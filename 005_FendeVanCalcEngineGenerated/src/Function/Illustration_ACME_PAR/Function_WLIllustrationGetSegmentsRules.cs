@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Descriptions;
-using FendeVan.Engine.Library.Function;
-using FendeVan.Engine.Library.Function.Attribute;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Region;
-using FendeVan.Engine.Library.Universe;
 using Ninject;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR

@@ -4,7 +4,6 @@ using Ninject;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.DataAccess.Interface;
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
 {
     /// <summary>

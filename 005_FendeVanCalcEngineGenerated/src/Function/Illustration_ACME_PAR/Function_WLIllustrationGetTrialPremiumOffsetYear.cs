@@ -1,7 +1,6 @@
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
 {
     using FendeVan.Engine.Library;
-    using FendeVan.Engine.Library.Extensions;
     using FendeVan.Engine.Library.Infrastructure.Ninject;
     using System;
     using System.Collections;

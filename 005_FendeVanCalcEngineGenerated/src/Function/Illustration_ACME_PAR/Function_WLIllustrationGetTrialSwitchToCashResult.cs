@@ -4,7 +4,6 @@ using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using System.Collections.Generic;
 using System.Linq;
-using FendeVan.Engine.Library.Abstract.Interface;
 using FendeVan.Engine.Library.Helpers.Interface;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR

@@ -4,8 +4,6 @@ using System.Linq;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.Instruments;
-using FendeVan.Engine.Library.Instruments.Interface;
 using FendeVan.Engine.Library.Tools;
 using FendeVan.Engine.Library.Tools.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;

@@ -1,5 +1,4 @@
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Helpers.Concrete;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using Ninject;
@@ -16,7 +15,6 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
     using System.Collections.Generic;
     using System.Linq;
     using Ninject;
-    using FendeVan.Engine.Library.Helpers.Concrete;
     using FendeVan.Engine.Library.Helpers.Interface;
 
     /// <summary>

@@ -2,13 +2,13 @@
 
 using rta = FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Calculation;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Rate;
 using FendeVan.Engine.Library.Rate.Interface;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Ninject;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
 {
@@ -16,8 +16,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
     /// This computes the quick-quote limits for whole-life illustrations: the rating age, the
     /// maximum enhancement, and the maximum annual and monthly plus premiums.
     /// </summary>
-    public class Function_WLIllustrationMinicalcDividendsLimits : Engine.Library.Helpers.Interface.Functions.IWLIllustrationMinicalcDividendsLimits
+    public class Function_WLIllustrationMinicalcDividendsLimits : FendeVan.Engine.Library.Helpers.Interface.Functions.IWLIllustrationMinicalcDividendsLimits
     {
+        static readonly Ninject.IKernel N = NinjectKernelHelper.GetKernel();
         static readonly rta.IAsHelper AsHelper = N.Get<rta.IAsHelper>();
         /// <summary>
         /// The result dictionary always holds the same four keys. A limit that does not apply is
@@ -321,7 +322,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
             AsHelper.CollectionSetValue(returnValue, "OUTPUT_MaximumMonthlyPlusPremiumPayment", MaximumMonthlyPlusPremiumPayment);
             return returnValue;
         }
-        Dictionary<string, object> Engine.Library.Helpers.Interface.Functions.IWLIllustrationMinicalcDividendsLimits.Execute(DateTime? IllustrationEffectiveDate, int Life1_Age, int Life2_Age, string Life1_Gender, string Life2_Gender, string Life1_TobaccoPremiumBasis, string Life2_TobaccoPremiumBasis, string SegmentLivesType, string SegmentShortName, bool FlagEnhancementSelected, bool FlagPlusPremiumSelected, bool FlagUpdateBaseAmount, double Life1_MortalityRating, double Life2_MortalityRating, double BaseInsuranceAmount, double TotalCoverageAmount, double MinCovAmt, double MaxCovAmt, double MinEnhAmt)
+        Dictionary<string, object> FendeVan.Engine.Library.Helpers.Interface.Functions.IWLIllustrationMinicalcDividendsLimits.Execute(DateTime? IllustrationEffectiveDate, int Life1_Age, int Life2_Age, string Life1_Gender, string Life2_Gender, string Life1_TobaccoPremiumBasis, string Life2_TobaccoPremiumBasis, string SegmentLivesType, string SegmentShortName, bool FlagEnhancementSelected, bool FlagPlusPremiumSelected, bool FlagUpdateBaseAmount, double Life1_MortalityRating, double Life2_MortalityRating, double BaseInsuranceAmount, double TotalCoverageAmount, double MinCovAmt, double MaxCovAmt, double MinEnhAmt)
         {
             // The interface entry point passes a null IllustrationContext, so the helper functions
             // called from Execute receive null here.

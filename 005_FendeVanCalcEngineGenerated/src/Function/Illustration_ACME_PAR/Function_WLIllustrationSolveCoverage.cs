@@ -2,21 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ninject;
-using FendeVan.Engine.Library.DataElements;
-using FendeVan.Engine.Library.Elements.Tool;
-using FendeVan.Engine.Library.Elements.Tool.ExpressionUtils;
-using FendeVan.Engine.Library.DbHelper;
 using FendeVan.Engine.Library.Rate;
 using FendeVan.Engine.Library.Rate.Interface;
 using FendeVan.Engine.Library.Tools.Interface;
-using FendeVan.Engine.Library.Policy;
-using FendeVan.Engine.Library.Infrastructure.Helper;
 using FendeVan.Engine.Library.Tools;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Rules;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
 {

@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Ninject;
 
-using FendeVan.Engine.Library.ALM;
-using FendeVan.Engine.Library.Constant;
-using FendeVan.Engine.Library.Ctx;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.UL;
 using FendeVan.Engine.Library;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR

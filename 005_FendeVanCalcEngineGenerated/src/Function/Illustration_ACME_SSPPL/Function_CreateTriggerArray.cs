@@ -198,7 +198,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPPL
             // Every slot starts at 0, so any month the loop below does not reach reads as "no
             // trigger". The list is rebuilt on each call, and whatever the caller passed by ref is
             // replaced.
-            TriggerArray.AddRange(Enumerable.Repeat(item: (int?)gbl_Zero_INT, count: AsHelper.ToInt(TriggerArrayLenght)));
+            TriggerArray.AddRange(Enumerable.Repeat(element: (int?)gbl_Zero_INT, count: AsHelper.ToInt(TriggerArrayLenght)));
                              
             //Trigger Array By Duration
             if (TriggerArrayMode == TriggerArrayMode_All)

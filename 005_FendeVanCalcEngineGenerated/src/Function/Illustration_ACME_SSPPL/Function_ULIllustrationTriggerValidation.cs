@@ -175,7 +175,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPPL
 
             string localVar_SkipLogicActionCode = gbl_YES;
             List<string> localVar_ProductCheckMessageIDArray = new List<string>(AsHelper.ToInt(gbl_Zero_INT));
-            localVar_ProductCheckMessageIDArray.AddRange(Enumerable.Repeat(item: System.Convert.ToString(""), count: AsHelper.ToInt(gbl_Zero_INT)));
+            localVar_ProductCheckMessageIDArray.AddRange(Enumerable.Repeat(element: System.Convert.ToString(""), count: AsHelper.ToInt(gbl_Zero_INT)));
             int localVar_Length_localVar_ProductCheckMessageIDArray = gbl_Zero_INT;
             int localVar_ProductCheckMessageIDArray_Index = gbl_Zero_INT;
             int localVar_Index_ProductCheckMsgIDToAddOperation = gbl_Zero_INT;

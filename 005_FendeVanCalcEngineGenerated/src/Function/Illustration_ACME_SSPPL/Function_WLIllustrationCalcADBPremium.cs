@@ -8,7 +8,6 @@ using FendeVan.Engine.Library.Rate;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Rate.Interface;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.EngineHelpers.Extensions;
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPPL
 { 
     /// <summary>

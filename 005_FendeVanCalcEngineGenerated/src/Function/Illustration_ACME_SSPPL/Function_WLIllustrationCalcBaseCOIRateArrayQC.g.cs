@@ -1,16 +1,11 @@
 using System;
 using System.Linq;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Domain.Interface;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Rate;
 using FendeVan.Engine.Library.Rate.Interface;
-using FendeVan.Engine.Library.Regions;
-using FendeVan.Engine.Library.Status.Interface;
-using FendeVan.Engine.Library.Table.Interface;
-using FendeVan.Engine.Library.Table;
 using Ninject;
 using Ninject.Activation;
 using Ninject.Parameters;

@@ -3,20 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Ninject;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Admin;
-using FendeVan.Engine.Library.Dal;
-using FendeVan.Engine.Library.Dal.DalContext;
-using FendeVan.Engine.Library.Dal.Interface;
-using FendeVan.Engine.Library.Morph;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.IO;
-using FendeVan.Engine.Library.Logging;
 using FendeVan.Engine.Library.Rate;
 using FendeVan.Engine.Library.Rate.Interface;
-using FendeVan.Engine.Library.Validation;
-using FendeVan.Engine.Library.Calc.Interface;
-using FendeVan.Engine.Library.Calc;
 using System.Xml.Serialization;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPPL

@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using Ninject;
 using FendeVan.Engine.Library;
-using FendeVanLibrary.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
 
-using FendeVan.Engine.Library.Contract;
 using FendeVan.Engine.Library.Infrastructure;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Rate;
 using FendeVan.Engine.Library.Rate.Interface;
-using FendeVan.Engine.Library.Transaction;
-using FendeVan.Engine.Library.Transaction.Interface;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPPL
 {

@@ -2,18 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ninject;
-using FendeVan.Engine.Library.Infrastructure.Interfaces;
-using FendeVan.Engine.Library.Infrastructure.Conversion.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Facades.Calculator.Interface;
-using FendeVan.Engine.Facades.DataStoreService;
-using FendeVan.Engine.Facades.DataStoreService.Conversion;
-using FendeVan.Engine.Facades.DataRepository.Interface;
-using FendeVan.CalcEngine.SyleRo.Generated.Function.Illustration_ACME_SSPPL;
-using Tables = FendeVan.CalcEngine.Table;
-using UITables = FendeVan.CalcEngine.Generated.UITable;
 
 namespace  FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPPL
 {

@@ -11,11 +11,6 @@ using FendeVan.Engine.Library.Rate;
 using FendeVan.Engine.Library.Rate.Interface;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.CalcEngine.Generated;
-using FendeVan.CalcEngine.Generated.Function.External_Library;
-using FendeVan.CalcEngine.Generated.Function.License_ACME_AllCarriers_1_0_0_5;
-using Function_WLIllustrationGetMortalityTable = FendeVan.CalcEngine.Generated.Function.License_ACME_AllCarriers_1_0_0_5.Function_WLIllustrationGetMortalityTable;
-using Function_WLIllustrationCalcMortalityRateArray = FendeVan.CalcEngine.Generated.Function.License_ACME_AllCarriers_1_0_0_5.Function_WLIllustrationCalcMortalityRateArray;
-using Function_WLIllustrationGetSegmentsRules = FendeVan.CalcEngine.Generated.Function.License_ACME_AllCarriers_1_0_0_5.Function_WLIllustrationGetSegmentsRules;
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPPL
 {
   public static class Function_WLIllustrationCalcNPRRateArray

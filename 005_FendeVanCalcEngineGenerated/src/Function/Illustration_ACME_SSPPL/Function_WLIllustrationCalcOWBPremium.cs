@@ -4,13 +4,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.XPath;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Infrastructure.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Helpers;
-using FendeVan.Engine.Library.Infrastructure.Object;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure;
-using FendeVan.Engine.Library.Infrastructure.Interface.Repository;
 using Ninject;
 
 

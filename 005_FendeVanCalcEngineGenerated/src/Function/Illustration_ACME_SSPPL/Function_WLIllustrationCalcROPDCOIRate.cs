@@ -1,23 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using FendeVan.Engine.Library.Runtime.Entity;
-using FendeVan.Engine.Library.Runtime.Helpers;
-using FendeVan.Engine.Library.Domain.Model;
-using FendeVan.Engine.Library.Domain.Service;
-using FendeVan.Engine.Library.Runtime;
-using FendeVan.Engine.Library.Domain.DTO;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Context;
-using FendeVan.Engine.Library.Helpers.ActuarialHelpers;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using Ninject;
 using Ninject.Parameters;
 using FendeVan.Engine.Library.Rate;
 using FendeVan.Engine.Library.Rate.Interface;
 using Helper = FendeVan.Engine.Library.Rate.Helper;
-using FendeVan.Engine.Library.Exceptions.Calc;
 using FendeVan.Engine.Library.Exceptions.Rate;
 using FendeVan.Engine.Library.Exceptions;
 

@@ -5,7 +5,6 @@ using FendeVan.Engine.Library.Helpers.Interface.Functions;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Rate;
 using FendeVan.Engine.Library.Rate.Interface;
-using FendeVan.Engine.Library.Rate.Provider;
 using Ninject;
 using System;
 using System.Collections.Generic;

@@ -9,11 +9,8 @@ using Helpers = FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library;
 
 using FendeVan.Engine.Library.Rate.Interface;
-using FendeVan.Engine.Library.Ledger.Interface;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.Message.Interface;
 using FendeVan.Engine.Library.Tools.Interface;
-using FendeVan.Engine.Library.Actuarial.Interface;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPPL
 {

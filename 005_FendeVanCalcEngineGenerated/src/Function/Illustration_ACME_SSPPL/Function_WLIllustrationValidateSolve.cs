@@ -3,7 +3,6 @@ using FendeVan.Engine.Library.Infrastructure.Ninject;
 using Ninject;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers;
-using FendeVan.Engine.Library.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;

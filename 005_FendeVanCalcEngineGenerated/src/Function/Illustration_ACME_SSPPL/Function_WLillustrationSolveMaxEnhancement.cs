@@ -1,12 +1,7 @@
-using FendeVan.CalcEngine.Models;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Extensions;
-using FendeVan.Engine.Library.Generic;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Report;
-using FendeVan.Engine.Library.Report.DataContracts;
 using FendeVan.Engine.Library.Rate;
 using FendeVan.Engine.Library.Rate.Interface;
 using Ninject;

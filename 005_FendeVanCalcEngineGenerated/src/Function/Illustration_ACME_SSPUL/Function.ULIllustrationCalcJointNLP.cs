@@ -10,10 +10,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
 	using FendeVan.Engine.Library;
 	using FendeVan.Engine.Library.Helpers.Interface;
 	using FendeVan.Engine.Library.Infrastructure.Ninject;
-	using FendeVan.Engine.Library.InputOutputContext.Interface;
 	using FendeVan.Engine.Library.Interface;
-	using FendeVan.Engine.Library.Interface.Resolver;
-	using FendeVan.Engine.Library.MortalityTables.Interface;
 
 	public static class Function_ULIllustrationCalcJointNLP
 	{

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Collections;
 using FendeVan.Engine.Library.Helpers;
-using FendeVan.Engine.Library.Helpers.WL;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using Ninject;

@@ -2,7 +2,6 @@ using FendeVan.Engine.Library;
 using System.Linq;
 using System.Collections.Generic;
 using FendeVan.Engine.Library.Helpers;
-using FendeVan.Engine.Library.Helpers.WL;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using Ninject;

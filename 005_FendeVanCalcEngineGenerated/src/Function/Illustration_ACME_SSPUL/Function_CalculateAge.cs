@@ -1,7 +1,6 @@
 using FendeVan.Engine.Library;
 using System;
 using FendeVan.Engine.Library.Helpers;
-using FendeVan.Engine.Library.Helpers.WL;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using Ninject;

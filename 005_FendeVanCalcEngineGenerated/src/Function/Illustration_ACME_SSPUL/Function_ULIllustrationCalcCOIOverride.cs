@@ -5,15 +5,8 @@ using ie = FendeVan;
 using DT = System.DateTime;
 using Ninject;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Core;
-using FendeVan.Engine.Library.Core.Infrastructure;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.Infrastructure.Interfaces;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.CalcEngine.Generated.Member;
-using FendeVan.CalcEngine.Generated.Table;
-using FendeVan.CalcEngine.Generated.Index;
-using CALCENGINECONTEXT = FendeVan.CalcEngine.Generated.CalcEngineContext;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
 {

@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Computation;
-using FendeVan.Engine.Library.Computation.Functions;
 using FendeVan.Engine.Library.Rate.Interface;
 using FendeVan.Engine.Library.Rate;
-using FendeVan.Engine.Library.Plugin;
-using FendeVan.Engine.Library.Plugin.Interface;
 using Ninject;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL

@@ -7,16 +7,7 @@ using Ninject;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.Infrastructure.Logging;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Interfaces;
-using FendeVan.Engine.Library.Model.ClientContext.Input;
-using FendeVan.Engine.Library.Model.Input.Product.UL;
-using FendeVan.Engine.Library.Model.Input.Product.UL.Illustration;
-using FendeVan.Engine.Library.Model.Input.Product.Common;
-using FendeVan.Engine.Library.Model.Output.Product.UL;
-using FendeVan.Engine.Library.Model.DataAbstractionLayer;
-using FendeVan.Engine.Library.Model;
 using System.Security.Policy;
 
 

@@ -1,6 +1,4 @@
-using FendeVan.CalcEngine.General;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.ProductDesign;
 using FendeVan.Engine.Library.Helpers;
 using Ninject;
 using System;

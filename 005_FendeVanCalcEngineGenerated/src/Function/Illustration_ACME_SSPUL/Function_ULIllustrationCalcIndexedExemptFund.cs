@@ -2,28 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Contracts;
-using FendeVan.Engine.Library.Data.Interface;
-using FendeVan.Engine.Library.DomainModel.Policy;
-using FendeVan.Engine.Library.DomainModel;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Infrastructure.TxfTables;
-using FendeVan.Engine.Library.Logger.Interface;
-using FendeVan.Engine.Library.Repository.Interface;
-using FendeVan.Engine.Library.Repositry.Interface;
-using FendeVan.Engine.Library.Services;
-using FendeVan.Engine.Library.Services.Interface;
-using FendeVan.Engine.Library.Translations;
-using FendeVan.Engine.Library.Validations.Interface;
 using Ninject;
 using Numeric = System.Double;
 using Amount = System.Double;
 using Rate = System.Double;
 using Index = System.Double;
 using Percentage = System.Double;
-using Administration = FendeVan.Engine.Library.DomainModel.Administration;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL {
 // @customer-unit-type CSharpCalcEngine

@@ -3,7 +3,6 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL {
     using System.Collections.Generic;
     using System.Linq;
     using Ninject;
-    using FendeVan.Engine.Library.Helpers.as3;
     using FendeVan.Engine.Library.Helpers.Interface;
     using FendeVan.Engine.Library.Infrastructure.Ninject;
     /// <summary>

@@ -4,16 +4,9 @@ using System.Linq;
 using Ninject;
 
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.Interfaces;
 
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Illustration;
-using FendeVan.Engine.Library.Segment;
-using FendeVan.Engine.Library.Service.Interface;
-using FendeVan.Engine.Library.Map;
-using FendeVan.Engine.Library.Cashflow;
-using FendeVan.Engine.Library.Bucket;
 using FendeVan.Engine.Library.Helpers;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Model;
 using System.Collections.Concurrent;
 using Ninject;
 

@@ -1,8 +1,6 @@
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Dynamic;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Utilities.Interface;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -7,10 +7,6 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
     using FendeVan.Engine.Library.Helpers.Interface;
     using FendeVan.Engine.Library.Infrastructure.Ninject;
     using Ninject;
-    using static FendeVan.CalcEngine.Util.IntegerComparisonOperators;
-    using static FendeVan.CalcEngine.Util.NumericComparisonOperators;
-    using static FendeVan.CalcEngine.Util.ObjectComparisonOperators;
-    using static FendeVan.CalcEngine.Util.StringComparisonOperators;
 
     // Function : ULIllustrationCalcSegmentCOI
     public static class Function_ULIllustrationCalcSegmentCOI

@@ -1,7 +1,6 @@
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Serialize;
 using Ninject;
 using System;
 using System.Collections.Generic;

@@ -6,14 +6,11 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
     using System.Linq;
     using Ninject;
     using FendeVan.Engine.Library;
-    using FendeVan.Engine.Library.Break;
-    using FendeVan.Engine.Library.Break.Enum;
     using FendeVan.Engine.Library.Exceptions;
     using FendeVan.Engine.Library.Helpers.Interface;
 	using FendeVan.Engine.Library.Infrastructure.Ninject;
 	using FendeVan.Engine.Library.Rate;
 	using FendeVan.Engine.Library.Rate.Interface;
-    using FendeVan.Engine.Library.Trace;
 
 /// <summary>
 /// Builds the two interest rate arrays for one scenario and stores them back into the scenario

@@ -3,15 +3,12 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
     using System;
     using Ninject;
     using FendeVan.Engine.Library;
-    using FendeVan.Engine.Library.Break;
-    using FendeVan.Engine.Library.Break.Enum;
     using FendeVan.Engine.Library.Exceptions;
     using FendeVan.Engine.Library.Helpers.Interface;
 	using FendeVan.Engine.Library.Helpers.Interface.Functions;
 	using FendeVan.Engine.Library.Infrastructure.Ninject;
 	using FendeVan.Engine.Library.Rate;
 	using FendeVan.Engine.Library.Rate.Interface;
-    using FendeVan.Engine.Library.Trace;
 
 /// <summary>
 /// Finds a single joint equivalent age for two insured lives from the SLF_UL_JointAge rate table,

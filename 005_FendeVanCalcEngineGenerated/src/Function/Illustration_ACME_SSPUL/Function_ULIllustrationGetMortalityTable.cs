@@ -3,15 +3,12 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
     using System.Collections.Generic;
     using Ninject;
     using FendeVan.Engine.Library;
-    using FendeVan.Engine.Library.Break;
-    using FendeVan.Engine.Library.Break.Enum;
     using FendeVan.Engine.Library.Exceptions;
     using FendeVan.Engine.Library.Helpers.Interface;
 	using System.Data.SqlClient;
 	using FendeVan.Engine.Library.Infrastructure.Ninject;
 	using FendeVan.Engine.Library.Rate;
 	using FendeVan.Engine.Library.Rate.Interface;
-    using FendeVan.Engine.Library.Trace;
 
 /// <summary>
 /// Reads one mortality table, filtered by gender and tobacco, as a map from composite key to rate.

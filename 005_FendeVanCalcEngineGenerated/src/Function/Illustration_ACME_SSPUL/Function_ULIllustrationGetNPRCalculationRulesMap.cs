@@ -4,15 +4,12 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
     using System;
     using Ninject;
     using FendeVan.Engine.Library;
-    using FendeVan.Engine.Library.Break;
-    using FendeVan.Engine.Library.Break.Enum;
     using FendeVan.Engine.Library.Exceptions;
     using FendeVan.Engine.Library.Helpers.Interface;
 	using System.Data.SqlClient;
 	using FendeVan.Engine.Library.Infrastructure.Ninject;
 	using FendeVan.Engine.Library.Rate;
 	using FendeVan.Engine.Library.Rate.Interface;
-    using FendeVan.Engine.Library.Trace;
 
 /// <summary>
 /// Supplies one fixed set of net premium reserve rules as strings; nothing is read from the

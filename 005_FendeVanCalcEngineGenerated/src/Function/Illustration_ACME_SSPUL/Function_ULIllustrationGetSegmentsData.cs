@@ -8,17 +8,8 @@ using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Dcl;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Tools.Interface;
-using FendeVan.Engine.Library.Time.Interface;
-using FendeVan.Engine.Library.Insurance;
-using FendeVan.Engine.Library.Database;
-using FendeVan.Engine.Library.Database.Interface;
-using FendeVan.Engine.Library.Database.Sql;
-using FendeVan.Engine.Library.Support;
 using FendeVan.Engine.Library.Rate;
 using FendeVan.Engine.Library.Rate.Interface;
-using FendeVan.Engine.Library.Assumption;
-using FendeVan.Engine.Library.Assumption.Interface;
-using FendeVan.CalcEngine.Generated.Setting;
 using FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL

@@ -4,8 +4,6 @@ using System.Linq;
 using Ninject;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.Helpers.Xml;
-using FendeVan.Engine.Library.Definitions;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using System.Collections;
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL

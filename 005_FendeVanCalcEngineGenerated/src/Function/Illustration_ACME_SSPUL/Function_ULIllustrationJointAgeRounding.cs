@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic.Extensions;
 using System.ServiceModel;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers.Interface;
@@ -7,7 +6,6 @@ using FendeVan.Engine.Library.Infrastructure.Ninject;
 using Ninject;
 using Ninject.Extensions.Conventions;
 using Ninject.Parameters;
-using FendeVan.Engine.Library.Infrastructure.Di;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using System.Collections.Generic.Extensions;
 using System.ServiceModel;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers.Interface;
@@ -9,7 +8,6 @@ using FendeVan.Engine.Library.Infrastructure.Ninject;
 using Ninject;
 using Ninject.Extensions.Conventions;
 using Ninject.Parameters;
-using FendeVan.Engine.Library.Infrastructure.Di;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
 {

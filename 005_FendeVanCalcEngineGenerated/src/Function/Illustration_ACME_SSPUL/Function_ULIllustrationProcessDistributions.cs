@@ -3,7 +3,6 @@ using System.Linq;
 using Ninject;
 
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Extensions;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 
@@ -84,7 +83,7 @@ ref OutputArraysCollection);
             // The output arrays are stored under "RenameKey" and read back to assign the ref
             // result.
             AsHelper.CollectionSetValue(oResultCollection, "RenameKey", OutputArraysCollection);
-            oOutputArraysCollection = AsHelper.ItemAtIndex(oResultCollection, "RenameKey");
+            oOutputArraysCollection = (Dictionary<string, object>)AsHelper.ItemAtIndex(oResultCollection, "RenameKey");
             return ScenarioDataCollection;
         }
     }

@@ -5,7 +5,6 @@ using System.Linq;
 using Ninject;
 
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Extensions;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 
@@ -204,10 +203,10 @@ Dictionary<string, object> OutputArraysCollection)
 
             // Step 2: Undo data source code and push into c# code ...
 
-            SegmentsDataCollection = AsHelper.ItemAtIndex(ScenarioDataCollection, "SegmentsDataCollectionKey");
-            ETPsDataCollection = AsHelper.ItemAtIndex(ScenarioDataCollection, "ETPsDataCollectionKey");
-            BOYETPsDataCollection = AsHelper.ItemAtIndex(ScenarioDataCollection, "BOYETPsDataCollectionKey");
-            InputArraysCollection = AsHelper.ItemAtIndex(ScenarioDataCollection, "InputArraysCollectionKey");
+            SegmentsDataCollection = (Dictionary<string, object>)AsHelper.ItemAtIndex(ScenarioDataCollection, "SegmentsDataCollectionKey");
+            ETPsDataCollection = (Dictionary<string, object>)AsHelper.ItemAtIndex(ScenarioDataCollection, "ETPsDataCollectionKey");
+            BOYETPsDataCollection = (Dictionary<string, object>)AsHelper.ItemAtIndex(ScenarioDataCollection, "BOYETPsDataCollectionKey");
+            InputArraysCollection = (Dictionary<string, object>)AsHelper.ItemAtIndex(ScenarioDataCollection, "InputArraysCollectionKey");
 
             // Produce FA demand from Indexing
             FaceAmountULIndexedChange = AsHelper.ToDouble(AsHelper.ItemAtIndex(ScenarioDataCollection, "FaceAmountULIndexedChangeKey"));
@@ -225,7 +224,7 @@ Dictionary<string, object> OutputArraysCollection)
             {
                 YearlyFundValueArray = new List<double?>(n0c);
                 YearlyFundValueArray.AddRange(Enumerable.Repeat<double?>(new double?(dcZero), 0));
-                YearlyFundValueArray = AsHelper.ItemAtIndex(OutputArraysCollection, "YearlyFundValueArrayKey");
+                YearlyFundValueArray = (List<double?>)AsHelper.ItemAtIndex(OutputArraysCollection, "YearlyFundValueArrayKey");
                 DBAmtBOP = AsHelper.ToDouble(AsHelper.ItemAtIndex(YearlyFundValueArray, cintIllusYear - 2));
             }
             FaceAmountULChangeBOY = AsHelper.ToDouble(AsHelper.ItemAtIndex(ETPsDataCollection, "BOY_FaceAmountULKey"));
@@ -240,19 +239,19 @@ Dictionary<string, object> OutputArraysCollection)
                 {
                     ETP_UL_FA_Array = new List<double?>(n0c);
                     ETP_UL_FA_Array.AddRange(Enumerable.Repeat<double?>(new double?(dcZero), 0));
-                    ETP_UL_FA_Array = AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_FA_ArrayKey");
+                    ETP_UL_FA_Array = (List<double?>)AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_FA_ArrayKey");
                     ETP_UL_Duration_Array = new List<int?>(n0c);
                     ETP_UL_Duration_Array.AddRange(Enumerable.Repeat<int?>(new int?(0), 0));
-                    ETP_UL_Duration_Array = AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_Duration_ArrayKey");
+                    ETP_UL_Duration_Array = (List<int?>)AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_Duration_ArrayKey");
                     ETP_UL_Rate_Array = new List<double?>(n0c);
                     ETP_UL_Rate_Array.AddRange(Enumerable.Repeat<double?>(new double?(dcZero), 0));
-                    ETP_UL_Rate_Array = AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_Rate_ArrayKey");
+                    ETP_UL_Rate_Array = (List<double?>)AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_Rate_ArrayKey");
                     ETP_UL_Rate_Restart_Array = new List<double?>(n0c);
                     ETP_UL_Rate_Restart_Array.AddRange(Enumerable.Repeat<double?>(new double?(dcZero), 0));
-                    ETP_UL_Rate_Restart_Array = AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_Rate_Restart_ArrayKey");
+                    ETP_UL_Rate_Restart_Array = (List<double?>)AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_Rate_Restart_ArrayKey");
                     ETP_UL_IssueAge_Array = new List<int?>(n0c);
                     ETP_UL_IssueAge_Array.AddRange(Enumerable.Repeat<int?>(new int?(0), 0));
-                    ETP_UL_IssueAge_Array = AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_IssueAge_ArrayKey");
+                    ETP_UL_IssueAge_Array = (List<int?>)AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_IssueAge_ArrayKey");
 
                     // Loop from end to beginning
                     remainingFAChange = FaceAmountULChangeBOY_Increase;
@@ -315,7 +314,7 @@ Dictionary<string, object> OutputArraysCollection)
                 cintIllusMonth = AsHelper.ToInt(AsHelper.ItemAtIndex(ScenarioDataCollection, "IllustrationMonthKey"));
                 DeathBenefitOptionArray = new List<string>(n0c);
                 DeathBenefitOptionArray.AddRange(Enumerable.Repeat<string>(System.Convert.ToString(""), 0));
-                DeathBenefitOptionArray = AsHelper.ItemAtIndex(InputArraysCollection, "DeathBenefitOptionArrayKey");
+                DeathBenefitOptionArray = (List<string>)AsHelper.ItemAtIndex(InputArraysCollection, "DeathBenefitOptionArrayKey");
                 // The death benefit option is read at index month - 12, the same position used for
                 // the segment triggers below.
                 DeathBenefitOption = System.Convert.ToString(AsHelper.ItemAtIndex(DeathBenefitOptionArray, cintIllusMonth - 12));
@@ -347,7 +346,7 @@ Dictionary<string, object> OutputArraysCollection)
                     {
                         ETP_UL_FA_Array = new List<double?>(n0c);
                         ETP_UL_FA_Array.AddRange(Enumerable.Repeat<double?>(new double?(dcZero), 0));
-                        ETP_UL_FA_Array = AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_FA_ArrayKey");
+                        ETP_UL_FA_Array = (List<double?>)AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_FA_ArrayKey");
                         // Element 0 (n1) is the layer that takes the capped amount. An empty array
                         // has no element 0 to add to.
                         UL_FA_Change1Yr_TERM10RPB = AsHelper.ToDouble(AsHelper.ItemAtIndex(ETP_UL_FA_Array, n1));
@@ -366,32 +365,32 @@ Dictionary<string, object> OutputArraysCollection)
                         //           this condition, no need for IF or similar check
                         ETP_UL_FA_Array = new List<double?>(n0c);
                         ETP_UL_FA_Array.AddRange(Enumerable.Repeat<double?>(new double?(dcZero), 0));
-                        ETP_UL_FA_Array = AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_FA_ArrayKey");
+                        ETP_UL_FA_Array = (List<double?>)AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_FA_ArrayKey");
                         ETP_UL_FA_Array.Add(UL_FA_Change1Yr_Reversal);
                         AsHelper.CollectionSetValue(ETPsDataCollection, "ETP_UL_FA_ArrayKey", ETP_UL_FA_Array);
                         // Update ETP_UL_Duration array with n1
                         ETP_UL_Duration_Array = new List<int?>(n0c);
                         ETP_UL_Duration_Array.AddRange(Enumerable.Repeat<int?>(new int?(0), 0));
-                        ETP_UL_Duration_Array = AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_Duration_ArrayKey");
+                        ETP_UL_Duration_Array = (List<int?>)AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_Duration_ArrayKey");
                         // The new layer starts at duration 0 with rate and restart rate 0.
                         ETP_UL_Duration_Array.Add(n1);
                         AsHelper.CollectionSetValue(ETPsDataCollection, "ETP_UL_Duration_ArrayKey", ETP_UL_Duration_Array);
                         // Update ETP_UL_Rate array with dcZero
                         ETP_UL_Rate_Array = new List<double?>(n0c);
                         ETP_UL_Rate_Array.AddRange(Enumerable.Repeat<double?>(new double?(dcZero), 0));
-                        ETP_UL_Rate_Array = AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_Rate_ArrayKey");
+                        ETP_UL_Rate_Array = (List<double?>)AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_Rate_ArrayKey");
                         ETP_UL_Rate_Array.Add(dcZero);
                         AsHelper.CollectionSetValue(ETPsDataCollection, "ETP_UL_Rate_ArrayKey", ETP_UL_Rate_Array);
                         // Update ETP_UL_Rate_Restart array with dcZero
                         ETP_UL_Rate_Restart_Array = new List<double?>(n0c);
                         ETP_UL_Rate_Restart_Array.AddRange(Enumerable.Repeat<double?>(new double?(dcZero), 0));
-                        ETP_UL_Rate_Restart_Array = AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_Rate_Restart_ArrayKey");
+                        ETP_UL_Rate_Restart_Array = (List<double?>)AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_Rate_Restart_ArrayKey");
                         ETP_UL_Rate_Restart_Array.Add(dcZero);
                         AsHelper.CollectionSetValue(ETPsDataCollection, "ETP_UL_Rate_Restart_ArrayKey", ETP_UL_Rate_Restart_Array);
                         // Retrieve current ETP_UL_IssueAge
                         ETP_UL_IssueAge_Array = new List<int?>(n0c);
                         ETP_UL_IssueAge_Array.AddRange(Enumerable.Repeat<int?>(new int?(0), 0));
-                        ETP_UL_IssueAge_Array = AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_IssueAge_ArrayKey");
+                        ETP_UL_IssueAge_Array = (List<int?>)AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_UL_IssueAge_ArrayKey");
                         // Recompute ETP_UL_IssueAge from the first ETP's issue age and duration
                         ETP_UL_Duration = AsHelper.ToInt(AsHelper.ItemAtIndex(ETP_UL_Duration_Array, n1));
                         ETP_UL_IssueAge_Temp = AsHelper.ToInt(AsHelper.ItemAtIndex(ETP_UL_IssueAge_Array, n1));
@@ -409,7 +408,7 @@ Dictionary<string, object> OutputArraysCollection)
             // Grab all segments of all statuses
             MainInsuredTermSegmentsGUIDArray = new List<string>(n0c);
             MainInsuredTermSegmentsGUIDArray.AddRange(Enumerable.Repeat<string>(System.Convert.ToString(""), 0));
-            MainInsuredTermSegmentsGUIDArray = AsHelper.ItemAtIndex(SegmentsDataCollection, "MainInsuredTermSegmentsGUIDArrayKey");
+            MainInsuredTermSegmentsGUIDArray = (List<string>)AsHelper.ItemAtIndex(SegmentsDataCollection, "MainInsuredTermSegmentsGUIDArrayKey");
             TermSegmentCount = MainInsuredTermSegmentsGUIDArray.Count;
             // With no term segments, FaceAmountTermChangeKey is not written, and the decrease
             // saved below stays zero.
@@ -422,7 +421,7 @@ Dictionary<string, object> OutputArraysCollection)
                     SegmentMaturityTriggerArray = "SegmentMaturityTriggerArray_" + segGUID0;
                     SegmentMaturityTriggerArray0 = new List<int?>(n0c);
                     SegmentMaturityTriggerArray0.AddRange(Enumerable.Repeat<int?>(new int?(0), 0));
-                    SegmentMaturityTriggerArray0 = AsHelper.ItemAtIndex(SegmentsDataCollection, SegmentMaturityTriggerArray);
+                    SegmentMaturityTriggerArray0 = (List<int?>)AsHelper.ItemAtIndex(SegmentsDataCollection, SegmentMaturityTriggerArray);
                     // A trigger value of 1 (Icounter) at month - 12 marks the segment as maturing
                     // this year. Its whole amount is subtracted.
                     SegmentMaturityTrigger = AsHelper.ToInt(AsHelper.ItemAtIndex(SegmentMaturityTriggerArray0, cintIllusMonth - 12));
@@ -442,7 +441,7 @@ Dictionary<string, object> OutputArraysCollection)
                 {
                     ETP_TERM_FA_Array = new List<double?>(n0c);
                     ETP_TERM_FA_Array.AddRange(Enumerable.Repeat<double?>(new double?(dcZero), 0));
-                    ETP_TERM_FA_Array = AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_TERM_FA_ArrayKey");
+                    ETP_TERM_FA_Array = (List<double?>)AsHelper.ItemAtIndex(ETPsDataCollection, "ETP_TERM_FA_ArrayKey");
                     // The whole term decrease comes off element 0. Nothing here stops the result
                     // from going below zero.
                     ETP_TERM_FA = AsHelper.ToDouble(AsHelper.ItemAtIndex(ETP_TERM_FA_Array, n1));

@@ -5,16 +5,8 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
     using System.Linq;
     using Ninject;
     using FendeVan.Engine.Library;
-    using FendeVan.Engine.Library.Types;
-    using FendeVan.Engine.Library.Clients.Data;
-    using FendeVan.Engine.Library.Helpers.Implementation;
     using FendeVan.Engine.Library.Helpers.Interface;
     using FendeVan.Engine.Library.Infrastructure.Ninject;
-    using Syn = FendeVan.Engine.Library.Types.Synthetic;
-    using FendeVan.Engine.Library.Generated.Configuration.Cache.Memory;
-    using FendeVan.Engine.Library.Generated.Data.AccessObject.Interface;
-    using FendeVan.Engine.Library.Generated.Data.AccessObject.Implementation;
-    using FendeVan.Engine.Library.Generated.Data.Entity.Implementation;
     
     /// <summary>
     /// Shifts the term, universal-life and fund layers of an ETP collection for a redate. Each

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Linq.Expressions;
 
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.Properties;
 using FendeVan.Engine.Library.Tools.Interface;
 using FendeVan.Engine.Library.Rate;
 using FendeVan.Engine.Library.Rate.Interface;

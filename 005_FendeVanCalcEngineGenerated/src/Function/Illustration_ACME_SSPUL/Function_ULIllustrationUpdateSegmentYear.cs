@@ -2,22 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ninject;
-using FendeVan.CalcEngine.Category.SPPUL.Interface;
-using FendeVan.CalcEngine.Model.Stream.Interface;
-using FendeVan.CalcEngine.Model.Stream;
-using FendeVan.CalcEngine.Registry;
-using FendeVan.CalcEngine.Engine;
-using FendeVan.CalcEngine.Integration;
-using FendeVan.Engine.Library.Engine;
-using FendeVan.Engine.Library.Model.Element;
-using FendeVan.Engine.Library.Logger;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Model.Element.Interface;
-using FendeVan.Engine.Library.Binary.Provider;
-using FendeVan.Engine.Library.Integration.AttributeTypeQualifier;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Integration.Client.Library;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
 {

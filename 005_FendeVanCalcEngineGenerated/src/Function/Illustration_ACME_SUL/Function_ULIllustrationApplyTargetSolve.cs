@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic; // IDictionary
-using FendeVan.CalcEngine.Function;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Attributes;
-using FendeVan.Engine.Library.Domain.Models;
-using FendeVan.Engine.Library.Domain.Repository.Interface;
 using FendeVan.Engine.Library.Tools;
 using FendeVan.Engine.Library.Tools.Interface;
-using FendeVan.Engine.Library.UserRuleEngine;
 using System.Linq;
 using System.Security.Cryptography;
 using Ninject;

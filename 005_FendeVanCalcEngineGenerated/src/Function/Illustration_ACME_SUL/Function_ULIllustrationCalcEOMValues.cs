@@ -1,4 +1,3 @@
-using FendeVan.CalcEngine.Utility.Library;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;

@@ -32,7 +32,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
         // Return : Dictionary<String, Object>
         // Parameter : illusCtx(x : clr - parameter), ScenarioDataCollection(x : IllustrationScenarioDataKey from Scenario)
         #region Method Body
-        public static Dictionary<String, Object> Execute(Engine.Library.IllustrationContext illusCtx, Dictionary<String, Object> ScenarioDataCollection, Dictionary<String, Object> OutputArraysCollection)
+        public static Dictionary<String, Object> Execute(FendeVan.Engine.Library.IllustrationContext illusCtx, Dictionary<String, Object> ScenarioDataCollection, Dictionary<String, Object> OutputArraysCollection)
         {
             Double Dec_BigNumber = AsHelper.ToDouble(999999999999);
             Int32 Int_One = AsHelper.ToInt(1);

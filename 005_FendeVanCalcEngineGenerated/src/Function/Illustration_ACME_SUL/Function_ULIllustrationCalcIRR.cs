@@ -1,11 +1,7 @@
 using Ninject;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.Models;
-using FendeVan.Engine.Library.Models.ExceptionModels;
-using FendeVan.Engine.Library.Models.ProductVersionModel;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Benchmarking;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;

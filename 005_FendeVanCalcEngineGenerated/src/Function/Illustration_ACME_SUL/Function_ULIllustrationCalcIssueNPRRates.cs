@@ -7,8 +7,6 @@ using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FunctionNamespace = FendeVan.CalcEngine.Generated.Function;
-using ClassNamespace = FendeVan.CalcEngine.Generated.@Class;
-using UsageContextNamespace = FendeVan.CalcEngine.Generated.CalcContext;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 {

@@ -3,18 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Ninject;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Collections;
 using FendeVan.Engine.Library.Dcl;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
-using As = FendeVan.Engine.Library.As;
 using AsHelper=FendeVan.Engine.Library.Helpers.Interface.IAsHelper;
 using ConditionHelper=FendeVan.Engine.Library.Helpers.Interface.IConditionHelper;
-using GeneralHelper=FendeVan.Engine.Library.Helpers.Interface.IGeneralHelper;
-using LogExecutionHelper=FendeVan.Engine.Library.Helpers.Interface.ILogExecutionHelper;
 using PolicyTool=FendeVan.Engine.Library.Tools.Interface.IPolicyTool;
-using PremiumTool=FendeVan.Engine.Library.Tools.Interface.IPremiumTool;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Abstract;
 using FendeVan.Engine.Library.Helpers.Interface;
 
 

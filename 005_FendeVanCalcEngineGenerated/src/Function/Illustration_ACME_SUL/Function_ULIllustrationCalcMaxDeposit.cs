@@ -2,13 +2,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 {
     using FendeVan.Engine.Library;
     using FendeVan.Engine.Library.Helpers.Interface;
-    using FendeVan.Engine.Library.Infrastructure.Interface;
     using FendeVan.Engine.Library.Infrastructure.Ninject;
-    using FendeVan.Engine.Library.Model.Interface;
-    using FendeVan.Engine.Library.Model.MetaData.Interface;
-    using FendeVan.Engine.Library.Model.Object.Interface;
-    using FendeVan.Engine.Library.Provider.Factory;
-    using FendeVan.Engine.Library.Provider.Interface;
     using Ninject;
     using System;
     using System.Collections.Generic;

@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Database;
-using FendeVan.Engine.Library.Database.Out;
-using FendeVan.Engine.Library.Validation;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Infrastructure.ScriptCs;
 using Ninject;
 using Ninject.Parameters;
 

@@ -1,12 +1,9 @@
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 {
 	using FendeVan.Engine.Library;
-	using FendeVan.Engine.Library.Cache.Interface;
 	using FendeVan.Engine.Library.Exceptions;
-	using FendeVan.Engine.Library.Helpers.Implementation;
 	using FendeVan.Engine.Library.Helpers.Interface;
 	using FendeVan.Engine.Library.Infrastructure.Ninject;
-	using FendeVan.Engine.Library.Services;
 	using Ninject;
 	using System;
 	using System.Collections.Generic;

@@ -13,11 +13,6 @@ using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Infrastructure;
-using FendeVan.Engine.Library.Products.Accumulation;
-using Incentives = FendeVan.Engine.Library.Incentives;
-using PremiumDeposits = FendeVan.Engine.Library.PremiumDeposits;
-using Fees = FendeVan.Engine.Library.Fees;
-using Riders = FendeVan.Engine.Library.Riders;
 
 using FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL;
 

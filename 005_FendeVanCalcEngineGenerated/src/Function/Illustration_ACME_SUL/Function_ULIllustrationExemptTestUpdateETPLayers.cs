@@ -21,9 +21,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
         /// The helper is resolved once from the Ninject kernel, when the type is first used, and is
         /// shared by all calls.
         /// </summary>
-        static readonly Engine.Library.Helpers.Interface.IAsHelper AsHelper = Engine.Library.Infrastructure.Ninject.NinjectKernelHelper.GetKernel().Get<Engine.Library.Helpers.Interface.IAsHelper>();
+        static readonly FendeVan.Engine.Library.Helpers.Interface.IAsHelper AsHelper = FendeVan.Engine.Library.Infrastructure.Ninject.NinjectKernelHelper.GetKernel().Get<FendeVan.Engine.Library.Helpers.Interface.IAsHelper>();
 
-        public static Dictionary<string, Object> Execute(Engine.Library.IllustrationContext illusCtx, Dictionary<string, Object> ScenarioDataCollection)
+        public static Dictionary<string, Object> Execute(FendeVan.Engine.Library.IllustrationContext illusCtx, Dictionary<string, Object> ScenarioDataCollection)
         {
             double One = 0;
             double Zero = 0;

@@ -3,9 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.Implementation;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Types.Interface;
 using Ninject;
 using System.Linq;
 // Implementation of Function ULIllustration-Get-ETP-Rates.

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Cache;
-using FendeVan.Engine.Library.Ext;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Rate;

@@ -5,8 +5,6 @@ using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Helpers.Interface.Functions;
-using FendeVan.Engine.Library.Function;
-using FendeVan.Engine.Library.DebugInfo;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using Ninject;
 using FendeVan.Engine.Library.Rate;

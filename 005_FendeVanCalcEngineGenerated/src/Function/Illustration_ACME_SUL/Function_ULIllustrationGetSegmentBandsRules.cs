@@ -6,12 +6,8 @@ using FendeVan.Engine.Library.Tools;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Tools.Interface;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.Repository;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Data.DataContract.Pipeline;
-using FendeVan.Data.DataContract.Pipeline.SourceDataModel;
 
-using FendeVan.CalcEngine.Generated.Map;
 using FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL

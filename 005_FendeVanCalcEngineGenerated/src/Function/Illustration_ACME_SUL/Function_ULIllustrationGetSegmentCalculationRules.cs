@@ -2,18 +2,13 @@ using System;
 using System.Collections.Generic;
 
 using Ninject;
-using FendeVan.Engine.Library.API;
-using FendeVan.Engine.Library.API.Interface;
 
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Infrastructure.Attribute;
 
 
 using FendeVan.Engine.Library;
-using FendeVan.CalcEngine.Generated.DataDictionary;
-using FendeVan.CalcEngine.Generated.Interface;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 {

@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Ninject;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Cache;
-using FendeVan.Engine.Library.Cache.Interface;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.Domain.Interface;
  
 using FendeVan.Engine.Library.Infrastructure.Ninject;
  

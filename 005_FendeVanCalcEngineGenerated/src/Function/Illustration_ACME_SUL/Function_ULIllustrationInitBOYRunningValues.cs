@@ -4,10 +4,8 @@ using System;
 using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
-using FendeVan.Engine.Library.Entities;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.DTOs;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 #endregion
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL

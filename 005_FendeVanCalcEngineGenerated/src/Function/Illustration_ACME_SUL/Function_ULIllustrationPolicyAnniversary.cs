@@ -3,14 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Ninject;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.ExtensionMethods;
-using FendeVan.Engine.Library.Infrastructure.Config;
-using FendeVan.Engine.Library.Infrastructure.CustomException;
-using FendeVan.Engine.Library.CustomException;
-using FendeVan.Engine.Library.Infrastructure.Log;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.IRSvc;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 {

@@ -1,19 +1,10 @@
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 {
     using FendeVan.Engine.Library;
-    using FendeVan.Engine.Library.DataStructures.LDataStructures;
-    using FendeVan.Engine.Library.DataStructures.LSubstructures;
-    using FendeVan.Engine.Library.Enumerators.Interfaces;
-    using FendeVan.Engine.Library.Global;
     using FendeVan.Engine.Library.Helpers;
     using FendeVan.Engine.Library.Helpers.Interface;
     using FendeVan.Engine.Library.Infrastructure;
-    using FendeVan.Engine.Library.Infrastructure.Code;
-    using FendeVan.Engine.Library.Infrastructure.Code.DTO;
-    using FendeVan.Engine.Library.Infrastructure.Code.Enumerators;
     using FendeVan.Engine.Library.Infrastructure.Ninject;
-    using FendeVan.Engine.Library.Repository.Policy;
-    using FendeVan.Engine.Library.VariableHandler;
     using Ninject;
     using System;
     using System.Collections.Generic;

@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ninject;
-using FendeVan.InputModel;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Dcl;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Models;
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 {
     /// <summary>

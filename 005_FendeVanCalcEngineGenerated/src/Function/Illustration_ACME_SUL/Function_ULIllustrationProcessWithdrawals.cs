@@ -1,17 +1,10 @@
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL {
     using FendeVan.Engine.Library;
-    using FendeVan.Engine.Library.Calculation;
-    using FendeVan.Engine.Library.Calculation.Interface;
-    using FendeVan.Engine.Library.Contract;
-    using FendeVan.Engine.Library.DataTypes;
     using FendeVan.Engine.Library.Helpers.Interface;
     using FendeVan.Engine.Library.Infrastructure;
-    using FendeVan.Engine.Library.Infrastructure.Constants;
     using FendeVan.Engine.Library.Infrastructure.Ninject;
     using FendeVan.Engine.Library.Interface;
     using FendeVan.Engine.Library.Exceptions;
-    using FendeVan.Engine.Library.Calculation.ContractCalculations;
-    using FendeVan.Engine.Library.Calculation.CoverageCalculations;
     using System;
     using System.Linq;
     using System.Collections.Generic;

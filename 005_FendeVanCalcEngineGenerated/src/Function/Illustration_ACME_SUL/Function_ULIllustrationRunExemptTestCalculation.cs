@@ -5,12 +5,6 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
     using System.Linq;
 
     using FendeVan.Engine.Library;
-    using FendeVan.Engine.Library.Context;
-    using FendeVan.Engine.Library.Context.Interface;
-    using FendeVan.Engine.Library.Context.Implementation;
-    using FendeVan.Engine.Library.Structures;
-    using FendeVan.Engine.Library.Structures.Interface;
-    using FendeVan.Engine.Library.Structures.Implementation;
     using FendeVan.Engine.Library.Infrastructure;
     using FendeVan.Engine.Library.Infrastructure.Ninject;
     using FendeVan.Engine.Library.Helpers;

@@ -6,9 +6,7 @@ using System.Xml.XPath;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.Interfaces;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Infrastructure.IocConfig;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 {

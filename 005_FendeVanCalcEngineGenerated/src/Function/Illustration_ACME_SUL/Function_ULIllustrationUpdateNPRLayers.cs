@@ -2,17 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using FendeVan.Engine.Library.Extensions;
-using FendeVan.Engine.Library.Diagnostics;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Infrastructure.Cache;
 using Ninject;
-using As = FendeVan.Engine.Library.Extensions.Generic;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Library.ModelCore;
 using FendeVan.Engine.Library;
-using FendeVan.Engine.Library.Procedure;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL {
     /// <summary>

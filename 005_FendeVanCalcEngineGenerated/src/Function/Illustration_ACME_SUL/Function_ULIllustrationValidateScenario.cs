@@ -3,9 +3,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL {
     using System.Collections;
     using System.Collections.Generic;
     using System.Linq;
-    using FendeVan.CalcEngine.Generated.Action;
     using FendeVan.CalcEngine.Generated.Function;
-    using FendeVan.CalcEngine.Generated.Transformation;
     using FendeVan.Engine.Library;
     using FendeVan.Engine.Library.Helpers.Interface;
     using FendeVan.Engine.Library.Infrastructure.Ninject;

@@ -2,7 +2,6 @@ using Ninject;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Engine.Library.Message;
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_Strategies
 {
 public static class Function_GetTrialAmountByLinearApproximation 

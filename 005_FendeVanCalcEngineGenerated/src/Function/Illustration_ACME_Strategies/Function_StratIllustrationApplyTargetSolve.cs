@@ -6,16 +6,11 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_Strategies
     using System.Linq;
     using Ninject;
     using FendeVan.Engine.Library;
-    using FendeVan.Engine.Library.IGO2014;
-    using FendeVan.Engine.Library.IGO2014.Markets.Interface;
-    using FendeVan.Engine.Library.ElementEntities;
     using FendeVan.Engine.Library.Helpers;
     using FendeVan.Engine.Library.Helpers.Interface;
     using FendeVan.Engine.Library.Infrastructure;
-    using FendeVan.Engine.Library.Infrastructure.Interface;
     using FendeVan.Engine.Library.Infrastructure.Ninject;
     using FendeVan.Engine.Library.Interface;
-    using FendeVan.Engine.Library.OCI;
     using FendeVan.Engine.Library.Tools;
     using FendeVan.Engine.Library.Tools.Interface;
     using FendeVan.CalcEngine.Generated.Function.Illustration_ACME_Strategies;

@@ -5,7 +5,6 @@ using FendeVan.Engine.Library;
 using Ninject;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.CalcEngine.Generated.Instructionset;
 using FendeVan.CalcEngine.Generated.Function;
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_Strategies
 {

@@ -7,7 +7,7 @@ using Ninject;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Tools;
-using FendeVan.Engine.Library.Ninject;
+using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Interface;
 

@@ -3,15 +3,11 @@ using System.Collections.Generic;
 
 using Ninject;
 
-using FendeVan.DateClassLibrary;
-using FendeVan.Services.Services.Interface;
-using FendeVan.Services.Services;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
-using FendeVan.Engine.Library.Ninject;
+using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Engine.Library.Tools;
-using FendeVan.Calculation;
 
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_Trad_ACME_Dev_Plan
