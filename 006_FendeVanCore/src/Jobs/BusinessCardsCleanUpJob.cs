@@ -1,7 +1,7 @@
 using System;
 using System.Configuration;
 using FendeVan.Shared.Infrastructure.Extensions;
-using FendeVan.Shared.Workflows.BusinessCards.Commands;
+using FendeVan.Core.Workflows.BusinessCards.Commands;
 using Quartz;
 using ShortBus;
 
@@ -16,7 +16,7 @@ namespace FendeVan.Core.Jobs
             _mediator = mediator;
         }
 
-        public void Execute(IJobExecutionContext context)
+        public System.Threading.Tasks.Task Execute(IJobExecutionContext context)
         {
             // The setting is read on every run, so a config change applies on the next trigger. A
             // missing key converts to 0, and text that is not a number throws.
@@ -24,6 +24,7 @@ namespace FendeVan.Core.Jobs
             {
                 BusinessCardTimeToLiveInMinutes = Convert.ToInt32(ConfigurationManager.AppSettings["Quartz:BusinessCardsCleanupTimeToLiveInMinutes"])
             });
+            return System.Threading.Tasks.Task.CompletedTask;
         }
     }
 }

@@ -6,7 +6,7 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.Documents;
 using FendeVan.Shared.Infrastructure.Extensions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using Quartz;
 using ShortBus;
 
@@ -48,9 +48,9 @@ namespace FendeVan.Core.Jobs
             }
         }
 
-        public void Execute(IJobExecutionContext context)
+        public Task Execute(IJobExecutionContext context)
         {
-            ExecuteAsync();
+            return ExecuteAsync();
         }
 
         private async Task ExecuteAsync()

@@ -18,9 +18,9 @@ namespace FendeVan.Core.Jobs
             _mediator = mediator;
         }
 
-        public void Execute(IJobExecutionContext context)
+        public Task Execute(IJobExecutionContext context)
         {
-            ExecuteAsync();
+            return ExecuteAsync();
         }
 
         private async Task ExecuteAsync()

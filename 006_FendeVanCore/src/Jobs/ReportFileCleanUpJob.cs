@@ -16,7 +16,7 @@ namespace FendeVan.Core.Jobs
 			_mediator = mediator;
 		}
 
-		public void Execute(IJobExecutionContext context)
+		public System.Threading.Tasks.Task Execute(IJobExecutionContext context)
 		{
 			// A missing setting converts to 0 days, and a value that is not a number throws before
 			// any request is sent.
@@ -24,6 +24,7 @@ namespace FendeVan.Core.Jobs
 			{
 				NumberOfDaysCaseNotModified = Convert.ToInt32(ConfigurationManager.AppSettings["Quartz:ReportFileCleanupNumberOfDaysCaseNotModified"])
 			});
+			return System.Threading.Tasks.Task.CompletedTask;
 		}
 	}
 }

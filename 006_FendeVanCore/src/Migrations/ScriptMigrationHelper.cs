@@ -67,7 +67,7 @@ namespace FendeVan.Core.Migrations
             }
         }
 
-        public void MergeScriptsAndAdd(string[] filePaths)
+        public void MergeScriptsAndAdd(params string[] filePaths)
         {
             MergeScriptsAndAdd(_currentAssembly, filePaths);
         }

@@ -42,6 +42,7 @@ namespace FendeVan.Core.Models
 
         public virtual ICollection<Rider> Riders { get; set; }
         public virtual ICollection<Transaction> Transactions { get; set; }
+        public virtual ICollection<CaseTransaction> CaseTransactions { get; set; }
         public virtual ICollection<InsuredAnnuity> InsuredAnnuities { get; set; }
         public virtual ICollection<FundClass> FundClasses { get; set; }
         public virtual ICollection<Graph> Graphs { get; set; }

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using FendeVan.Core.Infrastructure.AttributeMapping;
-using FendeVan.Core.Infrastructure.Attributes;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.Constants.CostOfInsurance;
 using FendeVan.Core.Models.Interfaces;
 
 namespace FendeVan.Core.Models
@@ -129,6 +127,7 @@ namespace FendeVan.Core.Models
 
         //Navigation properties
         public virtual ICollection<Transaction> Transactions { get; set; }
+        public virtual ICollection<CaseTransaction> CaseTransactions { get; set; }
 
         /// <summary>
         /// Join rows linking insureds to this coverage, each with the insured's type for it.

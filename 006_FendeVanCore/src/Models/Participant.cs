@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
-using FendeVan.Shared.Models.Enums;
 
 namespace FendeVan.Core.Models
 {

@@ -4,7 +4,7 @@ using System.ComponentModel.DataAnnotations;
 using FendeVan.Core.Infrastructure.AttributeMapping;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.Interfaces;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Models
 {
@@ -172,6 +172,7 @@ namespace FendeVan.Core.Models
         /// </summary>
         /// <value>The transactions.</value>
         public virtual ICollection<Transaction> Transactions { get; set; }
+        public virtual ICollection<CaseTransaction> CaseTransactions { get; set; }
 
         /// <summary>
         /// Stores rate insureds for the Policy

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.Constants;
-using PortfolioConstants = FendeVan.Shared.Models.Constants.PortfolioConstants;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
+using PortfolioConstants = FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Models
 {

@@ -1,6 +1,6 @@
 using System;
-using FendeVan.Shared.Models.Constants;
-using PortfolioConstants = FendeVan.Shared.Models.Constants.PortfolioConstants;
+using FendeVan.Core.Models.Constants;
+using PortfolioConstants = FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Models
 {

@@ -1,5 +1,5 @@
 using FendeVan.Core.Models.Constants;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Models
 {

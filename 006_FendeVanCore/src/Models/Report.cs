@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using FendeVan.Core.Infrastructure.AttributeMapping;
 using FendeVan.Core.Infrastructure.Types.Enums;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Models
 {

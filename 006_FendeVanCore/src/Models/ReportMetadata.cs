@@ -1,4 +1,4 @@
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Models
 {

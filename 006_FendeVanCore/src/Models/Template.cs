@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Models
 {

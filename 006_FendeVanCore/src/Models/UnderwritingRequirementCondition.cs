@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Models
 {

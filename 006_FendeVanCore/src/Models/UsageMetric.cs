@@ -27,6 +27,11 @@ namespace FendeVan.Core.Models
 
         public int UsageMetricType { get; set; }
 
+        /// <summary>
+        /// The metric kind by name (UsageMetricTypeNew), "N/A" when the kind has no number.
+        /// </summary>
+        public string UsageMetricTypeNew { get; set; }
+
         public string MetricValue { get; set; }
 
         public string AdditionalMetricValue { get; set; }

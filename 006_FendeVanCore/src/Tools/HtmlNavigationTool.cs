@@ -1,6 +1,6 @@
 using System.Linq;
 using System.Xml.Linq;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Tools
 {

@@ -1,9 +1,8 @@
 using System.Threading;
 using System.Collections.Generic;
 using System.Resources;
-using FendeVan.Core.Infrastructure.CultureConfiguration;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Tools.Interfaces;
+using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Tools.Interfaces;
 using System.Globalization;
 using System.Linq;

@@ -7,9 +7,9 @@ namespace FendeVan.Core.Engines.Persistence
     using System.Threading.Tasks;
     using Factory;
     using Infrastructure.Helpers;
-    using FendeVan.Shared.Infrastructure.Helpers;
+    using FendeVan.Core.Infrastructure.Helpers;
     using FendeVan.Shared.Infrastructure.Ninject;
-    using FendeVan.Shared.Models.Constants;
+    using FendeVan.Core.Models.Constants;
     using log4net;
     using Models;
     using Models.Constants;

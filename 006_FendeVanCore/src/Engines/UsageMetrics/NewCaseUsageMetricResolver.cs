@@ -1,6 +1,6 @@
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Shared.Infrastructure.Helpers;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Infrastructure.Helpers;
+using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Engines.UsageMetrics
 {

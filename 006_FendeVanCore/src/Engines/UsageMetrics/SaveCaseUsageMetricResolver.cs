@@ -1,7 +1,7 @@
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Shared.Infrastructure.Extensions;
-using FendeVan.Shared.Infrastructure.Helpers;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Infrastructure.Helpers;
+using FendeVan.Core.Models;
 using System.Linq;
 using System.Threading.Tasks;
 

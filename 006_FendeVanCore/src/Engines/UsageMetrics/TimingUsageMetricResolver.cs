@@ -1,7 +1,7 @@
 using System.Diagnostics;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Shared.Infrastructure.Helpers;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Infrastructure.Helpers;
+using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Engines.UsageMetrics
 {

@@ -1,11 +1,9 @@
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Validation.Common;
-using FendeVan.Core.Workflows.Validation.PolicyValidation.Core;
-using FendeVan.Shared.Infrastructure.Helpers;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Infrastructure.Helpers;
+using FendeVan.Core.Models;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using FendeVan.Core.DataAccess.State;
 
 namespace FendeVan.Core.Engines.UsageMetrics
 {

@@ -1,4 +1,3 @@
-using FendeVan.Shared.Exceptions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Helpers.PermissionModeHelper

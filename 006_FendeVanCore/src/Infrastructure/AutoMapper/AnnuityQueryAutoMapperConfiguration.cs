@@ -1,14 +1,12 @@
 using AutoMapper;
 using FendeVan.Core.Models;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Core.Workflows.Companies.Queries.GetCompanyResponse;
 using FendeVan.Core.Workflows.Insureds.Common;
 using FendeVan.Core.Workflows.Insureds.Extensions;
-using FendeVan.Core.Workflows.Users.Queries;
-using FendeVan.Shared.Infrastructure.AutoMapper;
+using FendeVan.Core.Infrastructure.AutoMapper;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Tools.Interfaces;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Tools.Interfaces;
 
 namespace FendeVan.Core.Infrastructure.AutoMapper
 {

@@ -26,6 +26,9 @@ namespace FendeVan.Core.Infrastructure.AutoMapper
         /// </summary>
         public static void Configure()
         {
+            // AutoMapper 8 registers maps through Initialize; its parameter takes the name Mapper
+            // so the CreateMap calls below read as before.
+            Mapper.Initialize(Mapper => {
             Mapper.CreateMap<PortfolioStatusHistory, PortfolioStatusHistory>();
 
             // Same-type maps act as shallow clones. Navigation properties are ignored so a copy
@@ -198,9 +201,9 @@ namespace FendeVan.Core.Infrastructure.AutoMapper
 
             // Jurisdiction is set through a resolver from the source's Jurisdiction, and the agent
             // is left for the caller to assign.
-            Mapper.CreateMap<Shared.Workflows.BusinessCards.Common.BusinessCardInformation, Shared.Models.BusinessCard>()
+            Mapper.CreateMap<Core.Workflows.BusinessCards.Common.BusinessCardInformation, Core.Models.BusinessCard>()
                 .ForMember(dest => dest.Agent, opt => opt.Ignore())
-                .ForMember(dest => dest.Jurisdiction, opt => opt.ResolveUsing((Shared.Workflows.BusinessCards.Common.BusinessCardInformation src) => src.Jurisdiction));
+                .ForMember(dest => dest.Jurisdiction, opt => opt.MapFrom(src => src.Jurisdiction));
 
             // Builds a transaction entity from its screen form. Policy, coverage and annuity links
             // and the ignored calculation fields keep whatever the destination already holds when
@@ -245,7 +248,7 @@ namespace FendeVan.Core.Infrastructure.AutoMapper
 
             // Agent code, first name and last name are read through the linked Agent, so the agent
             // must be loaded. HostAddress takes the recorded client address.
-            Mapper.CreateMap<Shared.Models.CaseAuthority, CaseAuthorityInformation>()
+            Mapper.CreateMap<Core.Models.CaseAuthority, CaseAuthorityInformation>()
                 .ForMember(dest => dest.AgentUserName, opt => opt.MapFrom(src => src.Agent.Code))
                 .ForMember(dest => dest.AgentFirstName, opt => opt.MapFrom(src => src.Agent.FirstName))
                 .ForMember(dest => dest.AgentLastName, opt => opt.MapFrom(src => src.Agent.LastName))
@@ -328,7 +331,7 @@ namespace FendeVan.Core.Infrastructure.AutoMapper
                 .ForMember(dest => dest.MnemonicEndAge, opt => opt.MapFrom(src => src.MnemonicEndAge))
                 .ForMember(dest => dest.SolveType, opt => opt.MapFrom(src => src.SolveType))
                 .ForMember(dest => dest.EndUnitMode, opt => opt.MapFrom(src => src.EndUnitMode));
-
+            });
         }
 
         /// <summary>
@@ -341,30 +344,30 @@ namespace FendeVan.Core.Infrastructure.AutoMapper
             where TDestination : class
         {
             /// <summary>
-            /// Works only from context.SourceValue, so it expects a non-null source value.
+            /// Works only from source, so it expects a non-null source value.
             /// </summary>
-            public TDestination Convert(ResolutionContext context)
+            public TDestination Convert(TSource source, TDestination destination, ResolutionContext context)
             {
                 // Starts from the base type of the runtime value, so a runtime subclass of a
                 // mapped type is resolved to its mapped parent.
-                var destinatioType = context.SourceValue.GetType().BaseType;
+                var destinatioType = source.GetType().BaseType;
 
                 // When the runtime type derives directly from TSource, the base type is TSource
                 // itself, so the runtime type is kept instead.
                 if (destinatioType == typeof(TSource))
                 {
-                    destinatioType = context.SourceValue.GetType();
+                    destinatioType = source.GetType();
                 }
 
                 // Takes the first registered map whose source type equals the resolved type. Its
                 // destination type becomes the target of the dynamic map, so the result depends on
                 // registration order when several maps share a source type.
-                var sourceType = Mapper.GetAllTypeMaps().Where(maps => maps.SourceType == destinatioType)
+                var sourceType = Mapper.Configuration.GetAllTypeMaps().Where(maps => maps.SourceType == destinatioType)
                     .FirstOrDefault().DestinationType;
 
                 // The result is cast with "as", so a target type not assignable to TDestination
                 // yields null rather than an exception.
-                return Mapper.DynamicMap(context.SourceValue, destinatioType, sourceType) as TDestination;
+                return Mapper.Map(source, destinatioType, sourceType) as TDestination;
 
             }
         }

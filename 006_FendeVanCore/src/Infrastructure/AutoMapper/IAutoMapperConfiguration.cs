@@ -1,4 +1,5 @@
 using AutoMapper;
+using AutoMapper.Configuration;
 
 namespace FendeVan.Core.Infrastructure.AutoMapper
 {
@@ -7,7 +8,7 @@ namespace FendeVan.Core.Infrastructure.AutoMapper
     /// </summary>
     public interface IAutoMapperConfiguration
     {
-        ConfigurationStore GetConfigurationStore();
-        IMappingEngine GetMappingEngine();
+        MapperConfigurationExpression GetConfigurationStore();
+        IMapper GetMappingEngine();
     }
 }

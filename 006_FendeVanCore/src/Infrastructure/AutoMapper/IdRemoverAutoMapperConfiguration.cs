@@ -1,6 +1,6 @@
 using AutoMapper;
 using FendeVan.Core.Models;
-using FendeVan.Shared.Infrastructure.AutoMapper;
+using FendeVan.Core.Infrastructure.AutoMapper;
 using NinjectBinding = FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Infrastructure.AutoMapper

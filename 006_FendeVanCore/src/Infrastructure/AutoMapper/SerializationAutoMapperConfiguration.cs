@@ -1,5 +1,5 @@
 using FendeVan.Core.Models;
-using FendeVan.Shared.Infrastructure.AutoMapper;
+using FendeVan.Core.Infrastructure.AutoMapper;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Infrastructure.AutoMapper
@@ -19,7 +19,7 @@ namespace FendeVan.Core.Infrastructure.AutoMapper
 
         protected void Configure()
         {
-            Store.AssertConfigurationIsValid();
+            new global::AutoMapper.MapperConfiguration(Store).AssertConfigurationIsValid();
             // Copies a portfolio's plain values onto another portfolio while leaving its keys,
             // agent, business card and child collections untouched.
             Store.CreateMap<Portfolio, Portfolio>()

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using ShortBus;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Infrastructure.Helpers
 {

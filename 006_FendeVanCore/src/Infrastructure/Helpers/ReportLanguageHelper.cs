@@ -1,6 +1,6 @@
 using System.Globalization;
 using System.Threading;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Infrastructure.Helpers
 {

@@ -2,11 +2,11 @@ using System.Linq;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Shared.Infrastructure.Extensions;
-using FendeVan.Shared.Infrastructure.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.DatabaseContexts;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Models.Constants;
 using Ninject.Extensions.Interception;
 
 namespace FendeVan.Core.Infrastructure.Interceptors
@@ -42,8 +42,8 @@ namespace FendeVan.Core.Infrastructure.Interceptors
 
             context.UsageMetrics.Add(new UsageMetric
             {
-                UsageMetricType = (int)Engine.Library.Enums.UsageMetricType.NewIllustration,
-                UsageMetricTypeNew = nameof(Engine.Library.Enums.UsageMetricType.NewIllustration),
+                UsageMetricType = (int)Engines.UsageMetrics.Constants.UsageMetricType.NewIllustration,
+                UsageMetricTypeNew = nameof(Engines.UsageMetrics.Constants.UsageMetricType.NewIllustration),
                 AgentId = currentAgent.AgentId,
                 AgentCode = currentAgent.Code,
                 AgentRole = currentAgent.Roles

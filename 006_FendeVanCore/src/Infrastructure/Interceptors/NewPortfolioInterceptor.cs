@@ -1,10 +1,10 @@
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Shared.Infrastructure.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.DatabaseContexts;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Models.Constants;
 using Ninject.Extensions.Interception;
 
 namespace FendeVan.Core.Infrastructure.Interceptors
@@ -37,7 +37,7 @@ namespace FendeVan.Core.Infrastructure.Interceptors
 
             context.UsageMetrics.Add(new UsageMetric
             {
-                UsageMetricTypeNew = nameof(Engine.Library.Enums.UsageMetricType.NewPortfolio),
+                UsageMetricTypeNew = nameof(Engines.UsageMetrics.Constants.UsageMetricType.NewPortfolio),
                 AgentId = currentAgent.AgentId,
                 HostName = this._currentInformationService.GetServerMachineName(),
                 Date = this._dateTimeHelper.GetNow()

@@ -1,11 +1,11 @@
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Illustration.Common;
-using FendeVan.Shared.Infrastructure.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.DatabaseContexts;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Models.Constants;
 using Ninject.Extensions.Interception;
 using System.Diagnostics;
 
@@ -53,8 +53,8 @@ namespace FendeVan.Core.Infrastructure.Interceptors
 
             context.UsageMetrics.Add(new UsageMetric
             {
-                UsageMetricType = (int)Engine.Library.Enums.UsageMetricType.RunCalcTime,
-                UsageMetricTypeNew = nameof(Engine.Library.Enums.UsageMetricType.RunCalcTime),
+                UsageMetricType = (int)Engines.UsageMetrics.Constants.UsageMetricType.RunCalcTime,
+                UsageMetricTypeNew = nameof(Engines.UsageMetrics.Constants.UsageMetricType.RunCalcTime),
                 MetricValue = _stopwatch.ElapsedMilliseconds.ToString(),
                 PolicyId = illustrationInformation.PolicyId,
                 AgentId = currentAgent.AgentId,

@@ -1,17 +1,4 @@
-using FendeVan.Core.Engines.Adjustment;
-using FendeVan.Core.Engines.Illustration.Requests;
-using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
-using FendeVan.Core.Engines.Illustration.Responses.Tools;
-using FendeVan.Core.Engines.Validation;
-using FendeVan.Core.Infrastructure.AutoMapper;
-using FendeVan.Core.Infrastructure.Helpers;
-using FendeVan.Core.Models.ACORD2;
-using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Services;
-using Ninject;
-using Ninject.Extensions.ChildKernel;
-
-namespace FendeVan.Core.Infrastructure.Ninject
+namespace FendeVan.Shared.Infrastructure.Ninject
 {
     /// <summary>
     /// Resolves services, optionally picked per policy product.
@@ -22,7 +9,9 @@ namespace FendeVan.Core.Infrastructure.Ninject
         /// The name suggests resolution without throwing; the implementation is what decides what
         /// comes back when nothing is bound.
         /// </summary>
-        T TryGet<T>();
-        T TryGet<T>(PolicyProduct policyProduct);
+        T TryGet<T>(string name = null);
+        T TryGet<T>(int? groupCode, string productCode = null, string name = null);
+        T Get<T>(string name = null);
+        T Get<T>(int? groupCode, string productCode = null, string name = null);
     }
 }

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Services.Interfaces;
-using FendeVan.Core.Services.Interfaces.Calculations;
-using FendeVan.Core.Services.Interfaces.MemoryOverwrite;
-using FendeVan.Core.Services.Quotes.MemoryOverwrite.StandardQuote;
 using Ninject;
 using ShortBus;
 

@@ -1,6 +1,5 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using FendeVan.Core.Services.Interfaces;
 using FendeVan.Shared.Infrastructure.Types;
 
 namespace FendeVan.Core.Infrastructure.ShortBus

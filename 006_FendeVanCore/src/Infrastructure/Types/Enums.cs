@@ -1,14 +1,10 @@
 using System;
 using System.ComponentModel;
 
-namespace FendeVan.Core.Infrastructure.Types
+namespace FendeVan.Core.Infrastructure.Types.Enums
 {
-    /// <summary>
-    /// Container class for enumerations shared across the core; it holds no members of its own,
-    /// only nested enum types.
-    /// </summary>
-    public class Enums
-    {
+    // Enumerations shared across the core. A namespace (was a class holding only nested enums),
+    // as the files that use them import it with "using ...Types.Enums;".
         public enum EntityAction
         {
             Create,
@@ -30,7 +26,7 @@ namespace FendeVan.Core.Infrastructure.Types
         {
             [Description("")]
             None,
-            [Description(nameof(Models.Case))]
+            [Description("Case")]
             Case,
             [Description(nameof(Models.Policy))]
             Policy,
@@ -38,13 +34,13 @@ namespace FendeVan.Core.Infrastructure.Types
             Insured,
             [Description(nameof(Models.Coverage))]
             Coverage,
-            [Description(nameof(Models.OptionalBenefit))]
+            [Description("OptionalBenefit")]
             OptionalBenefit,
-            [Description(nameof(Models.TermInsuranceBenefit))]
+            [Description("TermInsuranceBenefit")]
             TermInsuranceBenefit,
-            [Description(nameof(Models.OwnerWaiver))]
+            [Description("OwnerWaiver")]
             OwnerWaiver,
-            [Description(nameof(Models.PlanDetails))]
+            [Description("PlanDetails")]
             PlanDetails,
             [Description(nameof(Models.BusinessCard))]
             BusinessCard,
@@ -58,41 +54,37 @@ namespace FendeVan.Core.Infrastructure.Types
             FundClassAssetAllocation,
             [Description(nameof(Models.Email))]
             Email,
-            [Description(nameof(Models.CaseTemplateDetails))]
+            [Description("CaseTemplateDetails")]
             CaseTemplateDetails,
             [Description(nameof(Models.Rate))]
             Rate,
-            [Description(nameof(Models.WithdrawalsOrLoans))]
+            [Description("WithdrawalsOrLoans")]
             WithdrawalsOrLoans,
-            [Description(nameof(Models.CoveragePremiumOptions))]
+            [Description("CoveragePremiumOptions")]
             CoveragePremiumOptions,
-            [Description(nameof(Models.CoveragePlusPremium))]
+            [Description("CoveragePlusPremium")]
             CoveragePlusPremium,
-            [Description(nameof(Models.GuaranteedROPD))]
+            [Description("GuaranteedROPD")]
             GuaranteedROPD,
             [Description(nameof(Models.DividendOption))]
             DividendOption,
-            [Description(nameof(Models.CoveragePremiumOffset))]
+            [Description("CoveragePremiumOffset")]
             CoveragePremiumOffset,
-            [Description(nameof(Models.Payments))]
+            [Description("Payments")]
             Payments,
-            [Description(nameof(Models.PolicyDetails))]
+            [Description("PolicyDetails")]
             PolicyDetails,
-            [Description(nameof(Models.Age))]
+            [Description("Age")]
             Age,
             [Description(nameof(Models.Portfolio))]
             Portfolio,
-            [Description(nameof(Models.AdditionalInsured))]
+            [Description("AdditionalInsured")]
             AdditionalInsured,
-            /// <summary>
-            /// Product names the nested type Models.Product.Product, so its description is
-            /// "Product" like the others.
-            /// </summary>
-            [Description(nameof(Models.Product.Product))]
+            [Description("Product")]
             Product,
             [Description(nameof(Models.TemplateContent))]
             TemplateContent,
-            [Description(nameof(Models.NavigationInformation))]
+            [Description("NavigationInformation")]
             NavigationInformation,
             [Description(nameof(Models.Rider))]
             Rider
@@ -227,6 +219,94 @@ namespace FendeVan.Core.Infrastructure.Types
             Information,
             Silent
         }
-    
-    }
+
+        /// <summary>
+        /// What a command does to the case; commands carry it as their ActionType.
+        /// </summary>
+        public enum CommandActionType
+        {
+            None,
+            Normal,
+            Add,
+            Create,
+            CreateOrUpdate,
+            Update,
+            Updated,
+            UpdateEntity,
+            Edit,
+            Change,
+            ChangeRequestedReasonType,
+            Copy,
+            Delete,
+            Remove,
+            Supprimer,
+            Save,
+            SaveChanges,
+            Refresh,
+            Loading,
+            Static,
+            Trigger,
+            FieldChanged,
+            PolicyField,
+            FOB,
+            Processing,
+            Processor,
+            Calculation,
+            CalcResultsAreUpToDate,
+            UpdateCalcResults,
+            PerformUpdate,
+            ExecuteProcedure,
+            NotifyAdd,
+            Asynchronous,
+            Cancelable,
+            Confirmable,
+            NoValidationRequired
+        }
+
+        /// <summary>
+        /// Outcome of a synchronization between the desktop and the server.
+        /// </summary>
+        public enum SynchronizationStatus
+        {
+            Unknown,
+            Success,
+            Successful,
+            Valid,
+            Invalid,
+            Declined,
+            Failed,
+            Error,
+            Technical,
+            TechnicalError,
+            AgentError,
+            FailedInvalidAgent,
+            CommunicationError,
+            ConnectionFailed,
+            DatabaseCommunicationFailed,
+            NoCommunication,
+            SyncServiceUnavailable,
+            ExceptionCommunication,
+            ExceptionGetting,
+            ExceptionSetting,
+            Documents,
+            UploadError,
+            FailToUploadOrShare,
+            DuplicatePortfolioName,
+            LocalCaseNotFound,
+            Locked,
+            OpenForce,
+            PortfolioOpenedOnRemote,
+            FailedPortfolioIsOpenBySomebodyElse,
+            ErrorUserIsNotAssignedToPortfolio,
+            UnknownSynchronizationType,
+            NoToken,
+            InvalidToken,
+            InvalidTokenDate,
+            TokenExpired,
+            TokenNotFound,
+            ErrorTokenExpired,
+            ErrorTokenInvalid,
+            UserTokenExpired,
+            UserTokenNotFound
+        }
 }

@@ -4,7 +4,6 @@ using System.CodeDom.Compiler;
 
 namespace FendeVan.Core.Migrations.CaseTemplate
 {
-    [GeneratedCode("EntityFramework.Migrations", "6.1.0-30225")]
     public sealed partial class ElteVikMigrationCaseTemplate201 : DbMigration, IMigrationMetadata
     {
         public override void Up()

@@ -4,13 +4,13 @@ namespace FendeVan.Core.Models.Common
     {
         public AttributeValueItem()
         {
-            // Typed as object but created as an AttributeItems, so it supports dynamic member
+            // Typed dynamic and created as an AttributeItems, so it supports dynamic member
             // access.
             Attributes = new AttributeItems();
         }
 
         public string Value { get; set; }
 
-        public object Attributes { get; set; }
+        public dynamic Attributes { get; set; }
     }
 }

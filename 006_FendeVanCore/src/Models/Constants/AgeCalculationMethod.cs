@@ -12,6 +12,10 @@ namespace FendeVan.Core.Models.Constants
         /// Valid codes run from 1 to 6; Unknown sits at int.MaxValue so it never collides with a
         /// real code.
         /// </summary>
+        /// <summary>
+        /// No method read yet (the default value).
+        /// </summary>
+        NotSet = 0,
         AgeNextBirthday = 1,
         AgeLastBirthday = 2,
         AgeNearestInDays = 3,
@@ -23,5 +27,10 @@ namespace FendeVan.Core.Models.Constants
         /// This value is merely used when Age Calculation Method value from FIM is <see langword="null"/>.
         /// </summary>
         Unknown = int.MaxValue,
+
+        /// <summary>
+        /// The method a product falls back on when it names none.
+        /// </summary>
+        AgeCalculationMethodDefaultValue = AgeLastBirthday,
     }
 }

@@ -41,10 +41,10 @@ namespace FendeVan.Core.Models.Constants
         /// <summary>
         /// This is kept so old references still build.
         /// </summary>
-        [Obsolete("Use Administration from FendeVan.Shared.Models.Constants.Permissions")]
+        [Obsolete("Use Administration from FendeVan.Core.Models.Constants.Permissions")]
         public const string Administration = "Administration";
 
-        [Obsolete("Use AdministrationViewOnly from FendeVan.Shared.Models.Constants.Permissions")]
+        [Obsolete("Use AdministrationViewOnly from FendeVan.Core.Models.Constants.Permissions")]
         public const string AdministrationViewOnly = "AdministrationViewOnly";
 
         #endregion Obsolete

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Data.Entity.ModelConfiguration.Conventions;
 using FendeVan.Core.Models.Mappings;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.DatabaseContexts;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Shared.Models.DatabaseContexts.Helpers;
 
 namespace FendeVan.Core.Models.DatabaseContexts

@@ -1,9 +1,9 @@
 using FendeVan.Core.Models.Mappings;
 using FendeVan.Shared.Infrastructure.Ninject;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.DatabaseContexts;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Shared.Models.DatabaseContexts.Helpers;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,7 +17,7 @@ namespace FendeVan.Core.Models.DatabaseContexts
     /// Shared context for the Common schema; its model is built from the IDbSet properties below,
     /// so a set added here gets a table only if a matching map type exists.
     /// </summary>
-    public class FendeVanDbContext : BaseDbContext, ICommonDbContext
+    public class FendeVanDbContext : BaseDbContext, ICommonDbContext, ISharedDbContext
     {
         private const string DbContextSchema = "Common";
 

@@ -11,7 +11,6 @@
 
 using System.Data.Entity.ModelConfiguration;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Resources;
 using FendeVan.Shared.Migrations.Helpers;
 
 namespace FendeVan.Core.Models.Mappings
@@ -35,7 +34,7 @@ namespace FendeVan.Core.Models.Mappings
 			this.Property<AnnuityEconomicScenarioType>(x => x.EconomicScenarioType).HasColumnName("EconomicScenarioType").IsRequired();
 			this.Property<AnnuityInterestRateType>(x => x.InterestRateType).HasColumnName("InterestRateType").IsRequired();
 			// Nullable enum, so a row may have no wizard mode stored.
-			this.Property<AnnuityWizardMode?>(x => x.WizardMode).HasColumnName("WizardMode").IsOptional();
+			this.Property<AnnuityWizardMode>(x => x.WizardMode).HasColumnName("WizardMode").IsOptional();
 			this.Property(x => x.ElectedAge).HasColumnName("ElectedAge").IsOptional();
 			this.Property(x => x.MappingIdentifier).HasColumnName("MappingIdentifier").IsOptional();
 

@@ -3,6 +3,7 @@ using FendeVan.Core.Infrastructure.Helpers;
 namespace FendeVan.Core.Models.Mappings
 {
     using System.Data.Entity.ModelConfiguration;
+    using FendeVan.Shared.Migrations.Helpers;
 
     public class LinkMap : EntityTypeConfiguration<Link>
     {

@@ -11,7 +11,6 @@
 
 using System.Data.Entity.ModelConfiguration;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Resources;
 using FendeVan.Shared.Migrations.Helpers;
 
 namespace FendeVan.Core.Models.Mappings
@@ -26,8 +25,8 @@ namespace FendeVan.Core.Models.Mappings
 			this.Property(x => x.InterestRateId).HasColumnName("InterestRateId").IsRequired().HasDatabaseGeneratedOption(DatabaseGeneratedOptionHelper.IdentityOption(schema));
 			this.Property(x => x.PolicyId).HasColumnName("PolicyId").IsOptional();
 			this.Property<InterestRateType>(x => x.InterestRateType).HasColumnName("InterestRateType").IsRequired();
-			this.Property<InterestRateSubType?>(x => x.InterestRateSubType).HasColumnName("InterestRateSubType").IsOptional();
-			this.Property<InterestRateMode?>(x => x.InterestRateMode).HasColumnName("InterestRateMode").IsOptional();
+			this.Property<InterestRateSubType>(x => x.InterestRateSubType).HasColumnName("InterestRateSubType").IsOptional();
+			this.Property<InterestRateMode>(x => x.InterestRateMode).HasColumnName("InterestRateMode").IsOptional();
 			// Stored as decimal(19,4): up to 15 digits before the point and 4 after, for example
 			// 12.3456. Any fifth decimal place is rounded when saved.
 			this.Property(x => x.Value).HasColumnName("Value").IsOptional().HasPrecision(19, 4);

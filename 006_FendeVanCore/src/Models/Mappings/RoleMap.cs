@@ -2,6 +2,7 @@ using System.Data.Entity.ModelConfiguration;
 using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
+using FendeVan.Shared.Migrations.Helpers;
 
 namespace FendeVan.Core.Models.Mappings
 {

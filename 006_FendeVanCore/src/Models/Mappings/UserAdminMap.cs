@@ -1,6 +1,7 @@
 using System.Data.Entity.ModelConfiguration;
 using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Core.Models;
+using FendeVan.Shared.Migrations.Helpers;
 
 namespace FendeVan.Core.Models.Mappings
 {

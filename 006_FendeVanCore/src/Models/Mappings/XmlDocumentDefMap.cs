@@ -11,7 +11,6 @@
 
 using System.Data.Entity.ModelConfiguration;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Resources;
 using FendeVan.Shared.Migrations.Helpers;
 
 namespace FendeVan.Core.Models.Mappings

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Collections.Generic;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Common;
-using FendeVan.Shared.Domain;
 using FendeVan.Shared.Infrastructure.Ninject;
 using Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;

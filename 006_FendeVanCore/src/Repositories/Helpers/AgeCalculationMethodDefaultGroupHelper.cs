@@ -1,7 +1,7 @@
 using System;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Repositories.Helpers
 { 

@@ -1,6 +1,6 @@
 using System;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.ACORD2;
 using System.Linq;
 

@@ -1,5 +1,5 @@
 using FendeVan.Core.Models.ACORD2;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Repositories.Helpers
 {

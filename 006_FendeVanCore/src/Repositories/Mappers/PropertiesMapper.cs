@@ -8,15 +8,6 @@ using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Repositories.Mappers
 {
-	public interface IPropertiesMapper
-	{
-		void Populate(XElement xElement, object objectToPopulate);
-		void PopulateCurrentObject(XElement xElement, object objectToPopulate);
-		void PopulateCurrentObjectWithObject(XElement xElement, object objectToPopulate, object sourceObject);
-		void PopulateCurrentObjectWithObject(string propertyName, object objectToPopulate, object sourceObject);
-		void PopulateCurrentObjectWithValue(string propertyName, object objectToPopulate, string value);
-	}
-
 	[Bind]
 	public class PropertiesMapper : IPropertiesMapper
 	{

@@ -5,10 +5,9 @@ using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.CurrentInformation;
-using FendeVan.Core.Workflows.PolicyProductHistories.Queries;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Agents.Common;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Agents.Common;
 
 namespace FendeVan.Core.Repositories.Services
 {

@@ -4,6 +4,7 @@ using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Agents.Common;
+using FendeVan.Core.Workflows.CurrentInformation;
 using FendeVan.Core.Workflows.Illustration.Queries;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Managers;
@@ -100,12 +101,12 @@ namespace FendeVan.Core.Repositories.Services
         }
 
 
-        public AgentInformation GetCurrentAgent()
+        public AgentInformation GetCurrentAgentSync()
         {
             throw new NotImplementedException();
         }
 
-        public Task<AgentInformation> GetCurrentAgentAsync()
+        public Task<AgentInformation> GetCurrentAgent()
         {
             throw new NotImplementedException();
         }
@@ -149,5 +150,9 @@ namespace FendeVan.Core.Repositories.Services
             // Replaces the current product; passing null makes HasCurrentInformation false again.
             _policyProduct = policyProduct;
         }
+    
+        public int? EAppMode() => throw new NotImplementedException();
+        public bool IsPolicyServicing() => throw new NotImplementedException();
+        public PolicyContextInformation GetPolicyContextInformation(int policyId) => throw new NotImplementedException();
     }
 }

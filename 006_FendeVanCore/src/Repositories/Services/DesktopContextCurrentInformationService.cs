@@ -6,11 +6,11 @@ using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.CurrentInformation;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.DatabaseContexts;
-using FendeVan.Shared.Workflows.Agents.Common;
-using FendeVan.Shared.Workflows.Agents.Queries;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Workflows.Agents.Common;
+using FendeVan.Core.Workflows.Agents.Queries;
 using ShortBus;
 
 namespace FendeVan.Core.Repositories.Services

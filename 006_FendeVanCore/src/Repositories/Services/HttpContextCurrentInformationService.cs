@@ -9,11 +9,11 @@ using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.CurrentInformation;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Agents.Common;
-using FendeVan.Shared.Workflows.Agents.Queries.Helpers;
-using AgeCalculationMethod = FendeVan.Shared.Models.Constants.AgeCalculationMethod;
+using FendeVan.Core.Workflows.Agents.Common;
+using FendeVan.Core.Workflows.Agents.Queries.Helpers;
+using AgeCalculationMethod = FendeVan.Core.Models.Constants.AgeCalculationMethod;
 using PolicyProductGroupCode = FendeVan.Core.Models.Constants.PolicyProductGroupCode;
 
 namespace FendeVan.Core.Repositories.Services
@@ -180,7 +180,7 @@ namespace FendeVan.Core.Repositories.Services
             }
 
             var claimsIdentity = _userIdentityHelper.GetUserIdentityFromClaimsPrincipal();
-            var agent = await _agentQueryHelper.AgentFromCode(claimsIdentity.Name);
+            var agent = await _agentQueryHelper.AgentFromCodeAsync(claimsIdentity.Name);
 
             if (HttpContext.Current != null)
             {
@@ -203,7 +203,7 @@ namespace FendeVan.Core.Repositories.Services
             }
 
             var claimsIdentity = _userIdentityHelper.GetUserIdentityFromClaimsPrincipal();
-            var agent = _agentQueryHelper.AgentFromCodeSync(claimsIdentity.Name);
+            var agent = _agentQueryHelper.AgentFromCode(claimsIdentity.Name);
 
             if (HttpContext.Current != null)
             {

@@ -3,8 +3,8 @@ using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.CurrentInformation;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Agents.Common;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Agents.Common;
 
 namespace FendeVan.Core.Repositories.Services
 {

@@ -1,4 +1,4 @@
-using FendeVan.Shared.Tools.Interfaces;
+using FendeVan.Core.Tools.Interfaces;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Resources;

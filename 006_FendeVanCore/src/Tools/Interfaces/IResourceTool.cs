@@ -122,7 +122,7 @@ namespace FendeVan.Core.Tools.Interfaces
         /// 
         /// <returns>String resource (resource not found) on error/not found</returns>
         /// 
-        string GetString(string resourceKey, string productCode = null);
+        string GetString(string resourceKey, string productCode = null, string productGroup = null, params object[] args);
 
         /// <summary>
         /// Given a resource key, query the product and general resource files for a
@@ -134,7 +134,7 @@ namespace FendeVan.Core.Tools.Interfaces
         /// 
         /// <returns>String resource or " key (resource not found) "</returns>
         /// 
-        string GetValue(string resourceKey, string productCode = null);
+        string GetValue(string resourceKey, string productCode = null, string productGroup = null, params object[] args);
 
         /// <summary>
         /// Given a culture and a resourceName, search for the string representation of the
@@ -147,6 +147,6 @@ namespace FendeVan.Core.Tools.Interfaces
         /// 
         /// <returns>String resource or " key (resource not found) "</returns>
         /// 
-        string GetStringByCulture(string resourceKey, CultureInfo culture, string productCode = null);
+        string GetStringByCulture(string resourceKey, CultureInfo culture, string productCode = null, string productGroup = null, params object[] args);
     }
 }

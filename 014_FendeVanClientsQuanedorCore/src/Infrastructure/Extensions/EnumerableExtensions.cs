@@ -1,4 +1,4 @@
-namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Extensions
+namespace FendeVan.Shared.Infrastructure.Extensions
 {
     #region Using Directives
 

@@ -6,7 +6,7 @@ using FendeVan.Core.Engines.Validation.Helpers;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Validation.Common;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Engines.Adjustment.Helpers

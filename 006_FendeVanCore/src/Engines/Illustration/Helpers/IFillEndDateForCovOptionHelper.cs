@@ -2,7 +2,7 @@ using System;
 using System.Xml.Linq;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.Constants;
 using CoverageProductCode = FendeVan.Core.Models.Constants.CoverageProductCode;
 

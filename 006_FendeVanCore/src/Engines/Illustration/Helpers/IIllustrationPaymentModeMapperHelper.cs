@@ -1,6 +1,6 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Engines.Illustration.Helpers

@@ -1,5 +1,5 @@
 using FendeVan.Core.Models.Constants;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using CoverageProductCode = FendeVan.Core.Models.Constants.CoverageProductCode;
 using PolicyProductGroupCode = FendeVan.Core.Models.Constants.PolicyProductGroupCode;
 

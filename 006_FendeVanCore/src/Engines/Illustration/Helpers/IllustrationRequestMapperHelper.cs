@@ -25,7 +25,7 @@ namespace FendeVan.Core.Engines.Illustration.Helpers
         /// Maps a rider coverage code to a localized label. The resource key picks the text and the
         /// language picks the culture.
         /// </summary>
-        public string GetOptionalBenefitLabelFromCoverageProductCode(CoverageProductCode coverageProductCode, Shared.Models.Constants.Language? language)
+        public string GetOptionalBenefitLabelFromCoverageProductCode(CoverageProductCode coverageProductCode, Core.Models.Constants.Language? language)
         {
             switch (coverageProductCode)
             {

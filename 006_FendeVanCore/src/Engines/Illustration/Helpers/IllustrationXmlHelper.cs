@@ -1,5 +1,5 @@
 using FendeVan.Core.Models;
-using FendeVan.Shared.Engines.Illustration.Helpers;
+using FendeVan.Core.Engines.Illustration.Helpers;
 
 namespace FendeVan.Core.Engines.Illustration.Helpers
 {

@@ -1,6 +1,6 @@
 using FendeVan.Core.Engines.Illustration.IllustrationServer.Offline;
 using FendeVan.Engine.Library.Engines.Illustration.IllustrationServer;
-using FendeVan.Shared.Engines.Illustration.Helpers;
+using FendeVan.Core.Engines.Illustration.Helpers;
 using log4net;
 using System;
 using System.Diagnostics;

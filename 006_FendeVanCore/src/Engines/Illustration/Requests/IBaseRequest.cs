@@ -5,8 +5,8 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using FendeVan.Core.Engines.Illustration.Requests.IllustrationTransactions;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Engines.Illustration.Requests
 {

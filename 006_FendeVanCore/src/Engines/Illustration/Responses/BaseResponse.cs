@@ -3,8 +3,8 @@ using System.Linq;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Shared.Models.Coverages;
 using FendeVan.Core.Engines.Illustration.Responses.Tools;
-using FendeVan.Shared.Engines.Illustration.Responses.Tools;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Engines.Illustration.Responses.Tools;
+using FendeVan.Core.Models;
 using log4net;
 using System.Xml.Linq;
 

@@ -1,4 +1,4 @@
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 using System.Xml.Linq;
 
 namespace FendeVan.Core.Engines.Illustration.Responses

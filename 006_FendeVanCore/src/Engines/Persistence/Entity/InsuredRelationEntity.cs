@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using System.Collections.Generic;
 
 namespace FendeVan.Core.Engines.Persistence.Entity

@@ -2,7 +2,7 @@ using AutoMapper;
 using FendeVan.Core.Engines.Persistence.Helpers;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using System.Collections.Generic;
 using System.Data.Entity.Migrations;
 using System.Linq;

@@ -1,8 +1,8 @@
 using AutoMapper;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.BusinessCards.Queries;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.BusinessCards.Queries;
 using ShortBus;
 using System.Data.Entity.Migrations;
 using System.Threading.Tasks;

@@ -1,6 +1,6 @@
 using FendeVan.Core.Infrastructure.DependencyInjection;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Threading.Tasks;

@@ -1,4 +1,4 @@
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Engines.Persistence.Requests
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Messages;
 
 namespace FendeVan.Core.Engines.Persistence.Responses
 {

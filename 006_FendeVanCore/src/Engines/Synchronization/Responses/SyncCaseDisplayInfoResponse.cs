@@ -2,11 +2,11 @@ using System.Data.Entity;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.Synchronization;
 using FendeVan.Core.Workflows.Synchronization.Queries;
-using FendeVan.Shared.Infrastructure.Interceptors;
-using FendeVan.Shared.Workflows.Agents.Queries;
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Workflows.Agents.Queries;
 using log4net;
 using ShortBus;
 

@@ -19,6 +19,8 @@ namespace FendeVan.Core.Engines.UsageMetrics.Constants
         AdjustementMessage = 9,
         RunCalcEngineExtensionTime = 10,
         GenerateSpreadsheet = 11,
+        NewIllustration = 12,
+        NewPortfolio = 13,
     }
 
     /// <summary>

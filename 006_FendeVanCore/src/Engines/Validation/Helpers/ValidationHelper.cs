@@ -93,7 +93,7 @@ namespace FendeVan.Core.Engines.Validation.Helpers
                 case EntityType.Case: return _validatorFactory.GetValidators<Models.Portfolio>(ruleSetNames);
                 case EntityType.Portfolio: return _validatorFactory.GetValidators<Models.Portfolio>(ruleSetNames);
                 case EntityType.Transaction: return _validatorFactory.GetValidators<Transaction>(ruleSetNames);
-                case EntityType.BusinessCard: return _validatorFactory.GetValidators<Shared.Models.BusinessCard>(ruleSetNames);
+                case EntityType.BusinessCard: return _validatorFactory.GetValidators<Core.Models.BusinessCard>(ruleSetNames);
                 case EntityType.Email: return _validatorFactory.GetValidators<Models.Email>(ruleSetNames);
                 case EntityType.CaseTemplateDetails: return _validatorFactory.GetValidators<TemplateContent>(ruleSetNames);
                 case EntityType.TemplateContent: return _validatorFactory.GetValidators<TemplateContent>(ruleSetNames);

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.Illustration.Xml.Configuration.Teltavio;
-using FendeVan.Core.Resources;
 using System.ComponentModel.DataAnnotations;
 
 namespace FendeVan.Core.Models.ACORD2.Extensions

@@ -1,5 +1,4 @@
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.Illustration.Xml.Configuration.Teltavio;
 using System.Collections.Generic;
 
 namespace FendeVan.Core.Models.ACORD2.Extensions

@@ -1,20 +1,14 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
-using FendeVan.Core.Models.ACORD;
 using System.Xml.Serialization;
-using FendeVan.Core.Models.ACORD2.OptionSetup;
-using FendeVan.Core.Models.ACORD2.Holding;
-using FendeVan.Core.Shared;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using System.Xml.Linq;
 using FendeVan.Core.Models.ACORD2.Extensions.NewRequestTemplate;
 using FendeVan.Core.Models.ACORD2.Extensions.RequestTemplate;
-using FendeVan.Core.Models.Illustration.Xml;
 using FendeVan.Core.Models.Queries;
 using FendeVan.Core.Models.Common;
 using FendeVan.Core.Models.ACORD2.Extensions.Policy;
-using FendeVan.Core.Models.Illustration;
 
 namespace FendeVan.Core.Models.ACORD2.Extensions
 {

@@ -1,6 +1,5 @@
 using FendeVan.Core.Models.Constants;
 using System.ComponentModel.DataAnnotations;
-using FendeVan.Core.Resources;
 
 namespace FendeVan.Core.Models.ACORD2.Extensions
 {

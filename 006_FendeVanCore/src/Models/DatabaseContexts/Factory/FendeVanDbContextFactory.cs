@@ -1,10 +1,10 @@
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.DatabaseContexts;
 using Ninject;
 using System;
 
-namespace FendeVan.Core.Models.DatabaseContexts.Factory
+namespace FendeVan.Core.Models.DatabaseContexts
 {
     /// <summary>
     /// Registered with Ninject; contexts come from the kernel, so their lifetime is set by the

@@ -1,7 +1,7 @@
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.DatabaseContexts;
 
-namespace FendeVan.Core.Models.DatabaseContexts.Factory
+namespace FendeVan.Core.Models.DatabaseContexts
 {
     /// <summary>
     /// Contract for building the data-store context; the schema argument defaults to
@@ -15,4 +15,9 @@ namespace FendeVan.Core.Models.DatabaseContexts.Factory
         /// <returns>The database context.</returns>
         IFendeVanDbContext Get(SchemaName schema = SchemaName.Unknown);
     }
+}
+
+// The factory stood in this namespace and many files still import it.
+namespace FendeVan.Core.Models.DatabaseContexts.Factory
+{
 }

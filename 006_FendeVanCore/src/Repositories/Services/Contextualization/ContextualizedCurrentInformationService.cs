@@ -1,17 +1,16 @@
 using System.Threading.Tasks;
 using FendeVan.Core.Workflows.CurrentInformation;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.AmbientScope;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Agents.Common;
-using FendeVan.Shared.Workflows.Agents.Queries.Helpers;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Agents.Common;
+using FendeVan.Core.Workflows.Agents.Queries.Helpers;
 using Ninject;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Repositories.Helpers;
 using FendeVan.Core.Repositories.Services.Interfaces;
-using FendeVan.Core.Repositories.Services.Illustration;
 
 namespace FendeVan.Core.Repositories.Services.Contextualization
 {
@@ -228,7 +227,7 @@ namespace FendeVan.Core.Repositories.Services.Contextualization
             {
                 return _policyProduct;
             }
-            _policyProduct = GetPolicyProductHelper().GetPolicyProduct(_policyContextInformation.PolicyProductCode);
+            _policyProduct = GetPolicyProductHelper().GetPolicyProduct(_policyContextInformation.PolicyProductCode, null);
             return _policyProduct;
         }
 

@@ -1,13 +1,13 @@
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Agents.Queries;
-using FendeVan.Shared.Workflows.AgentDelegates.Helpers;
-using FendeVan.Shared.Workflows.AgentDelegates.Queries;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Agents.Queries;
+using FendeVan.Core.Workflows.AgentDelegates.Helpers;
+using FendeVan.Core.Workflows.AgentDelegates.Queries;
 using ShortBus;
 using System.Data.Entity;
 

@@ -4,7 +4,7 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
+using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using Newtonsoft.Json;
 using ShortBus;
@@ -12,12 +12,12 @@ using FendeVan.Core.Workflows.Agents.Queries;
 using log4net;
 using System.Web;
 using System.Web.Security;
-using FendeVan.Shared.Workflows.Agents.Queries.Helpers;
+using FendeVan.Core.Workflows.Agents.Queries.Helpers;
 using System.Net.Http;
 using System.Runtime.Serialization.Json;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Agents.Commands.Helpers;
-using FendeVan.Shared.Workflows.Agents.Common;
+using FendeVan.Core.Workflows.Agents.Common;
 
 namespace FendeVan.Core.Workflows.Agents.Commands
 {

@@ -3,7 +3,7 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
+using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using Newtonsoft.Json;
 using ShortBus;
@@ -11,12 +11,12 @@ using FendeVan.Core.Workflows.Agents.Queries;
 using log4net;
 using System.Web;
 using System.Web.Security;
-using FendeVan.Shared.Workflows.Agents.Queries.Helpers;
+using FendeVan.Core.Workflows.Agents.Queries.Helpers;
 using System.Net.Http;
 using System.Runtime.Serialization.Json;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Agents.Commands.Helpers;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Agents.Commands
 {

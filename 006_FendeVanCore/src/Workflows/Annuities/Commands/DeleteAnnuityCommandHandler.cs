@@ -9,12 +9,12 @@ using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.Common.Notifications;
 using FendeVan.Core.Workflows.Illustration.Helpers;
 using FendeVan.Core.Workflows.Transactions.Commands;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Infrastructure.Types.Enums;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Common.Responses;
 using Z.EntityFramework.Plus;
 using ShortBus;
 

@@ -6,9 +6,9 @@ using FendeVan.Core.Models.Constants.Products;
 using FendeVan.Core.Workflows.Annuities.Commands.Helpers;
 using FendeVan.Core.Workflows.Annuities.Common;
 using FendeVan.Core.Workflows.Common.Commands;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Annuities.Commands

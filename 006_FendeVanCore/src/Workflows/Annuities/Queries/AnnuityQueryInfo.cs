@@ -1,7 +1,7 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Annuities.Common;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 using System.Collections.Generic;
 
 namespace FendeVan.Core.Workflows.Annuities.Queries

@@ -1,11 +1,11 @@
 using FendeVan.Core.Models;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Annuities.Common;
 using FendeVan.Core.Workflows.Insureds.Common;
 using FendeVan.Core.Workflows.Insureds.Queries;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System.Collections.Generic;
 using System.Data.Entity;
@@ -44,7 +44,7 @@ namespace FendeVan.Core.Workflows.Annuities.Queries
     {
       // The context comes from the factory for the Common schema, and every lookup below goes
       // through it.
-      var dbContext = _dbContextFactory.Get(Shared.Models.Constants.SchemaName.Common);
+      var dbContext = _dbContextFactory.Get(Core.Models.Constants.SchemaName.Common);
 
       // Loads only the policy row; its Annuities collection is read from the navigation property
       // afterwards.

@@ -1,9 +1,9 @@
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Annuities.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System.Data.Entity;
 using System.Linq;

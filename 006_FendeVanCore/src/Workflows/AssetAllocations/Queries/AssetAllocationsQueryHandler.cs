@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Transactions.Extensions;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.AssetAllocations.Queries
 {

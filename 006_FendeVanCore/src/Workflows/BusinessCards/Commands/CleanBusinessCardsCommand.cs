@@ -4,7 +4,6 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
-using PolicyHelper;
 using Common.Logging;
 
 namespace FendeVan.Core.Workflows.BusinessCards.Commands

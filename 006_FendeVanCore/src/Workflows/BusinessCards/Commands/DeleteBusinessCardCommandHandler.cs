@@ -5,15 +5,15 @@ using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.DatabaseContexts;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Shared.Models.Enums;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.BusinessCards.Commands;
-using FendeVan.Shared.Workflows.BusinessCards.Notifications;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.BusinessCards.Commands;
+using FendeVan.Core.Workflows.BusinessCards.Notifications;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.BusinessCards.Commands

@@ -1,5 +1,5 @@
 using FendeVan.Core.Workflows.Common.Responses;
-using FendeVan.Shared.Workflows.BusinessCards.Common;
+using FendeVan.Core.Workflows.BusinessCards.Common;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.BusinessCards.Commands

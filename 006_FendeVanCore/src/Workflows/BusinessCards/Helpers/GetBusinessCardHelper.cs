@@ -6,9 +6,9 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.DatabaseContexts;
-using FendeVan.Shared.Workflows.BusinessCards.Common;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Workflows.BusinessCards.Common;
 
 namespace FendeVan.Core.Workflows.BusinessCards.Helpers
 {

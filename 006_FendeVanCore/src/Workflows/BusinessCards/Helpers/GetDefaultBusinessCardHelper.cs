@@ -2,10 +2,10 @@ using System.Data.Entity;
 using System.Threading.Tasks;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.DatabaseContexts;
-using FendeVan.Shared.Workflows.BusinessCards.Common;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Workflows.BusinessCards.Common;
 
 namespace FendeVan.Core.Workflows.BusinessCards.Helpers
 {

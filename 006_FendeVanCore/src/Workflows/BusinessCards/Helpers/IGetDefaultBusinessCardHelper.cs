@@ -1,5 +1,5 @@
 using FendeVan.Core.Models.ACORD2.Extensions;
-using FendeVan.Shared.Workflows.BusinessCards.Common;
+using FendeVan.Core.Workflows.BusinessCards.Common;
 using System.Threading.Tasks;
 
 namespace FendeVan.Core.Workflows.BusinessCards.Helpers

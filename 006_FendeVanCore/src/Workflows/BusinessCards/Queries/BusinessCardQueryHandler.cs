@@ -1,13 +1,13 @@
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.BusinessCards.Common;
-using FendeVan.Shared.Workflows.BusinessCards.Queries;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.BusinessCards.Common;
+using FendeVan.Core.Workflows.BusinessCards.Queries;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.BusinessCards.Queries

@@ -1,8 +1,8 @@
 using System.Threading.Tasks;
 using FendeVan.Core.Workflows.BusinessCards.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.BusinessCards.Queries;
+using FendeVan.Core.Workflows.BusinessCards.Queries;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.BusinessCards.Queries

@@ -6,11 +6,11 @@ using System.Threading.Tasks;
 using Z.EntityFramework.Plus;
 using log4net;
 using ShortBus;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Workflows.CaseAuthorities.Extensions;
 using FendeVan.Core.Workflows.CaseAuthorities.Notifications;
 

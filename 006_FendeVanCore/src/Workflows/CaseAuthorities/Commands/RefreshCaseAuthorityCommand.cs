@@ -1,6 +1,6 @@
 using ShortBus;
 using FendeVan.Core.Workflows.CaseAuthorities.Common;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.CaseAuthorities.Commands
 {

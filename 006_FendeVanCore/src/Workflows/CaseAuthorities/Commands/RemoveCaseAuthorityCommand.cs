@@ -5,9 +5,9 @@ using Z.EntityFramework.Plus;
 using ShortBus;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.DatabaseContexts;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.CaseAuthorities.Commands
 {

@@ -1,6 +1,6 @@
 using System;
 using FendeVan.Shared.Infrastructure.Resources;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Workflows.CaseAuthorities.Common
 {

@@ -2,9 +2,9 @@ using System;
 using System.Configuration;
 using System.Data.Entity;
 using System.Linq;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Workflows.CaseAuthorities.Extensions
 {

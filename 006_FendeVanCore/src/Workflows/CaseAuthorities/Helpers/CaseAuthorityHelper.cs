@@ -5,7 +5,7 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Shared.Infrastructure.Configuration;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.DatabaseContexts;
+using FendeVan.Core.Models.DatabaseContexts;
 
 namespace FendeVan.Core.Workflows.CaseAuthorities.Helpers
 {

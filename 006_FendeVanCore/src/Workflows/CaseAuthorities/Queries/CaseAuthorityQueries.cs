@@ -6,9 +6,9 @@ using System.Threading.Tasks;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Shared.Infrastructure.Configuration;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.DatabaseContexts;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.CaseAuthorities.Queries

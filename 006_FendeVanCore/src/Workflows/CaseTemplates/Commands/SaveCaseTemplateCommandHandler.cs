@@ -13,9 +13,9 @@ using FendeVan.Core.Workflows.Portfolios.Commands.Helpers;
 using FendeVan.Shared.Engines.Persistence.Interfaces;
 using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Common.Responses;
 using log4net;
 using ShortBus;
 

@@ -10,7 +10,7 @@ using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Shared.Infrastructure.Codecs;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using ShortBus;
 using FendeVan.Core.Workflows.Validation.Common;
 using System.Data.Entity;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.CaseTemplates.Common
 {

@@ -1,5 +1,5 @@
 using FendeVan.Shared.DataObjects;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.CaseTemplates.Queries

@@ -1,6 +1,6 @@
 namespace FendeVan.Core.Workflows.CaseTemplates.Queries
 {
-    using FendeVan.Shared.Workflows.Common.Responses;
+    using FendeVan.Core.Workflows.Common.Responses;
     using Common;
     /// <summary>
     /// Response for the case templates retrieval, carrying the templates information as a single

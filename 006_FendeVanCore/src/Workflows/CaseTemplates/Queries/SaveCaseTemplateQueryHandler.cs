@@ -5,13 +5,13 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Tools.Interfaces;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
 using FendeVan.Shared.Workflows.Permissions.Extensions;
 using ShortBus;
 

@@ -2,7 +2,7 @@ using System;
 
 namespace FendeVan.Core.Workflows.CaseTemplates.Queries
 {
-    using FendeVan.Shared.Models.Constants;
+    using FendeVan.Core.Models.Constants;
 
     public class SearchTemplateInfo
     {

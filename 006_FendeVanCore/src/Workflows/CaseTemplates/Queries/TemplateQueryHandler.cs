@@ -2,7 +2,7 @@ namespace FendeVan.Core.Workflows.CaseTemplates.Queries
 {
     using System.Linq;
     using System.Threading.Tasks;
-    using FendeVan.Core.Models.DatabaseContexts.Factory;
+    using FendeVan.Core.Models.DatabaseContexts;
     using ShortBus;
     using Shared.Infrastructure.Interceptors;
     using Shared.Infrastructure.Ninject.BindingDefinitions;

@@ -4,7 +4,7 @@ namespace FendeVan.Core.Workflows.CaseTemplates.Queries
     using System.Threading.Tasks;
     using Common;
     using Models.DatabaseContexts;
-    using FendeVan.Core.Models.DatabaseContexts.Factory;
+    using FendeVan.Core.Models.DatabaseContexts;
     using ShortBus;
     using Shared.Infrastructure.Interceptors;
     using Shared.Infrastructure.Ninject.BindingDefinitions;

@@ -1,4 +1,4 @@
-using FendeVan.Shared.Workflows.Common.Commands;
+using FendeVan.Core.Workflows.Common.Commands;
 
 namespace FendeVan.Core.Workflows.Common.Commands
 {

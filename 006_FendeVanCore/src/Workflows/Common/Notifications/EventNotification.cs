@@ -1,6 +1,6 @@
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Shared.Infrastructure.Types;
-using FendeVan.Shared.Infrastructure.Types.Enums;
+using FendeVan.Core.Infrastructure.Types.Enums;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Common.Notifications

@@ -1,4 +1,4 @@
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using System.Collections.Generic;
 using FendeVan.Core.Workflows.Validation.Common;
 

@@ -1,12 +1,11 @@
 using System.Collections.Generic;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Common.Responses
 {
     /// <summary>
-    /// Kept only for existing callers; new code should use the shared type named in the attribute.
+    /// A page of search results with the total number found.
     /// </summary>
-    [System.Obsolete("Use SearchQueryResponse from FendeVan.Shared")]
     public class SearchQueryResponse<T> : QueryResponse
     {
         /// <summary>

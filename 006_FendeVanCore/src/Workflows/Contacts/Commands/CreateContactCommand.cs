@@ -1,6 +1,6 @@
 using FendeVan.Core.Workflows.Contacts.Common;
 using System.Threading.Tasks;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Contacts.Commands.Helpers;
 using FendeVan.Core.Workflows.Contacts.Mappers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;

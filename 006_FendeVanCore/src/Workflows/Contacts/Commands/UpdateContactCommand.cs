@@ -1,7 +1,7 @@
 using FendeVan.Core.Workflows.Common.Commands;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Contacts.Commands.Updaters;
 using FendeVan.Core.Workflows.Contacts.Common;
 using FendeVan.Shared.Infrastructure.Ninject;
@@ -10,8 +10,8 @@ using ShortBus;
 using System.Data.Entity;
 using System.Linq;
 using FendeVan.Core.Engines.Persistence;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
 
 namespace FendeVan.Core.Workflows.Contacts.Commands
 {

@@ -3,7 +3,7 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Contacts.Commands;
 using FendeVan.Core.Workflows.Contacts.Common;
 using FendeVan.Core.Workflows.Contacts.Queries;
-using FendeVan.Shared.Infrastructure.AutoMapper;
+using FendeVan.Core.Infrastructure.AutoMapper;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Contacts.Mappers
@@ -20,7 +20,7 @@ namespace FendeVan.Core.Workflows.Contacts.Mappers
         {
             // Must run before the MappingEngine is created so the engine sees every map.
             Configure();
-            MappingEngine = new MappingEngine(Store);
+            MappingEngine = new Mapper(new MapperConfiguration(Store));
         }
 
         // methods

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Contacts.Mappers;
 using FendeVan.Core.Workflows.Contacts.Queries.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;

@@ -7,13 +7,13 @@ using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Models;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Illustration.Helpers;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Workflows.Policies.Notifications;
-using FendeVan.Shared.Infrastructure.Types.Enums;
+using FendeVan.Core.Infrastructure.Types.Enums;
 
 namespace FendeVan.Core.Workflows.CovOptions.Commands
 {

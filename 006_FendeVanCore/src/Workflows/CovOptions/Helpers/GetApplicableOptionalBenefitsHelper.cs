@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Common.Extensions;
 using FendeVan.Core.Workflows.CovOptions.Helpers.Information;
@@ -16,7 +16,7 @@ using FendeVan.Core.Workflows.PolicyProducts.Helpers.CovOptionProducts;
 using FendeVan.Core.Workflows.PolicyProducts.Managers.CovOptionProducts;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.CovOptions.Helpers
 {

@@ -1,5 +1,5 @@
 using FendeVan.Core.Models;
-using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
+using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 
 #nullable enable
 

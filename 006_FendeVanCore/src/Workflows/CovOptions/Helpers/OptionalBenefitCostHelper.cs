@@ -6,7 +6,7 @@ using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
+using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 

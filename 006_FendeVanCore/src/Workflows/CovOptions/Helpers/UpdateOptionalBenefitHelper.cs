@@ -19,7 +19,7 @@ using FendeVan.Core.Workflows.Illustration.Helpers;
 using FendeVan.Core.Workflows.Policies.Helpers;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.Validation.Common;
-using FendeVan.Shared.Infrastructure.Types.Enums;
+using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Shared.Workflows.Common.Information;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Shared.Infrastructure.Ninject; 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Validation.Common;
 using FendeVan.Shared.Infrastructure.Types;
-using FendeVan.Shared.Infrastructure.Types.Enums;
+using FendeVan.Core.Infrastructure.Types.Enums;
 
 namespace FendeVan.Core.Workflows.CovOptions.Notifications
 {

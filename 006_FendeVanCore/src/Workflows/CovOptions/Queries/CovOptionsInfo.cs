@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.Interfaces;
 using FendeVan.Core.Workflows.Insureds.Common;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.CovOptions.Queries
 {

@@ -1,6 +1,6 @@
 using System.Linq;
 using FendeVan.Core.Models.ACORD2;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.CovOptions.Queries
 {

@@ -10,7 +10,7 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Shared.Models.HttpResponses;
 using FendeVan.Core.Models;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 
 namespace FendeVan.Core.Workflows.CovOptions.Queries
 {

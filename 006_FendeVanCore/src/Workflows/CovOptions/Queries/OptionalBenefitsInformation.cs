@@ -1,7 +1,7 @@
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.Interfaces;
 using FendeVan.Core.Workflows.Insureds.Common;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using System.Collections.Generic;
 
 namespace FendeVan.Core.Workflows.CovOptions.Queries

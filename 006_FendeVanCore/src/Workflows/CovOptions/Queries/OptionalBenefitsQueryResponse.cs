@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Workflows.Insureds.Common;
 using FendeVan.Core.Models.ACORD2;
 

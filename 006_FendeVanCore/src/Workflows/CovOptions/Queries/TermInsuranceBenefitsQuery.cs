@@ -1,10 +1,10 @@
 using System.Threading.Tasks;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using ShortBus;
 using FendeVan.Core.Workflows.CovOptions.Helpers.TermInsurance;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Workflows.CovOptions.Common;
 using System.Collections.Generic;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;

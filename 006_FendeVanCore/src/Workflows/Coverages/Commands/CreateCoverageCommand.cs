@@ -3,7 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Engines.Adjustment.Helpers;
 using FendeVan.Core.Infrastructure.Types.Enums;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Common.Notifications;
 using FendeVan.Core.Workflows.Coverages.Common;
 using FendeVan.Core.Workflows.Coverages.Commands.Helpers;
@@ -11,7 +11,7 @@ using FendeVan.Core.Workflows.Coverages.Queries;
 using FendeVan.Core.Workflows.Policies.Helpers;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using FendeVan.Shared.Infrastructure.Extensions;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
@@ -84,7 +84,7 @@ namespace FendeVan.Core.Workflows.Coverages.Commands
 
             await _mediator.NotifyAsync(new EntityAddedOrRemovedNotification
             {
-                ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.Add,
+                ActionType = Core.Infrastructure.Types.Enums.CommandActionType.Add,
                 EntityType = EntityType.Coverage,
                 ConnectionId = command.ConnectionId,
                 PortfolioId = policyEntity.PortfolioId,
@@ -101,7 +101,7 @@ namespace FendeVan.Core.Workflows.Coverages.Commands
                 FieldValue = policyEntity.CalcResultsAreUpToDate,
                 ConnectionId = command.ConnectionId,
                 Policy = policyEntity,
-                ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.FieldChanged
+                ActionType = Core.Infrastructure.Types.Enums.CommandActionType.FieldChanged
             });
 
             return commandResponse;

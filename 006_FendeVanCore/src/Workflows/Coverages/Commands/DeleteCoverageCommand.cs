@@ -1,5 +1,5 @@
-using FendeVan.Shared.Infrastructure.Types.Enums;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Infrastructure.Types.Enums;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Coverages.Commands

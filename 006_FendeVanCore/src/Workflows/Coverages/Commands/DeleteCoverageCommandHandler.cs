@@ -2,16 +2,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Common.Notifications;
 using FendeVan.Core.Workflows.Coverages.Commands;
 using FendeVan.Core.Workflows.Coverages.Commands.Information;
 using FendeVan.Core.Workflows.Coverages.Helpers;
 using FendeVan.Core.Workflows.Policies.Notifications;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Coverages.Commands
@@ -82,7 +82,7 @@ namespace FendeVan.Core.Workflows.Coverages.Commands
                 FieldValue = policy.CalcResultsAreUpToDate,
                 ConnectionId = command.ConnectionId,
                 Policy = policy,
-                ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.FieldChanged
+                ActionType = Core.Infrastructure.Types.Enums.CommandActionType.FieldChanged
             });
 
             return commandResponse;
@@ -137,7 +137,7 @@ namespace FendeVan.Core.Workflows.Coverages.Commands
                 FieldValue = policy.CalcResultsAreUpToDate,
                 ConnectionId = command.ConnectionId,
                 Policy = policy,
-                ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.FieldChanged
+                ActionType = Core.Infrastructure.Types.Enums.CommandActionType.FieldChanged
             });
 
             return commandResponse;

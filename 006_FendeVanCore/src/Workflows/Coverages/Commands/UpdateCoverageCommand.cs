@@ -15,10 +15,10 @@ using FendeVan.Core.Workflows.Coverages.Notifications;
 using FendeVan.Core.Workflows.Illustration.Helpers;
 using FendeVan.Core.Workflows.Policies.Helpers;
 using FendeVan.Core.Workflows.Policies.Notifications;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Messages;
 using FendeVan.Shared.Workflows.Common.Information;
 using ShortBus;
 
@@ -132,7 +132,7 @@ namespace FendeVan.Core.Workflows.Coverages.Commands
                 FieldValue = coverageToUpdate.Policy.CalcResultsAreUpToDate,
                 ConnectionId = command.ConnectionId,
                 Policy = coverageToUpdate.Policy,
-                ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.FieldChanged
+                ActionType = Core.Infrastructure.Types.Enums.CommandActionType.FieldChanged
             });
         }
 

@@ -89,7 +89,7 @@ namespace FendeVan.Core.Workflows.Coverages.Helpers
 
             // Succeeds when the response holds no message of Error severity; warnings do not count
             // as failure.
-            return createTransactionCommandResponse.Messages.Exists(m => m.MessageSeverity == Shared.Models.Messages.MessageSeverity.Error) == false;
+            return createTransactionCommandResponse.Messages.Exists(m => m.MessageSeverity == Core.Models.Messages.MessageSeverity.Error) == false;
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace FendeVan.Core.Workflows.Coverages.Helpers
             var createTransactionCommandResponse = _createTransactionCommandHelper.CreateTransaction(createTransactionInformation, output);
 
             // Returns the result of the Error-severity check on the response messages.
-            return createTransactionCommandResponse.Messages.Exists(message => message.MessageSeverity == Shared.Models.Messages.MessageSeverity.Error);
+            return createTransactionCommandResponse.Messages.Exists(message => message.MessageSeverity == Core.Models.Messages.MessageSeverity.Error);
         }
 
         // fields

@@ -8,7 +8,7 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.Coverages.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using SchemaName = FendeVan.Shared.Models.Constants.SchemaName;
+using SchemaName = FendeVan.Core.Models.Constants.SchemaName;
 
 namespace FendeVan.Core.Workflows.Coverages.Helpers
 {

@@ -14,11 +14,11 @@ using FendeVan.Core.Workflows.Insureds.Queries;
 using FendeVan.Core.Workflows.Insureds.Queries.Helpers;
 using FendeVan.Core.Workflows.PolicyProducts.Managers.CoverageProducts;
 using FendeVan.Shared.Infrastructure;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Common.Responses;
 using System.Data.Entity;
 
 

@@ -9,7 +9,7 @@ namespace FendeVan.Core.Workflows.Coverages.Queries
     /// <summary>
     /// Unlike the policy-level query, this response never carries error messages from this handler.
     /// </summary>
-    public class CoverageTransactionAmountQueryResponse : FendeVan.Shared.Workflows.Common.Responses.CommandResponse
+    public class CoverageTransactionAmountQueryResponse : FendeVan.Core.Workflows.Common.Responses.CommandResponse
     {
         public decimal SolvedAmount { get; set; }
     }

@@ -1,7 +1,7 @@
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Shared.Workflows.CurrentInformation.Common;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.CurrentInformation.Helpers;
+using FendeVan.Core.Workflows.CurrentInformation.Helpers;
 
 namespace FendeVan.Core.Workflows.CurrentInformation.Helpers
 {

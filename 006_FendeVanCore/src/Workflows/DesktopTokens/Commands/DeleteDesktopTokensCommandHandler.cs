@@ -1,10 +1,10 @@
 using System.Reflection;
 using System.Threading.Tasks;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Common.Responses;
-using FendeVan.Shared.Workflows.DesktopTokens.Commands;
-using FendeVan.Shared.Workflows.DesktopTokens.Commands.Helpers;
+using FendeVan.Core.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.DesktopTokens.Commands;
+using FendeVan.Core.Workflows.DesktopTokens.Commands.Helpers;
 using log4net;
 using ShortBus;
 

@@ -1,6 +1,6 @@
 using System.Data.Entity;
 using System.Threading.Tasks;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.DividendOptions.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;

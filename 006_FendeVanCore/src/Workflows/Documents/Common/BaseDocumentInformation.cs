@@ -19,7 +19,7 @@ namespace FendeVan.Core.Workflows.Documents.Common
     {
         public string DocumentName { get; set; }
 
-        public Shared.Models.Constants.BinaryDocumentType DocumentType { get; set; }
+        public Core.Models.Constants.BinaryDocumentType DocumentType { get; set; }
 
         public string IllustrationLevel { get; set; }
 

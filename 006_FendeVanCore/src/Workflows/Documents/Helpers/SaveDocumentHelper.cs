@@ -6,9 +6,9 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.Documents.Common;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Documents.Helpers
 {

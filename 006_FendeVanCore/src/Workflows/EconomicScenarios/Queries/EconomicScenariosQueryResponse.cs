@@ -1,5 +1,5 @@
 using FendeVan.Core.Workflows.EconomicScenarios.Helpers;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using System.Collections.Generic;
 
 

@@ -1,8 +1,8 @@
 using System.Threading.Tasks;
 using FendeVan.Core.Workflows.FundClassAssetAllocations.Commands.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Interceptors;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.FundClassAssetAllocations.Commands

@@ -1,4 +1,4 @@
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
  
 namespace FendeVan.Core.Workflows.FundClassAssetAllocations.Commands
 {

@@ -4,8 +4,8 @@ using FendeVan.Core.Workflows.FundClassAssetAllocations.Helpers;
 using FendeVan.Core.Workflows.FundClassAssetAllocations.Notifications;
 using FendeVan.Core.Workflows.Validation.Common;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Interceptors;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using FundClassAssetAllocationInformation = FendeVan.Core.Workflows.FundClassAssetAllocations.Queries.FundClassAssetAllocationInformation;
 

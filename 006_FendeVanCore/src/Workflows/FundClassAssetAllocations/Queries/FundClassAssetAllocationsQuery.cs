@@ -2,11 +2,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Annuities.Queries;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Interceptors;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.FundClassAssetAllocations.Queries

@@ -7,11 +7,11 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.Graphs.Common;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Interceptors;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Messages;
 
 namespace FendeVan.Core.Workflows.Graphs.Commands
 {

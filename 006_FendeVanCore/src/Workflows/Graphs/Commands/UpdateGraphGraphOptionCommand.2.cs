@@ -1,8 +1,8 @@
 using FendeVan.Core.Workflows.Graphs.Common;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using FendeVan.Shared.Utility.Extensions;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System;
 using System.Data.Entity;

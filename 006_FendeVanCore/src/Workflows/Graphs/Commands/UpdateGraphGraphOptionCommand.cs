@@ -3,8 +3,8 @@ using FendeVan.Core.Workflows.Common.Commands;
 using FendeVan.Core.Workflows.Graphs.Common;
 using FendeVan.Core.Workflows.Graphs.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Interceptors;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Graphs.Commands

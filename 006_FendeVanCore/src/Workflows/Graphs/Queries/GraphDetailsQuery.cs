@@ -4,13 +4,13 @@ using FendeVan.Core.Services.Interface;
 using FendeVan.Core.Workflows.Graphs.Common;
 using FendeVan.Core.Workflows.Graphs.Queries.HighChart;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System.Data.Entity;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Shared.Utility.Extensions;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Workflows.Graphs.Queries
 {

@@ -1,5 +1,5 @@
 using System.Xml.Linq;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Illustration.Commands
 {

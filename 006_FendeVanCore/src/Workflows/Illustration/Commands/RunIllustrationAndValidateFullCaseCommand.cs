@@ -5,10 +5,10 @@ using FendeVan.Core.Workflows.Illustration.Common;
 using FendeVan.Core.Workflows.Illustration.Queries.Helpers;
 using FendeVan.Core.Workflows.Validation.Commands;
 using FendeVan.Shared.Infrastructure.Extensions;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using log4net;
 using ShortBus;
 

@@ -1,14 +1,14 @@
 using System;
 using System.Threading.Tasks;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Illustration.Commands.Helpers;
 using FendeVan.Core.Workflows.Policies.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Common.Exceptions;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Common.Exceptions;
+using FendeVan.Core.Workflows.Common.Responses;
 using log4net;
 using ShortBus;
 

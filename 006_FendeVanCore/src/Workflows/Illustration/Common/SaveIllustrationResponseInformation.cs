@@ -1,5 +1,5 @@
 using FendeVan.Core.Workflows.Illustration.Common;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Illustration.Common
 {

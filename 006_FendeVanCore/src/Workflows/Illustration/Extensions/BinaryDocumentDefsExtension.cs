@@ -1,7 +1,7 @@
 using System.Linq;
 using System.Linq.Dynamic;
 using FendeVan.Core.Models;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Illustration.Extensions
 {

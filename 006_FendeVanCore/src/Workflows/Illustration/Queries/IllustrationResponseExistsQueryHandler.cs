@@ -1,5 +1,5 @@
 using FendeVan.Core.Workflows.Illustration.Queries.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
 using System.Threading.Tasks;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using FendeVan.Core.Infrastructure.Types.Enums;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Illustration.Queries
 {

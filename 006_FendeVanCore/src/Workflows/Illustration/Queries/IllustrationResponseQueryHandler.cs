@@ -1,9 +1,9 @@
 using System.Threading.Tasks;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Illustration.Queries.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Common.Exceptions;
+using FendeVan.Core.Workflows.Common.Exceptions;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Illustration.Queries

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using ShortBus;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Illustration.Queries
 {

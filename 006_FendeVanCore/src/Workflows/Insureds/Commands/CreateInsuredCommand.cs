@@ -7,11 +7,11 @@ using FendeVan.Core.Workflows.Insureds.Commands.Helpers;
 using FendeVan.Core.Workflows.Insureds.Commands.Information;
 using FendeVan.Core.Workflows.Insureds.Common;
 using FendeVan.Core.Workflows.Insureds.Notifications;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Insureds.Commands

@@ -1,10 +1,10 @@
 using System;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Shared.Workflows.Common;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;

@@ -12,12 +12,12 @@ using FendeVan.Core.Workflows.Insureds.Commands.Helpers;
 using FendeVan.Core.Workflows.Insureds.Common;
 using FendeVan.Core.Workflows.Insureds.Notifications;
 using FendeVan.Core.Workflows.Policies.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using FendeVan.Shared.Workflows.Common;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Insureds.Commands

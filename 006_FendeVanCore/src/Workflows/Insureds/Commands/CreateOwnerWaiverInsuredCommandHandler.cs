@@ -6,7 +6,7 @@ using FendeVan.Core.Models.Insureds;
 using FendeVan.Core.Workflows.Insureds.Commands.Helpers;
 using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using ShortBus;
 using System.Data.Entity;
 using FendeVan.Core.Models;

@@ -1,7 +1,7 @@
 using ShortBus;
-using FendeVan.Shared.Infrastructure.Interceptors;
-using FendeVan.Shared.Models.DatabaseContexts;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Models;
 using Quartz;
 using System.Web;
@@ -14,7 +14,7 @@ using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using AutoMapper;
 using FendeVan.Shared.Workflows.Common;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Insureds.Commands
 {

@@ -222,7 +222,7 @@ namespace FendeVan.Core.Workflows.Insureds.Commands
 
       await service.SendEntityAddedOrRemovedNotificationAsync(new Workflows.Common.Notifications.EntityAddedOrRemovedNotification
       {
-        ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.Change,
+        ActionType = Core.Infrastructure.Types.Enums.CommandActionType.Change,
         ConnectionId = connectionId,
         EntityAddRemoveType = FendeVan.Core.Infrastructure.Types.Enums.EntityAddRemoveType.Removed,
         EntityType = FendeVan.Core.Infrastructure.Types.Enums.EntityType.Coverage,
@@ -270,7 +270,7 @@ namespace FendeVan.Core.Workflows.Insureds.Commands
       await _mediator.NotifyAsync(new FendeVan.Core.Workflows.Coverages.Notifications.
         CoverageFieldChangedNotification
       {
-        ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.Change,
+        ActionType = Core.Infrastructure.Types.Enums.CommandActionType.Change,
         EntityId = coverage.CoverageId,
         FieldName = "CoverageType",
         FieldValue = coverage.CoverageLivesType,
@@ -337,7 +337,7 @@ namespace FendeVan.Core.Workflows.Insureds.Commands
       var entity = _fendeVanKernel.Get<IEntityAddedOrRemovedNotificationHelper>();
       entity.SendEntityAddedOrRemovedNotification(new Workflows.Common.Notifications.EntityAddedOrRemovedNotification
       {
-        ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.Change,
+        ActionType = Core.Infrastructure.Types.Enums.CommandActionType.Change,
         ConnectionId = connectionId,
         EntityAddRemoveType = FendeVan.Core.Infrastructure.Types.Enums.EntityAddRemoveType.Removed,
         EntityType = FendeVan.Core.Infrastructure.Types.Enums.EntityType.Coverage,
@@ -380,7 +380,7 @@ namespace FendeVan.Core.Workflows.Insureds.Commands
 
       _mediator.Notify(new Workflows.Coverages.Notifications.CoverageFieldChangedNotification
       {
-        ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.Change,
+        ActionType = Core.Infrastructure.Types.Enums.CommandActionType.Change,
         EntityId = coverage.CoverageId,
         FieldName = "CoverageType",
         FieldValue = coverage.CoverageLivesType,

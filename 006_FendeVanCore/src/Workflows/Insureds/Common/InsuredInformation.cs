@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.AgeNow;
 using FendeVan.Core.Workflows.PolicyProducts.Common;
-using FendeVan.Shared.Tools.Interfaces;
+using FendeVan.Core.Tools.Interfaces;
 
 namespace FendeVan.Core.Workflows.Insureds.Common
 {
@@ -19,7 +19,7 @@ namespace FendeVan.Core.Workflows.Insureds.Common
             // allow it.
             SmokerIsEnabled = true;
             // Starts as an empty list so metadata can be added without a null check.
-            Metadata = new List<Shared.Models.BaseMetadata>();
+            Metadata = new List<Core.Models.BaseMetadata>();
         }
 
         public int InsuredId { get; set; }
@@ -82,6 +82,6 @@ namespace FendeVan.Core.Workflows.Insureds.Common
 
         public Models.Constants.DurationUnitType? TempFlatExtraDurationUnitType { get; set; }
 
-        public List<Shared.Models.BaseMetadata> Metadata { get; set; }
+        public List<Core.Models.BaseMetadata> Metadata { get; set; }
     }
 }

@@ -14,9 +14,9 @@ using FendeVan.Core.Workflows.PolicyProducts.Common;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Tools.Interfaces;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Tools.Interfaces;
+using FendeVan.Core.Infrastructure.Helpers;
 
 namespace FendeVan.Core.Workflows.Insureds.Extensions
 {

@@ -13,7 +13,7 @@ using FendeVan.Core.Workflows.Insureds.Queries.Helpers;
 using FendeVan.Core.Workflows.Metadata.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Common;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 

@@ -1,14 +1,14 @@
 using System;
 using System.Linq;
 using FendeVan.Core.Models;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Insureds.Extensions;
 using FendeVan.Core.Workflows.Insureds.Helpers.Information;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Tools.Interfaces;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Tools.Interfaces;
 
 namespace FendeVan.Core.Workflows.Insureds.Helpers
 {

@@ -9,7 +9,7 @@ using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Insureds.Common;
 using FendeVan.Core.Workflows.Insureds.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Common;
-using FendeVan.Shared.Infrastructure.AutoMapper;
+using FendeVan.Core.Infrastructure.AutoMapper;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using IConfigurationProvider = AutoMapper.IConfigurationProvider;
 
@@ -26,7 +26,7 @@ namespace FendeVan.Core.Workflows.Insureds.Mappers
 
             Configure();
 
-            MappingEngine = new MappingEngine(Store);
+            MappingEngine = new Mapper(new MapperConfiguration(Store));
         }
 
         public void Configure()

@@ -2,14 +2,14 @@ using FendeVan.Core.Workflows.Insureds.Common;
 using System.Data.Entity;
 using System.Threading.Tasks;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
 using ShortBus;
 using System.Linq;
-using Message = FendeVan.Shared.Models.Messages.Message;
+using Message = FendeVan.Core.Models.Messages.Message;
 using FendeVan.Core.Workflows.Insureds.Extensions;
 
 namespace FendeVan.Core.Workflows.Insureds.Queries

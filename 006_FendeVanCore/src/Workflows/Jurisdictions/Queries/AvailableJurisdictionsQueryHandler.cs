@@ -6,7 +6,7 @@ using FendeVan.Core.Repositories;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Jurisdictions.Queries
 {

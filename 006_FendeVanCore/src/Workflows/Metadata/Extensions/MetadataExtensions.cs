@@ -4,7 +4,7 @@ using System.Linq.Dynamic;
 using System.Linq.Expressions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Workflows.Metadata.Extensions
 {

@@ -11,10 +11,10 @@ using FendeVan.Core.Workflows.Navigations.Helpers;
 using FendeVan.Core.Workflows.Policies.Common;
 using FendeVan.Core.Workflows.Policies.Queries;
 using FendeVan.Core.Workflows.Validation.Queries;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using ShortBus;
 using Task = System.Threading.Tasks.Task;
 

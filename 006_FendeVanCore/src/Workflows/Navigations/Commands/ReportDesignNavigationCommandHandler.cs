@@ -1,7 +1,7 @@
 using System.Reflection;
 using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Illustration.Commands;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using log4net;
 using ShortBus;

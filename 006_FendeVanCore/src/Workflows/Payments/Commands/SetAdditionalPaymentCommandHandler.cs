@@ -12,10 +12,10 @@ using FendeVan.Core.Workflows.Common.Notifications;
 using FendeVan.Core.Workflows.Illustration.Helpers;
 using FendeVan.Core.Workflows.Payments.Commands.Information;
 using FendeVan.Core.Workflows.Policies.Notifications;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
+using FendeVan.Core.Infrastructure.Types.Enums;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Payments.Commands

@@ -14,7 +14,7 @@ namespace FendeVan.Core.Workflows.Payments.Helpers
         /// <param name="frequency"></param>
         /// <param name="calcResponse"></param>
         /// <returns></returns>
-        decimal GetYearOneMinimumDepositAmount(int policyId, TransactionFrequency frequency = TransactionFrequency.Annually, Shared.Models.CalcResponse calcResponse = null);
+        decimal GetYearOneMinimumDepositAmount(int policyId, TransactionFrequency frequency = TransactionFrequency.Annually, Core.Models.CalcResponse calcResponse = null);
 
         /// <summary>
         /// Gets the Maximum Deposit Amount for Year 1.
@@ -23,7 +23,7 @@ namespace FendeVan.Core.Workflows.Payments.Helpers
         /// <param name="frequency"></param>
         /// <param name="calcResponse"></param>
         /// <returns></returns>
-        decimal GetYearOneMaximumDepositAmount(int policyId, TransactionFrequency frequency = TransactionFrequency.Annually, Shared.Models.CalcResponse calcResponse = null);
+        decimal GetYearOneMaximumDepositAmount(int policyId, TransactionFrequency frequency = TransactionFrequency.Annually, Core.Models.CalcResponse calcResponse = null);
 
         /// <summary>
         /// Gets the Planned Deposit Amount for Year 1.
@@ -32,7 +32,7 @@ namespace FendeVan.Core.Workflows.Payments.Helpers
         /// <param name="frequency"></param>
         /// <param name="calcResponse"></param>
         /// <returns></returns>
-        decimal GetYearOnePlannedDepositAmount(int policyId, TransactionFrequency frequency = TransactionFrequency.Annually, Shared.Models.CalcResponse calcResponse = null);
+        decimal GetYearOnePlannedDepositAmount(int policyId, TransactionFrequency frequency = TransactionFrequency.Annually, Core.Models.CalcResponse calcResponse = null);
 
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace FendeVan.Core.Workflows.Payments.Helpers
         /// <param name="policyId"></param>
         /// <param name="calcResponse"></param>
         /// <returns></returns>
-        decimal GetSolvedAmount(int policyId, Shared.Models.CalcResponse calcResponse = null);
+        decimal GetSolvedAmount(int policyId, Core.Models.CalcResponse calcResponse = null);
 
         /// <summary>
         /// Gets the solved duration after an intended date.
@@ -49,6 +49,6 @@ namespace FendeVan.Core.Workflows.Payments.Helpers
         /// <param name="policyId"></param>
         /// <param name="calcResponse"></param>
         /// <returns></returns>
-        int GetSolvedDuration(int policyId, Shared.Models.CalcResponse calcResponse = null);
+        int GetSolvedDuration(int policyId, Core.Models.CalcResponse calcResponse = null);
     }
 }

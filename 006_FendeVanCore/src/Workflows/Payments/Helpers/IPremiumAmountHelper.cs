@@ -15,7 +15,7 @@ namespace FendeVan.Core.Workflows.Payments.Helpers
         /// <param name="frequency"></param>
         /// <param name="calcResponse"></param>
         /// <returns></returns>
-        decimal GetYearOnePremiumAmount(int policyId, TransactionFrequency frequency = TransactionFrequency.Annually, Shared.Models.CalcResponse calcResponse = null);
+        decimal GetYearOnePremiumAmount(int policyId, TransactionFrequency frequency = TransactionFrequency.Annually, Core.Models.CalcResponse calcResponse = null);
 
     }
 }

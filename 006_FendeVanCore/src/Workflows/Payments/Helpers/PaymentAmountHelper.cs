@@ -1,6 +1,6 @@
 using FendeVan.Core.Models.Constants;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Workflows.Payments.Helpers
 {

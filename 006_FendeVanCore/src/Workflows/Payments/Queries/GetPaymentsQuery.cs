@@ -1,5 +1,5 @@
 using FendeVan.Core.Workflows.Payments.Common;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using FendeVan.Core.Models.Constants;
 

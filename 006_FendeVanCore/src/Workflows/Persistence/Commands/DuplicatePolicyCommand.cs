@@ -1,5 +1,5 @@
 using ShortBus;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Persistence.Commands
 {

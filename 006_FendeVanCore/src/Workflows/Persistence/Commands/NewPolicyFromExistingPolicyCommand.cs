@@ -16,7 +16,7 @@ namespace FendeVan.Core.Workflows.Persistence.Commands
 {
     public class NewPolicyFromExistingPolicyCommand : ShortBus.IAsyncRequest<NewPolicyFromExistingPolicyCommandResponse>
     {
-        public IMappingEngine MappingEngine { get; set; }
+        public IMapper MappingEngine { get; set; }
 
         public int ParentPortfolioId { get; set; }
 

@@ -1,5 +1,5 @@
 using AutoMapper;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Persistence.Commands
@@ -10,7 +10,7 @@ namespace FendeVan.Core.Workflows.Persistence.Commands
     /// </summary>
     public class NewPortfolioFromExistingPortfolioCommand : IAsyncRequest<NewPortfolioFromExistingPortfolioCommandResponse>
     {
-        public IMappingEngine MappingEngine { get; set; }
+        public IMapper MappingEngine { get; set; }
         public int AgentId { get; set; }
         public int PortfolioId { get; set; }
         public string PortfolioDescription { get; set; }

@@ -10,7 +10,7 @@ using FendeVan.Core.Workflows.Persistence.Helpers.Information;
 using FendeVan.Core.Workflows.Persistence.Helpers.Types;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using System.Collections.Generic;
 
 namespace FendeVan.Core.Workflows.Persistence.Helpers

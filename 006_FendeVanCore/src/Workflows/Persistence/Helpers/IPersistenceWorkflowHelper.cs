@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 
 namespace FendeVan.Core.Workflows.Persistence.Helpers

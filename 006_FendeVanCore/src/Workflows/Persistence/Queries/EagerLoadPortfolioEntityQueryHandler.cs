@@ -11,7 +11,7 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Persistence.Extensions;
 using FendeVan.Core.Workflows.Persistence.Queries.TalbeRio;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Persistence.Queries
 {

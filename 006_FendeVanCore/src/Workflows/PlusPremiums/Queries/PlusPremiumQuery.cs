@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using FendeVan.Core.Workflows.PlusPremiums.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.PlusPremiums.Queries

@@ -2,13 +2,13 @@ using System.Data.Entity;
 using System.Threading.Tasks;
 using FendeVan.Core.Engines.ProductChange.Helpers;
 using FendeVan.Core.Infrastructure.Interceptors;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Policies.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Models.Constants;
 using ShortBus;
 using FendeVan.Core.Engines.UsageMetrics.Constants;
 

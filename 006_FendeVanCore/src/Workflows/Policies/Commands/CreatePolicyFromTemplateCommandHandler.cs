@@ -13,10 +13,10 @@ using FendeVan.Core.Workflows.Policies.Commands.Helpers;
 using FendeVan.Core.Workflows.Policies.Helpers;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers;
 using FendeVan.Core.Workflows.Transactions.Commands.Helpers;
-using FendeVan.Shared.Infrastructure.AutoMapper;
+using FendeVan.Core.Infrastructure.AutoMapper;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using ShortBus;
 using System.Data.Entity;
 using System.Linq;
@@ -34,7 +34,7 @@ namespace FendeVan.Core.Workflows.Policies.Commands
 	public class CreatePolicyFromTemplateCommandHandler : IAsyncRequestHandler<CreatePolicyFromTemplateCommand, CreatePolicyFromTemplateCommandResponse>
 	{
 		private readonly IFendeVanDbContextFactory _dbContextFactory;
-		private readonly IMappingEngine _caseTemplateToCommonMappingEngine;
+		private readonly IMapper _caseTemplateToCommonMappingEngine;
 		private readonly IFendeVanKernel _fendeVanKernel;
 		private readonly IOverrideInsuredHelper _overrideInsuredHelper;
 		private readonly IPersistenceHelper _persistenceHelper;

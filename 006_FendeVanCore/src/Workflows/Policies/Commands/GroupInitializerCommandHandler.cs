@@ -12,7 +12,7 @@ using FendeVan.Core.Workflows.Portfolios.Common;
 using FendeVan.Core.Workflows.Policies.Helpers;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Shared.Infrastructure.Extensions;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using log4net;
@@ -210,7 +210,7 @@ namespace FendeVan.Core.Workflows.Policies.Commands
                 //Create Coverage
                 coverageEntity = await _fendeVanKernel.Get<ICreateCoverageFromConfigurationHelper>().Create(policy.PolicyId, coverageConfiguration);
             }
-            catch (Shared.Workflows.Common.Exceptions.HelperException)
+            catch (Core.Workflows.Common.Exceptions.HelperException)
             {
                 // When the parent coverage cannot be created, none of its child coverages are
                 // tried and the insured is returned as it was.
@@ -225,7 +225,7 @@ namespace FendeVan.Core.Workflows.Policies.Commands
                 {
                     childCoverageEntity = await _fendeVanKernel.Get<ICreateCoverageFromConfigurationHelper>().Create(policy.PolicyId, childCoverageConfiguration);
                 }
-                catch (Shared.Workflows.Common.Exceptions.HelperException)
+                catch (Core.Workflows.Common.Exceptions.HelperException)
                 {
                     // A child coverage that fails is skipped, and its siblings and the parent are
                     // still added.

@@ -1,5 +1,5 @@
 using FendeVan.Core.Models;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Policies.Commands
 {

@@ -15,11 +15,11 @@ using FendeVan.Core.Workflows.Policies.Common;
 using FendeVan.Shared.Infrastructure.Attributes;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.DatabaseContexts;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Common.Exceptions;
+using FendeVan.Core.Infrastructure.Types.Enums;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Common.Exceptions;
 
 namespace FendeVan.Core.Workflows.Policies.Helpers
 {

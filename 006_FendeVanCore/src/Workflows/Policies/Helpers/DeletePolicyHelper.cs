@@ -30,7 +30,7 @@ namespace FendeVan.Core.Workflows.Policies.Helpers
         /// <summary>
         /// Resolves the portfolio context for the given schema and runs the same cascade on it.
         /// </summary>
-        public async Task<bool> Delete(Shared.Models.Constants.SchemaName sourceSchema, int policyId)
+        public async Task<bool> Delete(Core.Models.Constants.SchemaName sourceSchema, int policyId)
         {
             var fendeVanPortfolioDbContext = _persistenceHelper.GetFendeVanPortfolioDbContext(sourceSchema);
             return await Delete(fendeVanPortfolioDbContext, policyId);

@@ -12,9 +12,9 @@ using FendeVan.Core.Workflows.Illustration.Queries;
 using FendeVan.Core.Workflows.Illustration.Queries.Helpers;
 using FendeVan.Core.Workflows.Policies.Common;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Common.Exceptions;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Common.Exceptions;
 
 namespace FendeVan.Core.Workflows.Policies.Helpers
 {

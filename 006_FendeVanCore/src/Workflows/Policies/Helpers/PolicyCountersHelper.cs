@@ -5,7 +5,7 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
+using FendeVan.Core.Infrastructure.Types.Enums;
 
 namespace FendeVan.Core.Workflows.Policies.Helpers
 {

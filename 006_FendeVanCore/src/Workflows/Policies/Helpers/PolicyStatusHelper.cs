@@ -5,7 +5,7 @@ using FendeVan.Core.Workflows.Illustration.Helpers;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
+using FendeVan.Core.Infrastructure.Types.Enums;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Policies.Helpers

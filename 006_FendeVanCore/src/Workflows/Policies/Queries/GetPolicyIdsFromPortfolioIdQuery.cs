@@ -1,8 +1,8 @@
-using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System.Collections.Generic;
 using System.Data.Entity;

@@ -2,9 +2,9 @@ using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Policies.Common;
 using FendeVan.Core.Workflows.Policies.Helpers;
 using FendeVan.Core.Workflows.Portfolios.Queries.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Common.Exceptions;
+using FendeVan.Core.Workflows.Common.Exceptions;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Policies.Queries

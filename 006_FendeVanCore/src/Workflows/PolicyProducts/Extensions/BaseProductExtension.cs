@@ -6,7 +6,7 @@ using FendeVan.Shared.Infrastructure;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.Enums;
 using FendeVan.Shared.Infrastructure.Ninject;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using ProductType = FendeVan.Core.Models.Constants.ProductType;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Extensions

@@ -4,7 +4,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
     using FendeVan.Core.Models.ACORD2;
     using FendeVan.Core.Models.Constants;
     using FendeVan.Core.Workflows.Insureds.Extensions;
-    using FendeVan.Shared.Models.Constants;
+    using FendeVan.Core.Models.Constants;
     using System;
     using System.Collections.Generic;
     using System.Linq;

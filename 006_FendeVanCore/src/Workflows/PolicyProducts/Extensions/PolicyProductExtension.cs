@@ -1,7 +1,5 @@
-using FendeVan.Core.Exceptions;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.Enums;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
 {

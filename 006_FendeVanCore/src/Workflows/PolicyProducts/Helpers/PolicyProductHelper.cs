@@ -6,7 +6,7 @@ using FendeVan.Core.Workflows.PolicyProducts.Helpers.CoverageProducts;
 using FendeVan.Core.Workflows.PolicyProducts.Queries;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.ProductPermissions.Queries.Helpers;
+using FendeVan.Core.Workflows.ProductPermissions.Queries.Helpers;
 using System.Linq;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Helpers

@@ -4,7 +4,7 @@ using System.Security.Claims;
 using System.Threading.Tasks;
 using System.Web;
 using FendeVan.Core.Repositories;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Workflows.PolicyProducts.Queries.Helpers;
 using ShortBus;

@@ -1,6 +1,6 @@
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Repositories;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers;

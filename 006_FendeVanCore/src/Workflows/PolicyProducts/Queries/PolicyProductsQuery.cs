@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Repositories;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Queries

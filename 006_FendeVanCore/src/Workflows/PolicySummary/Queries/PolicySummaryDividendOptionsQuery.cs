@@ -1,15 +1,15 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 
 namespace FendeVan.Core.Workflows.PolicySummary.Queries
 {

@@ -4,7 +4,7 @@ using FendeVan.Core.Workflows.PolicySummary.Queries.Helpers;
 using FendeVan.Core.Workflows.Policies.Common;
 using FendeVan.Core.Workflows.Riders.Common;
 using FendeVan.Shared.Extensions;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.PolicySummary.Queries
 {

@@ -1,8 +1,8 @@
 using FendeVan.Core.Workflows.PolicySummary.Queries.Helpers;
 using FendeVan.Core.Workflows.PolicySummary.Queries.Information;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -2,7 +2,7 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Payments.Common;
 using FendeVan.Core.Workflows.Payments.Queries;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System.Collections.Generic;
 using System.Threading.Tasks;

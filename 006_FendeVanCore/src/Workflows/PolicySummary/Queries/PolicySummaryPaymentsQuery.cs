@@ -2,7 +2,7 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants.Description;
 using FendeVan.Core.Workflows.Transactions.Extensions;
 using FendeVan.Shared.Extensions;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.PolicySummary.Queries

@@ -1,7 +1,7 @@
 using System.Data.Entity;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.PolicySummary.Queries.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
@@ -33,7 +33,7 @@ namespace FendeVan.Core.Workflows.PolicySummary.Queries
             var response = new PolicySummaryPremiumInformationQueryResponse();
 
             // All reads go to the default schema context; later queries reuse this one context.
-            var dbContext = _dbContextFactory.Get(Shared.Models.Constants.SchemaName.Default);
+            var dbContext = _dbContextFactory.Get(Core.Models.Constants.SchemaName.Default);
 
             var coverage = await dbContext.Coverages.FirstOrDefaultAsync(
                 c =>

@@ -1,7 +1,7 @@
 using System.Data.Entity;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.PolicySummary.Queries.Helpers;
 using FendeVan.Core.Workflows.Portfolios.Queries;
 using FendeVan.Shared.Infrastructure.Ninject;
@@ -45,7 +45,7 @@ namespace FendeVan.Core.Workflows.PolicySummary.Queries
             // The policy is dereferenced below without a null check, so the id is expected to
             // exist.
             var policy = await _dbContextFactory
-                .Get(Shared.Models.Constants.SchemaName.Default)
+                .Get(Core.Models.Constants.SchemaName.Default)
                 .Policies
                 .FirstOrDefaultAsync(p => p.PolicyId == query.PolicyId);
 

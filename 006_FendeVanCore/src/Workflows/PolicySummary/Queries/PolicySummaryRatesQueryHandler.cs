@@ -38,7 +38,7 @@ namespace FendeVan.Core.Workflows.PolicySummary.Queries
         public async Task<PolicySummaryRatesQueryResponse> HandleAsync(PolicySummaryRatesQuery query)
         {
             var dbContext =
-                _fendeVanDbContextFactory.Get(Shared.Models.Constants.SchemaName.Default);
+                _fendeVanDbContextFactory.Get(Core.Models.Constants.SchemaName.Default);
 
             var rates = await dbContext.Rates.Where(i => i.PolicyId == query.PolicyId).ToListAsync();
 

@@ -8,11 +8,11 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.Insureds.Extensions;
 using FendeVan.Core.Workflows.RiskClasses.Queries.Responses;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using FendeVan.Shared.Models.Processing;
-using FendeVan.Shared.Workflows.Common.Queries;
-using FendeVan.Shared.Workflows.Common.Responses;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Workflows.Common.Queries;
+using FendeVan.Core.Workflows.Common.Responses;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.PolicySummary.Queries.Information;
@@ -30,9 +30,9 @@ namespace FendeVan.Core.Workflows.PolicySummary.Queries
         private readonly IFendeVanDbContextFactory _dbContextFactory;
         private readonly IDefaultValuesFactory _defaultValuesFactory;
         private readonly ICurrentInformationService _currentInformationService;
-        private readonly Shared.Tools.Interfaces.IDateTool _dateTool;
+        private readonly Core.Tools.Interfaces.IDateTool _dateTool;
 
-        public PolicySummaryClientDetailsQueryHandler(IFendeVanDbContextFactory dbContextFactory, IDefaultValuesFactory defaultValuesFactory, ICurrentInformationService currentInformationService, Shared.Tools.Interfaces.IDateTool dateTool)
+        public PolicySummaryClientDetailsQueryHandler(IFendeVanDbContextFactory dbContextFactory, IDefaultValuesFactory defaultValuesFactory, ICurrentInformationService currentInformationService, Core.Tools.Interfaces.IDateTool dateTool)
         {
             _dbContextFactory = dbContextFactory;
             _defaultValuesFactory = defaultValuesFactory;

@@ -3,9 +3,9 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.PolicySummary.Queries.Helpers;
 using FendeVan.Core.Workflows.PolicySummary.Queries.Information;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System.Threading.Tasks;
 
@@ -58,7 +58,7 @@ namespace FendeVan.Core.Workflows.PolicySummary.Queries
             _policySummaryTermInsurancesQueryHelper = policySummaryTermInsurancesQueryHelper;
         }
 
-        [Shared.Infrastructure.Interceptors.Logging]
+        [Core.Infrastructure.Interceptors.Logging]
         public virtual async Task<PolicySummaryTermInsurancesQueryResponse> HandleAsync(PolicySummaryTermInsurancesQuery query)
         {
             var response = new PolicySummaryTermInsurancesQueryResponse

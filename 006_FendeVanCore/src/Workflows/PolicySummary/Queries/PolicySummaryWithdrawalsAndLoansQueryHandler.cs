@@ -4,10 +4,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Policies.Common;
 using FendeVan.Core.Workflows.Transactions.Extensions;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
@@ -39,7 +39,7 @@ namespace FendeVan.Core.Workflows.PolicySummary.Queries
             PolicySummaryWithdrawalsAndLoansQuery query
         )
         {
-            var dbContext = _dbContextFactory.Get(Shared.Models.Constants.SchemaName.Default);
+            var dbContext = _dbContextFactory.Get(Core.Models.Constants.SchemaName.Default);
 
             var dbPolicy = await dbContext
                 .Policies

@@ -3,7 +3,7 @@ using FendeVan.Core.Engines.UsageMetrics.Constants;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Workflows.Portfolios.Commands.Common;
 using FendeVan.Core.Workflows.Portfolios.Commands.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
 

@@ -8,18 +8,18 @@ using FendeVan.Core.Engines.Validation.Helpers;
 using FendeVan.Core.Engines.Validation.Rules;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Infrastructure.Types.Enums;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Illustration.Commands.Helpers;
 using FendeVan.Core.Workflows.Illustration.Common;
 using FendeVan.Core.Workflows.Illustration.Queries.Helpers;
 using FendeVan.Core.Workflows.Policies.Helpers;
 using FendeVan.Core.Workflows.Validation.Common;
 using FendeVan.Core.Workflows.Validation.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Portfolios.Commands

@@ -13,13 +13,13 @@ using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Persistence.Helpers;
 using FendeVan.Core.Workflows.Persistence.Helpers.Information;
 using FendeVan.Core.Workflows.Portfolios.Notifications;
-using FendeVan.Shared.Infrastructure.AutoMapper;
+using FendeVan.Core.Infrastructure.AutoMapper;
 using FendeVan.Shared.Infrastructure.Extensions;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Agents.Common;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Agents.Common;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Portfolios.Commands

@@ -2,15 +2,15 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Workflows.Portfolios.Notifications;
 using System.Data.Entity;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
 using ShortBus;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Portfolios.Commands
 {
@@ -61,7 +61,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
             // without any notification.
             if (!string.IsNullOrWhiteSpace(command.ConnectionId))
             {
-                await _mediator.NotifyAsync(new Shared.Workflows.BusinessCards.Notifications.BusinessCardChangedNotification()
+                await _mediator.NotifyAsync(new Core.Workflows.BusinessCards.Notifications.BusinessCardChangedNotification()
                 {
                      BusinessCardId = command.BusinessCardId,
                      BusinessCard = businessCardEntity,

@@ -1,5 +1,5 @@
-using FendeVan.Shared.Workflows.Common.Commands;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Commands;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Portfolios.Commands

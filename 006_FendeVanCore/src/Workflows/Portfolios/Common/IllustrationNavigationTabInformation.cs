@@ -1,7 +1,7 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Workflows.Portfolios.Common;
+using FendeVan.Core.Models;
+using FendeVan.Core.Workflows.Portfolios.Common;
 
 namespace FendeVan.Core.Workflows.Portfolios.Common
 {

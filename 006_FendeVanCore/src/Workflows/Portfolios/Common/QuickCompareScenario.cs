@@ -1,6 +1,6 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Workflows.Portfolios.Common
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Policies.Helpers;
 using FendeVan.Core.Engines.Persistence.Helpers;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Portfolios.Commands;
 using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;

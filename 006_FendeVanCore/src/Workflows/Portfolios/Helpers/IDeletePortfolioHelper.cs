@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Portfolios.Helpers
 {

@@ -7,7 +7,7 @@ using FendeVan.Core.Models.DatabaseContexts.Factories;
 using FendeVan.Core.Models.Repositories;
 using FendeVan.Core.Modules.Ninject.Extensions;
 using FendeVan.Shared.Extensions.Common;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Portfolios.Helpers

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Shared.Workflows.Portfolios.Helpers;
+using FendeVan.Core.Workflows.Portfolios.Helpers;
 
 namespace FendeVan.Core.Workflows.Portfolios.Helpers
 {

@@ -5,13 +5,13 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Portfolios.Queries;
 using FendeVan.Shared.Infrastructure.Caching;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Workflows.Agents.Queries.Helpers;
+using FendeVan.Core.Models;
+using FendeVan.Core.Workflows.Agents.Queries.Helpers;
 
 namespace FendeVan.Core.Workflows.Portfolios.Helpers
 {

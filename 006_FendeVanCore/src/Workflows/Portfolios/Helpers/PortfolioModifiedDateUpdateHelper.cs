@@ -1,9 +1,9 @@
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Portfolios.Helpers;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Portfolios.Helpers;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;

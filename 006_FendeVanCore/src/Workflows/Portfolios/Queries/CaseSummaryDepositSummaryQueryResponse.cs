@@ -1,7 +1,7 @@
 using FendeVan.Core.Models.Constants;
 using System.Collections.Generic;
 using FendeVan.Core.Workflows.Annuities.Common;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Portfolios.Queries
 {

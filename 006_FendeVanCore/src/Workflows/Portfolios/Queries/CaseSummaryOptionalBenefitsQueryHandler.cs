@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Common.Queries;
 using FendeVan.Core.Workflows.Coverages.Common;
@@ -15,11 +15,11 @@ using FendeVan.Core.Workflows.Insureds.Common;
 using FendeVan.Core.Workflows.Illustration.Queries;
 using FendeVan.Core.Workflows.Portfolios.Queries.Helpers;
 using FendeVan.Core.Workflows.PolicyProducts.Managers.CovOptionProducts;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Tools.Interfaces;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Tools.Interfaces;
 using ShortBus;
 
 #endregion

@@ -1,6 +1,6 @@
 using FendeVan.Core.Workflows.Coverages.Common;
 using FendeVan.Core.Workflows.PolicyProducts.Common;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System.Collections.Generic;
 

@@ -3,10 +3,10 @@
 using System.Data.Entity;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Common.Queries;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
 using ShortBus;
 
 #endregion

@@ -2,8 +2,8 @@ using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
 

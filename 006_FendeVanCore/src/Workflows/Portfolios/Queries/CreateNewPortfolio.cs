@@ -1,5 +1,5 @@
-using FendeVan.Shared.Infrastructure.Interceptors;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System.Threading.Tasks;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;

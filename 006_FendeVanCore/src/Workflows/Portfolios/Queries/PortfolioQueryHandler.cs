@@ -11,9 +11,9 @@ using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Workflows.Illustration.Queries;
 using FendeVan.Core.Workflows.Policies.Queries;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Messages;
 using FendeVan.Shared.Workflows.Validation;
 using ShortBus;
 

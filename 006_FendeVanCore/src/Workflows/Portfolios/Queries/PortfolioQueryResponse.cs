@@ -1,6 +1,6 @@
 using System;
 using FendeVan.Core.Models;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Portfolios.Queries
 {

@@ -4,9 +4,9 @@ using System.Threading.Tasks;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Messages;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Portfolios.Queries

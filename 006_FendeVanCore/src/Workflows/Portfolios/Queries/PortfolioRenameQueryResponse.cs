@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using FluentValidation.Attributes;
 using FendeVan.Core.Models;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Shared.Workflows.Validation;
 using ShortBus;
 

@@ -13,13 +13,13 @@ using FendeVan.Core.Workflows.Portfolios.Helpers;
 using FendeVan.Shared.Infrastructure;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Shared.Infrastructure.Extensions;
-using FendeVan.Shared.Infrastructure.Interceptors;
-using FendeVan.Shared.Models.DatabaseContexts;
-using FendeVan.Shared.Workflows.AgentDelegates.Queries;
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Workflows.AgentDelegates.Queries;
 using Z.EntityFramework.Plus;
 using ShortBus;
 using System.Data.Entity.SqlServer;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Portfolios.Queries
 {
@@ -123,7 +123,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Queries
             }
         }
 
-        private List<Shared.Models.CaseAuthority> GetCaseAuthoritiesFromPortfolioIds(IEnumerable<int> portfolioIds, IFendeVanDbContext dbContext)
+        private List<Core.Models.CaseAuthority> GetCaseAuthoritiesFromPortfolioIds(IEnumerable<int> portfolioIds, IFendeVanDbContext dbContext)
         {
            // This sends one database query per portfolio id. Only the first case authority found
            // for each portfolio is used.

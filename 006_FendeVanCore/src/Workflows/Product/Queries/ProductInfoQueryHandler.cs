@@ -4,8 +4,8 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.Policies.Queries;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.ProductPermissions.Queries.Helpers;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.ProductPermissions.Queries.Helpers;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Product.Queries

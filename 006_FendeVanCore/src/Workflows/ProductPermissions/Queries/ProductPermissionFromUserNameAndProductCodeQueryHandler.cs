@@ -2,9 +2,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Shared.Infrastructure.Extensions;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.ProductPermissions.Queries;
+using FendeVan.Core.Workflows.ProductPermissions.Queries;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.ProductPermissions.Queries

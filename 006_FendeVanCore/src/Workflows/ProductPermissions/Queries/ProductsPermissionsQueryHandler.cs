@@ -1,9 +1,9 @@
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Shared.Infrastructure.Interceptors;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.ProductPermissions.Queries;
-using FendeVan.Shared.Workflows.ProductPermissions.Queries.Helpers;
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.ProductPermissions.Queries;
+using FendeVan.Core.Workflows.ProductPermissions.Queries.Helpers;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.ProductPermissions.Queries

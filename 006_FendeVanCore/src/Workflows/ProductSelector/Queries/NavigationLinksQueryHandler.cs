@@ -3,7 +3,7 @@ using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 using Ninject;
 using ShortBus;
 

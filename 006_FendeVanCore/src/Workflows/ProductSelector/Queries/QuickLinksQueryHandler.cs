@@ -1,7 +1,7 @@
 using System.Reflection;
 using System.Threading.Tasks;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 using log4net;
 using Ninject;
 using ShortBus;

@@ -7,9 +7,9 @@ using FendeVan.Core.Workflows.Policies.Notifications;
 using FendeVan.Core.Workflows.Rates.Commands.Helpers;
 using FendeVan.Core.Workflows.Validation.Common;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Common.Exceptions;
+using FendeVan.Core.Infrastructure.Types.Enums;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Common.Exceptions;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Rates.Commands

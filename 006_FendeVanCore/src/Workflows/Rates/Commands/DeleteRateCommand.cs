@@ -1,5 +1,5 @@
 using FendeVan.Core.Models.Constants;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Rates.Commands

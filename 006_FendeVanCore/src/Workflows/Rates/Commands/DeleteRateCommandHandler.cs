@@ -11,10 +11,10 @@ using FendeVan.Core.Workflows.Policies.Notifications;
 using FendeVan.Core.Workflows.Rates.Commands.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Common.Exceptions;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Infrastructure.Types.Enums;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Common.Exceptions;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Rates.Commands

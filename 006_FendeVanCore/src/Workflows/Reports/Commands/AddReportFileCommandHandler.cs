@@ -2,12 +2,12 @@ namespace FendeVan.Core.Workflows.Reports.Commands
 {
     using System.Threading.Tasks;
     using FendeVan.Core.Models;
-    using FendeVan.Core.Models.DatabaseContexts.Factory;
+    using FendeVan.Core.Models.DatabaseContexts;
     using FendeVan.Core.Workflows.Reports.Common;
     using FendeVan.Core.Workflows.Reports.Notifications;
-    using FendeVan.Shared.Infrastructure.Interceptors;
+    using FendeVan.Core.Infrastructure.Interceptors;
     using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-    using FendeVan.Shared.Models.Constants;
+    using FendeVan.Core.Models.Constants;
     using ShortBus;
     using System.Data.Entity;
 

@@ -8,9 +8,9 @@ namespace FendeVan.Core.Workflows.Reports.Commands
     using FendeVan.Core.Models;
     using FendeVan.Core.Models.DatabaseContexts;
     using FendeVan.Core.Models.DatabaseContexts.Factory;
-    using FendeVan.Shared.Infrastructure.Helpers;
+    using FendeVan.Core.Infrastructure.Helpers;
     using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-    using FendeVan.Shared.Workflows.Common.Responses;
+    using FendeVan.Core.Workflows.Common.Responses;
     using log4net;
     using ShortBus;
     using Z.EntityFramework.Plus;

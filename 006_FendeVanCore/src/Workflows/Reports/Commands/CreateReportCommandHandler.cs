@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Reports.Commands.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
 

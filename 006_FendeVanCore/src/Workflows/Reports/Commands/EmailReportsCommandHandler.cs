@@ -6,7 +6,7 @@ namespace FendeVan.Core.Workflows.Reports.Commands
     using FendeVan.Core.Workflows.Reports.Helpers;
     using FendeVan.Core.Workflows.Reports.Queries;
     using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-    using FendeVan.Shared.Models.Messages;
+    using FendeVan.Core.Models.Messages;
     using log4net;
     using System;
     using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Workflows.Reports.Common;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Reports.Commands

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Workflows.Reports.Helpers;
 using FendeVan.Core.Workflows.Reports.Queries;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
 

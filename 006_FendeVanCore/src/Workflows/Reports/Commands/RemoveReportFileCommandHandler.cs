@@ -2,11 +2,11 @@ namespace FendeVan.Core.Workflows.Reports.Commands
 {
     using System.Linq;
     using System.Threading.Tasks;
-    using FendeVan.Core.Models.DatabaseContexts.Factory;
+    using FendeVan.Core.Models.DatabaseContexts;
     using FendeVan.Core.Workflows.Reports.Notifications;
-    using FendeVan.Shared.Infrastructure.Interceptors;
+    using FendeVan.Core.Infrastructure.Interceptors;
     using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-    using FendeVan.Shared.Models.Constants;
+    using FendeVan.Core.Models.Constants;
     using ShortBus;
     using System.Data.Entity;
     using Z.EntityFramework.Plus;

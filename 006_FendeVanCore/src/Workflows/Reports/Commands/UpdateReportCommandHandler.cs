@@ -5,12 +5,12 @@ using FendeVan.Core.Workflows.Illustration.Helpers;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using FendeVan.Core.Workflows.Reports.Commands.Updaters;
 using FendeVan.Core.Workflows.Reports.Notifications;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.DatabaseContexts;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Models.Messages;
 using ShortBus;
 using System.Data.Entity;
 using System.Linq;
@@ -104,7 +104,7 @@ namespace FendeVan.Core.Workflows.Reports.Commands
                     FieldValue = reportToUpdate.Policy.CalcResultsAreUpToDate,
                     ConnectionId = command.ConnectionId,
                     Policy = reportToUpdate.Policy, 
-                    ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.Static
+                    ActionType = Core.Infrastructure.Types.Enums.CommandActionType.Static
                 });
             }
 

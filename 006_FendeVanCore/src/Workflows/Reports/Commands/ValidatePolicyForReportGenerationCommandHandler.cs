@@ -14,8 +14,8 @@ namespace FendeVan.Core.Workflows.Reports.Commands
     using FendeVan.Core.Workflows.Reports.Notifications;
     using FendeVan.Shared.Infrastructure.Ninject;
     using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-    using FendeVan.Shared.Workflows.Agents.Common;
-    using FendeVan.Shared.Workflows.Common.Responses;
+    using FendeVan.Core.Workflows.Agents.Common;
+    using FendeVan.Core.Workflows.Common.Responses;
     using ShortBus;
 
     /// <summary>ValidatePolicyForReportGenerationCommandHandler</summary>

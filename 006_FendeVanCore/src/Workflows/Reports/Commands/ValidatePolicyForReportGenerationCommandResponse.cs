@@ -1,6 +1,6 @@
 namespace FendeVan.Core.Workflows.Reports.Commands
 {
-    using FendeVan.Shared.Workflows.Common.Responses;
+    using FendeVan.Core.Workflows.Common.Responses;
 
     /// <summary>ValidatePolicyForReportGenerationCommandResponse</summary>
     public class ValidatePolicyForReportGenerationCommandResponse : CommandResponse

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using FendeVan.Core.Infrastructure.Types.Enums;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Reports.Common
 {

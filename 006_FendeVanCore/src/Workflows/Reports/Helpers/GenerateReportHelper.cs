@@ -7,8 +7,8 @@ using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Core.Workflows.Reports.Commands;
 using FendeVan.ReportingServices;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Tools.Interfaces;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Shared.Workflows.Applications.Commands;
 
 namespace FendeVan.Core.Workflows.Reports.Helpers

@@ -8,7 +8,7 @@ using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Reports.Commands;
 using FendeVan.Core.Workflows.Reports.Common;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Tools.Transformation;
+using FendeVan.Core.Tools.Transformation;
 using ShortBus;
 using log4net;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Configuration;
 using FendeVan.Core.Tools.Interfaces;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Reports.Helpers

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using FendeVan.Core.Workflows.Reports.Common;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Reports.Queries
 {

@@ -3,11 +3,11 @@ using System;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Common.Responses;
-using FendeVan.Shared.Workflows.RolePermissions.Commands;
+using FendeVan.Core.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.RolePermissions.Commands;
 
 namespace FendeVan.Core.Workflows.RolePermissions.Commands
 {

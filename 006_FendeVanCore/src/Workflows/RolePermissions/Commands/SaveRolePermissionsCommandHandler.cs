@@ -2,16 +2,16 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Permissions.Queries;
-using FendeVan.Shared.Workflows.Roles.Commands;
-using FendeVan.Shared.Workflows.Roles.Queries.Helpers;
-using FendeVan.Shared.Workflows.RolePermissions.Commands;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Permissions.Queries;
+using FendeVan.Core.Workflows.Roles.Commands;
+using FendeVan.Core.Workflows.Roles.Queries.Helpers;
+using FendeVan.Core.Workflows.RolePermissions.Commands;
 using ShortBus;
-using FendeVan.Shared.Workflows.Common.Responses;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Workflows.Common.Responses;
+using FendeVan.Core.Infrastructure.Interceptors;
 
 namespace FendeVan.Core.Workflows.RolePermissions.Commands
 {

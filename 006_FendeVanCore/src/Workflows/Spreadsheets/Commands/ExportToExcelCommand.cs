@@ -9,25 +9,25 @@ using FendeVan.Core.Engines.Illustration.Responses.CalcKeysProviders;
 using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Spreadsheets.Common;
 using FendeVan.Core.Workflows.Spreadsheets.Helpers;
-using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
+using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Tools.Interfaces;
-using FendeVan.Shared.Workflows.Agents.Common;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Tools.Interfaces;
+using FendeVan.Core.Workflows.Agents.Common;
 using FendeVan.Shared.Workflows.Permissions.Extensions;
 using log4net;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using ShortBus;
 using Ninject;
-using FendeVan.Shared.Infrastructure.Interceptors;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Spreadsheets.Commands
 {

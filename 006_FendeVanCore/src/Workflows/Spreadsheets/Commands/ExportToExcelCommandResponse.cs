@@ -1,5 +1,5 @@
 using FendeVan.Shared.Infrastructure.Messages;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Spreadsheets.Commands
 {

@@ -3,9 +3,9 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Helpers
    using FendeVan.Shared.Infrastructure.Ninject;
    using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
    using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions.AlternativeBindings;
-   using FendeVan.Shared.Models;
-   using FendeVan.Shared.Tools.Interfaces;
-   using FendeVan.Shared.Workflows.BusinessCards.Queries;
+   using FendeVan.Core.Models;
+   using FendeVan.Core.Tools.Interfaces;
+   using FendeVan.Core.Workflows.BusinessCards.Queries;
    using System.Threading.Tasks;
    using Common;
 

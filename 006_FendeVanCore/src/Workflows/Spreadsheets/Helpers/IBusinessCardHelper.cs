@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Spreadsheets.Common;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Workflows.Spreadsheets.Helpers
 {

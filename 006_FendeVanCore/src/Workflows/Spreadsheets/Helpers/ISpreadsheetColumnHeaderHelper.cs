@@ -1,4 +1,4 @@
-using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
+using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 
 namespace FendeVan.Core.Workflows.Spreadsheets.Helpers
 {

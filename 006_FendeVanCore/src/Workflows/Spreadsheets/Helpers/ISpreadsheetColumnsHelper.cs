@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
+using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 
 namespace FendeVan.Core.Workflows.Spreadsheets.Helpers
 {

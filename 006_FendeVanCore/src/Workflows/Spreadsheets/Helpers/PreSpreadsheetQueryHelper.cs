@@ -50,12 +50,12 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Helpers
             // adjustment.
             var runIllustrationResponse = await _fendeVanKernel.Get<IRunIllustrationHelper>().RunAsync(new RunIllustrationInformation { PolicyId = policyId });
 
-            var dbContext = _dbContextFactory.Get(FendeVan.Shared.Models.Constants.SchemaName.DboSchemaName);
+            var dbContext = _dbContextFactory.Get(FendeVan.Core.Models.Constants.SchemaName.DboSchemaName);
             // The post-calc adjustment runs even when the calculation reported errors, because the
             // error check happens only afterwards.
             await _policyPostCalcAdjustmentAndNotificationHelper.AdjustAndNotifyAsync(policyId, dbContext);
 
-            calcFailed = runIllustrationResponse.Messages.Any(m => m.MessageSeverity == FendeVan.Shared.Models.Messages.MessageSeverity.Error);
+            calcFailed = runIllustrationResponse.Messages.Any(m => m.MessageSeverity == FendeVan.Core.Models.Messages.MessageSeverity.Error);
          }
          // IsSuccessful is always true. A failed calculation is reported only through CalcFailed.
          return new PreSpreadsheetQueryInformation

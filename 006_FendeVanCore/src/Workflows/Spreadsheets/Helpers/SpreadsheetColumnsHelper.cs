@@ -5,7 +5,7 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Helpers
    using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions.AlternativeBindings;
    using System.Collections.Generic;
    using System.Linq;
-   using DataItem = FendeVan.Shared.Engines.Illustration.Responses.DataProviders.DataItem;
+   using DataItem = FendeVan.Core.Engines.Illustration.Responses.DataProviders.DataItem;
 
    [Bind(typeof(ConnectionStringAlternativeBindingDefinition<SpreadsheetColumnsHelper>))]
    public class SpreadsheetColumnsHelper :ISpreadsheetColumnsHelper

@@ -5,14 +5,14 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Helpers
    using FendeVan.Shared.Infrastructure.Ninject;
    using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
    using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions.AlternativeBindings;
-   using FendeVan.Shared.Models.Constants;
+   using FendeVan.Core.Models.Constants;
    using FendeVan.Shared.Workflows.Agents.Helpers;
    using Insureds.Helpers;
    using System;
    using System.Globalization;
    using System.Linq;
-   using DataItemHeader = FendeVan.Shared.Engines.Illustration.Responses.DataProviders.DataItemHeader;
-   using DataItem = FendeVan.Shared.Engines.Illustration.Responses.DataProviders.DataItem;
+   using DataItemHeader = FendeVan.Core.Engines.Illustration.Responses.DataProviders.DataItemHeader;
+   using DataItem = FendeVan.Core.Engines.Illustration.Responses.DataProviders.DataItem;
 
    [Bind(typeof(DefaultAlternativeBindingDefinition<SpreadsheetMapperHelper, ISpreadsheetMapperHelper>))]
    public class SpreadsheetMapperHelper : ISpreadsheetMapperHelper

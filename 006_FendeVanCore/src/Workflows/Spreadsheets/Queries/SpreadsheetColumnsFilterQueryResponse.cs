@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using FendeVan.Core.Workflows.Spreadsheets.Common;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Spreadsheets.Queries
 {

@@ -3,7 +3,7 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Queries
    using Infrastructure.Interceptors;
    using Infrastructure.Types.Enums;
    using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
-   using FendeVan.Shared.Infrastructure.Interceptors;
+   using FendeVan.Core.Infrastructure.Interceptors;
    using FendeVan.Shared.Infrastructure.Ninject;
    using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
    using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions.AlternativeBindings;
@@ -16,7 +16,7 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Queries
    using System.Data.Entity;
    using System.Linq;
    using System.Threading.Tasks;
-   using DataItem = FendeVan.Shared.Engines.Illustration.Responses.DataProviders.DataItem;
+   using DataItem = FendeVan.Core.Engines.Illustration.Responses.DataProviders.DataItem;
 
    [Bind(typeof(ConnectionStringAlternativeBindingDefinition<SpreadsheetQueryHandler>))]
    public class SpreadsheetQueryHandler : IAsyncRequestHandler<SpreadsheetQuery, SpreadsheetQueryResponse>
@@ -42,7 +42,7 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Queries
       [Timing(Engines.UsageMetrics.Constants.UsageMetricType.GenerateSpreadsheet)]
       public virtual async Task<SpreadsheetQueryResponse> HandleAsync(SpreadsheetQuery query)
       {
-         var dbContext = _dbContextFactory.Get(Shared.Models.Constants.SchemaName.DboSchemaName);
+         var dbContext = _dbContextFactory.Get(Core.Models.Constants.SchemaName.DboSchemaName);
 
          var queryResponse = new SpreadsheetQueryResponse();
 
@@ -55,7 +55,7 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Queries
 
          if (policyEntity == null)
          {
-            queryResponse.Messages.Add(new Shared.Models.Messages.Message("ErrorSpreadsheetQuery", Shared.Models.Messages.MessageSeverity.Error, "NoPolicyEntityFound"));
+            queryResponse.Messages.Add(new Core.Models.Messages.Message("ErrorSpreadsheetQuery", Core.Models.Messages.MessageSeverity.Error, "NoPolicyEntityFound"));
             return queryResponse;
          }
 
@@ -109,12 +109,12 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Queries
 
             // A second context is taken from the factory here. An unknown AgentId simply leaves
             // out the commission columns.
-            var agent = _dbContextFactory.Get(Shared.Models.Constants.SchemaName.DboSchemaName).Agents.FirstOrDefault(a => a.AgentId == query.AgentId);
+            var agent = _dbContextFactory.Get(Core.Models.Constants.SchemaName.DboSchemaName).Agents.FirstOrDefault(a => a.AgentId == query.AgentId);
             if (agent != null)
             {
                // Only head-office agents and the calc-tool system agent get the commission
                // columns. These are appended after the regular keys, so they always come last.
-               if (agent.AgentHasPermission("HO (Home Office)") || agent.Code == Shared.Models.Constants.SystemUsers.CalcToolAgentCode)
+               if (agent.AgentHasPermission("HO (Home Office)") || agent.Code == Core.Models.Constants.SystemUsers.CalcToolAgentCode)
                {
                   var commissionCalcKeys = await calcKeysProvider.GetCommissionsListOfCalcKeys(policyEntity, true);
                   if (commissionCalcKeys.Any())
@@ -141,7 +141,7 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Queries
          return datas;
       }
 
-      private async Task<List<DataItem>> GetValues(Policy policyEntity, List<FendeVan.Shared.Engines.Illustration.Responses.DataProviders.DataItemHeader> calcKeys, SpreadsheetQuery query)
+      private async Task<List<DataItem>> GetValues(Policy policyEntity, List<FendeVan.Core.Engines.Illustration.Responses.DataProviders.DataItemHeader> calcKeys, SpreadsheetQuery query)
       {
          // A blank CalcResponseKey falls back to "IllustrationResult", and a blank
          // IllustrationLevel falls back to all scenarios, full.

@@ -1,9 +1,9 @@
 namespace FendeVan.Core.Workflows.Spreadsheets.Queries
 {
-   using FendeVan.Shared.Workflows.Common.Responses;
+   using FendeVan.Core.Workflows.Common.Responses;
    using System;
    using System.Collections.Generic;
-   using DataItem = FendeVan.Shared.Engines.Illustration.Responses.DataProviders.DataItem;
+   using DataItem = FendeVan.Core.Engines.Illustration.Responses.DataProviders.DataItem;
 
    /// <summary>
    /// Policy header data plus the result columns for one spreadsheet export. Results is null when

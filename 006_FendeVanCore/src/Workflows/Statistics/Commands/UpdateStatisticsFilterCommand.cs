@@ -9,10 +9,10 @@ using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Statistics.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.DatabaseContexts;
-using FendeVan.Shared.Workflows.Agents.Common;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Workflows.Agents.Common;
+using FendeVan.Core.Workflows.Common.Responses;
 using log4net;
 using ShortBus;
 

@@ -1,7 +1,7 @@
 using FendeVan.Core.Workflows.Statistics.Helpers;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Tools.Interfaces;
+using FendeVan.Core.Tools.Interfaces;
 using ShortBus;
 using System;
 using System.Reflection;

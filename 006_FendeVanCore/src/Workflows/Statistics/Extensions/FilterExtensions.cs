@@ -1,5 +1,5 @@
 using FendeVan.Core.Models;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 using System;
 using System.Linq;
 

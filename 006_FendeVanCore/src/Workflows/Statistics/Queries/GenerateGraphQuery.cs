@@ -55,7 +55,7 @@ namespace FendeVan.Core.Workflows.Statistics.Queries
 
         public async Task<GenerateGraphQueryResponse> HandleAsync(GenerateGraphQuery request)
         {
-            var dbContext = _dbContextFactory.Get(Shared.Models.Constants.SchemaName.Core);
+            var dbContext = _dbContextFactory.Get(Core.Models.Constants.SchemaName.Core);
 
             var agent = await _currentInformationService.GetCurrentAgent();
 

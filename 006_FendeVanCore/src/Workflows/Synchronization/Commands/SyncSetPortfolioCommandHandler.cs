@@ -1,7 +1,7 @@
 using FendeVan.Core.Engines.UsageMetrics.Constants;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Workflows.Synchronization.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
 using System.Threading.Tasks;

@@ -4,12 +4,12 @@ using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Infrastructure.Types.Enums;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
 using log4net;
 using ShortBus;
 

@@ -1,4 +1,4 @@
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Messages;
 
 namespace FendeVan.Core.Workflows.Synchronization.Commands
 {

@@ -6,14 +6,14 @@ using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Workflows.Synchronization.Notifications;
 using FendeVan.Shared.Exceptions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Messages;
 using log4net;
 using ShortBus;
 using System.Security.Authentication;
 using FendeVan.Core.Workflows.Synchronization.Helpers;
 using FendeVan.Core.Workflows.Synchronization.Queries;
 using FendeVan.Shared.Infrastructure.Types;
-using FendeVan.Shared.Infrastructure.Types.Enums;
+using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Workflows.Synchronization.Resources;
 
 namespace FendeVan.Core.Workflows.Synchronization.Commands
@@ -21,7 +21,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Commands
 	/// <summary>
 	/// SynchronizePolicyCommandResponses is never set here, so it stays null.
 	/// </summary>
-	public class SynchronizeAllPortfoliosCommandResponse : Shared.Workflows.Common.Responses.CommandResponse
+	public class SynchronizeAllPortfoliosCommandResponse : Core.Workflows.Common.Responses.CommandResponse
 	{
 		public SynchronizeAllPortfoliosCommandResponse()
 		{

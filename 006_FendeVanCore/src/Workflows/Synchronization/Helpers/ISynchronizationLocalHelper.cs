@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Synchronization;
 using FendeVan.Core.Workflows.Synchronization.Commands;
-using FendeVan.Shared.Infrastructure.Types.Enums;
+using FendeVan.Core.Infrastructure.Types.Enums;
 
 namespace FendeVan.Core.Workflows.Synchronization.Helpers
 {

@@ -6,14 +6,14 @@ using System.Threading.Tasks;
 using log4net;
 using System.Collections.Generic;
 using ShortBus;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Messages;
 using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.AgentDelegates.Helpers;
-using FendeVan.Shared.Workflows.AgentDelegates.Queries;
+using FendeVan.Core.Workflows.AgentDelegates.Helpers;
+using FendeVan.Core.Workflows.AgentDelegates.Queries;
 using FendeVan.Shared.Workflows.CaseTypes.Common;
-using FendeVan.Shared.Workflows.Agents.Queries.Helpers;
-using FendeVan.Shared.Workflows.ProductPermissions.Queries.Helpers;
+using FendeVan.Core.Workflows.Agents.Queries.Helpers;
+using FendeVan.Core.Workflows.ProductPermissions.Queries.Helpers;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Models.Synchronization;
 using FendeVan.Core.Models.DatabaseContexts;
@@ -52,7 +52,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
             var queryResponse = new SyncPortfolioDisplayInfoQueryResponse();
             var dbContext = _dbFactory.Get<ISnapshotDbContext>();
 
-            FendeVan.Shared.Workflows.Agents.Common.AgentInformation agentInformation;
+            FendeVan.Core.Workflows.Agents.Common.AgentInformation agentInformation;
             try
             {
                 agentInformation = await _agentQueryHelper.AgentFromCode(query.AgentCode);

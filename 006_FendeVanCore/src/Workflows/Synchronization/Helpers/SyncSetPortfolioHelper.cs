@@ -19,16 +19,16 @@ using FendeVan.Core.Workflows.Persistence.Helpers.Information;
 using FendeVan.Core.Workflows.Policies.Commands;
 using FendeVan.Core.Workflows.Portfolios.Commands;
 using FendeVan.Core.Workflows.Synchronization.Commands;
-using FendeVan.Shared.Infrastructure.AutoMapper;
+using FendeVan.Core.Infrastructure.AutoMapper;
 using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Agents.Common;
-using FendeVan.Shared.Workflows.Agents.Queries;
+using FendeVan.Core.Infrastructure.Types.Enums;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Agents.Common;
+using FendeVan.Core.Workflows.Agents.Queries;
 using log4net;
 using Ninject;
 using ShortBus;
@@ -135,7 +135,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
       SyncSetPortfolioCommandResponse response)
     {
       // map new portfolioEntity
-      IMappingEngine mapper = _autoMapperConfiguration.GetMappingEngine();
+      IMapper mapper = _autoMapperConfiguration.GetMappingEngine();
       Portfolio sourcePortfolioEntity = command.Portfolio;
       Portfolio destPortfolioEntity = mapper.Map<Portfolio>(command.Portfolio);
 

@@ -7,12 +7,12 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Workflows.Synchronization.Commands;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Infrastructure.Types.Enums;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
 using log4net;
 
 namespace FendeVan.Core.Workflows.Synchronization.Helpers

@@ -11,11 +11,11 @@ using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Synchronization.Commands;
 using FendeVan.Core.Workflows.Synchronization.Queries;
 using FendeVan.Shared.Exceptions;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
+using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Shared.Workflows.DesktopTokens.Queries;
-using FendeVan.Shared.Workflows.DesktopTokens.Queries.Helpers;
+using FendeVan.Core.Workflows.DesktopTokens.Queries.Helpers;
 using log4net;
 
 namespace FendeVan.Core.Workflows.Synchronization.Helpers
@@ -176,7 +176,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
         /// Yields a token only when its hash expiry is reported valid; a missing result or an
         /// invalid hash both give null.
         /// </summary>
-        private async Task<Shared.Models.DesktopToken> GetAuthToken()
+        private async Task<Core.Models.DesktopToken> GetAuthToken()
         {
             var desktopTokenInformation = await _desktopTokenQueryHelper.GetOnlyDesktopToken();
 

@@ -9,12 +9,12 @@ using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Models.Synchronization;
 using FendeVan.Core.Workflows.Synchronization.Commands;
 using FendeVan.Shared.Exceptions;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.DatabaseContexts;
-using FendeVan.Shared.Workflows.DesktopTokens.Queries.Helpers;
+using FendeVan.Core.Infrastructure.Types.Enums;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Workflows.DesktopTokens.Queries.Helpers;
 using log4net;
 using System.Collections.Generic;
 using System.Data.Entity;
@@ -237,7 +237,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
             if (token == null)
             {
                 syncDateResponse.SyncStatus = SynchronizationStatus.NoToken;
-                syncDateResponse.Add(new Shared.Models.Messages.Message("SynchronizationHelper", Shared.Models.Messages.MessageSeverity.Error, "Synchronization_ErrorTokenInvalid"));
+                syncDateResponse.Add(new Core.Models.Messages.Message("SynchronizationHelper", Core.Models.Messages.MessageSeverity.Error, "Synchronization_ErrorTokenInvalid"));
                 return syncDateResponse;
             }
             else
@@ -245,7 +245,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
                 if (_dateTimeHelper.GetUtcNow() > token.ExpirationDateHardLimit)
                 {
                     syncDateResponse.SyncStatus = SynchronizationStatus.TokenExpired;
-                    syncDateResponse.Add(new Shared.Models.Messages.Message("SynchronizationHelper", Shared.Models.Messages.MessageSeverity.Error, "Synchronization_ErrorTokenExpired"));
+                    syncDateResponse.Add(new Core.Models.Messages.Message("SynchronizationHelper", Core.Models.Messages.MessageSeverity.Error, "Synchronization_ErrorTokenExpired"));
                     return syncDateResponse;
                 }
             }
@@ -259,7 +259,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
             catch (CommunicationException)
             {
                 syncDateResponse.SyncStatus = SynchronizationStatus.CommunicationError;
-                syncDateResponse.Add(new Shared.Models.Messages.Message("SynchronizationHelper", Shared.Models.Messages.MessageSeverity.Error, "Synchronization_CommunicationError"));
+                syncDateResponse.Add(new Core.Models.Messages.Message("SynchronizationHelper", Core.Models.Messages.MessageSeverity.Error, "Synchronization_CommunicationError"));
             }
 
             return syncDateResponse;

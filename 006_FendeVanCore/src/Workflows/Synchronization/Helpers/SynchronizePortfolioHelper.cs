@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Synchronization.Commands;
 using FendeVan.Shared.Exceptions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
+using FendeVan.Core.Infrastructure.Types.Enums;
 using log4net;
 
 namespace FendeVan.Core.Workflows.Synchronization.Helpers
@@ -108,7 +108,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
             if (!string.IsNullOrWhiteSpace(warningMessage) && !forceSynchronization)
             {
                 result.Message = warningMessage;
-                result.Severity = Shared.Models.Messages.MessageSeverity.Information;
+                result.Severity = Core.Models.Messages.MessageSeverity.Information;
                 return result;
             }
 
@@ -167,7 +167,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
             if (!string.IsNullOrWhiteSpace(warningMessage) && !forceSynchronization)
             {
                 result.Message = warningMessage;
-                result.Severity = Shared.Models.Messages.MessageSeverity.Information;
+                result.Severity = Core.Models.Messages.MessageSeverity.Information;
                 return result;
             }
 

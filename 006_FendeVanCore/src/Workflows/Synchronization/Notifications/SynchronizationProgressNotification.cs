@@ -1,5 +1,5 @@
 using FendeVan.Core.Engines.Notifications;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Messages;
 using FendeVan.Shared.Infrastructure.Types;
 
 namespace FendeVan.Core.Workflows.Synchronization.Notifications

@@ -1,12 +1,12 @@
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Models.Synchronization;
 using FendeVan.Core.Workflows.Synchronization.Extensions;
 using FendeVan.Core.Workflows.Synchronization.Resources;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System.Collections.Generic;
 using System.Data.Entity;

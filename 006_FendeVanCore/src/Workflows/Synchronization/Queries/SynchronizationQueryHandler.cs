@@ -9,8 +9,8 @@ using FendeVan.Core.Workflows.Synchronization.Resources;
 using FendeVan.Shared.Exceptions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Shared.Infrastructure.Types;
-using FendeVan.Shared.Infrastructure.Types.Enums;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Infrastructure.Types.Enums;
+using FendeVan.Core.Models.Messages;
 using log4net;
 using ShortBus;
 using System;
@@ -85,7 +85,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Queries
 	/// <summary>
 	/// Both constructors start the row list empty, so callers never see it null.
 	/// </summary>
-	public class SynchronizationQueryResponse : Shared.Workflows.Common.Responses.CommandResponse
+	public class SynchronizationQueryResponse : Core.Workflows.Common.Responses.CommandResponse
 	{
 		public SynchronizationQueryResponse()
 		{

@@ -4,7 +4,7 @@ using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Portfolios.Commands.Common;
 using FendeVan.Core.Workflows.Portfolios.Commands.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Messages;
 using log4net;
 using ShortBus;
 

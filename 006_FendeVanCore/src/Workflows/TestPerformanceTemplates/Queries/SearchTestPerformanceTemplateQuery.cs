@@ -1,8 +1,8 @@
 using System;
 using FendeVan.Core.Workflows.CaseTemplates.Queries;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Common.Queries;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Common.Queries;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.TestPerformanceTemplates.Queries

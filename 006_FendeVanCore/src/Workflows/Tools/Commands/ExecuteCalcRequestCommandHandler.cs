@@ -1,7 +1,7 @@
 using FendeVan.Core.Workflows.Tools.Commands.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Tools.Commands.Common;
+using FendeVan.Core.Workflows.Tools.Commands.Common;
 using ShortBus;
 using System.Threading.Tasks;
 

@@ -1,4 +1,4 @@
-using FendeVan.Shared.Workflows.Tools.Commands.Common;
+using FendeVan.Core.Workflows.Tools.Commands.Common;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Tools.Commands

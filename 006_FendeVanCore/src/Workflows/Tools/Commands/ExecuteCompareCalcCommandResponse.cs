@@ -1,5 +1,5 @@
-using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
-using FendeVan.Shared.Workflows.Tools.Commands.Common;
+using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
+using FendeVan.Core.Workflows.Tools.Commands.Common;
 using System.Collections.Generic;
 
 namespace FendeVan.Core.Workflows.Tools.Commands

@@ -1,5 +1,5 @@
 using FendeVan.Core.Workflows.Tools.Common;
-using FendeVan.Shared.Workflows.Tools.Commands.Common;
+using FendeVan.Core.Workflows.Tools.Commands.Common;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Tools.Queries

@@ -3,15 +3,15 @@ using System.Linq;
 using System.Threading.Tasks;
 using ShortBus;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Portfolios.Commands;
 using FendeVan.Core.Workflows.Portfolios.Commands.Helpers;
 using FendeVan.Core.Workflows.Tools.Commands.Helpers;
 using FendeVan.Core.Workflows.Tools.Queries.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Agents.Common;
-using FendeVan.Shared.Workflows.Agents.Queries.Helpers;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Agents.Common;
+using FendeVan.Core.Workflows.Agents.Queries.Helpers;
 
 namespace FendeVan.Core.Workflows.Tools.Queries
 {

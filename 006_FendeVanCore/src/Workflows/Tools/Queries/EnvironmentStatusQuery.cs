@@ -7,7 +7,7 @@ using ShortBus;
 using FendeVan.Core.Engines.Illustration.Responses.CalcKeysProviders;
 using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 using FendeVan.Core.Models;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Policies.Common;
 using FendeVan.Core.Workflows.Policies.Helpers;
 using FendeVan.Core.Workflows.Portfolios.Commands;
@@ -20,12 +20,12 @@ using FendeVan.Engine.Library.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Configuration;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Agents.Common;
-using FendeVan.Shared.Workflows.Agents.Queries.Helpers;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Agents.Common;
+using FendeVan.Core.Workflows.Agents.Queries.Helpers;
 using FendeVan.Shared.Workflows.PolicyProducts.Commands.Helpers;
-using FendeVan.Shared.Workflows.Tools.Commands.Common;
-using FendeVan.Shared.Workflows.Tools.Common;
+using FendeVan.Core.Workflows.Tools.Commands.Common;
+using FendeVan.Core.Workflows.Tools.Common;
 using FendeVan.Core.Infrastructure.Serializer;
 using FendeVan.Core.Workflows.Tools.Common;
 using EFPlus = Z.EntityFramework.Plus;
@@ -100,7 +100,7 @@ namespace FendeVan.Core.Workflows.Tools.Queries
         /// </summary>
         private async Task<ComponentStatus> FendeVanDatabaseIsUpAndRunning(string componentName)
         {
-            var dbContext = _dbContextFactory.Get(Shared.Models.Constants.SchemaName.FendeVan);
+            var dbContext = _dbContextFactory.Get(Core.Models.Constants.SchemaName.FendeVan);
             var returnValue = new ComponentStatus()
             {
                 IsUsed = true,

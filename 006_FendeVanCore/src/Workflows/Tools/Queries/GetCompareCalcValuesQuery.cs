@@ -4,10 +4,10 @@ using FendeVan.Core.Engines.Compare;
 using FendeVan.Core.Repositories;
 using FendeVan.Core.Workflows.Portfolios.Commands;
 using FendeVan.Core.Workflows.Tools.Commands.Helpers;
-using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
+using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Tools.Commands.Common;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Tools.Commands.Common;
 
 namespace FendeVan.Core.Workflows.Tools.Queries
 {

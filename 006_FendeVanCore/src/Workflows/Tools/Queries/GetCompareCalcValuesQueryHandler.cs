@@ -5,7 +5,7 @@ using FendeVan.Core.Workflows.Tools.Commands.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
 using System.Threading.Tasks;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Tools.Queries
 {

@@ -1,11 +1,11 @@
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Models;
 using ShortBus;
 using FendeVan.Core.Workflows.Transactions.Commands.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Transactions.Common;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Transactions.Commands.Information;
 

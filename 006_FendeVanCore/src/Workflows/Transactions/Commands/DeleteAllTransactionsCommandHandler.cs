@@ -13,12 +13,12 @@ using FendeVan.Core.Workflows.Illustration.Commands.Helpers;
 using FendeVan.Core.Workflows.Policies.Helpers;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using FendeVan.Core.Workflows.Validation.Common;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Messaging.Commands;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Transactions.Commands
@@ -183,7 +183,7 @@ namespace FendeVan.Core.Workflows.Transactions.Commands
                 PolicyId = annuityEntity.PolicyId,
                 ConnectionId = command.ConnectionId,
                 Entity = annuityEntity,
-                ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.None,
+                ActionType = Core.Infrastructure.Types.Enums.CommandActionType.None,
                 EventType = EventType.DeleteAllTransactions
             });
             tasks.Add(eventNotificationTask);
@@ -197,7 +197,7 @@ namespace FendeVan.Core.Workflows.Transactions.Commands
                 PolicyId = policyEntity.PolicyId,
                 ConnectionId = command.ConnectionId,
                 Entity = policyEntity,
-                ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.None,
+                ActionType = Core.Infrastructure.Types.Enums.CommandActionType.None,
                 EventType = EventType.DeleteAllTransactions
             });
             tasks.Add(eventNotificationTask);
@@ -211,7 +211,7 @@ namespace FendeVan.Core.Workflows.Transactions.Commands
                 PolicyId = coverageEntity.PolicyId,
                 ConnectionId = command.ConnectionId,
                 Entity = coverageEntity,
-                ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.None,
+                ActionType = Core.Infrastructure.Types.Enums.CommandActionType.None,
                 EventType = EventType.DeleteAllTransactions
             });
             tasks.Add(eventNotificationTask);
@@ -228,7 +228,7 @@ namespace FendeVan.Core.Workflows.Transactions.Commands
                 FieldValue = false,
                 ConnectionId = command.ConnectionId,
                 Policy = annuityEntity.Policy,
-                ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.Update
+                ActionType = Core.Infrastructure.Types.Enums.CommandActionType.Update
             });
             tasks.Add(policyUpdatedTask);
         }
@@ -242,7 +242,7 @@ namespace FendeVan.Core.Workflows.Transactions.Commands
                 FieldValue = false,
                 ConnectionId = command.ConnectionId,
                 Policy = policyEntity,
-                ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.Update
+                ActionType = Core.Infrastructure.Types.Enums.CommandActionType.Update
             });
             tasks.Add(policyUpdatedTask);
         }
@@ -256,7 +256,7 @@ namespace FendeVan.Core.Workflows.Transactions.Commands
                 FieldValue = false,
                 ConnectionId = command.ConnectionId,
                 Policy = coverageEntity.Policy,
-                ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.Update
+                ActionType = Core.Infrastructure.Types.Enums.CommandActionType.Update
             });
             tasks.Add(policyUpdatedTask);
         }
@@ -271,7 +271,7 @@ namespace FendeVan.Core.Workflows.Transactions.Commands
             {
                 PolicyId = command.PolicyId,
                 ConnectionId = command.ConnectionId,
-                ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.Add,
+                ActionType = Core.Infrastructure.Types.Enums.CommandActionType.Add,
                 AdjustmentMessages = new List<ValidationMessage>(),
                 EntityAddRemoveType = EntityAddRemoveType.Removed,
                 EntityType = EntityType.Transaction

@@ -1,9 +1,9 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
-using CommandResponse = FendeVan.Shared.Workflows.Common.Responses.CommandResponse;
+using CommandResponse = FendeVan.Core.Workflows.Common.Responses.CommandResponse;
 
 namespace FendeVan.Core.Workflows.Transactions.Commands
 {

@@ -7,15 +7,15 @@ using FendeVan.Core.Engines.Validation.Helpers;
 using FendeVan.Core.Engines.Validation.Rules;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Common.Notifications;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using FendeVan.Core.Workflows.Transactions.Common;
 using FendeVan.Core.Workflows.Transactions.Notifications;
 using FendeVan.Core.Workflows.Validation.Common;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
+using FendeVan.Core.Infrastructure.Types.Enums;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Transactions.Commands
@@ -47,7 +47,7 @@ namespace FendeVan.Core.Workflows.Transactions.Commands
             };
 
             // Check to see if the CaseTransactionId for this transaction already exists in the database.
-            var dbContext = _dbContextFactory.Get(Shared.Models.Constants.SchemaName.Dbo);
+            var dbContext = _dbContextFactory.Get(Core.Models.Constants.SchemaName.Dbo);
 
             // A new transaction starts as a fresh entity; an existing one is loaded by
             // CaseTransactionId so the mapped values overwrite the tracked row.

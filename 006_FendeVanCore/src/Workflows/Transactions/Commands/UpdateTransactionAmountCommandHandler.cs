@@ -6,11 +6,11 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Interceptors;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
-using CommandResponse = FendeVan.Shared.Workflows.Common.Responses.CommandResponse;
+using CommandResponse = FendeVan.Core.Workflows.Common.Responses.CommandResponse;
 
 namespace FendeVan.Core.Workflows.Transactions.Commands
 {
@@ -27,7 +27,7 @@ namespace FendeVan.Core.Workflows.Transactions.Commands
         [Logging]
         public virtual async Task<CommandResponse> HandleAsync(UpdateTransactionAmountCommand command)
         {
-            var dbContext = _dbContextFactory.Get(Shared.Models.Constants.SchemaName.Dbo);
+            var dbContext = _dbContextFactory.Get(Core.Models.Constants.SchemaName.Dbo);
 
             var dbTransaction = new Transaction();
             // Exactly one parent key is used for the lookup, chosen by TransactionParent; the

@@ -3,13 +3,13 @@ using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System.Linq;
-using CommandResponse = FendeVan.Shared.Workflows.Common.Responses.CommandResponse;
+using CommandResponse = FendeVan.Core.Workflows.Common.Responses.CommandResponse;
 
 namespace FendeVan.Core.Workflows.Transactions.Commands
 {
@@ -26,7 +26,7 @@ namespace FendeVan.Core.Workflows.Transactions.Commands
         [Logging]
         public virtual async Task<CommandResponse> HandleAsync(UpdateTransactionTransactionTypesCommand command)
         {
-            var dbContext = _dbContextFactory.Get(Shared.Models.Constants.SchemaName.Dbo);
+            var dbContext = _dbContextFactory.Get(Core.Models.Constants.SchemaName.Dbo);
 
             // Get Transaction
             var dbTransaction = await dbContext.Transactions.FirstOrDefaultAsync(ct => ct.CaseTransactionId == command.CaseTransactionId);

@@ -4,17 +4,17 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Coverages.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject;
-using CommandResponse = FendeVan.Shared.Workflows.Common.Responses.CommandResponse;
+using CommandResponse = FendeVan.Core.Workflows.Common.Responses.CommandResponse;
 
 namespace FendeVan.Core.Workflows.Transactions.Commands
 {
@@ -37,7 +37,7 @@ namespace FendeVan.Core.Workflows.Transactions.Commands
         [Logging]
         public virtual async Task<CommandResponse> HandleAsync(UpdateTransactionTransactionTypesResetAmountCommand command)
         {
-            var dbContext = _dbContextFactory.Get(Shared.Models.Constants.SchemaName.Dbo);
+            var dbContext = _dbContextFactory.Get(Core.Models.Constants.SchemaName.Dbo);
 
             // Get Transaction
             var dbTransaction = await dbContext.Transactions

@@ -11,13 +11,13 @@ using FendeVan.Core.Workflows.Policies.Notifications;
 using FendeVan.Core.Workflows.Transactions.Commands.Information;
 using FendeVan.Core.Workflows.Transactions.Commands.Updaters;
 using FendeVan.Core.Workflows.Transactions.Notifications;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Infrastructure.Types.Enums;
+using FendeVan.Core.Models.Constants;
 using FendeVan.Shared.Workflows.Withdrawals.Commands;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Transactions.Commands

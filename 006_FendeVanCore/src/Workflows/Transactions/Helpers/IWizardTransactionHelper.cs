@@ -28,7 +28,7 @@ namespace FendeVan.Core.Workflows.Transactions.Helpers
         /// <summary>
         /// The transaction class depends on the age calculation method given.
         /// </summary>
-        TransactionClass GetTransactionClass(Annuity annuity, Shared.Models.Constants.AgeCalculationMethod ageCalculationMethod);
+        TransactionClass GetTransactionClass(Annuity annuity, Core.Models.Constants.AgeCalculationMethod ageCalculationMethod);
 
 
         /// <summary>

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Models;
 using FendeVan.Shared.Infrastructure.Types;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Transactions.Notifications
 {

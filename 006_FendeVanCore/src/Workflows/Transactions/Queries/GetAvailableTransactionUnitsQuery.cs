@@ -9,12 +9,12 @@ using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.PolicyProducts.Managers.ProductGroups;
 using FendeVan.Core.Workflows.Transactions.Common;
 using FendeVan.Core.Workflows.Transactions.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Transactions.Queries

@@ -7,9 +7,9 @@ using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.Transactions.Common;
 using FendeVan.Core.Workflows.Transactions.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Transactions.Queries

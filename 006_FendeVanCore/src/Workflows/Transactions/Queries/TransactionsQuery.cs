@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Transactions.Common;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Transactions.Queries

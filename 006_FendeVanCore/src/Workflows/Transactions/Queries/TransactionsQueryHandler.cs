@@ -1,12 +1,12 @@
 using System.Data.Entity;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Transactions.Common;
 using FendeVan.Core.Workflows.Transactions.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Transactions.Queries

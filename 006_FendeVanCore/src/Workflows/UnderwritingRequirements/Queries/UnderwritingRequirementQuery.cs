@@ -8,12 +8,12 @@ namespace FendeVan.Core.Workflows.UnderwritingRequirements.Queries
     using System.Threading.Tasks;
 
     using FendeVan.Core.Models;
-    using FendeVan.Core.Models.DatabaseContexts.Factory;
-    using FendeVan.Shared.Infrastructure.Interceptors;
+    using FendeVan.Core.Models.DatabaseContexts;
+    using FendeVan.Core.Infrastructure.Interceptors;
     using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-    using FendeVan.Shared.Models;
-    using FendeVan.Shared.Models.Messages;
-    using FendeVan.Shared.Workflows.Common.Responses;
+    using FendeVan.Core.Models;
+    using FendeVan.Core.Models.Messages;
+    using FendeVan.Core.Workflows.Common.Responses;
 
     using log4net;
     using ShortBus;

@@ -1,13 +1,13 @@
 using System.Data.Entity.Migrations;
 using System.Threading.Tasks;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Tools;
-using FendeVan.Shared.Workflows.UserAdmins.Commands;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Tools;
+using FendeVan.Core.Workflows.UserAdmins.Commands;
 using System.Globalization;
 using ShortBus;
 

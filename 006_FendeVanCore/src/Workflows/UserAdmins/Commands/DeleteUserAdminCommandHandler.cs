@@ -2,12 +2,12 @@ using ShortBus;
 using System;
 using System.Data.Entity;
 using System.Threading.Tasks;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Common.Responses;
-using FendeVan.Shared.Workflows.UserAdmins.Commands;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.UserAdmins.Commands;
 
 namespace FendeVan.Core.Workflows.UserAdmins.Commands
 {

@@ -3,19 +3,19 @@ using System;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Tools;
-using FendeVan.Shared.Workflows.UserAdmins.Commands;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Tools;
+using FendeVan.Core.Workflows.UserAdmins.Commands;
 
 namespace FendeVan.Core.Workflows.UserAdmins.Commands
 {
     using System.Globalization;
 
-    using FendeVan.Shared.Workflows.Common.Responses;
+    using FendeVan.Core.Workflows.Common.Responses;
 
     /// <summary>
     /// Applies a partial update: each field changes only when the command supplies a value, so null

@@ -1,14 +1,14 @@
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.UserAdmins.Common;
-using FendeVan.Shared.Workflows.UserAdmins.Queries;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.UserAdmins.Common;
+using FendeVan.Core.Workflows.UserAdmins.Queries;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.UserAdmins.Queries

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using FendeVan.Core.Infrastructure.Policy.Common;
 using FendeVan.Core.Workflows.Validation.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;

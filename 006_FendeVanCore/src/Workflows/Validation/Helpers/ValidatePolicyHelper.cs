@@ -7,12 +7,12 @@ using FendeVan.Core.Engines.Validation.Extensions;
 using FendeVan.Core.Engines.Validation.Helpers;
 using FendeVan.Core.Engines.Validation.Rules;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Validation.Common;
 using FendeVan.Core.Workflows.Validation.Helpers.Information;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
 
 namespace FendeVan.Core.Workflows.Validation.Helpers
 {

@@ -1,6 +1,6 @@
 using FendeVan.Core.Engines.Limitation;
 using FendeVan.Core.Engines.Limitation.Limitators;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Validation.Queries
 {

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Insureds.Helpers;
 using FendeVan.Core.Workflows.Policies.Common;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers;
@@ -11,20 +11,20 @@ using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using System.Linq;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Workflows.Transactions.Helpers;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using log4net;
 using System;
 using System.Data.Entity;
 using FendeVan.Core.Repositories;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Helpers;
 using System.Reflection;
 using FendeVan.Core.Workflows.Withdrawals.Common;
 using FendeVan.Core.Workflows.Withdrawals.Helpers;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Workflows.Transactions.Extensions;
 
 namespace FendeVan.Core.Workflows.Withdrawals.Commands

@@ -10,11 +10,11 @@ using FendeVan.Core.Workflows.Policies.Common;
 using FendeVan.Core.Workflows.Transactions.Extensions;
 using FendeVan.Core.Workflows.Withdrawals.Common;
 using FendeVan.Core.Workflows.Withdrawals.Helpers;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Withdrawals.Queries
 {

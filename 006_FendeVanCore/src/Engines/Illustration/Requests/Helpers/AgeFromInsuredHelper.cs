@@ -5,10 +5,10 @@ namespace FendeVan.Core.Engines.Illustration.Requests.Helpers
 
     using FendeVan.Core.Models;
     using FendeVan.Core.Models.Constants;
-    using FendeVan.Shared.Infrastructure.Helpers;
+    using FendeVan.Core.Infrastructure.Helpers;
     using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-    using FendeVan.Shared.Models.Constants;
-    using FendeVan.Shared.Tools.Interfaces;
+    using FendeVan.Core.Models.Constants;
+    using FendeVan.Core.Tools.Interfaces;
 
     /// <summary>
     /// Illustration age from insured helper

@@ -1,7 +1,7 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using System.Collections.Generic;
 
 namespace FendeVan.Core.Engines.Illustration.Requests.Helpers

@@ -1,7 +1,7 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using System.Linq;
 using System.Threading.Tasks;
 using CoverageProductCode = FendeVan.Core.Models.Constants.CoverageProductCode;

@@ -3,7 +3,7 @@ namespace FendeVan.Core.Engines.Illustration.Requests.Helpers
     using FendeVan.Core.Models;
     using FendeVan.Core.Models.ACORD2;
     using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-    using FendeVan.Shared.Models.Constants;
+    using FendeVan.Core.Models.Constants;
     using System.Linq;
     using System.Threading.Tasks;
     using FendeVan.Core.Workflows.PolicyProducts.Extensions;

@@ -5,7 +5,7 @@ namespace FendeVan.Core.Engines.Illustration.Requests.Helpers
     using FendeVan.Core.Models.Constants;
     using FendeVan.Shared.Infrastructure.Ninject;
     using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-    using FendeVan.Shared.Models.Constants;
+    using FendeVan.Core.Models.Constants;
     using Ninject;
     using System.Linq;
     using System.Threading.Tasks;

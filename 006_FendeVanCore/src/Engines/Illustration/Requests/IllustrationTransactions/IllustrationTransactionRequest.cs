@@ -11,9 +11,9 @@ namespace FendeVan.Core.Engines.Illustration.Requests.IllustrationTransactions
     using FendeVan.Core.Models.ACORD2;
     using FendeVan.Core.Models.Constants;
     using FendeVan.Core.Workflows.PolicyProducts.Extensions;
-    using FendeVan.Shared.Engines.Illustration.Helpers;
+    using FendeVan.Core.Engines.Illustration.Helpers;
     using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-    using FendeVan.Shared.Models.Constants;
+    using FendeVan.Core.Models.Constants;
 
     /// <summary>
     /// Fills a Candidate Illustration Request Txn element with values from the Policy entity

@@ -1,9 +1,9 @@
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
+using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 
 namespace FendeVan.Core.Engines.Illustration.Responses.CalcKeysProviders
 {

@@ -4,9 +4,9 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders
     using System.Linq;
     using System.Threading.Tasks;
     using FendeVan.Core.Engines.Illustration.Responses.Helpers;
-    using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
+    using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
     using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-    using FendeVan.Shared.Models;
+    using FendeVan.Core.Models;
 
     /// <summary>
     /// Turns calculation results into DataItems, using the given headers to label them. If no

@@ -4,7 +4,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders
     using System.Collections;
     using System.Reflection;
     using AutoMapper.Internal;
-    using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
+    using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
     using log4net;
 
     /// <summary>

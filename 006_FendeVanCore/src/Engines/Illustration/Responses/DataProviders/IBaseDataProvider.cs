@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders
 {
@@ -13,9 +13,9 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders
         /// When calcResponse is supplied it is read directly; otherwise the policy id and key are
         /// used to find it.
         /// </summary>
-        List<Shared.Engines.Illustration.Responses.DataProviders.DataItem> GetAllValues(int policyId, List<Shared.Engines.Illustration.Responses.DataProviders.DataItemHeader> calcKeys, string calcResponseKey = null, string illustrationLevel = null, CalcResponse calcResponse = null);
-        Task<List<Shared.Engines.Illustration.Responses.DataProviders.DataItem>> GetAllValuesAsync(int policyId, List<Shared.Engines.Illustration.Responses.DataProviders.DataItemHeader> calcKeys, string calcResponseKey = null, string illustrationLevel = null, CalcResponse calcResponse = null);
-        Shared.Engines.Illustration.Responses.DataProviders.DataItem GetValue(int policyId, Shared.Engines.Illustration.Responses.DataProviders.DataItemHeader calcKey, string calcResponseKey = null, string illustrationLevel = null, CalcResponse calcResponse = null);
-        Task<Shared.Engines.Illustration.Responses.DataProviders.DataItem> GetValueAsync(int policyId, Shared.Engines.Illustration.Responses.DataProviders.DataItemHeader calcKey, string calcResponseKey = null, string illustrationLevel = null, CalcResponse calcResponse = null);
+        List<Core.Engines.Illustration.Responses.DataProviders.DataItem> GetAllValues(int policyId, List<Core.Engines.Illustration.Responses.DataProviders.DataItemHeader> calcKeys, string calcResponseKey = null, string illustrationLevel = null, CalcResponse calcResponse = null);
+        Task<List<Core.Engines.Illustration.Responses.DataProviders.DataItem>> GetAllValuesAsync(int policyId, List<Core.Engines.Illustration.Responses.DataProviders.DataItemHeader> calcKeys, string calcResponseKey = null, string illustrationLevel = null, CalcResponse calcResponse = null);
+        Core.Engines.Illustration.Responses.DataProviders.DataItem GetValue(int policyId, Core.Engines.Illustration.Responses.DataProviders.DataItemHeader calcKey, string calcResponseKey = null, string illustrationLevel = null, CalcResponse calcResponse = null);
+        Task<Core.Engines.Illustration.Responses.DataProviders.DataItem> GetValueAsync(int policyId, Core.Engines.Illustration.Responses.DataProviders.DataItemHeader calcKey, string calcResponseKey = null, string illustrationLevel = null, CalcResponse calcResponse = null);
     }
 }

@@ -28,7 +28,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers
             ICalcKeysProviderHelper calcKeysProvider = _fendeVanKernel.TryGet<ICalcKeysProviderHelper>();
             if (calcKeysProvider == null) { return false; }
             // Built without a scenario, so the key is the calc variable itself.
-            Shared.Engines.Illustration.Responses.DataProviders.DataItemHeader header = calcKeysProvider.GetDataItemHeader(calcVariable, false);
+            Core.Engines.Illustration.Responses.DataProviders.DataItemHeader header = calcKeysProvider.GetDataItemHeader(calcVariable, false);
             var result = await _baseDataProvider.GetValueAsync(policyId, header);
             return result.TryGetValue(out int value) && value == 1;
         }

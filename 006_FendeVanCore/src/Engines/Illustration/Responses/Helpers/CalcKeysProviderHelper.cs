@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
+using FendeVan.Core.Models;
+using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 
 namespace FendeVan.Core.Engines.Illustration.Responses.Helpers
 {
@@ -13,17 +13,17 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers
         /// <summary>
         /// Same as the overload below, with IsFixed set on the result.
         /// </summary>
-        public FendeVan.Shared.Engines.Illustration.Responses.DataProviders.DataItemHeader GetDataItemHeader(string scenario, string calcKey, bool isFixed, bool isPercentage = false, string calcKeySeparator = "_")
+        public FendeVan.Core.Engines.Illustration.Responses.DataProviders.DataItemHeader GetDataItemHeader(string scenario, string calcKey, bool isFixed, bool isPercentage = false, string calcKeySeparator = "_")
         {
             var header = GetDataItemHeader(scenario, calcKey, isPercentage, calcKeySeparator);
             header.IsFixed = isFixed;
             return header;
         }
 
-        public FendeVan.Shared.Engines.Illustration.Responses.DataProviders.DataItemHeader GetDataItemHeader(string scenario, string calcKey, bool isPercentage = false, string calcKeySeparator = "_")
+        public FendeVan.Core.Engines.Illustration.Responses.DataProviders.DataItemHeader GetDataItemHeader(string scenario, string calcKey, bool isPercentage = false, string calcKeySeparator = "_")
         {
-            FendeVan.Shared.Engines.Illustration.Responses.DataProviders.DataItemHeader header =
-                new FendeVan.Shared.Engines.Illustration.Responses.DataProviders.DataItemHeader()
+            FendeVan.Core.Engines.Illustration.Responses.DataProviders.DataItemHeader header =
+                new FendeVan.Core.Engines.Illustration.Responses.DataProviders.DataItemHeader()
                 {
                     HeaderKey = calcKey,
                     EntityType = EntityType.Policy,
@@ -34,11 +34,11 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers
             return header;
         }
 
-        public List<FendeVan.Shared.Engines.Illustration.Responses.DataProviders.DataItemHeader> GetAllDataItemHeaders(string scenario, string[] calcKeys, bool isPercentage = false, string calcKeySeparator = "_")
+        public List<FendeVan.Core.Engines.Illustration.Responses.DataProviders.DataItemHeader> GetAllDataItemHeaders(string scenario, string[] calcKeys, bool isPercentage = false, string calcKeySeparator = "_")
         {
             return calcKeys.Select(
                     calcKey =>
-                        new FendeVan.Shared.Engines.Illustration.Responses.DataProviders.DataItemHeader()
+                        new FendeVan.Core.Engines.Illustration.Responses.DataProviders.DataItemHeader()
                         {
                             HeaderKey = calcKey,
                             EntityType = EntityType.Policy,
@@ -49,10 +49,10 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers
                 .ToList();
         }
 
-        public FendeVan.Shared.Engines.Illustration.Responses.DataProviders.DataItemHeader GetDataItemHeader(string calcKey, bool isPercentage = false)
+        public FendeVan.Core.Engines.Illustration.Responses.DataProviders.DataItemHeader GetDataItemHeader(string calcKey, bool isPercentage = false)
         {
-            FendeVan.Shared.Engines.Illustration.Responses.DataProviders.DataItemHeader header =
-            new FendeVan.Shared.Engines.Illustration.Responses.DataProviders.DataItemHeader()
+            FendeVan.Core.Engines.Illustration.Responses.DataProviders.DataItemHeader header =
+            new FendeVan.Core.Engines.Illustration.Responses.DataProviders.DataItemHeader()
             {
                 HeaderKey = calcKey,
                 EntityType = EntityType.Policy,
@@ -62,11 +62,11 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers
             return header;
         }
 
-        public List<FendeVan.Shared.Engines.Illustration.Responses.DataProviders.DataItemHeader> GetAllDataItemHeaders(string[] calcKeys, bool isPercentage = false)
+        public List<FendeVan.Core.Engines.Illustration.Responses.DataProviders.DataItemHeader> GetAllDataItemHeaders(string[] calcKeys, bool isPercentage = false)
         {
             return calcKeys.Select(
                     calcKey =>
-                        new FendeVan.Shared.Engines.Illustration.Responses.DataProviders.DataItemHeader()
+                        new FendeVan.Core.Engines.Illustration.Responses.DataProviders.DataItemHeader()
                         {
                             HeaderKey = calcKey,
                             EntityType = EntityType.Policy,

@@ -1,10 +1,10 @@
 using FendeVan.Core.Workflows.Illustration.Queries;
 using FendeVan.Core.Workflows.Illustration.Queries.Helpers;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 using System.Threading.Tasks;
 using FendeVan.Shared.Exceptions;
 using System.Collections.Generic;
-using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
+using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Engines.Illustration.Responses.Caches;
 using AutoMapper.Internal;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using FendeVan.Core.Infrastructure.DependencyInjection;
-using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
+using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 
 namespace FendeVan.Core.Engines.Illustration.Responses.Helpers
 {

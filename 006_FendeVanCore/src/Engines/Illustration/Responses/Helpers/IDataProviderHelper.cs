@@ -1,6 +1,6 @@
 using FendeVan.Core.Infrastructure.DependencyInjection;
-using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
+using FendeVan.Core.Models;
 using System.Threading.Tasks;
 
 namespace FendeVan.Core.Engines.Illustration.Responses.Helpers

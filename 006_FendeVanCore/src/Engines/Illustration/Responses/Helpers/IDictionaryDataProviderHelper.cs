@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using FendeVan.Core.Infrastructure.DependencyInjection;
-using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
+using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 using System.Threading.Tasks;
 
 namespace FendeVan.Core.Engines.Illustration.Responses.Helpers

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using FendeVan.Core.Engines.Persistence.Helpers;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Engines.Persistence.Entity.TalbeRio
 {

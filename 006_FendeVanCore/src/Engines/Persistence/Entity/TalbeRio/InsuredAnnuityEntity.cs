@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using AutoMapper;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Engines.Persistence.Entity.TalbeRio
 {

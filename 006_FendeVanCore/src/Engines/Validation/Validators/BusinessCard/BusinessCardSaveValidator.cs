@@ -3,7 +3,7 @@ using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Workflows.Validation.Common;
 using FendeVan.Shared.Infrastructure.IFactories;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 using System;
 using System.Threading.Tasks;
 
@@ -13,9 +13,9 @@ namespace FendeVan.Core.Engines.Validation.Validators.BusinessCard
     /// Requires both names on a business card before it is saved.
     /// </summary>
     [Bind(BindingName = "BusinessCardSave")]
-    public class BusinessCardSaveValidator : BaseValidator<Shared.Models.BusinessCard>
+    public class BusinessCardSaveValidator : BaseValidator<Core.Models.BusinessCard>
     {
-        public override async Task<ValidationResult> ValidateAsync(Shared.Models.BusinessCard businessCard)
+        public override async Task<ValidationResult> ValidateAsync(Core.Models.BusinessCard businessCard)
         {
             var result = new ValidationResult();
 
@@ -39,7 +39,7 @@ namespace FendeVan.Core.Engines.Validation.Validators.BusinessCard
             return result;
         }
 
-        private void AddValidationFailure(Shared.Models.BusinessCard businessCard, string message, ValidationResult returnValue)
+        private void AddValidationFailure(Core.Models.BusinessCard businessCard, string message, ValidationResult returnValue)
         {
             // CustomState must be a ValidationMessage, because ConvertToValidationMessages casts
             // it without checking.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using FendeVan.Core.Models.ACORD2.Holding;
 
 namespace FendeVan.Core.Models.ACORD2.Extensions.Policy
 {

@@ -1,17 +1,17 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Workflows.AgentDelegates.Command.Helpers;
-using FendeVan.Shared.Workflows.AgentRoles.Commands.Helpers;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Models;
+using FendeVan.Core.Workflows.AgentDelegates.Command.Helpers;
+using FendeVan.Core.Workflows.AgentRoles.Commands.Helpers;
 using log4net;
 using System.Threading.Tasks;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Agents.Queries.Helpers;
+using FendeVan.Core.Workflows.Agents.Queries.Helpers;
 using System.Data.Entity;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Roles.Queries.Helpers;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Roles.Queries.Helpers;
 
 namespace FendeVan.Core.Workflows.Agents.Commands.Helpers
 {

@@ -3,9 +3,9 @@ using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Agents.Queries.Helpers;
-using FendeVan.Shared.Workflows.BusinessCards.Commands.Helpers;
-using FendeVan.Shared.Workflows.DesktopTokens.Commands.Helpers;
+using FendeVan.Core.Workflows.Agents.Queries.Helpers;
+using FendeVan.Core.Workflows.BusinessCards.Commands.Helpers;
+using FendeVan.Core.Workflows.DesktopTokens.Commands.Helpers;
 using FendeVan.Core.Workflows.Portfolios.Commands.Helpers;
 using log4net;
 

@@ -4,7 +4,7 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
+using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using Newtonsoft.Json;
 using ShortBus;
@@ -13,10 +13,10 @@ using log4net;
 using System.Web;
 using System.Web.Security;
 using System;
-using FendeVan.Shared.Workflows.Agents.Queries.Helpers;
+using FendeVan.Core.Workflows.Agents.Queries.Helpers;
 using System.Net.Http;
 using System.Runtime.Serialization.Json;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Agents.Commands.Helpers;
 using FendeVan.Core.Workflows.Agents.Commands;
 using FendeVan.Core.Workflows.Agents.Queries.Responses;
@@ -33,7 +33,7 @@ using FendeVan.Core.Workflows.Insureds.Queries.Responses;
 using FendeVan.Core.Workflows.Search.Helpers;
 using FendeVan.Shared.Workflows.Search.Queries;
 using FendeVan.Core.Workflows.Reports.ActivityHistory.Helpers;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Annuities.Commands.Updaters
 {

@@ -6,12 +6,12 @@ using System.Threading.Tasks;
 using AutoMapper;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Interceptors;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.BusinessCards.Commands;
-using FendeVan.Shared.Workflows.BusinessCards.Notifications;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.BusinessCards.Commands;
+using FendeVan.Core.Workflows.BusinessCards.Notifications;
+using FendeVan.Core.Workflows.Common.Responses;
 using Ninject.Extensions.Logging;
 using ShortBus;
 
@@ -81,7 +81,7 @@ namespace FendeVan.Core.Workflows.BusinessCards.Commands.TalbeRio
         }
 
         private async Task RemoveBusinessCardFromAllCases(IFendeVanDbContext dbContext,
-            IFendeVanDbContext dbContextSnapshot, Shared.Models.BusinessCard businessCardToDelete)
+            IFendeVanDbContext dbContextSnapshot, Core.Models.BusinessCard businessCardToDelete)
         {
             var casesToUpdateCommon = await dbContext.Portfolios.Where(c => c.BusinessCardId == businessCardToDelete.BusinessCardId)
                     .ToListAsync();
@@ -95,10 +95,10 @@ namespace FendeVan.Core.Workflows.BusinessCards.Commands.TalbeRio
             }
         }
 
-        private async Task<Shared.Models.BusinessCard> SetNewDefaultBusinesCard(DeleteBusinessCardCommand command,
-            IQueryable<Shared.Models.BusinessCard> businessCards)
+        private async Task<Core.Models.BusinessCard> SetNewDefaultBusinesCard(DeleteBusinessCardCommand command,
+            IQueryable<Core.Models.BusinessCard> businessCards)
         {
-            Shared.Models.BusinessCard businessCardDefault;
+            Core.Models.BusinessCard businessCardDefault;
 
             if (command.NewDefaultBusinessCardId != null)
             {
@@ -120,7 +120,7 @@ namespace FendeVan.Core.Workflows.BusinessCards.Commands.TalbeRio
             return businessCardDefault;
         }
 
-        private async Task NotifyBusinessCardChanged(DeleteBusinessCardCommand command, Shared.Models.BusinessCard businessCardDefault)
+        private async Task NotifyBusinessCardChanged(DeleteBusinessCardCommand command, Core.Models.BusinessCard businessCardDefault)
         {
             if (string.IsNullOrWhiteSpace(command.ConnectionId))
             {

@@ -10,11 +10,11 @@ using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Interceptors;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.BusinessCards.Common;
-using FendeVan.Shared.Workflows.BusinessCards.Notifications;
-using FendeVan.Shared.Workflows.BusinessCards.Queries;
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.BusinessCards.Common;
+using FendeVan.Core.Workflows.BusinessCards.Notifications;
+using FendeVan.Core.Workflows.BusinessCards.Queries;
 using Ninject.Extensions.Logging;
 using ShortBus;
 
@@ -87,19 +87,19 @@ namespace FendeVan.Core.Workflows.BusinessCards.Commands.TalbeRio
             return commandResponse;
         }
 
-        private async Task<Shared.Models.BusinessCard> GetBusinessCard(IFendeVanDbContext dbContext, SaveBusinessCardCommand command)
+        private async Task<Core.Models.BusinessCard> GetBusinessCard(IFendeVanDbContext dbContext, SaveBusinessCardCommand command)
         {
             return
                 command.IsNew
-                    ? new Shared.Models.BusinessCard()
+                    ? new Core.Models.BusinessCard()
                     : await dbContext.BusinessCards.FirstOrDefaultAsync(
                         b => b.BusinessCardId == command.BusinessCardInformation.BusinessCardId);
         }
 
         private async Task SetDefaultBusinessCard(IFendeVanDbContext dbContext, SaveBusinessCardCommand command,
-            Shared.Models.BusinessCard businessCardEntity)
+            Core.Models.BusinessCard businessCardEntity)
         {
-            Shared.Models.BusinessCard oldDefaultBusinessCard = await dbContext.BusinessCards
+            Core.Models.BusinessCard oldDefaultBusinessCard = await dbContext.BusinessCards
                 .FirstOrDefaultAsync(b => b.AgentId == command.BusinessCardInformation.AgentId
                     && b.DefaultCard
                     && b.BusinessCardId != command.BusinessCardInformation.BusinessCardId);
@@ -123,7 +123,7 @@ namespace FendeVan.Core.Workflows.BusinessCards.Commands.TalbeRio
             }
         }
 
-        private async Task NotifyBusinessCardChanged(SaveBusinessCardCommand command, Portfolio portfolioEntity, Shared.Models.BusinessCard businessCardEntity)
+        private async Task NotifyBusinessCardChanged(SaveBusinessCardCommand command, Portfolio portfolioEntity, Core.Models.BusinessCard businessCardEntity)
         {
             if (string.IsNullOrWhiteSpace(command.ConnectionId) || portfolioEntity == null || portfolioEntity.BusinessCardId != businessCardEntity.BusinessCardId)
             {

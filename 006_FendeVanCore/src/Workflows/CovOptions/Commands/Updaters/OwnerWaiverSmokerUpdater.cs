@@ -3,7 +3,7 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.DatabaseContexts;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Shared.Workflows.Common.Commands.Updaters.Helpers;
 using FendeVan.Shared.Workflows.Common.Information;
 using System.Threading.Tasks;

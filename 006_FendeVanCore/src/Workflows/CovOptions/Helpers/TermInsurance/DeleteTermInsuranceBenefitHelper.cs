@@ -1,7 +1,7 @@
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Common.Notifications;
 using FendeVan.Core.Workflows.CovOptions.Commands.Information;
 using FendeVan.Core.Workflows.Insureds.Helpers;
@@ -181,7 +181,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers.TermInsurance
                     Entity = coverageToDelete,
                     PortfolioId = policy.PortfolioId,
                     EntityId = coverageId,
-                    ActionType =  Shared.Infrastructure.Types.Enums.CommandActionType.ExecuteProcedure,
+                    ActionType =  Core.Infrastructure.Types.Enums.CommandActionType.ExecuteProcedure,
                     EntityAddRemoveType = Core.Infrastructure.Types.Enums.EntityAddRemoveType.Removed,
                     PolicyId = policy.PolicyId,
                     HubInformationList = hubInformations
@@ -193,7 +193,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers.TermInsurance
                 FieldName = PolicyNameOf.CalcResultsAreUpToDate,
                 FieldValue = policy.CalcResultsAreUpToDate,
                 Policy = policy,
-                ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.SaveChanges
+                ActionType = Core.Infrastructure.Types.Enums.CommandActionType.SaveChanges
             });
 
             return notifications;
@@ -247,7 +247,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers.TermInsurance
                 PortfolioId = policy.PortfolioId,
                 EntityId = insuredToDelete.InsuredId,
                 PolicyId = policy.PolicyId,
-                ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.ExecuteProcedure,
+                ActionType = Core.Infrastructure.Types.Enums.CommandActionType.ExecuteProcedure,
                 EntityAddRemoveType = Core.Infrastructure.Types.Enums.EntityAddRemoveType.Removed
             });
 

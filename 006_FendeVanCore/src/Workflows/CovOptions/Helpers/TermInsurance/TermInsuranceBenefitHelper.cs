@@ -44,7 +44,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers.TermInsurance
         {
             // One context serves every per-insured query in this call, so all lookups read through
             // the same tracked state.
-            var dbContext = _dbContextFactory.Get(Shared.Models.Constants.SchemaName.Product);
+            var dbContext = _dbContextFactory.Get(Core.Models.Constants.SchemaName.Product);
 
             var policy = await dbContext.Policies
                 .Where(p => p.PolicyId == policyId)
@@ -79,7 +79,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers.TermInsurance
 
         public List<TermInsuranceBenefitInformation> GetTermInsurancesInformations(int policyId)
         {
-            var dbContext = _dbContextFactory.Get(Shared.Models.Constants.SchemaName.Product);
+            var dbContext = _dbContextFactory.Get(Core.Models.Constants.SchemaName.Product);
 
             var policy = dbContext.Policies
                 .Where(p => p.PolicyId == policyId)
@@ -110,7 +110,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers.TermInsurance
 
         public async Task<TermInsuranceBenefitInformation> GetTermInsuranceInformationsAsync(int policyId, int insuredId, int? parentInsuredId)
         {
-            var dbContext = _dbContextFactory.Get(Shared.Models.Constants.SchemaName.Product);
+            var dbContext = _dbContextFactory.Get(Core.Models.Constants.SchemaName.Product);
 
             var policy = await dbContext.Policies
                 .Where(p => p.PolicyId == policyId)
@@ -129,7 +129,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers.TermInsurance
 
         public async Task<List<CovOptionProduct>> GetCovOptionProductsFromInsured(Insured insuredEntity)
         {
-            var coverage = await _dbContextFactory.Get(Shared.Models.Constants.SchemaName.Product).InsuredCoverages
+            var coverage = await _dbContextFactory.Get(Core.Models.Constants.SchemaName.Product).InsuredCoverages
               .Where(x => x.Coverage.ProductCode == CoverageProductCode.Base && x.InsuredId == insuredEntity.InsuredId)
               .Select(x => x.Coverage)
               .FirstOrDefaultAsync();
@@ -150,7 +150,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers.TermInsurance
 
         public async Task<List<CovOptionProduct>> GetCovOptionProductsFromAdditionalInsured(Insured insuredEntity)
         {
-            var coverage = await _dbContextFactory.Get(Shared.Models.Constants.SchemaName.Product).InsuredCoverages
+            var coverage = await _dbContextFactory.Get(Core.Models.Constants.SchemaName.Product).InsuredCoverages
                 .Where(x => x.Coverage.ProductCode == CoverageProductCode.TermAdditionalInsured && x.InsuredId == insuredEntity.InsuredId)
                 .Select(x => x.Coverage)
                 .FirstOrDefaultAsync();

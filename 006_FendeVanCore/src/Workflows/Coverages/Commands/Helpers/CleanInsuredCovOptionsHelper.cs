@@ -8,7 +8,7 @@ using FendeVan.Core.Workflows.Coverages.Commands;
 using FendeVan.Core.Workflows.CovOptions.Notifications;
 using FendeVan.Core.Workflows.Transactions.Commands;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using Z.EntityFramework.Plus;
 

@@ -12,10 +12,10 @@ using FendeVan.Core.Workflows.Policies.Helpers;
 using FendeVan.Core.Workflows.Transactions.Commands.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Models.DatabaseContexts;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Common.Exceptions;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Common.Exceptions;
 
 namespace FendeVan.Core.Workflows.Coverages.Commands.Helpers
 {

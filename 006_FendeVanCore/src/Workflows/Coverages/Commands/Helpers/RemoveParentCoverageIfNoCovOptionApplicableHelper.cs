@@ -7,7 +7,7 @@ using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.CovOptions.Helpers;
 using FendeVan.Core.Workflows.CovOptions.Helpers.Information;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using Z.EntityFramework.Plus;
 

@@ -17,9 +17,9 @@ using FendeVan.Core.Workflows.Transactions.Common;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using Z.EntityFramework.Plus;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using ShortBus;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Responses;
 using System;
 using FendeVan.Shared.Infrastructure.Extensions;
 

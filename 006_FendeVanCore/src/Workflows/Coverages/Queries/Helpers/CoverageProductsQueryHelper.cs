@@ -1,5 +1,5 @@
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Coverages.Common;
 using FendeVan.Core.Workflows.Coverages.Extensions;
 using FendeVan.Core.Workflows.Insureds.Common;

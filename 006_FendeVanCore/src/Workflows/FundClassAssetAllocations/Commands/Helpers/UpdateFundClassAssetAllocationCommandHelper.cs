@@ -1,6 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.FundClassAssetAllocations.Helpers;
 using FendeVan.Core.Workflows.FundClassAssetAllocations.Queries;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;

@@ -14,8 +14,8 @@ using FendeVan.Core.Workflows.Documents.Common;
 using FendeVan.Core.Workflows.Documents.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Shared.Infrastructure.Ninject;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Common.Exceptions;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Common.Exceptions;
 
 namespace FendeVan.Core.Workflows.Illustration.Commands.Helpers
 {

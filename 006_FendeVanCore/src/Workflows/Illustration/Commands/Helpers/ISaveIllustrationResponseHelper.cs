@@ -1,7 +1,7 @@
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Documents.Common;
 using FendeVan.Core.Workflows.Illustration.Common;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 using System.Threading.Tasks;
 
 #nullable enable

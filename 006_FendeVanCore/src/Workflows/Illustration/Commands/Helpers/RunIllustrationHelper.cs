@@ -14,11 +14,11 @@ using FendeVan.Core.Workflows.Policies.Commands.Helpers;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers;
 using FendeVan.Engine.Library.Engines.Illustration.IllustrationServer;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using FendeVan.Shared.Infrastructure.Attributes;
 using FendeVan.Shared.Infrastructure.Ninject;
-using FendeVan.Shared.Workflows.Common.Exceptions;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Workflows.Common.Exceptions;
+using FendeVan.Core.Workflows.Common.Responses;
 using System.Data.Entity;
 
 namespace FendeVan.Core.Workflows.Illustration.Commands.Helpers
@@ -108,8 +108,8 @@ namespace FendeVan.Core.Workflows.Illustration.Commands.Helpers
 
           await SetCalcResultsAreUpToDate(runIllustrationInformation.PolicyId, false);
 
-          commandResponse.Messages.Add(new Shared.Models.Messages.Message(
-            "RunIllustrationCommand", Shared.Models.Messages.MessageSeverity.Error,
+          commandResponse.Messages.Add(new Core.Models.Messages.Message(
+            "RunIllustrationCommand", Core.Models.Messages.MessageSeverity.Error,
             "ErrorGeneratingIllustrationRequest"));
 
           return commandResponse;
@@ -142,8 +142,8 @@ namespace FendeVan.Core.Workflows.Illustration.Commands.Helpers
 
           await SetCalcResultsAreUpToDate(runIllustrationInformation.PolicyId, false);
 
-          commandResponse.Messages.Add(new Shared.Models.Messages.Message(
-            "RunIllustrationCommand", Shared.Models.Messages.MessageSeverity.Error,
+          commandResponse.Messages.Add(new Core.Models.Messages.Message(
+            "RunIllustrationCommand", Core.Models.Messages.MessageSeverity.Error,
             "ErrorRunningIllustration"));
 
           return commandResponse;
@@ -168,8 +168,8 @@ namespace FendeVan.Core.Workflows.Illustration.Commands.Helpers
 
           await SetCalcResultsAreUpToDate(runIllustrationInformation.PolicyId, false);
 
-          commandResponse.Messages.Add(new Shared.Models.Messages.Message(
-            "RunIllustrationCommand", Shared.Models.Messages.MessageSeverity.Error,
+          commandResponse.Messages.Add(new Core.Models.Messages.Message(
+            "RunIllustrationCommand", Core.Models.Messages.MessageSeverity.Error,
             "ErrorSavingIllustrationResponse"));
 
           return commandResponse;

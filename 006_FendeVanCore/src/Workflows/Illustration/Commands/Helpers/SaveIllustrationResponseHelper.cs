@@ -11,11 +11,11 @@ using FendeVan.Core.Workflows.Documents.Common;
 using FendeVan.Core.Workflows.Documents.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Shared.Infrastructure.Ninject;
-using FendeVan.Shared.Engines.Illustration.Responses.Tools;
-using FendeVan.Shared.Models;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Tools.Transformation;
-using FendeVan.Shared.Workflows.Common.Exceptions;
+using FendeVan.Core.Engines.Illustration.Responses.Tools;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Tools.Transformation;
+using FendeVan.Core.Workflows.Common.Exceptions;
 
 namespace FendeVan.Core.Workflows.Illustration.Commands.Helpers
 {

@@ -4,7 +4,7 @@ using FendeVan.Core.Workflows.Illustration.Common;
 
 #nullable enable
 
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Workflows.Illustration.Queries.Helpers
 {

@@ -7,7 +7,7 @@ using FendeVan.Core.Workflows.Illustration.Common;
 using FendeVan.Core.Workflows.Illustration.Extensions;
 using FendeVan.Core.Workflows.Illustration.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using System.Data.Entity;
 
 namespace FendeVan.Core.Workflows.Illustration.Queries.Helpers

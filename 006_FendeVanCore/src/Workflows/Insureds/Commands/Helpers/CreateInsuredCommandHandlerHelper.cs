@@ -6,7 +6,7 @@ using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Workflows.Insureds.Common;
 using FendeVan.Core.Workflows.Policies.Helpers;
 using FendeVan.Shared.Infrastructure.Extensions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
+using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
 

@@ -6,10 +6,10 @@ using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.Insureds.Commands.Information;
 using FendeVan.Core.Workflows.Insureds.Queries.Helpers;
 using FendeVan.Core.Workflows.Policies.Helpers;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Common.Exceptions;
+using FendeVan.Core.Workflows.Common.Exceptions;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Insureds.Commands.Helpers
@@ -100,7 +100,7 @@ namespace FendeVan.Core.Workflows.Insureds.Commands.Helpers
                 FieldValue = policy.CalcResultsAreUpToDate,
                 ConnectionId = createInsuredInformation.ConnectionId,
                 Policy = policy,
-                ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.Add
+                ActionType = Core.Infrastructure.Types.Enums.CommandActionType.Add
             });
         }
     }

@@ -15,7 +15,7 @@ using FendeVan.Core.Workflows.Insureds.Commands.Information;
 using FendeVan.Shared.Engines.Persistence.Interfaces;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.DatabaseContexts;
+using FendeVan.Core.Models.DatabaseContexts;
 using log4net;
 using Z.EntityFramework.Plus;
 

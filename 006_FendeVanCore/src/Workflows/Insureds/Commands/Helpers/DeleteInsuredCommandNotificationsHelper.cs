@@ -7,7 +7,7 @@ using FendeVan.Core.Workflows.CovOptions.Commands.Information;
 using FendeVan.Core.Workflows.Coverages.Commands.Information;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
+using FendeVan.Core.Infrastructure.Types.Enums;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Insureds.Commands.Helpers

@@ -1,5 +1,5 @@
 using FendeVan.Core.Workflows.Insureds.Common;
-using FendeVan.Shared.Infrastructure.Types.Enums;
+using FendeVan.Core.Infrastructure.Types.Enums;
 
 namespace FendeVan.Core.Workflows.Insureds.Commands.Information
 {

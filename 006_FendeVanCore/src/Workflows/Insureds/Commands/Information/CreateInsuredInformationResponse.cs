@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using FendeVan.Core.Workflows.Insureds.Common;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Messages;
 
 namespace FendeVan.Core.Workflows.Insureds.Commands.Information
 {

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using ShortBus;
-using FendeVan.Shared.Infrastructure.Interceptors;
-using FendeVan.Shared.Models.DatabaseContexts;
-using FendeVan.Shared.Workflows.Common.Responses;
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Workflows.Common.Responses;
 using System.Linq;
 using FendeVan.Core.Models;
 using Quartz;
@@ -18,7 +18,7 @@ using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using AutoMapper;
 using FendeVan.Shared.Workflows.Common;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Insureds.Commands.TalbeRio
 {
@@ -48,7 +48,7 @@ namespace FendeVan.Core.Workflows.Insureds.Commands.TalbeRio
             // A missing insured is reported as a message, not an exception.
             if (insured == null)
             {
-                commandResponse.Messages.Add(new Shared.Models.Messages.Message("ErrorReadingInsured", Shared.Models.Messages.MessageSeverity.Error));
+                commandResponse.Messages.Add(new Core.Models.Messages.Message("ErrorReadingInsured", Core.Models.Messages.MessageSeverity.Error));
                 return commandResponse;
             }
             // ToList snapshots the links before removal, so changing the collection does not break
@@ -77,7 +77,7 @@ namespace FendeVan.Core.Workflows.Insureds.Commands.TalbeRio
 
             if (insured == null)
             {
-                commandResponse.Messages.Add(new Shared.Models.Messages.Message("ErrorReadingInsured", Shared.Models.Messages.MessageSeverity.Error));
+                commandResponse.Messages.Add(new Core.Models.Messages.Message("ErrorReadingInsured", Core.Models.Messages.MessageSeverity.Error));
                 return commandResponse;
             }
             // Same as the async path: snapshot, skip links with no annuity, and save after each

@@ -18,7 +18,7 @@ using FendeVan.Core.Workflows.Insureds.Extensions;
 using FendeVan.Core.Workflows.Validation.Common;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Tools.Interfaces;
+using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Shared.Workflows.Common.Commands.Updaters.Helpers;
 using ShortBus;
 

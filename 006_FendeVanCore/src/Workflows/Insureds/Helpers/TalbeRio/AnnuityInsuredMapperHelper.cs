@@ -4,8 +4,8 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Insureds.Common;
 using FendeVan.Core.Workflows.Insureds.Extensions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Tools.Interfaces;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Tools.Interfaces;
 
 namespace FendeVan.Core.Workflows.Insureds.Helpers.TalbeRio
 {

@@ -1,7 +1,7 @@
 using AutoMapper;
 using FendeVan.Core.Models;
 using FendeVan.Core.Infrastructure.Validation;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Persistence.Helpers.Information
 {
@@ -10,7 +10,7 @@ namespace FendeVan.Core.Workflows.Persistence.Helpers.Information
 	/// </summary>
 	public class CopyPolicyInformation
 	{
-		public IMappingEngine MappingEngine { get; set; }
+		public IMapper MappingEngine { get; set; }
 
 		public int ParentPortfolioId { get; set; }
 

@@ -1,5 +1,5 @@
 using AutoMapper;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Persistence.Helpers.Information
 {
@@ -9,7 +9,7 @@ namespace FendeVan.Core.Workflows.Persistence.Helpers.Information
     /// </summary>
     public class CopyPortfolioInformation
     {
-        public IMappingEngine MappingEngine { get; set; }
+        public IMapper MappingEngine { get; set; }
         public int AgentId { get; set; }
         public int PortfolioId { get; set; }
         public string PortfolioName { get; set; }

@@ -12,7 +12,7 @@ using FendeVan.Core.Workflows.Persistence.Exceptions;
 using FendeVan.Core.Workflows.Persistence.Queries.TalbeRio;
 using FendeVan.Core.Workflows.Persistence.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Persistence.Queries.TalbeRio
 {

@@ -31,7 +31,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.CovOptionProducts
         /// ageCalculationMethod argument is not consulted; the method comes from the policy
         /// product.
         /// </summary>
-        public async Task<List<CovOptionProduct>> FilterByInsuredInformationAsync(List<CovOptionProduct> list, int insuredId, Shared.Models.Constants.AgeCalculationMethod ageCalculationMethod, PolicyProduct innerPolicyProduct = null)
+        public async Task<List<CovOptionProduct>> FilterByInsuredInformationAsync(List<CovOptionProduct> list, int insuredId, Core.Models.Constants.AgeCalculationMethod ageCalculationMethod, PolicyProduct innerPolicyProduct = null)
         {
             var policyProduct = innerPolicyProduct ?? _currentInformationService.GetPolicyProduct();
 
@@ -57,7 +57,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.CovOptionProducts
         /// Synchronous counterpart of the async overload, with the same keep rules and the same use
         /// of the insured's own age.
         /// </summary>
-        public List<CovOptionProduct> FilterByInsuredInformation(List<CovOptionProduct> list, int insuredId, Shared.Models.Constants.AgeCalculationMethod ageCalculationMethod, PolicyProduct innerPolicyProduct = null)
+        public List<CovOptionProduct> FilterByInsuredInformation(List<CovOptionProduct> list, int insuredId, Core.Models.Constants.AgeCalculationMethod ageCalculationMethod, PolicyProduct innerPolicyProduct = null)
         {
             var policyProduct = innerPolicyProduct ?? _currentInformationService.GetPolicyProduct();
 
@@ -82,7 +82,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.CovOptionProducts
         /// Unlike the id-based overloads, the age type comes from each option's own configuration
         /// and defaults to the insured's age when unset.
         /// </summary>
-        public List<CovOptionProduct> FilterByInsuredInformation(List<CovOptionProduct> list, Insured insuredEntity, Shared.Models.Constants.AgeCalculationMethod ageCalculationMethod, PolicyProduct innerPolicyProduct = null)
+        public List<CovOptionProduct> FilterByInsuredInformation(List<CovOptionProduct> list, Insured insuredEntity, Core.Models.Constants.AgeCalculationMethod ageCalculationMethod, PolicyProduct innerPolicyProduct = null)
         {
             var policyProduct = innerPolicyProduct ?? _currentInformationService.GetPolicyProduct();
 

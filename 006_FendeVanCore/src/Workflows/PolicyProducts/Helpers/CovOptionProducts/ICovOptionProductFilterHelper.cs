@@ -3,7 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.CovOptionProducts
 {

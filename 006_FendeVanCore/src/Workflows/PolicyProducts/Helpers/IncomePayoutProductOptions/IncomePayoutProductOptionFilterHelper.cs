@@ -3,7 +3,7 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.AttributeValueItems.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.Insureds.Extensions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,7 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.PolicyProducts.Common;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.UnderwritingClassProducts
 {

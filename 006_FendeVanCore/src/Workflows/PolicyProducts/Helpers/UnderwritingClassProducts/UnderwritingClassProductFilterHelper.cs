@@ -6,7 +6,7 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.Insureds.Extensions;
@@ -14,7 +14,7 @@ using FendeVan.Core.Workflows.Insureds.Helpers;
 using FendeVan.Core.Workflows.PolicyProducts.Common;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.UnderwritingClassProducts
 {

@@ -6,7 +6,7 @@ using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers.CoverageProducts;
 using FendeVan.Shared.Infrastructure.Ninject;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;

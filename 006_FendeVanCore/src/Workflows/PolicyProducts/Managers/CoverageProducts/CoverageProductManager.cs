@@ -7,14 +7,14 @@ using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Coverages.Helpers;
 using FendeVan.Core.Workflows.PolicyProducts.Common;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers.CoverageProducts;
 using FendeVan.Shared.Infrastructure.Ninject;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Managers.CoverageProducts
 {

@@ -5,11 +5,11 @@ using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers.FeatureProducts;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using System.Threading.Tasks;
 using System.Data.Entity;
 

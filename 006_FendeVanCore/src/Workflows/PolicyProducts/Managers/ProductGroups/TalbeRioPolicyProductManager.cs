@@ -1,6 +1,6 @@
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models;
 using System.Collections.Generic;
 using System.Data.Entity;
@@ -11,7 +11,7 @@ using FendeVan.Core.Workflows.PolicyProducts.Helpers.FeatureProducts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Transactions.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Managers.ProductGroups
 {

@@ -4,11 +4,11 @@ using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers.CoverageProducts;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Managers.UnderWritingClassProducts

@@ -5,8 +5,8 @@ using ShortBus;
 using System.Threading.Tasks;
 using FendeVan.Core.Repositories;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.ProductPermissions.Queries;
-using FendeVan.Shared.Workflows.ProductPermissions.Common;
+using FendeVan.Core.Workflows.ProductPermissions.Queries;
+using FendeVan.Core.Workflows.ProductPermissions.Common;
 using System;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Queries.Helpers

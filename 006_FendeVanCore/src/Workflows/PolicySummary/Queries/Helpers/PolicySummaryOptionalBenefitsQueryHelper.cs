@@ -13,7 +13,7 @@ using FendeVan.Core.Workflows.Insureds.Extensions;
 using FendeVan.Core.Workflows.PolicySummary.Queries.Information;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.PolicySummary.Queries.Helpers;
 

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.CovOptions.Helpers.TermInsurance;
 using FendeVan.Core.Workflows.PolicySummary.Queries.Information;
 using FendeVan.Shared.Infrastructure.Ninject;

@@ -1,7 +1,7 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;

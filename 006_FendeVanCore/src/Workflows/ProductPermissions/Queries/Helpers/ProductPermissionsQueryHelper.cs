@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Common.Exceptions;
-using FendeVan.Shared.Workflows.ProductPermissions.Common;
-using FendeVan.Shared.Workflows.ProductPermissions.Queries.Helpers;
+using FendeVan.Core.Workflows.Common.Exceptions;
+using FendeVan.Core.Workflows.ProductPermissions.Common;
+using FendeVan.Core.Workflows.ProductPermissions.Queries.Helpers;
 
 namespace FendeVan.Core.Workflows.ProductPermissions.Queries.Helpers
 {

@@ -9,8 +9,8 @@ using FendeVan.Core.Workflows.Illustration.Helpers;
 using FendeVan.Core.Workflows.Rates.Commands;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Shared.Infrastructure.Ninject;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Common.Exceptions;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Common.Exceptions;
 
 namespace FendeVan.Core.Workflows.Rates.Commands.Helpers
 {

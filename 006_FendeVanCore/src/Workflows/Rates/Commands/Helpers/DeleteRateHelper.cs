@@ -15,8 +15,8 @@ using FendeVan.Core.Models.Resolvers;
 using FendeVan.Core.Workflows.ProductCoverages.Commands.Helpers;
 using FendeVan.Core.Workflows.Rates.Commands.Definitions;
 using FendeVan.Core.Workflows.Rates.Commands.Factories;
-using FendeVan.Shared.Workflows.Common.Exceptions;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Workflows.Common.Exceptions;
+using FendeVan.Core.Models.Messages;
 
 namespace FendeVan.Core.Workflows.Rates.Commands.Helpers
 {

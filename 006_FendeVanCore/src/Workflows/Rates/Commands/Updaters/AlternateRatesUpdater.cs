@@ -6,7 +6,7 @@ using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.Common.Notifications;
 using FendeVan.Core.Workflows.Rates.Commands.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Types.Enums;
+using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Shared.Workflows.Common.Commands.Updaters.Helpers;
 using FendeVan.Shared.Workflows.Common.Information;
 using ShortBus;

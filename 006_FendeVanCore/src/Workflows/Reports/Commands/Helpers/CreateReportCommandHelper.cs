@@ -1,8 +1,8 @@
 using FendeVan.Core.Infrastructure.Helpers;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Messages;
 using log4net;
 using System.Collections.Generic;
 using System.Data.Entity;
@@ -69,7 +69,7 @@ namespace FendeVan.Core.Workflows.Reports.Commands.Helpers
             // Returns with an error message and no policy or options attached.
             if(policyEntity == null)
             {
-                commandResponse.Messages.Add(new Message("CreateReportCommandNoPolicyError", Shared.Models.Messages.MessageSeverity.Error));
+                commandResponse.Messages.Add(new Message("CreateReportCommandNoPolicyError", Core.Models.Messages.MessageSeverity.Error));
                 return commandResponse;
             }
             commandResponse.Report.Policy = policyEntity;

@@ -5,7 +5,7 @@ using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Workflows.Reports.Helpers;
 using FendeVan.Core.Workflows.Reports.Queries.TalbeRio;
 using FendeVan.Core.Workflows.Validation.Common;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Messages;
 using log4net;
 using ShortBus;
 using System;

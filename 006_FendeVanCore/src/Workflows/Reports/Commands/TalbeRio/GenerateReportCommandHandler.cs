@@ -2,7 +2,7 @@ using FendeVan.Core.Engines.UsageMetrics.Constants;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Workflows.Reports.Helpers;
 using FendeVan.Core.Workflows.Reports.Queries.TalbeRio;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using ShortBus;
 using System.Threading.Tasks;
 

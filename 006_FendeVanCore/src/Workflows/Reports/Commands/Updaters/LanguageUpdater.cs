@@ -1,8 +1,8 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Shared.Infrastructure.Interceptors;
+using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using System;
 
 namespace FendeVan.Core.Workflows.Reports.Commands.Updaters

@@ -8,7 +8,7 @@ using FendeVan.Core.Workflows.PolicyProducts.Managers.CoverageProducts;
 using FendeVan.Core.Workflows.Statistics.Queries;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Tools.Interfaces;
+using FendeVan.Core.Tools.Interfaces;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;

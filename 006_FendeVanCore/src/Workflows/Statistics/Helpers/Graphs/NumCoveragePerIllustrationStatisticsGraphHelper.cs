@@ -4,7 +4,7 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Statistics.Queries;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Tools.Interfaces;
+using FendeVan.Core.Tools.Interfaces;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Globalization;

@@ -19,9 +19,9 @@ namespace FendeVan.Core.Workflows.Statistics.Helpers.Graphs
     {
         private readonly IStatisticsFilterHelper _statisticsFilterHelper;
         private readonly IStatisticsQueryHelper _statisticsQueryHelper;
-        private readonly Shared.Tools.Interfaces.IResourceTool _resourceTool;
+        private readonly Core.Tools.Interfaces.IResourceTool _resourceTool;
 
-        public OptionalBenefitsUsageStatisticsGraphHelper(IStatisticsFilterHelper statisticsFilterHelper, IStatisticsQueryHelper statisticsQueryHelper, Shared.Tools.Interfaces.IResourceTool resourceTool)
+        public OptionalBenefitsUsageStatisticsGraphHelper(IStatisticsFilterHelper statisticsFilterHelper, IStatisticsQueryHelper statisticsQueryHelper, Core.Tools.Interfaces.IResourceTool resourceTool)
         {
             _statisticsFilterHelper = statisticsFilterHelper;
             _statisticsQueryHelper = statisticsQueryHelper;

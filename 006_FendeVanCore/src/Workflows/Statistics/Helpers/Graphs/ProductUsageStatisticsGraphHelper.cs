@@ -7,7 +7,7 @@ using FendeVan.Core.Workflows.Statistics.Queries;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Infrastructure.Charts.Highcharts;
 using FendeVan.Core.Models;
-using FendeVan.Shared.Tools.Interfaces;
+using FendeVan.Core.Tools.Interfaces;
 using System;
 using System.Threading.Tasks;
 using System.Linq;
@@ -65,7 +65,7 @@ namespace FendeVan.Core.Workflows.Statistics.Helpers.Graphs
 
             // Each returned row is one usage event; counting rows per product code gives the
             // number of new illustrations.
-            var dbResult = dbContext.SqlQuery<Shared.Models.UsageMetric>(query, queryParameters.ToArray());
+            var dbResult = dbContext.SqlQuery<Core.Models.UsageMetric>(query, queryParameters.ToArray());
 
 
             // Store the usage count per product code, based on which we can build the graphs

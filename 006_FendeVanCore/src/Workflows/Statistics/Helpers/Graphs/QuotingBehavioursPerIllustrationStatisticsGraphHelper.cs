@@ -10,7 +10,7 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Statistics.Queries;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Infrastructure.Charts.Highcharts;
-using FendeVan.Shared.Tools.Interfaces;
+using FendeVan.Core.Tools.Interfaces;
 
 namespace FendeVan.Core.Workflows.Statistics.Helpers.Graphs
 {
@@ -152,7 +152,7 @@ namespace FendeVan.Core.Workflows.Statistics.Helpers.Graphs
 
             // The rows are grouped per policy, then per metric type, so each average below is
             // taken over policies, not over rows.
-            var results = dbContext.SqlQuery<Shared.Models.UsageMetric>(query, queryParameters.ToArray()).GroupBy(x => x.PolicyId)
+            var results = dbContext.SqlQuery<Core.Models.UsageMetric>(query, queryParameters.ToArray()).GroupBy(x => x.PolicyId)
                 .Select(x => new { 
                     PolicyId = x.Key,
                     Results = x.GroupBy(y => y.UsageMetricTypeNew).Select(z => new { 

@@ -1,4 +1,4 @@
-using FendeVan.Shared.Workflows.Tools.Commands.Common;
+using FendeVan.Core.Workflows.Tools.Commands.Common;
 
 namespace FendeVan.Core.Workflows.Tools.Commands.Common
 {

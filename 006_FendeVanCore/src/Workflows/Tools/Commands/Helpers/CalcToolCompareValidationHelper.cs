@@ -5,9 +5,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Illustration.Commands.Helpers;
 using FendeVan.Core.Workflows.Tools.Queries.Helpers;
-using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
+using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Tools.Commands.Common;
+using FendeVan.Core.Workflows.Tools.Commands.Common;
 using Ninject.Activation;
 
 namespace FendeVan.Core.Workflows.Tools.Commands.Helpers

@@ -1,16 +1,16 @@
 using System.Diagnostics;
 using System.Threading.Tasks;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Illustration.Commands.Helpers;
 using FendeVan.Core.Workflows.Illustration.Common;
 using FendeVan.Core.Workflows.Tools.Common;
 using FendeVan.Core.Workflows.Tools.Queries.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Common.Exceptions;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Common.Exceptions;
 using FendeVan.Shared.Workflows.Common.Utilities;
-using FendeVan.Shared.Workflows.Tools.Commands.Common;
-using FendeVan.Shared.Workflows.Tools.Common;
+using FendeVan.Core.Workflows.Tools.Commands.Common;
+using FendeVan.Core.Workflows.Tools.Common;
 
 namespace FendeVan.Core.Workflows.Tools.Commands.Helpers
 {

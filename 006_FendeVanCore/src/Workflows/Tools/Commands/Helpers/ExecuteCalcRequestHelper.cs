@@ -7,12 +7,12 @@ using FendeVan.Engine.Library.Exception;
 using FendeVan.Shared.Engines.Illustration.Json.Common.Error;
 using FendeVan.Shared.Engines.Illustration.Json.Responses;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Common.Exceptions;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Common.Exceptions;
 using FendeVan.Shared.Workflows.Common.Utilities;
 using FendeVan.Shared.Workflows.Illustration.Commands;
-using FendeVan.Shared.Workflows.Tools.Commands.Common;
-using FendeVan.Shared.Workflows.Tools.Common;
+using FendeVan.Core.Workflows.Tools.Commands.Common;
+using FendeVan.Core.Workflows.Tools.Common;
 using FendeVan.Shared.Workflows.Tools.Queries;
 using Newtonsoft.Json;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using FendeVan.Shared.Engines.Illustration.Responses.Results;
-using FendeVan.Shared.Workflows.Tools.Commands.Common;
+using FendeVan.Core.Workflows.Tools.Commands.Common;
 
 namespace FendeVan.Core.Workflows.Tools.Commands.Helpers
 {

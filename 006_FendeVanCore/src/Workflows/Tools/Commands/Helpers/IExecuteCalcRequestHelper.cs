@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using FendeVan.Shared.Workflows.Tools.Commands.Common;
+using FendeVan.Core.Workflows.Tools.Commands.Common;
 
 namespace FendeVan.Core.Workflows.Tools.Commands.Helpers
 {

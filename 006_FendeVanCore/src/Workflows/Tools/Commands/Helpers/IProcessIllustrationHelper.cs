@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Tools.Commands.Common;
-using FendeVan.Shared.Workflows.Tools.Commands.Common;
+using FendeVan.Core.Workflows.Tools.Commands.Common;
 
 namespace FendeVan.Core.Workflows.Tools.Commands.Helpers
 {

@@ -4,18 +4,18 @@ using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using log4net;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories;
 using FendeVan.Core.Workflows.Illustration.Commands.Helpers;
 using FendeVan.Core.Workflows.Illustration.Common;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.Tools.Commands.Common;
-using FendeVan.Shared.Engines.Illustration.Helpers;
+using FendeVan.Core.Engines.Illustration.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using Ninject;
 using FendeVan.Core.Workflows.Tools.Queries.Helpers;
-using FendeVan.Shared.Workflows.Tools.Commands.Common;
-using FendeVan.Shared.Workflows.Tools.Common;
+using FendeVan.Core.Workflows.Tools.Commands.Common;
+using FendeVan.Core.Workflows.Tools.Common;
 using FendeVan.Core.Workflows.Tools.Common;
 using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 using FendeVan.Core.Engines.Illustration.Responses.CalcKeysProviders;
@@ -129,7 +129,7 @@ namespace FendeVan.Core.Workflows.Tools.Commands.Helpers
                 return processIllustrationResponse;
             }
 
-            var dbContext = _dbContextFactory.Get(Shared.Models.Constants.SchemaName.FendeVan);
+            var dbContext = _dbContextFactory.Get(Core.Models.Constants.SchemaName.FendeVan);
 
             // A blank or whitespace response key falls back to "IllustrationResult", and a missing
             // document type falls back to the illustration type, so every run is stored under a
@@ -140,7 +140,7 @@ namespace FendeVan.Core.Workflows.Tools.Commands.Helpers
                 PolicyId = processIllustrationRequest.PolicyId,
                 IllustrationResponseKey = string.IsNullOrWhiteSpace(processIllustrationRequest.PersistenceInformation.IllustrationResponseKey) ? "IllustrationResult" : processIllustrationRequest.PersistenceInformation.IllustrationResponseKey,
                 Response = illustrationResponse.Response,
-                BinaryDocumentType = processIllustrationRequest.PersistenceInformation.IllustrationDocumentType ?? Shared.Models.Constants.BinaryDocumentType.Illustration
+                BinaryDocumentType = processIllustrationRequest.PersistenceInformation.IllustrationDocumentType ?? Core.Models.Constants.BinaryDocumentType.Illustration
             }, dbContext);
 
             // A failed save keeps the failure code set at the start and only changes the details.

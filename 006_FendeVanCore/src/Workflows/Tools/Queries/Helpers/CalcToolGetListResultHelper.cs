@@ -4,13 +4,13 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Web;
 using FendeVan.Core.Models;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Tools.Queries.Helpers;
 using FendeVan.Core.Workflows.Tools.Queries.Queries;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Tools.Commands.Common;
-using FendeVan.Shared.Workflows.Tools.Common;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Tools.Commands.Common;
+using FendeVan.Core.Workflows.Tools.Common;
 
 namespace FendeVan.Core.Workflows.Tools.Queries.Helpers
 {

@@ -8,8 +8,8 @@ using FendeVan.Core.Workflows.Policies.Helpers;
 using FendeVan.Core.Workflows.Tools.Common;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Workflows.Agents.Queries.Helpers;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.Agents.Queries.Helpers;
 
 namespace FendeVan.Core.Workflows.Tools.Queries.Helpers
 {

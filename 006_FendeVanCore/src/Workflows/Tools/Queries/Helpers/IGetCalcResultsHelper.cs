@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
-using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
+using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 using FendeVan.Shared.Engines.Illustration.Responses.Results;
-using FendeVan.Shared.Workflows.Tools.Common;
+using FendeVan.Core.Workflows.Tools.Common;
 
 namespace FendeVan.Core.Workflows.Tools.Queries.Helpers
 {

@@ -6,7 +6,7 @@ using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Insureds.Extensions;
 using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Tools.Interfaces;
+using FendeVan.Core.Tools.Interfaces;
 using System.Linq;
 
 namespace FendeVan.Core.Workflows.Transactions.Commands.Helpers

@@ -18,7 +18,7 @@ namespace FendeVan.Core.Workflows.Transactions.Commands.Helpers
     using FendeVan.Core.Workflows.Withdrawals.Commands.Information;
     using FendeVan.Shared.Infrastructure.Ninject;
     using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-    using FendeVan.Shared.Models.Messages;
+    using FendeVan.Core.Models.Messages;
 
     using ShortBus;
 
@@ -363,7 +363,7 @@ namespace FendeVan.Core.Workflows.Transactions.Commands.Helpers
                 FieldValue = policyEntity.CalcResultsAreUpToDate,
                 ConnectionId = connectionId,
                 Policy = policyEntity,
-                ActionType = Shared.Infrastructure.Types.Enums.CommandActionType.Asynchronous,
+                ActionType = Core.Infrastructure.Types.Enums.CommandActionType.Asynchronous,
             };
 
             return notification;

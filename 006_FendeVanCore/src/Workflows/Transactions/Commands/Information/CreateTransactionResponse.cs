@@ -3,7 +3,7 @@ namespace FendeVan.Core.Workflows.Transactions.Commands.Information
     using System.Collections.Generic;
 
     using FendeVan.Core.Models;
-    using FendeVan.Shared.Models.Messages;
+    using FendeVan.Core.Models.Messages;
 
     public class CreateTransactionResponse
     {

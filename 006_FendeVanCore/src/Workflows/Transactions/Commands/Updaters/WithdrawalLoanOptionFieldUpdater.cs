@@ -12,7 +12,7 @@ using FendeVan.Core.Workflows.PolicyProducts.Helpers;
 using FendeVan.Core.Workflows.Policies.Common;
 using FendeVan.Core.Workflows.Transactions.Commands.Information;
 using FendeVan.Core.Workflows.Withdrawals.Commands.Information;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using Z.EntityFramework.Plus;

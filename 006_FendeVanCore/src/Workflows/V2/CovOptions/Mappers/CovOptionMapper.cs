@@ -1,7 +1,7 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.V2.CovOptions.Common;
-using FendeVan.Shared.Infrastructure.AutoMapper;
+using FendeVan.Core.Infrastructure.AutoMapper;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using System.Linq;
 
@@ -18,7 +18,7 @@ namespace FendeVan.Core.Workflows.V2.CovOptions.Mappers
         {
             // The maps must be in Store before the MappingEngine is built from it.
             Configure();
-            MappingEngine = new AutoMapper.MappingEngine(Store);
+            MappingEngine = new AutoMapper.Mapper(new AutoMapper.MapperConfiguration(Store));
         }
 
         public void Configure()

@@ -2,7 +2,7 @@ using AutoMapper;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Shared.Infrastructure.AutoMapper;
+using FendeVan.Core.Infrastructure.AutoMapper;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.V2.Coverages.Mappers
@@ -14,7 +14,7 @@ namespace FendeVan.Core.Workflows.V2.Coverages.Mappers
         public CoverageMapper()
         {
             Configure();
-            MappingEngine = new MappingEngine(Store);
+            MappingEngine = new Mapper(new MapperConfiguration(Store));
         }
 
         public void Configure()

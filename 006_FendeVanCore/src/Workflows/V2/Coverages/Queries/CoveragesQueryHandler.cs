@@ -1,6 +1,6 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Coverages.Helpers;
 using FendeVan.Core.Workflows.Coverages.Mappers;
@@ -10,7 +10,7 @@ using FendeVan.Core.Workflows.V2.PolicyProducts.CoverageProducts.Common;
 using FendeVan.Core.Workflows.V2.PolicyProducts.CoverageProducts.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using ShortBus;
 using System;
 using System.Collections.Generic;

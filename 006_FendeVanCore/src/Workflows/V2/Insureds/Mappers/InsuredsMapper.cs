@@ -1,8 +1,8 @@
 using AutoMapper;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Workflows.V2.Insureds.Common;
-using FendeVan.Shared.Infrastructure.AutoMapper;
-using AutoMapperMappingEngine = AutoMapper.MappingEngine;
+using FendeVan.Core.Infrastructure.AutoMapper;
+using AutoMapperMappingEngine = AutoMapper.Mapper;
 using V1Insured = FendeVan.Core.Models.Insured;
 using V2Insured = FendeVan.Core.Workflows.V2.Insureds.Common.InsuredInformation;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
@@ -22,7 +22,7 @@ namespace FendeVan.Core.Workflows.V2.Insureds.Mappers
             // Maps must be registered in the store before the engine is built over it, so
             // Configure runs first.
             this.Configure();
-            MappingEngine = new AutoMapperMappingEngine(this.Store);
+            MappingEngine = new AutoMapperMappingEngine(new MapperConfiguration(this.Store));
         }
 
         public void Configure()

@@ -1,6 +1,6 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.V2.Participants.Common;
-using FendeVan.Shared.Infrastructure.AutoMapper;
+using FendeVan.Core.Infrastructure.AutoMapper;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.V2.Participants.Mappers
@@ -15,7 +15,7 @@ namespace FendeVan.Core.Workflows.V2.Participants.Mappers
     public ParticipantsMapper()
     {
       Configure();
-      MappingEngine = new AutoMapper.MappingEngine(Store);
+      MappingEngine = new AutoMapper.Mapper(new AutoMapper.MapperConfiguration(Store));
     }
 
     public void Configure()

@@ -1,6 +1,6 @@
 using System;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.V2.Policies.Common
 {

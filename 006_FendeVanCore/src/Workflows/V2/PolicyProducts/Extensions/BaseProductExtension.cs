@@ -9,7 +9,7 @@ using FendeVan.Core.Models.OLifE;
 using FendeVan.Core.Models.OLifE.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Shared.Extensions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Engine.Library.OLifE.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject.Attributes;

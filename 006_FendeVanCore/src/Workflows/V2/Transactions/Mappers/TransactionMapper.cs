@@ -1,7 +1,7 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Shared.Infrastructure.AutoMapper;
+using FendeVan.Core.Infrastructure.AutoMapper;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.V2.Transactions.Mappers
@@ -12,7 +12,7 @@ namespace FendeVan.Core.Workflows.V2.Transactions.Mappers
     public TransactionMapper()
     {
       Configure();
-      MappingEngine = new AutoMapper.MappingEngine(Store);
+      MappingEngine = new AutoMapper.Mapper(new AutoMapper.MapperConfiguration(Store));
     }
 
     public void Configure()

@@ -1,9 +1,9 @@
 using FendeVan.Core.Engines.Validation.Extensions;
 using FendeVan.Core.Engines.Validation.Helpers;
 using FendeVan.Core.Engines.Validation.Rules;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Interceptors;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Core.Models.Messages;
 using ShortBus;
 using System.Data.Entity;
 using System.Linq;

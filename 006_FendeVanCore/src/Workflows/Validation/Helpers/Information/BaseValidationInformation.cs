@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Workflows.Validation.Common;
-using FendeVan.Shared.Models.Messages;
+using FendeVan.Core.Models.Messages;
 
 namespace FendeVan.Core.Workflows.Validation.Helpers.Information
 {

@@ -9,11 +9,11 @@ using FendeVan.Core.Engines.Illustration.Responses.DataProviders.Reports;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Reports.Common;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
-using FendeVan.Shared.Tools.Transformation;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Tools.Transformation;
 using log4net;
 
 namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.Reports

@@ -3,7 +3,7 @@ using FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators.Interfaces
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators
 {

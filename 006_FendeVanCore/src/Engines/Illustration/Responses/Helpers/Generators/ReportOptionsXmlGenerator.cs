@@ -6,7 +6,7 @@ using FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators.Interfaces
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Reports.Common;
-using FendeVan.Shared.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
@@ -60,7 +60,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators
       // stored in the request items is replaced by the DefaultUserGroup app setting.
       if (_currentInformationService.GetCurrentAgentSync().UserGroup != null)
       {
-        returnValue.Add(new XElement("UserGroup", ((Shared.Workflows.Agents.Common.AgentInformation)HttpContext.Current.Items["CurrentAgent"]).UserGroup == "" ? ConfigurationManager.AppSettings["DefaultUserGroup"] : ((Shared.Workflows.Agents.Common.AgentInformation)HttpContext.Current.Items["CurrentAgent"]).UserGroup));
+        returnValue.Add(new XElement("UserGroup", ((Core.Workflows.Agents.Common.AgentInformation)HttpContext.Current.Items["CurrentAgent"]).UserGroup == "" ? ConfigurationManager.AppSettings["DefaultUserGroup"] : ((Core.Workflows.Agents.Common.AgentInformation)HttpContext.Current.Items["CurrentAgent"]).UserGroup));
       }
       return returnValue;
     }

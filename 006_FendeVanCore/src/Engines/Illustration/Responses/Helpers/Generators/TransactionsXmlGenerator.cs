@@ -9,7 +9,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators
     using FendeVan.Core.Models.DatabaseContexts;
     using FendeVan.Core.Models.DatabaseContexts.Factory;
     using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-    using FendeVan.Shared.Models.Constants;
+    using FendeVan.Core.Models.Constants;
 
     /// <summary>
     /// Writes the "PlanInformtion" element with two flags saying whether the policy has any

@@ -12,12 +12,12 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators
     using FendeVan.Core.Repositories.Services;
     using FendeVan.Core.Workflows.Insureds.Extensions;
     using FendeVan.Core.Workflows.UnderwritingRequirements.Queries;
-    using FendeVan.Shared.Engines.Illustration.Responses.DataProviders;
+    using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
     using FendeVan.Shared.Infrastructure.Extensions;
     using FendeVan.Shared.Infrastructure.Ninject;
     using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-    using FendeVan.Shared.Models.Constants;
-    using FendeVan.Shared.Tools.Interfaces;
+    using FendeVan.Core.Models.Constants;
+    using FendeVan.Core.Tools.Interfaces;
     using ShortBus;
 
     /// <summary>

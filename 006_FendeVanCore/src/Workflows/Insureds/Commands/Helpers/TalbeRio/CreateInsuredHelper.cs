@@ -8,8 +8,8 @@ using FendeVan.Core.Workflows.Illustration.Helpers;
 using FendeVan.Core.Workflows.Insureds.Common;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Messages;
-using FendeVan.Shared.Workflows.Common.Exceptions;
+using FendeVan.Core.Models.Messages;
+using FendeVan.Core.Workflows.Common.Exceptions;
 
 namespace FendeVan.Core.Workflows.Insureds.Commands.Helpers.TalbeRio
 {

@@ -6,7 +6,7 @@ using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers.CovOptionProducts;
 using FendeVan.Core.Workflows.PolicyProducts.Managers.CovOptionProducts;
 using FendeVan.Core.Workflows.V2.CovOptionProducts.Common;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using System.Collections.Generic;

@@ -63,7 +63,7 @@ namespace FendeVan.Core.Workflows.V2.CovOptions.Commands.Helpers
 
             // The caller's context is reused when supplied, so this work can join a larger unit of
             // work. The save below still commits everything pending on that context.
-            dbContext = dbContext ?? _dbContextFactory.Get(FendeVan.Shared.Models.Constants.SchemaName.FendeVan);
+            dbContext = dbContext ?? _dbContextFactory.Get(FendeVan.Core.Models.Constants.SchemaName.FendeVan);
 
             var covOptionProduct = await _availableCovOptionProductsHelper.Get(createCovOptionRequest.ParentCoverageProductCode, createCovOptionRequest.UniqueIdentifier);
 
@@ -129,7 +129,7 @@ namespace FendeVan.Core.Workflows.V2.CovOptions.Commands.Helpers
                 return null;
             }
 
-            dbContext = dbContext ?? _dbContextFactory.Get(FendeVan.Shared.Models.Constants.SchemaName.FendeVan);
+            dbContext = dbContext ?? _dbContextFactory.Get(FendeVan.Core.Models.Constants.SchemaName.FendeVan);
 
             var covOptionProduct = await _availableCovOptionProductsHelper.Get(createParentCovOptionRequest.ParentCoverageProductCode, createParentCovOptionRequest.UniqueIdentifier);
 

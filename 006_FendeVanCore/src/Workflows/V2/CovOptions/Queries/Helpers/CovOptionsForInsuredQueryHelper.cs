@@ -11,7 +11,7 @@ using FendeVan.Core.Workflows.V2.CovOptions.Mappers;
 using FendeVan.Core.Workflows.V2.Common.Mappers;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.V2.CovOptions.Queries.Helpers
 {

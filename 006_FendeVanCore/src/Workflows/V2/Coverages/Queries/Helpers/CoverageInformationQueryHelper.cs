@@ -24,7 +24,7 @@ using FendeVan.Core.Workflows.V2.PolicyProducts.CoverageProducts.Extensions;
 using FendeVan.Core.Workflows.V2.PolicyProducts.CoverageProducts.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Workflows.V2.Coverages.Queries.Helpers
 {

@@ -11,7 +11,7 @@ using FendeVan.Core.Workflows.V2.Insureds.Common;
 using FendeVan.Core.Workflows.V2.Insureds.Mappers;
 using FendeVan.Core.Workflows.V2.Participants.Mappers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.V2.Insureds.Queries.Helpers
 {

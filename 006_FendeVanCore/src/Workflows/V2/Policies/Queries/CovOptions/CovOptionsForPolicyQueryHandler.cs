@@ -20,7 +20,7 @@ using FendeVan.Core.Workflows.V2.Common.Mappers;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.V2.PolicyProducts.CovOptionProducts.Common;
 using CoverageProductCode = FendeVan.Core.Models.Constants.CoverageProductCode;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using System.Data.Entity;
 
 namespace FendeVan.Core.Workflows.V2.Policies.Queries.CovOptions

@@ -11,7 +11,7 @@ using FendeVan.Core.Workflows.V2.CovOptions.Helpers;
 using FendeVan.Core.Workflows.V2.CovOptions.Queries.Helpers;
 using FendeVan.Core.Workflows.V2.Policies.Common;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.V2.Policies.Extensions;
 using FendeVan.Core.Workflows.V2.PolicyProducts.CovOptionProducts.Common;

@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.PolicyProducts.Common;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers.CovOptionProducts;
@@ -30,7 +30,7 @@ using FendeVan.Core.Workflows.V2.PolicyProducts.UnderwritingClassProducts.Common
 using FendeVan.Core.Workflows.V2.PolicyProducts.UnderwritingClassProducts.Filters;
 using FendeVan.Core.Workflows.V2.PolicyProducts.UnderwritingClassProducts.Mappers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using log4net;
 
 namespace FendeVan.Core.Workflows.V2.PolicyProducts.CovOptionProducts.Helpers

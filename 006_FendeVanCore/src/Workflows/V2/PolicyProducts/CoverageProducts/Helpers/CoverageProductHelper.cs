@@ -24,7 +24,7 @@ using System.Threading.Tasks;
 using FendeVan.Core.Workflows.V2.PolicyProducts.Jurisdictions.Filters;
 using FendeVan.Core.Workflows.V2.PolicyProducts.Models;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.V2.PolicyProducts.CoverageProducts.Helpers
 {

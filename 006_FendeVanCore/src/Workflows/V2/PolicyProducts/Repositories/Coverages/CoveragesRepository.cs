@@ -7,7 +7,7 @@ using FendeVan.Core.Workflows.V2.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.V2.PolicyProducts.Models;
 using FendeVan.Core.Workflows.V2.PolicyProducts.Repositories.Coverages.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;

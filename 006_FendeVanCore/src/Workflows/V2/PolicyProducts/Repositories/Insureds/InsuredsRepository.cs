@@ -5,7 +5,7 @@ using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.V2.PolicyProducts.Models;
 using FendeVan.Core.Workflows.V2.PolicyProducts.Repositories.Insureds.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;

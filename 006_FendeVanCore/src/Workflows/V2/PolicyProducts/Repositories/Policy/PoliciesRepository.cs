@@ -7,7 +7,7 @@ using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.V2.PolicyProducts.Models;
 using FendeVan.Core.Workflows.V2.Policies.Common;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.V2.PolicyProducts.Repositories.Policy
 {

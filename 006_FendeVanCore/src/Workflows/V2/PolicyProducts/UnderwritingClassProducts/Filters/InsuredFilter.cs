@@ -10,7 +10,7 @@ using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.V2.PolicyProducts.UnderwritingClassProducts.Common;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Tools.Interfaces;
+using FendeVan.Core.Tools.Interfaces;
 using log4net;
 
 namespace FendeVan.Core.Workflows.V2.PolicyProducts.UnderwritingClassProducts.Filters

@@ -1,7 +1,7 @@
 using System.Xml.Linq;
 using FendeVan.Core.Infrastructure.DependencyInjection;
 using FendeVan.Core.Models;
-using FendeVan.Shared.Models;
+using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators.Interfaces
 {

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using FendeVan.Core.Infrastructure.DependencyInjection;
-using FendeVan.Shared.Models.Constants;
+using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators.Interfaces
 {

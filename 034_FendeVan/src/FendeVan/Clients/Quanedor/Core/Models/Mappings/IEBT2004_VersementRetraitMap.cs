@@ -5,6 +5,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models.Mappings
     using System.Data.Entity.ModelConfiguration;
     using FendeVan.Clients.Quanedor.Core.Types.Enums;
     using FendeVan.Core.Infrastructure.Helpers;
+    using FendeVan.Shared.Migrations.Helpers;
 
     /// <summary>
     /// Maps a deposit or withdrawal row to its table. The same map serves the working and snapshot

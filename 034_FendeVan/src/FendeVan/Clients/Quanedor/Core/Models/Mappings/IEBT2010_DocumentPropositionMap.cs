@@ -4,6 +4,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models.Mappings
     using System.Data.Entity.ModelConfiguration;
     using FendeVan.Clients.Quanedor.Core.Types.Enums;
     using FendeVan.Core.Infrastructure.Helpers;
+    using FendeVan.Shared.Migrations.Helpers;
 
     /// <summary>
     /// Maps proposal documents. Each document requires a policy, and the policy exposes them

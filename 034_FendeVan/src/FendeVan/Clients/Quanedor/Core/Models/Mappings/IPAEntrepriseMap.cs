@@ -2,6 +2,7 @@ using System.Data.Entity.ModelConfiguration;
 using FendeVan.Clients.Quanedor.Core.Models;
 using System.ComponentModel.DataAnnotations.Schema;
 using FendeVan.Core.Infrastructure.Helpers;
+using FendeVan.Shared.Migrations.Helpers;
 
 namespace FendeVan.Clients.Quanedor.Core.Models.Mappings
 {

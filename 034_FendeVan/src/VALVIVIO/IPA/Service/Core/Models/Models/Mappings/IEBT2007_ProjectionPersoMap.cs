@@ -4,6 +4,7 @@ namespace VALVIVIO.IPA.Service.Core.Models.Models.Mappings
 	using System.ComponentModel.DataAnnotations.Schema;
 	using FendeVan.Clients.Quanedor.Core.Models;
 	using FendeVan.Core.Infrastructure.Helpers;
+	using FendeVan.Shared.Migrations.Helpers;
 
 	// IEBT2007_ProjectionPerso
 	internal class IEBT2007_ProjectionPersoMap : EntityTypeConfiguration<IPAProjectionPerso>

@@ -4,6 +4,7 @@ namespace VALVIVIO.IPA.Service.Core.Models.Models.Mappings
 	using System.ComponentModel.DataAnnotations.Schema;
 	using FendeVan.Clients.Quanedor.Core.Models;
 	using FendeVan.Core.Infrastructure.Helpers;
+	using FendeVan.Shared.Migrations.Helpers;
 
 	// IEBT2008_RenseignementProfessionnel
 	internal class IEBT2008_RenseignementProfessionnelMap : EntityTypeConfiguration<RenseignementProfessionnel>

@@ -1,0 +1,57 @@
+using System.Data.Entity;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace FendeVan.Core.Models.DatabaseContexts
+{
+    /// <summary>
+    /// Base of the FendeVan contexts: every save first lets the context stamp the entity dates
+    /// (UpdateEntityDates), unless the caller asks to keep the dates the entities carry.
+    /// </summary>
+    public abstract class BaseDbContext : DbContext
+    {
+        protected BaseDbContext()
+        {
+        }
+
+        protected BaseDbContext(string nameOrConnectionString) : base(nameOrConnectionString)
+        {
+        }
+
+        /// <summary>
+        /// Sets the dates of the pending changes; preserveDates asks to keep the dates they carry.
+        /// The base sets none: a context whose entities carry dates overrides it.
+        /// </summary>
+        protected virtual void UpdateEntityDates(bool preserveDates)
+        {
+        }
+
+        public List<TElement> SqlQuery<TElement>(string sql, params object[] parameters)
+        {
+            return Database.SqlQuery<TElement>(sql, parameters).ToList();
+        }
+
+        public override int SaveChanges()
+        {
+            return SaveChanges(false);
+        }
+
+        public int SaveChanges(bool preserveDates)
+        {
+            UpdateEntityDates(preserveDates);
+            return base.SaveChanges();
+        }
+
+        public override Task<int> SaveChangesAsync()
+        {
+            return SaveChangesAsync(false);
+        }
+
+        public Task<int> SaveChangesAsync(bool preserveDates)
+        {
+            UpdateEntityDates(preserveDates);
+            return base.SaveChangesAsync();
+        }
+    }
+}
