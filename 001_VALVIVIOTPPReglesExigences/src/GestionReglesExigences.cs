@@ -15,6 +15,7 @@ using VALVIVIO.TPP.Exigences._42.DeterminerRegles.Regles.RuleExpressions.Gestion
 using VALVIVIO.TPP.Exigences._42.DeterminerRegles.Regles.TableCodes;
 using VALVIVIO.TPP.Exigences.Commun;
 using VALVIVIO.TPP.Exigences.Commun.AccesDonnees;
+using VALVIVIO.TPP.Exigences.Commun.AccesDonnees.SDR;
 using static VALVIVIO.TPP.Exigences.Commun.ConstantesExigences;
 using VALVIVIO.TPP.WCF.Contrat.GestionReglesExigences;
 using VALVIVIO.TPP.WCF.Contrat.GestionReglesExigences.Entities.Request;
@@ -30,6 +31,11 @@ namespace VALVIVIO.TPP.ReglesExigences
     /// </summary>
     public class GestionReglesExigences : IGestionReglesExigences
     {
+        /// <summary>
+        /// Processing unit of the SDR and XPert data access of the connected mode.
+        /// </summary>
+        private const string UniteTraitement = "TPP42";
+
         /// <summary>
         /// Every new instance registers all types again in the shared Injection.Container. Later
         /// registrations replace earlier ones, and a new DonneesRegles instance and new fixed
@@ -67,6 +73,7 @@ namespace VALVIVIO.TPP.ReglesExigences
             Injection.Container.RegisterType<IXmlDocumentWrapper, XmlDocumentWrapper>();
             Injection.Container.RegisterType<IConfigurationManager, ConfigurationManagerWrapper>();
             Injection.Container.RegisterType<IRandomWrapper, RandomWrapper>();
+            Injection.Container.RegisterType<ISQLWrapper, SQLWrapper>();
             Injection.Container.RegisterType<IGestionnaireExceptions, VALVIVIO.LORREVEX.Fwk.GestionErreurs.GestionnaireExceptions>();
         }
 
@@ -99,6 +106,7 @@ namespace VALVIVIO.TPP.ReglesExigences
             Injection.Container.RegisterType<IModeConnexion, ModeConnexion>();
 
             InjecterDonnees();
+            InjecterAccesDonnees();
             // InjecterLireReglesXML resolves its wrapper and validator types during registration,
             // so it must run after the framework registrations in InjecterFwkLORREVEX.
             InjecterLireReglesXML();
@@ -113,6 +121,19 @@ namespace VALVIVIO.TPP.ReglesExigences
             // resolve of IDonneesRegles returns this same object. Its IChargementDonneesRegles is
             // resolved right now, so line 91 must run before this line.
             Injection.Container.RegisterInstance<IDonneesRegles>(new DonneesRegles(Injection.Container.Resolve<IChargementDonneesRegles>()));
+        }
+
+        /// <summary>
+        /// The database source of the connected mode (TPP42ModeConnecteBD), registered under its
+        /// name as the XML reader is under its own.
+        /// </summary>
+        private void InjecterAccesDonnees()
+        {
+            Injection.Container.RegisterType<IDeterminerExigencesAccesDonnees, DeterminerExigencesAccesDonnees>(IdClassesIDeterminerExigenceAccesDonnees.AccesDonnees.ToString());
+            Injection.Container.RegisterType<IAccesDonneesExigencesXPert, AccesDonneesExigencesXPert>(new InjectionConstructor(UniteTraitement));
+            Injection.Container.RegisterType<IAccesDonneesExigencesSDR, AccesDonneesExigencesSDR>(new InjectionConstructor(UniteTraitement));
+            Injection.Container.RegisterType<IListesDonneesSDR, ListesDonneesSDR>();
+            Injection.Container.RegisterType<IReaderRequete, ReaderRequete>();
         }
 
         private void InjecterLireReglesXML()

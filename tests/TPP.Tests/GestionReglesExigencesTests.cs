@@ -12,6 +12,7 @@ namespace TPP.Tests
     /// Calls the rules engine in-process, as 035's ServiceTPPLocal does, on the regles.xml that
     /// ships beside the rules assembly (XML mode, App.config).
     /// </summary>
+    [Collection("GestionReglesExigences")]
     public class GestionReglesExigencesTests
     {
         private static Couverture Couverture(string typeProtection, string plan, double montant, string indTauxPref = "N")
@@ -29,10 +30,10 @@ namespace TPP.Tests
             return exigences.Select(e => e.CodeExigenceVALVIVIO).ToList();
         }
 
-        [Fact]
-        public void ObtenirReglesExigences_DeuxAssures_DonneLesExigencesDesRegles()
+        /// <summary>Two insured persons with two coverages each, the request of both modes' tests.</summary>
+        internal static ObtenirReglesExigencesRequest RequeteDeuxAssures()
         {
-            var request = Requete(
+            return Requete(
                 new InfoCouvertureAssure
                 {
                     Identifiant = "A1", Age = 45,
@@ -43,8 +44,12 @@ namespace TPP.Tests
                     Identifiant = "A2", Age = 62,
                     Couvertures = new List<Couverture> { Couverture("Life", "T20", 400000), Couverture("Life", "T20", 200000) }
                 });
+        }
 
-            ObtenirReglesExigencesResponse response = new GestionReglesExigences().ObtenirReglesExigences(request);
+        [Fact]
+        public void ObtenirReglesExigences_DeuxAssures_DonneLesExigencesDesRegles()
+        {
+            ObtenirReglesExigencesResponse response = new GestionReglesExigences().ObtenirReglesExigences(RequeteDeuxAssures());
 
             Assert.Equal(new[] { "A1", "A2" }, response.Assures.Select(a => a.Identifiant));
             // 45 years, 250 000 of life: the age-and-amount table gives QM; the CI coverage meets
