@@ -8,7 +8,7 @@ namespace FendeVan.Clients.Quanedor.Web.Types
     /// attribute take their text from the Labels resources through the key in Name, so renaming a
     /// key here or in the resources breaks that label.
     /// </summary>
-    public class UIEnums
+    namespace UIEnums
     {
         /// <summary>
         /// Unknown is first and so has the value 0, which makes it the default of any field of this

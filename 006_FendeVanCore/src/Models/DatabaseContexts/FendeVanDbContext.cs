@@ -17,7 +17,7 @@ namespace FendeVan.Core.Models.DatabaseContexts
     /// Shared context for the Common schema; its model is built from the IDbSet properties below,
     /// so a set added here gets a table only if a matching map type exists.
     /// </summary>
-    public class FendeVanDbContext : BaseDbContext, ICommonDbContext, ISharedDbContext
+    public class FendeVanDbContext : BaseDbContext, ICommonDbContext, ISharedDbContext, IFendeVanPortfolioDbContext
     {
         private const string DbContextSchema = "Common";
 
@@ -69,6 +69,7 @@ namespace FendeVan.Core.Models.DatabaseContexts
         public virtual IDbSet<PortfolioStatusHistory> PortfolioStatusHistories { get; set; }
         public virtual IDbSet<PortfolioEApp> PortfolioEApps { get; set; }
         public virtual IDbSet<Transaction> Transactions { get; set; }
+        public virtual IDbSet<CaseTransaction> CaseTransactions { get; set; }
         public virtual IDbSet<Insured> Insureds { get; set; }
         public virtual IDbSet<InsuredCoverage> InsuredCoverages { get; set; }
         public virtual IDbSet<InsuredRelation> InsuredRelations { get; set; }
@@ -196,6 +197,36 @@ namespace FendeVan.Core.Models.DatabaseContexts
                     }
                 }
             }
+        }
+        #endregion
+
+        #region IFendeVanPortfolioDbContext
+        /// <summary>
+        /// Adds the entities to their set and saves them in one call. The options of a SqlBulkCopy
+        /// are not used: the rows go through the context's own insert.
+        /// </summary>
+        public void EntitiesBulkInsert<T>(IEnumerable<T> entities, System.Data.SqlClient.SqlBulkCopyOptions sqlBulkCopyOptions = System.Data.SqlClient.SqlBulkCopyOptions.Default)
+        {
+            Set(typeof(T)).AddRange(entities);
+            SaveChanges();
+        }
+
+        /// <summary>
+        /// Reloads the given tracked entities from the store, by the refresh mode given.
+        /// </summary>
+        public void Refesh<T>(System.Data.Entity.Core.Objects.RefreshMode refreshMode, IEnumerable<T> entities)
+        {
+            ((IObjectContextAdapter)this).ObjectContext.Refresh(refreshMode, entities);
+        }
+
+        public System.Threading.Tasks.Task RefeshAsync<T>(System.Data.Entity.Core.Objects.RefreshMode refreshMode, IEnumerable<T> entities)
+        {
+            return ((IObjectContextAdapter)this).ObjectContext.RefreshAsync(refreshMode, entities);
+        }
+
+        public IDbSet<T> DbSet<T>() where T : class
+        {
+            return Set<T>();
         }
         #endregion
     }

@@ -1,6 +1,6 @@
 namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Types
 {
-    public static class Enums
+    namespace Enums
     {
         /// <summary>
         /// The first member, None, has value 0. This makes it the default for an unset field of

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Collections.Generic;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Infrastructure.AttributeExtensions;
 using System.ComponentModel.DataAnnotations;
 
 namespace FendeVan.Clients.Quanedor.Core.Models

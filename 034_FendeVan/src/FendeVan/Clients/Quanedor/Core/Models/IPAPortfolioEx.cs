@@ -22,12 +22,12 @@ namespace FendeVan.Clients.Quanedor.Core.Models
 
         #region METHODES
         /// <summary>
-        /// Call before saving so the search name follows Description; result must fit 100
+        /// Call before saving so the search name follows Name; result must fit 100
         /// characters.
         /// </summary>
         public void Update()
         {
-            IPA_NomIllustrationRecherche = this.Description.RetirerCaracteresSpeciaux();
+            IPA_NomIllustrationRecherche = this.Name.RetirerCaracteresSpeciaux();
         }
         #endregion METHODES
     }

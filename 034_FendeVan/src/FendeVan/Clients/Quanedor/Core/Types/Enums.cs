@@ -7,7 +7,7 @@ namespace FendeVan.Clients.Quanedor.Core.Types
     ///   Provides various enumerations used system wide
     /// </summary>
     /// -----------------------------------------------------------------------------
-    public class Enums
+    namespace Enums
     {
         /// <summary>
         /// Flag values can be combined; ToujoursVisible is 0, so it is present only when no other

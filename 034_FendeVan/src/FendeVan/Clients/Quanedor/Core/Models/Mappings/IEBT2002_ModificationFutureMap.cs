@@ -1,5 +1,6 @@
 using System.Data.Entity;
 using System.Data.Entity.ModelConfiguration;
+using FendeVan.Shared.Migrations.Helpers;
 using FendeVan.Core.Infrastructure.Helpers;
 
 namespace FendeVan.Clients.Quanedor.Core.Models.Mappings

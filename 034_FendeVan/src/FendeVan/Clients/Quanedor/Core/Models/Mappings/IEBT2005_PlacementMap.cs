@@ -1,5 +1,6 @@
 using System.Data.Entity;
 using System.Data.Entity.ModelConfiguration;
+using FendeVan.Shared.Migrations.Helpers;
 using FendeVan.Core.Infrastructure;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Core.Infrastructure.Helpers;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using FendeVan.Core.Infrastructure.Types;
+using FendeVan.Shared.Infrastructure.Types;
 
 namespace FendeVan.Clients.Quanedor.Core.Types.Services
 {

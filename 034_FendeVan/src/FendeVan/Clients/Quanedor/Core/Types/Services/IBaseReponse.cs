@@ -1,4 +1,5 @@
 using FendeVan.Core.Infrastructure.Types;
+using FendeVan.Shared.Infrastructure.Types;
 using System.Collections.Generic;
 
 namespace FendeVan.Clients.Quanedor.Core.Types.Services

@@ -8,7 +8,7 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
     /// Migrations configuration for the IPA database context; migration classes are looked up under
     /// the directory set below.
     /// </summary>
-    public sealed class Configuration : DbMigrationsConfiguration<IPAFendeVanDbContext>
+    public sealed class Configuration : DbMigrationsConfiguration<Core.Models.DatabaseContext.IPAFendeVanDbContext>
     {
         public Configuration()
         {
@@ -18,7 +18,7 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
             CommandTimeout = 300;
         }
 
-        protected override void Seed(IPAFendeVanDbContext context)
+        protected override void Seed(Core.Models.DatabaseContext.IPAFendeVanDbContext context)
         {
         }
     }

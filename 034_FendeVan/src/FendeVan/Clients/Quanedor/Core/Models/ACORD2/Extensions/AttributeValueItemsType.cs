@@ -1,9 +1,6 @@
 namespace FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions
 {
     using FendeVan.Clients.Quanedor.Core.Interfaces;
-    using FendeVan.Clients.Quanedor.Core.Models.Collections;
-    using FendeVan.Clients.Quanedor.Core.Models.Extensions;
-    using FendeVan.Clients.Quanedor.Core.Types.Attributes;
     using FendeVan.Clients.Quanedor.Core.Types.Enums;
     using System;
     using System.Dynamic;

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using FendeVan.Clients.Quanedor.Core.Models.DatabaseModels;
 using VALVIVIO.IPA.Service.Core.Models.Models.ACORD2.Extensions;
-using VALVIVIO.IPA.Service.Core.Models.Models.Imports;
 
 namespace FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions
 {

@@ -5,6 +5,7 @@ using FendeVan.Core.Models.Common;
 using FendeVan.Core.Models.Constants;
 using System.Collections.Generic;
 using VALVIVIO.IPA.Service.Core.Models.Models.ACORD2.Extensions;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
 
 namespace FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions
 {
@@ -230,9 +231,9 @@ namespace FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions
             }
 
             // The policy product's disability settings are shared by assignment, not rebuilt.
-            IPAInvalidite = policyProduct.OLifEExtension.IPAInvalidite;
-            IPACategorie = policyProduct.OLifEExtension.IPACategorie;
-            IPACategorieProdSuppl = policyProduct.OLifEExtension.IPACategorieProdSuppl;
+            IPAInvalidite = ((IPAPolicyProductOLifEExtension)policyProduct.OLifEExtension).IPAInvalidite;
+            IPACategorie = ((IPAPolicyProductOLifEExtension)policyProduct.OLifEExtension).IPACategorie;
+            IPACategorieProdSuppl = ((IPAPolicyProductOLifEExtension)policyProduct.OLifEExtension).IPACategorieProdSuppl;
         }
     }
 

@@ -7,7 +7,7 @@ using FendeVan.Clients.Quanedor.Core.Types;
 using FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Common;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Common.Responses;
-using static FendeVan.Clients.Quanedor.Core.Types.Enums;
+using FendeVan.Clients.Quanedor.Core.Types.Enums;
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.CovOptions.Queries
 {

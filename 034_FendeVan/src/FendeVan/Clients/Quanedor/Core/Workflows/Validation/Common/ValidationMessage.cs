@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using FendeVan.Core.Infrastructure.Types.Enums;
-using static FendeVan.Clients.Quanedor.Core.Types.Enums;
+using FendeVan.Clients.Quanedor.Core.Types.Enums;
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common
 {
