@@ -1,9 +1,9 @@
 using System.Linq;
-using VALVIVIO.IPA.Service.Garantie.Entities;
 using FendeVan.Core.Models.Constants;
 
 namespace VALVIVIO.IPA.Service.Garantie.BusinessWorkflow
 {
+    using VALVIVIO.IPA.Service.Garantie.Entities;  // inside: VALVIVIO.IPA.Service.Illustration (a namespace) would hide Entities.Illustration
     /// <summary>
     /// Workflow that reduces the insured people of an illustration to one equivalent insured, whose
     /// age, sex and smoking status drive the quote.

@@ -1,7 +1,7 @@
-using VALVIVIO.IPA.Service.Garantie.Entities;
 
 namespace VALVIVIO.IPA.Service.Garantie.BusinessWorkflow
 {
+    using VALVIVIO.IPA.Service.Garantie.Entities;  // inside: VALVIVIO.IPA.Service.Illustration (a namespace) would hide Entities.Illustration
     /// <summary>
     /// Reduces an illustration to a single equivalent insured.
     /// </summary>

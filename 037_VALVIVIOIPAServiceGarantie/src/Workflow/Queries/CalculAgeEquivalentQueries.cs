@@ -1,7 +1,6 @@
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Models.Constants;
 using VALVIVIO.IPA.Service.Garantie.BusinessWorkflow;
-using VALVIVIO.IPA.Service.Garantie.Entities;
 using VALVIVIO.IPA.Service.Garantie.Types;
 using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
@@ -11,6 +10,7 @@ using System.Threading.Tasks;
 
 namespace VALVIVIO.IPA.Service.Garantie.Workflow.Queries
 {
+    using VALVIVIO.IPA.Service.Garantie.Entities;  // inside: VALVIVIO.IPA.Service.Illustration (a namespace) would hide Entities.Illustration
     /// <summary>
     /// Request for one equivalent insured built from several lives. Every life in ListeInfosAssure
     /// is mapped, and an empty list is passed on as is.
