@@ -1,6 +1,5 @@
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
-using FendeVan.Core.Infrastructure.IoC;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using System.Data.Entity;

@@ -3,7 +3,6 @@ using System.Linq;
 using VALVIVIO.IPA.Service.Core.Models.Models.Calcul;
 using VALVIVIO.IPA.Service.Utilitaire.Interface.BusinessComponent;
 using FendeVan.Clients.Quanedor.Core.Models;
-using FendeVan.Clients.Quanedor.Core.Types.Constants;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common;
 using FendeVan.Core.Infrastructure.Types.Enums;

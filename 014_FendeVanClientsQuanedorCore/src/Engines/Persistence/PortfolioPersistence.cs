@@ -9,7 +9,6 @@ using FendeVan.Core.Engines.Persistence.Factory;
 using FendeVan.Core.Engines.Persistence.Helpers;
 using FendeVan.Core.Engines.Persistence.Requests;
 using FendeVan.Core.Engines.Persistence.Responses;
-using FendeVan.Core.EntityFramework.Extensions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;

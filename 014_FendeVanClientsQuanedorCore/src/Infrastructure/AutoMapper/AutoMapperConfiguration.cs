@@ -1,6 +1,5 @@
 namespace FendeVan.Clients.Quanedor.Core.Infrastructure.AutoMapper
 {
-    using FendeVan.Clients.Quanedor.Core.Workflows.GestionAgentIPA.Agents.DtoModels;
 
     public class AutoMapperConfiguration
     {

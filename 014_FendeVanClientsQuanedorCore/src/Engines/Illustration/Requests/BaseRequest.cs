@@ -12,23 +12,10 @@ using FendeVan.Clients.Quanedor.Core.Models;
 #endregion
 #region Using Statement(VALVIVIO & Tiers)
 using Common.Logging;
-using VALVIVIO.APA.Generic.Logging.Extension;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
-using VALVIVIO.IPA.Service.Participation.Interface.BusinessEntity.Contrat;
-using FendeVan.Clients.Quanedor.Core.DataServices.Member;
-using FendeVan.Clients.Quanedor.Core.DataServices.MembreCotisation;
-using FendeVan.Core.Annotations.Validation;
-using FendeVan.Core.Engines.Exigence.Interfaces;
-using FendeVan.Core.Exceptions;
-using FendeVan.Core.Extensions;
-using FendeVan.Core.Helpers.Validation;
-using FendeVan.Core.Services.Extending.Client;
-using FendeVan.Core.Services.Extending.ClientContract;
-using FendeVan.ReportingServices.Models;
 using Newtonsoft.Json;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
-using VALVIVIO.IPA.Service.Protection.Interface.Service;
 using IntermediaryDisbursement = FendeVan.ReportingServices.Models.IntermediaryDisbursement;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;

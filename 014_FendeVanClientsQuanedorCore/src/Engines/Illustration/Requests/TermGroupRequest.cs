@@ -6,7 +6,6 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.ACORD2.Extensions.RequestTemplate;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.Extensions;
 using FendeVan.Core.Repositories.Factory;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Insureds.Extensions;

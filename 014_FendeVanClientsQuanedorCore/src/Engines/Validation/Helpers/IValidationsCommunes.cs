@@ -1,5 +1,4 @@
 using FendeVan.Clients.Quanedor.Core.Models;
-using FendeVan.Core.Errors;
 using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Helpers

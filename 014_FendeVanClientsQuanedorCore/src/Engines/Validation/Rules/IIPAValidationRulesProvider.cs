@@ -1,4 +1,3 @@
-using FendeVan.Core.Errors;
 
 namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Rules
 {

@@ -6,6 +6,7 @@ using FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Common;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Insureds.Common;
 using FendeVan.Core.Workflows.PolicyProducts.Common;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Queries
 {

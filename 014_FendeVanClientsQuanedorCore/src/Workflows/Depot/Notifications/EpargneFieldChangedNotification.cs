@@ -1,5 +1,6 @@
 using FendeVan.Clients.Quanedor.Core.Engines.Notifications;
 using FendeVan.Core.Infrastructure.Types;
+using FendeVan.Shared.Infrastructure.Types;
 using FendeVan.Clients.Quanedor.Core.Models;
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.Depot.Notifications

@@ -2,18 +2,12 @@ using System.Threading.Tasks;
 using Common.Logging;
 using FendeVan.Clients.Quanedor.Core.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Core.Workflows.DesktopTokens.Commands.Helpers;
-using FendeVan.Clients.Quanedor.Proxy.Signature.Sdk;
-using FendeVan.Core.Infrastructure.Exceptions;
 using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.Messages;
-using FendeVan.Core.Repositories.Configuration;
-using FendeVan.Core.Repositories.Models;
-using FendeVan.Core.Repositories.Repositories.MasterData;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Core.Workflows.Productions.Queries;
 using ShortBus;
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.DesktopTokens.Commands

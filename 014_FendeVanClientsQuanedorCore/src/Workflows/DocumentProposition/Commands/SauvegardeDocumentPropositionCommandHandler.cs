@@ -1,9 +1,7 @@
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Common.Responses;
-using FendeVan.Core.Workflows.Covers.Queries;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Workflows.Productions.Queries;
 using Ninject;
 using ShortBus;
 using System.Threading.Tasks;
@@ -23,7 +21,6 @@ using FendeVan.Core.Models;
 using EntityFramework.Extensions;
 using System.Data.Entity;
 using AutoMapper;
-using FendeVan.Clients.Quanedor.Core.Workflows.RapportSpecimen.Queries;
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.DocumentProposition.Commands
 {

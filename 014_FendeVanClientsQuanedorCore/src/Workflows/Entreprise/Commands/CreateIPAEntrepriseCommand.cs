@@ -3,7 +3,6 @@ using ShortBus;
 using Common.Logging;
 using AutoMapper;
 using FendeVan.Core.Models;
-using FendeVan.Core.Security;
 using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Infrastructure.Types.Enums;
@@ -11,7 +10,6 @@ using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Infrastructure.Interceptors;
 using AddModel = FendeVan.Clients.Quanedor.Core.Models;
-using AddResource = FendeVan.Clients.Quanedor.Core.Resources;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Tools;
@@ -19,7 +17,6 @@ using FendeVan.Core.Workflows.Common.Notifications;
 using FendeVan.Clients.Quanedor.Core.Engines.Validation.Helpers;
 using FendeVan.Clients.Quanedor.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Workflows.Validation.Common;
-using FendeVan.Core.Engines.Domain.OpenedPolicies;
 using FendeVan.Clients.Quanedor.Core.Interfaces;
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.Entreprise.Commands

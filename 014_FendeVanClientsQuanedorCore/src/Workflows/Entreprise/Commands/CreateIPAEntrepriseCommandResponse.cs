@@ -1,7 +1,6 @@
 using Common.Logging;
 using AutoMapper;
 using FendeVan.Core.Models;
-using FendeVan.Core.Security;
 using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Infrastructure.Types.Enums;
@@ -9,7 +8,6 @@ using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Infrastructure.Interceptors;
 using AddModel = FendeVan.Clients.Quanedor.Core.Models;
-using AddResource = FendeVan.Clients.Quanedor.Core.Resources;
 using FendeVan.Clients.Quanedor.Core.Models;
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.Entreprise.Commands

@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Core.Infrastructure.Exceptions;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Models.DatabaseContexts;
 using ShortBus;
@@ -11,7 +10,6 @@ using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Infrastructure.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Workflows.Entreprise.Notifications;
-using FendeVan.Clients.Quanedor.Core.Workflows.Finance.Queries;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
 using FendeVan.Clients.Quanedor.Core.Workflows.Entreprise.Queries;
 using FendeVan.Clients.Quanedor.Core.Engines.Validation.Helpers;

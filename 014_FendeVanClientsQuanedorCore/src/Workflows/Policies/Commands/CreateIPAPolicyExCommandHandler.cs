@@ -4,7 +4,6 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.Messages;
-using FendeVan.Core.Workflows.Clients.Infrastructures.Queries;
 using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Workflows.Policies.Commands;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;

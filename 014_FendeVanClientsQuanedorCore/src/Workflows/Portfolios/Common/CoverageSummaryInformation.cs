@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Common;
 using FendeVan.Core.Models.Constants;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Common
 {

@@ -1,9 +1,7 @@
 using VALVIVIO.IPA.Service.Core.Models.Models;
 using EntityFramework.Extensions;
 using FendeVan.Clients.Quanedor.Core.Models;
-using FendeVan.Clients.Quanedor.Core.Models.Constants;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
-using FendeVan.Clients.Quanedor.Core.Models.Interfaces;
 using FendeVan.Clients.Quanedor.Core.Tools.Extensions;
 using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Infrastructure.Interceptors;

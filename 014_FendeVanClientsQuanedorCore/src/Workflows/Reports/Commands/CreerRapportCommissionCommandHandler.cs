@@ -1,7 +1,6 @@
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Engines.IIllustrationServer;
 using FendeVan.Clients.Quanedor.Core.Engines.Rapports;
 using FendeVan.Clients.Quanedor.Core.Models;
-using FendeVan.Core.DependencyInjection.Attributes;
 using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Threading.Tasks;
-using FendeVan.Core.Interface.Engine;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.Messages;
@@ -10,7 +9,6 @@ using FendeVan.Engine.Library.Interface;
 using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Infrastructure.Extensions;
 using ShortBus;
-using FendeVan.Core.Engines.Rapports;
 using FendeVan.Clients.Quanedor.Core.Engines.Rapports;
 using FendeVan.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models;

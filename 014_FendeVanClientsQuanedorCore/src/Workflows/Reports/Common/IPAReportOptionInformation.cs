@@ -1,16 +1,8 @@
 namespace FendeVan.Clients.Quanedor.Core.Workflows.Reports.Common
 {
     using FendeVan.Core.Models.Constants;
-    using FendeVan.Core.Models.Ipa.Constants;
-    using FendeVan.Core.Models.Ipa.Constants.Groupe;
-    using FendeVan.Core.Models.Ipa.Constants.Rapport;
-    using FendeVan.Core.Models.Ipa.Constants.RegleAffichage;
-    using FendeVan.Core.Workflows.Common.Constants;
     using FendeVan.Core.Workflows.Reports.Common;
 
-    using FendeVan.Core.Models.Ipa.Constants.Rapport.Commission;
-    using FendeVan.Core.Models.Ipa.Constants.Rapport.Illustration;
-    using FendeVan.Core.Models.Ipa.Constants.Rapport.PresentationOfferte;
 
     /// <summary>
     /// Report option carrying untyped values plus the group, report and display rule data used for

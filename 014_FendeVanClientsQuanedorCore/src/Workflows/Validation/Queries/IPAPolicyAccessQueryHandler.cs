@@ -1,5 +1,3 @@
-using FendeVan.ApplicationElements.Generic.Dal;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Models.DatabaseContexts;

@@ -1,14 +1,9 @@
-using FendeVan.Core.Dal.Ce;
-using FendeVan.Core.Engines.Calculation;
 using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 using FendeVan.Core.Engines.Illustration.Responses.Helpers;
-using FendeVan.Core.Engines.Registry;
-using FendeVan.Core.Engines.Support.Book;
 using FendeVan.Core.Infrastructure;
 using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
-using FendeVan.Core.Repository;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -7,6 +7,7 @@ using FendeVan.Core.Workflows.PolicyProducts.Common;
 using FendeVan.Core.Workflows.PolicyProducts.Managers;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Managers.CoverageProducts
 {

@@ -2,22 +2,17 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Clients.Quanedor.Core.Models;
-using FendeVan.Clients.Quanedor.Core.WorkFlows.PolicyProducts.QueryHandlers.Managers;
 using System.Linq;
 using CommonLogging = Common.Logging;
 using System.Data.Entity;
-using FendeVan.Clients.Quanedor.Core.WorkFlows.PolicyProducts.EntityFramework.Query;
-using FendeVan.Core.Workflows.PolicyProducts.QueryHandlers.Managers;
 using FendeVan.Core.Models.Common;
-using FendeVan.Core.Models.Common.Attributes;
 using IACoreModel = FendeVan.Core.Models;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Core.WorkFlows.PolicyProducts.Managers;
 using IACoreData = FendeVan.Core.Data;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
-using VALVIVIO.IPA.Service.Produit.Model;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Extensions;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Managers.UnderWritingClassProducts
 {

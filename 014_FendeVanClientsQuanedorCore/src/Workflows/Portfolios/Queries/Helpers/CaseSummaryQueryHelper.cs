@@ -8,7 +8,6 @@ using VALVIVIO.IPA.Service.Utilitaire.Interface.BusinessComponent;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Common;
 using FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Common;
-using FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Common;
 using FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Engines.Illustration.Responses.DataProviders;

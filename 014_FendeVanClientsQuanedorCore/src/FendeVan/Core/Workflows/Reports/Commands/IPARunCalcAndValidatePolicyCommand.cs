@@ -7,7 +7,6 @@ using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Agents.Common;
 using FendeVan.Core.Workflows.Policies.Queries;
 using FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands;
-using FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Queries;
 using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Commands;
 using FendeVan.Core.Workflows.Policies.Commands;
 

@@ -217,7 +217,23 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             OLI_PRODTYPE_SOLO_ASSURANCE_SALAIRE = 1037441000 ,
             OLI_PRODTYPE_INVALIDITE_ASSURANCE_ESSENTIEL = 1037442000  ,
             OLI_PRODTYPE_SOINS_SANTE = 1037451000 ,
-            GarantiesComplementaires = 1037409000
+            GarantiesComplementaires = 1037409000,
+            // Family names the validators and services compare with, each on the OLI code of its
+            // family; the term and whole-life sets of the coverage validator take the term and
+            // whole-life codes.
+            Vie = OLI_PRODTYPE_WL,
+            VieAccumulation = OLI_PRODTYPE_WL,
+            Temporaire = OLI_PRODTYPE_TERM,
+            TauxVariable = OLI_PRODTYPE_TERM,
+            TauxVariableExcedent = OLI_PRODTYPE_TERM,
+            MaladiesGravesAvecRenouvellementAffaires = OLI_PRODTYPE_MG_AFFAIRES,
+            Solo = OLI_PRODTYPE_SOLO_PROPRIO,
+            SoloProprietaire = OLI_PRODTYPE_SOLO_PROPRIO,
+            AssuranceSalaire = OLI_PRODTYPE_SOLO_ASSURANCE_SALAIRE,
+            SoloEssentiel = OLI_PRODTYPE_INVALIDITE_ASSURANCE_ESSENTIEL,
+            SoinsSante = OLI_PRODTYPE_SOINS_SANTE,
+            // A family of its own that no product code above carries.
+            Pregnant = 1037499000
         }
         public enum CodeOptionParticipation
         {

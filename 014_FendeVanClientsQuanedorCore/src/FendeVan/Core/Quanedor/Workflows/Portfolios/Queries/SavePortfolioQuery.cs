@@ -16,7 +16,6 @@ using System;
 using System.Linq;
 using System.Data.Entity;
 using FendeVan.Core.Workflows.Validation.Common;
-using FendeVan.Core.Infrastructure.Tools;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 
 namespace FendeVan.Core.Quanedor.Workflows.Portfolios.Queries
