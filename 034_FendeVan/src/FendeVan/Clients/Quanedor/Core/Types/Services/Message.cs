@@ -32,6 +32,7 @@ namespace FendeVan.Clients.Quanedor.Core.Types.Services
             Avertissement = 0,
             Information = 1,
             Erreur = 2,
+            Critique = 3,
         }
     }
 }
