@@ -7,13 +7,11 @@ namespace FendeVan.Core.Engines.Persistence
     using System.Linq;
     using System.Threading.Tasks;
 
-    using Constants;
     using Factory;
     using Models;
     using Models.DatabaseContexts;
     using Requests;
     using Responses;
-    using Shared.Models.Messages;
     using Workflows.Persistence.Extensions;
     using Workflows.Portfolios.Helpers;
 

@@ -11,6 +11,6 @@ namespace FendeVan.Core.Engines.ProductChange
         /// <summary>
         /// Returns AutoMapper's MappingEngine type.
         /// </summary>
-        MappingEngine GetProductChangeAutoMapper();
+        IMapper GetProductChangeAutoMapper();
     }
 }

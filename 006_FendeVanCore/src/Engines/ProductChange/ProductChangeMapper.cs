@@ -15,14 +15,14 @@ namespace FendeVan.Core.Engines.ProductChange
         /// <summary>
         ///     Skip casting an UniqueId to an Int on the ProductChange Mapper
         /// </summary>
-        public MappingEngine GetProductChangeAutoMapper()
+        public IMapper GetProductChangeAutoMapper()
         {
             // A separate ConfigurationStore keeps these maps apart from the static Mapper
             // configuration used elsewhere.
-            var autoMapperProfile = new ConfigurationStore(new TypeMapFactory(), Mappers.MapperRegistry.Mappers);
+            var autoMapperProfile = new AutoMapper.Configuration.MapperConfigurationExpression();
             // The assertion runs before any map is created, so it validates an empty configuration
             // and never checks the maps below.
-            autoMapperProfile.AssertConfigurationIsValid();
+            new MapperConfiguration(autoMapperProfile).AssertConfigurationIsValid();
 
             // Keys, foreign keys and navigation collections are ignored so a copied Insured gets
             // no identifiers or links from its source; the caller must reattach it to its new
@@ -79,7 +79,7 @@ namespace FendeVan.Core.Engines.ProductChange
 
             // The engine copies only what the maps above allow, so a new key or navigation
             // property on these entities is copied unless it is ignored here as well.
-            return new MappingEngine(autoMapperProfile);
+            return new Mapper(new MapperConfiguration(autoMapperProfile));
         }
     }
 }

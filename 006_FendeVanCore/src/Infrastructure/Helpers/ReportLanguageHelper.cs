@@ -1,11 +1,21 @@
 using System.Globalization;
 using System.Threading;
 using FendeVan.Core.Models.Constants;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Infrastructure.Helpers
 {
-    public static class ReportLanguageHelper
+    [Bind]
+    public class ReportLanguageHelper : IReportLanguageHelper
     {
+        /// <summary>
+        /// The name of the culture GetCultureFromLanguage gives, for example "fr-CA".
+        /// </summary>
+        public string GetCultureStringFromLanguage(Language language)
+        {
+            return GetCultureFromLanguage(language).Name;
+        }
+
         /// <summary>
         /// Any UI culture other than French falls back to English.
         /// </summary>

@@ -87,7 +87,9 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             [Description("NavigationInformation")]
             NavigationInformation,
             [Description(nameof(Models.Rider))]
-            Rider
+            Rider,
+            [Description(nameof(Models.CaseTransaction))]
+            CaseTransaction
         }
         
         public enum EventType

@@ -14,5 +14,13 @@ namespace FendeVan.Shared.Infrastructure.Ninject
         {
             return Kernel.Get<T>();
         }
+
+        /// <summary>
+        /// The instance of T bound under the given name.
+        /// </summary>
+        public static T GetInstance<T>(string name)
+        {
+            return Kernel.Get<T>(name);
+        }
     }
 }

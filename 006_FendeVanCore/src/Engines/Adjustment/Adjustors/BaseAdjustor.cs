@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 using FluentValidation;
 using FluentValidation.Internal;
@@ -12,7 +13,7 @@ namespace FendeVan.Core.Engines.Adjustment.Adjustors
     /// Base for hand-written adjustors: subclasses override Validate(T) and ValidateAsync(T); rule
     /// enumeration, descriptors and type checks throw.
     /// </summary>
-    public class BaseAdjustor<T>: IAdjustor<T>
+    public class BaseAdjustor<T>: IAdjustor<T>, IEnumerable<IValidationRule>
     {
         #region IAdjustor
 
@@ -38,7 +39,7 @@ namespace FendeVan.Core.Engines.Adjustment.Adjustors
             return ValidateAsync((T)instance);
         }
 
-        public ValidationResult Validate(ValidationContext context)
+        public ValidationResult Validate(IValidationContext context)
         {
             return Validate((T)context.InstanceToValidate);
         }
@@ -47,7 +48,7 @@ namespace FendeVan.Core.Engines.Adjustment.Adjustors
         /// The entry point used by the adjustment extensions; only the instance is passed on, so
         /// the context's rule set selector is not seen by the override.
         /// </summary>
-        public Task<ValidationResult> ValidateAsync(ValidationContext context)
+        public Task<ValidationResult> ValidateAsync(IValidationContext context, CancellationToken cancellation = default)
         {
             return ValidateAsync((T)context.InstanceToValidate);
         }
@@ -71,6 +72,8 @@ namespace FendeVan.Core.Engines.Adjustment.Adjustors
         {
             throw new NotImplementedException();
         }
+
+        Task<ValidationResult> IValidator<T>.ValidateAsync(T instance, CancellationToken cancellation) => ValidateAsync(instance);
 
         #endregion
 

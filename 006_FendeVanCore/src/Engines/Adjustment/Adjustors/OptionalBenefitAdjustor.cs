@@ -2,6 +2,7 @@ using System;
 using FluentValidation;
 using FendeVan.Core.Engines.Validation;
 using FendeVan.Core.Infrastructure.Types;
+using FendeVan.Shared.Infrastructure.Types;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;

@@ -7,7 +7,6 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Models.DatabaseContexts.Factory.ConnectionStrings;
 using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Engines.Aggregation.Aggregators

@@ -12,6 +12,7 @@ namespace FendeVan.Core.Engines.Aggregation.Constants
         Mult = 4,
         MinimumIgnoreNull = 5,
         MaximumIgnoreNull = 6,
-        Subtract = 7
+        Subtract = 7,
+        First = 8
     }
 }

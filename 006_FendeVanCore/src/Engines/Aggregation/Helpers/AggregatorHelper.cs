@@ -8,7 +8,6 @@ using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Models.DatabaseContexts.Factory.ConnectionStrings;
 using FendeVan.Core.Repositories;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers.UnderwritingClassProducts;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using FendeVan.Core.Engines.Configuration.Helpers;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Repositories.Services;
 

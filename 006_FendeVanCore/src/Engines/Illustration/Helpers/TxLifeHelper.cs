@@ -2,7 +2,6 @@ using System;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using System.Globalization;
-using FendeVan.Core.Engines.Gateway;
 
 namespace FendeVan.Core.Engines.Illustration.Helpers
 {

@@ -6,7 +6,7 @@ using System.Net;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Engine.Library.Interface;
+using FendeVan.Engine.Library.Engines.Illustration.IllustrationServer;
 using Common.Logging;
 
 namespace FendeVan.Core.Engines.Illustration.IllustrationServer
@@ -24,8 +24,9 @@ namespace FendeVan.Core.Engines.Illustration.IllustrationServer
         /// <summary>
         /// Sends a soap request and processes illustration result
         /// </summary>
-        public async Task<IllustrationResponse> ProcessIllustrationRequest(XDocument illustrationRequest)
+        public async Task<IllustrationResponse> Process(IllustrationServerRequest illustrationServerRequest)
         {
+            var illustrationRequest = illustrationServerRequest.Request;
             // The result starts as a failure with no response, so any path that never finds a
             // "return" element reports IsProcessSuccessful false without an exception.
             IllustrationResponse returnValue = new IllustrationResponse { IsProcessSuccessful = false, ProcessException = null, Response = null };

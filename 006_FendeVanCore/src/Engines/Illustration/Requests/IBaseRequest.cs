@@ -49,10 +49,6 @@ namespace FendeVan.Core.Engines.Illustration.Requests
         /// <summary>
         /// The object argument carries the data for the section being filled.
         /// </summary>
-        void FillIllustrateTo110(XElement xElement, object o);
-        void FillRequestBasis(XElement xElement, object o);
-        void FillPaymentMethod(XElement xElement, object o);
-        void FillExtraInfoToPolicyObject(XElement xElement, object o);
         void FillLifeParticipants(XElement coverageElement, Coverage coverageEntity, AgeCalculationMethod ageCalculationMethod);
         void FillDefaultRequestBasis(XDocument request);
         void FillHolding(XDocument request, Policy policyEntity);

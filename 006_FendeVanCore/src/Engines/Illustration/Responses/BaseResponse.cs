@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Models.Coverages;
 using FendeVan.Core.Engines.Illustration.Responses.Tools;
 using FendeVan.Core.Engines.Illustration.Responses.Tools;
 using FendeVan.Core.Models;

@@ -51,5 +51,11 @@ namespace FendeVan.Core.Engines.Persistence.Entity
 
             await dbContext.SaveChangesAsync(preserveDates);
         }
+
+        public Task CopyEntity(IFendeVanDbContext dbContext, Models.Constants.SchemaName destinationSchemaName, BinaryDocumentDef entity,
+            bool preserveDates = false)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 }

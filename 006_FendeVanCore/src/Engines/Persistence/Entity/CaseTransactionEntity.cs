@@ -22,7 +22,7 @@ namespace FendeVan.Core.Engines.Persistence.Entity
             _persistenceHelper = persistenceHelper;
         }
 
-        public async Task CopyEntities(IFendeVanPortfolioDbContext dbContext, IEnumerable<CaseTransaction> source, IEnumerable<CaseTransaction> dest)
+        public async Task CopyEntities(IFendeVanDbContext dbContext, IEnumerable<CaseTransaction> source, IEnumerable<CaseTransaction> dest, bool preserveDates = false)
         {
             // Delete case transactions not present within our edited set
             if (dest != null)
@@ -41,6 +41,12 @@ namespace FendeVan.Core.Engines.Persistence.Entity
 
             // Continue with normal processing
             await _persistenceHelper.SaveChangesAsync<CaseTransaction>(dbContext, source, dest, x => x.CaseTransactionId);
+        }
+
+        public Task CopyEntity(IFendeVanDbContext dbContext, Models.Constants.SchemaName destinationSchemaName, CaseTransaction entity,
+            bool preserveDates = false)
+        {
+            throw new System.NotImplementedException();
         }
     }
 }

@@ -57,5 +57,11 @@ namespace FendeVan.Core.Engines.Persistence.Entity
             _persistenceHelper.RemoveEntites<InsuredCoverage>(dbContext, c => c.CoverageId, cov.CoverageId);
             _persistenceHelper.RemoveEntites<Coverage>(dbContext, c => c.CoverageId, cov.CoverageId);
         }
+
+        public Task CopyEntity(IFendeVanDbContext dbContext, Models.Constants.SchemaName destinationSchemaName, Coverage entity,
+            bool preserveDates = false)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 }

@@ -39,5 +39,11 @@ namespace FendeVan.Core.Engines.Persistence.Entity
 
             await _persistenceHelper.SaveChangesAsync(dbContext, source, dest, x => x.GraphGraphOptionId, preserveDates);
         }
+
+        public Task CopyEntity(IFendeVanDbContext dbContext, Models.Constants.SchemaName destinationSchemaName, GraphGraphOption entity,
+            bool preserveDates = false)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 }

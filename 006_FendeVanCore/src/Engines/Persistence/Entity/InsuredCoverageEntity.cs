@@ -31,5 +31,11 @@ namespace FendeVan.Core.Engines.Persistence.Entity
             }
             await dbContext.SaveChangesAsync(preserveDates);
         }
+
+        public Task CopyEntity(IFendeVanDbContext dbContext, Models.Constants.SchemaName destinationSchemaName, InsuredCoverage entity,
+            bool preserveDates = false)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 }

@@ -84,5 +84,11 @@ namespace FendeVan.Core.Engines.Persistence.Entity
                     insuredEntity.Participant = null;
             });
         }
+
+        public Task CopyEntity(IFendeVanDbContext dbContext, Models.Constants.SchemaName destinationSchemaName, Insured entity,
+            bool preserveDates = false)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 }

@@ -39,5 +39,11 @@ namespace FendeVan.Core.Engines.Persistence.Entity
 
             await _persistenceHelper.SaveChangesAsync(dbContext, source, dest, x => x.ParticipantId, preserveDates);
         }
+
+        public Task CopyEntity(IFendeVanDbContext dbContext, Models.Constants.SchemaName destinationSchemaName, Participant entity,
+            bool preserveDates = false)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 }

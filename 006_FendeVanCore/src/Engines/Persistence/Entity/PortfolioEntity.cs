@@ -46,5 +46,10 @@ namespace FendeVan.Core.Engines.Persistence.Entity
                 await dbContext.SaveChangesAsync(preserveDates);
             }
         }
+
+        public Task CopyEntities(IFendeVanDbContext dbContext, System.Collections.Generic.IEnumerable<Portfolio> source, System.Collections.Generic.IEnumerable<Portfolio> dest, bool preserveDates = false)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 }

@@ -41,5 +41,11 @@ namespace FendeVan.Core.Engines.Persistence.Entity
 
             await _persistenceHelper.SaveChangesAsync(dbContext, source, dest, x => x.PortfolioMetadataId, preserveDates);
         }
+
+        public Task CopyEntity(IFendeVanDbContext dbContext, Models.Constants.SchemaName destinationSchemaName, PortfolioMetadata entity,
+            bool preserveDates = false)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 }

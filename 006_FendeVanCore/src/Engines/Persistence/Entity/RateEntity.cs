@@ -36,5 +36,11 @@ namespace FendeVan.Core.Engines.Persistence.Entity
 
             await _persistenceHelper.SaveChangesAsync(dbContext, source, dest, x => x.InterestRateId, preserveDates);
         }
+
+        public Task CopyEntity(IFendeVanDbContext dbContext, Models.Constants.SchemaName destinationSchemaName, Rate entity,
+            bool preserveDates = false)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 }

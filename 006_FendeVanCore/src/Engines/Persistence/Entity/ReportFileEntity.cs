@@ -38,5 +38,11 @@ namespace FendeVan.Core.Engines.Persistence.Entity
 
             await _persistenceHelper.SaveChangesAsync(dbContext, source, dest, x => x.ReportFileId, preserveDates);
         }
+
+        public Task CopyEntity(IFendeVanDbContext dbContext, Models.Constants.SchemaName destinationSchemaName, ReportFile entity,
+            bool preserveDates = false)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 }

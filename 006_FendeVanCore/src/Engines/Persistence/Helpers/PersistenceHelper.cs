@@ -1,8 +1,8 @@
 using System.Data.Entity.Migrations;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using AutoMapper;
-using FendeVan.Shared.Engines.Persistence.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
+using FendeVan.Core.Engines.Persistence.Extensions;
 using System.Threading.Tasks;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;

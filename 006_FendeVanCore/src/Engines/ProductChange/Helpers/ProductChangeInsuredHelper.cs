@@ -6,7 +6,6 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers.UnderwritingClassProducts;
 using FendeVan.Core.Workflows.PolicyProducts.Managers.CoverageProducts;
 using FendeVan.Core.Workflows.PolicyProducts.Queries;
@@ -59,9 +58,9 @@ namespace FendeVan.Core.Engines.ProductChange.Helpers
 
         private bool IsInsuredValidForProduct(Insured insured, PolicyProduct policyProduct)
         {
-            // US is the fallback when the product gives no code, and it remains when TryParse
+            // NotSet is the fallback when the product gives no code, and it remains when TryParse
             // fails, since parse failure assigns the default value.
-            AgeCalculationMethod ageCalculationMethod = AgeCalculationMethod.US;
+            AgeCalculationMethod ageCalculationMethod = AgeCalculationMethod.NotSet;
             if (policyProduct.AgeCalculationType.Attributes.tc != null)
             {
                 Enum.TryParse(policyProduct.AgeCalculationType.Attributes.tc, out ageCalculationMethod);

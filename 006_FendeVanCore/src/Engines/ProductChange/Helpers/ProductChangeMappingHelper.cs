@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using ACORD2 = FendeVan.Core.Models.ACORD2;
+using Constants = FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Engines.ProductChange.Helpers
 {

@@ -4,7 +4,6 @@ using FendeVan.Core.Engines.Validation.Extensions;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Validation.Common;
-using FendeVan.Shared.Infrastructure.IFactories;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using FluentValidation.Results;
 using FendeVan.Core.Workflows.Validation.Common;
-using FendeVan.Shared.Infrastructure.IFactories;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using System.Collections.Generic;
 using System.Linq;

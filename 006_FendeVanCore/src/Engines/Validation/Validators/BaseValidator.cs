@@ -1,13 +1,14 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 using FluentValidation;
 using FluentValidation.Results;
 
 namespace FendeVan.Core.Engines.Validation.Validators
 {
-    public class BaseValidator<T> : IValidator<T>
+    public class BaseValidator<T> : IValidator<T>, IEnumerable<IValidationRule>
     {
         public IEnumerator<IValidationRule> GetEnumerator()
         {
@@ -29,12 +30,12 @@ namespace FendeVan.Core.Engines.Validation.Validators
             return ValidateAsync((T)instance);
         }
 
-        public ValidationResult Validate(ValidationContext context)
+        public ValidationResult Validate(IValidationContext context)
         {
             return Validate((T)context.InstanceToValidate);
         }
 
-        public Task<ValidationResult> ValidateAsync(ValidationContext context)
+        public Task<ValidationResult> ValidateAsync(IValidationContext context, CancellationToken cancellation = default)
         {
             return ValidateAsync((T)context.InstanceToValidate);
         }
@@ -58,6 +59,8 @@ namespace FendeVan.Core.Engines.Validation.Validators
         {
             throw new NotImplementedException();
         }
+
+        Task<ValidationResult> IValidator<T>.ValidateAsync(T instance, CancellationToken cancellation) => ValidateAsync(instance);
 
         public CascadeMode CascadeMode { get; set; }
     }

@@ -7,7 +7,7 @@ using FendeVan.Core.Workflows.Validation.Common;
 
 namespace FendeVan.Core.Engines.Validation.Validators
 {
-    public class BusinessCardValidator : AbstractValidator<BusinessCard>, IFendeVanValidator
+    public class BusinessCardValidator : AbstractValidator<Models.BusinessCard>, IFendeVanValidator
     {
         public BusinessCardValidator()
         {
@@ -52,7 +52,7 @@ namespace FendeVan.Core.Engines.Validation.Validators
             return IsApplicable();
         }
 
-        private ValidationMessage GetBusinessValidatorState(BusinessCard currentBusinessCard)
+        private ValidationMessage GetBusinessValidatorState(Models.BusinessCard currentBusinessCard)
         {
             return new ValidationMessage
             {
@@ -65,17 +65,17 @@ namespace FendeVan.Core.Engines.Validation.Validators
         /// <summary>
         /// Despite its name, this passes when either name is present.
         /// </summary>
-        private bool FirstNameAndLastNameFieldsAreRequired(BusinessCard businessCard)
+        private bool FirstNameAndLastNameFieldsAreRequired(Models.BusinessCard businessCard)
         {
             return !string.IsNullOrWhiteSpace(businessCard.FirstName) || !string.IsNullOrWhiteSpace(businessCard.LastName);
         }
 
-        private bool FirstNameIsRequired(BusinessCard businessCard)
+        private bool FirstNameIsRequired(Models.BusinessCard businessCard)
         {
             return !String.IsNullOrWhiteSpace(businessCard.FirstName);
         }
 
-        private bool LastNameIsRequired(BusinessCard businessCard)
+        private bool LastNameIsRequired(Models.BusinessCard businessCard)
         {
             return !String.IsNullOrWhiteSpace(businessCard.LastName);
         }

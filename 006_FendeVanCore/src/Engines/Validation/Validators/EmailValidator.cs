@@ -10,7 +10,7 @@ using FendeVan.Core.Workflows.Validation.Common;
 
 namespace FendeVan.Core.Engines.Validation.Validators
 {
-    public class EmailValidator : AbstractValidator<Email>, IFendeVanValidator
+    public class EmailValidator : AbstractValidator<Models.Email>, IFendeVanValidator
     {
         public EmailValidator()
         {
@@ -34,7 +34,7 @@ namespace FendeVan.Core.Engines.Validation.Validators
         {
             return IsApplicable();
         }
-        private ValidationMessage GetEmailValidatorState(Email email)
+        private ValidationMessage GetEmailValidatorState(Models.Email email)
         {
             return new ValidationMessage { EntityType = EntityType.Email, Type = ValidationMessageType.Error };
         }

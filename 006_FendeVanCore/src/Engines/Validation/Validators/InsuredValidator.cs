@@ -11,7 +11,7 @@ namespace FendeVan.Core.Engines.Validation.Validators
     /// Validates an insured person. Its only rule sits in the "InsuredName" rule set, so it runs
     /// only when that rule set is requested.
     /// </summary>
-    public class InsuredValidator : AbstractValidator<Insured>, IFendeVanValidator
+    public class InsuredValidator : AbstractValidator<Models.Insured>, IFendeVanValidator
     {
         public InsuredValidator()
         {
@@ -36,7 +36,7 @@ namespace FendeVan.Core.Engines.Validation.Validators
             return IsApplicable();
         }
 
-        private ValidationMessage GetInsuredValidatorState(Insured insured)
+        private ValidationMessage GetInsuredValidatorState(Models.Insured insured)
         {
             return new ValidationMessage()
             {

@@ -11,7 +11,7 @@ using FendeVan.Core.Infrastructure.Types.Enums;
 
 namespace FendeVan.Core.Engines.Validation.Validators
 {
-    public class PortfolioValidator : AbstractValidator<Portfolio>, IFendeVanValidator
+    public class PortfolioValidator : AbstractValidator<Models.Portfolio>, IFendeVanValidator
     {
         private readonly IFendeVanDbContextFactory _dbContextFactory;
 
@@ -48,7 +48,7 @@ namespace FendeVan.Core.Engines.Validation.Validators
         {
             return IsApplicable();
         }
-        private ValidationMessage GetPortfolioValidatorState(Portfolio currentPortfolio)
+        private ValidationMessage GetPortfolioValidatorState(Models.Portfolio currentPortfolio)
         {
             return new ValidationMessage
             {
@@ -58,16 +58,16 @@ namespace FendeVan.Core.Engines.Validation.Validators
             };
         }
         
-        private bool HasValidCaseNameEmpty(Portfolio portfolioEntity)
+        private bool HasValidCaseNameEmpty(Models.Portfolio portfolioEntity)
         {
-            return !String.IsNullOrWhiteSpace(portfolioEntity.Description);
+            return !String.IsNullOrWhiteSpace(portfolioEntity.Name);
         }
         
         /// <summary>
         /// An empty name returns true here so a blank case is reported once, as empty, not also as
         /// a duplicate.
         /// </summary>
-        private bool HasValidCaseNameDuplicate(Portfolio portfolioEntity)
+        private bool HasValidCaseNameDuplicate(Models.Portfolio portfolioEntity)
         {
             if (!HasValidCaseNameEmpty(portfolioEntity))
                 return true;
@@ -76,7 +76,7 @@ namespace FendeVan.Core.Engines.Validation.Validators
             // Names must be unique per agent. The entity's own id is excluded so re-saving an
             // existing case does not clash with itself. Comparison is exact equality as translated
             // by the database.
-            var hasNameDuplicate = dbContext.Portfolios.Any(c => c.Description == portfolioEntity.Description && c.AgentId == portfolioEntity.AgentId && c.PortfolioId != portfolioEntity.PortfolioId);
+            var hasNameDuplicate = dbContext.Portfolios.Any(c => c.Name == portfolioEntity.Name && c.AgentId == portfolioEntity.AgentId && c.PortfolioId != portfolioEntity.PortfolioId);
             return !hasNameDuplicate;
         }
     }

@@ -14,7 +14,7 @@ namespace FendeVan.Core.Workflows.Insureds.Extensions
         /// <returns></returns>
         public static bool IsReferenceAnnuitant(this Insured insuredEntity)
         {
-            return IsReferenceAnnuitant(insuredEntity, AgeCalculationMethod.Whole);
+            return IsReferenceAnnuitant(insuredEntity, AgeCalculationMethod.AgeLastBirthday);
         }
 
         /// <summary>

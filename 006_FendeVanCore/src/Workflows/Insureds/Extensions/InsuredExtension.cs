@@ -6,8 +6,6 @@ using FendeVan.Core.Engines.DefaultValues;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.CovOptions;
-using FendeVan.Core.Models.Insureds;
 using FendeVan.Core.Workflows.Insureds.Helpers;
 using FendeVan.Core.Workflows.Insureds.Helpers.Information;
 using FendeVan.Core.Workflows.PolicyProducts.Common;

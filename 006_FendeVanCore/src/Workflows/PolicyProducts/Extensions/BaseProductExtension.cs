@@ -4,10 +4,8 @@ using System.Linq;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Shared.Infrastructure;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.Enums;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Core.Models.Constants;
-using ProductType = FendeVan.Core.Models.Constants.ProductType;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
 {
@@ -42,9 +40,9 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
         /// <returns></returns>
         public static AgeCalculationMethod GetAgeCalculationMethod(this PolicyProduct policyProduct)
         {
-            var ageCalculationMethod = AgeCalculationMethod.NotAssigned;
+            var ageCalculationMethod = AgeCalculationMethod.NotSet;
 
-            // A null tc, or a tc that does not parse, leaves NotAssigned, because TryParse resets
+            // A null tc, or a tc that does not parse, leaves NotSet, because TryParse resets
             // the out value to default on failure.
             if (policyProduct.AgeCalculationType.Attributes.tc != null)
             {
@@ -90,12 +88,12 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
 
             foreach (var conflictObject in conflictObjectInfoList)
             {
-                // ObjectType tc "117" marks a Subsequent coverage; a null or any other tc is
-                // treated as Core, so the match below also requires the same CoverageType.
+                // ObjectType tc "117" marks a subsequent coverage (an option); a null or any other tc is
+                // treated as a core coverage, so the match below also requires the same CoverageType.
                 var isCoverage = conflictObject.ObjectType.Attributes.tc != null &&
                                  conflictObject.ObjectType.Attributes.tc == 117.ToString();
 
-                var coverageType = isCoverage ? CoverageType.Subsequent : CoverageType.Core;
+                var coverageType = isCoverage ? CoverageType.CovOption : CoverageType.Coverage;
 
                 // If the conflictObject is itself, than it will be conflicting if it was in conflict with itself while in order and is also same as the coverageProduct
                 if (conflictObject.ProductCode == CoverageProductCode.Base)
@@ -103,8 +101,8 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
                     // For a Base entry the order is matched by the product's own identifier, not
                     // by product code; the lambda never looks at c except for CoverageType, so any
                     // order entry of that type counts once the identifiers match.
-                    if (conflictObject.OLifEExtension.CoverageProductIdentifier != null &&
-                        list.Any(c => uniqueIdentifier == conflictObject.OLifEExtension.CoverageProductIdentifier.ToString() && c.CoverageType == coverageType))
+                    if (((dynamic)conflictObject.OLifEExtension).CoverageProductIdentifier != null &&
+                        list.Any(c => uniqueIdentifier == ((dynamic)conflictObject.OLifEExtension).CoverageProductIdentifier.ToString() && c.CoverageType == coverageType))
                     {
                         return true;
                     }

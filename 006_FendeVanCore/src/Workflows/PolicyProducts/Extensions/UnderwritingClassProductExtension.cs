@@ -233,7 +233,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
                 underwritingClassProduct.UnderwritingClass.Attributes.tc);
         }
 
-        public static string UnderwritingClassProductIdentifier(bool smoker,
+        public static string UnderwritingClassProductIdentifier(this bool smoker,
             UnderwritingClassType underwritingClass)
         {
             return UnderwritingClassProductIdentifierFormat(smoker, ((int)underwritingClass).ToString());

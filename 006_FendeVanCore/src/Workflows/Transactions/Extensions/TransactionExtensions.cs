@@ -1,9 +1,8 @@
 using System;
 using System.Linq;
 using System.Text;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using FendeVan.Core.Models;
-using FendeVan.Shared.Infrastructure.Services;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Core.Workflows.Insureds.Extensions;

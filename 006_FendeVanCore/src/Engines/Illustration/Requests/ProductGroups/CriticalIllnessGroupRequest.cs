@@ -6,31 +6,18 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 using Common.Logging;
 using FendeVan.Core.Engines.Illustration.Helpers;
-using FendeVan.Core.Engines.Illustration.Requests.Illustrations;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.Premium;
 using FendeVan.Core.Repositories.Factory;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Core.Workflows.PolicyFees.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers;
-using FendeVan.Core.Workflows.PolicyProducts.Managers.PolicyCoverageCovOptionValidators;
-using FendeVan.Core.Workflows.PolicyProducts.Validators.CoverageProducts;
 using FendeVan.Core.Engines.DefaultValues;
-using FendeVan.Core.Engines.Locators;
-using FendeVan.Core.Models.ACORD2.Extensions.PayoutCalculation;
 using FendeVan.Core.Models.ACORD2.Extensions.RequestTemplate;
-using FendeVan.Shared.Extensions;
-using FendeVan.Core.Workflows.Coverages.Validators;
 using FendeVan.Core.Workflows.Insureds.Extensions;
-using FendeVan.Core.Workflows.PolicyIllustratorValues.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Managers.CoverageProducts;
-using FendeVan.Core.Workflows.PolicyProducts.Managers.CovOptionAmounts;
-using FendeVan.Core.Workflows.PolicyProducts.Managers.PolicyCoverageCovOptionSorters;
-using FendeVan.Core.Workflows.PolicyProducts.Sorters;
 
 namespace FendeVan.Core.Engines.Illustration.Requests.ProductGroups
 {
@@ -61,10 +48,9 @@ namespace FendeVan.Core.Engines.Illustration.Requests.ProductGroups
             _defaultValuesFactory = defaultValuesFactory;
         }
 
-        public async Task<XDocument> BuildRequestAsync(Portfolio portfolioEntity, bool generateMultipleScenarios,
-            int? illustrationStopYears = null, bool isQuickCompareReportRequest = false)
+        public async Task<XDocument> BuildRequestAsync(Common.BuildRequestInformation buildRequestInformation)
         {
-            var policyEntity = portfolioEntity.Policies.FirstOrDefault();
+            var policyEntity = buildRequestInformation.PolicyEntity; var portfolioEntity = policyEntity?.Portfolio;
             if (policyEntity == null)
                 return null;
 
@@ -201,7 +187,7 @@ namespace FendeVan.Core.Engines.Illustration.Requests.ProductGroups
                 // otherwise Jurisdiction is left out rather than sent unapproved.
                 var jurisdiction =
                     policyProduct.LifeProduct.CoverageProductList
-                        .SelectMany(cp => cp.JurisdictionApproval)
+                        .SelectMany(cp => cp.JurisdictionApprovalList.Select(ja => ja.Jurisdiction))
                         .ToList()
                         .FirstOrDefault(j => j.Value == portfolioEntity.IssueStateCode);
                 if (jurisdiction != null)
@@ -281,7 +267,7 @@ namespace FendeVan.Core.Engines.Illustration.Requests.ProductGroups
             // Max throws on an empty sequence, so this assumes the single coverage group above has
             // at least one insured coverage.
             var oldestInsuredAge = policyEntity.Coverages.SelectMany(co => co.InsuredCoverages)
-                .Max(insuredCoverage => insuredCoverage.Insured.CalculatedAge(ageCalculationMethod));
+                .Max(insuredCoverage => insuredCoverage.Insured.RetainedAge(ageCalculationMethod));
 
             /*
              *  Available if --> (MaturityAge–rateGuarInitRenewYrs)–oldestInsuredAge >= 0

@@ -19,7 +19,7 @@ namespace FendeVan.Core.Engines.Illustration.Requests.ProductGroups
         private readonly ITxLifeHelper _txLifeHelper;
         private readonly IXmlHelper _xmlHelper;
 
-        private readonly Common.Logging.ILog _log = Common.Logging.LogManager.GetCurrentClassLogger();
+        private readonly global::Common.Logging.ILog _log = global::Common.Logging.LogManager.GetCurrentClassLogger();
 
         public TermGroupRequest(IIllustrationRequestTemplatesFactory illustrationRequestTemplatesFactory, ITxLifeHelper txLifeHelper,
                                 IXmlHelper xmlHelper, IBaseRequest baseRequest, ICurrentInformationService currentInformationService)
@@ -31,12 +31,11 @@ namespace FendeVan.Core.Engines.Illustration.Requests.ProductGroups
             _currentInformationService = currentInformationService;
         }
 
-        public async Task<XDocument> BuildRequestAsync(Core.Models.Portfolio portfolioEntity, bool generateMultipleScenarios,
-                                                       int? illustrationStopYears = null, bool isQuickCompareReportRequest = false)
+        public async Task<XDocument> BuildRequestAsync(Common.BuildRequestInformation buildRequestInformation)
         {
             // Only the first policy in the portfolio is illustrated; a portfolio with no policies
             // yields a null request.
-            var policyEntity = portfolioEntity.Policies.FirstOrDefault();
+            var policyEntity = buildRequestInformation.PolicyEntity; var portfolioEntity = policyEntity?.Portfolio; var isQuickCompareReportRequest = buildRequestInformation.IsQuickCompareReportRequest;
             if (policyEntity == null)
                 return null;
 
@@ -134,7 +133,7 @@ namespace FendeVan.Core.Engines.Illustration.Requests.ProductGroups
             // across all coverages; the single-group check above does not guarantee that.
             var oldestInsuredAge =
                 policyEntity.Coverages.SelectMany(co => co.InsuredCoverages)
-                            .Max(insuredCoverage => insuredCoverage.Insured.CalculatedAge(ageCalculationMethod));
+                            .Max(insuredCoverage => insuredCoverage.Insured.RetainedAge(ageCalculationMethod));
 
             var compares =
                 coverages.SelectMany(c => c.Value)

@@ -1,7 +1,6 @@
 using Common.Logging;
 using FendeVan.Core.Engines.DefaultValues;
 using FendeVan.Core.Engines.Illustration.Helpers;
-using FendeVan.Core.Extensions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
@@ -43,10 +42,10 @@ namespace FendeVan.Core.Engines.Illustration.Requests.ProductGroups
             _defaultValuesFactory = defaultValuesFactory;
         }
 
-        public async System.Threading.Tasks.Task<XDocument> BuildRequestAsync(Portfolio portfolioEntity, bool generateMultipleScenarios, int? illustrationStopYears = null, bool isQuickCompareReportRequest = false)
+        public async System.Threading.Tasks.Task<XDocument> BuildRequestAsync(Common.BuildRequestInformation buildRequestInformation)
         {
             //Policy
-            var policyEntity = portfolioEntity.Policies.FirstOrDefault();
+            var policyEntity = buildRequestInformation.PolicyEntity; var portfolioEntity = policyEntity?.Portfolio;
             // Only the first policy of the portfolio is illustrated; with none, no request is
             // built.
             if (policyEntity == null) return null;
@@ -159,7 +158,7 @@ namespace FendeVan.Core.Engines.Illustration.Requests.ProductGroups
             // must cover.
             var oldestInsuredAge = policyEntity.Coverages
                 .SelectMany(co => co.InsuredCoverages)
-                .Max(insuredCoverage => insuredCoverage.Insured.CalculatedAge(ageCalculationMethod));
+                .Max(insuredCoverage => insuredCoverage.Insured.RetainedAge(ageCalculationMethod));
 
             // A product qualifies only if its maturity age minus its guaranteed initial renewal
             // years still reaches the oldest insured, e.g. maturity 95, 20 years, age 70 gives 5
@@ -259,7 +258,7 @@ namespace FendeVan.Core.Engines.Illustration.Requests.ProductGroups
             {
                 // The issue state is matched against approvals of all coverage products;
                 // Jurisdiction is written only when some product is approved there.
-                var jurisdictionapproval = policyProduct.LifeProduct.CoverageProductList.SelectMany(cp => cp.JurisdictionApproval).ToList().FirstOrDefault(j => j.Value == portfolioEntity.IssueStateCode);
+                var jurisdictionapproval = policyProduct.LifeProduct.CoverageProductList.SelectMany(cp => cp.JurisdictionApprovalList.Select(ja => ja.Jurisdiction)).ToList().FirstOrDefault(j => j.Value == portfolioEntity.IssueStateCode);
                 if (jurisdictionapproval != null)
                 {
                     //Attribute tc aanmaken met Jurisdictiecode(waarde)

@@ -3,7 +3,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders
     using System;
     using System.Collections;
     using System.Reflection;
-    using AutoMapper.Internal;
+    using AutoMapper.Configuration.Internal;
     using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
     using log4net;
 
@@ -67,7 +67,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders
         /// </summary>
         public static bool IsList(this DataItem dataItem)
         {
-            return dataItem != null && dataItem.TypeOfValue.IsListType();
+            return dataItem != null && PrimitiveHelper.IsListType(dataItem.TypeOfValue);
         }
 
         /// <summary>

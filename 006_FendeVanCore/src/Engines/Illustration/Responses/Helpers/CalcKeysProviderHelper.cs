@@ -1,3 +1,4 @@
+using FendeVan.Core.Infrastructure.Types.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;

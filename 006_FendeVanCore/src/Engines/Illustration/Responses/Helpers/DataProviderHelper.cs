@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Engines.Illustration.Responses.Caches;
-using AutoMapper.Internal;
+using AutoMapper.Configuration.Internal;
 
 namespace FendeVan.Core.Engines.Illustration.Responses.Helpers
 {
@@ -73,7 +73,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers
         
         public bool IsList(DataItem dataItem)
         {
-            return dataItem != null && dataItem.TypeOfValue.IsListType();
+            return dataItem != null && PrimitiveHelper.IsListType(dataItem.TypeOfValue);
         }
 
         /// <summary>

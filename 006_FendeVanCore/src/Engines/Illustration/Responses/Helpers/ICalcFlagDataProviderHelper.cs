@@ -10,10 +10,6 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers
     public interface ICalcFlagDataProviderHelper : IScopedDependency
     {
         /// <summary>
-        /// Flags come back as lists of strings grouped by key.
-        /// </summary>
-        Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId);
-        /// <summary>
         /// Reads a single calc variable as a boolean flag.
         /// </summary>
         Task<bool> GetCalcFlag(int policyId, string calcVariable);

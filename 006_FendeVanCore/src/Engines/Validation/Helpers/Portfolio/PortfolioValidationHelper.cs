@@ -1,4 +1,3 @@
-using FendeVan.Shared.Infrastructure.IFactories;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Engines.Validation.Helpers.Portfolio

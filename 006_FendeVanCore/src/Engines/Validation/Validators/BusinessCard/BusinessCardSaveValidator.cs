@@ -1,7 +1,6 @@
 using FluentValidation.Results;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Workflows.Validation.Common;
-using FendeVan.Shared.Infrastructure.IFactories;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models;
 using System;

@@ -6,7 +6,6 @@ using FendeVan.Core.Workflows.Validation.Common;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Shared.Infrastructure.IFactories;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Engines.Validation.Validators.Email

@@ -4,7 +4,6 @@ using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Validation.Common;
 using System.Threading.Tasks;
-using FendeVan.Shared.Infrastructure.IFactories;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Engines.Validation.Validators.Email

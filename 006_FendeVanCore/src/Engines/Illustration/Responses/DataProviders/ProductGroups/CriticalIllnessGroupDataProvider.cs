@@ -171,7 +171,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
     private async Task<bool> GetCaseCalcFlag(int policyId, string calcKey)
     {
       DataItem returnValue = null;
-      var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+      var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
       if (calcResponse != null)
       {
         returnValue = GetScalarValueForCalcVariable(calcResponse, EntityType.None, calcKey);
@@ -187,7 +187,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
     private async Task<bool> GetInsuredCalcFlag(int policyId, int insuredId, string calcKey)
     {
       DataItem returnValue = null;
-      var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+      var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
       if (calcResponse != null)
       {
         if (calcResponse.Results.ContainsKey("AllBenefitsPartyIDSeqNum"))
@@ -211,7 +211,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
     private async Task<bool> GetCoverageCalcFlag(int policyId, int coverageId, string calcKey)
     {
       DataItem returnValue = null;
-      var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+      var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
       if (calcResponse != null)
       {
         if (calcResponse.Results.ContainsKey("AllCoveragesCovIDSeqNum"))
@@ -241,7 +241,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
     public async Task<List<DataItem>> GetAllValues(Policy policyEntity, string scenario, bool isCompare = false)
     {
       var returnValue = new List<DataItem>();
-      var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyEntity.PolicyId);
+      var calcResponse = await dataProviderHelper.GetCalcResponse(policyEntity.PolicyId);
       if (calcResponse != null)
       {
         PopulateListFromCalcResponse(policyEntity, scenario, returnValue, calcResponse);
@@ -254,7 +254,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
       EntityType entityType = EntityType.None)
     {
       DataItem returnValue = null;
-      var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+      var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
       if (calcResponse != null)
       {
         returnValue = GetScalarValueForCalcVariable(calcResponse, entityType, calcKey);
@@ -265,6 +265,16 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
     /// <summary>
     /// Reads the key exactly as given, with no scenario prefix, unlike GetValueForCalcVariable.
     /// </summary>
+
+    /// <summary>
+    /// Blocking version of GetScalarValue, read from the same calculation response.
+    /// </summary>
+    public DataItem GetScalarValueSync(int policyId, string calcKey, EntityType entityType = EntityType.None)
+    {
+      var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
+      return calcResponse != null ? GetScalarValueForCalcVariable(calcResponse, entityType, calcKey) : null;
+    }
+
     private DataItem GetScalarValueForCalcVariable(CalcResponse calcResponse, EntityType entityType, string calcKey)
     {
       DataItem returnValue = null;
@@ -327,7 +337,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
     public DataItem GetInsuredValue(int policyId, int insuredId, string scenario, string calcKey)
     {
       DataItem returnValue = null;
-      var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+      var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
       if (calcResponse != null)
       {
         returnValue = GetInsuredDataItemValue(insuredId, calcResponse, scenario, calcKey);
@@ -339,7 +349,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
     public async Task<DataItem> GetInsuredValueAsync(int policyId, int insuredId, string scenario, string calcKey)
     {
       DataItem returnValue = null;
-      var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+      var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
       if (calcResponse != null)
       {
         returnValue = GetInsuredDataItemValue(insuredId, calcResponse, scenario, calcKey);
@@ -351,7 +361,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
     public DataItem GetCoverageValue(int policyId, int coverageId, string scenario, string calcKey)
     {
       DataItem returnValue = null;
-      var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+      var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
       if (calcResponse != null)
       {
         returnValue = GetCoverageDataItemValue(coverageId, calcResponse, scenario, calcKey);
@@ -362,7 +372,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
     public async Task<DataItem> GetCoverageValueAsync(int policyId, int coverageId, string scenario, string calcKey)
     {
       DataItem returnValue = null;
-      var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+      var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
       if (calcResponse != null)
       {
         returnValue = GetCoverageDataItemValue(coverageId, calcResponse, scenario, calcKey);
@@ -372,7 +382,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
     private DataItem GetCaseValue(int policyId, string scenario, string calcKey)
     {
       DataItem returnValue = null;
-      var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+      var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
       if (calcResponse != null)
       {
         returnValue = GetValueForCalcVariable(scenario, calcResponse, EntityType.None, calcKey);
@@ -382,7 +392,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
     private async Task<DataItem> GetCaseValueAsync(int policyId, string scenario, string calcKey)
     {
       DataItem returnValue = null;
-      var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+      var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
       if (calcResponse != null)
       {
         returnValue = GetValueForCalcVariable(scenario, calcResponse, EntityType.None, calcKey);
@@ -580,7 +590,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
     /// </summary>
     public async Task<Dictionary<double, object>> GetArrayContentsForEntityAsync(int policyId, string calcKey)
     {
-      var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+      var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
       var result = new Dictionary<double, object>();
       if (calcResponse != null)
       {
@@ -605,7 +615,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
     /// </summary>
     public Dictionary<double, object> GetArrayContentsForEntity(int policyId, string calcKey)
     {
-      var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+      var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
       var result = new Dictionary<double, object>();
       if (calcResponse != null)
       {
@@ -634,7 +644,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
     public Dictionary<string, decimal?> GetValuesForAge(int policyId, int age, string[] calcKeys)
     {
-      var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+      var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
       // The age-to-index lookup always reads the base scenario's calendar-age array. Only the
       // values themselves come from the requested scenario.
       var itemAtIndex = dataProviderHelper.GetIndexOfItemInList(GetValueForCalcVariable(baseScenario, calcResponse, EntityType.None, "OUTPUT_YearlyCalendarAgeArray"), age);
@@ -643,7 +653,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
     public Dictionary<string, decimal?> GetValuesForAge(int policyId, string scenario, int age, string[] calcKeys)
     {
-      var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+      var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
       // The age index comes from baseScenario even though a scenario is passed. Only
       // InnerGetValues uses the scenario argument.
       var itemAtIndex = dataProviderHelper.GetIndexOfItemInList(GetValueForCalcVariable(baseScenario, calcResponse, EntityType.None, "OUTPUT_YearlyCalendarAgeArray"), age);
@@ -652,39 +662,39 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
     public Dictionary<string, decimal?> GetValues(int policyId, int itemAtIndex, string[] calcKeys)
     {
-      var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+      var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
       return InnerGetValues(calcResponse, baseScenario, itemAtIndex, calcKeys);
     }
 
     public Dictionary<string, decimal?> GetValues(int policyId, string scenario, int itemAtIndex, string[] calcKeys)
     {
-      var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+      var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
       return InnerGetValues(calcResponse, scenario, itemAtIndex, calcKeys);
     }
 
     public async Task<Dictionary<string, decimal?>> GetValuesForAgeAsync(int policyId, int age, string[] calcKeys)
     {
-      var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+      var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
       var itemAtIndex = dataProviderHelper.GetIndexOfItemInList(GetValueForCalcVariable(baseScenario, calcResponse, EntityType.None, "OUTPUT_YearlyCalendarAgeArray"), age);
       return InnerGetValues(calcResponse, baseScenario, itemAtIndex, calcKeys);
     }
 
     public async Task<Dictionary<string, decimal?>> GetValuesForAgeAsync(int policyId, string scenario, int age, string[] calcKeys)
     {
-      var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+      var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
       var itemAtIndex = dataProviderHelper.GetIndexOfItemInList(GetValueForCalcVariable(baseScenario, calcResponse, EntityType.None, "OUTPUT_YearlyCalendarAgeArray"), age);
       return InnerGetValues(calcResponse, scenario, itemAtIndex, calcKeys);
     }
 
     public async Task<Dictionary<string, decimal?>> GetValuesAsync(int policyId, int itemAtIndex, string[] calcKeys)
     {
-      var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+      var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
       return InnerGetValues(calcResponse, baseScenario, itemAtIndex, calcKeys);
     }
 
     public async Task<Dictionary<string, decimal?>> GetValuesAsync(int policyId, string scenario, int itemAtIndex, string[] calcKeys)
     {
-      var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+      var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
       return InnerGetValues(calcResponse, scenario, itemAtIndex, calcKeys);
     }
 
@@ -712,19 +722,19 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
     /// </summary>
     public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId, string scenario)
     {
-      var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+      var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
       return InnerGetCalcFlags(calcResponse, scenario, string.Empty, false);
     }
 
     public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId)
     {
-      var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+      var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
       return InnerGetCalcFlags(calcResponse, baseScenario, string.Empty, false);
     }
 
     public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId, string scenario, string calcUniqueIdentifier, bool isElectIncome)
     {
-      var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+      var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
       return InnerGetCalcFlags(calcResponse, scenario, calcUniqueIdentifier, isElectIncome);
     }
 
@@ -745,7 +755,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
     public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId, string calcUniqueIdentifier, bool isElectIncome)
     {
-      var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+      var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
       return InnerGetCalcFlags(calcResponse, baseScenario, calcUniqueIdentifier, isElectIncome);
     }
 

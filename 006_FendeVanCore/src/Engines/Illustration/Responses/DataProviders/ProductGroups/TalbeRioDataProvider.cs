@@ -7,7 +7,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 using FendeVan.Core.Engines.Illustration.Responses.Helpers;
-using FendeVan.Core.Infrastructure.Repository;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
@@ -237,7 +236,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         
         private async Task<bool> GetCaseCalcFlag(int policyId, string calcKey) {
             DataItem returnValue = null;
-            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             if (calcResponse != null) {
                 returnValue = GetScalarValueForCalcVariable(calcResponse, EntityType.None, calcKey);
             }
@@ -257,7 +256,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
         public async Task<List<DataItem>> GetAllValues(Policy policyEntity, string scenario, bool isCompare = false) {
             var returnValue = new List<DataItem>();
-            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyEntity.PolicyId);
+            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponse(policyEntity.PolicyId);
             if (calcResponse != null) {
                 // Renaming must run after the list is filled, since it rewrites the HeaderKey of
                 // items already added.
@@ -273,12 +272,22 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         /// </summary>
         public async Task<DataItem> GetScalarValue(int policyId, string calcKey, EntityType entityType = EntityType.None) {
             DataItem returnValue = null;
-            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
 
             if (calcResponse != null) {
                 returnValue = GetScalarValueForCalcVariable(calcResponse, entityType, calcKey);
             }
             return returnValue;
+        }
+
+
+        /// <summary>
+        /// Blocking version of GetScalarValue, read from the same calculation response.
+        /// </summary>
+        public DataItem GetScalarValueSync(int policyId, string calcKey, EntityType entityType = EntityType.None)
+        {
+            var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
+            return calcResponse != null ? GetScalarValueForCalcVariable(calcResponse, entityType, calcKey) : null;
         }
 
         private DataItem GetScalarValueForCalcVariable(CalcResponse calcResponse, EntityType entityType, String calcKey) {
@@ -328,7 +337,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         /// </summary>
         private DataItem GetCaseValue(int policyId, string scenario, string calcKey) {
             DataItem returnValue = null;
-            CalcResponse calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+            CalcResponse calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
             if (calcResponse != null) {
                 returnValue = GetValueForCalcVariable(scenario, calcResponse, EntityType.None, calcKey);
             }
@@ -337,7 +346,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
         private async Task<DataItem> GetCaseValueAsync(int policyId, string scenario, string calcKey) {
             DataItem returnValue = null;
-            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             if (calcResponse != null) {
                 returnValue = GetValueForCalcVariable(scenario, calcResponse, EntityType.None, calcKey);
             }
@@ -396,7 +405,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         }
         
         public async Task<Dictionary<Double, Object>> GetArrayContentsForEntityAsync(int policyId, string calcKey) {
-            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             Dictionary<Double, Object> result = new Dictionary<Double, Object>();
             if (calcResponse == null) return result;
             // The key must exist once a response is found; a missing key throws
@@ -415,7 +424,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         }
 
         public Dictionary<Double, Object> GetArrayContentsForEntity(int policyId, string calcKey) {
-            CalcResponse calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+            CalcResponse calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
             var returnValue = new Dictionary<Double, Object>();
             if (calcResponse == null) return returnValue;
             var arrayOfValues = SingleStringToArray(calcResponse.Results[CalcKey(baseScenario, calcKey)].Value.ToString());
@@ -435,7 +444,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         }
 
         public Dictionary<string, decimal?> GetValuesForAge(int policyId, int age, string[] calcKeys) {
-            var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+            var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
             // The age is matched against the base scenario's age array. An age that is not found
             // is expected to give a negative index, and then every requested key maps to null.
             var itemAtIndex = dataProviderHelper.GetIndexOfItemInList(GetValueForCalcVariable(baseScenario, calcResponse, EntityType.None, "OUTPUT_YearlyCalendarAgeArray"), age);
@@ -443,7 +452,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         }
 
         public Dictionary<string, decimal?> GetValuesForAge(int policyId, string scenario, int age, string[] calcKeys) {
-            var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+            var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
             // The age index always comes from the base scenario even when the values are read from
             // another scenario, so both scenarios must share the same age timeline.
             var itemAtIndex = dataProviderHelper.GetIndexOfItemInList(GetValueForCalcVariable(baseScenario, calcResponse, EntityType.None, "OUTPUT_YearlyCalendarAgeArray"), age);
@@ -451,34 +460,34 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         }
 
         public Dictionary<string, decimal?> GetValues(int policyId, int itemAtIndex, string[] calcKeys) {
-            var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+            var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
             return InnerGetValues(calcResponse, baseScenario, itemAtIndex, calcKeys);
         }
 
         public Dictionary<string, decimal?> GetValues(int policyId, string scenario, int itemAtIndex, string[] calcKeys) {
-            var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+            var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
             return InnerGetValues(calcResponse, scenario, itemAtIndex, calcKeys);
         }
 
         public async Task<Dictionary<string, decimal?>> GetValuesForAgeAsync(int policyId, int age, string[] calcKeys) {
-            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             var itemAtIndex = dataProviderHelper.GetIndexOfItemInList(GetValueForCalcVariable(baseScenario, calcResponse, EntityType.None, "OUTPUT_YearlyCalendarAgeArray"), age);
             return InnerGetValues(calcResponse, baseScenario, itemAtIndex, calcKeys);
         }
 
         public async Task<Dictionary<string, decimal?>> GetValuesForAgeAsync(int policyId, string scenario, int age, string[] calcKeys) {
-            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             var itemAtIndex = dataProviderHelper.GetIndexOfItemInList(GetValueForCalcVariable(baseScenario, calcResponse, EntityType.None, "OUTPUT_YearlyCalendarAgeArray"), age);
             return InnerGetValues(calcResponse, scenario, itemAtIndex, calcKeys);
         }
 
         public async Task<Dictionary<string, decimal?>> GetValuesAsync(int policyId, int itemAtIndex, string[] calcKeys) {
-            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             return InnerGetValues(calcResponse, baseScenario, itemAtIndex, calcKeys);
         }
 
         public async Task<Dictionary<string, decimal?>> GetValuesAsync(int policyId, string scenario, int itemAtIndex, string[] calcKeys) {
-            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             return InnerGetValues(calcResponse, scenario, itemAtIndex, calcKeys);
         }
 
@@ -491,17 +500,17 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         }
 
         public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId, string scenario) {
-            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             return InnerGetCalcFlags(calcResponse, scenario, string.Empty, false);
         }
 
         public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId) {
-            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             return InnerGetCalcFlags(calcResponse, baseScenario, string.Empty, false);
         }
 
         public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId, string scenario, string calcUniqueIdentifier, bool isElectIncome) {
-            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             return InnerGetCalcFlags(calcResponse, scenario, calcUniqueIdentifier, isElectIncome);
         }
         
@@ -518,7 +527,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         }
 
         public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId, string calcUniqueIdentifier, bool isElectIncome) {
-            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             return InnerGetCalcFlags(calcResponse, baseScenario, calcUniqueIdentifier, isElectIncome);
         }
 
@@ -582,7 +591,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         }
 
         public Dictionary<string, IList<decimal>> GetArrayDecimalValues(int policyId, string scenario, string[] calcKeys) {
-            var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+            var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
             var returnValue = new Dictionary<string, IList<decimal>>();
             foreach (var calcKey in calcKeys) {
                 var item = GetValueForCalcVariable(scenario, calcResponse, EntityType.None, calcKey);

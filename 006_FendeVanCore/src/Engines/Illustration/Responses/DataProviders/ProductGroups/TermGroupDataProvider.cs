@@ -193,7 +193,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         private async Task<bool> GetCaseCalcFlag(int policyId, string calcKey)
         {
             DataItem returnValue = null;
-            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponse(policyId);
             if (calcResponse != null)
             {
                 returnValue = this.GetScalarValueForCalcVariable(calcResponse, EntityType.None, calcKey);
@@ -212,7 +212,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         private async Task<bool> GetInsuredCalcFlag(int policyId, int insuredId, string calcKey)
         {
             DataItem returnValue = null;
-            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponse(policyId);
             if (calcResponse != null)
             {
                 if (calcResponse.Results.ContainsKey("AllBenefitsPartyIDSeqNum"))
@@ -240,7 +240,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         private async Task<bool> GetCoverageCalcFlag(int policyId, int coverageId, string calcKey)
         {
             DataItem returnValue = null;
-            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponse(policyId);
             if (calcResponse != null)
             {
                 if (calcResponse.Results.ContainsKey("AllCoveragesCovID"))
@@ -282,7 +282,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         public async Task<List<DataItem>> GetAllValues(Policy policyEntity, string scenario, bool isCompare = false)
         {
             List<DataItem> returnValue = new List<DataItem>();
-            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyEntity.PolicyId);
+            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponse(policyEntity.PolicyId);
             if (calcResponse != null)
             {
                 // Population must finish before FilterModalKeys, because the renaming only touches
@@ -306,13 +306,23 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         public async Task<DataItem> GetScalarValue(int policyId, string calcKey, EntityType entityType = EntityType.None)
         {
             DataItem returnValue = null;
-            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponse(policyId);
             if (calcResponse != null)
             {
                 returnValue = this.GetScalarValueForCalcVariable(calcResponse, entityType, calcKey);
             }
 
             return returnValue;
+        }
+
+
+        /// <summary>
+        /// Blocking version of GetScalarValue, read from the same calculation response.
+        /// </summary>
+        public DataItem GetScalarValueSync(int policyId, string calcKey, EntityType entityType = EntityType.None)
+        {
+            var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
+            return calcResponse != null ? GetScalarValueForCalcVariable(calcResponse, entityType, calcKey) : null;
         }
 
         private DataItem GetScalarValueForCalcVariable(CalcResponse calcResponse, EntityType entityType, string calcKey)
@@ -418,7 +428,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         public DataItem GetInsuredValue(int policyId, int insuredId, string scenario, string calcKey)
         {
             DataItem returnValue = null;
-            CalcResponse calcResponse = this.dataProviderHelper.GetCalcResponse(policyId);
+            CalcResponse calcResponse = this.dataProviderHelper.GetCalcResponseSync(policyId);
             if (calcResponse != null)
             {
                 returnValue = this.GetInsuredDataItemValue(insuredId, calcResponse, scenario, calcKey);
@@ -430,7 +440,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         public async Task<DataItem> GetInsuredValueAsync(int policyId, int insuredId, string scenario, string calcKey)
         {
             DataItem returnValue = null;
-            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponse(policyId);
             if (calcResponse != null)
             {
                 returnValue = this.GetInsuredDataItemValue(insuredId, calcResponse, scenario, calcKey);
@@ -442,7 +452,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         public DataItem GetCoverageValue(int policyId, int coverageId, string scenario, string calcKey)
         {
             DataItem returnValue = null;
-            CalcResponse calcResponse = this.dataProviderHelper.GetCalcResponse(policyId);
+            CalcResponse calcResponse = this.dataProviderHelper.GetCalcResponseSync(policyId);
             if (calcResponse != null)
             {
                 returnValue = this.GetCoverageDataItemValue(coverageId, calcResponse, scenario, calcKey);
@@ -454,7 +464,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         public async Task<DataItem> GetCoverageValueAsync(int policyId, int coverageId, string scenario, string calcKey)
         {
             DataItem returnValue = null;
-            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponse(policyId);
             if (calcResponse != null)
             {
                 returnValue = this.GetCoverageDataItemValue(coverageId, calcResponse, scenario, calcKey);
@@ -466,7 +476,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         private DataItem GetCaseValue(int policyId, string scenario, string calcKey)
         {
             DataItem returnValue = null;
-            CalcResponse calcResponse = this.dataProviderHelper.GetCalcResponse(policyId);
+            CalcResponse calcResponse = this.dataProviderHelper.GetCalcResponseSync(policyId);
             if (calcResponse != null)
             {
                 returnValue = this.GetValueForCalcVariable(scenario, calcResponse, EntityType.None, calcKey);
@@ -478,7 +488,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         private async Task<DataItem> GetCaseValueAsync(int policyId, string scenario, string calcKey)
         {
             DataItem returnValue = null;
-            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponse(policyId);
             if (calcResponse != null)
             {
                 returnValue = this.GetValueForCalcVariable(scenario, calcResponse, EntityType.None, calcKey);
@@ -728,7 +738,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         /// <returns>Data item corresponding to the given key.</returns>
         public async Task<Dictionary<double, object>> GetArrayContentsForEntityAsync(int policyId, string calcKey)
         {
-            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponse(policyId);
             Dictionary<double, object> result = new Dictionary<double, object>();
 
             if (calcResponse != null)
@@ -756,7 +766,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
         public Dictionary<double, object> GetArrayContentsForEntity(int policyId, string calcKey)
         {
-            CalcResponse calcResponse = this.dataProviderHelper.GetCalcResponse(policyId);
+            CalcResponse calcResponse = this.dataProviderHelper.GetCalcResponseSync(policyId);
             Dictionary<double, object> result = new Dictionary<double, object>();
 
             if (calcResponse != null)
@@ -797,7 +807,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         /// <returns>Dictionary of calc key and values at the given age.</returns>
         public Dictionary<string, decimal?> GetValuesForAge(int policyId, int age, string[] calcKeys)
         {
-            CalcResponse calcResponse = this.dataProviderHelper.GetCalcResponse(policyId);
+            CalcResponse calcResponse = this.dataProviderHelper.GetCalcResponseSync(policyId);
             // The age index is looked up in the base scenario's age array. That index is then used
             // to read the requested arrays.
             var itemAtIndex = this.dataProviderHelper.GetIndexOfItemInList(this.GetValueForCalcVariable(baseScenario, calcResponse, EntityType.None, "OUTPUT_YearlyCalendarAgeArray"), age);
@@ -806,7 +816,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
         public Dictionary<string, decimal?> GetValuesForAge(int policyId, string scenario, int age, string[] calcKeys)
         {
-            CalcResponse calcResponse = this.dataProviderHelper.GetCalcResponse(policyId);
+            CalcResponse calcResponse = this.dataProviderHelper.GetCalcResponseSync(policyId);
             // Even when another scenario is requested, the age position still comes from the base
             // scenario's ages, and values come from the requested scenario.
             var itemAtIndex = this.dataProviderHelper.GetIndexOfItemInList(this.GetValueForCalcVariable(baseScenario, calcResponse, EntityType.None, "OUTPUT_YearlyCalendarAgeArray"), age);
@@ -822,13 +832,13 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         /// <returns>Dictionary of calc key and values at the given index.</returns>
         public Dictionary<string, decimal?> GetValues(int policyId, int itemAtIndex, string[] calcKeys)
         {
-            CalcResponse calcResponse = this.dataProviderHelper.GetCalcResponse(policyId);
+            CalcResponse calcResponse = this.dataProviderHelper.GetCalcResponseSync(policyId);
             return this.InnerGetValues(calcResponse, this.baseScenario, itemAtIndex, calcKeys);
         }
 
         public Dictionary<string, decimal?> GetValues(int policyId, string scenario, int itemAtIndex, string[] calcKeys)
         {
-            CalcResponse calcResponse = this.dataProviderHelper.GetCalcResponse(policyId);
+            CalcResponse calcResponse = this.dataProviderHelper.GetCalcResponseSync(policyId);
             return this.InnerGetValues(calcResponse, scenario, itemAtIndex, calcKeys);
         }
 
@@ -841,14 +851,14 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         /// <returns>Dictionary of calc key and values at the given age.</returns>
         public async Task<Dictionary<string, decimal?>> GetValuesForAgeAsync(int policyId, int age, string[] calcKeys)
         {
-            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponse(policyId);
             var itemAtIndex = this.dataProviderHelper.GetIndexOfItemInList(this.GetValueForCalcVariable(this.baseScenario, calcResponse, EntityType.None, "OUTPUT_YearlyCalendarAgeArray"), age);
             return this.InnerGetValues(calcResponse, this.baseScenario, itemAtIndex, calcKeys);
         }
 
         public async Task<Dictionary<string, decimal?>> GetValuesForAgeAsync(int policyId, string scenario, int age, string[] calcKeys)
         {
-            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponse(policyId);
             // Even when another scenario is requested, the age position still comes from the base
             // scenario's ages, and values come from the requested scenario.
             var itemAtIndex = this.dataProviderHelper.GetIndexOfItemInList(this.GetValueForCalcVariable(this.baseScenario, calcResponse, EntityType.None, "OUTPUT_YearlyCalendarAgeArray"), age);
@@ -864,13 +874,13 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         /// <returns>Dictionary of calc key and values at the given index.</returns>
         public async Task<Dictionary<string, decimal?>> GetValuesAsync(int policyId, int itemAtIndex, string[] calcKeys)
         {
-            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponse(policyId);
             return this.InnerGetValues(calcResponse, this.baseScenario, itemAtIndex, calcKeys);
         }
 
         public async Task<Dictionary<string, decimal?>> GetValuesAsync(int policyId, string scenario, int itemAtIndex, string[] calcKeys)
         {
-            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponse(policyId);
             return this.InnerGetValues(calcResponse, scenario, itemAtIndex, calcKeys);
         }
 
@@ -890,20 +900,20 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
         public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId, string scenario)
         {
-            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponse(policyId);
             // An empty identifier and false are passed for the plain overloads.
             return this.InnerGetCalcFlags(calcResponse, scenario, string.Empty, false);
         }
 
         public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId)
         {
-            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponse(policyId);
             return this.InnerGetCalcFlags(calcResponse, this.baseScenario, string.Empty, false);
         }
 
         public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId, string scenario, string calcUniqueIdentifier, bool isElectIncome)
         {
-            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponse(policyId);
             return this.InnerGetCalcFlags(calcResponse, scenario, calcUniqueIdentifier, isElectIncome);
         }
 
@@ -930,7 +940,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
         public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId, string calcUniqueIdentifier, bool isElectIncome)
         {
-            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponse(policyId);
             return this.InnerGetCalcFlags(calcResponse, this.baseScenario, calcUniqueIdentifier, isElectIncome);
         }
 

@@ -182,7 +182,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         private async Task<bool> GetCaseCalcFlag(int policyId, string calcKey)
         {
             DataItem returnValue = null;
-            var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             if (calcResponse != null)
             {
                 returnValue = GetScalarValueForCalcVariable(calcResponse, EntityType.None, calcKey);
@@ -199,7 +199,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         private async Task<bool> GetInsuredCalcFlag(int policyId, int insuredId, string calcKey)
         {
             DataItem returnValue = null;
-            var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             if (calcResponse != null)
             {
                 if (calcResponse.Results.ContainsKey("AllBenefitsPartyIDSeqNum"))
@@ -225,7 +225,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         private async Task<bool> GetCoverageCalcFlag(int policyId, int coverageId, string calcKey)
         {
             DataItem returnValue = null;
-            var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             if (calcResponse != null)
             {
                 if (calcResponse.Results.ContainsKey("AllCoveragesCovID"))
@@ -256,7 +256,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         public async Task<List<DataItem>> GetAllValues(Policy policyEntity, string scenario, bool isCompare = false)
         {
             var returnValue = new List<DataItem>();
-            var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyEntity.PolicyId);
+            var calcResponse = await dataProviderHelper.GetCalcResponse(policyEntity.PolicyId);
             if (calcResponse != null)
             {
                 PopulateListFromCalcResponse(policyEntity, scenario, returnValue, calcResponse);
@@ -270,7 +270,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         public async Task<DataItem> GetScalarValue(int policyId, string calcKey, EntityType entityType = EntityType.None)
         {
             DataItem returnValue = null;
-            var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             if (calcResponse != null)
             {
                 returnValue = GetScalarValueForCalcVariable(calcResponse, entityType, calcKey);
@@ -282,6 +282,16 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         /// <summary>
         /// Scalar lookups use the key as given, with no scenario prefix.
         /// </summary>
+
+        /// <summary>
+        /// Blocking version of GetScalarValue, read from the same calculation response.
+        /// </summary>
+        public DataItem GetScalarValueSync(int policyId, string calcKey, EntityType entityType = EntityType.None)
+        {
+            var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
+            return calcResponse != null ? GetScalarValueForCalcVariable(calcResponse, entityType, calcKey) : null;
+        }
+
         private DataItem GetScalarValueForCalcVariable(CalcResponse calcResponse, EntityType entityType, string calcKey)
         {
             DataItem returnValue = null;
@@ -351,7 +361,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         public DataItem GetInsuredValue(int policyId, int insuredId, string scenario, string calcKey)
         {
             DataItem returnValue = null;
-            var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+            var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
             if (calcResponse != null)
             {
                 returnValue = GetInsuredDataItemValue(insuredId, calcResponse, scenario, calcKey);
@@ -363,7 +373,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         public async Task<DataItem> GetInsuredValueAsync(int policyId, int insuredId, string scenario, string calcKey)
         {
             DataItem returnValue = null;
-            var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             if (calcResponse != null)
             {
                 returnValue = GetInsuredDataItemValue(insuredId, calcResponse, scenario, calcKey);
@@ -375,7 +385,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         public DataItem GetCoverageValue(int policyId, int coverageId, string scenario, string calcKey)
         {
             DataItem returnValue = null;
-            var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+            var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
             if (calcResponse != null)
             {
                 returnValue = GetCoverageDataItemValue(coverageId, calcResponse, scenario, calcKey);
@@ -387,7 +397,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         public async Task<DataItem> GetCoverageValueAsync(int policyId, int coverageId, string scenario, string calcKey)
         {
             DataItem returnValue = null;
-            var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             if (calcResponse != null)
             {
                 returnValue = GetCoverageDataItemValue(coverageId, calcResponse, scenario, calcKey);
@@ -399,7 +409,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         private DataItem GetCaseValue(int policyId, string scenario, string calcKey)
         {
             DataItem returnValue = null;
-            var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+            var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
             if (calcResponse != null)
             {
                 returnValue = GetValueForCalcVariable(scenario, calcResponse, EntityType.None, calcKey);
@@ -411,7 +421,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         private async Task<DataItem> GetCaseValueAsync(int policyId, string scenario, string calcKey)
         {
             DataItem returnValue = null;
-            var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             if (calcResponse != null)
             {
                 returnValue = GetValueForCalcVariable(scenario, calcResponse, EntityType.None, calcKey);
@@ -632,7 +642,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
         public async Task<Dictionary<double, object>> GetArrayContentsForEntityAsync(int policyId, string calcKey)
         {
-            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            CalcResponse calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             Dictionary<double, object> result = new Dictionary<double, object>();
 
             if (calcResponse != null)
@@ -657,7 +667,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
         public Dictionary<double, object> GetArrayContentsForEntity(int policyId, string calcKey)
         {
-            CalcResponse calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+            CalcResponse calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
             Dictionary<double, object> result = new Dictionary<double, object>();
 
             if (calcResponse != null)
@@ -695,7 +705,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
         public Dictionary<string, Decimal?> GetValuesForAge(int policyId, int age, string[] calcKeys)
         {
-            var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+            var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
             // The age-to-index lookup always reads the base scenario's calendar age array, even
             // when another scenario is passed. The resulting index is then applied to that
             // scenario's arrays.
@@ -705,7 +715,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
         public Dictionary<string, Decimal?> GetValuesForAge(int policyId, string scenario, int age, string[] calcKeys)
         {
-            var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+            var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
             // The index is taken from the base scenario's age array, as in the overload above, and
             // only the value lookup uses the given scenario.
             var itemAtIndex = dataProviderHelper.GetIndexOfItemInList(GetValueForCalcVariable(baseScenario, calcResponse, EntityType.None, "OUTPUT_YearlyCalendarAgeArray"), age);
@@ -714,39 +724,39 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
         public Dictionary<string, Decimal?> GetValues(int policyId, int itemAtIndex, string[] calcKeys)
         {
-            var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+            var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
             return InnerGetValues(calcResponse, baseScenario, itemAtIndex, calcKeys);
         }
 
         public Dictionary<string, Decimal?> GetValues(int policyId, string scenario, int itemAtIndex, string[] calcKeys)
         {
-            var calcResponse = dataProviderHelper.GetCalcResponse(policyId);
+            var calcResponse = dataProviderHelper.GetCalcResponseSync(policyId);
             return InnerGetValues(calcResponse, scenario, itemAtIndex, calcKeys);
         }
 
         public async Task<Dictionary<string, Decimal?>> GetValuesForAgeAsync(int policyId, int age, string[] calcKeys)
         {
-            var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             var itemAtIndex = dataProviderHelper.GetIndexOfItemInList(GetValueForCalcVariable(baseScenario, calcResponse, EntityType.None, "OUTPUT_YearlyCalendarAgeArray"), age);
             return InnerGetValues(calcResponse, baseScenario, itemAtIndex, calcKeys);
         }
 
         public async Task<Dictionary<string, Decimal?>> GetValuesForAgeAsync(int policyId, string scenario, int age, string[] calcKeys)
         {
-            var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             var itemAtIndex = dataProviderHelper.GetIndexOfItemInList(GetValueForCalcVariable(baseScenario, calcResponse, EntityType.None, "OUTPUT_YearlyCalendarAgeArray"), age);
             return InnerGetValues(calcResponse, scenario, itemAtIndex, calcKeys);
         }
 
         public async Task<Dictionary<string, Decimal?>> GetValuesAsync(int policyId, int itemAtIndex, string[] calcKeys)
         {
-            var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             return InnerGetValues(calcResponse, baseScenario, itemAtIndex, calcKeys);
         }
 
         public async Task<Dictionary<string, Decimal?>> GetValuesAsync(int policyId, string scenario, int itemAtIndex, string[] calcKeys)
         {
-            var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             return InnerGetValues(calcResponse, scenario, itemAtIndex, calcKeys);
         }
 
@@ -766,19 +776,19 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
         public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId, string scenario)
         {
-            var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             return InnerGetCalcFlags(calcResponse, scenario, string.Empty, false);
         }
 
         public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId)
         {
-            var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             return InnerGetCalcFlags(calcResponse, baseScenario, string.Empty, false);
         }
 
         public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId, string scenario, string calcUniqueIdentifier, bool isElectIncome)
         {
-            var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             return InnerGetCalcFlags(calcResponse, scenario, calcUniqueIdentifier, isElectIncome);
         }
 
@@ -797,7 +807,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
         public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId, string calcUniqueIdentifier, bool isElectIncome)
         {
-            var calcResponse = await dataProviderHelper.GetCalcResponseAsync(policyId);
+            var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             return InnerGetCalcFlags(calcResponse, baseScenario, calcUniqueIdentifier, isElectIncome);
         }
 

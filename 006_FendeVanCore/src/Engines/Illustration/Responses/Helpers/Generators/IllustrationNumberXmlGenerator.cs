@@ -166,7 +166,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators
         /// Reads the current agent from HttpContext items, so this only works inside a request
         /// where "CurrentAgent" is set.
         /// </summary>
-        public XElement GenerateXml(int policyId)
+        public XElement GenerateXml(int policyId, Models.DatabaseContexts.IFendeVanDbContext dbContext = null)
         {
             var roleName = "";
             var agent = (AgentInformation)HttpContext.Current.Items["CurrentAgent"];

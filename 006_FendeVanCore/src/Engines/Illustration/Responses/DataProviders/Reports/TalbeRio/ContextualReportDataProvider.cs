@@ -1,6 +1,6 @@
 using System.Xml.Linq;
 using FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators.Interfaces;
-using FendeVan.Core.Infrastructure.Ninject;
+using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Core.Workflows.Reports.Common;
 
 namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.Reports.TalbeRio
@@ -17,7 +17,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.Reports.Tal
             _fendeVanKernel = fendeVanKernel;
         }
 
-        public XElement GetOLifEExtensionXElement(ReportInformation reportInformation, int policyId)
+        public async System.Threading.Tasks.Task<XElement> GetOLifEExtensionXElement(ReportInformation reportInformation, int policyId, Models.DatabaseContexts.IFendeVanDbContext dbContext = null)
         {
             var result = new XElement("OLifEExtension");
 
@@ -56,13 +56,13 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.Reports.Tal
 
             if (transactionsXmlGenerator != null)
             {
-                result.Add(transactionsXmlGenerator.GenerateXml(policyId));
+                result.Add(await transactionsXmlGenerator.GenerateXml(policyId));
             }
 
             if (graphInformationXmlGenerator != null)
             {
                 // Only the graph section depends on the report language.
-                result.Add(graphInformationXmlGenerator.GenerateXml(policyId, reportInformation.Language));
+                result.Add(await graphInformationXmlGenerator.GenerateXml(policyId, reportInformation.Language));
             }
 
             return result;

@@ -27,11 +27,11 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators.TalbeR
             _highchartsSvgGenerator = highchartsSvgGenerator;
         }
 
-        public XElement GenerateXml(int policyId, Language? language)
+        public async System.Threading.Tasks.Task<XElement> GenerateXml(int policyId, Language? language, Models.DatabaseContexts.IFendeVanDbContext dbContext = null)
         {
             var annuityResult = _mediator.Request<AnnuityQueryResponse>(new AnnuityQuery { PolicyId = policyId });
 
-            var graphsQueryResponse = _mediator.Request<GraphsQueryResponse>(new GraphsForAnnuityQuery { AnnuityId = annuityResult.Data.Annuity.AnnuityId });
+            var graphsQueryResponse = await _mediator.RequestAsync(new GraphsForAnnuityQuery { AnnuityId = annuityResult.Data.Annuity.AnnuityId });
 
             // Uses only the first graph of the annuity; an empty list makes First throw.
             var graph = graphsQueryResponse.Data.Graphs.First();
@@ -78,8 +78,8 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators.TalbeR
         private string GetSvg(int graphId, GraphType graphType, string scenario, CultureInfo culture)
         {
             var reportQueryResponse =
-                _mediator.Request<GraphReportQueryResponse>(
-                    new GraphReportQuery { GraphId = graphId, GraphType = graphType, Scenario = scenario, Culture = culture });
+                _mediator.RequestAsync(
+                    new GraphReportQuery { GraphId = graphId, GraphType = graphType, Scenario = scenario, Culture = culture }).Result;
 
             var svg = _highchartsSvgGenerator.Generate(reportQueryResponse.Data.GraphJSON, reportQueryResponse.Data.Options);
 

@@ -21,7 +21,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators.TalbeR
         /// <summary>
         /// Builds the ReportOptions section from report settings and the annuity's money-in flags.
         /// </summary>
-        public XElement GenerateXml(ReportInformation reportInformation, int policyId)
+        public XElement GenerateXml(ReportInformation reportInformation, int policyId, Models.DatabaseContexts.IFendeVanDbContext dbContext = null)
         {
             var annuityResult = _mediator.Request<AnnuityQueryResponse>(new AnnuityQuery { PolicyId = policyId });
 

@@ -28,7 +28,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators.TalbeR
             _mediator = mediator;
         }
 
-        public XElement GenerateXml(int policyId)
+        public async System.Threading.Tasks.Task<XElement> GenerateXml(int policyId, Models.DatabaseContexts.IFendeVanDbContext dbContext = null)
         {
             // Divisor for amounts held as percentages, so a stored 5 is written as 0.05.
             const int documentTitle = 100;

@@ -21,9 +21,9 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators.TalbeR
             _dbContextFactory = dbContextFactory;
         }
 
-        public XElement GenerateXml(int policyId)
+        public XElement GenerateXml(int policyId, Models.DatabaseContexts.IFendeVanDbContext dbContext = null)
         {
-            var dbContext = _dbContextFactory.Get(SchemaName.Common);
+            dbContext = _dbContextFactory.Get(SchemaName.Common);
 
             var policy = dbContext.Policies.FirstOrDefault(c => c.PolicyId == policyId);
 
