@@ -18,7 +18,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Persistence
             _persistenceHelper = persistenceHelper;
         }
 
-        public async Task CopyEntities(IFendeVanPortfolioDbContext dbContext, IEnumerable<IPADocumentProposition> source, IEnumerable<IPADocumentProposition> dest)
+        public async Task CopyEntities(IFendeVanDbContext dbContext, IEnumerable<IPADocumentProposition> source, IEnumerable<IPADocumentProposition> dest, bool preserveDates = false)
         {
             if (dest != null)
             {
@@ -34,14 +34,14 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Persistence
                 await dbContext.SaveChangesAsync();
             }
 
-            await _persistenceHelper.SaveChangesAsync(dbContext, source, dest, x => x.IdDocumentProposition);
+            await _persistenceHelper.SaveChangesAsync(dbContext, source, dest, x => x.IdDocumentProposition, preserveDates);
         }
 
         /// <summary>
         /// Copying a single document to another schema is not supported; callers must use
         /// CopyEntities.
         /// </summary>
-        public Task CopyEntity(IFendeVanPortfolioDbContext dbContext, SchemaName destinationSchemaName, IPADocumentProposition entity)
+        public Task CopyEntity(IFendeVanDbContext dbContext, SchemaName destinationSchemaName, IPADocumentProposition entity, bool preserveDates = false)
         {
             throw new System.NotSupportedException();
         }
