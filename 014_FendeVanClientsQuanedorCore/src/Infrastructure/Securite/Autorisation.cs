@@ -1,0 +1,24 @@
+using FendeVan.Clients.Quanedor.Core.Interfaces;
+using FendeVan.Shared.Infrastructure.Ninject;
+
+namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Securite
+{
+    /// <summary>
+    /// Vérifie les fonctionnalités (DSIGN_...) du profil de l'utilisateur courant, celui que le
+    /// contexte utilisateur lié au noyau fournit.
+    /// </summary>
+    public static class Autorisation
+    {
+        /// <summary>
+        /// Indique si l'utilisateur courant possède la fonctionnalité donnée; un profil sans
+        /// fonctionnalités n'a accès à rien.
+        /// </summary>
+        /// <param name="fonctionnalite">Code de la fonctionnalité</param>
+        /// <returns>True si le profil contient la fonctionnalité</returns>
+        public static bool AAcces(string fonctionnalite)
+        {
+            var profil = FendeVantaticKernel.GetInstance<IContexteUtilisateur>().ObtenirProfilUtilisateur();
+            return profil?.Fonctionnalites != null && profil.Fonctionnalites.Contains(fonctionnalite);
+        }
+    }
+}
