@@ -26,7 +26,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Extensions
 
             // An error blocks a normal quote, while a special quote tolerates errors that did not
             // come from the calculation.
-            if (source.Type == ValidationMessageType.Erreur)
+            if (source.Type == ValidationMessageTypes.Error)
             {
                 return estCotationSpeciale && !source.EstCalcul;
             }

@@ -14,6 +14,7 @@ using ShortBus;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
+using MessageSeverity = FendeVan.Core.Models.Messages.MessageSeverity;
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.Policies.Queries
 {

@@ -23,6 +23,7 @@ using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Repositories.Services;
 using ShortBus;
 using VALVIVIO.IPA.Service.Core.Models.Models.Calcul;
+using ValidationMessage = FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common.ValidationMessage;
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.Validation.Commands
 {

@@ -3,6 +3,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Agents.Common;
 using FendeVan.Core.Workflows.Policies.Queries;
