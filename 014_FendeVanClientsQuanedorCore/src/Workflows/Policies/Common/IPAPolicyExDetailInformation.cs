@@ -1,4 +1,3 @@
-using FluentValidation.Attributes;
 using FluentValidation;
 using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Workflows.Policies.Common;
