@@ -3,11 +3,11 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Agents.Common;
 using FendeVan.Core.Workflows.Policies.Queries;
 using FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands;
-using FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Queries;
 using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Commands;
 using FendeVan.Core.Workflows.Policies.Commands;
 

@@ -1,26 +1,12 @@
 using FluentValidation;
-using FendeVan.Clients.Quanedor.Core.IPA.Constantes;
-using FendeVan.Clients.Quanedor.Core.IPA.Constantes.Global;
-using FendeVan.Clients.Quanedor.Core.Models;
-using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Engines.Validation;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Validation.Common;
-using System;
 
 namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 {
-    /// <summary>
-    /// Valide les items de portfolio pour le produit CI3000 
-    /// Doit valider que la police recus par l'utilisateur possède des valeurs 
-    /// correspondant aux exigences d'operationabilité
-    /// </summary>
-    public partial class PolicyValidator : AbstractValidator<IPAPolicyEx>, IFendeVanValidator
-    {
-    }
-
     /// <summary>
     /// Valide les items de portfolio pour le produit CI3000 
     /// </summary>
@@ -107,7 +93,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
         {
             // Whitespace-only descriptions count as empty; the limit is inclusive, so 100
             // characters pass and 101 fail. Length is read only after the null check has passed.
-            if (string.IsNullOrWhiteSpace(entite.Description) || entite.Description.Length > 100) return false;
+            if (string.IsNullOrWhiteSpace(entite.Name) || entite.Name.Length > 100) return false;
 
             return true;
         }
