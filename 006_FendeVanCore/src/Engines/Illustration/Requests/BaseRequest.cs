@@ -32,7 +32,8 @@ namespace FendeVan.Core.Engines.Illustration.Requests
     using Coverage = Models.Coverage;
     using Insured = Models.Insured;
 
-    [Bind((string)null)]
+    // Bound as the base request only: it takes the illustration transaction request it also implements.
+    [Bind(typeof(IBaseRequest))]
     public class BaseRequest : IBaseRequest, IllustrationTransactions.IIllustrationTransactionRequest
     {
         private readonly ITxLifeHelper _txLifeHelper;
