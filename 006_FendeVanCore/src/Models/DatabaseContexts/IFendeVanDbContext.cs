@@ -11,7 +11,7 @@ namespace FendeVan.Core.Models.DatabaseContexts
     /// entity sets that every schema holds and the unit-of-work members of the Entity Framework
     /// context behind it. Whoever gets one from the factory disposes it.
     /// </summary>
-    public interface IFendeVanDbContext : IDisposable
+    public interface IFendeVanDbContext : IDisposable, FendeVan.Shared.Engines.Persistence.Interfaces.IBaseDbContext
     {
         IDbSet<Agent> Agents { get; set; }
         IDbSet<AgentDelegate> AgentDelegates { get; set; }
