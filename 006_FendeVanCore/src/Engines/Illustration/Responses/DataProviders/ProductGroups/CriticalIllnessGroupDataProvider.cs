@@ -1,5 +1,6 @@
 using Common.Logging;
 using FendeVan.Core.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
@@ -51,7 +52,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
       GetValueForCalcVariable(scenario, list, calcResponse, EntityType.None, "TotalModalPolicyPremiumArray");
       // Full-year cost arrays are added only for monthly mode. For annual payment, the modal
       // values already cover a full year.
-      if (policyEntity.PaymentMode == PaymentMode.Monthly)
+      if ((PaymentMode)policyEntity.PaymentMode == PaymentMode.Monthly)
       {
         GetValueForCalcVariable(scenario, list, calcResponse, EntityType.None, "FullYearInsuranceCostArray");
         GetValueForCalcVariable(scenario, list, calcResponse, EntityType.None, "FullYearBenefitCostArray");
@@ -414,6 +415,38 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
       }
     }
 
+    /// <summary>
+    /// The validation message ids of the calculation response grouped by the transaction GUID they
+    /// belong to; with an identifier given, only that transaction's (and, for elect income, the "N/A")
+    /// messages are kept.
+    /// </summary>
+    private Dictionary<string, List<string>> InnerGetCalcFlags(CalcResponse calcResponse, string scenario, string calcUniqueIdentifier, bool isElectIncome)
+    {
+      var guidFlag = new Dictionary<string, List<string>>();
+      var msgIDs = GetValueForCalcVariable(scenario, calcResponse, EntityType.None, "OUTPUT_ValidationMessageIDArray");
+      var guids = GetValueForCalcVariable(scenario, calcResponse, EntityType.None, "OUTPUT_ValidationMessageTransactionGUIDArray");
+      if (msgIDs == null) return guidFlag;
+      var msgIdsFlag = (string[])msgIDs.Value;
+      for (var i = 0; i < msgIdsFlag.Length; i++)
+      {
+        var guidValue = guids == null ? string.Empty : ((string[])guids.Value)[i];
+        foreach (var guid in guidValue.Split(';').Where(guid => !string.IsNullOrWhiteSpace(guid)))
+        {
+          var currentGuid = guid.Trim();
+          if (!string.IsNullOrWhiteSpace(calcUniqueIdentifier) && currentGuid != calcUniqueIdentifier && !(isElectIncome && currentGuid == "N/A"))
+          {
+            continue;
+          }
+          if (!guidFlag.ContainsKey(currentGuid))
+          {
+            guidFlag.Add(currentGuid, new List<string>());
+          }
+          guidFlag[currentGuid].Add(msgIdsFlag[i].Trim());
+        }
+      }
+      return guidFlag;
+    }
+
     private DataItem GetValueForCalcVariable(string scenario, CalcResponse calcResponse, EntityType entityType, string calcKey)
     {
       DataItem returnValue = null;
@@ -513,14 +546,14 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
       if (!list.Any())
         return;
 
-      if (policyEntity.PaymentMode == PaymentMode.Monthly)
+      if ((PaymentMode)policyEntity.PaymentMode == PaymentMode.Monthly)
       {
         // Replace hits every occurrence, so "TotalModalPolicyPremiumArray" becomes
         // "TotalMonthlyPolicyPremiumArray" and "PPB_ModalPremiumArray" becomes
         // "PPB_MonthlyPremiumArray".
         list.ForEach(d => d.HeaderKey = d.HeaderKey.Replace("Modal", "Monthly"));
       }
-      else if (policyEntity.PaymentMode == PaymentMode.Annually)
+      else if ((PaymentMode)policyEntity.PaymentMode == PaymentMode.Annually)
       {
         list.ForEach(d => d.HeaderKey = d.HeaderKey.Replace("Modal", "Yearly"));
       }

@@ -11,6 +11,7 @@ using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Extensions;
 
 namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGroups {
     public class TalbeRioDataProvider : IDataProvider {
@@ -384,7 +385,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
             // A null policy or an empty list leaves the keys unchanged.
             if (policyEntity == null) return;
             if (!list.Any()) return;
-            switch (policyEntity.PaymentMode) {
+            switch ((PaymentMode)policyEntity.PaymentMode) {
                 case PaymentMode.Monthly:
                     // Replaces every "Modal" substring in the key, not just a suffix. For example
                     // "OUTPUT_ModalPremium" becomes "OUTPUT_MonthlyPremium". Other payment modes

@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Common.Logging;
 using FendeVan.Core.Engines.Illustration.Responses.Helpers;
 using FendeVan.Core.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
@@ -49,7 +50,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
             GetValueForCalcVariable(scenario, list, calcResponse, EntityType.None, "TotalModalBenefitPremiumArray");
             GetValueForCalcVariable(scenario, list, calcResponse, EntityType.None, "ModalPolicyFeeArray");
             GetValueForCalcVariable(scenario, list, calcResponse, EntityType.None, "TotalModalPolicyPremiumArray");
-            if (policyEntity.PaymentMode == PaymentMode.Monthly)
+            if ((PaymentMode)policyEntity.PaymentMode == PaymentMode.Monthly)
             {
                 GetValueForCalcVariable(scenario, list, calcResponse, EntityType.None, "FullYearInsuranceCostArray");
                 GetValueForCalcVariable(scenario, list, calcResponse, EntityType.None, "FullYearBenefitCostArray");
@@ -515,6 +516,38 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
             }
         }
 
+        /// <summary>
+        /// The validation message ids of the calculation response grouped by the transaction GUID they
+        /// belong to; with an identifier given, only that transaction's (and, for elect income, the "N/A")
+        /// messages are kept.
+        /// </summary>
+        private Dictionary<string, List<string>> InnerGetCalcFlags(CalcResponse calcResponse, string scenario, string calcUniqueIdentifier, bool isElectIncome)
+        {
+            var guidFlag = new Dictionary<string, List<string>>();
+            var msgIDs = GetValueForCalcVariable(scenario, calcResponse, EntityType.None, "OUTPUT_ValidationMessageIDArray");
+            var guids = GetValueForCalcVariable(scenario, calcResponse, EntityType.None, "OUTPUT_ValidationMessageTransactionGUIDArray");
+            if (msgIDs == null) return guidFlag;
+            var msgIdsFlag = (string[])msgIDs.Value;
+            for (var i = 0; i < msgIdsFlag.Length; i++)
+            {
+                var guidValue = guids == null ? string.Empty : ((string[])guids.Value)[i];
+                foreach (var guid in guidValue.Split(';').Where(guid => !string.IsNullOrWhiteSpace(guid)))
+                {
+                    var currentGuid = guid.Trim();
+                    if (!string.IsNullOrWhiteSpace(calcUniqueIdentifier) && currentGuid != calcUniqueIdentifier && !(isElectIncome && currentGuid == "N/A"))
+                    {
+                        continue;
+                    }
+                    if (!guidFlag.ContainsKey(currentGuid))
+                    {
+                        guidFlag.Add(currentGuid, new List<string>());
+                    }
+                    guidFlag[currentGuid].Add(msgIdsFlag[i].Trim());
+                }
+            }
+            return guidFlag;
+        }
+
         private DataItem GetValueForCalcVariable(string scenario, CalcResponse calcResponse, EntityType entityType, string calcKey)
         {
             DataItem returnValue = null;
@@ -662,13 +695,13 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
             // monthly and annual keep the "Modal" names.
             if (policyEntity == null) { return; }
             if (!list.Any()) { return; }
-            if (policyEntity.PaymentMode == PaymentMode.Monthly)
+            if ((PaymentMode)policyEntity.PaymentMode == PaymentMode.Monthly)
             {
                 // Replace changes every "Modal" in the key. For example,
                 // "TotalModalPolicyPremiumArray" becomes "TotalMonthlyPolicyPremiumArray".
                 list.ForEach(d => d.HeaderKey = d.HeaderKey.Replace("Modal", "Monthly"));
             }
-            else if (policyEntity.PaymentMode == PaymentMode.Annually)
+            else if ((PaymentMode)policyEntity.PaymentMode == PaymentMode.Annually)
             {
                 list.ForEach(d => d.HeaderKey = d.HeaderKey.Replace("Modal", "Yearly"));
             }

@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using Common.Logging;
 using FendeVan.Core.Engines.Illustration.Responses.Helpers;
 using FendeVan.Core.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
@@ -53,7 +54,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
             // Full-year cost arrays are emitted only for monthly payment mode, next to the monthly
             // amounts.
-            if (policyEntity.PaymentMode == PaymentMode.Monthly)
+            if ((PaymentMode)policyEntity.PaymentMode == PaymentMode.Monthly)
             {
                 GetValueForCalcVariable(scenario, list, calcResponse, EntityType.None, "FullYearInsuranceCostArray");
                 GetValueForCalcVariable(scenario, list, calcResponse, EntityType.None, "FullYearBenefitCostArray");
@@ -440,6 +441,38 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
             }
         }
 
+        /// <summary>
+        /// The validation message ids of the calculation response grouped by the transaction GUID they
+        /// belong to; with an identifier given, only that transaction's (and, for elect income, the "N/A")
+        /// messages are kept.
+        /// </summary>
+        private Dictionary<string, List<string>> InnerGetCalcFlags(CalcResponse calcResponse, string scenario, string calcUniqueIdentifier, bool isElectIncome)
+        {
+            var guidFlag = new Dictionary<string, List<string>>();
+            var msgIDs = GetValueForCalcVariable(scenario, calcResponse, EntityType.None, "OUTPUT_ValidationMessageIDArray");
+            var guids = GetValueForCalcVariable(scenario, calcResponse, EntityType.None, "OUTPUT_ValidationMessageTransactionGUIDArray");
+            if (msgIDs == null) return guidFlag;
+            var msgIdsFlag = (string[])msgIDs.Value;
+            for (var i = 0; i < msgIdsFlag.Length; i++)
+            {
+                var guidValue = guids == null ? string.Empty : ((string[])guids.Value)[i];
+                foreach (var guid in guidValue.Split(';').Where(guid => !string.IsNullOrWhiteSpace(guid)))
+                {
+                    var currentGuid = guid.Trim();
+                    if (!string.IsNullOrWhiteSpace(calcUniqueIdentifier) && currentGuid != calcUniqueIdentifier && !(isElectIncome && currentGuid == "N/A"))
+                    {
+                        continue;
+                    }
+                    if (!guidFlag.ContainsKey(currentGuid))
+                    {
+                        guidFlag.Add(currentGuid, new List<string>());
+                    }
+                    guidFlag[currentGuid].Add(msgIdsFlag[i].Trim());
+                }
+            }
+            return guidFlag;
+        }
+
         private DataItem GetValueForCalcVariable(string scenario, CalcResponse calcResponse, EntityType entityType, string calcKey)
         {
             DataItem returnValue = null;
@@ -573,13 +606,13 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
             if (!list.Any()) return;
 
-            if (policyEntity.PaymentMode == PaymentMode.Monthly)
+            if ((PaymentMode)policyEntity.PaymentMode == PaymentMode.Monthly)
             {
                 // Replace is case-sensitive and replaces every occurrence. For example,
                 // "TotalModalPolicyPremiumArray" becomes "TotalMonthlyPolicyPremiumArray".
                 list.ForEach(d => d.HeaderKey = d.HeaderKey.Replace("Modal", "Monthly"));
             }
-            else if (policyEntity.PaymentMode == PaymentMode.Annually)
+            else if ((PaymentMode)policyEntity.PaymentMode == PaymentMode.Annually)
             {
                 list.ForEach(d => d.HeaderKey = d.HeaderKey.Replace("Modal", "Yearly"));
             }
