@@ -5,7 +5,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
 using System.Threading.Tasks;
-using VALVIVIO.IPA.Core.Exceptions;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.ProjectionPersonnalisee.Interface.BusinessEntity.Requete;
@@ -130,7 +129,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 
         private void GererCodePaiement(IPAPolicyEx policyEntity, ReponseService<ObtenirColonnesDonneesProjectionReponse> colonnes, ExcelPackage excelPkg, ExcelWorksheet workSheet, bool estCPP)
         {
-            if (policyEntity.IPAParticipation.CodePaiementAbrege != EnumCodePaiementAbrege.Aucun)
+            if (policyEntity.IPAParticipation.CodePaiementAbrege != FendeVan.Clients.Quanedor.Core.Types.Enums.CodePaiementAbrege.AucunPaiement)
             {
                 workSheet = excelPkg.Workbook.Worksheets.Add(_resourceTool.GetValue("ScenarioExcelPaiementAbrege.1"));
                 // Scenarios 3 and 4 hold the shortened-payment columns and are only written when a

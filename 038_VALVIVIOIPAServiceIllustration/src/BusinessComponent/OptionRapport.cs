@@ -11,7 +11,6 @@ using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete.Partici
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using EntityFramework.Extensions;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Core.Models;

@@ -8,19 +8,15 @@ using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Models.Serialization.ACORD2;
 using FendeVan.Core.Workflows.Reports.Common;
 using VALVIVIO.IPA.Service.Core.Models.Tools;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
-using FendeVan.Core.Models.Entities.Planning;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.ACORD2;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Services;
 using FendeVan.Clients.Quanedor.Core.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Core.Types.Exceptions;
-using VALVIVIO.IPA.Service.Core.Models.Enums;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Engines.Limitation.Limitators;
@@ -28,6 +24,7 @@ using FendeVan.Clients.Quanedor.Core.Engines.Limitation.Limitators;
 using VALVIVIO.IPA.Service.Core.Models.Models;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Reponse;
 using VALVIVIO.IPA.Service.Illustration.Properties;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 {

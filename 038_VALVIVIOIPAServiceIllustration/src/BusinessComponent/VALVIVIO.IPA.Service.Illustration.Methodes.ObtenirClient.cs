@@ -2,15 +2,12 @@ using System;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Reponse;
-using FendeVan.Clients.Quanedor.Core.Model;
-using FendeVan.Core.Models.Serialization.ACORD2;
 using VALVIVIO.IPA.Service.Client.Interface.BusinessEntity.Reponse;
 using VALVIVIO.IPA.Service.Client.Interface.BusinessEntity;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 using System.Data.Entity;
 
 namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent

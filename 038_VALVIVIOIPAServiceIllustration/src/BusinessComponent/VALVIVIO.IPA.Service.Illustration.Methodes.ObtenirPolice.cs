@@ -1,4 +1,3 @@
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using System.Data.Entity;

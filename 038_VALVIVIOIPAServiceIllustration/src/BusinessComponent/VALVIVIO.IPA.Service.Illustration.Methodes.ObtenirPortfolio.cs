@@ -5,14 +5,12 @@ using System.Linq;
 
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Clients.Quanedor.Core.Model;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using VALVIVIO.IPA.Service.Illustration.BusinessEntity;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Reponse;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete;
-using FendeVan.Clients.Quanedor.Core.Workflows.AgentValue;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity;
 using VALVIVIO.IPA.Service.Illustration.Interface.Assembleur;
 

@@ -5,22 +5,14 @@ using System.Text.RegularExpressions;
 using System.Xml.XPath;
 
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.Reports;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Workflows.ContentFormatting;
-using FendeVan.Core.Workflows.QuickReports;
 using FendeVan.Core.Workflows.Reports.Common;
-using FendeVan.Core.Workflows.Reports.Data;
-using FendeVan.Clients.Quanedor.Core.Model;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
-using FendeVan.Clients.Quanedor.Core.Models.Constants;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Exceptions;
 using FendeVan.Clients.Quanedor.Core.Types.Exceptions;
-using FendeVan.Clients.Quanedor.Core.Models.Reports;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity;
 
@@ -30,13 +22,8 @@ using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Client.Interface.BusinessEntity;
 using VALVIVIO.IPA.Service.Client.Interface.BusinessEntity.Reponse;
 using VALVIVIO.IPA.Service.Core.Models.Tools;
-using FendeVan.Clients.Quanedor.Core.Types.Extensions;
-using FendeVan.Core.Workflows.QuickReports.DataModel;
 using VALVIVIO.IPA.Service.Illustration.Properties;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
-using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete.Rapports.QuickCompare;
-using FendeVan.Core.Workflows.QuickReports.Helpers.ContentItems;
-using FendeVan.Core.Workflows.Reports.Common.Images;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Reponse;
 
 namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent

@@ -1,9 +1,7 @@
 using System.Linq;
 using System.Collections.Generic;
 using System.Data.Entity;
-using FendeVan.Clients.Quanedor.Core.Model;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
-using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext.Helpers;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Core.Models.Constants;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity;

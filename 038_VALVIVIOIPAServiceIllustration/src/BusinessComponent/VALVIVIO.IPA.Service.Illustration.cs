@@ -27,11 +27,9 @@ using FendeVan.Core.Models.ACORD2;
 using FendeVan.Clients.Quanedor.Core.Types.Exceptions;
 using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Services;
 using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.Service;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Clients.Quanedor.Core.Engines.Limitation.Limitators;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 using FendeVan.Core.Engines.Limitation;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
@@ -45,6 +43,7 @@ using VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Infrastructure.Helpers;
 using VALVIVIO.IPA.Service.Core.Models.Models;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 {

@@ -1,5 +1,4 @@
 using VALVIVIO.IPA.Service.Illustration.Properties;
-using FendeVan.Clients.Quanedor.Core.Constant;
 using FendeVan.Clients.Quanedor.Core.Interfaces;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Core.Models.DatabaseContexts;
@@ -13,7 +12,6 @@ using System.Data.Entity;
 using System.Linq;
 using VALVIVIO.IPA.Service.Illustration.BusinessEntity.Reponse;
 using VALVIVIO.IPA.Service.Illustration.BusinessEntity.Requete;
-using FendeVan.Core.Core.Tools;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Tools.Interfaces;
 using VALVIVIO.IPA.Service.Illustration.BusinessEntity;

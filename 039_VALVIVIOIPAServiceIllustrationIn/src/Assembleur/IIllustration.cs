@@ -2,6 +2,8 @@ using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Core.Models.Constants;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
+using CaseCreationMode = FendeVan.Core.Models.Constants.CaseCreationMode;  // both enums are imported; CreerPortfolioRequete takes the Core one
 
 namespace VALVIVIO.IPA.Service.Illustration.Interface.Assembleur
 {

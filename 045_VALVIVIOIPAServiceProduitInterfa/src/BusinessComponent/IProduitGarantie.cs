@@ -9,6 +9,7 @@ using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 
 using FendeVan.Core.Models.Constants;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Produit.Interface.BusinessComponent
 {

@@ -7,6 +7,7 @@ using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
 
 using System.Collections.Generic;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Produit.Interface.BusinessComponent
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using VALVIVIO.IPA.Service.Core.Models.Models.ACORD2;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Core.Models.Constants;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Produit.Interface.BusinessComponent
 {

@@ -6,6 +6,7 @@ using Models = FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
 using Abstraction = FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Core.Models.Constants;
 using System;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Produit.Interface.Service
 {

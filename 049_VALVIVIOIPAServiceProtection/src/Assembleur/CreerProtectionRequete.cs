@@ -1,10 +1,10 @@
-using VALVIVIO.IPA.Service.Core.Models.Constantes.IPA;
 using BE = VALVIVIO.IPA.Service.Protection.BusinessEntity;
 using EntiteExt = FendeVan.Clients.Quanedor.Core.Models;
 using DI = VALVIVIO.IPA.Service.Protection.Interface;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using VALVIVIO.IPA.Service.Core.Models.Tools;
 using FendeVan.Core.Models.Constants;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Protection.Assembleur
 {

@@ -6,19 +6,10 @@ using FendeVan.Clients.Quanedor.Core.Constants;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
-using FendeVan.Clients.Quanedor.Core.Models.Validation.Pages;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.Exceptions;
-using FendeVan.Core.Models.Exceptions.ActionIndividuelleException;
-using FendeVan.Core.Models.Exceptions.OptionException;
-using FendeVan.Core.Models.Exceptions.ProtectionException;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.Service;
-using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.Service.BusinessEntity.Requete;
-using FendeVan.Clients.Quanedor.Core.Models.Enums;
-using FendeVan.Clients.Quanedor.Core.Models.Exceptions;
-using FendeVan.Clients.Quanedor.Core.Models.Exceptions.ActionIndividuelleGroupeException;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
@@ -30,6 +21,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Constants = FendeVan.Clients.Quanedor.Core.Models.Constants;
 using CoverageProductCode = FendeVan.Clients.Quanedor.Core.Constants.CoverageProductCode;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

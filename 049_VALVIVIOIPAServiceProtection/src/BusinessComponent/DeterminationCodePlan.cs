@@ -7,7 +7,6 @@ using VALVIVIO.IPA.Service.Core.Models.Models.ACORD2;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
-using FendeVan.Clients.Quanedor.Core.Enums;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Core.Models;
@@ -23,10 +22,10 @@ using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Reponse;
 using VALVIVIO.IPA.Service.Protection.Interface.Services;
 using VALVIVIO.IPA.Service.Protection.Services;
-using VALVIVIO.IPA.Service.Utilitaire.Interface.Competence.Requetes;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using Ninject;
 using CoverageProductCode = FendeVan.Core.Models.Constants.CoverageProductCode;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

@@ -13,6 +13,7 @@ using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Constants;
 using FendeVan.Core.Models.Constants;
 using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.BusinessEntity;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

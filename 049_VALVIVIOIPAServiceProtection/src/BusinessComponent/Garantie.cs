@@ -21,7 +21,6 @@ using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Clients.Quanedor.Core.Workflows.CovOptions.Queries;
 using FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Common;
-using FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Extensions;
 using FendeVan.Core.Engines.Adjustment.Helpers;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
@@ -30,6 +29,7 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using CoreCovOptionProduct = FendeVan.Core.Models.ACORD2.CovOptionProduct;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

@@ -5,9 +5,7 @@ using VALVIVIO.IPA.Service.Protection.Helpers;
 using VALVIVIO.IPA.Service.Protection.Interface.Assembleur;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Reponse;
-using VALVIVIO.IPA.Service.Utilitaire.Agent;
 using VALVIVIO.IPA.Service.Protection.Properties;
-using FendeVan.Clients.Quanedor.Core.Helpers.Ex;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
@@ -21,6 +19,7 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

@@ -8,6 +8,7 @@ using System.Linq;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

@@ -15,6 +15,7 @@ using VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.Helper;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Reponse;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using FendeVan.Clients.Quanedor.Core.Workflows.CovOptions.Queries;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

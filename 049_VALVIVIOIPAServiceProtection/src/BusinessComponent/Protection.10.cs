@@ -25,6 +25,7 @@ using Coverage = FendeVan.Core.Models.Coverage;
 using PolicyProduct = FendeVan.Core.Models.ACORD2.PolicyProduct;
 using IAssure = VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.IAssure;
 using SupprimerVersementsForfaitairesRequete = VALVIVIO.IPA.Service.Illustration.BusinessEntity.Requete.SupprimerVersementsForfaitairesRequete;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

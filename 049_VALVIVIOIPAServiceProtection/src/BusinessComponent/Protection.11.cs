@@ -1,36 +1,23 @@
 using AutoMapper;
-using VALVIVIO.IPA.Service.Protection.BusinessWorkflow.Commands;
 using VALVIVIO.IPA.Service.Protection.BusinessWorkflow.Reponse;
-using VALVIVIO.IPA.Service.Protection.BusinessWorkflow.Requete;
-using VALVIVIO.IPA.Service.Protection.BusinessWorkflow.Validations;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Reponse;
-using VALVIVIO.IPA.Service.Protection.Interface.Repositories;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.Service;
 using FluentValidation.Results;
-using FendeVan.Clients.Quanedor.Core.Business;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
-using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions.Queries;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
-using FendeVan.Clients.Quanedor.Core.Models.Repositories;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Types.Exceptions;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.QueryHandler;
 using FendeVan.Core.Workflows.Common.Notifications;
 using FendeVan.Core.Workflows.CovOptions.Commands;
 using FendeVan.Core.Workflows.CovOptions.Queries;
-using FendeVan.Core.Workflows.Insured.Commands;
-using FendeVan.Core.Workflows.Insured.Queries;
-using FendeVan.Core.Workflows.Participation.Queries;
-using FendeVan.Core.Workflows.Products.Queries;
-using FendeVan.Core.Workflows.UnderwritingClasses.Queries;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using Ninject;
@@ -41,6 +28,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Transactions;
 using CommonValidationMessage = FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common.ValidationMessage;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

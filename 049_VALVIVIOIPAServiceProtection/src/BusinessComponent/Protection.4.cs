@@ -10,25 +10,18 @@ using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Types.Exceptions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Types.Enums;
-using FendeVan.Core.Types.Rule;
-using FendeVan.Core.Types.Rule.Result;
 using FendeVan.Core.Workflows.Coverages.Notifications;
-using FendeVan.Core.Types.Rule.Result.Model;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using FendeVan.Core.Engines.Adjustment.Extensions;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent;
 using FendeVan.Core.Engines.Validation.Helpers;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Workflows.Validation.Common;
-using FendeVan.Core.Workflows.Validation.Notifications;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
 using FendeVan.Clients.Quanedor.Core.Interfaces;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
-using FendeVan.Core.Workflows.Participants.Validation;
 using VALVIVIO.IPA.Service.Utilitaire.Interface.BusinessComponent;
 using VALVIVIO.IPA.Service.Protection.Properties;
-using FendeVan.Clients.Quanedor.Core.Models.Superclasses;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

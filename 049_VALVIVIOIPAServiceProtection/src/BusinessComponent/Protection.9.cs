@@ -1,13 +1,9 @@
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent;
-using FendeVan.Core.Elements;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Tools.Interfaces;
-using FendeVan.Core.v2.BusinessWorkflow.Interfaces;
-using VALVIVIO.IPA.Core.BusinessEntity;
-using VALVIVIO.IPA.Core.BusinessEntity.Interface;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,11 +18,8 @@ using System.Transactions;
 using MClient = VALVIVIO.IPA.Service.Client.Interface.BusinessModule.IClient;
 using MRenseignementsProfessionnels = VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.BusinessModule.IRenseignementsProfessionnels;
 using FabriqueBusinessModule = FendeVan.Clients.Quanedor.Core.BusinessEntity.Metier.FabriqueModuleMetier;
-using FendeVan.Core.BusinessEntity.Metier.PolicyProduct;
-using FendeVan.Core.BusinessEntity.Metier.PolicyProduct.Support;
 using System.Web;
 using FendeVan.Clients.Quanedor.Core.Models;
-using FendeVan.Core.Models.ACORD2.Enums;
 using System.Data.Entity.Core.Objects;
 using VALVIVIO.IPA.Service.Produit.Interface.BusinessComponent;
 using VALVIVIO.IPA.Service.Produit.Interface.BusinessWorkflow;
@@ -40,7 +33,6 @@ using ModuleProtection = FendeVan.Clients.Quanedor.Core.BusinessEntity.Service.I
 using ModuleRTU = FendeVan.Clients.Quanedor.Core.BusinessEntity.Service.Interface.Local.BusinessComponent.IRTU;
 using ModuleBeneficiaire = FendeVan.Core.v2.BusinessEntity.Interface.BusinessComponent.IBeneficiaryRole;
 using ModuleInformation = FendeVan.Clients.Quanedor.Core.BusinessEntity.Service.Interface.Local.BusinessComponent.IInformation;
-using FendeVan.Core.v2.Models.ACORD.Transaction.Support;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

@@ -27,7 +27,6 @@ using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Tools;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
-using FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Extensions;
 using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common;
 using FendeVan.Core.Engines.Adjustment.Helpers;
 using FendeVan.Core.Engines.Validation.Helpers;
@@ -42,6 +41,7 @@ using ShortBus;
 using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IProtection;
 using IAssure = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IAssure;
 using CalculAgeEquivResponse = VALVIVIO.IPA.Service.Protection.BusinessEntity.Reponse.CalculAgeEquivResponse;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

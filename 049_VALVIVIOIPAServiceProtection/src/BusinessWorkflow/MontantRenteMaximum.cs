@@ -12,6 +12,7 @@ using VALVIVIO.IPA.Service.Calcul.Interfaces.Support.Requests;
 using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.BusinessEntity;
 using CalculService = VALVIVIO.IPA.Service.Calcul.Interfaces.Support;
 using IBC = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
 {

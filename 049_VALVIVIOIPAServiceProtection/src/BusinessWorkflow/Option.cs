@@ -14,13 +14,11 @@ using FendeVan.Core.Infrastructure.Types;
 using FendeVan.Clients.Quanedor.Core.Infrastructure.Observateur;
 
 using FendeVan.Core.Workflows.Coverages.Notifications;
-using FendeVan.Core.Workflows.CoverageProducts.Queries;
 using FendeVan.Core.Workflows.Policies.Notifications;
 
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
-using FendeVan.Clients.Quanedor.Core.Types.Constants;
 using FendeVan.Clients.Quanedor.Core.Types.Exceptions;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 

@@ -4,12 +4,10 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
 {
     using AutoMapper;
     using VALVIVIO.IPA.Service.Client.Interface.BusinessComponent;
-    using VALVIVIO.IPA.Service.Core.Models.Enums;
     using VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent;
     using VALVIVIO.IPA.Service.Protection.BusinessEntity.Requete;
     using VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent;
     using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity;
-    using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Erreur;
     using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
     using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Reponse;
     using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
@@ -21,12 +19,10 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
     using FendeVan.Clients.Quanedor.Core.Models;
     using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
     using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
-    using FendeVan.Clients.Quanedor.Core.Models.Models.Input;
     using FendeVan.Clients.Quanedor.Core.Types.Enums;
     using FendeVan.Clients.Quanedor.Core.Types.Services;
     using FendeVan.Clients.Quanedor.Core.Workflows.Prestation.Notifications;
     using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common;
-    using FendeVan.Clients.Quanedor.Core.Workflows.Protection.Notifications;
     using FendeVan.Core.Engines.Validation;
     using FendeVan.Core.Engines.Validation.Extensions;
     using FendeVan.Core.Models.Constants;

@@ -1,8 +1,6 @@
 using VALVIVIO.IPA.Service.Client.Interface.BusinessEntity;
 using VALVIVIO.IPA.Service.Client.Interface.BusinessWorkflow;
-using VALVIVIO.IPA.Service.Core.Models.Extensions;
 using VALVIVIO.IPA.Service.Core.Models.Models.ACORD2;
-using VALVIVIO.IPA.Service.Core.Models.Models.Notifications;
 using VALVIVIO.IPA.Service.Core.Models.Tools;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity;
@@ -28,16 +26,13 @@ using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Types.Exceptions;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Commands;
-using FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Extensions;
 using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common;
 using FendeVan.Core.Engines.Adjustment.Helpers;
 using FendeVan.Core.Engines.Notifications;
-using FendeVan.Core.Infrastructure.Types.Attributes;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Models.Exceptions;
 using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Workflows.Coverages.Notifications;
 using Ninject;
@@ -49,6 +44,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using CovOptionProductCode = VALVIVIO.IPA.Service.Core.Models.Constants.CovOptionProductCode;
 using TypeProduitConstants = VALVIVIO.IPA.Service.Core.Models.Constants.TypeProduit;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
 {

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
-using VALVIVIO.IPA.Service.Core.Models.Constants;
 using VALVIVIO.IPA.Service.Core.Models.Models.ACORD2;
 using VALVIVIO.IPA.Service.Core.Models.Workflows.CovOptions.Queries;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Types.JsonSerializer;
 using FendeVan.Core.Workflows.Validation.Common;
 using FendeVan.Clients.Quanedor.Core.Workflows.CovOptions.Queries;
 

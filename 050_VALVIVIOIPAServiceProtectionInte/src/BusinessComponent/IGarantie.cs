@@ -1,7 +1,6 @@
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Reponse;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using FendeVan.Clients.Quanedor.Core.Models;
-using FendeVan.Clients.Quanedor.Core.Models.DTO;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Core.Models;

@@ -18,6 +18,7 @@ using FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Commands;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.Helper;
 using FendeVan.Core.Workflows.Coverages.Notifications;
 using ReactualiserIllustrationRequete = VALVIVIO.IPA.Service.Protection.BusinessEntity.Requete.ReactualiserIllustrationRequete;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent
 {

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using RenseignementsProfessionnelsRequete = VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.BusinessEntity.Requete.RenseignementsProfessionnelsRequete;
-using FendeVan.Clients.Quanedor.Core.Models.Errors;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 
 namespace VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.BusinessWorkflow

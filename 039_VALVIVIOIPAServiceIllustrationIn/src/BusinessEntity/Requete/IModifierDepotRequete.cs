@@ -1,4 +1,3 @@
-using FendeVan.Clients.Quanedor.Core.Models.ViewModels;
 
 namespace VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete
 {

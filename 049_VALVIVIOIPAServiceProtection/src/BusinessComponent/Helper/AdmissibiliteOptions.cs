@@ -4,7 +4,6 @@ using System.Linq;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.Helper;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
-using FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Extensions;
 using FendeVan.Core.Models.Constants;
 using VALVIVIO.IPA.Service.Core.Models.Tools;
 using FendeVan.Clients.Quanedor.Core.Models;

@@ -9,6 +9,7 @@ using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Core.Models.Constants;
 using VALVIVIO.IPA.Service.Illustration.Properties;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent.Helper
 {

@@ -1,6 +1,7 @@
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Core.Models.Constants;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessEntity.Requete
 {
