@@ -19,7 +19,7 @@ namespace VALVIVIO.IPA.Service.Illustration.Assembleur
             {
                 DateEffective = entitePolice.EffectiveDate.Value,
                 Id = entitePolice.PolicyId,
-                Frequence = entitePolice.PaymentMode,
+                Frequence = (PaymentMode)entitePolice.PaymentMode,
                 EstCotationSpeciale = entitePolice.EstCotationSpeciale,                
                 PolicyProductCode = entitePolice.PolicyProductCode,
                 Plateforme = entitePolice.PolicyProductCode,

@@ -25,7 +25,7 @@ namespace VALVIVIO.IPA.Service.Illustration.Assembleur
                 resultat.Add(new ObtenirPortfolioReponse()
                 {
                     PortfolioId = portfolio.PortfolioId,
-                    Description = portfolio.Description,
+                    Description = portfolio.Name,
                     ModifiedDate = portfolio.ModifiedDate,
                     PremierPreneurFirstName = portfolio.Policies.FirstOrDefault().Insureds.Any(i => (i.Participant as IPAParticipantEx).IPA_EstPreneur)
                     ? portfolio.Policies.FirstOrDefault().Insureds.FirstOrDefault(i => (i.Participant as IPAParticipantEx).IPA_EstPreneur).Participant.FirstName

@@ -24,7 +24,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
     {
 
         private readonly IObtenirCotationSpecialeRequete _asObtenirCotationsSpecialesRequete;
-        private readonly IModifierCotationSpecialePoliceRequete _asModifierCotationSpecialePoliceRequete;
+        private readonly Interface.Assembleur.IModifierCotationSpecialePoliceRequete _asModifierCotationSpecialePoliceRequete;
         private readonly ICurrentInformationService _currentInformationService;
         private readonly IFendeVanDbContextFactory _dbContextFactory;
         private readonly IUtilitaireIllustration _bcUtilitaireIllustration;
@@ -35,7 +35,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 
         public CotationSpecialePolice(
             IObtenirCotationSpecialeRequete asObtenirCotationsSpecialesRequete,
-            IModifierCotationSpecialePoliceRequete asModifierCotationSpecialePoliceRequete,
+            Interface.Assembleur.IModifierCotationSpecialePoliceRequete asModifierCotationSpecialePoliceRequete,
             ICurrentInformationService currentInformationService, IMediator mediator,
             IFendeVanDbContextFactory dbContextFactory,
             IUtilitaireIllustration bcUtilitaireIllustration,
@@ -88,7 +88,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
         /// </summary>
         /// <param name="requete"></param>
         /// <returns></returns>
-        public async Task<ReponseService> ModifierCotationSpecialPolice(IModifierCotationSpecialePoliceRequete requete)
+        public async Task<ReponseService> ModifierCotationSpecialPolice(Interface.BusinessEntity.Requete.IModifierCotationSpecialePoliceRequete requete)
         {
             var reponse = new ReponseService();
             using (var contexteBD = (IPAFendeVanDbContext)(object)_dbContextFactory.Get(SchemaName.IPA))

@@ -18,6 +18,6 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessEntity
         /// <summary>
         /// Main coverages of the policy, also drawn on for the name.
         /// </summary>
-        public IEnumerable<Protection> ListeProtectionsPrincipales { get; set; }
+        public IEnumerable<global::VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Protection> ListeProtectionsPrincipales { get; set; }
     }
 }

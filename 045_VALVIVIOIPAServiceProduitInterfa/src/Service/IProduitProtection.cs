@@ -6,6 +6,7 @@ using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
+using CoverageProduct = VALVIVIO.IPA.Service.Core.Models.Models.ACORD2.CoverageProduct;  // as its implementation (044 ProduitProtection) takes it
 
 namespace VALVIVIO.IPA.Service.Produit.Interface.Service
 {

@@ -7,6 +7,7 @@ using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Validation.Common;
 using FendeVan.Clients.Quanedor.Core.Workflows.CovOptions.Queries;
+using CovOptionProduct = VALVIVIO.IPA.Service.Core.Models.Models.ACORD2.CovOptionProduct;  // as its implementation (049 Assembleur.ObtenirOptions) takes it
 
 namespace VALVIVIO.IPA.Service.Protection.Interface.Assembleur
 {

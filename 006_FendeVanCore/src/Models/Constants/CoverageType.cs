@@ -5,6 +5,7 @@ namespace FendeVan.Core.Models.Constants
         /// <summary>
         /// This matches the ACORD object types CoverageProduct and CovOptionProduct.
         /// </summary>
+        NonApplicable = 0,
         Coverage = 1,
         CovOption = 2
     }

@@ -18,6 +18,9 @@ namespace VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete
         TauxRendementFinal,
         InclureVersements,
         InclureRetraits,
-        CalculerRetraitNet
+        CalculerRetraitNet,
+        CodeModeleFondsUniversel,
+        DureeModeleFondsUniversel,
+        TauxRendementDuree
     }
 }

@@ -27,5 +27,7 @@ namespace VALVIVIO.IPA.Service.Placement.Interface.BusinessEntity.Requete
         Vide = 0,
         Fond,
         Repartition,
+        IdFond,
+        NonTouche,
     }
 }

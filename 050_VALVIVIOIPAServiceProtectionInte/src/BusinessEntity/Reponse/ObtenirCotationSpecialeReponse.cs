@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
+using Gender = FendeVan.Clients.Quanedor.Core.Types.Enums.Gender;  // both enums are imported; the one 014's Transcodeur.ConvertirGenre gives
 
 namespace VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Reponse
 {
