@@ -5,7 +5,6 @@ using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Types.Exceptions;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using VALVIVIO.IPA.Service.Concept.Interface.BusinessEntity.Reponse;
-using VALVIVIO.IPA.Service.Concept.Properties;
 using System.Linq;
 using VALVIVIO.IPA.Service.Concept.BusinessEntity.Reponse;
 using System.Collections.Generic;

@@ -14,7 +14,6 @@ using VALVIVIO.IPA.Service.Core.Models.Tools;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Client.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Client.Interface.BusinessWorkflow;
-using VALVIVIO.IPA.Service.Concept.Interface.BusinessEntity.Enum;
 using VALVIVIO.IPA.Service.Produit.Interface.BusinessEntity;
 using VALVIVIO.IPA.Service.Produit.Interface.BusinessEntity.Reponse;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
@@ -26,7 +25,6 @@ using VALVIVIO.IPA.Service.Utilitaire.Interface.BusinessComponent;
 using FendeVan.Clients.Quanedor.Core.Engines.Rapports;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
-using FendeVan.Clients.Quanedor.Core.Models.ValueObjects;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Types.Exceptions;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
@@ -42,8 +40,6 @@ using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common;
 using Ninject;
 using ShortBus;
 using System.Xml.Linq;
-using VALVIVIO.IPA.Service.Concept.Properties;
-using FendeVan.Clients.Quanedor.Core.Types.Constants;
 using FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Commands;
 using FendeVan.Core.Engines.Illustration.Responses.Helpers;
 using FendeVan.Core.Models.Constants;
@@ -52,6 +48,7 @@ using System.IO;
 using System.Xml;
 using System.Xml.XPath;
 using FendeVan.Core.Tools.Interfaces;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Concept.BusinessWorkflow
 {

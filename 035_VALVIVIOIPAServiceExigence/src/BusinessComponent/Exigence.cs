@@ -13,7 +13,6 @@ using System.Data.Entity;
 using System.Linq;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
-using FendeVan.Clients.Quanedor.Core.Types.Enums.Protection;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
@@ -24,6 +23,7 @@ using VALVIVIO.IPA.Service.Exigence.Properties;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete.Participation;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Reponse.Participation;
 using FendeVan.Core.Models.ACORD2;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Exigence.BusinessComponent
 {

@@ -354,6 +354,26 @@ namespace TPP42 {
         }
     }
     
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.ServiceContractAttribute(Namespace="urn:VALVIVIO/WebService/TPP/GestionReglesExigences/2016/02", ConfigurationName="TPP42.IGestionReglesExigences")]
+    public interface IGestionReglesExigences {
+        
+        [System.ServiceModel.OperationContractAttribute(Action="urn:VALVIVIO/WebService/TPP/GestionReglesExigences/2016/02/IGestionReglesExigences/Obte" +
+            "nirReglesExigences", ReplyAction="urn:VALVIVIO/WebService/TPP/GestionReglesExigences/2016/02/IGestionReglesExigences/Obte" +
+            "nirReglesExigencesResponse")]
+        [System.ServiceModel.XmlSerializerFormatAttribute()]
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(Assure))]
+        [System.ServiceModel.FaultContractAttribute(typeof(TPPExceptionFaultWrapper), Action="urn:VALVIVIO/WebService/TPP/GestionReglesExigences/2016/02/IGestionReglesExigences/Obte" +
+            "nirReglesExigencesTPPExceptionFaultWrapperFault", Name="TPPExceptionFaultWrapper", Namespace="http://schemas.datacontract.org/2004/07/VALVIVIO.TPP.Commun")]
+        ObtenirReglesExigencesResponse ObtenirReglesExigences(ObtenirReglesExigencesRequest request);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="urn:VALVIVIO/WebService/TPP/GestionReglesExigences/2016/02/IGestionReglesExigences/Obte" +
+            "nirReglesExigences", ReplyAction="urn:VALVIVIO/WebService/TPP/GestionReglesExigences/2016/02/IGestionReglesExigences/Obte" +
+            "nirReglesExigencesResponse")]
+        System.Threading.Tasks.Task<ObtenirReglesExigencesResponse> ObtenirReglesExigencesAsync(ObtenirReglesExigencesRequest request);
+    }
+    
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class GestionReglesExigencesClient : System.ServiceModel.ClientBase<IGestionReglesExigences>, IGestionReglesExigences {

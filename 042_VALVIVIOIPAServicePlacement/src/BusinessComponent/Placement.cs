@@ -14,12 +14,10 @@ using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Types.Exceptions;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
-using FendeVan.Clients.Quanedor.Core.Types.Workflows;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Models.PolicyHierarchy;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using ShortBus;
 #pragma warning disable CS0436 // Conflit de type importé avec le type dans l'assemblage actuel

@@ -5,7 +5,6 @@ using ACORD2 = FendeVan.Core.Models.ACORD2;
 using ACORD2Ext = FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
 using VALVIVIO.IPA.Service.Produit.Interface.Assembleur;
 using VALVIVIO.IPA.Service.Produit.Interface.BusinessEntity;
-using VALVIVIO.IPA.Service.Core.Models.Constants;
 using VALVIVIO.IPA.Service.Core.Models.Models;
 
 namespace VALVIVIO.IPA.Service.Produit.Assembleur

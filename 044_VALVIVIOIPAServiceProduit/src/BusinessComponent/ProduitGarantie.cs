@@ -7,6 +7,7 @@ using VALVIVIO.IPA.Service.Core.Models.Models.ACORD2;
 using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Produit.BusinessComponent
 {

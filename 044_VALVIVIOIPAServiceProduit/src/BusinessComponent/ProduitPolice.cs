@@ -6,6 +6,7 @@ using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Repositories;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Produit.BusinessComponent
 {

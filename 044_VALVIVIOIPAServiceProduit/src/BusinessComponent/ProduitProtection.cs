@@ -8,6 +8,7 @@ using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Produit.BusinessComponent
 {

@@ -1,4 +1,3 @@
-using VALVIVIO.IPA.Service.Core.Models.Models.ACORD2.Constants;
 using VALVIVIO.IPA.Service.Core.Models.Models.ACORD2.Extensions;
 using VALVIVIO.IPA.Service.Produit.BusinessEntity;
 using VALVIVIO.IPA.Service.Produit.BusinessEntity.Reponse;

@@ -9,6 +9,7 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Repositories;
 
 using VALVIVIO.IPA.Service.Core.Models.Models.ACORD2;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Produit.Helpers
 {

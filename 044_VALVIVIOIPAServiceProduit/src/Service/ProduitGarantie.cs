@@ -9,6 +9,7 @@ using FendeVan.Clients.Quanedor.Core.Types.Services;
 using System;
 using IServiceProduitGarantie = VALVIVIO.IPA.Service.Produit.Interface.Service.IProduitGarantie;
 using VALVIVIO.IPA.Service.Core.Models.Tools;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Produit.Service
 {

@@ -5,6 +5,7 @@ using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using IServiceProduitPolice = VALVIVIO.IPA.Service.Produit.Interface.Service.IProduitPolice;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Produit.Service
 {

@@ -12,6 +12,7 @@ using FendeVan.Core.Models.Constants;
 using CoverageProduct = VALVIVIO.IPA.Service.Core.Models.Models.ACORD2.CoverageProduct;
 using IProduitProtectionBusinessComponent = VALVIVIO.IPA.Service.Produit.Interface.BusinessComponent.IProduitProtection;
 using IProduitProtectionBusinessWorkflow = VALVIVIO.IPA.Service.Produit.Interface.BusinessWorkflow.IProduitProtection;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Produit.Service
 {

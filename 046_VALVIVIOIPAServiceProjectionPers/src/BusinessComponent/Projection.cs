@@ -9,7 +9,6 @@ using VALVIVIO.IPA.Service.ProjectionPersonnalisee.Interface.Assembleur;
 using VALVIVIO.IPA.Service.ProjectionPersonnalisee.Interface.BusinessComponent;
 using VALVIVIO.IPA.Service.ProjectionPersonnalisee.Interface.BusinessEntity.Reponse;
 using VALVIVIO.IPA.Service.ProjectionPersonnalisee.Interface.BusinessEntity.Requete;
-using VALVIVIO.IPA.Service.ProjectionPersonnalisee.Interface.Constantes;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent;
 using VALVIVIO.IPA.Service.Utilitaire.Properties;

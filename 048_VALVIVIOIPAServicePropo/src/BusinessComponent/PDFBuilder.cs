@@ -6,7 +6,6 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Engine.Library;
-using FendeVan.Convertisseurs.Quanedor.Library.Exceptions;
 using System.Xml;
 using Common.Logging;
 using VALVIVIO.IPA.Service.Propo.Interface.BusinessComponent;

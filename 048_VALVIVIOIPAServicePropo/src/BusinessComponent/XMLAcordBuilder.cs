@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using VALVIVIO.IPA.Core.Exceptions;
 using VALVIVIO.IPA.Service.Propo.BusinessEntity;
 using VALVIVIO.IPA.Service.Propo.BusinessEntity.Enums;
 using FendeVan.Clients.Quanedor.Core.Models;

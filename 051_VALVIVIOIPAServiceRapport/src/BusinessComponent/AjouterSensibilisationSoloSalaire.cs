@@ -2,7 +2,6 @@ using System.Linq;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using VALVIVIO.IPA.Service.Rapport.Interface.BusinessEntity;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
-using FendeVan.Clients.Quanedor.ReportingServices.Extensions.XPath;
 
 namespace VALVIVIO.IPA.Service.Rapport.BusinessComponent
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Xml.Linq;
 using VALVIVIO.IPA.Service.Rapport.Interface.BusinessComponent;
 using VALVIVIO.IPA.Service.Rapport.Interface.BusinessEntity;
-using FendeVan.Clients.Quanedor.ReportingServices.Extensions.XPath;
 
 namespace VALVIVIO.IPA.Service.Rapport.BusinessComponent
 {

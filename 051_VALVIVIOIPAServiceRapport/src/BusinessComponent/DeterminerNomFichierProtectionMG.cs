@@ -4,7 +4,6 @@ using System.Xml.Linq;
 using VALVIVIO.IPA.Service.Rapport.Interface.BusinessComponent;
 using VALVIVIO.IPA.Service.Rapport.Interface.BusinessEntity;
 using FendeVan.Clients.Quanedor.Core;
-using FendeVan.Clients.Quanedor.ReportingServices.Extensions.XPath;
 
 namespace VALVIVIO.IPA.Service.Rapport.BusinessComponent
 {

@@ -6,7 +6,6 @@ using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using VALVIVIO.IPA.Service.Rapport.Interface.BusinessEntity;
 using FendeVan.Clients.Quanedor.Core;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
-using FendeVan.Clients.Quanedor.ReportingServices.Models.Quanedor.Extended;
 
 namespace VALVIVIO.IPA.Service.Rapport.BusinessComponent
 {

@@ -1,6 +1,5 @@
 using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.Assembleur;
 using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.BusinessEntity;
-using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.Parametres;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using System;

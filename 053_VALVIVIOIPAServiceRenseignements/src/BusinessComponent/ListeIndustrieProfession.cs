@@ -10,7 +10,6 @@ using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Types.Exceptions;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Types.Extensions;
 
 namespace VALVIVIO.IPA.Service.RenseignementsProfessionnels.BusinessComponent
 {

@@ -1,7 +1,5 @@
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity;
-using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.ParametresClients;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
-using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.Client.Tarification.Renseignements;
 using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.BusinessComponent;
 using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.Service;
 using FendeVan.Clients.Quanedor.Core.Models;

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.BusinessEntity;
 using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.BusinessWorkflow;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.RenseignementsProfessionnels.Service
 {

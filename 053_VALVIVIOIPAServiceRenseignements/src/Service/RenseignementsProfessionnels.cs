@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.Service;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.RenseignementsProfessionnels.Service
 {

@@ -13,7 +13,6 @@ using FendeVan.Clients.Quanedor.Core.Infrastructure.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
-using FendeVan.Clients.Quanedor.Core.Workflows.Participation.Notifications;
 using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common;
 using FendeVan.Core.Models.DatabaseContexts;
 using ShortBus;
