@@ -28,7 +28,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
         private readonly IMediator _mediator;
         private readonly Interface.BusinessComponent.IParticipation _serviceParticipation;
         private readonly IFendeVanDbContextFactory _dbContextFactory;
-        private readonly IPolice _servicePolice;
+        private readonly Interface.BusinessComponent.IPolice _servicePolice;
         private readonly IAdjustmentHelper _adjustmentHelper;
         private readonly IIPAValidationResultHelper _validationResultHelper;
 
@@ -43,7 +43,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
         /// <param name="validationResultHelper"></param>
         public Participation(Interface.BusinessComponent.IParticipation serviceParticipation
                              , IFendeVanDbContextFactory dbContextFactory 
-                             , IPolice servicePolice
+                             , Interface.BusinessComponent.IPolice servicePolice
                              , IAdjustmentHelper adjustmentHelper
                              , IMediator mediator
                              , IIPAValidationResultHelper validationResultHelper)
