@@ -13,7 +13,6 @@ using FendeVan.Clients.Quanedor.Core.Infrastructure.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
-using FendeVan.Clients.Quanedor.Core.Workflows.Participation.Notifications;
 using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common;
 using FendeVan.Core.Models.DatabaseContexts;
 using ShortBus;
@@ -29,7 +28,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
         private readonly IMediator _mediator;
         private readonly Interface.BusinessComponent.IParticipation _serviceParticipation;
         private readonly IFendeVanDbContextFactory _dbContextFactory;
-        private readonly IPolice _servicePolice;
+        private readonly Interface.BusinessComponent.IPolice _servicePolice;
         private readonly IAdjustmentHelper _adjustmentHelper;
         private readonly IIPAValidationResultHelper _validationResultHelper;
 
@@ -44,7 +43,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
         /// <param name="validationResultHelper"></param>
         public Participation(Interface.BusinessComponent.IParticipation serviceParticipation
                              , IFendeVanDbContextFactory dbContextFactory 
-                             , IPolice servicePolice
+                             , Interface.BusinessComponent.IPolice servicePolice
                              , IAdjustmentHelper adjustmentHelper
                              , IMediator mediator
                              , IIPAValidationResultHelper validationResultHelper)
