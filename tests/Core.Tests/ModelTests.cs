@@ -1,8 +1,8 @@
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
-using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Models.Mappings;
-using FendeVan.Shared.Models.DatabaseContexts.Helpers;
+using System.Reflection;
+using System.Runtime.Serialization;
+using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using Xunit;
 
 namespace Core.Tests
@@ -10,19 +10,18 @@ namespace Core.Tests
     public class ModelTests
     {
         /// <summary>
-        /// Each schema's model, as its context registers it (its entity sets and their maps under
-        /// the schema), builds for SQL Server.
+        /// Each schema's model, as the program's context registers it in OnModelCreating (its
+        /// entity sets and their maps under the schema, then the IPA maps), builds for SQL Server.
         /// </summary>
         [Theory]
-        [InlineData(typeof(FendeVanDbContext), "Common")]
-        [InlineData(typeof(FendeVanSnapshotDbContext), "Snapshot")]
-        [InlineData(typeof(FendeVanCaseTemplateDbContext), "CaseTemplate")]
-        public void Schema_model_builds_from_the_entity_maps(System.Type contextType, string schema)
+        [InlineData(typeof(IPAFendeVanDbContext))]
+        [InlineData(typeof(IPASnapshotDbContext))]
+        public void Schema_model_builds_from_the_entity_maps(System.Type contextType)
         {
             var modelBuilder = new DbModelBuilder();
-            var entityTypes = DbContextHelper.ExtractTypeFromIDbSetProperties(contextType);
-            var mapTypes = DbContextHelper.ExtractMapTypesFromBaseTypes(typeof(AnnuityMap), entityTypes);
-            DbContextHelper.CreateAndConfiguration(modelBuilder, mapTypes, schema, false);
+            var context = FormatterServices.GetUninitializedObject(contextType);
+            contextType.GetMethod("OnModelCreating", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(context, new object[] { modelBuilder });
 
             var model = modelBuilder.Build(new DbProviderInfo("System.Data.SqlClient", "2008"));
 
