@@ -1,4 +1,3 @@
-using Microsoft.AspNet.SignalR.Hubs;
 using System.Threading.Tasks;
 
 namespace FendeVan.Core.Engines.Notifications

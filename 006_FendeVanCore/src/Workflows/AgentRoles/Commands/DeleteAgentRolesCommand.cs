@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Common;
 using Common.Logging;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Workflows.AgentRoles.Commands.Helpers;

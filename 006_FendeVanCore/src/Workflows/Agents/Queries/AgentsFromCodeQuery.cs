@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using FendeVan.Core.Workflows.Common.Requests;
 using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 

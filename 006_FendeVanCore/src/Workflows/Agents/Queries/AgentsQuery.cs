@@ -1,4 +1,3 @@
-using FendeVan.Core.Workflows.Common.Requests;
 using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using FendeVan.Core.Models.ACORD2.Extensions;
-using FendeVan.Core.Models.Constants.Products;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;

@@ -1,7 +1,6 @@
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Core.Workflows.Common.Requests;
 using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System;

@@ -1,8 +1,5 @@
 using System.Threading.Tasks;
-using FendeVan.Core.Infrastructure.Workflows.Query.ActionExecuting;
-using FendeVan.Core.Infrastructure.Workflows.Query.ActionExecuting.Metadata;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.Constants.Products;
 using FendeVan.Core.Workflows.Annuities.Commands.Helpers;
 using FendeVan.Core.Workflows.Annuities.Common;
 using FendeVan.Core.Workflows.Common.Commands;

@@ -1,5 +1,4 @@
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Workflows.Common.Requests;
 using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Workflows.Insureds.Queries;
 using FendeVan.Core.Workflows.Policies.Queries;

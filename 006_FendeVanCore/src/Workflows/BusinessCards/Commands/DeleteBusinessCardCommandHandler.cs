@@ -9,7 +9,6 @@ using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Shared.Models.Enums;
 using FendeVan.Core.Models.Messages;
 using FendeVan.Core.Workflows.BusinessCards.Commands;
 using FendeVan.Core.Workflows.BusinessCards.Notifications;

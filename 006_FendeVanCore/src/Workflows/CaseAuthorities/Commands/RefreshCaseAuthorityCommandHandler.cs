@@ -23,6 +23,9 @@ using ShortBus;
 
 namespace FendeVan.Core.Workflows.CaseAuthorities.Commands
 {
+    // The model, not the sibling CaseAuthority workflows namespace.
+    using CaseAuthority = FendeVan.Core.Models.CaseAuthority;
+
     /// <summary>
     /// Claims, refreshes or takes over the case authority row for one portfolio on behalf of the
     /// named agent, then writes the outcome through the UpdateCaseAuthority procedure.

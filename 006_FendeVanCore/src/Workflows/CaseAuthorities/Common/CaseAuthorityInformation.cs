@@ -1,5 +1,4 @@
 using System;
-using FendeVan.Shared.Infrastructure.Resources;
 using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Workflows.CaseAuthorities.Common

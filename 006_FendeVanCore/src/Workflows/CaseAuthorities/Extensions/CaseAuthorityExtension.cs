@@ -8,6 +8,9 @@ using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Workflows.CaseAuthorities.Extensions
 {
+	// The model, not the sibling CaseAuthority workflows namespace.
+	using CaseAuthority = FendeVan.Core.Models.CaseAuthority;
+
 	public static class CaseAuthorityExtension
 	{
 		/// <summary>

@@ -1,9 +1,9 @@
+using FendeVan.Shared.Infrastructure.Configuration;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Infrastructure.Configuration;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.DatabaseContexts;
 

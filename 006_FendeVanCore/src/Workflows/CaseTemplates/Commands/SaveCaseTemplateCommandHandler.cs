@@ -10,7 +10,6 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.CaseAuthorities.Commands;
 using FendeVan.Core.Workflows.Portfolios.Commands.Helpers;
-using FendeVan.Shared.Engines.Persistence.Interfaces;
 using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.Constants;

@@ -1,4 +1,3 @@
-using FendeVan.Shared.DataObjects;
 using FendeVan.Core.Models;
 using ShortBus;
 

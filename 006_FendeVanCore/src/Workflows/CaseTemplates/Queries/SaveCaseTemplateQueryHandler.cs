@@ -12,7 +12,6 @@ using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.Messages;
-using FendeVan.Shared.Workflows.Permissions.Extensions;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.CaseTemplates.Queries

@@ -4,9 +4,7 @@ namespace FendeVan.Core.Workflows.CaseTemplates.Queries
     using System.Threading.Tasks;
     using FendeVan.Core.Models.DatabaseContexts;
     using ShortBus;
-    using Shared.Infrastructure.Interceptors;
     using Shared.Infrastructure.Ninject.BindingDefinitions;
-    using Shared.Models.Constants;
     using System.Data.Entity;
 
     /// <summary>

@@ -2,7 +2,6 @@ namespace FendeVan.Core.Workflows.CaseTemplates.Queries
 {
     using System;
     using System.Collections.Generic;
-    using Shared.Models.Constants;
 
     /// <summary>
     /// Template details for one portfolio; CreatedDate is never filled by TemplateQueryHandler and

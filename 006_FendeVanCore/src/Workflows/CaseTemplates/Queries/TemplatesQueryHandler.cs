@@ -6,11 +6,8 @@ namespace FendeVan.Core.Workflows.CaseTemplates.Queries
     using Models.DatabaseContexts;
     using FendeVan.Core.Models.DatabaseContexts;
     using ShortBus;
-    using Shared.Infrastructure.Interceptors;
     using Shared.Infrastructure.Ninject.BindingDefinitions;
-    using Shared.Models.Constants;
     using System.Data.Entity;
-    using Shared.Models.DatabaseContexts.Factory;
 
     [Bind]
     public class TemplatesQueryHandler : IAsyncRequestHandler<TemplatesQuery, TemplatesQueryResponse>

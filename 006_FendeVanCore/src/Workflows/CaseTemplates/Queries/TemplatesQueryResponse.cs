@@ -1,7 +1,6 @@
 namespace FendeVan.Core.Workflows.CaseTemplates.Queries
 {
     using System.Collections.Generic;
-    using Shared.Workflows.Common.Responses;
     using Common;
 
     /// <summary>

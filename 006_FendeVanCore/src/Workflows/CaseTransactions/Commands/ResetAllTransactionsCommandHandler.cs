@@ -11,9 +11,7 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.CaseTransactions.Common;
 using FendeVan.Core.Workflows.CaseTransactions.Extensions;
-using FendeVan.Core.Workflows.Common.Mappers;
 using FendeVan.Core.Workflows.Common.Responses;
-using FendeVan.Core.Workflows.Shared.ValueObjects;
 
 using ShortBus;
 

@@ -1,4 +1,3 @@
-using FendeVan.Core.Engines.Illustration.DataProviders;
 using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Infrastructure.Types.Enums;

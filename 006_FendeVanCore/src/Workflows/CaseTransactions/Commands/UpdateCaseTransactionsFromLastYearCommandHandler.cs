@@ -8,7 +8,6 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.CaseTransactions.Extensions;
 using FendeVan.Core.Workflows.Portfolios.Helpers;
-using FendeVan.Core.Workflows.Shared.ValueObjects;
 
 using ShortBus;
 

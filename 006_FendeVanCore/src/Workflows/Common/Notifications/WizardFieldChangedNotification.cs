@@ -1,9 +1,5 @@
 using FendeVan.Core.Models;
-using FendeVan.Core.Models.Constants.WizardService;
-using FendeVan.Core.Workflows.WizardService.Queries;
-using FendeVan.Shared.Infrastructure.Comparers;
 using FendeVan.Core.Infrastructure.Helpers;
-using FendeVan.Shared.Infrastructure.Mapping;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Shared.Infrastructure.Types;
 using ShortBus;

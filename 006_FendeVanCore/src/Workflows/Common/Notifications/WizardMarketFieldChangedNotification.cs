@@ -1,12 +1,8 @@
 using FendeVan.Core.Engines.Validation.Helpers;
 using FendeVan.Core.Infrastructure.Types.Enums;
-using FendeVan.Core.Engines.ValueRetrieval.WizardAccess;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.Constants.WizardService;
 using FendeVan.Core.Workflows.Validation.Common;
-using FendeVan.Core.Workflows.WizardService.Queries;
-using FendeVan.Shared.Infrastructure.Comparers;
 using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Shared.Infrastructure.Types;

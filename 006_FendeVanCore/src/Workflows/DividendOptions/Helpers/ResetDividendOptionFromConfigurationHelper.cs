@@ -1,5 +1,4 @@
 using System;
-using System.Linq.Dynamic;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;

@@ -1,11 +1,9 @@
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Core.Exceptions;
 using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Repositories.Lookups.Queries;
 using FendeVan.Core.Workflows.Policies.Queries;
 using FendeVan.Core.Repositories.Services;
 using ShortBus;

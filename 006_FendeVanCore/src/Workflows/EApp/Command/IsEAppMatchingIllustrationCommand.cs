@@ -1,12 +1,10 @@
 using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Workflows.IllustrationProductSetup.Queries;
 using FendeVan.Core.Workflows.Policies.Queries;
 using FendeVan.Core.Repositories.Services;
 using ShortBus;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Models.Services;
 
 namespace FendeVan.Core.Workflows.EApp.Command
 {

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.UserContext;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.EApp.Queries

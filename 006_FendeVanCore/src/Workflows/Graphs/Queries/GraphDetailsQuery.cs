@@ -1,6 +1,5 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Services.Interface;
 using FendeVan.Core.Workflows.Graphs.Common;
 using FendeVan.Core.Workflows.Graphs.Queries.HighChart;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
@@ -9,7 +8,6 @@ using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System.Data.Entity;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Utility.Extensions;
 using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Workflows.Graphs.Queries

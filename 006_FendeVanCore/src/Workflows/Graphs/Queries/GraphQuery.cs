@@ -1,22 +1,16 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Core.Services.Interface;
 using FendeVan.Core.Workflows.Graphs.Common;
 using FendeVan.Core.Workflows.Graphs.Queries.HighChart;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Shared.Utility.Extensions;
-using FendeVan.Shared.Workflows.Common.Graphs;
 using ShortBus;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Data.Entity;
-using FendeVan.Shared.Utility.Services;
 using FendeVan.Core.Models;
 using Newtonsoft.Json;
-using FendeVan.Shared.Models.Constants.GraphGraphOptions;
-using FendeVan.Core.Services.Interface.GraphLogic;
 
 namespace FendeVan.Core.Workflows.Graphs.Queries
 {

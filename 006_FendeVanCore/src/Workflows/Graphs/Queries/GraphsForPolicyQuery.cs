@@ -1,15 +1,11 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Core.Services.Interface;
 using FendeVan.Core.Workflows.Graphs.Common;
 using FendeVan.Core.Workflows.Graphs.Queries.HighChart;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Shared.Utility.Extensions;
-using FendeVan.Shared.Utility.Services;
-using FendeVan.Shared.Workflows.Common.Graphs;
 using ShortBus;
 using System.Data.Entity;
 

@@ -2,7 +2,6 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Shared.Utility.Extensions;
 using ShortBus;
 using System.Data.Entity;
 using System.Linq;

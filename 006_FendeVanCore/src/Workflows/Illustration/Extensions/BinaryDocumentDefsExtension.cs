@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Linq.Dynamic;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 

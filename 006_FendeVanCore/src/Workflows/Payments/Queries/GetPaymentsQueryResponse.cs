@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Payments.Common;
-using FendeVan.Shared.Models.Interfaces.Collections;
 using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Payments.Queries

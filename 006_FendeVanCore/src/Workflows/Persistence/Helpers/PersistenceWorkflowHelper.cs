@@ -6,7 +6,6 @@ using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Core.Workflows.Persistence.Helpers.DbInformation;
 using FendeVan.Core.Workflows.Persistence.Helpers.Information;
 using FendeVan.Core.Workflows.Persistence.Queries;
 using FendeVan.Shared.Infrastructure.Ninject;

@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Core.Extensions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;

@@ -1,6 +1,5 @@
 using System.Data.Entity;
 using System.Threading.Tasks;
-using FendeVan.Core.Extensions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;

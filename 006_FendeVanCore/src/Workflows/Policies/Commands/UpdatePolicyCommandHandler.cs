@@ -19,7 +19,6 @@ using FendeVan.Core.Models.Messages;
 using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Engines.Adjustment.Helpers;
 using FendeVan.Core.Infrastructure.Types.Enums;
-using FendeVan.Core.Models.Extensions;
 using FendeVan.Core.Workflows.Policies.Commands.Information;
 using log4net;
 using ShortBus;

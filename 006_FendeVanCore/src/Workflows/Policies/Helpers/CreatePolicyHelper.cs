@@ -12,7 +12,6 @@ using FendeVan.Core.Workflows.PolicyProducts.Helpers;
 using FendeVan.Core.Workflows.Portfolios.Commands.Helpers;
 using FendeVan.Core.Workflows.Portfolios.Common;
 using FendeVan.Core.Workflows.Policies.Common;
-using FendeVan.Shared.Infrastructure.Attributes;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Infrastructure.Types.Enums;

@@ -1,7 +1,6 @@
 using System.Data.Entity;
 using System.Reflection;
 using System.Threading.Tasks;
-using FendeVan.Core.Extensions;
 using FendeVan.Core.Infrastructure.ShortBus;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2.Extensions;
@@ -12,7 +11,6 @@ using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.Messages;
 using FendeVan.Core.Workflows.Graphs.Commands;
-using FendeVan.Core.Workflows.OLifE.Extensions;
 using FendeVan.Core.Workflows.Policies.Commands;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers;
 using FendeVan.Core.Workflows.Portfolios.Common;

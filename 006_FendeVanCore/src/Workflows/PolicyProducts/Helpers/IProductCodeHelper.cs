@@ -1,4 +1,4 @@
-using FendeVan.Core.Models.Exceptions;
+//WF1NW using FendeVan.Core.Models.Exceptions;
 using System.Collections.Generic;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Helpers

@@ -8,7 +8,7 @@ using ShortBus;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Shared.Infrastructure.Resources.Coverages;
+//WF1NW using FendeVan.Shared.Infrastructure.Resources.Coverages;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Queries
 {

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.PolicySummary.Queries.Helpers;
 using FendeVan.Core.Workflows.Policies.Common;
-using FendeVan.Core.Workflows.Riders.Common;
-using FendeVan.Shared.Extensions;
 using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.PolicySummary.Queries

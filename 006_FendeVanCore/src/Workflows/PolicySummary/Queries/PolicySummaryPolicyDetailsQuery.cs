@@ -6,7 +6,6 @@ using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.Messages;
-using FendeVan.Shared.Models.Processing;
 using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System.Data.Entity;

@@ -11,7 +11,6 @@ using FendeVan.Core.Models.Mappings;
 using FendeVan.Core.Workflows.Rates.Commands.Helpers;
 using FendeVan.Core.Workflows.Rates.Common;
 using FendeVan.Core.Workflows.Transactions.Extensions;
-using FendeVan.Shared.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
 

@@ -6,7 +6,6 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.Common.Notifications;
-using FendeVan.Core.Workflows.Policies.Extensions;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using FendeVan.Core.Workflows.Rates.Commands.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject;

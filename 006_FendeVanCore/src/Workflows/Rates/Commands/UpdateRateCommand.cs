@@ -3,7 +3,6 @@ using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Core.Models.EntityExtensions;
 using FendeVan.Core.Workflows.Illustration.Helpers;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using FendeVan.Core.Workflows.Rates.Commands.Helpers;

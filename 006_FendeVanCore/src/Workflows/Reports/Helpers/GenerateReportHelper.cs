@@ -9,7 +9,6 @@ using FendeVan.ReportingServices;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Tools.Interfaces;
-using FendeVan.Shared.Workflows.Applications.Commands;
 
 namespace FendeVan.Core.Workflows.Reports.Helpers
 {

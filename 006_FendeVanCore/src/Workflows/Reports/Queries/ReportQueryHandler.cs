@@ -12,7 +12,6 @@ using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Models.Extensions;
 using FendeVan.Core.Models.Messages;
 using FendeVan.Core.Workflows.BusinessCards.Queries;
 using Ninject.Extensions.Logging;

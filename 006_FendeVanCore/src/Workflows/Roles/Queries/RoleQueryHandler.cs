@@ -1,7 +1,6 @@
 namespace FendeVan.Core.Workflows.Roles.Queries
 {
     using FendeVan.Core.Infrastructure.Interceptors;
-    using FendeVan.Core.Models.Helpers;
     using FendeVan.Core.Workflows.Roles.Queries.Helpers;
     using ShortBus;
 

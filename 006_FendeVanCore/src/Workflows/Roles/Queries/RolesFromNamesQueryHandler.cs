@@ -2,7 +2,6 @@ namespace FendeVan.Core.Workflows.Roles.Queries
 {
     using System.Threading.Tasks;
     using FendeVan.Core.Infrastructure.Interceptors;
-    using FendeVan.Core.Models.Helpers;
     using FendeVan.Core.Workflows.Roles.Queries.Helpers;
     using ShortBus;
 

@@ -20,7 +20,6 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.Messages;
 using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Workflows.Agents.Common;
-using FendeVan.Shared.Workflows.Permissions.Extensions;
 using log4net;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;

@@ -1,4 +1,3 @@
-using FendeVan.Shared.Infrastructure.Messages;
 using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Spreadsheets.Commands

@@ -2,7 +2,6 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Helpers
 {
    using FendeVan.Shared.Infrastructure.Ninject;
    using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-   using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions.AlternativeBindings;
    using FendeVan.Core.Models;
    using FendeVan.Core.Tools.Interfaces;
    using FendeVan.Core.Workflows.BusinessCards.Queries;

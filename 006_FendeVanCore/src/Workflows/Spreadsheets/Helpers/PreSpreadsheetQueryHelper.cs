@@ -6,7 +6,6 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Helpers
    using Illustration.Queries.Helpers;
    using FendeVan.Shared.Infrastructure.Ninject;
    using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-   using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions.AlternativeBindings;
    using Policies.Helpers;
    using System;
    using System.Linq;

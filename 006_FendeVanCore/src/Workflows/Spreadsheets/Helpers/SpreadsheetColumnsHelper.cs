@@ -2,7 +2,6 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Helpers
 {
    using FendeVan.Shared.Infrastructure.Ninject;
    using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-   using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions.AlternativeBindings;
    using System.Collections.Generic;
    using System.Linq;
    using DataItem = FendeVan.Core.Engines.Illustration.Responses.DataProviders.DataItem;

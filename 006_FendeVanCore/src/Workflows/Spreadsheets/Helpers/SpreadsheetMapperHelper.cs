@@ -4,9 +4,7 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Helpers
    using FendeVan.Shared.Infrastructure.Extensions;
    using FendeVan.Shared.Infrastructure.Ninject;
    using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-   using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions.AlternativeBindings;
    using FendeVan.Core.Models.Constants;
-   using FendeVan.Shared.Workflows.Agents.Helpers;
    using Insureds.Helpers;
    using System;
    using System.Globalization;

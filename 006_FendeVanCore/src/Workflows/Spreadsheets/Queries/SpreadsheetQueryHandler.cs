@@ -6,8 +6,6 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Queries
    using FendeVan.Core.Infrastructure.Interceptors;
    using FendeVan.Shared.Infrastructure.Ninject;
    using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-   using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions.AlternativeBindings;
-   using FendeVan.Shared.Workflows.Permissions.Extensions;
    using Models;
    using Models.DatabaseContexts;
    using Models.DatabaseContexts.Factory;

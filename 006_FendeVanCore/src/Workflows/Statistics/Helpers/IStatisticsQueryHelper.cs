@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Workflows.Statistics.Helpers.Information;
 using Z.EntityFramework.Plus;
 
 namespace FendeVan.Core.Workflows.Statistics.Helpers

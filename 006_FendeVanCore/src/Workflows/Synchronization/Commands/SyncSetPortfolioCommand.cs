@@ -1,6 +1,5 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Synchronization.Helpers;
-using FendeVan.Shared.Models.Adapters;
 using ShortBus;
 using System;
 using System.Collections.Generic;

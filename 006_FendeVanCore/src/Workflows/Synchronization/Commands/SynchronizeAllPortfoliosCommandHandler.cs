@@ -14,7 +14,6 @@ using FendeVan.Core.Workflows.Synchronization.Helpers;
 using FendeVan.Core.Workflows.Synchronization.Queries;
 using FendeVan.Shared.Infrastructure.Types;
 using FendeVan.Core.Infrastructure.Types.Enums;
-using FendeVan.Core.Workflows.Synchronization.Resources;
 
 namespace FendeVan.Core.Workflows.Synchronization.Commands
 {

@@ -1,7 +1,6 @@
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Workflows.Synchronization.Helpers;
 using FendeVan.Core.Workflows.Synchronization.Notifications;
-using FendeVan.Core.Workflows.Synchronization.Resources;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Shared.Infrastructure.Types;
 using FendeVan.Core.Infrastructure.Types.Enums;

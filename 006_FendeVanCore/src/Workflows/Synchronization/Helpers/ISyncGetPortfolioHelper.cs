@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Synchronization.Commands;
-using FendeVan.Core.Workflows.Synchronization.Models;
 
 namespace FendeVan.Core.Workflows.Synchronization.Helpers
 {

@@ -11,7 +11,6 @@ using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Workflows.AgentDelegates.Helpers;
 using FendeVan.Core.Workflows.AgentDelegates.Queries;
-using FendeVan.Shared.Workflows.CaseTypes.Common;
 using FendeVan.Core.Workflows.Agents.Queries.Helpers;
 using FendeVan.Core.Workflows.ProductPermissions.Queries.Helpers;
 using FendeVan.Core.Models.DatabaseContexts.Factory;

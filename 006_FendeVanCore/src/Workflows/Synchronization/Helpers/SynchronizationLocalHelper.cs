@@ -14,7 +14,6 @@ using FendeVan.Shared.Exceptions;
 using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Infrastructure.Types.Enums;
-using FendeVan.Shared.Workflows.DesktopTokens.Queries;
 using FendeVan.Core.Workflows.DesktopTokens.Queries.Helpers;
 using log4net;
 

@@ -3,8 +3,6 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Models.Synchronization;
-using FendeVan.Core.Workflows.Synchronization.Extensions;
-using FendeVan.Core.Workflows.Synchronization.Resources;
 using FendeVan.Core.Models.Messages;
 using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;

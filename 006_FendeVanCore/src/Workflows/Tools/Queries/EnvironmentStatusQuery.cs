@@ -1,3 +1,4 @@
+using FendeVan.Shared.Infrastructure.Configuration;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
@@ -17,16 +18,14 @@ using FendeVan.Core.Workflows.Tools.Queries.Helpers;
 using FendeVan.Engine.Library.Engines.Illustration.IllustrationServer;
 using FendeVan.Engine.Library.Helpers.Interface;
 using FendeVan.Engine.Library.Infrastructure.Ninject;
-using FendeVan.Shared.Infrastructure.Configuration;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Agents.Common;
 using FendeVan.Core.Workflows.Agents.Queries.Helpers;
-using FendeVan.Shared.Workflows.PolicyProducts.Commands.Helpers;
 using FendeVan.Core.Workflows.Tools.Commands.Common;
 using FendeVan.Core.Workflows.Tools.Common;
-using FendeVan.Core.Infrastructure.Serializer;
+using Ninject;
 using FendeVan.Core.Workflows.Tools.Common;
 using EFPlus = Z.EntityFramework.Plus;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ShortBus;
-using FendeVan.Core.Engines.Compare;
 using FendeVan.Core.Repositories;
 using FendeVan.Core.Workflows.Portfolios.Commands;
 using FendeVan.Core.Workflows.Tools.Commands.Helpers;

@@ -1,4 +1,3 @@
-using FendeVan.Core.Engines.Compare;
 using FendeVan.Core.Repositories;
 using FendeVan.Core.Workflows.Portfolios.Commands;
 using FendeVan.Core.Workflows.Tools.Commands.Helpers;

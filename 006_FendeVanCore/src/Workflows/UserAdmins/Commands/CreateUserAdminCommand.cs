@@ -1,7 +1,5 @@
-using FendeVan.Core.Engines.Authentication;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Workflows.Common.Responses;
-using Ninject.Infrastructure.Language;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.UserAdmins.Commands

@@ -1,4 +1,3 @@
-using FendeVan.Core.Engines.Authentication;
 using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Workflows.UserAdmins.Common;
 using ShortBus;

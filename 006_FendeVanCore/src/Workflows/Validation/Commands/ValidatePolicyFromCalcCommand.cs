@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using FendeVan.Core.Infrastructure.Policy.Common;
 using FendeVan.Core.Workflows.Validation.Helpers;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;

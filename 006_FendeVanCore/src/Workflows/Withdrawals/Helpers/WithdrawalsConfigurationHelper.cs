@@ -4,7 +4,6 @@ using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Core.Workflows.Policies.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.Withdrawals.Common;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;

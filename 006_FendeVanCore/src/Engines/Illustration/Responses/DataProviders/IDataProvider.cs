@@ -32,7 +32,6 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders
         /// </summary>
         Dictionary<double, object> GetArrayContentsForEntity(int policyId, string calcKey);
         Task<Dictionary<double, object>> GetArrayContentsForEntityAsync(int policyId, string calcKey);
-        Task<Dictionary<string, double>> GetArrayStringContentsForEntityAsync(int policyId, string calcKey);
         DataItem GetValue(int policyId, string calcKey, int entityId = 0, EntityType entityType = EntityType.None);
         /// <summary>
         /// In this overload the scenario comes before the entity id, while the async overload takes
@@ -56,10 +55,6 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders
         /// </summary>
         Dictionary<string, decimal?> GetValuesForAge(int policyId, int age, string[] calcKeys);
         Dictionary<string, decimal?> GetValuesForAge(int policyId, string scenario, int age, string[] calcKeys);
-        Dictionary<string, IList<decimal>> GetArrayDecimalValues(int policyId, string[] calcKeys);
-        Dictionary<string, IList<decimal>> GetArrayDecimalValues(int policyId, string scenario, string[] calcKeys);
-        Dictionary<string, IList<decimal?>> GetArrayNullableDecimalValues(int policyId, string[] calcKeys);
-        Dictionary<string, IList<decimal?>> GetArrayNullableDecimalValues(int policyId, string scenario, string[] calcKeys);
         Task<Dictionary<string, decimal?>> GetValuesAsync(int policyId, int itemAtIndex, string[] calcKeys);
         Task<Dictionary<string, decimal?>> GetValuesAsync(int policyId, string scenario, int itemAtIndex, string[] calcKeys);
         Task<Dictionary<string, decimal?>> GetValuesForAgeAsync(int policyId, int age, string[] calcKeys);

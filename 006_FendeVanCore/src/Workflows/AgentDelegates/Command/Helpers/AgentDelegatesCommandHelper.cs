@@ -5,7 +5,6 @@ namespace FendeVan.Core.Workflows.AgentDelegates.Command.Helpers
     using System.Linq;
     using System.Threading.Tasks;
 
-    using Common.Logging;
 
     using FendeVan.Core.Models;
     using FendeVan.Core.Models.Constants;

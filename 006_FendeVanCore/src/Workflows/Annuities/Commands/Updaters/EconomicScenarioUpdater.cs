@@ -19,20 +19,14 @@ using System.Runtime.Serialization.Json;
 using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Agents.Commands.Helpers;
 using FendeVan.Core.Workflows.Agents.Commands;
-using FendeVan.Core.Workflows.Agents.Queries.Responses;
 using FendeVan.Core.Workflows.Annuities.Commands.Updaters;
 using FendeVan.Core.Workflows.Annuities.Commands.Information;
 using FendeVan.Core.Workflows.Illustration.Helpers;
-using FendeVan.Core.Workflows.Validation.Syntax;
 using FendeVan.Shared.Workflows.Common.Information;
 using AutoMapper;
 using FendeVan.Core.Workflows.Annuities.Helpers;
 using System.Data.Entity;
 using FendeVan.Core.Workflows.Withdrawals.Queries;
-using FendeVan.Core.Workflows.Insureds.Queries.Responses;
-using FendeVan.Core.Workflows.Search.Helpers;
-using FendeVan.Shared.Workflows.Search.Queries;
-using FendeVan.Core.Workflows.Reports.ActivityHistory.Helpers;
 using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Annuities.Commands.Updaters

@@ -7,7 +7,6 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.CaseTransactions.Common;
 using FendeVan.Core.Workflows.CaseTransactions.Extensions;
-using FendeVan.Core.Workflows.CaseTransactions.Queries.Common;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio

@@ -6,7 +6,6 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.CaseTransactions.Common;
 using FendeVan.Core.Workflows.CaseTransactions.Helpers;
-using FendeVan.Core.Workflows.CaseTransactions.Queries.Common;
 using ShortBus;
 using System.Data.Entity;
 

@@ -6,7 +6,6 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.CaseTransactions.Helpers;
-using FendeVan.Core.Workflows.CaseTransactions.Queries.Common;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio

@@ -15,7 +15,6 @@ using FendeVan.Core.Workflows.PolicyProducts.Helpers;
 using FendeVan.Engine.Library.Engines.Illustration.IllustrationServer;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Shared.Infrastructure.Attributes;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Core.Workflows.Common.Exceptions;
 using FendeVan.Core.Workflows.Common.Responses;

@@ -1,6 +1,5 @@
 using AutoMapper;
 using FendeVan.Core.Models;
-using FendeVan.Core.Infrastructure.Validation;
 using FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Persistence.Helpers.Information

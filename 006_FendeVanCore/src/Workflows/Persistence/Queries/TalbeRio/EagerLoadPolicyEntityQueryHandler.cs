@@ -8,7 +8,6 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Engines.Persistence.Helpers;
 using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Core.Models;
-using FendeVan.Core.Workflows.Persistence.Exceptions;
 using FendeVan.Core.Workflows.Persistence.Queries.TalbeRio;
 using FendeVan.Core.Workflows.Persistence.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;

@@ -1,13 +1,9 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2.Extensions;
-using FendeVan.Core.Models.Extensions;
-using FendeVan.Core.Models.Information;
-using FendeVan.Core.Models.QueryContainers;
 using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Workflows.Annuities.Commands;
 using FendeVan.Core.Workflows.Annuities.Helpers;
 using FendeVan.Core.Workflows.Annuities.Queries;
-using FendeVan.Core.Workflows.Clients.Information;
 using FendeVan.Core.Workflows.Insureds.Commands;
 using FendeVan.Core.Workflows.Insureds.Helpers;
 using FendeVan.Core.Workflows.Insureds.Queries;

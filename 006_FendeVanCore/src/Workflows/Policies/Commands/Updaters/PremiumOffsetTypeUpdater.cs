@@ -2,7 +2,6 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Core.Workflows.PolicyProducts.Constants;
 using FendeVan.Core.Workflows.Policies.Commands.Information;
 using FendeVan.Core.Workflows.Transactions.Commands.Helpers;
 using FendeVan.Core.Workflows.Transactions.Helpers;

@@ -5,7 +5,6 @@ using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Core.Repositories.Services.Results;
 using FendeVan.Core.Workflows.Illustration.Helpers;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.Rates.Helpers;

@@ -11,10 +11,6 @@ using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using System;
 using System.Data.Entity;
 using System.Linq.Expressions;
-using FendeVan.Core.Models.Resolvers;
-using FendeVan.Core.Workflows.ProductCoverages.Commands.Helpers;
-using FendeVan.Core.Workflows.Rates.Commands.Definitions;
-using FendeVan.Core.Workflows.Rates.Commands.Factories;
 using FendeVan.Core.Workflows.Common.Exceptions;
 using FendeVan.Core.Models.Messages;
 

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.Validation;
 
 namespace FendeVan.Core.Workflows.Rates.Commands.Helpers
 {

@@ -1,7 +1,6 @@
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Core.Models.Repositories;
 using FendeVan.Core.Workflows.Rates.Commands.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Shared.Workflows.Common.Information;

@@ -1,8 +1,6 @@
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
-using FendeVan.Core.Workflows.Connect;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Shared.Extensions.Common;
 
 namespace FendeVan.Core.Workflows.Reports.Commands.Updaters
 {

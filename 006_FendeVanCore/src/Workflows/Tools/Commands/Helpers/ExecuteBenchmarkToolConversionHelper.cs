@@ -8,7 +8,6 @@ using FendeVan.Core.Workflows.Tools.Queries.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Common.Exceptions;
-using FendeVan.Shared.Workflows.Common.Utilities;
 using FendeVan.Core.Workflows.Tools.Commands.Common;
 using FendeVan.Core.Workflows.Tools.Common;
 

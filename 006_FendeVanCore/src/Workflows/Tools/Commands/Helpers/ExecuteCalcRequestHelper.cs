@@ -3,17 +3,11 @@ using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Tools.Commands;
 using FendeVan.Core.Workflows.Tools.Commands.Common;
 using FendeVan.Core.Workflows.Tools.Queries;
-using FendeVan.Engine.Library.Exception;
-using FendeVan.Shared.Engines.Illustration.Json.Common.Error;
-using FendeVan.Shared.Engines.Illustration.Json.Responses;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Common.Exceptions;
-using FendeVan.Shared.Workflows.Common.Utilities;
-using FendeVan.Shared.Workflows.Illustration.Commands;
 using FendeVan.Core.Workflows.Tools.Commands.Common;
 using FendeVan.Core.Workflows.Tools.Common;
-using FendeVan.Shared.Workflows.Tools.Queries;
 using Newtonsoft.Json;
 
 namespace FendeVan.Core.Workflows.Tools.Commands.Helpers

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using FendeVan.Shared.Engines.Illustration.Responses.Results;
 using FendeVan.Core.Workflows.Tools.Commands.Common;
 
 namespace FendeVan.Core.Workflows.Tools.Commands.Helpers

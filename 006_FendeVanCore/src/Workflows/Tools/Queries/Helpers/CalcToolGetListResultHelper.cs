@@ -6,7 +6,6 @@ using System.Web;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Tools.Queries.Helpers;
-using FendeVan.Core.Workflows.Tools.Queries.Queries;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Tools.Commands.Common;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
-using FendeVan.Shared.Engines.Illustration.Responses.Results;
 using FendeVan.Core.Workflows.Tools.Common;
 
 namespace FendeVan.Core.Workflows.Tools.Queries.Helpers

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using FendeVan.Core.Engines.Limitation;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Core.Workflows.Options.Queries;
 using FendeVan.Core.Workflows.PolicyProducts.Queries;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Models;
