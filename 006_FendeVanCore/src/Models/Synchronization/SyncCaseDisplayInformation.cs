@@ -8,12 +8,12 @@ namespace FendeVan.Core.Models.Synchronization
     /// This class is used to combine the client case info and Sync statuses
     /// for the collection in the UI.
     /// </summary>
-    public class SyncCaseDisplayInformation: INotifyCollectionChanged
+    public class SyncPortfolioDisplayInformation: INotifyCollectionChanged
     {
         /// <summary>
         /// Each new entry starts in the New status.
         /// </summary>
-        public SyncCaseDisplayInformation()
+        public SyncPortfolioDisplayInformation()
         {
             this.Status = Status.New;
         }

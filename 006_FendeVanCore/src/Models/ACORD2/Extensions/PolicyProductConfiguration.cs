@@ -22,6 +22,7 @@ namespace FendeVan.Core.Models.ACORD2.Extensions
             EconomicScenarioTypes = new List<EconomicScenarioTypeItem>();
             AssetAllocationTypes = new List<AssetAllocationTypeItem>();
             TransactionConfigurationList = new List<TransactionConfiguration>();
+            CaseTransactionConfigurationList = new List<CaseTransactionConfiguration>();
             PaymentModeMethProducts = new List<PaymentModeMethProduct>();
             RateConfigurationList = new List<RateConfiguration>();
             PolicyConfiguration = new PolicyConfiguration();
@@ -64,6 +65,7 @@ namespace FendeVan.Core.Models.ACORD2.Extensions
         public bool HasCoverageConfiguration { get; set; } = false;
         public bool HasAnnuityConfiguration { get; set; } = false;
         public bool HasTransactionConfiguration { get; set; } = false;
+        public bool HasCaseTransactionConfiguration { get; set; } = false;
         public bool HasRateConfiguration { get; set; } = false;
 
         public int MaturityAge { get; set; }
@@ -91,6 +93,8 @@ namespace FendeVan.Core.Models.ACORD2.Extensions
         public List<AssetAllocationTypeItem> AssetAllocationTypes { get; set; }
 
         public List<TransactionConfiguration> TransactionConfigurationList { get; set; }
+
+        public List<CaseTransactionConfiguration> CaseTransactionConfigurationList { get; set; }
 
         public List<RateConfiguration> RateConfigurationList { get; set; }
 

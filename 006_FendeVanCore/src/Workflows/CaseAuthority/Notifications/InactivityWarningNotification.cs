@@ -1,4 +1,5 @@
 using FendeVan.Core.Infrastructure.Types;
+using FendeVan.Shared.Infrastructure.Types;
 
 namespace FendeVan.Core.Workflows.CaseAuthority.Notifications
 {

@@ -5,6 +5,8 @@ namespace FendeVan.Core.Workflows.CaseTemplates.Queries
     using FendeVan.Core.Models.DatabaseContexts;
     using ShortBus;
     using Shared.Infrastructure.Ninject.BindingDefinitions;
+    using FendeVan.Core.Infrastructure.Interceptors;
+    using FendeVan.Core.Models.Constants;
     using System.Data.Entity;
 
     /// <summary>

@@ -2,6 +2,7 @@ namespace FendeVan.Core.Workflows.CaseTemplates.Queries
 {
     using System;
     using System.Collections.Generic;
+    using FendeVan.Core.Models.Constants;
 
     /// <summary>
     /// Template details for one portfolio; CreatedDate is never filled by TemplateQueryHandler and

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using FendeVan.Core.Infrastructure.Types;
+using FendeVan.Shared.Infrastructure.Types;
 
 namespace FendeVan.Core.Workflows.CaseTransactions.Notifications
 {

@@ -1,5 +1,6 @@
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Infrastructure.Types;
+using FendeVan.Shared.Infrastructure.Types;
 using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Workflows.CaseTransactions.Notifications

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using FendeVan.Core.Infrastructure.Types;
+using FendeVan.Shared.Infrastructure.Types;
 using FendeVan.Core.Workflows.Validation.Common;
 
 namespace FendeVan.Core.Workflows.CaseTransactions.Notifications

@@ -3,7 +3,6 @@ using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Common;
 using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System.Threading.Tasks;

@@ -1,4 +1,3 @@
-using FendeVan.Core.Engines;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Models;
 using FendeVan.Shared.Infrastructure.Types;

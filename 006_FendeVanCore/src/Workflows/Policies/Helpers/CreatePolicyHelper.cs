@@ -44,7 +44,7 @@ namespace FendeVan.Core.Workflows.Policies.Helpers
         /// <param name="createPolicyInformation">Contains policy creation information</param>
         /// <param name="dbContext">Contains the DbContext where this should be created</param>
         /// <returns>Thr policy that was created</returns>
-        [UsageMetric(UsageMetricType = "NewIllustration")]
+        [Infrastructure.Interceptors.UsageMetric(Engines.UsageMetrics.Constants.UsageMetricType.NewIllustration)]
         public async Task<Policy> Create(CreatePolicyInformation createPolicyInformation, IFendeVanDbContext dbContext)
         {
             //Get or create the portfolio

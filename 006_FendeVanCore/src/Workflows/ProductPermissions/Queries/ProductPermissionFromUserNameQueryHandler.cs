@@ -28,7 +28,7 @@ namespace FendeVan.Core.Workflows.ProductPermissions.Queries
 			// permissions are returned, ordered by priority inside the helper.
 			var productPermissionFromUser = new ProductPermissionFromUserNameQueryResponse
 			{
-				ProductPermissions = _productPermissionsQueryHelper.GetProductPermissionsInformationByPriority(_currentInformationService)
+				ProductPermissions = _productPermissionsQueryHelper.GetProductPermissionsInformationByPriority()
 		    };
             return productPermissionFromUser;
 		}

@@ -14,5 +14,8 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders
         public EntityType EntityType { get; set; }
         public Type TypeOfValue { get; set; }
         public object Value { get; set; }
+        public string Scenario { get; set; }
+        public bool IsPercentage { get; set; }
+        public bool IsFixed { get; set; }
     }
 }

@@ -5,7 +5,7 @@ namespace FendeVan.Core.Workflows.AgentDelegates.Command.Helpers
     using System.Linq;
     using System.Threading.Tasks;
 
-
+    using global::Common.Logging;
     using FendeVan.Core.Models;
     using FendeVan.Core.Models.Constants;
     using FendeVan.Core.Models.DatabaseContexts;

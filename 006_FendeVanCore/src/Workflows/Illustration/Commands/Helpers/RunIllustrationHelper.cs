@@ -61,7 +61,7 @@ namespace FendeVan.Core.Workflows.Illustration.Commands.Helpers
     /// the request is built marks results not current and returns an error message instead of
     /// throwing.
     /// </summary>
-    [UsageMetric(UsageMetricType = "RunCalcTime")]
+    [Infrastructure.Interceptors.UsageMetric(Engines.UsageMetrics.Constants.UsageMetricType.RunCalcTime)]
     public async Task<CommandResponse> RunAsync(RunIllustrationInformation runIllustrationInformation)
     {
       var commandResponse = new CommandResponse();

@@ -5,14 +5,14 @@ using System.Collections.Generic;
 namespace FendeVan.Core.Workflows.ProductPermissions.Queries.Helpers
 {
     /// <summary>
-    /// Queries product permissions. The priority lookup takes the current information service as an
-    /// argument.
+    /// Queries product permissions. The priority lookup reads the current agent from the current
+    /// information service the helper is given.
     /// </summary>
     public interface IProductPermissionsQueryHelper
     {
         List<ProductPermissionInformation> GetAllByPermissionIds(List<int> permissionIds);
         List<ProductPermissionInformation> GetAll();
 
-        List<ProductPermissionInformation> GetProductPermissionsInformationByPriority(ICurrentInformationService currentInformationService);
+        List<ProductPermissionInformation> GetProductPermissionsInformationByPriority(int? productPermissionMode = null);
     }
 }
