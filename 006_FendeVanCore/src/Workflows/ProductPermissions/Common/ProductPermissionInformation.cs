@@ -12,6 +12,10 @@ namespace FendeVan.Core.Workflows.ProductPermissions.Common
 		public string ProductShortName { get; set; }
 		public string ProductVersionCode { get; set; }
 		public int Priority { get; set; }
+		/// <summary>
+		/// The permission mode the grant applies to; null (no mode) applies to every mode.
+		/// </summary>
+		public int? Mode { get; set; }
 		public int PermissionId { get; set; }
 		/// <summary>
 		/// This is null when no cached permission has a matching PermissionId.
