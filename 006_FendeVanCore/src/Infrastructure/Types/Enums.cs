@@ -87,12 +87,15 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             [Description("NavigationInformation")]
             NavigationInformation,
             [Description(nameof(Models.Rider))]
-            Rider
+            Rider,
+            [Description(nameof(Models.CaseTransaction))]
+            CaseTransaction
         }
         
         public enum EventType
         {
-            DeleteAllTransactions
+            DeleteAllTransactions,
+            DeleteAllCaseTransactions
         }
         
         public enum FieldType

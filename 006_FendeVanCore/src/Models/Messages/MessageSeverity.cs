@@ -15,5 +15,12 @@ namespace FendeVan.Core.Models.Messages
         RunError = 1 << 5,
         EAppError = 1 << 6,
         CaseSubmitError = 1 << 7,
+        Critical = 1 << 8,
+        Exception = 1 << 9,
+        Fatal = 1 << 10,
+        /// <summary>
+        /// The name some workflows give Info.
+        /// </summary>
+        Information = Info,
     }
 }

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Infrastructure.Interceptors;
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Extensions;
 
 namespace FendeVan.Core.Workflows.Agents.Commands
 {

@@ -22,6 +22,7 @@ using FendeVan.Core.Workflows.PolicyProducts.Managers.ProductGroups;
 using FendeVan.Core.Workflows.Validation.Commands;
 using FendeVan.Core.Workflows.Validation.Helpers;
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Extensions;
 
 namespace FendeVan.Core.Workflows.CaseTransactions.Helpers
 {

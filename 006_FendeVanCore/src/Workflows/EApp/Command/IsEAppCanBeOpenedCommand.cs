@@ -7,6 +7,7 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Policies.Queries;
 using FendeVan.Core.Repositories.Services;
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Extensions;
 
 namespace FendeVan.Core.Workflows.EApp.Command
 {

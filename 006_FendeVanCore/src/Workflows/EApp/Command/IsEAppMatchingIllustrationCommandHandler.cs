@@ -11,6 +11,7 @@ using FendeVan.Core.Workflows.Policies.Queries;
 using FendeVan.Core.Workflows.Validation.Commands;
 using FendeVan.Shared.EApp.Commands.CheckEAppUpToDate;
 using FendeVan.Core.Models.Constants;
+using FendeVan.Shared.Infrastructure.Extensions;
 
 namespace FendeVan.Core.Workflows.EApp.Command
 {

@@ -22,5 +22,10 @@ namespace FendeVan.Core.Workflows.Policies.Notifications
 		/// <value>The hub information.</value>
 		[UsedImplicitly]
 		public object HubInformation { get; set; }
+
+		/// <summary>
+		/// The name of the changed field on the model, when it differs from FieldName.
+		/// </summary>
+		public string ModelFieldName { get; set; }
 	}
 }

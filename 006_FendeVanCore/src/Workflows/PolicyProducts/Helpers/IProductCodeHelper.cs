@@ -1,4 +1,3 @@
-//WF1NW using FendeVan.Core.Models.Exceptions;
 using System.Collections.Generic;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Helpers

@@ -3,10 +3,6 @@ using System.Linq.Expressions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
-//WF1NW using FendeVan.Core.Models.DatabaseContexts.Factories;
-//WF1NW using FendeVan.Core.Models.Repositories;
-//WF1NW using FendeVan.Core.Modules.Ninject.Extensions;
-//WF1NW using FendeVan.Shared.Extensions.Common;
 using FendeVan.Core.Models.Constants;
 using ShortBus;
 
