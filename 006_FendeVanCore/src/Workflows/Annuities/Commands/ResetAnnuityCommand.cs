@@ -7,6 +7,7 @@ using System;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Annuities.Commands
 {
@@ -29,6 +30,7 @@ namespace FendeVan.Core.Workflows.Annuities.Commands
     /// <summary>
     /// Only an async handler exists for this command.
     /// </summary>
+    [Bind]
     public class ResetAnnuityCommandHandler : IAsyncRequestHandler<ResetAnnuityCommand, CommandResponse>
     {
         private readonly IFendeVanDbContextFactory _dbContextFactory;

@@ -7,6 +7,7 @@ using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using FendeVan.Core.Models.Constants;
 using System.Data.Entity;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Annuities.Commands
 {
@@ -19,6 +20,7 @@ namespace FendeVan.Core.Workflows.Annuities.Commands
 	/// Puts an annuity's wizard fields back to the defaults of the first annuity in the first
 	/// insured of the current product configuration.
 	/// </summary>
+	[Bind]
 	public class ResetAnnuityForWizardCommandHandler : IAsyncRequestHandler<ResetAnnuityForWizardCommand, CommandResponse>
 	{
 		private readonly IFendeVanDbContextFactory _dbContextFactory;

@@ -15,6 +15,7 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.CaseTransactions.Commands
 {
@@ -23,6 +24,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Commands
     /// graph options and its fund class allocations to the first allocation type the product
     /// configuration lists per fund class.
     /// </summary>
+    [Bind]
     public class ResetScenarioTransactionsCommandHandler : IAsyncRequestHandler<ResetScenarioTransactionsCommand, CommandResponse>
     {
         private readonly ICurrentInformationService _currentInformationService;

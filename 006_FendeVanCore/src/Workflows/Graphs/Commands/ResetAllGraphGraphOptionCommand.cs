@@ -7,6 +7,7 @@ using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System.Data.Entity;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Graphs.Commands
 {
@@ -18,6 +19,7 @@ namespace FendeVan.Core.Workflows.Graphs.Commands
     /// <summary>
     /// Sets each chart option of the annuity back to the value in the configured product setup.
     /// </summary>
+    [Bind]
     public class ResetAllGraphGraphOptionCommandHandler : IAsyncRequestHandler<ResetAllGraphGraphOptionCommand, CommandResponse>
     {
         private readonly IFendeVanDbContextFactory _dbContextFactory;

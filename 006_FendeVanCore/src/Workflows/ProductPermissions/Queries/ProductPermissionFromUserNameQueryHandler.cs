@@ -3,12 +3,14 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.ProductPermissions.Queries.Helpers;
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.ProductPermissions.Queries
 {
 	/// <summary>
 	/// Resolves product permissions for the current user through ICurrentInformationService.
 	/// </summary>
+	[Bind]
 	public class ProductPermissionFromUserNameQueryHandler : IRequestHandler<ProductPermissionFromUserNameQuery, ProductPermissionFromUserNameQueryResponse>
 	{
 		private readonly ICurrentInformationService _currentInformationService;

@@ -47,7 +47,7 @@ namespace FendeVan.Core.Workflows.RolePermissions.Commands
             // Null when the role id does not exist; that null is still passed to the cache
             // invalidation at the end.
             var roleName = await dbContext.Roles.Where(x => x.RoleId == command.RoleId).Select(x => x.Name).FirstOrDefaultAsync();
-            var permissionsFromNamesResponse = await _mediator.RequestAsync(new PermissionsFromNamesQuery
+            var permissionsFromNamesResponse = _mediator.Request(new PermissionsFromNamesQuery
                                                                                 {
                                                                                     PermissionNames = command.PermissionNames
                                                                                 });

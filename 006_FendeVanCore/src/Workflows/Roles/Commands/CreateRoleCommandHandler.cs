@@ -54,7 +54,7 @@ namespace FendeVan.Core.Workflows.Roles.Commands
             // permissions are created.
             await dbContext.SaveChangesAsync();
 
-            var permissionsQuery = await _mediator.RequestAsync(new PermissionsFromNamesQuery
+            var permissionsQuery = _mediator.Request(new PermissionsFromNamesQuery
             {
                 PermissionNames = command.PermissionsName
             });

@@ -8,6 +8,7 @@ using FendeVan.Core.Workflows.CaseTransactions.Common;
 using FendeVan.Core.Workflows.CaseTransactions.Helpers;
 using ShortBus;
 using System.Data.Entity;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio
 {
@@ -15,6 +16,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio
     /// Serves the same query both asynchronously and synchronously; both paths return an empty
     /// response when no policy matches the id.
     /// </summary>
+    [Bind("TalbeRio")]
     public class GetCaseTransactionsInformationsQueryHandler : IAsyncRequestHandler<GetCaseTransactionsInformationsQuery, GetCaseTransactionsInformationsQueryResponse>,
         IRequestHandler<GetCaseTransactionsInformationsQuery, GetCaseTransactionsInformationsQueryResponse>
     {

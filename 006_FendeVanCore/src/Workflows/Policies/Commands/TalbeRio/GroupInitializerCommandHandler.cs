@@ -19,9 +19,11 @@ using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Graphs.Commands;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Policies.Commands.TalbeRio
 {
+    [Bind("TalbeRio")]
     public class GroupInitializerCommandHandler : IAsyncRequestHandler<GroupInitializerCommand, GroupInitializerCommandResponse>
     {
         private readonly ILog _log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
