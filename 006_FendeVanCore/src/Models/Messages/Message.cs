@@ -17,6 +17,13 @@ namespace FendeVan.Core.Models.Messages
         }
 
         /// <summary>
+        /// A message given by its text alone is an error.
+        /// </summary>
+        public Message(string messageId) : this(messageId, MessageSeverity.Error)
+        {
+        }
+
+        /// <summary>
         /// Json.NET uses this constructor because the setters are private, so MessageParameters is
         /// not restored from JSON.
         /// </summary>

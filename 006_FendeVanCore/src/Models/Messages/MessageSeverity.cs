@@ -18,6 +18,7 @@ namespace FendeVan.Core.Models.Messages
         Critical = 1 << 8,
         Exception = 1 << 9,
         Fatal = 1 << 10,
+        Debug = 1 << 11,
         /// <summary>
         /// The name some workflows give Info.
         /// </summary>

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Common.Notifications;
+using FendeVan.Core.Workflows.Coverages.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
 
