@@ -1,3 +1,4 @@
+using Microsoft.AspNet.SignalR.Hubs;
 using System.Threading.Tasks;
 
 namespace FendeVan.Core.Engines.Notifications

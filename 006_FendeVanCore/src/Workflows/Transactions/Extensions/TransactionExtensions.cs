@@ -1,9 +1,9 @@
 using System;
 using System.Linq;
 using System.Text;
-//WF1TMP using System.Linq.Dynamic;
+using System.Linq.Dynamic;
 using FendeVan.Core.Models;
-//WF1NW using FendeVan.Shared.Infrastructure.Services;
+using FendeVan.Shared.Infrastructure.Services;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Core.Workflows.Insureds.Extensions;

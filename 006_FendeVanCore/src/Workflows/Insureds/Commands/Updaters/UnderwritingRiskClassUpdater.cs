@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
-//WF1TMP using FendeVan.Core.Workflows.Illustration.Helpers;
+using FendeVan.Core.Workflows.Illustration.Helpers;
 using FendeVan.Core.Workflows.Insureds.Commands.Information;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject;
