@@ -94,7 +94,8 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
         
         public enum EventType
         {
-            DeleteAllTransactions
+            DeleteAllTransactions,
+            DeleteAllCaseTransactions
         }
         
         public enum FieldType

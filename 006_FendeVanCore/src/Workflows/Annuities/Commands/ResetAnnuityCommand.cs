@@ -1,13 +1,13 @@
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Core.Workflows.Common.Requests;
 using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Annuities.Commands
 {
@@ -30,6 +30,7 @@ namespace FendeVan.Core.Workflows.Annuities.Commands
     /// <summary>
     /// Only an async handler exists for this command.
     /// </summary>
+    [Bind]
     public class ResetAnnuityCommandHandler : IAsyncRequestHandler<ResetAnnuityCommand, CommandResponse>
     {
         private readonly IFendeVanDbContextFactory _dbContextFactory;

@@ -4,9 +4,9 @@ namespace FendeVan.Core.Workflows.CaseTemplates.Queries
     using System.Threading.Tasks;
     using FendeVan.Core.Models.DatabaseContexts;
     using ShortBus;
-    using Shared.Infrastructure.Interceptors;
     using Shared.Infrastructure.Ninject.BindingDefinitions;
-    using Shared.Models.Constants;
+    using FendeVan.Core.Infrastructure.Interceptors;
+    using FendeVan.Core.Models.Constants;
     using System.Data.Entity;
 
     /// <summary>

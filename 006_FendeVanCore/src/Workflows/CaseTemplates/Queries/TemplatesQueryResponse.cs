@@ -1,8 +1,8 @@
 namespace FendeVan.Core.Workflows.CaseTemplates.Queries
 {
     using System.Collections.Generic;
-    using Shared.Workflows.Common.Responses;
     using Common;
+    using FendeVan.Core.Workflows.Common.Responses;
 
     /// <summary>
     /// Templates visible to the agent for the requested product.

@@ -239,7 +239,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
             return UnderwritingClassProductIdentifierFormat(smoker, ((int)underwritingClass).ToString());
         }
         
-        public static string UnderwritingClassProductIdentifier(bool smoker, string underwritingClass)
+        public static string UnderwritingClassProductIdentifier(this bool smoker, string underwritingClass)
         {
             return UnderwritingClassProductIdentifierFormat(smoker, underwritingClass);
         }

@@ -6,9 +6,9 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.CaseTransactions.Common;
 using FendeVan.Core.Workflows.CaseTransactions.Helpers;
-using FendeVan.Core.Workflows.CaseTransactions.Queries.Common;
 using ShortBus;
 using System.Data.Entity;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio
 {
@@ -16,6 +16,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio
     /// Serves the same query both asynchronously and synchronously; both paths return an empty
     /// response when no policy matches the id.
     /// </summary>
+    [Bind("TalbeRio")]
     public class GetCaseTransactionsInformationsQueryHandler : IAsyncRequestHandler<GetCaseTransactionsInformationsQuery, GetCaseTransactionsInformationsQueryResponse>,
         IRequestHandler<GetCaseTransactionsInformationsQuery, GetCaseTransactionsInformationsQueryResponse>
     {

@@ -15,7 +15,6 @@ using FendeVan.Core.Workflows.PolicyProducts.Helpers;
 using FendeVan.Engine.Library.Engines.Illustration.IllustrationServer;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Shared.Infrastructure.Attributes;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Core.Workflows.Common.Exceptions;
 using FendeVan.Core.Workflows.Common.Responses;
@@ -62,7 +61,7 @@ namespace FendeVan.Core.Workflows.Illustration.Commands.Helpers
     /// the request is built marks results not current and returns an error message instead of
     /// throwing.
     /// </summary>
-    [UsageMetric(UsageMetricType = "RunCalcTime")]
+    [Infrastructure.Interceptors.UsageMetric(Engines.UsageMetrics.Constants.UsageMetricType.RunCalcTime)]
     public async Task<CommandResponse> RunAsync(RunIllustrationInformation runIllustrationInformation)
     {
       var commandResponse = new CommandResponse();

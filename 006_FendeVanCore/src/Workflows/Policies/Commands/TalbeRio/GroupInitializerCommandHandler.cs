@@ -1,13 +1,9 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2.Extensions;
-using FendeVan.Core.Models.Extensions;
-using FendeVan.Core.Models.Information;
-using FendeVan.Core.Models.QueryContainers;
 using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Workflows.Annuities.Commands;
 using FendeVan.Core.Workflows.Annuities.Helpers;
 using FendeVan.Core.Workflows.Annuities.Queries;
-using FendeVan.Core.Workflows.Clients.Information;
 using FendeVan.Core.Workflows.Insureds.Commands;
 using FendeVan.Core.Workflows.Insureds.Helpers;
 using FendeVan.Core.Workflows.Insureds.Queries;
@@ -23,9 +19,11 @@ using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Graphs.Commands;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Policies.Commands.TalbeRio
 {
+    [Bind("TalbeRio")]
     public class GroupInitializerCommandHandler : IAsyncRequestHandler<GroupInitializerCommand, GroupInitializerCommandResponse>
     {
         private readonly ILog _log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
