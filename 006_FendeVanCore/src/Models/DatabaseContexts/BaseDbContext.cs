@@ -1,4 +1,6 @@
 using System.Data.Entity;
+using System.Data.Entity.Core.Objects;
+using System.Data.Entity.Infrastructure;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -30,6 +32,26 @@ namespace FendeVan.Core.Models.DatabaseContexts
         public List<TElement> SqlQuery<TElement>(string sql, params object[] parameters)
         {
             return Database.SqlQuery<TElement>(sql, parameters).ToList();
+        }
+
+        public List<TElement> ExecuteStoredProcedure<TElement>(string sql, params object[] parameters)
+        {
+            return SqlQuery<TElement>(sql, parameters);
+        }
+
+        public int ExecuteNonQuery(string sql, params object[] parameters)
+        {
+            return Database.ExecuteSqlCommand(sql, parameters);
+        }
+
+        public void Refesh<T>(RefreshMode refreshMode, IEnumerable<T> entities)
+        {
+            ((IObjectContextAdapter)this).ObjectContext.Refresh(refreshMode, entities);
+        }
+
+        public Task RefeshAsync<T>(RefreshMode refreshMode, IEnumerable<T> entities)
+        {
+            return ((IObjectContextAdapter)this).ObjectContext.RefreshAsync(refreshMode, entities);
         }
 
         public override int SaveChanges()

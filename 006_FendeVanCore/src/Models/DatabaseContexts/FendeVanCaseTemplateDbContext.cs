@@ -68,6 +68,7 @@ namespace FendeVan.Core.Models.DatabaseContexts
         public IDbSet<PortfolioEApp> PortfolioEApps { get; set; }
         public IDbSet<PortfolioStatusHistory> PortfolioStatusHistories { get; set; }
         public IDbSet<Transaction> Transactions { get; set; }
+        public IDbSet<CaseTransaction> CaseTransactions { get; set; }
         public IDbSet<Portfolio> Portfolios { get; set; }
         public IDbSet<PortfolioMetadata> PortfolioMetadata { get; set; }
         public IDbSet<Insured> Insureds { get; set; }

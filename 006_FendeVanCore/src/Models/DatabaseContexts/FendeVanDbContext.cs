@@ -69,6 +69,7 @@ namespace FendeVan.Core.Models.DatabaseContexts
         public virtual IDbSet<PortfolioStatusHistory> PortfolioStatusHistories { get; set; }
         public virtual IDbSet<PortfolioEApp> PortfolioEApps { get; set; }
         public virtual IDbSet<Transaction> Transactions { get; set; }
+        public virtual IDbSet<CaseTransaction> CaseTransactions { get; set; }
         public virtual IDbSet<Insured> Insureds { get; set; }
         public virtual IDbSet<InsuredCoverage> InsuredCoverages { get; set; }
         public virtual IDbSet<InsuredRelation> InsuredRelations { get; set; }

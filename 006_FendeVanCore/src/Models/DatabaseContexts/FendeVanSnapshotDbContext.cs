@@ -69,6 +69,7 @@ namespace FendeVan.Core.Models.DatabaseContexts
         public IDbSet<PortfolioEApp> PortfolioEApps { get; set; }
         public IDbSet<PortfolioStatusHistory> PortfolioStatusHistories { get; set; }
         public IDbSet<Transaction> Transactions { get; set; }
+        public IDbSet<CaseTransaction> CaseTransactions { get; set; }
         public IDbSet<Insured> Insureds { get; set; }
         public IDbSet<InsuredCoverage> InsuredCoverages { get; set; }
         public IDbSet<InsuredRelation> InsuredRelations { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
+using System.Data.Entity.Core.Objects;
 using System.Data.Entity.Infrastructure;
 using System.Threading.Tasks;
 
@@ -11,7 +12,7 @@ namespace FendeVan.Core.Models.DatabaseContexts
     /// entity sets that every schema holds and the unit-of-work members of the Entity Framework
     /// context behind it. Whoever gets one from the factory disposes it.
     /// </summary>
-    public interface IFendeVanDbContext : IDisposable
+    public interface IFendeVanDbContext : IDisposable, IFendeVanBaseDbContext
     {
         IDbSet<Agent> Agents { get; set; }
         IDbSet<AgentDelegate> AgentDelegates { get; set; }
@@ -56,6 +57,7 @@ namespace FendeVan.Core.Models.DatabaseContexts
         IDbSet<PortfolioStatusHistory> PortfolioStatusHistories { get; set; }
         IDbSet<PortfolioEApp> PortfolioEApps { get; set; }
         IDbSet<Transaction> Transactions { get; set; }
+        IDbSet<CaseTransaction> CaseTransactions { get; set; }
         IDbSet<Insured> Insureds { get; set; }
         IDbSet<InsuredCoverage> InsuredCoverages { get; set; }
         IDbSet<InsuredRelation> InsuredRelations { get; set; }
@@ -95,6 +97,26 @@ namespace FendeVan.Core.Models.DatabaseContexts
         /// Runs raw SQL (a stored procedure call, a query) and reads all its rows as TElement.
         /// </summary>
         List<TElement> SqlQuery<TElement>(string sql, params object[] parameters);
+
+        /// <summary>
+        /// Runs a stored procedure call (or any SQL) and reads all its rows as TElement.
+        /// </summary>
+        List<TElement> ExecuteStoredProcedure<TElement>(string sql, params object[] parameters);
+
+        /// <summary>
+        /// Runs a SQL command that reads no rows; returns the number of rows it changed.
+        /// </summary>
+        int ExecuteNonQuery(string sql, params object[] parameters);
+
+        /// <summary>
+        /// Reloads the entities from the database, as the refresh mode says.
+        /// </summary>
+        void Refesh<T>(RefreshMode refreshMode, IEnumerable<T> entities);
+
+        /// <summary>
+        /// Asynchronous form of Refesh.
+        /// </summary>
+        Task RefeshAsync<T>(RefreshMode refreshMode, IEnumerable<T> entities);
 
         int SaveChanges();
 

@@ -47,7 +47,7 @@ namespace FendeVan.Core.Engines.Adjustment.Extensions
             var adjusters = FendeVantaticKernel.GetInstance<IAdjustmentHelper>().GetEntityAdjustors<T>(ruleSets);
             // Each adjustor gets a new context over the same entity instance, so adjustments may
             // change that entity.
-            asyncAdjusterResults.AddRange(adjusters.Select((adjustor) => adjustor.ValidateAsync(new ValidationContext(entity, new PropertyChain(), validationSelector))));
+            asyncAdjusterResults.AddRange(adjusters.Select((adjustor) => adjustor.ValidateAsync(new ValidationContext<object>(entity, new PropertyChain(), validationSelector))));
 
             return asyncAdjusterResults;
         }
@@ -66,7 +66,7 @@ namespace FendeVan.Core.Engines.Adjustment.Extensions
             // Adjustors are chosen by runtime type; an entity type with no mapping can make this
             // lookup return null.
             var adjusters = FendeVantaticKernel.GetInstance<IAdjustmentHelper>().GetEntityAdjustors(entity.GetType(), ruleSets);
-            asyncAdjusterResults.AddRange(adjusters.Select((adjustor) => adjustor.ValidateAsync(new ValidationContext(entity, new PropertyChain(), validationSelector))));
+            asyncAdjusterResults.AddRange(adjusters.Select((adjustor) => adjustor.ValidateAsync(new ValidationContext<object>(entity, new PropertyChain(), validationSelector))));
 
             return asyncAdjusterResults;
         }

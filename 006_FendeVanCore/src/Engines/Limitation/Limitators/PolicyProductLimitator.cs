@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.ACORD2.Extensions;
-using FendeVan.Core.Models.ACORD2.ExtensionModels;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Engines.Limitation.Limitators

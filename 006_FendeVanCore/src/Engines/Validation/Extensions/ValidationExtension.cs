@@ -36,7 +36,7 @@ namespace FendeVan.Core.Engines.Validation.Extensions
             {
                 var validationHelper = FendeVantaticKernel.GetInstance<IValidationHelper>();
                 var validators = validationHelper.GetEntityValidators(entity.GetType(), ruleSets);
-                asyncResults.AddRange(validators.Select(validator => validator.ValidateAsync(new ValidationContext(entity, new PropertyChain(), selector))));
+                asyncResults.AddRange(validators.Select(validator => validator.ValidateAsync(new ValidationContext<object>(entity, new PropertyChain(), selector))));
             }
 
             return asyncResults;

@@ -41,9 +41,9 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Commands
                                 Amount = caseTransaction.Amount,
                                 MnemonicStartAge = caseTransaction.MnemonicStartAge,
                                 MnemonicEndAge = caseTransaction.MnemonicEndAge,
-                                TransactionType = caseTransaction.TransactionType,
-                                SubType = caseTransaction.SubType == 0 ? (CaseTransactionSubType?)null : caseTransaction.SubType,
-                                TertiaryType = caseTransaction.TertiaryType == 0? (CaseTransactionTertiaryType?) null : caseTransaction.TertiaryType
+                                TransactionType = (CaseTransactionType)caseTransaction.TransactionType,
+                                SubType = caseTransaction.SubType == 0 ? (CaseTransactionSubType?)null : (CaseTransactionSubType)caseTransaction.SubType,
+                                TertiaryType = caseTransaction.TertiaryType == 0? (CaseTransactionTertiaryType?) null : (CaseTransactionTertiaryType)caseTransaction.TertiaryType
                             })
                             .ToList()
                 });

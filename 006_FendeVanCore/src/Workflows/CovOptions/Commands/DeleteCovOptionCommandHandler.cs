@@ -5,26 +5,16 @@ using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Infrastructure.Types;
 using FendeVan.Core.Infrastructure.Types.Enums;
-using FendeVan.Core.Infrastructure.Types.Enums.Generic;
-using FendeVan.Core.Infrastructure.Types.Generic;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Models.HelperQueries.Top;
-using FendeVan.Core.Models.Maps;
-using FendeVan.Core.Repositories.DataAccess;
-using FendeVan.Core.Services.Interfaces;
-using FendeVan.Core.Utilities;
 using FendeVan.Core.Workflows.CovOptions.Common;
-using FendeVan.Core.Workflows.CovOptions.Common.Responses;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using FendeVan.Core.Infrastructure.Interceptors;
 using ShortBus;
 using FendeVan.Core.Workflows.Common.Notifications;
 using FendeVan.Core.Workflows.Common.Responses;
-using FendeVan.Core.Models.DTO.PerformOperation;
-using FendeVan.Core.Models.HelperQueries;
-using FendeVan.Core.Repositories.Interfaces;
+using FendeVan.Shared.Infrastructure.Types;
 
 namespace FendeVan.Core.Workflows.CovOptions.Commands
 {

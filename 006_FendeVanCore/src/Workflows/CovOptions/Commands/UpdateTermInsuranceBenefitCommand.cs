@@ -26,7 +26,6 @@ using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Coverages.Commands.Information;
-using FendeVan.Core.Workflows.Policies.Commands.Updaters;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers.CoverageProducts;
 
 namespace FendeVan.Core.Workflows.CovOptions.Commands

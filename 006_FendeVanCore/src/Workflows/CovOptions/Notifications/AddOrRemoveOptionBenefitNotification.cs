@@ -3,6 +3,7 @@ using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Validation.Common;
 using System.Collections.Generic;
+using FendeVan.Shared.Infrastructure.Types;
 
 // ReSharper disable once CheckNamespace
 namespace FendeVan.Core.Workflows.CovOptions.Notifications

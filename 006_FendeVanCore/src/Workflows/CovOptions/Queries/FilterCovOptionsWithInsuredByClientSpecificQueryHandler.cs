@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Threading.Tasks;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
 
@@ -6,5 +8,16 @@ namespace FendeVan.Core.Workflows.CovOptions.Queries
     [Bind]
     public partial class FilterCovOptionsWithInsuredByClientSpecificQueryHandler : IAsyncRequestHandler<FilterCovOptionsWithInsuredByClientSpecificQuery, FilterCovOptionsByClientSpecificQueryResponse>
     {
+        /// <summary>
+        /// No client-specific rule narrows the cov options of an insured here: all the given options
+        /// are kept.
+        /// </summary>
+        public Task<FilterCovOptionsByClientSpecificQueryResponse> HandleAsync(FilterCovOptionsWithInsuredByClientSpecificQuery query)
+        {
+            return Task.FromResult(new FilterCovOptionsByClientSpecificQueryResponse
+            {
+                CovOptions = query.CovOptions.AsQueryable()
+            });
+        }
     }
 }

@@ -8,7 +8,6 @@ using ShortBus;
 using System.Data.Entity;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Shared.Models.HttpResponses;
 using FendeVan.Core.Models;
 using FendeVan.Core.Infrastructure.Interceptors;
 

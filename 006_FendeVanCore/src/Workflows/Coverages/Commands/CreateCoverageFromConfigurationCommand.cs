@@ -6,6 +6,7 @@ using FendeVan.Core.Models.Messages;
 using FendeVan.Core.Workflows.CaseTransactions.Commands;
 using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Infrastructure.Interceptors;
+using FendeVan.Shared.Infrastructure.Extensions;
 
 namespace FendeVan.Core.Workflows.Coverages.Commands
 {

@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using FendeVan.Core.Models;
 
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Workflows.DataProvider.Common;
 
 namespace FendeVan.Core.Workflows.Coverages.Common
 {

@@ -3,7 +3,6 @@ using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using ShortBus;
-using FendeVan.Core.Infrastructure.Attributes;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Workflows.Common.Responses;

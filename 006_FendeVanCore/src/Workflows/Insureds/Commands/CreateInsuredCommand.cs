@@ -1,8 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using AutoMapper;
-using FendeVan.Core.Common.Ninject;
-using FendeVan.Core.Engines.Project.Extensions;
 using FendeVan.Core.Workflows.Insureds.Commands.Helpers;
 using FendeVan.Core.Workflows.Insureds.Commands.Information;
 using FendeVan.Core.Workflows.Insureds.Common;

@@ -1,13 +1,9 @@
 using AutoMapper;
-using FendeVan.Core.Common;
-using FendeVan.Core.Engines.Payor;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.Common.Notifications;
-using FendeVan.Core.Workflows.Coverages.Commands.GI;
-using FendeVan.Core.Workflows.Coverages.Commands.Waivers;
 using FendeVan.Core.Workflows.Insureds.Commands.Helpers;
 using FendeVan.Core.Workflows.Insureds.Common;
 using FendeVan.Core.Workflows.Insureds.Notifications;

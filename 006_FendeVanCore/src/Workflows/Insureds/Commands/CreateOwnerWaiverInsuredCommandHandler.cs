@@ -2,7 +2,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Core.Models.Insureds;
 using FendeVan.Core.Workflows.Insureds.Commands.Helpers;
 using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;

@@ -8,6 +8,9 @@ namespace FendeVan.Core.Workflows.Insureds.Commands
   using Coverages.Helpers;
   using CovOptions.Helpers;
   using FendeVan.Core.Models.Constants;
+  using FendeVan.Core.Models.Messages;
+  using FendeVan.Core.Infrastructure.Interceptors;
+  using FendeVan.Core.Workflows.Common.Responses;
   using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
   using Models;
   using Models.DatabaseContexts;
@@ -25,8 +28,8 @@ namespace FendeVan.Core.Workflows.Insureds.Commands
   /// Registered for both the async and the blocking request interfaces, so either mediator call
   /// path reaches this handler.
   /// </summary>
-  [Bind(typeof(IAsyncRequestHandler<DeleteInsuredCascadeCommand, CommandResponse>),
-    typeof(IRequestHandler<DeleteInsuredCascadeCommand, CommandResponse>))]
+  [Bind(typeof(IAsyncRequestHandler<DeleteInsuredCascadeCommand, CommandResponse>)),
+    Bind(typeof(IRequestHandler<DeleteInsuredCascadeCommand, CommandResponse>))]
   public class DeleteInsuredCascadeCommandHandler :
     IAsyncRequestHandler<DeleteInsuredCascadeCommand, CommandResponse>,
     IRequestHandler<DeleteInsuredCascadeCommand, CommandResponse>

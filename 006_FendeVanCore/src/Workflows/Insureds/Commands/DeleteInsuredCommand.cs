@@ -4,8 +4,6 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Insureds.Commands.Helpers;
 using FendeVan.Core.Workflows.Insureds.Commands.Information;
 using FendeVan.Core.Workflows.Policies.Helpers;
-using FendeVan.Quartz;
-using FendeVan.Shared.Configuration.Documents;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
@@ -13,14 +11,12 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Common.Responses;
 using System.Linq;
 using System.Web;
-using Microsoft.AspNet.SignalR;
 using AutoMapper;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Models.Constants;
 using Quartz;
 using System.Data.Entity;
 using System.Threading.Tasks;
-using FendeVan.Core.Configuration.Documents;
 
 
 namespace FendeVan.Core.Workflows.Insureds.Commands

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using FendeVan.Core.Models.ACORD2;
-using FendeVan.Core.Models.AgeNow;
 using FendeVan.Core.Workflows.PolicyProducts.Common;
 using FendeVan.Core.Tools.Interfaces;
 

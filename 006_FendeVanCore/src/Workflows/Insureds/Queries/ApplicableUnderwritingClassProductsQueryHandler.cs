@@ -11,6 +11,7 @@ using FendeVan.Core.Workflows.PolicyProducts.Common;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Queries;
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Extensions;
 
 namespace FendeVan.Core.Workflows.Insureds.Queries
 {

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Workflows.Insureds.Extensions;
+using FendeVan.Shared.Infrastructure.Extensions;
 
 namespace FendeVan.Core.Workflows.Insureds.Queries
 {

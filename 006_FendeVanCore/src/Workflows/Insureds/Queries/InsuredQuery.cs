@@ -1,5 +1,4 @@
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Workflows.Common.Requests;
 using ShortBus;
 using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Insureds.Queries.Helpers;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Linq.Dynamic;
 using System.Linq.Expressions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;

@@ -16,6 +16,8 @@ namespace FendeVan.Core.Workflows.Policies.Notifications
 		/// <value>The policy.</value>
 		public Policy Policy { get; set; }
 
+		public string ModelFieldName { get; set; }
+
 		/// <summary>
 		/// Gets or sets the hub information.
 		/// </summary>

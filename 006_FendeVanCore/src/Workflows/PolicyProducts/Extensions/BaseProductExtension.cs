@@ -7,7 +7,6 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.Enums;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Core.Models.Constants;
-using ProductType = FendeVan.Core.Models.Constants.ProductType;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
 {

@@ -2,10 +2,8 @@ using System.Linq;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.PlanProducts;
 using System;
 using System.Collections.Generic;
-using FendeVan.Core.Extensions;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
 {
@@ -184,7 +182,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
             return CovOptionProductIdentifierFormat(covOptionProduct.ProductCode, covOptionProduct.ShortName, covOptionProduct.InitialPremRenewYrs, covOptionProduct.GuarInitRenewYrs);
         }
 
-        public static string CovOptionProductIdentifier(Coverage coverage)
+        public static string CovOptionProductIdentifier(this Coverage coverage)
         {
             return CovOptionProductIdentifierFormat(coverage.ProductCode, coverage.ShortName, coverage.LevelTermPeriod, coverage.InitialGuaranteedPremiumPeriod);
         }

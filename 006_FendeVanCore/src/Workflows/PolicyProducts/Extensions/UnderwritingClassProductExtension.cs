@@ -233,13 +233,13 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
                 underwritingClassProduct.UnderwritingClass.Attributes.tc);
         }
 
-        public static string UnderwritingClassProductIdentifier(bool smoker,
+        public static string UnderwritingClassProductIdentifier(this bool smoker,
             UnderwritingClassType underwritingClass)
         {
             return UnderwritingClassProductIdentifierFormat(smoker, ((int)underwritingClass).ToString());
         }
         
-        public static string UnderwritingClassProductIdentifier(bool smoker, string underwritingClass)
+        public static string UnderwritingClassProductIdentifier(this bool smoker, string underwritingClass)
         {
             return UnderwritingClassProductIdentifierFormat(smoker, underwritingClass);
         }

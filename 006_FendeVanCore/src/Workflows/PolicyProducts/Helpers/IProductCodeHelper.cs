@@ -1,4 +1,3 @@
-using FendeVan.Core.Models.Exceptions;
 using System.Collections.Generic;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Helpers

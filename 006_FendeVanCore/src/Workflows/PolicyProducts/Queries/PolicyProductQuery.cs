@@ -8,7 +8,6 @@ using ShortBus;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Shared.Infrastructure.Resources.Coverages;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Queries
 {

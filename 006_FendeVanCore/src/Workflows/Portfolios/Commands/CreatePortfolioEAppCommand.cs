@@ -10,6 +10,7 @@ using ShortBus;
 using FendeVan.Shared.EApp.Commands.CreateEApp;
 using System.Collections.Generic;
 using System.Xml.Linq;
+using FendeVan.Shared.Infrastructure.Extensions;
 
 namespace FendeVan.Core.Workflows.Portfolios.Commands
 {

@@ -161,8 +161,8 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
             {
                 EAppId = eAppId,
                 OpeningCase = false,
-                SourceSchema = EAppSchemaName.common,
-                DestinationSchema = EAppSchemaName.snapshot
+                SourceSchema = EAppSchemaName.Common,
+                DestinationSchema = EAppSchemaName.Snapshot
             };
             // The application copy is delegated to the SaveEApp handler, Common to Snapshot.
             await mediator.RequestAsync(saveEAppCommand);

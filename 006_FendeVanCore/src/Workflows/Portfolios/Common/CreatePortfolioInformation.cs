@@ -1,5 +1,6 @@
 using System;
 using FendeVan.Core.Models.Constants;
+using PortfolioConstants = FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Portfolios.Common
 {

@@ -5,7 +5,6 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Workflows.Validation.Common;
 using FendeVan.Core.Engines.Adjustment.Helpers;
-using FendeVan.Core.Engines.Adjustment.Common.Events;
 using FendeVan.Core.Engines.Adjustment.Rules;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Infrastructure.Helpers;
@@ -13,6 +12,7 @@ using FendeVan.Core.Models.Context;
 using Ninject;
 using FendeVan.Core.Repositories.Services;
 using System;
+using FendeVan.Core.Workflows.Policies.Commands.Helpers;
 
 namespace FendeVan.Core.Workflows.Portfolios.Helpers
 {

@@ -3,10 +3,6 @@ using System.Linq.Expressions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Models.DatabaseContexts.Factories;
-using FendeVan.Core.Models.Repositories;
-using FendeVan.Core.Modules.Ninject.Extensions;
-using FendeVan.Shared.Extensions.Common;
 using FendeVan.Core.Models.Constants;
 using ShortBus;
 

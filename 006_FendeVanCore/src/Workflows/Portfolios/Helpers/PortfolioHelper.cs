@@ -2,6 +2,7 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models;
+using Constants = FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Portfolios.Helpers
 {

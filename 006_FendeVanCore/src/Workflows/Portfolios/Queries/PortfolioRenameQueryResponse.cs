@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using FluentValidation.Attributes;
 using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Common.Responses;
-using FendeVan.Shared.Workflows.Validation;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Portfolios.Queries

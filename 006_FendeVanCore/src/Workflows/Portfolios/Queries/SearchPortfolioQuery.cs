@@ -5,7 +5,6 @@ using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Shared.Infrastructure;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Shared.Workflows.Common.EntityFrameWork;
 using FendeVan.Core.Workflows.Common.Queries;
 using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;

@@ -272,7 +272,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Queries
                 Portfolio = portfolio,
                 CaseName = portfolio.Name,
                 EAppId = null,
-                CaseType = CaseType.Portfolio,
+                CaseType = CaseType.Illustration,
                 ContractId = "",
                 EAppStatus = null,
                 HasPolicyEApp = portfolio.PortfolioEApps.Any()
@@ -288,7 +288,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Queries
                     Portfolio = portfolio,
                     CaseName = SqlFunctions.StringConvert((double?)(double)portfolioEApp.EAppId),
                     EAppId = (int?)portfolioEApp.EAppId,
-                    CaseType = CaseType.EApp,
+                    CaseType = CaseType.eApp,
                     ContractId = "",
                     EAppStatus = null,
                     HasPolicyEApp = portfolio.PortfolioEApps.Any()

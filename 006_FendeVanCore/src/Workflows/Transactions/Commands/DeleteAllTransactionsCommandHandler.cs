@@ -14,7 +14,6 @@ using FendeVan.Core.Workflows.Policies.Helpers;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using FendeVan.Core.Workflows.Validation.Common;
 using FendeVan.Core.Infrastructure.Interceptors;
-using FendeVan.Shared.Infrastructure.Messaging.Commands;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.Constants;

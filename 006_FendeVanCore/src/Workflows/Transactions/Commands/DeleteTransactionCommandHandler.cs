@@ -9,7 +9,6 @@ using FendeVan.Core.Workflows.Illustration.Helpers;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using FendeVan.Core.Workflows.Transactions.Extensions;
 using FendeVan.Core.Infrastructure.Interceptors;
-using FendeVan.Shared.Infrastructure.Messaging.Commands;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Infrastructure.Types.Enums;

@@ -9,7 +9,6 @@ using FendeVan.Core.Workflows.Illustration.Helpers;
 using FendeVan.Core.Workflows.Payments.Notifications;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using FendeVan.Core.Workflows.Policies.Queries;
-using FendeVan.Core.Workflows.Policies.Queries.Handling;
 using FendeVan.Core.Workflows.Transactions.Commands.Information;
 using FendeVan.Core.Workflows.Transactions.Commands.Updaters;
 using FendeVan.Core.Workflows.Transactions.Notifications;

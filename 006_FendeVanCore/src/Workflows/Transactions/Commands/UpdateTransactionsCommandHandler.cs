@@ -16,7 +16,6 @@ using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Shared.Workflows.Withdrawals.Commands;
 using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 

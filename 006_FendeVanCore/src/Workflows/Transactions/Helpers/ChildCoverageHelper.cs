@@ -6,6 +6,7 @@ using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
+using FendeVan.Core.Workflows.Coverages.Helpers;
 
 namespace FendeVan.Core.Workflows.Transactions.Helpers
 {

@@ -2,6 +2,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Shared.Infrastructure.Ninject;
+using FendeVan.Core.Workflows.Coverages.Helpers;
 
 namespace FendeVan.Core.Workflows.Transactions.Helpers
 {

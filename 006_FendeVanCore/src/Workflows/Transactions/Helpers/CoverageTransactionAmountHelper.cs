@@ -11,6 +11,7 @@ using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.Transactions.Queries;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
+using FendeVan.Core.Workflows.Coverages.Helpers;
 
 namespace FendeVan.Core.Workflows.Transactions.Helpers
 {

@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
+using FendeVan.Core.Workflows.Coverages.Helpers;
 
 namespace FendeVan.Core.Workflows.Transactions.Helpers
 {

@@ -5,7 +5,6 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using System.Collections.Generic;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Core.Models.DatabaseContexts.Sql;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Transactions.Helpers

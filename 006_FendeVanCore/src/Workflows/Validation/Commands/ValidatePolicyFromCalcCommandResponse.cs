@@ -1,6 +1,4 @@
-using FendeVan.Core.Infrastructure.Policy.Common;
 using FendeVan.Core.Workflows.Common.Responses;
-using FendeVan.Core.Workflows.Insured.Common;
 
 namespace FendeVan.Core.Workflows.Validation.Commands
 {

@@ -67,7 +67,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders
         /// </summary>
         public static bool IsList(this DataItem dataItem)
         {
-            return dataItem != null && dataItem.TypeOfValue.IsListType();
+            return dataItem != null && AutoMapper.Configuration.Internal.PrimitiveHelper.IsListType(dataItem.TypeOfValue);
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using FendeVan.Core.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Shared.Workflows.Common.Commands.Updaters.Helpers;
 using FendeVan.Shared.Workflows.Common.Information;

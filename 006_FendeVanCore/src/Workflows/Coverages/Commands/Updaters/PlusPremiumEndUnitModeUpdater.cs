@@ -2,7 +2,6 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Coverages.Commands.Information;
-using FendeVan.Core.Workflows.Transactions.Commands.Updaters.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Shared.Workflows.Common.Commands.Updaters.Helpers;
 using System;

@@ -3,7 +3,6 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Coverages.Commands.Information;
 using FendeVan.Core.Workflows.PolicyProducts.Managers.Transactions;
-using FendeVan.Core.Workflows.Transactions.Commands.Updaters.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Shared.Workflows.Common.Commands.Updaters.Helpers;
 using System;

@@ -14,6 +14,7 @@ using FendeVan.Core.Workflows.Insureds.Commands.Helpers;
 using FendeVan.Core.Workflows.Insureds.Queries;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Extensions;
 
 namespace FendeVan.Core.Workflows.Insureds.Commands.TalbeRio
 {

@@ -9,6 +9,7 @@ using FendeVan.Core.Workflows.Insureds.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Queries;
 using FendeVan.Core.Workflows.Policies.Queries;
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Extensions;
 
 namespace FendeVan.Core.Workflows.Insureds.Queries.TalbeRio
 {

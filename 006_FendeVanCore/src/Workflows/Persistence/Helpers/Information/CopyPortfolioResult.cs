@@ -1,4 +1,3 @@
-using FendeVan.Core.Infrastructure.Validation;
 
 namespace FendeVan.Core.Workflows.Persistence.Helpers.Information
 {

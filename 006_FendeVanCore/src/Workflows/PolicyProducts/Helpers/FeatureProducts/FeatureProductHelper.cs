@@ -4,7 +4,6 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
-using System.Linq.Dynamic;
 using System.Linq.Expressions;
 using FendeVan.Core.Models;
 using FendeVan.Shared.Infrastructure.Ninject;

@@ -1,7 +1,6 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Core.Workflows.PolicyProducts.Filters;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Models.DatabaseContexts.Shared;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.PolicyProducts.Common;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers.CovOptionProducts;
@@ -90,6 +89,18 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Managers.CovOptionProducts
             }
             var covOptionProductHelper = _fendeVanKernel.Get<ICovOptionProductHelper>();
             return covOptionProductHelper.RetrieveAllAvailableCovOptionProducts<CovOptionProduct>(coverageProductCode);
+        }
+
+        /// <summary>
+        /// Gets a list of all available cov option products for policy product that are elected
+        /// automatically (selection rule ElectionIsAutomatic)
+        /// </summary>
+        /// <param name="coverageProductCode">Optional filter for coverage product</param>
+        public virtual List<CovOptionProduct> AllAvailableAutomaticCovOptionProducts(CoverageProductCode? coverageProductCode)
+        {
+            return AllAvailableCovOptionProducts(coverageProductCode)
+                .Where(covOptionProduct => covOptionProduct.SelectionRule?.Attributes.tc == ((int)SelectionRule.ElectionIsAutomatic).ToString())
+                .ToList();
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Managers.ProductGroups
     /// Supplies the annuity plan types, annuity types, income payout options, feature options and
     /// case transaction choices that the illustration screens offer.
     /// </summary>
-    public interface IPolicyAnnuityProductManager
+    public interface IPolicyAnnuityProductManager : IBasePolicyProductManager
     {
         /// <summary>
         /// Returns the full catalogue of plan types, not only those applicable to a given policy.

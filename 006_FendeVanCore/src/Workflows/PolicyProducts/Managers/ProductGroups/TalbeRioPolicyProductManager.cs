@@ -923,6 +923,29 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Managers.ProductGroups
             // Step 3: return
             return applicableAnnuityTyles;
         }
+
+        /// <summary>
+        /// Get the annuity types (income payout product option codes) applicable to the policy
+        /// </summary>
+        /// <param name="policyId"></param>
+        /// <returns></returns>
+        public virtual List<string> RetrieveApplicableAnnuityTypes(int policyId)
+        {
+            var policyEntity = _dbContextFactory.Get(SchemaName.Funds)
+                .Policies
+                .Where(p => p.PolicyId == policyId)
+                .Include(p => p.Annuities)
+                .Include(p => p.Portfolio)
+                .FirstOrDefault();
+
+            var policyProduct = InnerGetPolicyProduct();
+            if (policyProduct == null) return new List<string>();
+
+            return policyProduct.RetrieveApplicableIncomePayoutProductOptionsForPolicy(policyEntity)
+                .Select(option => option.ProductCode)
+                .Distinct()
+                .ToList();
+        }
         #endregion IAnnuityTypeConstraint
 
         #region ICertainPeriodConstraint
@@ -954,6 +977,15 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Managers.ProductGroups
 
             // Step 3: return
             return applicableCertainPeriods;
+        }
+
+        /// <summary>
+        /// Without a policy, the applicable certain periods are all the available ones
+        /// </summary>
+        /// <returns></returns>
+        public virtual List<int> RetrieveApplicableCertainPeriods()
+        {
+            return AllAvailableCertainPeriods();
         }
         #endregion ICertainPeriodConstraint
     }

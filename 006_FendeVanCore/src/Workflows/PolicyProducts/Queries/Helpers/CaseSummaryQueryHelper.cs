@@ -25,6 +25,7 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
+using FendeVan.Core.Workflows.Portfolios.Queries.Helpers;
 
 namespace FendeVan.Core.Workflows.PolicyProducts.Queries.Helpers
 {

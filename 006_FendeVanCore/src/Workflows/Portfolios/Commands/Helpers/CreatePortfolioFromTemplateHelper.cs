@@ -1,4 +1,3 @@
-using FendeVan.Core.ExpenseTables.Main.Queries.GetExpenseTableGridList;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
@@ -7,9 +6,6 @@ using FendeVan.Core.Workflows.Persistence.Helpers.Information;
 using FendeVan.Core.Workflows.Policies.Commands.Helpers;
 using FendeVan.Core.Workflows.Policies.Helpers;
 using FendeVan.Core.Workflows.Portfolios.Commands.Common;
-using FendeVan.Core.Workflows.Portfolios.Commands.PersistPortfolio;
-using FendeVan.Core.Workflows.Portfolios.Commands.PersistPortfolio.Data;
-using FendeVan.Core.Workflows.Portfolios.Commands.PersistPortfolio.Validator;
 using FendeVan.Core.Workflows.Transactions.Commands.Helpers;
 using FendeVan.Core.Workflows.Validation.Common;
 using FendeVan.Core.Infrastructure.AutoMapper;

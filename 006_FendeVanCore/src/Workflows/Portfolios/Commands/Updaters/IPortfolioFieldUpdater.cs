@@ -2,8 +2,6 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Workflows.Connect;
-using FendeVan.Shared.Extensions.Common;
 using FendeVan.Shared.Workflows.Common.Information;
 
 namespace FendeVan.Core.Workflows.Portfolios.Commands.Updaters

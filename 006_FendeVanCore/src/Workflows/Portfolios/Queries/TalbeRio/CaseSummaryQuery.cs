@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data.Entity;
 using Common.Logging;
-using FendeVan.Core.Infrastructure.Common;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
@@ -12,10 +11,8 @@ using FendeVan.Core.Models.Messages;
 using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Workflows.Annuities.Common;
 using FendeVan.Core.Workflows.Common.Responses;
-using FendeVan.Core.Workflows.FundAllocations.Common;
 using FendeVan.Core.Workflows.Portfolios.Commands;
 using FendeVan.Core.Workflows.Policies.Queries;
-using FendeVan.Core.Workflows.Policies.Queries.Helpers;
 using FendeVan.Core.Workflows.Transactions.Common;
 using FendeVan.Core.Workflows.Validation.Common;
 

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Transactions.Commands.Information;
-using FendeVan.Shared.Infrastructure.Types.Extensions;
 
 namespace FendeVan.Core.Workflows.Transactions.Commands.Helpers
 {

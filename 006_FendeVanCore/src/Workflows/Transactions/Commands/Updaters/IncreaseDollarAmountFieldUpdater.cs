@@ -1,17 +1,12 @@
 using FendeVan.Core.Infrastructure.Types;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Workflows.Notifications.Information;
-using FendeVan.Core.Workflows.Payments.Notifications.Information;
-using FendeVan.Core.Workflows.Policies.Queries.Information;
 using FendeVan.Core.Workflows.Payments.Commands.Information;
 using FendeVan.Core.Workflows.Payments.Notifications;
-using FendeVan.Core.Workflows.Payouts.Commands.Information;
 using FendeVan.Core.Workflows.Transactions.Commands;
 using FendeVan.Core.Workflows.Transactions.Commands.Information;
 using FendeVan.Core.Workflows.Transactions.Extensions;
 using FendeVan.Core.Workflows.Withdrawals.Commands.Information;
-using FendeVan.Shared.Infrastructure.Managers;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Shared.Workflows.Common.Commands.Updaters.Helpers;

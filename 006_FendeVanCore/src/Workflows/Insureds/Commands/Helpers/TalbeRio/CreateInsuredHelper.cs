@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Core.Infrastructure.Definitions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;

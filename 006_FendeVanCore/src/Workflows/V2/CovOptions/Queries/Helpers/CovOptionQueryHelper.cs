@@ -1,14 +1,12 @@
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Core.Execution.Helpers;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.V2.CovOptions.Common;
 using FendeVan.Core.Workflows.V2.CovOptions.Mappers;
 using FendeVan.Core.Workflows.V2.Insureds.Queries;
-using FendeVan.Core.Workflows.V2.Transactions.Common;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 

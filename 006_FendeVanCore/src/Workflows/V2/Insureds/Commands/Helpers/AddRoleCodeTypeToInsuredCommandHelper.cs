@@ -54,7 +54,7 @@ namespace FendeVan.Core.Workflows.V2.Insureds.Commands.Helpers
             };
 
             dbContext.InsuredRoleCodeTypes.Add(insuredRoleCodeType);
-            await dbContext.SaveChangesAsync(suppressLoggingOfEntries: false);
+            await dbContext.SaveChangesAsync();
             return true;
         }
     }

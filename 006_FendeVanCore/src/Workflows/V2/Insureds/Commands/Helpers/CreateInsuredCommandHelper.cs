@@ -86,7 +86,7 @@ namespace FendeVan.Core.Workflows.V2.Insureds.Commands.Helpers
 
             // One SaveChanges writes the insured, its participant and its roles together, so a
             // failure leaves none of them saved.
-            await dbContext.SaveChangesAsync(suppressLoggingOfEntries: false);
+            await dbContext.SaveChangesAsync();
 
             // The id is filled in by SaveChanges, so reading it earlier would give the default
             // value.

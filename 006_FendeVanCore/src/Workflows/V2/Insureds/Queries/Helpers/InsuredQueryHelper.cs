@@ -49,7 +49,7 @@ namespace FendeVan.Core.Workflows.V2.Insureds.Queries.Helpers
         /// <summary>
         /// The optional context lets a caller run this lookup inside its own unit of work.
         /// </summary>
-        [Interceptors.Logging]
+        [Logging]
         public async Task<V2Insured> Get(int insuredId, IFendeVanDbContext dbContext = null)
         {
             // Without a caller context a new default-schema context is taken from the factory.
@@ -86,7 +86,7 @@ namespace FendeVan.Core.Workflows.V2.Insureds.Queries.Helpers
         /// <summary>
         /// Projects the insured with the caller's expression so only the needed columns are read.
         /// </summary>
-        [Interceptors.Logging]
+        [Logging]
         public async Task<T> Get<T>(int insuredId, Expression<Func<V1Insured, T>> selectExp, IFendeVanDbContext dbContext = null)
         {
             dbContext = dbContext ?? _dbContextFactory.Get(SchemaName.Default);

@@ -25,7 +25,7 @@ using System.Data.Entity;
 
 namespace FendeVan.Core.Workflows.V2.Policies.Queries.CovOptions
 {
-	[BindingDefinitions.Bind]
+	[Shared.Infrastructure.Ninject.BindingDefinitions.Bind]
 	public class CovOptionsForPolicyQueryHandler : IAsyncRequestHandler<CovOptionsForPolicyQuery, CovOptionsForPolicyQueryResponse>
 	{
 		private readonly ICovOptionsForInsuredQueryHelper _covOptionsForInsuredQueryHelper;

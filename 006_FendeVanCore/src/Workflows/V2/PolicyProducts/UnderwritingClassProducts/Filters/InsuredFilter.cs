@@ -3,7 +3,6 @@ using System.Linq;
 using System.Reflection;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.Insureds;
 using FendeVan.Core.Workflows.Insureds.Helpers;
 using FendeVan.Core.Workflows.Insureds.Helpers.Information;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
