@@ -20,6 +20,7 @@ using FendeVan.Core.Workflows.PolicyProducts.Managers.CovOptionProducts;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using FendeVan.Core.Engines.DefaultValues;
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.CovOptions.Commands
 {
@@ -41,6 +42,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Commands
         public bool IsOwnerWaiver { get; set; }
     }
 
+    [Bind]
     public class CreateCovOptionCommandHandler : IAsyncRequestHandler<CreateCovOptionCommand, CreateCovOptionCommandResponse>
     {
         private readonly IFendeVanDbContextFactory dbContextFactory;

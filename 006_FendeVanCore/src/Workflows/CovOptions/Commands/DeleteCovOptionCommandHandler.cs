@@ -15,10 +15,12 @@ using ShortBus;
 using FendeVan.Core.Workflows.Common.Notifications;
 using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Shared.Infrastructure.Types;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.CovOptions.Commands
 {
 
+    [Bind]
     public class DeleteCovOptionCommandHandler : IAsyncRequestHandler<DeleteCovOptionCommand, DeleteCovOptionCommandResponse>, IRequestHandler<DeleteCovOptionCommand, DeleteCovOptionCommandResponse>
     {
         private readonly IFendeVanDbContextFactory _dbContextFactory;

@@ -18,10 +18,12 @@ using FendeVan.Core.Workflows.PolicyProducts.Managers.CovOptionProducts;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using FendeVan.Core.Workflows.Validation.Common;
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 // ReSharper disable once CheckNamespace
 namespace FendeVan.Core.Workflows.CovOptions.Commands
 {
+    [Bind]
     public class UpdateCovOptionCommandHandler : IAsyncRequestHandler<UpdateCovOptionCommand, UpdateCovOptionCommandResponse>
     {
         private readonly IFendeVanDbContextFactory dbContextFactory;

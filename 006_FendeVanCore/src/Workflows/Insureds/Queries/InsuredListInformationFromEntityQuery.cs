@@ -11,6 +11,7 @@ using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Workflows.Insureds.Extensions;
 using FendeVan.Shared.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Insureds.Queries
 {
@@ -24,6 +25,7 @@ namespace FendeVan.Core.Workflows.Insureds.Queries
         public List<Insured> Insureds { get; set; }
     }
 
+    [Bind]
     public class InsuredQueryInfoFromInsuredEntityQueryHandler : IAsyncRequestHandler<InsuredQueryInfoFromInsuredEntityQuery, InsuredQueryInfoFromInsuredEntityQueryResponse>
     {
         private readonly ICurrentInformationService _currentInformationService;

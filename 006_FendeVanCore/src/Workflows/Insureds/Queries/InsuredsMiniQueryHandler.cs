@@ -7,6 +7,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Insureds.Common;
 using FendeVan.Core.Workflows.Insureds.Extensions;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Insureds.Queries
 {
@@ -15,6 +16,7 @@ namespace FendeVan.Core.Workflows.Insureds.Queries
     /// <summary>
     /// Lists only non-owner insureds of a policy, ordered by InsuredId.
     /// </summary>
+    [Bind]
     public class InsuredsMiniQueryHandler : IAsyncRequestHandler<InsuredsMiniQuery, InsuredsMiniQueryResponse>
     {
         private readonly IFendeVanDbContextFactory _dbContextFactory;

@@ -11,6 +11,7 @@ using FendeVan.Shared.EApp.Commands.CreateEApp;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using FendeVan.Shared.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Portfolios.Commands
 {
@@ -34,6 +35,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
         public XDocument BusinessSubmissionDocument { get; set; }
     }
 
+    [Bind]
     public class CreatePortfolioEAppCommandHandler : IAsyncRequestHandler<CreatePortfolioEAppCommand, CreatePortfolioEAppCommandResponse>
     {
         private readonly IMediator _mediator;

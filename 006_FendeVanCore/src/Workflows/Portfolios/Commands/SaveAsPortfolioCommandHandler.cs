@@ -21,6 +21,7 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Agents.Common;
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Portfolios.Commands
 {
@@ -28,6 +29,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
     /// Save As: validates the new name, copies the portfolio within Apos, saves the copy to Web and
     /// notifies listeners.
     /// </summary>
+    [Bind]
     public class SaveAsPortfolioCommandHandler : IAsyncRequestHandler<SaveAsPortfolioCommand, SavePortfolioCommandResponse>
     {
         private readonly ICurrentInformationService _currentInformationService;

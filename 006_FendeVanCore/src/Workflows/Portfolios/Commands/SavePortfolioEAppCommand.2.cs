@@ -13,6 +13,7 @@ using EntityFramework.Extensions;
 using FendeVan.Core.Workflows.Portfolios.Helpers;
 using FendeVan.Shared.EApp.Commands.SaveEApp;
 using FendeVan.Shared.Infrastructure;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Portfolios.Commands
 {
@@ -24,6 +25,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
     /// Copies a portfolio, its linked applications and the links from the Common schema into the
     /// Snapshot schema.
     /// </summary>
+    [Bind]
     public class SavePortfolioEAppCommandHandler : IAsyncRequestHandler<SavePortfolioEAppCommand, SavePortfolioEAppCommandResponse>
     {
         private readonly IMediator mediator;

@@ -15,6 +15,7 @@ using FendeVan.Core.Workflows.Insureds.Queries;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using ShortBus;
 using FendeVan.Shared.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Insureds.Commands.TalbeRio
 {
@@ -22,6 +23,7 @@ namespace FendeVan.Core.Workflows.Insureds.Commands.TalbeRio
     /// Adds an insured to an existing policy, links it to the policy's income annuity, then reports
     /// the new entity and the stale calculation flag to listeners.
     /// </summary>
+    [Bind("TalbeRio")]
     public class CreateInsuredCommandHandler : IAsyncRequestHandler<CreateInsuredCommand, CreateInsuredCommandResponse>
     {
         private readonly ICreateInsuredCommandHandlerHelper _createInsuredCommandHandlerHelper;

@@ -22,6 +22,7 @@ namespace FendeVan.Core.Workflows.Insureds.Commands.TalbeRio
     /// Detaches every annuity link of an insured, with async and sync variants holding the same
     /// logic.
     /// </summary>
+    [Bind("TalbeRio")]
     public class DeleteInsuredCascadeCommandHandler : IAsyncRequestHandler<DeleteInsuredCascadeCommand, CommandResponse>, IRequestHandler<DeleteInsuredCascadeCommand, CommandResponse>
     {
         private readonly IFendeVanDbContextFactory _dbContextFactory;

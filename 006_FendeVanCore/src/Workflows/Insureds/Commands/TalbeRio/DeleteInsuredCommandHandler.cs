@@ -25,6 +25,7 @@ using FendeVan.Core.Models.Messages;
 using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using Z.EntityFramework.Plus;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Insureds.Commands.TalbeRio
 {
@@ -32,6 +33,7 @@ namespace FendeVan.Core.Workflows.Insureds.Commands.TalbeRio
     /// Removes one insured from a policy in the TalbeRio schema, with an async and a sync path that
     /// follow the same steps in the same order.
     /// </summary>
+    [Bind("TalbeRio")]
     public class DeleteInsuredCommandHandler : IAsyncRequestHandler<DeleteInsuredCommand, CommandResponse>, IRequestHandler<DeleteInsuredCommand, CommandResponse>
     {
         private readonly IDeleteInsuredHelper _deleteInsuredCommandHandlerHelper;

@@ -10,6 +10,7 @@ using FendeVan.Core.Workflows.PolicyProducts.Queries;
 using FendeVan.Core.Workflows.Policies.Queries;
 using ShortBus;
 using FendeVan.Shared.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Insureds.Queries.TalbeRio
 {
@@ -17,6 +18,7 @@ namespace FendeVan.Core.Workflows.Insureds.Queries.TalbeRio
     /// Builds display details for a set of insured records that all share one policy product and
     /// one annuity.
     /// </summary>
+    [Bind("TalbeRio")]
     public class InsuredQueryInfoFromInsuredEntityQueryHandler : IAsyncRequestHandler<InsuredQueryInfoFromInsuredEntityQuery, InsuredQueryInfoFromInsuredEntityQueryResponse>
     {
         private readonly ICurrentInformationService _currentInformationService;

@@ -11,9 +11,11 @@ using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Core.Models.Constants;
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Portfolios.Commands.TalbeRio
 {
+    [Bind("TalbeRio")]
     public class OpenPortfolioCommandHandler : IAsyncRequestHandler<OpenPortfolioCommand, OpenPortfolioCommandResponse>
     {
         private readonly IFendeVanDbContextFactory _dbContextFactory;

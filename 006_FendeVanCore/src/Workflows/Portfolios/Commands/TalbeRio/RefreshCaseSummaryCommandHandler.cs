@@ -42,6 +42,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands.TalbeRio
     /// Validates a case and, when allowed and needed, reruns its projection, returning validation
     /// messages plus calc status flags.
     /// </summary>
+    [Bind("TalbeRio")]
     public class RefreshCaseSummaryCommandHandler : IAsyncRequestHandler<RefreshCaseSummaryCommand, RefreshCaseSummaryCommandResponse>
     {
         private readonly IValidateCaseHelper _validateCaseHelper;
