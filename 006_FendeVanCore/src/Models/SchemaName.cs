@@ -42,6 +42,7 @@ namespace FendeVan.Core.Models.Constants
         Folio,
         Fonctionnement,
         Funds,
+        IE,
         IEQuanedor,
         IPA,
         IPACore,

@@ -15,5 +15,7 @@ namespace FendeVan.Core.Models.Messages
         RunError = 1 << 5,
         EAppError = 1 << 6,
         CaseSubmitError = 1 << 7,
+        Critical = 1 << 8,
+        Danger = 1 << 9,
     }
 }

@@ -12,7 +12,7 @@ namespace FendeVan.Core.Engines.Adjustment.Helpers
     /// </summary>
     public interface IAdjustmentHelper
     {
-        Task<List<ValidationMessage>> AdjustEntityAsync(object entity, EntityType entityType, string[] ruleSetTypes);
+        Task<List<ValidationMessage>> AdjustEntityAsync(object entity, EntityType entityType, params string[] ruleSetTypes);
 
         Task<List<ValidationMessage>> AdjustEntityAsync<T>(T entity, string[] ruleSetTypes);
 

@@ -26,7 +26,7 @@ namespace FendeVan.Core.Engines.Validation.Extensions
             return asyncResults;
         }
 
-        public static List<Task<ValidationResult>> ValidateEntityAsync(this object entity, string[] ruleSets)
+        public static List<Task<ValidationResult>> ValidateEntityAsync(this object entity, params string[] ruleSets)
         {
             var asyncResults = new List<Task<ValidationResult>>();
 

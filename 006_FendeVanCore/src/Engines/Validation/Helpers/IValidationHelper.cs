@@ -20,7 +20,7 @@ namespace FendeVan.Core.Engines.Validation.Helpers
         /// <param name="entity">Entity type to be validate</param>
         /// <param name="entityType">Enum entity type</param>
         /// <param name="ruleSetTypes">rule sets to be validate</param>
-        Task<List<ValidationMessage>> ValidateEntityAsync(object entity, EntityType entityType, string[] ruleSetTypes);
+        Task<List<ValidationMessage>> ValidateEntityAsync(object entity, EntityType entityType, params string[] ruleSetTypes);
 
         /// <summary>
         /// Get validations by multiple entity types async

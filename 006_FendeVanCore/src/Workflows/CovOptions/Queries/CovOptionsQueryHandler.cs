@@ -99,7 +99,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Queries
 
                     // Add throws on a duplicate key, but keys come from another dictionary and are
                     // therefore unique.
-                    availableCovOptionProducts.Add(key, covoptionByClientSpecificFilterResult.Data.CovOptions.ToList());
+                    availableCovOptionProducts.Add(key, covoptionByClientSpecificFilterResult.CovOptions.ToList());
                 }
 
                 var covOptionsInfos = new List<CovOptionsInfo>();
@@ -124,7 +124,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Queries
                     // Applicable only if the option survives both the per-insured filter and the
                     // policy-wide filter; with either list empty it is false.
                     var isApplicable = availableCovOptionProducts.Any(c => c.Value.Any(cp => covOptionProduct.CovOptionProductIdentifier == cp.CovOptionProductIdentifier()))
-                                       && covoptionByClientSpecificFilterResult.Data.CovOptions.Any(x => x.CovOptionProductIdentifier() == covOptionProduct.CovOptionProductIdentifier);
+                                       && covoptionByClientSpecificFilterResult.CovOptions.Any(x => x.CovOptionProductIdentifier() == covOptionProduct.CovOptionProductIdentifier);
 
                     var owningCoverage = covOptionCoverages.FirstOrDefault(c => c.ProductCode == productCode && !c.ParentCoverageId.HasValue);
 
@@ -178,7 +178,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Queries
 
                 response = new CovOptionsQueryResponse
                 {
-                    ApplicableCovOptions = covOptionsByClientSpecificFilterResult.Data.CovOptions.ToList(),
+                    ApplicableCovOptions = covOptionsByClientSpecificFilterResult.CovOptions.ToList(),
                     Insureds = policyEntity.Insureds.AsQueryable()
                                                     .FilterByAvailableInsuredsForCovOptions()
                                                     .OrderedByInsuredIdAsc().Select(insured => new InsuredInformation

@@ -5,12 +5,10 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Insureds.Queries;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Shared.ProductServices;
 using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 using System.Collections.Generic;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Workflows.Insureds.Extensions;
 
 namespace FendeVan.Core.Workflows.CovOptions.Queries
 {

@@ -107,7 +107,7 @@ namespace FendeVan.Core.Workflows.Insureds.Queries
             // giving a false juvenile flag.
             var policyInformation = await _mediator.RequestThrowAsync(new PolicyQuery {PolicyId = policyId});
 
-            var juvenileMaxAge = policyProductLimitator.GetJuvenileMaxAge(policyInformation.Data.IssueStateCode);
+            var juvenileMaxAge = policyProductLimitator.GetJuvenileMaxAge(policyInformation.IssueStateCode);
 
             return age <= juvenileMaxAge;
         }

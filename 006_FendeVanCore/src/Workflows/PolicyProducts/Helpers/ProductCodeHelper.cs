@@ -49,7 +49,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers
             // RequestThrow lets a failed query surface as an exception, so no partial dictionary
             // is returned.
             var result = _mediator.RequestThrow(query);
-            foreach (var productCode in result.Data)
+            foreach (var productCode in result)
             {
                 var productValue = _illustrationResourceTool.GetString("_ProductName", productCode);
                 productCodes.Add(productCode, productValue);
@@ -72,7 +72,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers
         {
             var query = new PolicyProductCodesQuery { JurisdictionCode = null, ProductVersionCode = null, ProductPermissionMode = _permissionModeHelper.GetPermissionMode() };
             var result = _mediator.RequestThrow(query);
-            foreach (var productCode in result.Data)
+            foreach (var productCode in result)
             {
                 var retrieveProductName = _illustrationResourceTool.GetString("_ProductName", productCode);
 

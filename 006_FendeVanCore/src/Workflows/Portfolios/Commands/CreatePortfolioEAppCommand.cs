@@ -84,16 +84,16 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
             // per policy, all sharing the same EApp id.
             if (request.PolicyIds == null || !request.PolicyIds.Any())
             {
-                CreatePortfolioEApp(portfolioId, response.Data.EAppId);
+                CreatePortfolioEApp(portfolioId, response.EAppId);
             }
             else
             {
-                CreatePortfolioEApp(portfolioId, request.PolicyIds, response.Data.EAppId);
+                CreatePortfolioEApp(portfolioId, request.PolicyIds, response.EAppId);
             }
 
             return new CreatePortfolioEAppCommandResponse
             {
-                EAppId = response.Data.EAppId
+                EAppId = response.EAppId
             };
         }
 
@@ -103,7 +103,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
         /// </summary>
         private async Task<int> CreatePortfolio(CreatePortfolioEAppCommand request)
         {
-            var agentId = _currentInformationService.GetCurrentAgent().AgentId;
+            var agentId = _currentInformationService.GetCurrentAgentSync().AgentId;
             _log.Debug($"Create portfolio - agentId={agentId} productCode={request.ProductCode}");
 
             var response = await _mediator.RequestThrowAsync(new CreatePortfolioCommand

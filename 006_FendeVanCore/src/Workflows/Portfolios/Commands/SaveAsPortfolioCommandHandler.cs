@@ -113,7 +113,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
                 SourceSchema = SchemaName.Apos
             });
 
-            commandResponse.Messages.AddRange(response.Data.Messages);
+            commandResponse.Messages.AddRange(response.Messages);
 
             var agentInformation = await _currentInformationService.GetCurrentAgent();
 

@@ -7,7 +7,6 @@ using FendeVan.Core.Engines.Validation;
 using FendeVan.Core.Engines.Validation.Extensions;
 using FendeVan.Core.Engines.Validation.Helpers;
 using FendeVan.Core.Infrastructure.Interceptors;
-using FendeVan.Core.Infrastructure.Mapping;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
@@ -234,7 +233,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
             }
 
             var agent = await _currentInformationService.GetCurrentAgent();
-            var casePersistenceAgent = await _agentQueryHelper.AgentFromId(casePersistenceResponse.AgentId);
+            var casePersistenceAgent = await _agentQueryHelper.AgentFromIdAsync(casePersistenceResponse.AgentId);
 
             await _mediator.NotifyAsync(new PortfolioSavedNotification
             {

@@ -125,12 +125,12 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
             // FirstOrDefaultAsync yields null when no portfolio matches, and the next line would
             // then throw; HandleAsync turns that into a SaveError response.
             Portfolio validationCase = await sourceDbContext.Portfolios.FirstOrDefaultAsync(c => c.PortfolioId == command.PortfolioId);
-            var initialCaseDescription = validationCase.Description;
+            var initialCaseDescription = validationCase.Name;
             if (!command.ForceSameCaseName)
             {
                 // The requested name is set on the tracked entity so that validation checks the
                 // name the case will be saved under.
-                validationCase.Description = command.CaseName;
+                validationCase.Name = command.CaseName;
             }
             // Validate case
             var validationMessages = await _validationHelper.ValidateEntityAsync(validationCase, EntityType.Case, "CaseSave");
@@ -138,7 +138,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
             {
                 // The description is put back after a failed validation so the tracked entity is
                 // left as it was loaded.
-                validationCase.Description = initialCaseDescription;
+                validationCase.Name = initialCaseDescription;
                 commandResponse.IsValid = false;
                 commandResponse.ValidationMessages = validationMessages;
                 return commandResponse;
@@ -170,7 +170,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
             // need to display a popup.
             if (command.ConnectionId == null) return commandResponse;
             // Send notification
-            var agent = _currentInformationService.GetCurrentAgent();
+            var agent = await _currentInformationService.GetCurrentAgent();
             // The owner is looked up from the persisted source portfolio, which may belong to an
             // advisor other than the one saving.
             var agentQueryReponse = await _agentQueryHelper.AgentFromIdAsync(casePersistenceResponse.SourcePortfolio.AgentId);

@@ -15,6 +15,7 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.Messages;
 using FendeVan.Shared.Workflows.Common.Information;
 using FendeVan.Core.Workflows.Common.Responses;
+using Constants = FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Portfolios.Commands
 {

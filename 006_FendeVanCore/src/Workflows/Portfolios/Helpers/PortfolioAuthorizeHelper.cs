@@ -8,10 +8,10 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Portfolios.Queries;
-using FendeVan.Shared.Infrastructure.Caching;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Agents.Queries.Helpers;
+using Constants = FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Portfolios.Helpers
 {
@@ -82,7 +82,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Helpers
             // information service and no lookup by code is made.
             var agent = _currentInformationService.GetAgentCode() == agentCode
                                         ? await _currentInformationService.GetCurrentAgent()
-                                        : await _agentQueryHelper.AgentFromCode(agentCode);
+                                        : await _agentQueryHelper.AgentFromCodeAsync(agentCode);
 
             // If either source returns null, reading AgentId throws instead of returning false.
             return await IsAuthorize(portfolioId, agent.AgentId);
@@ -96,7 +96,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Helpers
         {
             var agent = _currentInformationService.GetAgentCode() == agentCode
                                         ? _currentInformationService.GetCurrentAgentSync()
-                                        : _agentQueryHelper.AgentFromCodeSync(agentCode);
+                                        : _agentQueryHelper.AgentFromCode(agentCode);
 
             return IsAuthorizeSync(portfolioId, agent.AgentId);
         }

@@ -60,10 +60,10 @@ namespace FendeVan.Core.Workflows.Portfolios.Queries
             }
 
             // Process Portfolio name
-            var caseName = dbCase.Description;
+            var caseName = dbCase.Name;
             // A case still carrying one of the product's default names is given an empty name, so
             // a default name is not saved as the template name.
-            if (resourceTool.GetDefaultCaseNames(request.ProductCode).Contains(dbCase.Description))
+            if (resourceTool.GetDefaultCaseNames(request.ProductCode).Contains(dbCase.Name))
             {
                 caseName = string.Empty;
             }

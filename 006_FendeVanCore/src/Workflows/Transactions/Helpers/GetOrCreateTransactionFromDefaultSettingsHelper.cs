@@ -7,10 +7,6 @@ using FendeVan.Shared.Infrastructure;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Engines.Configuration.Extensions;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Workflows.Insureds.Repositories;
-using FendeVan.Core.Workflows.Insureds.Extensions;
-using FendeVan.Core.Workflows.Annuities.Repositories;
-using FendeVan.Core.Workflows.Annuities.Extensions;
 
 
 namespace FendeVan.Core.Workflows.Transactions.Helpers

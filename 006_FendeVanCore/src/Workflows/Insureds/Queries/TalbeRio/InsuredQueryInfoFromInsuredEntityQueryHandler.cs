@@ -145,7 +145,7 @@ namespace FendeVan.Core.Workflows.Insureds.Queries.TalbeRio
             // The policy is fetched once for each insured, even though insureds may share a
             // policy.
             var policyInformation = await _mediator.RequestThrowAsync(new PolicyQuery { PolicyId = policyId });
-            var juvenileMaxAge = policyProductLimitator.GetJuvenileMaxAge(policyInformation.Data.IssueStateCode);
+            var juvenileMaxAge = policyProductLimitator.GetJuvenileMaxAge(policyInformation.IssueStateCode);
             return age <= juvenileMaxAge;
         }
     }

@@ -3,7 +3,6 @@ using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Models.Extensions;
 using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Workflows.Transactions.Commands.Helpers;
 using FendeVan.Shared.Infrastructure.Extensions;

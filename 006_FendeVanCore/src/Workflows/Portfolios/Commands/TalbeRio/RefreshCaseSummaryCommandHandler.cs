@@ -33,8 +33,8 @@ using FendeVan.Core.Workflows.Caching.Commands;
 using FendeVan.Core.PolicyValues.Main.Queries.GetPolicyProjection;
 using FendeVan.Core.Workflows.Policies.Commands.Helpers.Validation;
 using FendeVan.Core.Workflows.Transactions.Queries;
-using FendeVan.Core.Workflows.Transactions.Queries.Common;
 using FendeVan.Core.Workflows.Persistence.Queries;
+using FendeVan.Core.Workflows.Transactions.Queries.Common;
 
 namespace FendeVan.Core.Workflows.Portfolios.Commands.TalbeRio
 {
