@@ -11,7 +11,7 @@ using ShortBus;
 
 namespace FendeVan.Core.Workflows.Validation.Commands
 {
-	public class ValidateFullPolicyCommandResponse : Workflows.Common.Responses.CommandResponseWithValidation
+	public class ValidateFullPolicyCommandResponse : Common.Responses.CommandResponseWithValidation
 	{
 		public bool IsValid { get; set; }
 		public bool CalcResultsAreUpToDate { get; set; }
