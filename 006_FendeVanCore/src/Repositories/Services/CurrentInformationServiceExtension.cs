@@ -9,7 +9,7 @@ namespace FendeVan.Core.Repositories.Services
     /// </summary>
     public static class CurrentInformationServiceExtension
     {
-        public static T GetPolicyProductManager<T>(this ICurrentInformationService currentInformationService) where T : IBasePolicyProductManager
+        public static T GetPolicyProductManager<T>(this ICurrentInformationService currentInformationService)
         {
             return FendeVantaticKernel.GetInstance<IPolicyProductManagerFactory>().Get<T>(currentInformationService.GetPolicyProduct());
         }
