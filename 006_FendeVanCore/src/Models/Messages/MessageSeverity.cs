@@ -23,5 +23,6 @@ namespace FendeVan.Core.Models.Messages
         /// The name some workflows give Info.
         /// </summary>
         Information = Info,
+        Danger = 1 << 12,
     }
 }

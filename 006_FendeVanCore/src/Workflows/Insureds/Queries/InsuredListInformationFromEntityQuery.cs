@@ -10,6 +10,8 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Workflows.Insureds.Extensions;
+using FendeVan.Shared.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Insureds.Queries
 {
@@ -23,6 +25,7 @@ namespace FendeVan.Core.Workflows.Insureds.Queries
         public List<Insured> Insureds { get; set; }
     }
 
+    [Bind]
     public class InsuredQueryInfoFromInsuredEntityQueryHandler : IAsyncRequestHandler<InsuredQueryInfoFromInsuredEntityQuery, InsuredQueryInfoFromInsuredEntityQueryResponse>
     {
         private readonly ICurrentInformationService _currentInformationService;
@@ -104,7 +107,7 @@ namespace FendeVan.Core.Workflows.Insureds.Queries
             // giving a false juvenile flag.
             var policyInformation = await _mediator.RequestThrowAsync(new PolicyQuery {PolicyId = policyId});
 
-            var juvenileMaxAge = policyProductLimitator.GetJuvenileMaxAge(policyInformation.Data.IssueStateCode);
+            var juvenileMaxAge = policyProductLimitator.GetJuvenileMaxAge(policyInformation.IssueStateCode);
 
             return age <= juvenileMaxAge;
         }

@@ -10,6 +10,8 @@ using ShortBus;
 using FendeVan.Shared.EApp.Commands.CreateEApp;
 using System.Collections.Generic;
 using System.Xml.Linq;
+using FendeVan.Shared.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Portfolios.Commands
 {
@@ -33,6 +35,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
         public XDocument BusinessSubmissionDocument { get; set; }
     }
 
+    [Bind]
     public class CreatePortfolioEAppCommandHandler : IAsyncRequestHandler<CreatePortfolioEAppCommand, CreatePortfolioEAppCommandResponse>
     {
         private readonly IMediator _mediator;
@@ -81,16 +84,16 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
             // per policy, all sharing the same EApp id.
             if (request.PolicyIds == null || !request.PolicyIds.Any())
             {
-                CreatePortfolioEApp(portfolioId, response.Data.EAppId);
+                CreatePortfolioEApp(portfolioId, response.EAppId);
             }
             else
             {
-                CreatePortfolioEApp(portfolioId, request.PolicyIds, response.Data.EAppId);
+                CreatePortfolioEApp(portfolioId, request.PolicyIds, response.EAppId);
             }
 
             return new CreatePortfolioEAppCommandResponse
             {
-                EAppId = response.Data.EAppId
+                EAppId = response.EAppId
             };
         }
 
@@ -100,7 +103,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
         /// </summary>
         private async Task<int> CreatePortfolio(CreatePortfolioEAppCommand request)
         {
-            var agentId = _currentInformationService.GetCurrentAgent().AgentId;
+            var agentId = _currentInformationService.GetCurrentAgentSync().AgentId;
             _log.Debug($"Create portfolio - agentId={agentId} productCode={request.ProductCode}");
 
             var response = await _mediator.RequestThrowAsync(new CreatePortfolioCommand

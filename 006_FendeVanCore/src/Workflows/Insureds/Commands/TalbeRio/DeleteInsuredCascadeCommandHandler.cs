@@ -7,10 +7,6 @@ using System.Linq;
 using FendeVan.Core.Models;
 using Quartz;
 using System.Web;
-using FendeVan.Quartz;
-using FendeVan.Shared.Configuration.Documents;
-using Microsoft.AspNet.SignalR;
-using FendeVan.Core.Configuration.Documents;
 using System.Data.Entity;
 using System.Threading.Tasks;
 using System;
@@ -26,6 +22,7 @@ namespace FendeVan.Core.Workflows.Insureds.Commands.TalbeRio
     /// Detaches every annuity link of an insured, with async and sync variants holding the same
     /// logic.
     /// </summary>
+    [Bind("TalbeRio")]
     public class DeleteInsuredCascadeCommandHandler : IAsyncRequestHandler<DeleteInsuredCascadeCommand, CommandResponse>, IRequestHandler<DeleteInsuredCascadeCommand, CommandResponse>
     {
         private readonly IFendeVanDbContextFactory _dbContextFactory;

@@ -9,6 +9,8 @@ using FendeVan.Core.Workflows.Insureds.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Queries;
 using FendeVan.Core.Workflows.Policies.Queries;
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Insureds.Queries.TalbeRio
 {
@@ -16,6 +18,7 @@ namespace FendeVan.Core.Workflows.Insureds.Queries.TalbeRio
     /// Builds display details for a set of insured records that all share one policy product and
     /// one annuity.
     /// </summary>
+    [Bind("TalbeRio")]
     public class InsuredQueryInfoFromInsuredEntityQueryHandler : IAsyncRequestHandler<InsuredQueryInfoFromInsuredEntityQuery, InsuredQueryInfoFromInsuredEntityQueryResponse>
     {
         private readonly ICurrentInformationService _currentInformationService;
@@ -142,7 +145,7 @@ namespace FendeVan.Core.Workflows.Insureds.Queries.TalbeRio
             // The policy is fetched once for each insured, even though insureds may share a
             // policy.
             var policyInformation = await _mediator.RequestThrowAsync(new PolicyQuery { PolicyId = policyId });
-            var juvenileMaxAge = policyProductLimitator.GetJuvenileMaxAge(policyInformation.Data.IssueStateCode);
+            var juvenileMaxAge = policyProductLimitator.GetJuvenileMaxAge(policyInformation.IssueStateCode);
             return age <= juvenileMaxAge;
         }
     }

@@ -3,7 +3,6 @@ using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Models.Extensions;
 using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Workflows.Transactions.Commands.Helpers;
 using FendeVan.Shared.Infrastructure.Extensions;
@@ -11,9 +10,11 @@ using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Core.Models.Constants;
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Portfolios.Commands.TalbeRio
 {
+    [Bind("TalbeRio")]
     public class OpenPortfolioCommandHandler : IAsyncRequestHandler<OpenPortfolioCommand, OpenPortfolioCommandResponse>
     {
         private readonly IFendeVanDbContextFactory _dbContextFactory;
