@@ -16,6 +16,7 @@ namespace FendeVan.Core.Models.Constants
         Active,
         Apos,
         App,
+        Application,
         Archive,
         Auth,
         BusinessWorkflow,

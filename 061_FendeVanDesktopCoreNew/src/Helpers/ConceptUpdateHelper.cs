@@ -54,7 +54,7 @@ namespace FendeVan.Desktop.CoreNew.Helpers
                         var conceptReponse = _updateConceptServiceClient.ObtenirConcept(new ObtenirConceptRequete()
                         {
                             IdCoquille = id,
-                            TypeConcept = VALVIVIO.IPA.UpdateConcept.BusinessEntity.TypeConcept.Strategie
+                            TypeConcept = VALVIVIO.IPA.UpdateConcept.BusinessEntity.TypeConcept.Concept
                         });
 
                         // Concepts are written before comparisons, which may refer to concepts
@@ -70,7 +70,7 @@ namespace FendeVan.Desktop.CoreNew.Helpers
                         var comparaisonReponse = _updateConceptServiceClient.ObtenirConcept(new ObtenirConceptRequete()
                         {
                             IdCoquille = id,
-                            TypeConcept = VALVIVIO.IPA.UpdateConcept.BusinessEntity.TypeConcept.ListeStrategieComparaison
+                            TypeConcept = VALVIVIO.IPA.UpdateConcept.BusinessEntity.TypeConcept.Comparaison
                         });
 
                         _bwConcept.MettreAJourComparaison(comparaisonReponse.CoquilleComparaison);

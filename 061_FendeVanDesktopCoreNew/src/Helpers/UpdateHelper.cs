@@ -256,7 +256,7 @@ namespace FendeVan.Desktop.CoreNew.Helpers
             var forceNoUpdate = false;
             bool.TryParse(ConfigurationManager.AppSettings["ForceNoUpdate"], out forceNoUpdate);
             if (forceNoUpdate) {
-              return UpdateInformationEnum.NoUpdate;
+              return UpdateInformationEnum.NoUpdateAvailable;
             }
 
             #region verification du service
@@ -264,15 +264,15 @@ namespace FendeVan.Desktop.CoreNew.Helpers
             {
                 var sMajObligatoireDemande = RegistryTool.Read("PossedeMiseAJourObligatoire");
                 if (sMajObligatoireDemande == "1") {
-                    return UpdateInformationEnum.ServiceNonDisponibleMAJObligatoire;
+                    return UpdateInformationEnum.UpdateMandatoryOffline;
                 }
                 else if (this.IsHardLimitReached())
                 {
-                    return UpdateInformationEnum.HardLimitDatesReached;
+                    return UpdateInformationEnum.HardLimitReached;
                 }
                 else if (this.IsSoftLimitReached())
                 {
-                    return UpdateInformationEnum.SoftLimitDatesReached;
+                    return UpdateInformationEnum.SoftLimitReached;
                 }
             }
             // Clears the pending-mandatory flag that the offline branch reads.
@@ -286,14 +286,14 @@ namespace FendeVan.Desktop.CoreNew.Helpers
             {
                 // Reaching the service with nothing to install restarts the grace periods.
                 this.ResetSoftAndHardLimitCounter();
-                return UpdateInformationEnum.NoUpdate;
+                return UpdateInformationEnum.NoUpdateAvailable;
             }
             #endregion
 
             // Queries the service a second time for the mandatory check.
             return HasAvailableMandatoryUpdates() ?
-                UpdateInformationEnum.ServiceDisponibleMAJObligatoire :
-                UpdateInformationEnum.ServiceDisponibleMAJFacultative;
+                UpdateInformationEnum.UpdateMandatoryAvailable :
+                UpdateInformationEnum.UpdateAvailable;
         }
         #endregion
 

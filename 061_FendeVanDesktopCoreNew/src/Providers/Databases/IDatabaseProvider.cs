@@ -11,6 +11,6 @@ namespace FendeVan.Desktop.CoreNew.Providers.Databases
         /// </summary>
         void CreateUserDatabase();
         void RunMigrations();
-        string GetConnectionString(string databaseName);
+        string GetConnectionString(string databaseName = null);
     }
 }

@@ -1,4 +1,5 @@
 using ShortBus;
+using SyncGetPortfolioCommandResponse = FendeVan.Core.Workflows.Synchronization.Commands.SyncGetPortfolioCommandResponse;
 
 namespace FendeVan.Desktop.CoreNew.Providers.Synchronization.Command
 {

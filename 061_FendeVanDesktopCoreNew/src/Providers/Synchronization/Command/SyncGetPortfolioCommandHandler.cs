@@ -14,6 +14,7 @@ using FendeVan.Core.Models.Messages;
 using FendeVan.Desktop.CoreNew.Providers.Synchronization.Query;
 
 using ShortBus;
+using SyncGetPortfolioCommandResponse = FendeVan.Core.Workflows.Synchronization.Commands.SyncGetPortfolioCommandResponse;
 using FendeVan.Core.Infrastructure.Extensions;
 
 namespace FendeVan.Desktop.CoreNew.Providers.Synchronization.Command
@@ -36,7 +37,7 @@ namespace FendeVan.Desktop.CoreNew.Providers.Synchronization.Command
 
         /// <param name="command">The command.</param>
         /// <returns>Task&lt;CommandResponse&gt;.</returns>
-        [Logging, UsageMetric(UsageMetricType.SimpleSync)]
+        [Logging, UsageMetric(UsageMetricType.SynchronizeCaseToClient)]
         public async Task<SyncGetPortfolioCommandResponse> HandleAsync( SyncGetPortfolioCommand command)
         {
             // Created before the try so the catch can fill in and return the same instance.

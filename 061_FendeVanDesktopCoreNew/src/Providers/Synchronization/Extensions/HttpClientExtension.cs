@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 
 using FendeVan.Core.Infrastructure.Serialization;
 using FendeVan.Desktop.CoreNew.Infrastructure.Serialization;
+using JsonNetFormatter = FendeVan.Desktop.CoreNew.Infrastructure.Serialization.JsonNetFormatter;
 
 using Newtonsoft.Json;
 

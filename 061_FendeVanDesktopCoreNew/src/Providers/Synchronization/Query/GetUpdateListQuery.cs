@@ -66,6 +66,6 @@ namespace  FendeVan.Desktop.CoreNew.Providers.Synchronization.Query
 
     public class GetUpdateListQueryResponse
     {
-        public ICollection<Update> Updates; 
+        public ICollection<FendeVan.Core.Models.Update> Updates; 
     }
 }
