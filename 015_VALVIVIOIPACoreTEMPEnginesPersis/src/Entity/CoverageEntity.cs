@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Engines.Persistence;
 using FendeVan.Core.Engines.Persistence.Helpers;
+using FendeVan.Core.Engines.Persistence.Extensions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
@@ -23,7 +24,7 @@ namespace VALVIVIO.IPA.Core.TEMP.Engines.Persistence.Entity
         /// Coverages found in dest but absent from source are deleted first and saved, so their
         /// dependent rows are gone before the remaining ones are copied.
         /// </summary>
-        public async Task CopyEntities(IFendeVanPortfolioDbContext dbContext, IEnumerable<Coverage> source, IEnumerable<Coverage> dest)
+        public async Task CopyEntities(IFendeVanDbContext dbContext, IEnumerable<Coverage> source, IEnumerable<Coverage> dest, bool preserveDates = false)
         {
             if (dest != null)
             {
@@ -37,14 +38,19 @@ namespace VALVIVIO.IPA.Core.TEMP.Engines.Persistence.Entity
                 }
             }
 
-            await _persistenceHelper.SaveChangesAsync(dbContext, source, dest, x=> x.CoverageId);
+            await _persistenceHelper.SaveChangesAsync(dbContext, source, dest, x=> x.CoverageId, preserveDates);
+        }
+
+        public Task CopyEntity(IFendeVanDbContext dbContext, SchemaName destinationSchemaName, Coverage entity, bool preserveDates = false)
+        {
+            throw new System.NotImplementedException();
         }
 
         /// <summary>
         /// Children are removed before their parent, and each coverage's transactions and insured
         /// links before the coverage itself, so that no row is left pointing at a deleted coverage.
         /// </summary>
-        private void DeleteCoverageAndChildren(IFendeVanPortfolioDbContext dbContext, Coverage cov)
+        private void DeleteCoverageAndChildren(IFendeVanDbContext dbContext, Coverage cov)
         {
             if (cov.ChildCoverages != null && cov.ChildCoverages.Any())
             { 

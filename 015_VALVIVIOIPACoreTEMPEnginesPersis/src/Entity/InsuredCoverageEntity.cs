@@ -14,7 +14,7 @@ namespace VALVIVIO.IPA.Core.TEMP.Engines.Persistence.Entity
 {
     public class InsuredCoverageEntity  : IEntityPersistence<InsuredCoverage>
     {
-        public async Task CopyEntities(IFendeVanPortfolioDbContext dbContext, IEnumerable<InsuredCoverage> source, IEnumerable<InsuredCoverage> dest)
+        public async Task CopyEntities(IFendeVanDbContext dbContext, IEnumerable<InsuredCoverage> source, IEnumerable<InsuredCoverage> dest, bool preserveDates = false)
         {
             if (dest != null)
             {
@@ -45,7 +45,7 @@ namespace VALVIVIO.IPA.Core.TEMP.Engines.Persistence.Entity
             await dbContext.SaveChangesAsync();
         }
 
-        public Task CopyEntity(IFendeVanPortfolioDbContext dbContext, SchemaName destinationSchemaName, InsuredCoverage entity)
+        public Task CopyEntity(IFendeVanDbContext dbContext, SchemaName destinationSchemaName, InsuredCoverage entity, bool preserveDates = false)
         {
             throw new NotImplementedException();
         }

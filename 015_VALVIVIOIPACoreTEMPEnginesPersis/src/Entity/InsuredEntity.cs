@@ -23,7 +23,7 @@ namespace VALVIVIO.IPA.Core.TEMP.Engines.Persistence.Entity
         /// Order matters: deletes first, then the source takes the target's participant ids, then
         /// known participants are detached, and only then the final save.
         /// </summary>
-        public async Task CopyEntities(IFendeVanPortfolioDbContext dbContext, IEnumerable<Insured> source, IEnumerable<Insured> dest)
+        public async Task CopyEntities(IFendeVanDbContext dbContext, IEnumerable<Insured> source, IEnumerable<Insured> dest, bool preserveDates = false)
         {
             if (dest != null)
             {
@@ -34,15 +34,15 @@ namespace VALVIVIO.IPA.Core.TEMP.Engines.Persistence.Entity
                 RemoveParticipantPropertyWithinInsuredEntity(dbContext, source, dest);
             }
 
-            await _persistenceHelper.SaveChangesAsync(dbContext, source, dest, x => x.InsuredId);
+            await _persistenceHelper.SaveChangesAsync(dbContext, source, dest, x => x.InsuredId, preserveDates);
         }
 
-        public Task CopyEntity(IFendeVanPortfolioDbContext dbContext, SchemaName destinationSchemaName, Insured entity)
+        public Task CopyEntity(IFendeVanDbContext dbContext, SchemaName destinationSchemaName, Insured entity, bool preserveDates = false)
         {
             throw new System.NotImplementedException();
         }
 
-        private async Task DeleteInsureds(IFendeVanPortfolioDbContext dbContext, IEnumerable<Insured> source, IEnumerable<Insured> dest)
+        private async Task DeleteInsureds(IFendeVanDbContext dbContext, IEnumerable<Insured> source, IEnumerable<Insured> dest)
         {
             // An insured on the target with no source record of the same id counts as deleted.
             var deletedInsuredIds = dest.Where(d => source.All(s => s.InsuredId != d.InsuredId)).Select(x => x.InsuredId).ToList();
@@ -76,7 +76,7 @@ namespace VALVIVIO.IPA.Core.TEMP.Engines.Persistence.Entity
             }
         }
 
-        private void RemoveParticipantPropertyWithinInsuredEntity(IFendeVanPortfolioDbContext dbContext, IEnumerable<Insured> source, IEnumerable<Insured> dest)
+        private void RemoveParticipantPropertyWithinInsuredEntity(IFendeVanDbContext dbContext, IEnumerable<Insured> source, IEnumerable<Insured> dest)
         {
             // Snapshot contexts are skipped and keep the participant attached.
             if (dbContext is FendeVanSnapshotDbContext) return;
