@@ -451,12 +451,12 @@ namespace FendeVan.Desktop.CoreNew.Providers.Application
 
         public async Task<bool> TransferAgentCasesAsync(int sourceAgentId, int destAgentId)
         {
-            return await _caseCommandHelper.AssignCasesAsync(sourceAgentId, destAgentId);
+            return await _caseCommandHelper.AssignCases(sourceAgentId, destAgentId);
         }
 
         public bool TransferAgentCases(int sourceAgentId, int destAgentId)
         {
-            return _caseCommandHelper.AssignCases(sourceAgentId, destAgentId);
+            return _caseCommandHelper.AssignCases(sourceAgentId, destAgentId).Result;
         }
 
         public async Task<bool> TransferBusinessCardsAsync(int sourceAgentId, int destAgentId)

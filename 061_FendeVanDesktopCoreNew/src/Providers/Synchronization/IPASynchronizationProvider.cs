@@ -32,6 +32,7 @@ using FendeVan.Desktop.CoreNew.Providers.Synchronization.Query;
 using FendeVan.Desktop.CoreNew.Providers.Synchronization.Response;
 using Newtonsoft.Json;
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Desktop.CoreNew.Exceptions;
 using FendeVan.Core.Workflows.Common.Responses;
 using Message = FendeVan.Core.Models.Messages.Message;
@@ -223,7 +224,7 @@ private readonly ILog _log = LogManager.GetLogger(MethodBase.GetCurrentMethod().
                     IncludeAgent = true
                 });
 
-                var portfolioEntity = eagerLoadPortfolioEntityQueryResponse.Data.Portfolio;
+                var portfolioEntity = eagerLoadPortfolioEntityQueryResponse.Portfolio;
 
                 SyncSetPortfolioCommandResponse syncSetCaseResponse;
                 try

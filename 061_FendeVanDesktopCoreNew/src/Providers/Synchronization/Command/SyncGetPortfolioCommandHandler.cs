@@ -14,6 +14,7 @@ using FendeVan.Core.Models.Messages;
 using FendeVan.Desktop.CoreNew.Providers.Synchronization.Query;
 
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Extensions;
 using SyncGetPortfolioCommandResponse = FendeVan.Core.Workflows.Synchronization.Commands.SyncGetPortfolioCommandResponse;
 using FendeVan.Core.Infrastructure.Extensions;
 
@@ -71,7 +72,7 @@ namespace FendeVan.Desktop.CoreNew.Providers.Synchronization.Command
                     });
 
                 // The portfolio is returned with its agent loaded because IncludeAgent is true.
-                commandResponse.Portfolio = eagerLoadPortfolioEntityQueryResponse.Data.Portfolio;
+                commandResponse.Portfolio = eagerLoadPortfolioEntityQueryResponse.Portfolio;
 
                 commandResponse.SyncStatus = FendeVan.Core.Infrastructure.Types.Enums.SynchronizationStatus.Successful;
                     

@@ -95,7 +95,7 @@ namespace FendeVan.Desktop.CoreNew.Providers.Synchronization.Helpers
             // list throws here.
             if (messages.Any())
             {
-                response.Messages.AddRange(messages);
+                ((List<Message>)response.Messages).AddRange(messages);
             }
 
             // Only these four statuses add a message and only the two token cases log. Any other

@@ -46,7 +46,7 @@ namespace FendeVan.Desktop.CoreNew.Providers.Synchronization.Query
         /// When set, this context is used instead of one built from SourceSchema, and the handler
         /// does not dispose it.
         /// </summary>
-        public IFendeVanPortfolioDbContext SourceDbContext { get; set; }
+        public IFendeVanDbContext SourceDbContext { get; set; }
     }
 
     public class EagerLoadPortfolioEntityQueryHandler :
