@@ -14,6 +14,8 @@ using FendeVan.Core.Models.Messages;
 using FendeVan.Desktop.CoreNew.Providers.Synchronization.Query;
 
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Extensions;
+using SyncGetPortfolioCommandResponse = FendeVan.Core.Workflows.Synchronization.Commands.SyncGetPortfolioCommandResponse;
 using FendeVan.Core.Infrastructure.Extensions;
 
 namespace FendeVan.Desktop.CoreNew.Providers.Synchronization.Command
@@ -36,7 +38,7 @@ namespace FendeVan.Desktop.CoreNew.Providers.Synchronization.Command
 
         /// <param name="command">The command.</param>
         /// <returns>Task&lt;CommandResponse&gt;.</returns>
-        [Logging, UsageMetric(UsageMetricType.SimpleSync)]
+        [Logging, UsageMetric(UsageMetricType.SynchronizeCaseToClient)]
         public async Task<SyncGetPortfolioCommandResponse> HandleAsync( SyncGetPortfolioCommand command)
         {
             // Created before the try so the catch can fill in and return the same instance.
@@ -70,7 +72,7 @@ namespace FendeVan.Desktop.CoreNew.Providers.Synchronization.Command
                     });
 
                 // The portfolio is returned with its agent loaded because IncludeAgent is true.
-                commandResponse.Portfolio = eagerLoadPortfolioEntityQueryResponse.Data.Portfolio;
+                commandResponse.Portfolio = eagerLoadPortfolioEntityQueryResponse.Portfolio;
 
                 commandResponse.SyncStatus = FendeVan.Core.Infrastructure.Types.Enums.SynchronizationStatus.Successful;
                     
