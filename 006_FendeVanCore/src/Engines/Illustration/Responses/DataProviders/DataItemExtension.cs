@@ -2,6 +2,8 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders
 {
     using System;
     using System.Collections;
+    using System.Collections.Generic;
+    using System.Linq;
     using System.Reflection;
     using AutoMapper.Configuration.Internal;
     using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
@@ -124,6 +126,36 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders
         {
             // Returns -1 both for a non-list item and for a value that is not in the list.
             return dataItem.IsList() ? ((IList)dataItem.Value).IndexOf(value) : -1;
+        }
+
+        /// <summary>
+        /// Groups the calculation's validation message ids by the transaction GUIDs they name (';'
+        /// separated). With an identifier given, only that transaction's messages are kept, and the
+        /// "N/A" ones too when isElectIncome is set.
+        /// </summary>
+        public static Dictionary<string, List<string>> GroupMessageIdsByTransaction(this DataItem msgIDs, DataItem guids, string calcUniqueIdentifier, bool isElectIncome)
+        {
+            var guidFlag = new Dictionary<string, List<string>>();
+            if (msgIDs == null) return guidFlag;
+            var msgIdsFlag = (string[])msgIDs.Value;
+            for (var i = 0; i < msgIdsFlag.Length; i++)
+            {
+                var guidValue = guids == null ? string.Empty : ((string[])guids.Value)[i];
+                foreach (var guid in guidValue.Split(';').Where(guid => !string.IsNullOrWhiteSpace(guid)))
+                {
+                    var currentGuid = guid.Trim();
+                    if (!string.IsNullOrWhiteSpace(calcUniqueIdentifier) && currentGuid != calcUniqueIdentifier && !(isElectIncome && currentGuid == "N/A"))
+                    {
+                        continue;
+                    }
+                    if (!guidFlag.ContainsKey(currentGuid))
+                    {
+                        guidFlag.Add(currentGuid, new List<string>());
+                    }
+                    guidFlag[currentGuid].Add(msgIdsFlag[i].Trim());
+                }
+            }
+            return guidFlag;
         }
     }
 }

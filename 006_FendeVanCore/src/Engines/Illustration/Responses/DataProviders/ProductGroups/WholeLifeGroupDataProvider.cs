@@ -448,29 +448,9 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
         /// </summary>
         private Dictionary<string, List<string>> InnerGetCalcFlags(CalcResponse calcResponse, string scenario, string calcUniqueIdentifier, bool isElectIncome)
         {
-            var guidFlag = new Dictionary<string, List<string>>();
             var msgIDs = GetValueForCalcVariable(scenario, calcResponse, EntityType.None, "OUTPUT_ValidationMessageIDArray");
             var guids = GetValueForCalcVariable(scenario, calcResponse, EntityType.None, "OUTPUT_ValidationMessageTransactionGUIDArray");
-            if (msgIDs == null) return guidFlag;
-            var msgIdsFlag = (string[])msgIDs.Value;
-            for (var i = 0; i < msgIdsFlag.Length; i++)
-            {
-                var guidValue = guids == null ? string.Empty : ((string[])guids.Value)[i];
-                foreach (var guid in guidValue.Split(';').Where(guid => !string.IsNullOrWhiteSpace(guid)))
-                {
-                    var currentGuid = guid.Trim();
-                    if (!string.IsNullOrWhiteSpace(calcUniqueIdentifier) && currentGuid != calcUniqueIdentifier && !(isElectIncome && currentGuid == "N/A"))
-                    {
-                        continue;
-                    }
-                    if (!guidFlag.ContainsKey(currentGuid))
-                    {
-                        guidFlag.Add(currentGuid, new List<string>());
-                    }
-                    guidFlag[currentGuid].Add(msgIdsFlag[i].Trim());
-                }
-            }
-            return guidFlag;
+            return msgIDs.GroupMessageIdsByTransaction(guids, calcUniqueIdentifier, isElectIncome);
         }
 
         private DataItem GetValueForCalcVariable(string scenario, CalcResponse calcResponse, EntityType entityType, string calcKey)
