@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using Ninject;
 using Ninject.Modules;
-using FendeVan.Desktop.CoreNew.Infrastructure.Nlog;
 using VALVIVIO.IPA.Desktop.Helpers;
 using VALVIVIO.IPA.Desktop.Ninject;
 using VALVIVIO.IPA.UpdateConcept.Injection;

@@ -21,7 +21,6 @@ using VALVIVIO.IPA.Desktop.Providers.LocalWebBrowser.Handler;
 using VALVIVIO.IPA.Desktop.Providers.LocalWebBrowser.Handler.Helpers;
 using VALVIVIO.IPA.Desktop.Views;
 using FendeVan.Clients.Quanedor.Core.Infrastructure.AutoMapper;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Extensions;
 using FendeVan.Clients.Quanedor.Core.Infrastructure.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Tools;
 using FendeVan.Core.Infrastructure.AutoMapper;
@@ -31,7 +30,6 @@ using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Desktop.CoreNew;
 using FendeVan.Desktop.CoreNew.Helpers;
 using FendeVan.Desktop.CoreNew.Providers.Application;
-using FendeVan.Desktop.CoreNew.Providers.Occurrence;
 using FendeVan.Desktop.CoreNew.Providers.Settings;
 using FendeVan.Desktop.CoreNew.Tools;
 using Microsoft.Win32;
@@ -39,6 +37,7 @@ using Ninject;
 using Ninject.Parameters;
 using ShortBus;
 using WPFLocalizeExtension.Engine;
+using UpdateInformationEnum = FendeVan.Clients.Quanedor.Core.Infrastructure.Types.Enums.UpdateInformationEnum;
 
 
 
@@ -132,7 +131,7 @@ namespace VALVIVIO.IPA.Desktop.Helpers
                             {                                             
                                 AutoMapperConfiguration.Configure();
                                 IPAModelsMapper.Configure();
-                                Mapper.Configuration.Seal();
+                                // AutoMapper 8 seals the configuration in Mapper.Initialize, which IPAModelsMapper.Configure calls.
                             }),
                         Task.Run(() => _componentHelper.InitializeComponents()));
 
@@ -253,14 +252,14 @@ namespace VALVIVIO.IPA.Desktop.Helpers
 
             switch (updateInfo)
             {
-                // Both the hard limit and a failed check end the app with the process-kill-only
-                // shutdown.
+                // Both the hard limit and a mandatory update that cannot be had offline end the app
+                // with the process-kill-only shutdown.
                 case UpdateInformationEnum.HardLimitReached:
                     MessageBox.Show(Application.Current.MainWindow, Properties.Resources.miseajour_hard, Properties.Resources.message_erreur, MessageBoxButton.OK, MessageBoxImage.Hand);
                     App.Shutdown(true);
                     break;
 
-                case UpdateInformationEnum.NewVersionAvailable:
+                case UpdateInformationEnum.NoUpdateAvailable:
                     _desktopApplicationWindow.ShowWindow();
                     _desktopApplicationWindow.NavigateSignIn();
                     MettreAJourConcept();
@@ -274,7 +273,7 @@ namespace VALVIVIO.IPA.Desktop.Helpers
 
                 // The registry flag records a pending mandatory update. The concept update is
                 // skipped in this case.
-                case UpdateInformationEnum.MandatoryUpdatesAvailable:
+                case UpdateInformationEnum.UpdateMandatoryAvailable:
                     string nomApplication = _resourceTool.GetString("application.nom");
                     string messageMiseAJour = string.Format(_resourceTool.GetString("Miseajour.synchro"), nomApplication);
                     MessageBox.Show(Application.Current.MainWindow, messageMiseAJour, Properties.Resources.dialog_avertissement_titre, MessageBoxButton.OK, MessageBoxImage.Warning);
@@ -282,12 +281,12 @@ namespace VALVIVIO.IPA.Desktop.Helpers
                     _notificationHelper.ShowUpdateServiceWindow();
                     break;
 
-                case UpdateInformationEnum.OptionalUpdatesAvailable:
+                case UpdateInformationEnum.UpdateAvailable:
                     _notificationHelper.ShowUpdateServiceWindow();
                     MettreAJourConcept();
                     break;
 
-                case UpdateInformationEnum.UpdateFailed:
+                case UpdateInformationEnum.UpdateMandatoryOffline:
                     string nomApplication1 = _resourceTool.GetString("application.nom");
                     string messageMiseAJour1 = string.Format(_resourceTool.GetString("miseajour.message"), nomApplication1);
                     string titre = _resourceTool.GetValue("message.erreur");
@@ -492,17 +491,17 @@ namespace VALVIVIO.IPA.Desktop.Helpers
         {
             switch (notification.Action)
             {
-                case UpdateServiceActionEnum.Verify:
+                case UpdateServiceActionEnum.Closed:
                     VerifierLimites();
                     break;
-                case UpdateServiceActionEnum.Installation:
+                case UpdateServiceActionEnum.Update:
                     MessageBox.Show(Properties.Resources.installation_message, Properties.Resources.dialog_avertissement_titre, MessageBoxButton.OK, MessageBoxImage.Warning);
                     _updateHelper.Update();
                     App.Shutdown(true);
                     break;
                 // Shuts down when mandatory updates remain; otherwise it checks the limits again
                 // and reopens sign-in.
-                case UpdateServiceActionEnum.Restart:
+                case UpdateServiceActionEnum.Minimize:
                     if (_updateHelper.HasAvailableMandatoryUpdates())
                     {
                         App.Shutdown(true);

@@ -44,10 +44,10 @@ namespace VALVIVIO.IPA.Desktop.Ninject
 
     private void TalbeRioCommandBindings()
     {
-      // Named with the WG product group code, so asking for the handler by that name picks the
+      // Named with the TalbeRio product group code, so asking for the handler by that name picks the
       // talberio one.
       Bind<IAsyncRequestHandler<DeletePolicyCommand, DeletePolicyCommandResponse>>()
-        .To<FendeVan.Core.Workflows.Policies.Commands.TalbeRio.DeletePolicyCommandHandler>().InSingletonScope().Named(PolicyProductGroupCode.WG.ToString());
+        .To<FendeVan.Core.Workflows.Policies.Commands.TalbeRio.DeletePolicyCommandHandler>().InSingletonScope().Named(PolicyProductGroupCode.TalbeRio.ToString());
     }
   }
 }

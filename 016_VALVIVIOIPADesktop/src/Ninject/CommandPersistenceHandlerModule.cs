@@ -28,12 +28,12 @@ namespace VALVIVIO.IPA.Desktop.Ninject
         /// </summary>
         private void TalbeRioCommandHandlerBindings()
         {
-            // The name comes from PolicyProductGroupCode.Wealth.ToString(); any lookup must use
+            // The name comes from PolicyProductGroupCode.TalbeRio.ToString(); any lookup must use
             // the same string or it falls back to the unnamed binding.
             this.Bind<IAsyncRequestHandler<NewPolicyFromExistingPolicyCommand, NewPolicyFromExistingPolicyCommandResponse>>()
                 .To<FendeVan.Core.Workflows.Persistence.Commands.TalbeRio.NewPolicyFromExistingPolicyCommandHandler>()
                 .InSingletonScope()
-                .Named(PolicyProductGroupCode.Wealth.ToString());
+                .Named(PolicyProductGroupCode.TalbeRio.ToString());
         }
     }
 }

@@ -36,8 +36,8 @@ namespace VALVIVIO.IPA.Desktop.Ninject
             Bind<IUpdateServiceConfigurationHelper>().To<UpdateServiceConfigurationHelper>().InSingletonScope();
             Bind<IValidationResultHelper>().To<ValidationResultHelper>().InSingletonScope();
             Bind<IValidationHelper>().To<ValidationHelper>().InSingletonScope();
-            Bind<IPersistenceMappingHelper>().To<VALVIVIO.IPA.Core.TEMP.Engines.Persistence.Helpers.PersistenceMappingHelper>().InSingletonScope();
-            Bind<IPersistenceHelper>().To<VALVIVIO.IPA.Core.TEMP.Engines.Persistence.Helpers.PersistenceHelper>().InSingletonScope();
+            Bind<IPersistenceMappingHelper>().To<PersistenceMappingHelper>().InSingletonScope();
+            Bind<IPersistenceHelper>().To<PersistenceHelper>().InSingletonScope();
             Bind<IPortfolioAuthorizeHelper>().To<PortfolioAuthorizeHelper>().InSingletonScope();
             Bind<IKnownFoldersHelper>().To<KnownFoldersHelper>().InSingletonScope();
             Bind<IConceptUpdateHelper>().To<ConceptUpdateHelper>().InSingletonScope();

@@ -85,7 +85,7 @@ namespace VALVIVIO.IPA.Desktop.Ninject
         {
             // Named Wealth policy persistence; the unnamed default is bound right after this
             // method returns.
-            BindPolicyPersistenceEntities<FendeVan.Core.Engines.Persistence.TalbeRio.PolicyPersistence>(PolicyProductGroupCode.Wealth.ToString());
+            BindPolicyPersistenceEntities<FendeVan.Core.Engines.Persistence.TalbeRio.PolicyPersistence>(PolicyProductGroupCode.TalbeRio.ToString());
             BindWealthPersistenceEntities<Annuity, AnnuityEntity>();
             BindWealthPersistenceEntities<FundClass, FundClassEntity>();
             BindWealthPersistenceEntities<FundClassAssetAllocation, FundClassAssetAllocationEntity>();
@@ -138,7 +138,7 @@ namespace VALVIVIO.IPA.Desktop.Ninject
         /// </summary>
         private void BindWealthPersistenceEntities<TEntityType, TClass>() where TClass : IEntityPersistence<TEntityType>
         {
-            BindPersistenceEntities<TEntityType, TClass>(PolicyProductGroupCode.Wealth.ToString());
+            BindPersistenceEntities<TEntityType, TClass>(PolicyProductGroupCode.TalbeRio.ToString());
         }
     }
 }

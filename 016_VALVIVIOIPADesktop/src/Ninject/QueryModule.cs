@@ -12,6 +12,10 @@ using FendeVan.Desktop.CoreNew.Providers.Synchronization.Command;
 using FendeVan.Desktop.CoreNew.Providers.Synchronization.Query;
 using Ninject.Modules;
 using ShortBus;
+// The desktop's own portfolio query (061), the one its synchronisation sends; the core's stands under the same names.
+using EagerLoadPortfolioEntityQuery = FendeVan.Desktop.CoreNew.Providers.Synchronization.Query.EagerLoadPortfolioEntityQuery;
+using EagerLoadPortfolioEntityQueryResponse = FendeVan.Desktop.CoreNew.Providers.Synchronization.Query.EagerLoadPortfolioEntityQueryResponse;
+using EagerLoadPortfolioEntityQueryHandler = FendeVan.Desktop.CoreNew.Providers.Synchronization.Query.EagerLoadPortfolioEntityQueryHandler;
 
 namespace VALVIVIO.IPA.Desktop.Ninject
 {
@@ -54,9 +58,9 @@ namespace VALVIVIO.IPA.Desktop.Ninject
 
     private void TalbeRioQueryBindings()
     {
-      // Resolved by the WG product group name; an unnamed request still gets the Quanedor handler.
+      // Resolved by the TalbeRio product group name; an unnamed request still gets the Quanedor handler.
       Bind<IAsyncRequestHandler<EagerLoadPolicyEntityQuery, EagerLoadPolicyEntityQueryResponse>>()
-        .To<FendeVan.Core.Workflows.Persistence.Queries.TalbeRio.EagerLoadPolicyEntityQueryHandler>().InSingletonScope().Named(PolicyProductGroupCode.WG.ToString());
+        .To<FendeVan.Core.Workflows.Persistence.Queries.TalbeRio.EagerLoadPolicyEntityQueryHandler>().InSingletonScope().Named(PolicyProductGroupCode.TalbeRio.ToString());
     }
   }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using VALVIVIO.IPA.Service.Core.Interface.Models.Synchronization;
 using VALVIVIO.IPA.Desktop.Helpers;
 using System.Security;
 using System.Windows;
@@ -8,7 +7,6 @@ using System;
 using System.Windows.Input;
 using VALVIVIO.IPA.Desktop.ViewModels.Helper;
 using System.Linq;
-using VALVIVIO.IPA.Desktop.Providers.Synchronization.Response;
 using Common.Logging;
 using Ninject;
 using ShortBus;
@@ -170,12 +168,12 @@ namespace VALVIVIO.IPA.Desktop.ViewModels
                     var remote = remoteCases.First(c => c.ServerCaseId == localCase.ServerCaseId);
                     localCase.IsOwner = remote.IsOwner;
 
-                    // A case owned by someone else is shown as Deleted next to a spacer. Its
+                    // A case owned by someone else is shown as Disabled next to a spacer. Its
                     // IsOwner is false, so the sync methods and the check-all commands leave it
                     // alone.
                     if (!remote.IsOwner)
                     {
-                        localCase.Status = Status.Deleted;
+                        localCase.Status = Status.Disabled;
                         _syncRows.Add(new SyncRow
                         {
                             Local = localCase,
@@ -186,18 +184,18 @@ namespace VALVIVIO.IPA.Desktop.ViewModels
                     else if (!remote.ModifiedDate.Equals(localCase.ModifiedDate))
                     {
                         DateTime modDate;
-                        // The newer side becomes Recent and the other Outdated. The row is sorted
+                        // The newer side becomes Recent and the other Old. The row is sorted
                         // by the newer of the two dates.
                         if (remote.ModifiedDate > localCase.ModifiedDate)
                         {
                             modDate = remote.ModifiedDate;
                             remote.Status = Status.Recent;
-                            localCase.Status = Status.Outdated;
+                            localCase.Status = Status.Old;
                         }
                         else
                         {
                             modDate = localCase.ModifiedDate;
-                            remote.Status = Status.Outdated;
+                            remote.Status = Status.Old;
                             localCase.Status = Status.Recent;
                         }
                         _syncRows.Add(new SyncRow { Local = localCase, Remote = remote, ModifiedDate = modDate });
@@ -456,7 +454,7 @@ namespace VALVIVIO.IPA.Desktop.ViewModels
 
             // Deleted (not owned) cases keep their check state. Reassigning the list raises the
             // change notifications.
-            foreach (var case1 in list.Where(syncCaseDisplayInformation => syncCaseDisplayInformation.Status != Status.Deleted))
+            foreach (var case1 in list.Where(syncCaseDisplayInformation => syncCaseDisplayInformation.Status != Status.Disabled))
             {
                 case1.IsChecked = RemoteIsChecked;
             }
@@ -485,7 +483,7 @@ namespace VALVIVIO.IPA.Desktop.ViewModels
             var list = LocalCases.ToList();
 
             // On the local side, spacers are also excluded from check-all.
-            foreach (var case1 in list.Where(syncCaseDisplayInformation => syncCaseDisplayInformation.Status != Status.Deleted && !syncCaseDisplayInformation.IsSpacer))
+            foreach (var case1 in list.Where(syncCaseDisplayInformation => syncCaseDisplayInformation.Status != Status.Disabled && !syncCaseDisplayInformation.IsSpacer))
             {
                 case1.IsChecked = LocalIsChecked;
             }

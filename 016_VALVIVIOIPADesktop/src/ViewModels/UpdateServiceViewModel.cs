@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using FendeVan.Core.Models;
-using FendeVan.Core.Infrastructure.Types.Structs;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Desktop.CoreNew.Helpers;
-using FendeVan.Core.Tools.Tools;
 using FendeVan.Core.Tools.Interfaces;
 using ShortBus;
 using Ninject;

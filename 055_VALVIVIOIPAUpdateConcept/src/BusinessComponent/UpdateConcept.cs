@@ -1,3 +1,4 @@
+using VALVIVIO.IPA.UpdateConcept.BusinessEntity;
 using VALVIVIO.IPA.UpdateConcept.BusinessEntity.Reponse;
 using VALVIVIO.IPA.UpdateConcept.BusinessEntity.Requete;
 using VALVIVIO.IPA.UpdateConcept.DatabaseContext;

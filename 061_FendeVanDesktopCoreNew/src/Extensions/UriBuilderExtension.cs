@@ -19,7 +19,7 @@ namespace FendeVan.Desktop.CoreNew.Extensions
             return new Uri(bUri, seg);
         }
 
-        public static string GetAbsoluteUri(string baseUri, string relativeUri)
+        public static string GetAbsoluteUri(this string baseUri, string relativeUri)
         {
             return GetUri(baseUri, relativeUri).AbsoluteUri;
         }

@@ -211,6 +211,10 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             UpdateApplication,
             [Description("None")]
             CancelUpdate,
+            // What the desktop's update window (016) sends: install now, window dismissed, window closed.
+            Update,
+            Minimize,
+            Closed,
         }
         
         public enum ValidationMessageType

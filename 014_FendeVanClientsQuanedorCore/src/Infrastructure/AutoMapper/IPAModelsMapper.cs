@@ -8,11 +8,18 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.AutoMapper
     public class IPAModelsMapper
     {
         /// <summary>
+        /// AutoMapper 8 takes the maps through Initialize: they are gathered on this expression,
+        /// named Mapper so the CreateMap calls below read as before.
+        /// </summary>
+        private static global::AutoMapper.Configuration.MapperConfigurationExpression Mapper;
+
+        /// <summary>
         /// This registers every map in the static Mapper. Call it once before any mapping, since
         /// later calls to Map need these maps to exist.
         /// </summary>
         public static void Configure()
         {
+            Mapper = new global::AutoMapper.Configuration.MapperConfigurationExpression();
             CreateMapIPAParticipantExIPAParticipantEx();
             CreateMapIPAPolicyExIPAPolicyEx();
             CreateMapIPACoverageExIPACoverageEx();
@@ -23,6 +30,7 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.AutoMapper
             CreateMapIPAInsuredCoverageEx();
             CreateMapIPAProjectionPerso();
             CreateMapIPADocumentProposition();
+            global::AutoMapper.Mapper.Initialize(Mapper);
         }
 
         /// <summary>

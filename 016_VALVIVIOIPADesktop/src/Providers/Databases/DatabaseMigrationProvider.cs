@@ -6,7 +6,7 @@ using System.Data.Entity.Migrations;
 using Common.Logging;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Desktop.CoreNew.Providers.Databases;
-using VALVIVIO.IPA.Core.TEMP.Linq.Dynamic;
+using System.Linq;
 
 namespace VALVIVIO.IPA.Desktop.Providers.Databases
 {

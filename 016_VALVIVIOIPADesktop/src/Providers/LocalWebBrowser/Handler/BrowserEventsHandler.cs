@@ -191,7 +191,7 @@ namespace VALVIVIO.IPA.Desktop.Providers.LocalWebBrowser.Handler
 
                 if (browser != null) browser.Stop();
 
-                _notificationHelper.GoToLogInPage();
+                _notificationHelper.GoToLogInPage(false);
             }
             else
             {
