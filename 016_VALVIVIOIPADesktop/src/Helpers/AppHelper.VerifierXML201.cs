@@ -23,7 +23,7 @@ namespace VALVIVIO.IPA.Desktop.Helpers
                 if (!_outilValidationSignature.ValiderSignatureXML(fichierXML))
                 {
                     _log.ErrorFormat("Signature invalide pour le fichier {0}", fichierXML);
-                    MessageBox.Show(Properties.Resources.demarrage_signature, Properties.Resources.message_erreur, MessageBoxButton.OK, MessageBoxImage.Hand);
+                    MessageBox.Show(Properties.Resources.message_erreur_technique, Properties.Resources.message_erreur, MessageBoxButton.OK, MessageBoxImage.Hand);
                     App.Shutdown(true);
                 }
             }

@@ -28,6 +28,13 @@ namespace FendeVan.Desktop.CoreNew.Providers.Databases
         private readonly string _dbBasePath = string.Format(@"{0}\Quanedor\Illustration\Database\", Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData));
         private readonly Instance _localDb;
 
+        /// <summary>
+        /// A non-empty LocalDb:ServerConnectionString app setting (server and login, no catalog)
+        /// points the databases at that server instead of the LocalDB file, e.g. the SQL Server
+        /// stand-in "Data Source=127.0.0.1,14330;User ID=sa;Password=x".
+        /// </summary>
+        private readonly string _serverConnectionString = ConfigurationManager.AppSettings["LocalDb:ServerConnectionString"];
+
         private const string DbName = "FendeVan";
         private const string DbInstanceName = "Illustration";
 
@@ -201,6 +208,9 @@ namespace FendeVan.Desktop.CoreNew.Providers.Databases
         {
             if (string.IsNullOrWhiteSpace(databaseName))
                 databaseName = DbName;
+
+            if (!string.IsNullOrEmpty(_serverConnectionString))
+                return string.Format("{0};Initial Catalog={1}", _serverConnectionString, databaseName);
 
             return string.Format(ConnectionStringIntegratedSecurity, DbInstanceName,
                 string.Format($@"{_dbBasePath}{databaseName}"), databaseName);
