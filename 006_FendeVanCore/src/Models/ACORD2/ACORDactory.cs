@@ -22,9 +22,9 @@ namespace FendeVan.Core.Models.ACORD2
         public CoverageProductCode ProductCode { get; set; }
 
         /// <summary>
-        /// Object-typed extension slot, filled with the generic OLifEExtension.
+        /// Extension slot, filled with the generic OLifEExtension, whose members are read by name.
         /// </summary>
-        public object OLifEExtension { get; set; }
+        public dynamic OLifEExtension { get; set; }
 
         /// <summary>
         /// ProductCode is not set here, so it keeps its type's default until it is assigned.

@@ -32,7 +32,7 @@ namespace FendeVan.Core.Models.ACORD2
         /// Object-typed. The constructor stores the life-product extension type, so readers must
         /// cast to it.
         /// </summary>
-        public object OLifEExtension { set; get; }
+        public LifeProductOLifEExtension OLifEExtension { set; get; }
 
         /// <summary>
         /// 保險方案

@@ -7,6 +7,12 @@ namespace FendeVan.Core.Models.Constants
         /// </summary>
         NonApplicable = 0,
         Coverage = 1,
-        CovOption = 2
+        CovOption = 2,
+
+        /// <summary>
+        /// The policy's base coverage, as against the additional coverages added to it.
+        /// </summary>
+        Base = 3,
+        Additional = 4
     }
 }

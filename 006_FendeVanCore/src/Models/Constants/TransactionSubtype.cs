@@ -116,6 +116,11 @@ namespace FendeVan.Core.Models.Constants
         PenaltyFree = 20000,
 
         /// <summary>
+        /// Configuration marker: the subtype is taken from the case, so none is stored.
+        /// </summary>
+        CaseValue = int.MaxValue - 1,
+
+        /// <summary>
         /// Other is int.MaxValue, so any new code must stay below it.
         /// </summary>
         Other = int.MaxValue

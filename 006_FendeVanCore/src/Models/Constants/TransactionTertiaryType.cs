@@ -40,6 +40,11 @@ namespace FendeVan.Core.Models.Constants
         DistributionPercentOfCv = 3534,
 
         /// <summary>
+        /// Configuration marker: the tertiary type is taken from the case, so none is stored.
+        /// </summary>
+        CaseValue = int.MaxValue - 1,
+
+        /// <summary>
         /// int.MaxValue is the catch-all; keep new codes below it.
         /// </summary>
         Other = int.MaxValue

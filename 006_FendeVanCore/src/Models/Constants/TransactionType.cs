@@ -34,6 +34,11 @@ namespace FendeVan.Core.Models.Constants
 
         Transfer = 80,
 
+        /// <summary>
+        /// Illustrated values (such as a target cash value) that the case asks the calculation for.
+        /// </summary>
+        Illustrated = 90,
+
         CovOption = 100, // TerminationDateOverride , ConversionDateOverride, ChangeRiderFaceAmount
 
         #endregion

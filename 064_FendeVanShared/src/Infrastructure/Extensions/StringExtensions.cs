@@ -11,5 +11,14 @@ namespace FendeVan.Shared.Infrastructure.Extensions
         {
             return new string(value.Where(char.IsDigit).ToArray());
         }
+
+        /// <summary>
+        /// The string cut to at most maxLength characters: "Christopher Johnson" to 15 gives
+        /// "Christopher Joh"; a shorter string is returned as it is.
+        /// </summary>
+        public static string Truncate(this string value, int maxLength)
+        {
+            return value.Length <= maxLength ? value : value.Substring(0, maxLength);
+        }
     }
 }

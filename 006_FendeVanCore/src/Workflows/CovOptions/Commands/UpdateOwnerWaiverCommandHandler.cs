@@ -190,7 +190,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Commands
                 ShortName = ownerWaiverDefaultCovOption.ShortName
             };
 
-            var insured = await _createInsuredWithDefaultValuesHelper.CreateInsuredWithDefaultValues(policyEntity);
+            var insured = await _createInsuredWithDefaultValuesHelper.CreateInsuredWithDefaultValues(policyEntity, false);
             // The waiver covers the owner, so the new insured is flagged as owner and given a
             // generated first name.
             insured.IsOwner = true;

@@ -8,7 +8,6 @@ using FendeVan.Core.Workflows.Coverages.Extensions;
 using FendeVan.Core.Workflows.Coverages.Helpers;
 using FendeVan.Core.Workflows.Coverages.Mappers;
 using FendeVan.Core.Workflows.Coverages.Queries.Helpers;
-using FendeVan.Core.Workflows.Exceptions;
 using FendeVan.Core.Workflows.Insureds.Common;
 using FendeVan.Core.Workflows.Insureds.Queries;
 using FendeVan.Core.Workflows.Insureds.Queries.Helpers;

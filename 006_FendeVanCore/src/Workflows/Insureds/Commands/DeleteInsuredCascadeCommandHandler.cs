@@ -16,12 +16,8 @@ namespace FendeVan.Core.Workflows.Insureds.Commands
   using Models.DatabaseContexts;
   using Models.DatabaseContexts.Factory;
   using ShortBus;
-  using Shared.Infrastructure.Interceptors;
   using Shared.Infrastructure.Ninject;
-  using Shared.Models.Constants;
   using Shared.Models.DatabaseContexts;
-  using Shared.Models.Messages;
-  using Shared.Workflows.Common.Responses;
   using Z.EntityFramework.Plus;
 
   /// <summary>
@@ -470,11 +466,11 @@ namespace FendeVan.Core.Workflows.Insureds.Commands
       {
         if (insuredChildRelation.InsuredRelationType == InsuredType.Additional)
         {
-          var commandResponse = _mediator.Request(new DeleteInsuredCommand
+          var commandResponse = _mediator.RequestAsync(new DeleteInsuredCommand
           {
             ConnectionId = connectionId,
             InsuredId = insuredChildRelation.ChildInsured.InsuredId
-          });
+          }).Result;
 
           if (commandResponse.HasException())
           {

@@ -100,6 +100,15 @@ namespace FendeVan.Core.Workflows.Insureds.Extensions
         }
 
         /// <summary>
+        /// Calculates the insured age today with the given method: from the date of birth when the
+        /// insured has one, else the stated age (0 when none).
+        /// </summary>
+        public static int CalculatedAge(this Insured insuredEntity, AgeCalculationMethod ageCalculationMethod)
+        {
+            return insuredEntity.EffectiveAge(ageCalculationMethod, GetDateTool()) ?? default(int);
+        }
+
+        /// <summary>
         /// Calculates the effective age
         /// </summary>
         /// <param name="ageCalculationMethod"></param>

@@ -1,8 +1,5 @@
 using System.Threading.Tasks;
 using AutoMapper;
-using FendeVan.Core.Grammars.PolicyMap.Constants;
-using FendeVan.Core.Grammars.PolicyMap.Entities;
-using FendeVan.Core.Grammars.PolicyMap.Stores;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Repositories.Services;

@@ -16,7 +16,7 @@ namespace FendeVan.Core.Workflows.Insureds.Queries
         /// use.
         /// </summary>
         public List<UnderwritingClassProductInfo> UnderwritingClassProducts { get; set; }
-        public List<int> PermanentRatings { get; set; }
+        public IEnumerable<int> PermanentRatings { get; set; }
 
         /// <summary>
         /// Nullable because it is copied from the annuity's plan type.

@@ -86,7 +86,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
         {
             // A feature matches a transaction when its FeatureCode equals the integer value of the
             // TransactionType enum, so renumbering the enum silently changes which features match.
-            return list.Where(product => product.FeatureCode == (int)transactionType);
+            return list.Where(product => (int?)product.FeatureCode == (int)transactionType);
         }
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
         {
             // Returns false for an empty list; only the transaction type is checked, not plan type
             // or jurisdiction.
-            return list.Any(product => product.FeatureCode == (int)transactionType);
+            return list.Any(product => (int?)product.FeatureCode == (int)transactionType);
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
             return policyProduct.AnnuityProduct.IncomePayoutProductOptionList.ToList();
         }
 
-        public static List<IncomePayoutProductOption> RetrieveApplicableIncomePayoutProductOptionsForPolicy(this Policy policyEntity, PolicyProduct policyProduct)
+        public static List<IncomePayoutProductOption> RetrieveApplicableIncomePayoutProductOptionsForPolicy(this PolicyProduct policyProduct, Policy policyEntity)
         {
             // Only the first annuity on the policy is used; age and jurisdiction filters are not
             // applied here.

@@ -4,10 +4,25 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
 using System.Linq.Expressions;
+using System.Threading.Tasks;
+using FendeVan.Core.Workflows.PolicyProducts.Common;
+using FendeVan.Core.Workflows.PolicyProducts.Helpers.UnderwritingClassProducts;
+using Ninject;
 namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
 {
     public static class UnderwritingClassProductExtension
     {
+        /// <summary>
+        /// The classes of the list that apply to the insured under the policy product, through the
+        /// bound <see cref="IUnderwritingClassProductFilterHelper"/>.
+        /// </summary>
+        public static List<UnderwritingClassProductInfo> FilterByApplicableUnderwritingClasses(this List<UnderwritingClassProductInfo> list,
+            PolicyProduct policyProduct, Insured insured)
+        {
+            var filterHelper = BaseProductExtension.GetKernel().Get<IUnderwritingClassProductFilterHelper>();
+            return Task.Run(() => filterHelper.FilterByApplicableUnderwritingClasses(list, insured.InsuredId, policyProduct)).GetAwaiter().GetResult();
+        }
+
         public static IQueryable<UnderwritingClassProduct> FilterByAge(this IQueryable<UnderwritingClassProduct> list,
             int age)
         {
@@ -244,7 +259,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
             return UnderwritingClassProductIdentifierFormat(smoker, underwritingClass);
         }
 
-        public static int? ExtractUnderwritingClassProductFromIdentifier(string identifier)
+        public static int? ExtractUnderwritingClassProductFromIdentifier(this string identifier)
         {
             // "NS_" has to be removed before "S_"; the other order turns "NS_3" into "N3", which
             // fails to parse. Example: "NS_3" and "S_3" both give 3. A null identifier throws.

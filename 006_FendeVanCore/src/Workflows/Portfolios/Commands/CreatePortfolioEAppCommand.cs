@@ -112,8 +112,8 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
                 CreationMode = CaseCreationMode.Server,
                 AgentId = agentId
             });
-            _log.Debug($"Created portfolio id:{response.Data.Portfolio.PortfolioId}");
-            return response.Data.Portfolio.PortfolioId;
+            _log.Debug($"Created portfolio id:{response.Portfolio.PortfolioId}");
+            return response.Portfolio.PortfolioId;
         }
 
         /// <summary>

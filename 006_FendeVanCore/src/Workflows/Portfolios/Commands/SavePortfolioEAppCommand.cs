@@ -139,7 +139,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
             //Copy portolioEApp
             var snapshotDbContext = _portfolioHelper.GetFendeVanPortfolioDbContext(SchemaName.Snapshot);
             var commonDbContext = _portfolioHelper.GetFendeVanPortfolioDbContext(SchemaName.Common);
-            var repository = _persistenceFactory.GetInstance<IEntityPersistence<PortfolioEApp>>();
+            var repository = _persistenceFactory.TryGetEntityPersistence<PortfolioEApp>();
 
             //There can only be 1 policyId on EAppId + PortfolioId
             var policyId = await commonDbContext.Policies.Where(x => x.PortfolioId == commonPortfolioEApp.PortfolioId)

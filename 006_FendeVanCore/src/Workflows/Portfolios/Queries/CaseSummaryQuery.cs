@@ -2,8 +2,6 @@ using ShortBus;
 using System;
 using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Policies.Queries;
-using FendeVan.Core.Workflows.Portfolios.Components;
-using FendeVan.Shared.Workflows.Validation;
 using FendeVan.Core.Workflows.Coverages.Common;
 using FendeVan.Core.Workflows.PolicyProducts.Common;
 using FendeVan.Core.Workflows.Common.Responses;

@@ -6,7 +6,6 @@ using AutoMapper;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Core.Repositories.Contracts.Repositories;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Workflows.Illustration.Queries;
@@ -14,7 +13,6 @@ using FendeVan.Core.Workflows.Policies.Queries;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.Messages;
-using FendeVan.Shared.Workflows.Validation;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.Portfolios.Queries

@@ -8,7 +8,6 @@ using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Core.Models.DatabaseContexts.Sql;
 using FendeVan.Core.Workflows.Transactions.Common;
 using AutoMapper;
 using FendeVan.Core.Workflows.Validation.Helpers;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
@@ -100,9 +101,9 @@ namespace FendeVan.Core.Workflows.Transactions.Helpers
 
                 // Guards against a null item, a null list or an empty list before indexing element
                 // 0.
-                if (dataItem != null && dataItem.Value != null && dataItem.Value.Count > 0)
+                if (dataItem != null && dataItem.Value != null && ((List<decimal>)dataItem.Value).Count > 0)
                 {
-                    return dataItem.Value[projectionYear];
+                    return ((List<decimal>)dataItem.Value)[projectionYear];
                 }
             }
 
@@ -163,9 +164,9 @@ namespace FendeVan.Core.Workflows.Transactions.Helpers
                 projectionYear);
 
             if (dataItemFromDataProvider != null && dataItemFromDataProvider.Value != null &&
-                dataItemFromDataProvider.Value.Count > 0)
+                ((List<decimal>)dataItemFromDataProvider.Value).Count > 0)
             {
-                return dataItemFromDataProvider.Value[projectionYear];
+                return ((List<decimal>)dataItemFromDataProvider.Value)[projectionYear];
             }
 
             return defaultValue;

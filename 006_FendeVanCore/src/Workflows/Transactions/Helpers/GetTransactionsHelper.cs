@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Core.Models.DatabaseContexts.Sql;
 using FendeVan.Core.Workflows.Transactions.Common;
 using FendeVan.Core.Workflows.Transactions.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;

@@ -16,6 +16,6 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders
         List<Core.Engines.Illustration.Responses.DataProviders.DataItem> GetAllValues(int policyId, List<Core.Engines.Illustration.Responses.DataProviders.DataItemHeader> calcKeys, string calcResponseKey = null, string illustrationLevel = null, CalcResponse calcResponse = null);
         Task<List<Core.Engines.Illustration.Responses.DataProviders.DataItem>> GetAllValuesAsync(int policyId, List<Core.Engines.Illustration.Responses.DataProviders.DataItemHeader> calcKeys, string calcResponseKey = null, string illustrationLevel = null, CalcResponse calcResponse = null);
         Core.Engines.Illustration.Responses.DataProviders.DataItem GetValue(int policyId, Core.Engines.Illustration.Responses.DataProviders.DataItemHeader calcKey, string calcResponseKey = null, string illustrationLevel = null, CalcResponse calcResponse = null);
-        Task<Core.Engines.Illustration.Responses.DataProviders.DataItem> GetValueAsync(int policyId, Core.Engines.Illustration.Responses.DataProviders.DataItemHeader calcKey, string calcResponseKey = null, string illustrationLevel = null, CalcResponse calcResponse = null);
+        Task<Core.Engines.Illustration.Responses.DataProviders.DataItem> GetValueAsync(int policyId, Core.Engines.Illustration.Responses.DataProviders.DataItemHeader dataItemHeader, string calcResponseKey = null, string illustrationLevel = null, CalcResponse calcResponse = null);
     }
 }

@@ -1,4 +1,3 @@
-using FendeVan.Core.Extensions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;

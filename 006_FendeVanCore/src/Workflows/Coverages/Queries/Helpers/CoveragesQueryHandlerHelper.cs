@@ -167,7 +167,7 @@ namespace FendeVan.Core.Workflows.Coverages.Queries.Helpers
             var isProductCodeAvailable = availableProductCodes.Select(x => CoverageProductExtension.CoverageProductIdentifier(
                     x.ProductCode, x.ShortName, x.LevelTermPeriod, x.InitialGuaranteedPremiumPeriod))
                 .ToList()
-                .Any(x => x.Contains(productCode, System.StringComparison.InvariantCultureIgnoreCase));
+                .Any(x => x.IndexOf(productCode, System.StringComparison.InvariantCultureIgnoreCase) >= 0);
 
             return isProductCodeAvailable;
         }

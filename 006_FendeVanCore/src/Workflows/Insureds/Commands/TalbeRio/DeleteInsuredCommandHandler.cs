@@ -10,7 +10,6 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using FendeVan.Core.Workflows.Common.Notifications;
-using FendeVan.Core.Workflows.Holdings.Notifications;
 using FendeVan.Core.Workflows.Illustration.Helpers;
 using FendeVan.Core.Workflows.Insureds.Helpers;
 using FendeVan.Core.Workflows.Policies.Helpers;
@@ -19,7 +18,6 @@ using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Core.Infrastructure.Types.Enums;
-using FendeVan.Shared.Infrastructure.Workflows.Common.Notifications;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.Messages;
 using FendeVan.Core.Workflows.Common.Responses;
@@ -170,7 +168,7 @@ namespace FendeVan.Core.Workflows.Insureds.Commands.TalbeRio
                 ConnectionId = command.ConnectionId
             };
             var deleteInsuredCascadeResponse =
-                _mediator.Request<CommandResponse>(deleteInsuredCascadeCommander);
+                _mediator.RequestAsync(deleteInsuredCascadeCommander).Result;
 
             if (deleteInsuredCascadeResponse.HasError())
             {

@@ -129,7 +129,7 @@ namespace FendeVan.Core.Workflows.Insureds.Commands.Updaters
                     {
                         EntityId = insuredCoverage.CoverageId,
                         PolicyId = command.PolicyId,
-                        FieldName = nameof(Coverage.CoverageEarlyExpiryDuration),
+                        FieldName = "CoverageEarlyExpiryDuration",
                         FieldValue = insuredCoverage.Coverage.CoverageDuration,
                         ConnectionId = command.ConnectionId,
                         Coverage = insuredCoverage.Coverage,

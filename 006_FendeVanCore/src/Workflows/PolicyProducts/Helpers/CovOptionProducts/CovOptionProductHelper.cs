@@ -18,12 +18,12 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.CovOptionProducts
 	[Bind]
 	public class CovOptionProductHelper : ICovOptionProductHelper
 	{
-		private readonly IUnderwritingClassProductHelper _underwritingClassProductHelper;
+		private readonly UnderwritingClassProducts.IUnderwritingClassProductHelper _underwritingClassProductHelper;
 		private readonly ICurrentInformationService _currentInformationService;
 		private readonly INewCovOptionProductHelper _newCovOptionProductHelper;
 
 		public CovOptionProductHelper(
-			IUnderwritingClassProductHelper underwritingClassProductHelper,
+			UnderwritingClassProducts.IUnderwritingClassProductHelper underwritingClassProductHelper,
 			ICovOptionProductFilterHelper covOptionProductFilterHelper,
 			ICurrentInformationService currentInformationService,
 			INewCovOptionProductHelper newCovOptionProductHelper)
@@ -45,7 +45,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.CovOptionProducts
 			return (List<T>) Task.Run(async () =>
 				await _newCovOptionProductHelper.GetAllAvailableCovOptionProductsAsync<T>(new CovOptionProductRequest
 				{
-					ParentCoverageProductCode = coverageProductCode ?? CoverageProductCode.DBO,
+					ParentCoverageProductCode = coverageProductCode ?? CoverageProductCode.Base,
 					CoverageLivesType = coverageLivesType,
 					PolicyProduct = currentPolicyProduct
 				})).GetAwaiter().GetResult();
@@ -80,7 +80,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.CovOptionProducts
 			return await _newCovOptionProductHelper.GetApplicableCovOptionProductsGroupedByInsuredsAsync(policyId, new CovOptionProductRequest
 			{
 				UniqueIdentifier = covOptionProductUniqueIdentifier,
-				ParentCoverageProductCode = coverageProductCode ?? CoverageProductCode.DBO,
+				ParentCoverageProductCode = coverageProductCode ?? CoverageProductCode.Base,
 				PolicyProduct = currentPolicyProduct
 			});
 		}
@@ -102,7 +102,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.CovOptionProducts
 			return await _newCovOptionProductHelper.GetApplicableCovOptionProductsForInsuredAsync(insuredId, new CovOptionProductRequest
 			{
 				UniqueIdentifier = covOptionProductUniqueIdentifier,
-				ParentCoverageProductCode = coverageProductCode ?? CoverageProductCode.DBO,
+				ParentCoverageProductCode = coverageProductCode ?? CoverageProductCode.Base,
 				PolicyProduct = currentPolicyProduct
 			});
 		}

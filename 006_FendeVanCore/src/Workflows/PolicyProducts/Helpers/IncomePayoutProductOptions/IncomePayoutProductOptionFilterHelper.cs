@@ -1,6 +1,5 @@
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Workflows.AttributeValueItems.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.Insureds.Extensions;
 using FendeVan.Core.Models.Constants;

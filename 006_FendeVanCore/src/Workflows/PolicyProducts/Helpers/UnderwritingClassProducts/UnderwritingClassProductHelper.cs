@@ -150,7 +150,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.UnderwritingClassProduc
                         // here.
                         foreach (var underwritingClassProduct in resultUnderwritingClassProducts.ToList())
                         {
-                            UnderwritingClassType underwritingClassType;
+                            UnderwritingClassType underwritingClassType = default(UnderwritingClassType);
                             if (underwritingClassProduct.UnderwritingClass.Attributes.tc != null && Enum.TryParse(underwritingClassProduct.UnderwritingClass.Attributes.tc, out underwritingClassType)
                                 && !currentApplicableUnderwritingClasses.AsQueryable().HasUnderwritingClass(underwritingClassType))
                             {
@@ -270,7 +270,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.UnderwritingClassProduc
 
                 foreach (var underwritingClassProduct in resultUnderwritingClassProducts.ToList())
                 {
-                    UnderwritingClassType underwritingClassType;
+                    UnderwritingClassType underwritingClassType = default(UnderwritingClassType);
                     if (underwritingClassProduct.UnderwritingClass.Attributes.tc != null && Enum.TryParse(underwritingClassProduct.UnderwritingClass.Attributes.tc, out underwritingClassType)
                         && !currentApplicableUnderwritingClasses.AsQueryable().HasUnderwritingClass(underwritingClassType))
                     {

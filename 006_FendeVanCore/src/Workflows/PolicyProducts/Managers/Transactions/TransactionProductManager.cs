@@ -98,7 +98,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Managers.Transactions
             CoverageProduct coverageProduct =
                 _fendeVanKernel.Get<ICoverageProductHelper>().RetrieveAvailableCoverageProduct(
                         coverageEntity.CoverageProductIdentifier(),
-                        coverageEntityProductCode: coverageEntity.ProductCode,
+                        coverageProductCode: coverageEntity.ProductCode,
                         coverageLivesType: coverageEntity.CoverageLivesType);
 
             if (coverageProduct == null)

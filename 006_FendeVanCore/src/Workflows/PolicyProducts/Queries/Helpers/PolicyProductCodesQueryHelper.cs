@@ -39,7 +39,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Queries.Helpers
 
         public IEnumerable<string> GetPolicyProductCodes(string jurisdictionCode, string productVersionCode)
         {
-            var productPermissionQuery = _mediator.Request(new ProductPermissionFromUserNameQuery { UserName = HttpContext.Current.User.Identity.Name });
+            var productPermissionQuery = _mediator.RequestAsync(new ProductPermissionFromUserNameQuery { UserName = HttpContext.Current.User.Identity.Name }).Result;
             return _policyProductsRepository.PolicyProducts.FindBy(productVersionCode, jurisdictionCode)
                 .Where(polp => productPermissionQuery.Data.ProductPermissions.Select(pp => pp.ProductGuid).Contains(polp.ProductCode, StringComparer.InvariantCultureIgnoreCase))
                 .Select(p => p.ProductCode);

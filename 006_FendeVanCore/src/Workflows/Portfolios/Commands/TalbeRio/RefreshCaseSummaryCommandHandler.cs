@@ -1,5 +1,4 @@
 using AutoMapper;
-using FendeVan.Core.ExpenseTables.Main.Queries;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
@@ -24,17 +23,12 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Engine.Library.Common;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Engines.UsageMetrics.Constants;
 using FendeVan.Core.Infrastructure.Interceptors;
 using System.Web.Caching;
-using FendeVan.Core.Workflows.Caching.Commands;
-using FendeVan.Core.PolicyValues.Main.Queries.GetPolicyProjection;
-using FendeVan.Core.Workflows.Policies.Commands.Helpers.Validation;
 using FendeVan.Core.Workflows.Transactions.Queries;
 using FendeVan.Core.Workflows.Persistence.Queries;
-using FendeVan.Core.Workflows.Transactions.Queries.Common;
 
 namespace FendeVan.Core.Workflows.Portfolios.Commands.TalbeRio
 {

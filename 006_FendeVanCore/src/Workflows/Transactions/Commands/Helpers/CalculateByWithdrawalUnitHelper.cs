@@ -1,4 +1,3 @@
-using FendeVan.Core.Infrastructure.Calculations;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;

@@ -58,7 +58,7 @@ namespace FendeVan.Core.Workflows.Transactions.Commands.Helpers
             {
                 // Any HelperException from creation is replaced by one generic error message, and
                 // the inner details are dropped.
-                throw new HelperException(new Message(nameof(CreateTransactionsFromConfigurationAddToCoverageCommandHandler), MessageSeverity.Error, "ErrorCreatingCaseTransaction"));
+                throw new HelperException(new Message("CreateTransactionsFromConfigurationAddToCoverageCommandHandler", MessageSeverity.Error, "ErrorCreatingCaseTransaction"));
             }
 
             foreach (Transaction caseTransaction in caseTransactions)

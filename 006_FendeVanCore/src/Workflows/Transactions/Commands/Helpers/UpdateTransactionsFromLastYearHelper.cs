@@ -1,5 +1,3 @@
-using FendeVan.Core.Infrastructure.Calculations;
-using FendeVan.Core.Infrastructure.Infractructure.Services;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
@@ -10,7 +8,6 @@ using FendeVan.Core.Workflows.Insureds.Extensions;
 using FendeVan.Core.Workflows.Transactions.Extensions;
 using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
-using FendeVan.Shared.Infrastructure.Os;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Tools.Interfaces;
 using System.Data.Entity;

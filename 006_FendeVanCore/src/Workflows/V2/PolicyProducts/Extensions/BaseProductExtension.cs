@@ -5,17 +5,10 @@ using System.Linq;
 using System.Linq.Dynamic;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
-using FendeVan.Core.Models.OLifE;
-using FendeVan.Core.Models.OLifE.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
-using FendeVan.Shared.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Shared.Infrastructure.Ninject;
-using FendeVan.Engine.Library.OLifE.Extensions;
-using FendeVan.Shared.Infrastructure.Ninject.Attributes;
 using Newtonsoft.Json.Linq;
-using FendeVan.Shared.Services;
-using FendeVan.Shared.Services.Interface;
 using System.Xml.XPath;
 using System.Xml.Linq;
 
@@ -60,9 +53,9 @@ namespace  FendeVan.Core.Workflows.V2.PolicyProducts.Extensions
         /// <returns>Returns the policy products age calculation method.</returns>
         public static AgeCalculationMethod GetAgeCalculationMethod(this PolicyProduct policyProduct)
         {
-            var ageCalculationMethod = AgeCalculationMethod.None;
+            var ageCalculationMethod = AgeCalculationMethod.NotSet;
 
-            // A missing or unparseable type code leaves the result as None; a failed TryParse also
+            // A missing or unparseable type code leaves the result as NotSet; a failed TryParse also
             // resets the value to the enum default.
             if (policyProduct.AgeCalculationType.Attributes.tc != null)
             {

@@ -26,7 +26,7 @@ namespace FendeVan.Core.Workflows.V2.PolicyProducts.Extensions
             // Only attributes declared directly on the runtime type are read; inherited ones are
             // skipped because inherit is false.
             return Attribute.GetCustomAttributes(obj.GetType(), false)
-                .OfType<IBindAttribute>()
+                .OfType<BindAttribute>()
                 .Select(bindAttribute => bindAttribute.BindingName)
                 .ToList();
         }
@@ -34,7 +34,7 @@ namespace FendeVan.Core.Workflows.V2.PolicyProducts.Extensions
         public static bool ContainsBindAttribute(this object obj)
         {
             return  Attribute.GetCustomAttributes(obj.GetType(), false)
-                    .OfType<IBindAttribute>().Any();
+                    .OfType<BindAttribute>().Any();
         }
 
     }

@@ -9,7 +9,6 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Core.Models.InternalModels;
 using FendeVan.Core.Workflows.CurrentInformation;
 using FendeVan.Core.Workflows.DividendOptions.Helpers;
 using FendeVan.Core.Workflows.Coverages.Common;
@@ -153,7 +152,7 @@ namespace FendeVan.Core.Workflows.V2.Coverages.Queries.Helpers
             var dividendOptionHelper = _fendeVanKernel.TryGet<IMapDividendOptionInformationHelper>();
             if (dividendOptionHelper != null)
             {
-                coverageInformation.DividendOptions = await dividendOptionHelper.Map(coverageEntity.DividendOptions);
+                coverageInformation.DividendOptions = await dividendOptionHelper.Map(coverageEntity.DividendOptions, null);
             }
             coverageInformation.CostOfInsuranceTypes = await _costOfInsuranceManager.RetrieveAvailableCostOfInsuranceTypesAsync(coverageEntity.CoverageId, coverageProductCode);
             coverageInformation.ApplicableTransactionSubTypes = await _transactionProductManager.RetrieveApplicableCaseTransactionSubTypesAsync(coverageEntity.CoverageId);

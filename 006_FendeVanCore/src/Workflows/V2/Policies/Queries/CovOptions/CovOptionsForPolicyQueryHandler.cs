@@ -62,10 +62,10 @@ namespace FendeVan.Core.Workflows.V2.Policies.Queries.CovOptions
 		/// </summary>
 		public async Task<CovOptionsForPolicyQueryResponse> HandleAsync(CovOptionsForPolicyQuery query)
 		{
-			// With no parent coverage code in the query, Life is used for the product lookups and
+			// With no parent coverage code in the query, Base is used for the product lookups and
 			// the insured query. The policy-level rider lookup below still receives the raw,
 			// possibly null value.
-			var parentCoverageProductCode = query.ParentCoverageProductCode ?? CoverageProductCode.Life;
+			var parentCoverageProductCode = query.ParentCoverageProductCode ?? CoverageProductCode.Base;
 			var congifuration = new CovOptionProductRequest
 			{
 				ParentCoverageProductCode = parentCoverageProductCode,

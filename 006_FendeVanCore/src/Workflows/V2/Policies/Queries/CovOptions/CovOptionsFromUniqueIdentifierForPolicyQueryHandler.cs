@@ -19,7 +19,6 @@ using FendeVan.Core.Workflows.V2.PolicyProducts.CovOptionProducts.Helpers;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
-using ShortBus.Markers;
 
 namespace FendeVan.Core.Workflows.V2.Policies.Queries.CovOptions
 {
@@ -58,9 +57,9 @@ namespace FendeVan.Core.Workflows.V2.Policies.Queries.CovOptions
                 PolicyId = query.PolicyId
             };
 
-            // A missing parent coverage code falls back to FlexLifeCoverage, and that fallback
+            // A missing parent coverage code falls back to Base, and that fallback
             // drives the product request, the insured lookup and the per-insured query.
-            var parentCoverageProductCode = query.ParentCoverageProductCode ?? CoverageProductCode.FlexLifeCoverage;
+            var parentCoverageProductCode = query.ParentCoverageProductCode ?? CoverageProductCode.Base;
             var availableCovOptionsCovProductsRequest = new CovOptionProductRequest
             {
                 ParentCoverageProductCode = parentCoverageProductCode,

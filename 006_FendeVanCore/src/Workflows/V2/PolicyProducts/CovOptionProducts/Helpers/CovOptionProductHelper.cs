@@ -13,7 +13,6 @@ using FendeVan.Core.Workflows.PolicyProducts.Common;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers.CovOptionProducts;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers.UnderwritingClassProducts;
-using FendeVan.Core.Workflows.V2.PolicyProducts.Common;
 using FendeVan.Core.Workflows.V2.PolicyProducts.CoverageProducts.Common;
 using FendeVan.Core.Workflows.V2.PolicyProducts.CoverageProducts.Helpers;
 using FendeVan.Core.Workflows.V2.PolicyProducts.CovOptionProducts.Common;
