@@ -46,7 +46,7 @@ namespace FendeVan.Core.Workflows.Transactions.Helpers
 			// The full case validation runs once per call, not once per transaction. It is skipped
 			// when validateCalc is false.
 			if (validateCalc)
-				validatePolicyAndCalc = await _validateCaseHelper.ValidateCaseAndCalc(annuity.PolicyId);
+				validatePolicyAndCalc = await _validateCaseHelper.ValidateCaseAndCalc(annuity.PolicyId, null);
 
 			foreach (var ct in annuityDb.Transactions)
 			{
