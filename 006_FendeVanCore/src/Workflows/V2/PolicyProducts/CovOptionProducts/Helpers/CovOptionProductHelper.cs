@@ -141,7 +141,7 @@ namespace FendeVan.Core.Workflows.V2.PolicyProducts.CovOptionProducts.Helpers
 
             // Only checks whether any insured on the policy holds the parent coverage; if none
             // does, an empty map is returned without loading the policy.
-            var exists = (await coveragesDbContext.InsuredCoverages.Where(x => x.Coverage.PolicyId == policyId && (int)x.Coverage.CoverageType == (int)MasterDataDetailCodeType.InsuredCoverage && (int)x.Coverage.ProductCode == (int)covOptionProductRequest.ParentCoverageProductCode).Select(x => x.Insured.InsuredId).ToListAsync()).Any();
+            var exists = (await coveragesDbContext.InsuredCoverages.Where(x => x.Coverage.PolicyId == policyId && (int)x.Coverage.CoverageType == (int)CoverageType.Coverage && (int)x.Coverage.ProductCode == (int)covOptionProductRequest.ParentCoverageProductCode).Select(x => x.Insured.InsuredId).ToListAsync()).Any();
 
             if (exists)
             {
@@ -198,8 +198,7 @@ namespace FendeVan.Core.Workflows.V2.PolicyProducts.CovOptionProducts.Helpers
                 PolicyProduct = covOptionProductRequest.PolicyProduct
             };
 
-            var applicableCoverageProducts = await _coverageProductHelper.GetApplicableCoverageProductsForInsuredAsync(insuredId, coverageProductRequest,
-                validateProductConfiguration: true);
+            var applicableCoverageProducts = await _coverageProductHelper.GetApplicableCoverageProductsForInsuredAsync(insuredId, coverageProductRequest);
 
             if (applicableCoverageProducts.Count == 0)
             {
@@ -314,7 +313,7 @@ namespace FendeVan.Core.Workflows.V2.PolicyProducts.CovOptionProducts.Helpers
                             .SelectMany(x => x.CovOptionProductList).ToList());
 
                     _mergedCovOptionProductsCacheHelper.AddMergedCovOptionProducts(applicableCoverageProducts, mergedCovOptionProducts,
-                       isMaster: false, policyProduct: covOptionProductRequest.PolicyProduct);
+                       replaceIfExists: false, innerPolicyProduct: covOptionProductRequest.PolicyProduct);
                 }
 
                 // From here on the merged list is read from the cache, whether this call stored it
@@ -330,7 +329,7 @@ namespace FendeVan.Core.Workflows.V2.PolicyProducts.CovOptionProducts.Helpers
 
             var insured = await _insuredsRepository.GetByInsuredIdAsync(insuredId);
 
-            var ageCalculationMethod = covOptionProductRequest.PolicyProduct.GetAgeCalculationMethod();
+            var ageCalculationMethod = V2.PolicyProducts.Extensions.BaseProductExtension.GetAgeCalculationMethod(covOptionProductRequest.PolicyProduct);
 
             var issueStateCode = insured.PolicyInformation.IssueStateCode;
 
