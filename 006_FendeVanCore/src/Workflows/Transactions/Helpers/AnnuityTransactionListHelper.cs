@@ -8,7 +8,6 @@ using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
-using FendeVan.Core.Models.DatabaseContexts.Sql;
 using FendeVan.Core.Workflows.Transactions.Common;
 using AutoMapper;
 using FendeVan.Core.Workflows.Validation.Helpers;
@@ -47,7 +46,7 @@ namespace FendeVan.Core.Workflows.Transactions.Helpers
 			// The full case validation runs once per call, not once per transaction. It is skipped
 			// when validateCalc is false.
 			if (validateCalc)
-				validatePolicyAndCalc = await _validateCaseHelper.ValidateCaseAndCalc(annuity.PolicyId);
+				validatePolicyAndCalc = await _validateCaseHelper.ValidateCaseAndCalc(annuity.PolicyId, null);
 
 			foreach (var ct in annuityDb.Transactions)
 			{
