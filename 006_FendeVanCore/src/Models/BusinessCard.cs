@@ -31,6 +31,19 @@ namespace FendeVan.Core.Models
         public string Email { get; set; }
 
         /// <summary>
+        /// The card's address; Jurisdiction is the state or province code.
+        /// </summary>
+        public string AddressLine1 { get; set; }
+
+        public string AddressLine2 { get; set; }
+
+        public string City { get; set; }
+
+        public string Jurisdiction { get; set; }
+
+        public string PostalCode { get; set; }
+
+        /// <summary>
         /// Marks this card as the agent's default card.
         /// </summary>
         public bool DefaultCard { get; set; }

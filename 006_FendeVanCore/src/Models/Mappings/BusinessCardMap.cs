@@ -79,6 +79,31 @@ namespace FendeVan.Core.Models.Mappings
                 .IsOptional()
                 .HasMaxLength(300);
 
+            Property(x => x.AddressLine1)
+                .HasColumnName("AddressLine1")
+                .IsOptional()
+                .HasMaxLength(300);
+
+            Property(x => x.AddressLine2)
+                .HasColumnName("AddressLine2")
+                .IsOptional()
+                .HasMaxLength(300);
+
+            Property(x => x.City)
+                .HasColumnName("City")
+                .IsOptional()
+                .HasMaxLength(200);
+
+            Property(x => x.Jurisdiction)
+                .HasColumnName("Jurisdiction")
+                .IsOptional()
+                .HasMaxLength(50);
+
+            Property(x => x.PostalCode)
+                .HasColumnName("PostalCode")
+                .IsOptional()
+                .HasMaxLength(30);
+
             // DefaultCard is a required flag. No uniqueness rule on it is mapped here.
             Property(x => x.DefaultCard)
                 .HasColumnName("DefaultCard")

@@ -32,7 +32,7 @@ namespace FendeVan.Core.Workflows.Agents.Commands
 			var code = "Guest " + Guid.NewGuid();
 
 			// Create Guest Agent
-			var result = await mediator.RequestThrowAsync(new CreateAgentCommand
+			var result = await mediator.RequestAsync(new CreateAgentCommand
 			{
 				Code = code,
 				FirstName = null,

@@ -44,7 +44,7 @@ namespace FendeVan.Core.Workflows.Agents.Commands
 
             CreateDelegates(request.Delegates);
 
-            if (_agentQueryHelper.AgentExistsSync(request.AgentCode))
+            if (_agentQueryHelper.AgentExists(request.AgentCode))
             {
                 UpdateAgent(request);
             }
@@ -66,7 +66,7 @@ namespace FendeVan.Core.Workflows.Agents.Commands
 
             await CreateDelegatesAsync(request.Delegates);
 
-            if (await _agentQueryHelper.AgentExists(request.AgentCode))
+            if (await _agentQueryHelper.AgentExistsAsync(request.AgentCode))
             {
                 await UpdateAgentAsync(request);
             }
@@ -95,7 +95,7 @@ namespace FendeVan.Core.Workflows.Agents.Commands
         {
             _log.InfoFormat("Updating {0} information", request.AgentCode);
 
-            var agent = _agentQueryHelper.AgentFromCodeSync(request.AgentCode);
+            var agent = _agentQueryHelper.AgentFromCode(request.AgentCode);
 
             _agentsCommandHelper.UpdateAgent(agent.AgentId, request.FirstName, request.LastName, request.Email,
                 request.Roles, request.Delegates, request.Group);
@@ -114,7 +114,7 @@ namespace FendeVan.Core.Workflows.Agents.Commands
         {
             _log.InfoFormat("Updating {0} information", request.AgentCode);
 
-            var agent = await _agentQueryHelper.AgentFromCode(request.AgentCode);
+            var agent = await _agentQueryHelper.AgentFromCodeAsync(request.AgentCode);
 
             await _agentsCommandHelper.UpdateAgentAsync(agent.AgentId, request.FirstName, request.LastName, request.Email,
                 request.Roles, request.Delegates, request.Group);
@@ -150,14 +150,14 @@ namespace FendeVan.Core.Workflows.Agents.Commands
 
         private void CreateDelegate(string[] delegateInfo)
         {
-            if (_agentQueryHelper.AgentExistsSync(delegateInfo.First().Trim()) || delegateInfo.Length < 3) return;
+            if (_agentQueryHelper.AgentExists(delegateInfo.First().Trim()) || delegateInfo.Length < 3) return;
 
             _agentsCommandHelper.CreateAgent(delegateInfo.First(), delegateInfo[1], delegateInfo[2], null, false, new List<string>(), new List<string>(), null);
         }
 
         private async Task CreateDelegateAsync(string[] delegateInfo)
         {
-            if (await _agentQueryHelper.AgentExists(delegateInfo.First().Trim()) || delegateInfo.Length < 3) return;
+            if (await _agentQueryHelper.AgentExistsAsync(delegateInfo.First().Trim()) || delegateInfo.Length < 3) return;
 
             await _agentsCommandHelper.CreateAgentAsync(delegateInfo.First(), delegateInfo[1], delegateInfo[2], null, false, new List<string>(), new List<string>(), null);
         }

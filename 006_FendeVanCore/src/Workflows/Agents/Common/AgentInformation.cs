@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Roles.Common;
 
@@ -15,5 +16,13 @@ namespace FendeVan.Core.Workflows.Agents.Common
 		public string Code { get; set; }
 		public List<RoleInformation> Roles { get; set; }
 		public string UserGroup { get; set; }
+
+		/// <summary>
+		/// Whether one of the agent's roles holds the permission of this name.
+		/// </summary>
+		public bool AgentHasPermission(string permissionName)
+		{
+			return Roles != null && Roles.Any(role => role.Permissions != null && role.Permissions.Any(p => p.Name == permissionName));
+		}
 	}
 }

@@ -20,5 +20,10 @@ namespace FendeVan.Core.Workflows.BusinessCards.Common
         public string CellPhone { get; set; }
         public string Fax { get; set; }
         public string Email { get; set; }
+        public string AddressLine1 { get; set; }
+        public string AddressLine2 { get; set; }
+        public string City { get; set; }
+        public string Jurisdiction { get; set; }
+        public string PostalCode { get; set; }
     }
 }

@@ -13,7 +13,7 @@ namespace FendeVan.Core.Workflows.BusinessCards.Queries
     public class BusinessCardQuery
         : IAsyncRequest<BusinessCardQueryResponse>
     {
-        public int BusinessCardId { get; set; }
+        public int? BusinessCardId { get; set; }
 
         public int PortfolioId { get; set; }
     }

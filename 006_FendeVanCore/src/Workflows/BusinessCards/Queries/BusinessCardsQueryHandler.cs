@@ -58,7 +58,7 @@ namespace FendeVan.Core.Workflows.BusinessCards.Queries
                 .Where(b => b.AgentId == dbAgent.AgentId)
                 .OrderBy(b => b.LastName)
                 .ThenBy(b => b.FirstName)
-                .Select(businessCard => new BusinessCardInformation
+                .Select(businessCard => new BusinessCardMiniInformation
                 {
                     BusinessCardId = businessCard.BusinessCardId,
                     FirstName = businessCard.FirstName,

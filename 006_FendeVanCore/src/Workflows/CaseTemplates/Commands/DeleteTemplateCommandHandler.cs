@@ -42,7 +42,7 @@ namespace FendeVan.Core.Workflows.CaseTemplates.Commands
 
             var response = await this._mediator.RequestThrowAsync(new DeletePortfolioCommand { ConnectionId = command.ConnectionId, PortfolioIds = command.PortfolioIds, SourceSchema = command.SourceSchema});
 
-            commandResponse.DeleteStatus = response.Data.DeleteStatus;
+            commandResponse.DeleteStatus = response.DeleteStatus;
 
             return commandResponse;
         }

@@ -17,6 +17,7 @@ using FendeVan.Core.Models.Messages;
 using FendeVan.Core.Workflows.Common.Responses;
 using log4net;
 using ShortBus;
+using FendeVan.Shared.Engines.Persistence.Interfaces;
 
 namespace FendeVan.Core.Workflows.CaseTemplates.Commands
 {
@@ -168,16 +169,12 @@ namespace FendeVan.Core.Workflows.CaseTemplates.Commands
             }
             catch (Exception e)
             {
-                response.Messages.Add(new Message
-                {
-                    Severity = MessageSeverity.Error,
-                    Text = "Failed to save policy as case template"
-                });
+                response.Messages.Add(new Message("Failed to save policy as case template", MessageSeverity.Error));
                 _log.Error("Error while saving template.", e);
                 return response;
             }
 
-            var template = await _mediator.RequestThrowAsync(new SaveCaseTemplateDetailsCommand
+            var template = await _mediator.RequestAsync(new SaveCaseTemplateDetailsCommand
             {
                 AgentId = command.AgentId,
                 PortfolioId = command.PortfolioId,

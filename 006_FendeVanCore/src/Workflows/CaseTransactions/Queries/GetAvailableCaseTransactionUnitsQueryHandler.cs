@@ -7,6 +7,7 @@ using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.PolicyProducts.Managers.ProductGroups;
 using ShortBus;
 using System.Data.Entity;
+using FendeVan.Core.Workflows.CaseTransactions.Queries.InformQueries;
 
 
 

@@ -18,6 +18,14 @@ namespace FendeVan.Core.Workflows.Common.Responses
             Messages = new List<Message>();
         }
 
+        /// <summary>
+        /// A response that starts with the given message.
+        /// </summary>
+        public CommandResponse(Message message) : this()
+        {
+            Messages.Add(message);
+        }
+
         #endregion
     }
 }

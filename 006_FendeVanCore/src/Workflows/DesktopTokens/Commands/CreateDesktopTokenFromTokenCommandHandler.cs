@@ -30,7 +30,7 @@ namespace FendeVan.Core.Workflows.DesktopTokens.Commands
         [Logging]
         public virtual async Task<CommandResponse> HandleAsync(CreateDesktopTokenFromTokenCommand command)
         {
-            await _desktopTokenCommandHelper.CreateOrUpdateTokenFromToken(command.DesktopToken);
+            await _desktopTokenCommandHelper.CreateOrUpdateTokenFromTokenAsync(command.DesktopToken);
 
             return new CommandResponse();
         }

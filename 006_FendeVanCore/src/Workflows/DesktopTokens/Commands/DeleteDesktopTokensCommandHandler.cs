@@ -30,7 +30,7 @@ namespace FendeVan.Core.Workflows.DesktopTokens.Commands
         {
             // Errors surface only as exceptions from the helper; the response is always empty
             // otherwise.
-            await _desktopTokenCommandHelper.DeleteAllDesktopTokens();
+            await _desktopTokenCommandHelper.DeleteAllDesktopTokensAsync();
             return new CommandResponse();
         }
     }

@@ -71,7 +71,7 @@ namespace FendeVan.Core.Workflows.EApp.Command
 
 
             // Any other agent may open it only while the policy's calculation results are current.
-            if (policyQueryResponse.Data.CalcResultsAreUpToDate)
+            if (policyQueryResponse.CalcResultsAreUpToDate)
             {
                 return new IsEAppCanBeOpenedCommandResponse
                 {

@@ -103,7 +103,7 @@ namespace FendeVan.Core.Workflows.EApp.Command
                 {
                     PolicyId = policyId
                 });
-            bool calcIsUpToDate = caseInformation.Data.CalcResultsAreUpToDate;
+            bool calcIsUpToDate = caseInformation.CalcResultsAreUpToDate;
 
             if (calcIsUpToDate == false)
             {
@@ -129,7 +129,7 @@ namespace FendeVan.Core.Workflows.EApp.Command
                         {
                             PolicyId = policyId
                         });
-                return validateFullPolicyCommandResponse.Data.IsValid;
+                return validateFullPolicyCommandResponse.IsValid;
             }
         }
     }

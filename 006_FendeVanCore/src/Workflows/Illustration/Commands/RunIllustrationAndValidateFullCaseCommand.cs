@@ -77,11 +77,11 @@ namespace FendeVan.Core.Workflows.Illustration.Commands
                 ConnectionId = command.ConnectionId,
             });
 
-            _log.Debug("Case validate:" + validateFullPolicyResponse.Data.IsValid);
-            commandResponse.IsValidCase = validateFullPolicyResponse.Data.IsValid;
+            _log.Debug("Case validate:" + validateFullPolicyResponse.IsValid);
+            commandResponse.IsValidCase = validateFullPolicyResponse.IsValid;
             // Validation messages are appended after any already in the response.
-            commandResponse.Messages.AddRange(validateFullPolicyResponse.Data.Messages);
-            commandResponse.Adjusted = validateFullPolicyResponse.Data.Adjusted;
+            commandResponse.Messages.AddRange(validateFullPolicyResponse.Messages);
+            commandResponse.Adjusted = validateFullPolicyResponse.Adjusted;
 
             return commandResponse;
         }

@@ -122,7 +122,7 @@ namespace FendeVan.Core.Workflows.Payments.Commands
                 ConnectionId = command.ConnectionId
             });
 
-            return new CreatePaymentCommandResponse { Transaction = paymentResponse.Data.Transaction };
+            return new CreatePaymentCommandResponse { Transaction = paymentResponse.Transaction };
         }
         /// <summary>
         /// Default settings for a new premium amount; this can be null, which the caller rejects.

@@ -12,6 +12,7 @@ using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
 using Z.EntityFramework.Plus;
+using FendeVan.Shared.Engines.Persistence.Interfaces;
 
 namespace FendeVan.Core.Workflows.Persistence.Commands
 {

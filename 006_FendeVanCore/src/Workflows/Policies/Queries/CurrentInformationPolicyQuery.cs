@@ -71,7 +71,7 @@ namespace FendeVan.Core.Workflows.Policies.Queries
 
             if (!string.IsNullOrWhiteSpace(query.AgentCode))
             {
-                response.CurrentAgent = _agentQueryHelper.AgentFromCodeSync(query.AgentCode);
+                response.CurrentAgent = _agentQueryHelper.AgentFromCode(query.AgentCode);
             }
 
             // The policy and portfolio details are read from Quote, while the saved state below is

@@ -1,5 +1,6 @@
 namespace FendeVan.Core.Workflows.Spreadsheets.Helpers
 {
+   using Core.Models.DatabaseContexts;
    using Core.Models.DatabaseContexts.Factory;
    using Illustration.Commands.Helpers;
    using Illustration.Common;
@@ -62,6 +63,14 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Helpers
             CalcFailed = calcFailed,
             IsSuccessful = true
          };
+      }
+
+      /// <summary>
+      /// No spreadsheet filter is stored for a policy (the columns filter query always gives the
+      /// default, empty filter), so there is nothing to reset.
+      /// </summary>
+      public void SetFilterToDefault(int policyId)
+      {
       }
    }
 }

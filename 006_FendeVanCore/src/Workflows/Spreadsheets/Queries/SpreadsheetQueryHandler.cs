@@ -20,13 +20,13 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Queries
    public class SpreadsheetQueryHandler : IAsyncRequestHandler<SpreadsheetQuery, SpreadsheetQueryResponse>
    {
       private readonly IFendeVanDbContextFactory _dbContextFactory;
-      private readonly Tools.Interfaces.IIllustrationResourceTool _illustrationResourceTool;
+      private readonly Core.Tools.Interfaces.IIllustrationResourceTool _illustrationResourceTool;
       private readonly IFendeVanKernel _fendeVanKernel;
       private readonly Engines.Illustration.Responses.DataProviders.IBaseDataProvider _baseDataProvider;
 
       public SpreadsheetQueryHandler(
          IFendeVanDbContextFactory dbContextFactory,
-         Tools.Interfaces.IIllustrationResourceTool illustrationResourceTool,
+         Core.Tools.Interfaces.IIllustrationResourceTool illustrationResourceTool,
          IFendeVanKernel fendeVanKernel,
          Engines.Illustration.Responses.DataProviders.IBaseDataProvider baseDataProvider)
       {

@@ -58,8 +58,8 @@ namespace FendeVan.Core.Workflows.Synchronization.Commands
 		{
 			// Other values are logged, and the client gets an UnknownSynchronizationType status.
 			// The response returned is empty.
-			if ((request.SynchronizationType != Shared.Infrastructure.Types.SynchronizationType.LocalToRemote &&
-				 request.SynchronizationType != Shared.Infrastructure.Types.SynchronizationType.RemoteToLocal))
+			if ((request.SynchronizationType != SynchronizationType.LocalToRemote &&
+				 request.SynchronizationType != SynchronizationType.RemoteToLocal))
 			{
 				_log.Error(
 					$"Operation not permitted, Synchronization type {request.SynchronizationType} is not handle. This error should never happen.");

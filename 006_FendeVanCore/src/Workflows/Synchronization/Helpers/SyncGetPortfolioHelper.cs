@@ -68,7 +68,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
 
                 // Portfolio is set only on this success path; on every Failed return it is left as
                 // the new response has it.
-                commandResponse.Portfolio = eagerLoadPortfolioByIdQueryResponse.Data.Portfolio;
+                commandResponse.Portfolio = eagerLoadPortfolioByIdQueryResponse.Portfolio;
                 commandResponse.SyncStatus = SynchronizationStatus.Success;
                 return commandResponse;
             }

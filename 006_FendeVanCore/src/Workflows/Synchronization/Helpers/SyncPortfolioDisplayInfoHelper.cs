@@ -54,7 +54,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
             FendeVan.Core.Workflows.Agents.Common.AgentInformation agentInformation;
             try
             {
-                agentInformation = await _agentQueryHelper.AgentFromCode(query.AgentCode);
+                agentInformation = await _agentQueryHelper.AgentFromCodeAsync(query.AgentCode);
             }
             catch (Exception )
             {

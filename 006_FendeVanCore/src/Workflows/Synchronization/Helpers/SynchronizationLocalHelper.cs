@@ -177,7 +177,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
         /// </summary>
         private async Task<Core.Models.DesktopToken> GetAuthToken()
         {
-            var desktopTokenInformation = await _desktopTokenQueryHelper.GetOnlyDesktopToken();
+            var desktopTokenInformation = await _desktopTokenQueryHelper.GetOnlyDesktopTokenAsync();
 
             return desktopTokenInformation?.ExpirationDateHashValid == true ? desktopTokenInformation.DesktopToken : null;
         }

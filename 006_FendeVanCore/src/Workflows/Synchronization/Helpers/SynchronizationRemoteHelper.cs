@@ -267,7 +267,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
 
         private async Task<DesktopToken> GetAuthToken()
         {
-            var token = await _desktopTokenQueryHelper.GetOnlyDesktopToken();
+            var token = await _desktopTokenQueryHelper.GetOnlyDesktopTokenAsync();
 
             // A token counts only when its hash has been validated. Otherwise null is returned,
             // which callers treat as no token.

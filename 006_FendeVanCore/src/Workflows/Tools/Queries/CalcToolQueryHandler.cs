@@ -59,7 +59,7 @@ namespace FendeVan.Core.Workflows.Tools.Queries
 
             // The agent is looked up before the portfolio search, so it is read even when the
             // portfolio already exists.
-            AgentInformation agentInformation = await _agentQueryHelper.AgentFromCode(SystemUsers.CalcToolAgentCode);
+            AgentInformation agentInformation = await _agentQueryHelper.AgentFromCodeAsync(SystemUsers.CalcToolAgentCode);
 
             var calcToolPortfolioId = await dbContext.Portfolios
                                  .Where(x => x.Name == CalcToolPortfolioKey)

@@ -152,7 +152,7 @@ namespace FendeVan.Core.Workflows.Withdrawals.Commands
 
 			return new CreateWithdrawalCommandResponse
 			{
-				Transaction = result.Data.Transaction
+				Transaction = result.Transaction
 			};
 		}
 

@@ -45,6 +45,10 @@ namespace FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions
 
         private static System.Type[] GetServices(System.Type type, BindAttribute attribute)
         {
+            if (attribute.ServiceType != null && typeof(BindingDefinition).IsAssignableFrom(attribute.ServiceType))
+            {
+                return ((BindingDefinition)Activator.CreateInstance(attribute.ServiceType)).GetServices(type);
+            }
             if (attribute.ServiceType != null)
             {
                 return new[] { attribute.ServiceType };

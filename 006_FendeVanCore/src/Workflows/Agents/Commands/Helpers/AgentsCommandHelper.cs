@@ -83,7 +83,7 @@ namespace FendeVan.Core.Workflows.Agents.Commands.Helpers
 				// linked.
 				var dbRoles = _rolesQueryHelper.GetAllByNames(roles);
 
-				await _agentRolesCommandHelper.CreateAgentRoles(
+				await _agentRolesCommandHelper.CreateAgentRolesAsync(
 					newAgent.AgentId,
 					dbRoles.Select(x => x.RoleId).ToList()
 				);
@@ -92,7 +92,7 @@ namespace FendeVan.Core.Workflows.Agents.Commands.Helpers
 			if (delegates.Any())
 			{
 				// Delegate codes with no matching agent are skipped in the same way.
-				var dbAgents = await _agentQueryHelper.AgentsFromCodes(delegates);
+				var dbAgents = await _agentQueryHelper.AgentsFromCodesAsync(delegates);
 				await _agentDelegatesCommandHelper.CreateAgentDelegatesAsync(
 					newAgent.AgentId,
 					dbAgents.Select(x => x.AgentId).ToList()
@@ -124,7 +124,7 @@ namespace FendeVan.Core.Workflows.Agents.Commands.Helpers
 
 			// Roles and delegates are replaced through their own helpers before the agent fields
 			// are saved here.
-			await _agentRolesCommandHelper.UpdateAgentRoles(
+			await _agentRolesCommandHelper.UpdateAgentRolesAsync(
 				agentId,
 				roles
 			);
@@ -175,7 +175,7 @@ namespace FendeVan.Core.Workflows.Agents.Commands.Helpers
 			{
 				var dbRoles = _rolesQueryHelper.GetAllByNames(roles);
 
-				_agentRolesCommandHelper.CreateAgentRolesSync(
+				_agentRolesCommandHelper.CreateAgentRoles(
 					newAgent.AgentId,
 					dbRoles.Select(x => x.RoleId).ToList()
 				);
@@ -183,7 +183,7 @@ namespace FendeVan.Core.Workflows.Agents.Commands.Helpers
 
 			if (delegates.Any())
 			{
-				var dbAgents = _agentQueryHelper.AgentsFromCodesSync(delegates);
+				var dbAgents = _agentQueryHelper.AgentsFromCodes(delegates);
 				_agentDelegatesCommandHelper.CreateAgentDelegates(
 					newAgent.AgentId, 
 					dbAgents.Select(x => x.AgentId).ToList()
@@ -212,7 +212,7 @@ namespace FendeVan.Core.Workflows.Agents.Commands.Helpers
 
 			if (agent == null) return;
 
-			_agentRolesCommandHelper.UpdateAgentRolesSync(
+			_agentRolesCommandHelper.UpdateAgentRoles(
 				agentId,
 				roles
 			);

@@ -51,12 +51,12 @@ namespace FendeVan.Core.Workflows.Agents.Commands.Helpers
 				var newAgentId = 0;
 
 				// Get the guest agent information
-				var guestAgentId = (await _agentQueryHelper.AgentFromCode("Guest")).AgentId;
+				var guestAgentId = (await _agentQueryHelper.AgentFromCodeAsync("Guest")).AgentId;
 				var agentCode = command.AgentInformation.Code;
 
-				if (await _agentQueryHelper.AgentExists(agentCode))
+				if (await _agentQueryHelper.AgentExistsAsync(agentCode))
 				{
-					var agentEntity = await _agentQueryHelper.AgentFromCode(agentCode);
+					var agentEntity = await _agentQueryHelper.AgentFromCodeAsync(agentCode);
 
 					// Email is passed as empty, so an existing agent's stored email is cleared on
 					// each sign-in.
@@ -117,7 +117,7 @@ namespace FendeVan.Core.Workflows.Agents.Commands.Helpers
 				}
 
 				// The token is stored only after both transfers succeed.
-				await _desktopTokenCommandHelper.CreateOrUpdateTokenFromToken(
+				await _desktopTokenCommandHelper.CreateOrUpdateTokenFromTokenAsync(
 					command.DesktopToken
 				);
 			}

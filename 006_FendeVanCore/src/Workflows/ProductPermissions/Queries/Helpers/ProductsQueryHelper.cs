@@ -70,7 +70,7 @@ namespace FendeVan.Core.Workflows.ProductPermissions.Queries.Helpers
             // When no agentId is given, the agent comes from the current session instead.
             if (agentId != null)
             {
-                agentInformation = await _agentQueryHelper.AgentFromId(agentId.Value);
+                agentInformation = await _agentQueryHelper.AgentFromIdAsync(agentId.Value);
             }
             else {
                 agentInformation = await _currentInformationService.GetCurrentAgent();

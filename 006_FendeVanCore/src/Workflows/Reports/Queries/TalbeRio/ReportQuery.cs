@@ -68,7 +68,7 @@ namespace FendeVan.Core.Workflows.Reports.Queries.TalbeRio
             {
                 // Needs a live HttpContext with an authenticated user; outside a web request
                 // HttpContext.Current is null.
-                var agentInformation = await _agentQueryHelper.AgentFromCode(HttpContext.Current.User.Identity.Name);
+                var agentInformation = await _agentQueryHelper.AgentFromCodeAsync(HttpContext.Current.User.Identity.Name);
                 card = await dbContext.BusinessCards.FirstOrDefaultAsync(b =>
                     b.AgentId == agentInformation.AgentId && b.DefaultCard);
             }

@@ -10,6 +10,7 @@ using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Tools.Commands.Common;
 using FendeVan.Core.Workflows.Tools.Common;
+using FendeVan.Core.Workflows.Tools.Commands.Helpers;
 
 namespace FendeVan.Core.Workflows.Tools.Queries.Helpers
 {

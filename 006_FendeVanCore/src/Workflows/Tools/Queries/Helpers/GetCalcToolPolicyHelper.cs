@@ -38,7 +38,7 @@ namespace FendeVan.Core.Workflows.Tools.Queries.Helpers
             // A passed context is used as is, so a policy created here lives in the caller's
             // context.
             var dbContext = inputDbContext ?? _dbContextFactory.Get<Models.DatabaseContexts.ICommonDbContext>();
-            var agentInformation = await _agentQueryHelper.AgentFromCode(SystemUsers.CalcToolAgentCode);
+            var agentInformation = await _agentQueryHelper.AgentFromCodeAsync(SystemUsers.CalcToolAgentCode);
 
             var policyId = await dbContext.Policies
                                           .Where(x => x.PortfolioId == information.PortfolioId && x.PolicyProductCode == information.ProductCode)
