@@ -60,6 +60,13 @@ namespace FendeVan.Core.Models.Synchronization
 
         public bool IsOwner { get; set; }
 
+        /// <summary>
+        /// The policies of the portfolio, and their number.
+        /// </summary>
+        public System.Collections.Generic.List<SyncPolicyDisplayInformation> SyncPolicyDisplayInformations { get; set; }
+
+        public int IllustrationNumber { get; set; }
+
         protected virtual void OnPropertyChanged(string propertyName)
         {
             // Copies the handler first so an unsubscribe between the null check and the call

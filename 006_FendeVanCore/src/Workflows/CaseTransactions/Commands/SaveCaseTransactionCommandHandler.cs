@@ -76,7 +76,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Commands
       // incoming information.
       SetCaseTransactionValues(command.CaseTransactionInformation, caseTransaction);
 
-      var caseTransactionValidationRules = _validationRulesProvider.GetSaveCaseTransactionValidationRules();
+      var caseTransactionValidationRules = _validationRulesProvider.GetSaveTransactionValidationRules();
       commandResponse.ValidationMessages = await _validationHelper.ValidateEntityAsync(caseTransaction, EntityType.CaseTransaction, caseTransactionValidationRules);
 
       // On errors nothing is saved, but an existing tracked entity has already been changed in

@@ -5,6 +5,7 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Insureds.Extensions;
 using System.Text;
+using FendeVan.Shared.Infrastructure.Extensions;
 
 namespace FendeVan.Core.Workflows.CaseTransactions.Extensions
 {

@@ -5,6 +5,7 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.CaseTransactions.Common;
 using FendeVan.Core.Workflows.Insureds.Extensions;
+using FendeVan.Shared.Infrastructure.Extensions;
 
 namespace FendeVan.Core.Workflows.CaseTransactions.Extensions
 {

@@ -411,7 +411,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Helpers
             foreach (var ct in annuityDb.CaseTransactions)
             {
                 var caseTransactionInformation = GetCaseTransactionInformation(ct);
-                var validationMessages = await this.validationHelper.ValidateEntityAsync(ct, EntityType.CaseTransaction, validationRulesProvider.GetCaseTransactionValidationRules());
+                var validationMessages = await this.validationHelper.ValidateEntityAsync(ct, EntityType.CaseTransaction, validationRulesProvider.GetTransactionValidationRules());
                 var isValidFromValidator = validationMessages.Any() == false;
                 // A transaction is valid only if the rule validator returns no messages and no
                 // calc message has its id as EntityId. If calc validation is skipped or returns
@@ -448,7 +448,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Helpers
             foreach (var ct in annuity.CaseTransactions)
             {
                 var caseTransactionInformation = GetCaseTransactionInformation(ct);
-                var isValid = validationHelper.ValidateEntity(ct, EntityType.CaseTransaction, validationRulesProvider.GetCaseTransactionValidationRules()).Any() == false;
+                var isValid = validationHelper.ValidateEntity(ct, EntityType.CaseTransaction, validationRulesProvider.GetTransactionValidationRules()).Any() == false;
                 caseTransactionInformation.IsValid = isValid;
                 result.Add(caseTransactionInformation);
             }

@@ -11,5 +11,10 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Notifications
     public class CaseTransactionFieldChangedNotification : BaseNotification, INotification
     {
         public CaseTransaction CaseTransaction { get; set; }
+
+        /// <summary>
+        /// The name of the changed property on the CaseTransaction model.
+        /// </summary>
+        public string ModelFieldName { get; set; }
     }
 }

@@ -40,7 +40,7 @@ namespace FendeVan.Core.Workflows.Illustration.Commands
             var information = new IllustrationResponseInformation
             {
                 PolicyId = command.PolicyId,
-                IllustrationLevel = await illustrationLevelHelper.Convert(command.GenerateMultipleScenarios)
+                IllustrationLevel = await illustrationLevelHelper.Convert(command.GenerateMultipleScenarios, null)
             };
             // The calc is skipped only when the stored results are up to date and the caller asked
             // to skip; if either is false it runs. The up-to-date check is awaited even when

@@ -11,7 +11,7 @@ namespace FendeVan.Core.Workflows.Illustration.Extensions
         /// A null or empty key falls back to "IllustrationResult", so callers that omit a key all
         /// share that one entry.
         /// </summary>
-        public static string GetIllustrationResponseKey(IllustrationResponseInformation information)
+        public static string GetIllustrationResponseKey(this IllustrationResponseInformation information)
         {
 
             if (string.IsNullOrEmpty(information.IllustrationResponseKey))

@@ -96,7 +96,7 @@ namespace FendeVan.Core.Workflows.Reports.Commands
 
             // Only an up-to-date result is validated here, so stale calculation output never
             // decides validity.
-            Validation.Common.ValidationCommandResponse validationCommandResponse = await this._validateCaseHelper.ValidateCaseFromCalc(command.PolicyId, command.ConnectionId);
+            var validationCommandResponse = await this._validateCaseHelper.ValidateCaseFromCalc(command.PolicyId, command.ConnectionId);
             return validationCommandResponse.IsValid;
         }
         

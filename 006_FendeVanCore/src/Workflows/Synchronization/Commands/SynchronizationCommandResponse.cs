@@ -13,5 +13,13 @@ namespace FendeVan.Core.Workflows.Synchronization.Commands
 		public SynchronizationStatus SyncStatus { get; set; }
 		public string Message { get; set; }
 		public MessageSeverity Severity { get; set; }
+
+		/// <summary>
+		/// Adds a message to the response's messages.
+		/// </summary>
+		public void Add(FendeVan.Core.Models.Messages.Message message)
+		{
+			Messages.Add(message);
+		}
 	}
 }

@@ -140,9 +140,9 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
       Portfolio destPortfolioEntity = mapper.Map<Portfolio>(command.Portfolio);
 
       // resolve agent relationship
-      Response<AgentQueryResponse> agentQueryResponse =
+      var agentQueryResponse =
         await _mediator.RequestThrowAsync(new AgentQuery {AgentCode = sourcePortfolioEntity.Agent.Code});
-      destPortfolioEntity.AgentId = agentQueryResponse.Data.Agent.AgentId;
+      destPortfolioEntity.AgentId = agentQueryResponse.Agent.AgentId;
 
       _log.Debug("Verify if description already exists for a different portfolio.");
       if (await HasDuplicateDescription(destPortfolioEntity))

@@ -61,7 +61,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
 
             _log.DebugFormat("Verify if server portfolioServerId '{0}' is opened.", command.PortfolioServerId);
             // A case-authority row marks the portfolio as opened. Its absence means it is free.
-            CaseAuthority caseAuthority = await dbContext.CaseAuthorities.FirstOrDefaultAsync(c => c.PortfolioId == command.PortfolioServerId);
+            var caseAuthority = await dbContext.CaseAuthorities.FirstOrDefaultAsync(c => c.PortfolioId == command.PortfolioServerId);
             if (caseAuthority != null)
             {
                 // The timeout comes from configuration as text. A missing or non-numeric value

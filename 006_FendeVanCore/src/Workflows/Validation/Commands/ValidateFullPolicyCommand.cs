@@ -64,7 +64,7 @@ namespace FendeVan.Core.Workflows.Validation.Commands
 
 			// Only Error messages make the policy invalid. Warnings and other types from either
 			// check still leave IsValid true.
-			commandResponse.IsValid = commandResponse.ValidationMessages.All(v => v.Type != ValidationMessage.MessageType.Error);
+			commandResponse.IsValid = commandResponse.ValidationMessages.All(v => v.Type != Infrastructure.Types.Enums.ValidationMessageType.Error);
 
 			return commandResponse;
 		}
@@ -85,7 +85,7 @@ namespace FendeVan.Core.Workflows.Validation.Commands
 			var validatePolicyFromCalcHelper = _fendeVanKernel.Get<IValidatePolicyFromCalcHelper>();
 			// Messaging is turned off here. The connection id is passed through unchanged and may
 			// be null.
-			var validatePolicyInformation = await validatePolicyFromCalcHelper.ValidatePolicy(policyId, withMessaging: false, connectionId: connectionId);
+			var validatePolicyInformation = await validatePolicyFromCalcHelper.ValidatePolicy(policyId, calcFailed: false, connectionId: connectionId);
 			// Only CalcResultsAreUpToDate, Adjusted and ValidationMessages are read by the caller.
 			// The other fields are filled for completeness.
 			return new ValidatePolicyFromCalcCommandResponse

@@ -2,6 +2,7 @@ using FendeVan.Core.Workflows.Validation.Commands;
 using FendeVan.Core.Workflows.Validation.Common;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using FendeVan.Core.Workflows.Validation.Commands;
 
 namespace FendeVan.Core.Workflows.Validation.Helpers
 {

@@ -8,6 +8,7 @@ using FendeVan.Core.Workflows.Validation.Common;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
+using FendeVan.Core.Workflows.Validation.Commands;
 
 // ReSharper disable IdentifierTypo
 

@@ -90,7 +90,7 @@ namespace FendeVan.Core.Workflows.Validation.Commands.TalbeRio
                 validatorsList.AddRange(policyEntity.Annuities.ValidateEntitiesAsync(annuityValidators, annuityRulesetValidatorSelector));
 
                 //casetransaction
-                var caseTransactionsRulesetValidatorSelector = new FluentValidation.Internal.RulesetValidatorSelector(validationRulesProvider.GetCaseTransactionValidationRules());
+                var caseTransactionsRulesetValidatorSelector = new FluentValidation.Internal.RulesetValidatorSelector(validationRulesProvider.GetTransactionValidationRules());
                 // Case transactions of all annuities are flattened and validated together with a
                 // single rule set.
                 validatorsList.AddRange(policyEntity.Annuities.SelectMany(c => c.CaseTransactions).ValidateEntitiesAsync(caseTransactionValidators, caseTransactionsRulesetValidatorSelector));
