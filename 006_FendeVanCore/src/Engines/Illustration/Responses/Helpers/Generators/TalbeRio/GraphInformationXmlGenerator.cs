@@ -29,7 +29,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators.TalbeR
 
         public async System.Threading.Tasks.Task<XElement> GenerateXml(int policyId, Language? language, Models.DatabaseContexts.IFendeVanDbContext dbContext = null)
         {
-            var annuityResult = _mediator.Request<AnnuityQueryResponse>(new AnnuityQuery { PolicyId = policyId });
+            var annuityResult = await _mediator.RequestAsync(new AnnuityQuery { PolicyId = policyId });
 
             var graphsQueryResponse = await _mediator.RequestAsync(new GraphsForAnnuityQuery { AnnuityId = annuityResult.Data.Annuity.AnnuityId });
 
