@@ -31,6 +31,7 @@ namespace FendeVan.Core.Models.Constants
         DEFAULT,
         DatabaseDefault,
         Dbo,
+        DboSchemaName,
         Default,
         DefaultSchemaName,
         DesIPAWeb,

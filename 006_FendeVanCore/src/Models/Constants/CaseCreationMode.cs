@@ -7,6 +7,10 @@ namespace FendeVan.Core.Models.Constants
         /// </summary>
         Server = 1,
         Standalone = 2,
+        // Manual (a case made by hand, as the calc tool makes them) and Normal (a case made by the
+        // policy workflows): codes chosen here, nothing tells their values.
+        Manual = 3,
+        Normal = 4,
         CalcEngine = 100,
     }
 }

@@ -19,6 +19,7 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.Messages;
 using FendeVan.Core.Workflows.Common.Exceptions;
+using PortfolioConstants = FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Policies.Helpers
 {

@@ -95,7 +95,7 @@ namespace FendeVan.Core.Workflows.RolePermissions.Commands
             // reported an error.
             await dbContext.SaveChangesAsync();
             // Invalidated after saving so a reload of the cache reads the new permissions.
-            await _rolesCachingHelper.InvalidateAsync(roleName);
+            _rolesCachingHelper.Invalidate();
 
             return response;
         }

@@ -16,5 +16,10 @@ namespace FendeVan.Core.Workflows.Roles.Commands
         /// Permissions are named, not given by id.
         /// </summary>
         public ICollection<string> PermissionsName { get; set; }
+
+        /// <summary>
+        /// Empties the roles cache once the role is created, so the new role is in the roles returned.
+        /// </summary>
+        public bool InvalidateCache { get; set; }
     }
 }

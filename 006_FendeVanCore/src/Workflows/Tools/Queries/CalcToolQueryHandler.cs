@@ -10,6 +10,7 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Agents.Common;
 using FendeVan.Core.Workflows.Agents.Queries.Helpers;
 using Portfolio = FendeVan.Core.Models.Portfolio;
+using PortfolioConstants = FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Tools.Queries
 {

@@ -102,7 +102,7 @@ namespace FendeVan.Core.Workflows.Agents.Commands.Helpers
 						Success = false
 					};
 				}
-				if (!await _businessCardCommandHelper.AssignBusinessCards(guestAgentId, newAgentId))
+				if (!await _businessCardCommandHelper.AssignBusinessCardsAsync(guestAgentId, newAgentId))
 				{
 					var message = $"Failed to transfer the guest business cards to agent id {newAgentId}";
 

@@ -59,7 +59,7 @@ namespace FendeVan.Core.Workflows.Annuities.Commands.Helpers
                 {
                     Messages = new List<Message>
                     {
-                        new Message(message: "Unable to retrieve Annuity entity",
+                        new Message(messageId: "Unable to retrieve Annuity entity",
                             messageSeverity: MessageSeverity.Error)
                     }
                 };

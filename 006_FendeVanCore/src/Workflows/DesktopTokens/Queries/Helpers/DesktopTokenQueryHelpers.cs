@@ -28,7 +28,7 @@ namespace FendeVan.Core.Workflows.DesktopTokens.Queries.Helpers
         /// </summary>
         public DesktopTokenInformation GetOnlyDesktopToken()
         {
-            var dbContext = _dbContextFactory.Get(Constants.SchemaName.Common);
+            var dbContext = _dbContextFactory.Get(Models.Constants.SchemaName.Common);
             var desktopToken = dbContext.DesktopTokens.FirstOrDefault();
             if (desktopToken == null) return null;
 
@@ -38,7 +38,7 @@ namespace FendeVan.Core.Workflows.DesktopTokens.Queries.Helpers
 
         public async Task<DesktopTokenInformation> GetOnlyDesktopTokenAsync()
         {
-            var dbContext = _dbContextFactory.Get(Constants.SchemaName.Common);
+            var dbContext = _dbContextFactory.Get(Models.Constants.SchemaName.Common);
             var desktopToken = await dbContext.DesktopTokens.FirstOrDefaultAsync();
             if (desktopToken == null) return null;
 
@@ -51,7 +51,7 @@ namespace FendeVan.Core.Workflows.DesktopTokens.Queries.Helpers
 
         public async Task<List<DesktopTokenInformation>> GetDesktopTokensFromAgentCode(string agentCode, bool showExpiredTokens = false)
         {
-            var dbContext = _dbContextFactory.Get(Constants.SchemaName.Common);
+            var dbContext = _dbContextFactory.Get(Models.Constants.SchemaName.Common);
             var desktopTokens = await dbContext.DesktopTokens.Where(dt => dt.AgentCode == agentCode).ToListAsync();
             // Expiry filtering happens in memory after loading all of the agent's tokens. It
             // compares UtcNow with the hard limit, so that value is treated as UTC.
