@@ -14,5 +14,9 @@ namespace FendeVan.Core.Models.Constants
         /// </summary>
         Private = 1,
         Public = 2,
+        // Templates whose portfolios stay private (the test performance templates ask for them):
+        // codes chosen here, nothing tells their values.
+        PrivatePortfolio = 3,
+        PublicWithPrivatePortfolios = 4,
     }
 }

@@ -11,7 +11,7 @@ namespace FendeVan.Core.Workflows.Statistics.Helpers
         /// <summary>
         /// Returns null when the quick filter gives no date.
         /// </summary>
-        DateTime? GetDateFromQuickFilter(int commandDateQuickFilter);
+        DateTime? GetDateFromQuickFilter(int commandDateQuickFilter = 0);
         CultureInfo GetWorkingCulture();
     }
 

@@ -15,6 +15,6 @@ namespace FendeVan.Core.Workflows.Transactions.Helpers
         /// <param name="transactionType"></param>
         /// <param name="subType"></param>
         /// <returns></returns>
-        TransactionConfiguration GetDefaultTransaction(TransactionType transactionType, TransactionSubType? subType);
+        TransactionConfiguration GetDefaultTransaction(TransactionType transactionType, TransactionSubType? subType = null);
     }
 }

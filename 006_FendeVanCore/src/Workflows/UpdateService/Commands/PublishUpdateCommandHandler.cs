@@ -37,7 +37,7 @@ namespace FendeVan.Core.Workflows.UpdateService.Commands
             // version. For example, 2.3.7 gives a first update of 2.3.8.
             if (currentVersion == null)
             {
-                currentVersion = _versionHelper.GetSoftVersion().GetVersion();
+                currentVersion = (dynamic)_versionHelper.GetSoftVersion().GetVersion();
             }
 
             // Major and minor are carried over and only the patch grows by one, so 2.3.8 is
