@@ -51,7 +51,7 @@ namespace FendeVan.Core.Workflows.EApp.Command
                     IsEAppCanBeOpened = true
                 };
 
-            var currentAgent = await _currentInformationService.GetCurrentAgentAsync();
+            var currentAgent = await _currentInformationService.GetCurrentAgent();
 
             // Matches only when the current agent owns the portfolio holding this application.
             var portfolio = await snapshotContext.Portfolios.FirstOrDefaultAsync(po => po.AgentId == currentAgent.AgentId && po.PortfolioId == porfolioEapp.PortfolioId);

@@ -47,7 +47,7 @@ namespace FendeVan.Core.Workflows.EApp.Queries
             {
                 var policiesInformation = new PortfolioPoliciesEAppQueryResponse.PolicyInformation
                 {
-                    PolicyName = portfolio.Description,
+                    PolicyName = portfolio.Name,
                     PolicyId = policy.PolicyId,
                 };
 

@@ -67,7 +67,7 @@ namespace FendeVan.Core.Workflows.RateOfReturn.Queries
             }
 
             /// Retrieving values
-            DataProvider dataProvider = dataProviderFactory.GetDataProvider(currentInformationService.GetPolicyProduct());
+            var dataProvider = dataProviderFactory.GetDataProvider(currentInformationService.GetPolicyProduct());
             // Without a stored illustration there is nothing to read, so the rates keep their zero
             // defaults.
             var illustrationResponseExistQueryResponse = await mediator.RequestAsync(new IllustrationResponseExistsQuery
