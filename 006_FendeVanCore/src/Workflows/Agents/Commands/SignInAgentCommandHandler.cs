@@ -25,6 +25,7 @@ using FendeVan.Core.Workflows.Common.Responses;
 
 namespace FendeVan.Core.Workflows.Agents.Commands
 {
+    [Bind]
     public class SignInAgentCommandHandler : IAsyncRequestHandler<SignInAgentCommand, CommandResponse>, IRequestHandler<SignInAgentCommand, CommandResponse>
     {
         private readonly IAgentQueryHelper _agentQueryHelper;

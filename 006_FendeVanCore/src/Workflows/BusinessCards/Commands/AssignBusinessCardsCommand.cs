@@ -7,6 +7,7 @@ using ShortBus;
 using System;
 using Common.Logging;
 using Log4NetLogManager = log4net.LogManager;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 
 
@@ -22,6 +23,7 @@ namespace FendeVan.Core.Workflows.BusinessCards.Commands
         public int ToAgentId { get; set; }
     }
 
+    [Bind]
     public class AssignBusinessCardsCommandHandler
             :IAsyncRequestHandler<AssignBusinessCardsCommand,AssignBusinessCardsCommandResponse>
     {

@@ -14,12 +14,14 @@ using FendeVan.Core.Workflows.CaseTransactions.Extensions;
 using FendeVan.Core.Workflows.Common.Responses;
 
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.CaseTransactions.Commands
 {
   /// <summary>
   /// Resets each policy in a portfolio by sending one scenario reset per policy.
   /// </summary>
+  [Bind]
   public class ResetAllTransactionsCommandHandler: IAsyncRequestHandler<ResetAllTransactionsCommand, CommandResponse>
   {
     private readonly IMediator _mediator;

@@ -6,6 +6,7 @@ using FendeVan.Core.Workflows.DesktopTokens.Commands;
 using FendeVan.Core.Workflows.DesktopTokens.Commands.Helpers;
 using log4net;
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.DesktopTokens.Commands
 {
@@ -13,6 +14,7 @@ namespace FendeVan.Core.Workflows.DesktopTokens.Commands
     /// Creates a desktop token, or updates one that already exists, from the token carried by the
     /// command.
     /// </summary>
+    [Bind]
     public class CreateDesktopTokenFromTokenCommandHandler : IAsyncRequestHandler<CreateDesktopTokenFromTokenCommand, CommandResponse>
     {
         private readonly IDesktopTokenCommandHelper _desktopTokenCommandHelper;

@@ -7,6 +7,7 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.Messages;
 using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Workflows.DesktopTokens.Queries.Helpers;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.DesktopTokens.Queries
 {
@@ -16,6 +17,7 @@ namespace FendeVan.Core.Workflows.DesktopTokens.Queries
         public bool ShowExpiredTokens { get; set; }
     }
 
+    [Bind]
     public class DesktopTokenByAgentCodeQueryHandler : IAsyncRequestHandler<DesktopTokenByAgentCodeQuery, DesktopTokenByAgentCodeQueryResponse>
     {
         private readonly IDesktopTokenQueryHelper _desktopTokenQueryHelper;

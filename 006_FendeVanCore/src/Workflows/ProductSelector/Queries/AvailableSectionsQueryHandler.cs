@@ -7,10 +7,12 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.DatabaseContexts.Factory;
 using log4net;
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.ProductSelector.Queries
 {
 
+    [Bind]
     public class AvailableSectionsQueryHandler : IAsyncRequestHandler<AvailableSectionsQuery, AvailableSectionsQueryResponse>
     {
         private readonly IFendeVanDbContextFactory _dbContextFactory;

@@ -7,6 +7,7 @@ using Ninject;
 using ShortBus;
 using System.Data.Entity;
 using System.Linq;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.ProductSelector.Queries
 {
@@ -14,6 +15,7 @@ namespace FendeVan.Core.Workflows.ProductSelector.Queries
     /// Loads the top-level ProductSelector section and keeps only links the agent has a role for.
     /// Culture on the query is not used here.
     /// </summary>
+    [Bind]
     public class QuickLinksQueryHandler : IAsyncRequestHandler<QuickLinksQuery, QuickLinksQueryResponse>
     {
         private readonly IKernel _kernel;

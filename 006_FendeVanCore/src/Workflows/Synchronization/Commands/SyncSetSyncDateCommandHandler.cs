@@ -19,6 +19,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Commands
     /// Stamps the server portfolio and its local snapshot with their own last-modified times as the
     /// sync date. A failure is reported as a technical error in the response and never thrown.
     /// </summary>
+    [Bind]
     public class SyncSetSyncDateCommandHandler : IAsyncRequestHandler<SyncSetSyncDateCommand, SyncSetSyncDateCommandResponse>
     {
         #region Variables

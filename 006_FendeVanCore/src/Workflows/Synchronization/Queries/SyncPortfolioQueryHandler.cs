@@ -10,12 +10,14 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Synchronization.Queries
 {
 	/// <summary>
 	/// Loads one portfolio from the snapshot store by its local id.
 	/// </summary>
+	[Bind]
 	public class SyncPortfolioQueryHandler : IAsyncRequestHandler<SyncPortfolioQuery, SyncPortfolioQueryResponse>
 	{
 		private readonly IFendeVanDbContextFactory _dbContextFactory;

@@ -5,9 +5,11 @@ using ShortBus;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.UpdateService.Queries
 {
+    [Bind]
     public class GetLastUpdateDateQueryHandler : IAsyncRequestHandler<GetLastUpdateDateQuery, GetLastUpdateDateQueryResponse>
     {
         private readonly IFendeVanDbContextFactory dbContextFactory;

@@ -5,9 +5,11 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.UpdateService.Extensions;
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.UpdateService.Queries
 {
+    [Bind]
     public class GetUpdatePlanQueryHandler : IAsyncRequestHandler<GetUpdatePlanQuery, GetUpdatePlanQueryResponse>
     {
         private readonly IFendeVanDbContextFactory _dbContextFactory;

@@ -13,6 +13,7 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.Messages;
 using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Validation.Commands
 {
@@ -30,6 +31,7 @@ namespace FendeVan.Core.Workflows.Validation.Commands
     /// Runs only the "BusinessCardSave" rule set of the BusinessCard validators and reports whether
     /// any error came back.
     /// </summary>
+    [Bind]
     public class ValidateBusinessCardCommandHandler : IAsyncRequestHandler<ValidateBusinessCardCommand, ValidateBusinessCardCommandResponse>
     {
         private readonly IFendeVanValidatorFactory validatorFactory;

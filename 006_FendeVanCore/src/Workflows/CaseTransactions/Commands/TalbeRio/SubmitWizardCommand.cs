@@ -10,6 +10,7 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Common.Responses;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.CaseTransactions.Commands.TalbeRio
 {
@@ -21,6 +22,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Commands.TalbeRio
         public int AnnuityId { get; set; }
     }
 
+    [Bind("TalbeRio")]
     public class SubmitWizardCommandHandler : IAsyncRequestHandler<SubmitWizardCommand, CommandResponse>
     {
         private readonly ILog _log = LogManager.GetCurrentClassLogger();

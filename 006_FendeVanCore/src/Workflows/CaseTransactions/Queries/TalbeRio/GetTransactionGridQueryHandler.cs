@@ -7,6 +7,7 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.CaseTransactions.Helpers;
 using ShortBus;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio
 {
@@ -14,6 +15,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio
     /// Builds everything the transaction grid needs in one response: plan type, transactions, the
     /// allowed transaction types and the product's maturity age.
     /// </summary>
+    [Bind("TalbeRio")]
     public class GetTransactionGridQueryHandler : IAsyncRequestHandler<GetTransactionGridQuery, GetTransactionGridQueryResponse>
     {
         private readonly IFendeVanDbContextFactory _dbContextFactory;

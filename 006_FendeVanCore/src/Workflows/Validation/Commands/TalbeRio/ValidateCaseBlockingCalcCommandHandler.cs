@@ -8,6 +8,7 @@ using ShortBus;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Validation.Commands.TalbeRio
 {
@@ -15,6 +16,7 @@ namespace FendeVan.Core.Workflows.Validation.Commands.TalbeRio
 	/// This handler checks only the rule sets that block calculation, for insureds, annuities and
 	/// annuity transactions. It reports failures as messages and does not throw.
 	/// </summary>
+	[Bind("TalbeRio")]
 	public class ValidateCaseBlockingCalcCommandHandler : IAsyncRequestHandler<ValidatePolicyBlockingCalcCommand, ValidatePolicyBlockingCalcCommandResponse>
 	{
 		private readonly IValidationRulesProvider _validationRulesProvider;

@@ -15,6 +15,7 @@ using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using System;
 using System.Collections.Generic;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
 namespace FendeVan.Core.Workflows.Validation.Commands.TalbeRio
 {
@@ -22,6 +23,7 @@ namespace FendeVan.Core.Workflows.Validation.Commands.TalbeRio
     /// Turns the calc engine's flags for a policy into transaction validation messages, adding each
     /// message id only once.
     /// </summary>
+    [Bind("TalbeRio")]
     public class ValidateCaseFromCalcCommandHandler : IAsyncRequestHandler<ValidatePolicyFromCalcCommand, ValidatePolicyFromCalcCommandResponse>
     {
         private readonly IFendeVanDbContextFactory dbContextFactory;
