@@ -10,6 +10,7 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Agents.Common;
 using FendeVan.Core.Workflows.Agents.Queries.Helpers;
 using Portfolio = FendeVan.Core.Models.Portfolio;
+using PortfolioConstants = FendeVan.Core.Models.Constants;
 
 namespace FendeVan.Core.Workflows.Tools.Queries
 {
@@ -59,7 +60,7 @@ namespace FendeVan.Core.Workflows.Tools.Queries
 
             // The agent is looked up before the portfolio search, so it is read even when the
             // portfolio already exists.
-            AgentInformation agentInformation = await _agentQueryHelper.AgentFromCode(SystemUsers.CalcToolAgentCode);
+            AgentInformation agentInformation = await _agentQueryHelper.AgentFromCodeAsync(SystemUsers.CalcToolAgentCode);
 
             var calcToolPortfolioId = await dbContext.Portfolios
                                  .Where(x => x.Name == CalcToolPortfolioKey)
