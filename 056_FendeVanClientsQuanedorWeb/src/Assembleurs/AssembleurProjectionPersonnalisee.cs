@@ -6,7 +6,6 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
 {
     using System.Linq;
 
-    using FendeVan.Clients.Quanedor.Web.Models.ProjectionPersonnalisee.Requete;
 
     using VALVIVIO.IPA.Service.ProjectionPersonnalisee.Interface.BusinessEntity.Reponse;
 

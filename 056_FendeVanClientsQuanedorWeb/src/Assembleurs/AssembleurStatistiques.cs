@@ -12,7 +12,6 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
     using System.Data;
     using System.Linq;
     using FendeVan.Clients.Quanedor.Web.BusinessEntities;
-    using FendeVan.Clients.Quanedor.Web.Infrastructure.Utilitaires;
 
     /// <summary>
     /// Maps statistics query rows to entities and aggregates them per network. Ordinal positions

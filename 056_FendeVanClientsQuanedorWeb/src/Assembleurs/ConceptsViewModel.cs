@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using System.Linq;
 using FendeVan.Clients.Quanedor.Core.Infrastructure.Attributes;
+using System.Linq;
 using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
 using FendeVan.Clients.Quanedor.Web.Models;
 using FendeVan.Clients.Quanedor.Web.Properties;

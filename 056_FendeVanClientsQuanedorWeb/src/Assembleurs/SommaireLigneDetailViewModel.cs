@@ -1,5 +1,4 @@
 using FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Common;
-using FendeVan.Clients.Quanedor.Core.Workflows.Invalidity.Queries;
 using FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Common;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Web.Models;

@@ -1,5 +1,4 @@
 using ICoreBcEntiteAutorisation = FendeVan.Clients.Quanedor.Core.BusinessComponent.IEntiteAutorisation;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Extensions;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Queries;
 using FendeVan.Clients.Quanedor.Web.BusinessComponents.Interface;

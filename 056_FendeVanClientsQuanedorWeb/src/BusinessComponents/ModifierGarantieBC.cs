@@ -1,4 +1,3 @@
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Extensions;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Web.Models;
 using FendeVan.Core.Workflows.Validation.Common;

@@ -1,5 +1,4 @@
 using FendeVan.Clients.Quanedor.Core.Infrastructure.Helpers;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Web.BusinessEntities;

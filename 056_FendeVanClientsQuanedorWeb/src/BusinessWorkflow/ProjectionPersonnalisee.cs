@@ -5,7 +5,6 @@ using IServiceIllustration = VALVIVIO.IPA.Service.Illustration.Interface.Busines
 using IServiceProjection = VALVIVIO.IPA.Service.ProjectionPersonnalisee.Interface.BusinessComponent.IProjection;
 using FendeVan.Clients.Quanedor.Web.BusinessComponents.Interface;
 using FendeVan.Clients.Quanedor.Web.Models;
-using FendeVan.Core.Infrastructure.Constants;
 using FendeVan.Core.Repositories.Services;
 using VALVIVIO.IPA.Service.ProjectionPersonnalisee.Interface.BusinessEntity.Reponse;
 using FendeVan.Clients.Quanedor.Core.Types.Services;

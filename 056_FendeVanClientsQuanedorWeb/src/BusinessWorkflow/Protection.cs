@@ -21,7 +21,6 @@ using FendeVan.Clients.Quanedor.Web.Notifications.Common;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Repositories.Services;
 
-using FendeVan.Clients.Quanedor.Core.Extensions;
 
 using VALVIVIO.IPA.Service.Client.Interface.BusinessEntity;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Types;

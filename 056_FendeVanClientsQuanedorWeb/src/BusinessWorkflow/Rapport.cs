@@ -1,5 +1,4 @@
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Reponse;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Logging;
 using FendeVan.Clients.Quanedor.Web.Assembleurs.Interface;
 using FendeVan.Clients.Quanedor.Web.BusinessWorkflow.Interface;
 using System;

@@ -4,7 +4,6 @@ using VALVIVIO.IPA.Service.Concept.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Filters;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Filters.AttrReponseService;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
 using FendeVan.Core.Models.DatabaseContexts;
@@ -21,7 +20,6 @@ using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using FendeVan.Clients.Quanedor.Web.Notifications.Concept;
 using VALVIVIO.IPA.Service.Concept.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Concept.Interface.BusinessEntity.Reponse;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Attr;
 using FendeVan.Clients.Quanedor.Web.Helper;
 
 namespace FendeVan.Clients.Quanedor.Web.Controllers

@@ -21,9 +21,7 @@ using System.Collections.Generic;
 using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
 using FendeVan.Clients.Quanedor.Web.Models;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
-using VALVIVIO.IPA.Service.Produit.Interface.Parcours;
 using FendeVan.Clients.Quanedor.Web.BusinessWorkflow.Interface;
-using FendeVan.Clients.Quanedor.Web.MemberAuthorization;
 
 namespace FendeVan.Clients.Quanedor.Web.Controllers
 {

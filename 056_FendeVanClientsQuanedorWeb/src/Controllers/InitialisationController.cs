@@ -1,4 +1,3 @@
-using VALVIVIO.IPA.Core.Types;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;

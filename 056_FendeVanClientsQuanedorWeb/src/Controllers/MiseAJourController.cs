@@ -18,7 +18,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
     /// <summary>
     /// Every action, including the form display, requires the DSIGN_ISUPPTI permission.
     /// </summary>
-    [AutorisationAttribute("DSIGN_ISUPPTI")]    
+    [Autorisation("DSIGN_ISUPPTI")]    
     public class MiseAJourController : Controller
     {
         private readonly IMediator _mediator;

@@ -1,5 +1,4 @@
 using VALVIVIO.IPA.Service.Core.Models.Models.ACORD2;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Commands;
 using FendeVan.Clients.Quanedor.Core.Workflows.Recherche.Queries;

@@ -25,7 +25,6 @@ using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Tools.Transformation;
 using FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands;
-using FendeVan.Clients.Quanedor.Web.App_Start;
 using FendeVan.Clients.Quanedor.Web.BusinessEntities;
 using FendeVan.Clients.Quanedor.Web.BusinessWorkflow.Interface;
 using FendeVan.Clients.Quanedor.Web.Helper;

@@ -1,4 +1,3 @@
-using FendeVan.Clients.Quanedor.Core.Types.UIEnums;
 using FendeVan.Clients.Quanedor.Web.Properties;
 using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
 using System;

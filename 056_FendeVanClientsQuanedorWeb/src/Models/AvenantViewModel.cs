@@ -1,4 +1,3 @@
-using FendeVan.Clients.Quanedor.Core.Models.Constants;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Web.Properties;
 using System.Collections.Generic;

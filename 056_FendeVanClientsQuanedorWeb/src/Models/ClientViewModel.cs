@@ -5,6 +5,7 @@ using FendeVan.Core.Models.Constants;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
+using System.Web.Mvc;
 
 namespace FendeVan.Clients.Quanedor.Web.Models
 {

@@ -1,5 +1,4 @@
 using FendeVan.Clients.Quanedor.Web.Properties;
-using FendeVan.Clients.Quanedor.Web.Services.Helper;
 using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
 using System;
 using System.Collections.Generic;

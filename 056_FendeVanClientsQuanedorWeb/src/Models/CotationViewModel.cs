@@ -1,5 +1,3 @@
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntity.Reponse.Champs;
-using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntity.Reponse.Primes;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Web.Properties;
 using FendeVan.Clients.Quanedor.Web.Types.UIEnums;

@@ -1,4 +1,3 @@
-using VALVIVIO.IPA.Service.Core.Models.Code;
 using VALVIVIO.IPA.Service.Core.Models.Tools;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Web.Properties;

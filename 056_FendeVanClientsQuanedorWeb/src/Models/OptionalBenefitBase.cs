@@ -3,9 +3,6 @@ using FendeVan.Core.Models;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Web.Mvc;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Extensions.CoreExtensions;
-using FendeVan.Clients.Quanedor.Web.Models.Mapping;
-using FendeVan.Core.Infrastructure.Extensions.GenericExtensions;
 
 namespace FendeVan.Clients.Quanedor.Web.Models
 {

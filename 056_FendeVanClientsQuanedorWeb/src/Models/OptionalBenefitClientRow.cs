@@ -1,8 +1,6 @@
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
-using FendeVan.Clients.Quanedor.Web.Models.Mapping;
 using FendeVan.Clients.Quanedor.Web.Properties;
-using FendeVan.Core.Infrastructure.Extensions.GenericExtensions;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Web.Mvc;

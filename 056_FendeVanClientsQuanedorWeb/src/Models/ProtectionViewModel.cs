@@ -1,6 +1,4 @@
 using FendeVan.Clients.Quanedor.Core.Models;
-using FendeVan.Clients.Quanedor.Core.Workflows.Notifications.Commands;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Dependencies;
 using FendeVan.Clients.Quanedor.Web.Properties;
 using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Models;
@@ -10,9 +8,7 @@ using System.ComponentModel.DataAnnotations;
 using System.Web;
 using System.Web.Mvc;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
-using FendeVan.Clients.Quanedor.Core.Types.UIEnums;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
-using FendeVan.Core.Models.Client;
 
 namespace FendeVan.Clients.Quanedor.Web.Models
 {

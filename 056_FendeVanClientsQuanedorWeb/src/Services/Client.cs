@@ -1,5 +1,4 @@
 using VALVIVIO.IPA.Service.Client.Interface.BusinessEntity;
-using FendeVan.Clients.Quanedor.Web.App_Start;
 using Ninject;
 using System.Collections.Generic;
 using IClientWF = VALVIVIO.IPA.Service.Client.Interface.BusinessWorkflow.IClient;

@@ -3,7 +3,7 @@ using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
-using FendeVan.Clients.Quanedor.Web.Attributes;
+using Attributes;
 using FendeVan.Core.Workflows.Coverages.Commands;
 using System.Collections.Generic;
 using System.ServiceModel;

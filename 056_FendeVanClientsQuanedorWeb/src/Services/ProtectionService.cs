@@ -7,7 +7,6 @@ using IProtectionBW = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow
 using IAssureBW = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IAssure;
 using IAssureBC = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IAssure;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
-using FendeVan.Clients.Quanedor.Web.App_Start;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using System.Collections.Generic;

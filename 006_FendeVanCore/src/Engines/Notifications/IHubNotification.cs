@@ -11,6 +11,6 @@ namespace FendeVan.Core.Engines.Notifications
         /// <summary>
         /// Sends the notification through the given SignalR hub.
         /// </summary>
-        Task ExecuteNotification(BaseNotification notification, IHub hub);
+        Task ExecuteNotification(NotificationParam notification, IHub hub);
     }
 }

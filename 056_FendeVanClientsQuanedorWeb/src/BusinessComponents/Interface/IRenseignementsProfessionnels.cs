@@ -1,4 +1,3 @@
-using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.BusinessEntity.Reponse;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Web.Models;
 using System.Collections.Generic;

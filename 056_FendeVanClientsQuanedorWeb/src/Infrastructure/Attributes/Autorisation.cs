@@ -5,7 +5,6 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Attributes
     using System.Web.Mvc;
     using global::Ninject;
     using FendeVan.Clients.Quanedor.Core.Models;
-    using FendeVan.Clients.Quanedor.Web.App_Start;
 
     /// <summary>
     /// AllowMultiple lets several instances be stacked; each one checks its own feature list

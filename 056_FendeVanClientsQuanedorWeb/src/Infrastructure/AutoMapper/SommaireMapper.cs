@@ -1,10 +1,7 @@
 using AutoMapper;
-using FendeVan.Clients.Quanedor.Core.Database.DbContextIxrarix;
-using FendeVan.Clients.Quanedor.Core.Workflows.Cases.Queries;
 using FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Common;
 using FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Common;
 using FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries;
-using FendeVan.Clients.Quanedor.Core.Workflows.Scenarios.Queries;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Web.Models;
 using FendeVan.Clients.Quanedor.Web.Types.UIEnums;

@@ -1,11 +1,9 @@
 using AutoMapper;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Commands;
 using FendeVan.Clients.Quanedor.Core.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Web.Models;
 using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
 using FendeVan.Core.Engines.Notifications;
-using FendeVan.Core.Infrastructure.Commands;
 using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Insureds.Commands;
 using FendeVan.Core.Workflows.Insureds.Common;

@@ -1,12 +1,10 @@
 using AutoMapper;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Commands;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Web.Models;
 using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
 using FendeVan.Clients.Quanedor.Core.Workflows.Participants.Commands;
 using FendeVan.Clients.Quanedor.Core.Workflows.Participants.Common;
 using System.Reflection;
-using FendeVan.Clients.Quanedor.Core.Helpers;
 
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
 {

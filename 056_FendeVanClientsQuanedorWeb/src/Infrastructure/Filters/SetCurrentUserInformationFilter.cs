@@ -11,7 +11,6 @@ using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Web.Models;
 using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Models;
-using FendeVan.Core.Security;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Agents.Queries;
 using Common.Logging;

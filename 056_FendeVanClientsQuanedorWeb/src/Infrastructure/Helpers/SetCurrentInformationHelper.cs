@@ -6,7 +6,6 @@ using System.Data.Entity;
 using VALVIVIO.IPA.Service.Calcul.Interfaces;
 using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
-using FendeVan.Clients.Quanedor.Core.Types.Constants;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Models;

@@ -1,10 +1,7 @@
-using VALVIVIO.IPA.Core.TEMP.Workflows.Coverages.Commands;
-using VALVIVIO.IPA.Core.TEMP.Workflows.Portfolios.Commands;
 using FendeVan.Clients.Quanedor.Core.Workflows.DocumentProposition.Commands;
 using FendeVan.Clients.Quanedor.Core.Workflows.DesktopTokens.Commands;
 using FendeVan.Clients.Quanedor.Core.Workflows.Entreprise.Commands;
 using FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands;
-using FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Commands;
 using FendeVan.Clients.Quanedor.Core.Workflows.Policies.Commands;
 using FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Commands;
 using FendeVan.Clients.Quanedor.Core.Workflows.Reports.Commands;

@@ -1,5 +1,4 @@
 using FendeVan.Clients.Quanedor.Core.Workflows.DesktopTokens.Commands.Helpers;
-using FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Commands.Helpers;
 using FendeVan.Core.Workflows.Insureds.Commands.Helpers;
 using FendeVan.Core.Workflows.Persistence.Helpers;
 using Ninject.Modules;

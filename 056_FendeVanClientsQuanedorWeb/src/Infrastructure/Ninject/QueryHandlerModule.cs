@@ -1,5 +1,4 @@
 using FendeVan.Clients.Quanedor.Core.Workflows.Entreprise.Queries;
-using FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Queries;
 using FendeVan.Core.Workflows.CovOptions.Queries;
 using FendeVan.Core.Workflows.Validation.Queries;
 using Ninject.Modules;

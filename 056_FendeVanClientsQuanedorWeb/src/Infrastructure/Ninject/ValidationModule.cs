@@ -1,5 +1,4 @@
 using FluentValidation;
-using FendeVan.Clients.Quanedor.Core.Engines.Adjustment.Adjustors;
 using FendeVan.Clients.Quanedor.Core.Engines.Adjustment.Rules;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Engines.Limitation.Limitators;

@@ -4,7 +4,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Types
     /// UI enums; the numeric values may be stored or sent to the client, so keep existing numbers
     /// when adding members.
     /// </summary>
-    public class UIEnums
+    namespace UIEnums
     {
         public enum ClientInformation
         {

@@ -1,4 +1,3 @@
-using FendeVan.Clients.Quanedor.Web.Models.Constants;
 using System.Web;
 
 namespace FendeVan.Clients.Quanedor.Web.Models.InputModels

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject;
+using DummySignalR = FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.DummySignalR;
 using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Common

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Microsoft.AspNet.SignalR.Hubs;
 using System.Threading.Tasks;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Types;
+using UIEnums = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Workflows.Validation.Common;
 

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Types;
+using UIEnums = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Workflows.Validation.Common;
 using Microsoft.AspNet.SignalR.Hubs;

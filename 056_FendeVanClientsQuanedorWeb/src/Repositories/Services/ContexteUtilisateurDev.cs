@@ -5,7 +5,6 @@ using System.Linq;
 using FendeVan.Clients.Quanedor.Core.Interfaces;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
-using FendeVan.Clients.Quanedor.Web.Models.Constants;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;

@@ -1,4 +1,3 @@
-using FendeVan.Clients.Quanedor.Core.Extensions;
 using FendeVan.Clients.Quanedor.Core.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
@@ -15,9 +14,7 @@ using FendeVan.Core.Workflows.PolicyProducts.Managers;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using VALVIVIO.IPA.Service.Produit.Domaine;
 using System.Web;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 using System.Configuration;
 
 namespace FendeVan.Clients.Quanedor.Web.Repositories.Services

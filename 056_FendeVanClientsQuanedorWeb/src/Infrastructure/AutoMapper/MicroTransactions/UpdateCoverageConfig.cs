@@ -8,7 +8,6 @@ using FendeVan.Core.Workflows.Coverages.Notifications;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Clients.Quanedor.Web.Models;
 using FendeVan.Core.Models;
-using FendeVan.Core.RuleSets;
 using FendeVan.Core.Workflows.Coverages;
 using FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Commands;
 using FendeVan.Clients.Quanedor.Core.Workflows.Common;

@@ -1,6 +1,5 @@
 using System.Reflection;
 using AutoMapper;
-using FendeVan.Core.Workflows.Participants.Notifications;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Clients.Quanedor.Core.Workflows.Participants.Commands;
 using FendeVan.Clients.Quanedor.Core.Workflows.Participants.Common;

@@ -3,7 +3,6 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Notifications
     using FendeVan.Clients.Quanedor.Core.Workflows.Participants.Notifications;
     using FendeVan.Core.Engines.Notifications;
     using FendeVan.Core.Models;
-    using FendeVan.Core.Workflows.Participants.Notifications;
     
     public class ParticipantNotificationConfig
     {

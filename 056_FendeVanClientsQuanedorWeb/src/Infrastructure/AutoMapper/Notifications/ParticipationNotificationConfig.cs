@@ -1,7 +1,6 @@
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Notifications
 {
     using FendeVan.Clients.Quanedor.Core.Models;
-    using FendeVan.Clients.Quanedor.Core.Workflows.Participation.Notifications;
     using FendeVan.Core.Engines.Notifications;
 
     public static class ParticipationNotificationConfig

@@ -1,7 +1,6 @@
 using FendeVan.Core.Workflows.Persistence.Commands;
 using Ninject.Modules;
 using ShortBus;
-using FendeVan.Clients.Quanedor.Core.Workflows.Persistence.Commands;
 
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.Commands
 {

@@ -1,5 +1,5 @@
 using FendeVan.Clients.Quanedor.Core.Models;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Types;
+using UIEnums = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
 using Microsoft.AspNet.SignalR.Hubs;
 using System.Threading.Tasks;
 

@@ -1,4 +1,4 @@
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Types;
+using UIEnums = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
 using FendeVan.Core.Models;
 using Microsoft.AspNet.SignalR.Hubs;
 using System.Threading.Tasks;

@@ -1,7 +1,6 @@
 using AutoMapper;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
-using FendeVan.Clients.Quanedor.Web.InformationDependants.RefreshEntreprise;
 using FendeVan.Clients.Quanedor.Web.Models;
 using Microsoft.AspNet.SignalR.Hubs;
 using ShortBus;

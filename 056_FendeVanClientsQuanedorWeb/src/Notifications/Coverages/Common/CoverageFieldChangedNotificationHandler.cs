@@ -8,7 +8,6 @@ using FendeVan.Clients.Quanedor.Web.Notifications.Common.Helpers;
 using FendeVan.Clients.Quanedor.Web.Properties;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Models;
-using FendeVan.Core.Engines.Notifications.Marker;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Coverages.Notifications;
 using Microsoft.AspNet.SignalR.Hubs;

@@ -3,7 +3,6 @@ using AutoMapper;
 using FendeVan.Clients.Quanedor.Web.Notifications.Common.Helpers;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Models;
-using FendeVan.Core.Engines.Notifications.Marker;
 using FendeVan.Core.Workflows.Insureds.Notifications;
 using Microsoft.AspNet.SignalR.Hubs;
 using ShortBus;

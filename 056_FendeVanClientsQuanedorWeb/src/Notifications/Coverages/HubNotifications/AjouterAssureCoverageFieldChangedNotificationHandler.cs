@@ -4,7 +4,6 @@ using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
-using FendeVan.Core.Engines.Notifications.Marker;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Queries;

@@ -13,7 +13,7 @@ using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Types;
+using UIEnums = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
 using CaseSummarySection = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums.CaseSummarySection;
 
 

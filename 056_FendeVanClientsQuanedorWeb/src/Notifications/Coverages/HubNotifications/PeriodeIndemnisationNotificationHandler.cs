@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Clients.Quanedor.Core.Models;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Types;
+using UIEnums = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
 using FendeVan.Clients.Quanedor.Web.Notifications.Common;
 using VALVIVIO.IPA.Service.Protection.Interface.Services;
 using Microsoft.AspNet.SignalR.Hubs;

@@ -12,7 +12,7 @@ using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Queries;
 using FendeVan.Clients.Quanedor.Web.Assembleurs;
 using FendeVan.Clients.Quanedor.Web.BusinessWorkflow;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Types;
+using UIEnums = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
 using FendeVan.Clients.Quanedor.Web.Models;
 using FendeVan.Clients.Quanedor.Web.Notifications.Common;
 using FendeVan.Clients.Quanedor.Web.Properties;

@@ -1,5 +1,4 @@
 using Common.Logging;
-using FendeVan.Clients.Quanedor.Core.BusinessHelpers;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Web.Assembleurs;
@@ -9,14 +8,9 @@ using FendeVan.Clients.Quanedor.Web.Notifications.Common;
 using FendeVan.Clients.Quanedor.Web.Notifications.Common.Helpers;
 using FendeVan.Core;
 using FendeVan.Core.Engines.Notifications;
-using FendeVan.Core.Extensions;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
-using FendeVan.Core.Types.Enums;
 using FendeVan.Core.Workflows.Validation.Common;
-using FendeVan.Core.Workflows.Validation.HubValidations;
-using FendeVan.Core.Workflows.Validation.Validators.ValidationGroups.Coverages;
-using FendeVan.Framework.Infrastructure.Codes;
 using Microsoft.AspNet.SignalR.Hubs;
 using System;
 using System.Linq;
@@ -29,12 +23,12 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.HubNotifications
         private readonly Helpers.IOptionsHelper _optionsHelper;
         private readonly IPostNotificationOperations postNotificationOperationsHandler;
 
-        private readonly Common.Helpers.IRefreshInsuredNotificationHandlerHelper refreshInsuredNotificationHandlerHelper;
-        private readonly Common.Helpers.IRefreshCoverageNotificationHandlerHelper refreshCoverageNotificationHandlerHelper;
+        private readonly Notifications.Common.Helpers.IRefreshInsuredNotificationHandlerHelper refreshInsuredNotificationHandlerHelper;
+        private readonly Notifications.Common.Helpers.IRefreshCoverageNotificationHandlerHelper refreshCoverageNotificationHandlerHelper;
 
         public SolvedAmountCoverageFieldChangedNotificationHandler(IPostNotificationOperations postNotificationOperationsHandler,
-                                                                   Common.Helpers.IRefreshInsuredNotificationHandlerHelper refreshInsuredNotificationHandlerHelper,
-                                                                   Common.Helpers.IRefreshCoverageNotificationHandlerHelper refreshCoverageNotificationHandlerHelper,
+                                                                   Notifications.Common.Helpers.IRefreshInsuredNotificationHandlerHelper refreshInsuredNotificationHandlerHelper,
+                                                                   Notifications.Common.Helpers.IRefreshCoverageNotificationHandlerHelper refreshCoverageNotificationHandlerHelper,
                                                          Helpers.IOptionsHelper optionsHelper)
         {
             this.postNotificationOperationsHandler = postNotificationOperationsHandler;

@@ -4,7 +4,6 @@ using FendeVan.Clients.Quanedor.Web.Notifications.Common.Helpers;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Models;
-using FendeVan.Core.Models.Coverages;
 using Microsoft.AspNet.SignalR.Hubs;
 using ShortBus;
 using System.Threading.Tasks;

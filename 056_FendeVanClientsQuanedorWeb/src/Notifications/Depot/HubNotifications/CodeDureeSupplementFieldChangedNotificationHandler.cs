@@ -14,9 +14,9 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Depot.HubNotifications
     /// </summary>
     public class CodeDureeSupplementFieldChangedNotificationHandler : IHubNotification<IPAParticipation>
     {
-        private readonly Common.IPostNotificationOperations _postNotificationOperationsHandler;
+        private readonly Notifications.Common.IPostNotificationOperations _postNotificationOperationsHandler;
 
-        public CodeDureeSupplementFieldChangedNotificationHandler(Common.IPostNotificationOperations postNotificationOperationsHandler)
+        public CodeDureeSupplementFieldChangedNotificationHandler(Notifications.Common.IPostNotificationOperations postNotificationOperationsHandler)
         {
             _postNotificationOperationsHandler = postNotificationOperationsHandler;
         }

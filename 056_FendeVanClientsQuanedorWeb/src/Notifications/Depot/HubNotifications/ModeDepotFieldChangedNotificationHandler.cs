@@ -7,8 +7,7 @@ using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Hubs;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Types;
+using UIEnums = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
 using FendeVan.Clients.Quanedor.Web.Models;
 using FendeVan.Clients.Quanedor.Web.Notifications.Common;
 using FendeVan.Core.Engines.Notifications;
@@ -42,11 +41,11 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Depot.HubNotifications
             _dbContextFactory = dbContextFactory;
         }
 
-        public async Task ExecuteNotification(NotificationParam<IPAEpargne> notification, IHub hub)
+        public async Task ExecuteNotification(NotificationParam notification, IHub hub)
         {
             // The deposit-mode incoherence message is removed before the section is redrawn, so a
             // stale warning does not outlive the change; validation at the end can raise it again.
-            hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaire(string.Format("{0}_{1}_{2}", IPAEntityType.Epargne, notification.NotificationObject.IdEpargne, UIEnums.IncoherenceType.IncoherenceModeDepotVU));
+            hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaire(string.Format("{0}_{1}_{2}", IPAEntityType.Epargne, ((IPAEpargne)notification.NotificationObject).IdEpargne, UIEnums.IncoherenceType.IncoherenceModeDepotVU));
 
             ReponseService<IObtenirEpargneReponse> reponse = await _serviceEpargne.ObtenirEpargne(new ObtenirEpargneRequete { PoliceId = notification.PolicyId });
 

@@ -1,7 +1,7 @@
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Types;
+using UIEnums = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
 using FendeVan.Clients.Quanedor.Web.Notifications.Common;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Workflows.Validation.Common;

@@ -13,9 +13,9 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Depot.HubNotifications
     /// </summary>
     public class MontantTotalAssuranceFieldChangedNotificationHandler : IHubNotification<IPAParticipation>
     {
-        private readonly Common.IPostNotificationOperations _postNotificationOperationsHandler;
+        private readonly Notifications.Common.IPostNotificationOperations _postNotificationOperationsHandler;
 
-        public MontantTotalAssuranceFieldChangedNotificationHandler(Common.IPostNotificationOperations postNotificationOperationsHandler)
+        public MontantTotalAssuranceFieldChangedNotificationHandler(Notifications.Common.IPostNotificationOperations postNotificationOperationsHandler)
         {
             _postNotificationOperationsHandler = postNotificationOperationsHandler;
         }

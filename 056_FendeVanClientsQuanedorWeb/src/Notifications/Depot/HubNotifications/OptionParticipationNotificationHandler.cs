@@ -13,10 +13,10 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Depot.HubNotifications
     /// </summary>
     public class OptionParticipationNotificationHandler : IHubNotification<IPAParticipation>
     {
-        private readonly Common.IPostNotificationOperations _postNotificationOperationsHandler;
+        private readonly Notifications.Common.IPostNotificationOperations _postNotificationOperationsHandler;
         private readonly Assembleurs.IAssembleurOptionParticipationViewModel _assembleurOptionParticipation;
 
-        public OptionParticipationNotificationHandler(Common.IPostNotificationOperations postNotificationOperationsHandler, Assembleurs.IAssembleurOptionParticipationViewModel assembleurOptionParticipation)
+        public OptionParticipationNotificationHandler(Notifications.Common.IPostNotificationOperations postNotificationOperationsHandler, Assembleurs.IAssembleurOptionParticipationViewModel assembleurOptionParticipation)
         {
             _postNotificationOperationsHandler = postNotificationOperationsHandler;
             _assembleurOptionParticipation = assembleurOptionParticipation;

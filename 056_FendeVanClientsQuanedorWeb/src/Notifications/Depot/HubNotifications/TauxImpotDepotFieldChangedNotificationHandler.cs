@@ -6,7 +6,7 @@ using FendeVan.Core.Workflows.Validation.Common;
 using System.Linq;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Web.Notifications.Common;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Types;
+using UIEnums = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Depot.HubNotifications

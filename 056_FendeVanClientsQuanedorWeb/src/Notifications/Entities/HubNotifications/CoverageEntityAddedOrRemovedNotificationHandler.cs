@@ -13,7 +13,6 @@ using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Notifications.Models;
 using Microsoft.AspNet.SignalR.Hubs;
 using ShortBus;
 using System.Data.Entity;
@@ -23,7 +22,6 @@ using System.Web.Mvc;
 using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Validation.Queries;
 using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
-using FendeVan.Clients.Quanedor.Core.Models.Constants;
 using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Queries;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.HubNotifications

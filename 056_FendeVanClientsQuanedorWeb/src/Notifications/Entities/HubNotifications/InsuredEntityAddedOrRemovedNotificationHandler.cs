@@ -6,8 +6,7 @@ using FendeVan.Core.Workflows.Validation.Queries;
 using Microsoft.AspNet.SignalR.Hubs;
 using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Queries;
 using FendeVan.Clients.Quanedor.Web.Notifications.Common;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Hubs;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Types;
+using UIEnums = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
 using ShortBus;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.HubNotifications
@@ -27,7 +26,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.HubNotifications
             _mediator = mediator;
         }
 
-        public async System.Threading.Tasks.Task ExecuteNotification(NotificationParam<object> notification, IHub hub)
+        public async System.Threading.Tasks.Task ExecuteNotification(NotificationParam notification, IHub hub)
         {
             hub.Clients.Client(notification.ConnectionId).RafraichirSectionPreneur();
 

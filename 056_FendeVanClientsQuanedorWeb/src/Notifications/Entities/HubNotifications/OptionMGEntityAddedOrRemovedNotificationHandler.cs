@@ -9,7 +9,6 @@ using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
 using FendeVan.Clients.Quanedor.Web.Models;
 using FendeVan.Clients.Quanedor.Web.Notifications.Common;
-using FendeVan.Core.Engines.Logging;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;

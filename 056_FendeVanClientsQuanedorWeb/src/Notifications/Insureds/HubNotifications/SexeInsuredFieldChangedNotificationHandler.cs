@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Types;
+using UIEnums = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
 using FendeVan.Clients.Quanedor.Web.Notifications.Common;
 using FendeVan.Clients.Quanedor.Web.Notifications.Common.Helpers;
 using FendeVan.Core.Engines.Notifications;

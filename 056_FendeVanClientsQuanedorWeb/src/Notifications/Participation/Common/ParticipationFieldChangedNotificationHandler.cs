@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using AutoMapper;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Clients.Quanedor.Core.Models;
-using FendeVan.Clients.Quanedor.Core.Workflows.Participation.Notifications;
 using Microsoft.AspNet.SignalR.Hubs;
 using ShortBus;
 

@@ -1,30 +1,19 @@
-using FendeVan.Clients.Quanedor.Core.Calculations;
-using FendeVan.Clients.Quanedor.Core.CommandHandlers.Policy.Save;
-using FendeVan.Clients.Quanedor.Core.Config;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Services;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
 using FendeVan.Clients.Quanedor.Web.Notifications.Common;
 using FendeVan.Clients.Quanedor.Web.Properties;
-using FendeVan.Core.Common.Constants;
 using FendeVan.Core.Engines.Notifications;
-using FendeVan.Core.Infrastructure.Commands;
-using FendeVan.Core.Infrastructure.Types.APILibraryWS.IO;
 using FendeVan.Core.Infrastructure.Types.Enums;
-using FendeVan.Core.Queries;
 using FendeVan.Core.Repositories;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Core.Repositories.Services.System;
 using FendeVan.Core.Workflows.Validation.Common;
 using Microsoft.AspNet.SignalR.Hubs;
 using ShortBus;
 using Common.Logging;
 using System;
 using System.Threading.Tasks;
-using FendeVan.Clients.Quanedor.Core.CommandHandlers.Policy.CalculatePolicyCharges;
 using FendeVan.Core.Models;
-using FendeVan.Core.Repositories.Services.Infrastructure;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Policies.HubNotifications
 {

@@ -1,26 +1,15 @@
-using FendeVan.Clients.Quanedor.Core.Config;
-using FendeVan.Clients.Quanedor.Core.Queries;
-using FendeVan.Clients.Quanedor.Web.Enums;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
 using FendeVan.Clients.Quanedor.Web.Properties;
 using FendeVan.Clients.Quanedor.Web.Notifications.Common;
-using FendeVan.Clients.Quanedor.Web.Mediators;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
-using FendeVan.Core.Models.ViewModels;
 using FendeVan.Core.Repositories.Services;
 using Microsoft.AspNet.SignalR.Hubs;
 using ShortBus;
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Utilities.CommandHandlersHelper;
 using System;
-using VALVIVIO.IPA.Core.Restrictions.Exceptions;
-using FendeVan.Core.Queries;
-using FendeVan.Core.Common.Constants;
-using FendeVan.Core.Common.SpecificationCore;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Types.WS;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Policies.HubNotifications
 {

@@ -1,4 +1,3 @@
-using FendeVan.Clients.Quanedor.Core.Config;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Web.Assembleurs;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
@@ -7,7 +6,6 @@ using FendeVan.Clients.Quanedor.Web.Notifications.Common.Helpers;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
-using FendeVan.Core.Queries;
 using FendeVan.Core.Repositories.Services;
 using Microsoft.AspNet.SignalR.Hubs;
 using System.Linq;

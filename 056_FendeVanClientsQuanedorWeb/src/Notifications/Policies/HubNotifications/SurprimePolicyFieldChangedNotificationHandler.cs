@@ -1,5 +1,3 @@
-using VALVIVIO.IPA.Core.Utilitaires.Exceptions;
-using FendeVan.Clients.Quanedor.Core.CommandHandlers.Policy.SetField;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
@@ -8,7 +6,6 @@ using FendeVan.Clients.Quanedor.Web.Notifications.Common.Helpers;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
-using FendeVan.Core.Queries;
 using FendeVan.Core.Repositories.Services;
 using Microsoft.AspNet.SignalR.Hubs;
 using ShortBus;

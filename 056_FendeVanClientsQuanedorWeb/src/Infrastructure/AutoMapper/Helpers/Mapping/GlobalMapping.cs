@@ -2,8 +2,6 @@
 
 using System;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
-using FendeVan.Clients.Quanedor.Core.Types.Helper;
-using FendeVan.Clients.Quanedor.Core.Workflows.Illustrations.Commands;
 using FendeVan.Clients.Quanedor.Web.Properties;
 using FendeVan.Core.Infrastructure.Types.Enums;
 

@@ -5,7 +5,6 @@ using ShortBus;
 using FendeVan.Clients.Quanedor.Web.Notifications.Depot.Common;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Clients.Quanedor.Web.Hubs;
-using FendeVan.Clients.Quanedor.Core.Workflows.Depot.Notifications.Args;
 
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.Notifications.Depot
 {

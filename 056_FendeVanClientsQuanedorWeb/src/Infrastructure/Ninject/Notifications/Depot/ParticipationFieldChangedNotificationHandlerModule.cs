@@ -4,7 +4,6 @@ using FendeVan.Clients.Quanedor.Core.Workflows.Prestation.Notifications;
 using ShortBus;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Clients.Quanedor.Web.Hubs;
-using FendeVan.Clients.Quanedor.Core.Workflows.Participation.Notifications;
 using FendeVan.Clients.Quanedor.Web.Notifications.Participation.Common;
 
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.Notifications.Depot

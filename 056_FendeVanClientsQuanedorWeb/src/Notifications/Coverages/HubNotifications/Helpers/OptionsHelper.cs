@@ -3,8 +3,6 @@ using System;
 using System.Linq;
 using System.Web;
 
-using EventEngine = FendeVan.Core.Models.Events.Policy;
-using EventCore = FendeVan.Core.Models.Events.Core;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Core.Infrastructure.Types.Enums;
