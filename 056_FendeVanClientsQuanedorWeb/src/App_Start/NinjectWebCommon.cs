@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Web.Mvc;
 using FendeVan.Core.Infrastructure.Ninject.Modules;
@@ -6,7 +9,7 @@ using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using Microsoft.AspNet.SignalR;
 using Ninject;
 using Ninject.Extensions.Conventions.BindingGenerators;
-using Ninject.Web.Mvc.FilterBindingSyntax;
+using Ninject.Web.Mvc;
 using ShortBus;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject;
 
@@ -62,26 +65,15 @@ namespace FendeVan.Clients.Quanedor.Web.App_Start
         }
 
         /// <summary>
-        /// The mediator with its resolver, and the IPA services the web calls (each assembly's own
-        /// module).
+        /// The mediator with its resolver, and the IPA services beside the web's assembly (the modules
+        /// of each VALVIVIO.IPA.Service assembly).
         /// </summary>
         private static void RegisterServices(IKernel kernel)
         {
             kernel.Bind<IMediator>().To<Mediator>().InSingletonScope();
             kernel.Bind<ShortBus.IDependencyResolver>().To<ShortBus.Ninject.NinjectDependencyResolver>().InSingletonScope();
-            kernel.Load(new[]
-            {
-                typeof(VALVIVIO.IPA.Service.Client.Injection.NinjectModule).Assembly,
-                typeof(VALVIVIO.IPA.Service.Concept.Injection.NinjectModule).Assembly,
-                typeof(VALVIVIO.IPA.Service.Exigence.Injection.NinjectModule).Assembly,
-                typeof(VALVIVIO.IPA.Service.Participation.Injection.NinjectModule).Assembly,
-                typeof(VALVIVIO.IPA.Service.Placement.Injection.NinjectModule).Assembly,
-                typeof(VALVIVIO.IPA.Service.Produit.Injection.NinjectModule).Assembly,
-                typeof(VALVIVIO.IPA.Service.ProjectionPersonnalisee.Injection.NinjectModule).Assembly,
-                typeof(VALVIVIO.IPA.Service.Propo.Injection.NinjectModule).Assembly,
-                typeof(VALVIVIO.IPA.Service.Rapport.Injection.NinjectModule).Assembly,
-                typeof(VALVIVIO.IPA.Service.RenseignementsProfessionnels.Injection.NinjectModule).Assembly
-            });
+            var bin = Path.GetDirectoryName(new Uri(typeof(NinjectWebCommon).Assembly.CodeBase).LocalPath);
+            kernel.Load(Directory.GetFiles(bin, "VALVIVIO.IPA.Service.*.dll").Select(Assembly.LoadFrom));
         }
     }
 }

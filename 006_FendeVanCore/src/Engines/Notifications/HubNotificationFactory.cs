@@ -97,7 +97,7 @@ namespace FendeVan.Core.Engines.Notifications
         /// <param name="policyProductGroupCode">Policy Product Group Code of the HubNotification>
         /// <param name="productCode">Product Code of the HubNotification>
         /// <returns></returns>
-        public IHubNotification<T> GetHubNotification<T>(string name, PolicyProductGroupCode? policyProductGroupCode = null, string productCode = null)
+        public IHubNotification<T> GetHubNotification<T>(string name, PolicyProductGroupCode? policyProductGroupCode, string productCode = null)
         {
             // Turns the enum into its name so both overloads build identical keys.
             return GetHubNotification<T>(name, policyProductGroupCode?.ToString(), productCode);

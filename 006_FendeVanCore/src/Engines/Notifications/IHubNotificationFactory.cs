@@ -18,7 +18,7 @@ namespace FendeVan.Core.Engines.Notifications
         /// Takes the product group as an enum; a call that passes a literal null for the group
         /// matches both overloads and does not compile without a cast.
         /// </summary>
-        IHubNotification<T> GetHubNotification<T>(string name, PolicyProductGroupCode? policyProductGroupCode = null,
+        IHubNotification<T> GetHubNotification<T>(string name, PolicyProductGroupCode? policyProductGroupCode,
             string productCode = null);
         /// <summary>
         /// Returns every notification registered under the name.

@@ -11,6 +11,10 @@ namespace FendeVan.Core.Models.Constants
         HealthGroup = 4,
         WholeLifeGroup = 5,
         CriticalIllnessGroup = 6,
-        AnnuityGroup = 7
+        AnnuityGroup = 7,
+        // for the web (056): groups its notification bindings name; values chosen where nothing tells them.
+        IPA = 8,
+        GroupT = 9,
+        Wealth = 10
     }
 }

@@ -1,5 +1,6 @@
 using System.Web;
 using AutoMapper;
+using AutoMapper.Configuration;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.MicroTransactions;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Notifications;
 
@@ -13,6 +14,8 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         /// </summary>
         public static void Configure()
         {
+            // AutoMapper 8 takes the maps through Initialize: each mapper adds its maps to Store.
+            Store = new MapperConfigurationExpression();
             GlobalConfig.Configure();
             RepresentantMapper.Configure();
             IllustrationMapper.Configure();
@@ -28,6 +31,12 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
             NotificationConfiguration.Configure();
             RechercheIllustrationMapper.Configure();
             SauvegarderModifierIllustrationMapper.Configure();
+            Mapper.Initialize(Store);
         }
+
+        /// <summary>
+        /// The maps being registered by Configure.
+        /// </summary>
+        public static MapperConfigurationExpression Store { get; private set; }
     }
 }

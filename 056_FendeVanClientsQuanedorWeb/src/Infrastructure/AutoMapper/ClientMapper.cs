@@ -27,7 +27,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
             // Every ClientViewModel member is either mapped or ignored. Ignored members
             // (EstPreneur, idAjout, EstNouveau) keep their default values in a new model, so the
             // caller must set them.
-            Mapper.CreateMap<Insured, ClientViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<Insured, ClientViewModel>()
                 .ForMember(dest => dest.ClientId, opt => opt.MapFrom(src => src.InsuredId))
                 .ForMember(dest => dest.ParticipantId, opt => opt.MapFrom(src => src.ParticipantId))
                 .ForMember(dest => dest.PolicyId, opt => opt.MapFrom(src => src.PolicyId))
@@ -47,7 +47,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         {
             // Unlike the Insured map, ParticipantId and PolicyId are ignored here, so a model
             // built from a query result carries no participant or policy.
-            Mapper.CreateMap<InsuredQueryInfo, ClientViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<InsuredQueryInfo, ClientViewModel>()
                 .ForMember(dest => dest.ClientId, opt => opt.MapFrom(src => src.InsuredId))
                 .ForMember(dest => dest.Age, opt => opt.MapFrom(src => src.Age))
                 .ForMember(dest => dest.DateNaissance, opt => opt.MapFrom(src => src.BirthDate))
@@ -67,7 +67,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         {
             // The underwriting class is ignored here too, so ClasseSelectionnee stays unset along
             // with ParticipantId and PolicyId.
-            Mapper.CreateMap<InsuredMiniInformation, ClientViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<InsuredMiniInformation, ClientViewModel>()
                 .ForMember(dest => dest.ClientId, opt => opt.MapFrom(src => src.InsuredId))
                 .ForMember(dest => dest.Age, opt => opt.MapFrom(src => src.Age))
                 .ForMember(dest => dest.DateNaissance, opt => opt.MapFrom(src => src.BirthDate))

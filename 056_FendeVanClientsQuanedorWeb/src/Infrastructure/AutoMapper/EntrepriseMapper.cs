@@ -26,7 +26,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         {
             // Only this map fills ListeTypeRaisonSociale; the other two view models get no type
             // list.
-            global::AutoMapper.Mapper.CreateMap<IPAEntreprise, EntrepriseViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<IPAEntreprise, EntrepriseViewModel>()
                 .ForMember(dest => dest.EntrepriseId, opt => opt.MapFrom(src => src.IPA_EntrepriseId))
                 .ForMember(dest => dest.PolicyId, opt => opt.MapFrom(src => src.IPA_PolicyId))
                 .ForMember(dest => dest.RaisonSocialeNom, opt => opt.MapFrom(src => src.IPA_RaisonSocialeNom))
@@ -59,7 +59,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
 
         private static void CreateMapPreneurEntrepriseViewModel()
         {
-            global::AutoMapper.Mapper.CreateMap<IPAEntreprise, PreneurEntrepriseViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<IPAEntreprise, PreneurEntrepriseViewModel>()
                 .ForMember(dest => dest.EntrepriseId, opt => opt.MapFrom(src => src.IPA_EntrepriseId))
                 .ForMember(dest => dest.PolicyId, opt => opt.MapFrom(src => src.IPA_PolicyId))
                 .ForMember(dest => dest.RaisonSocialeNom, opt => opt.MapFrom(src => src.IPA_RaisonSocialeNom))
@@ -71,7 +71,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         {
             // Nom and NomAssurePreneur both take the company name; person-only fields are ignored
             // so configuration validation passes.
-            global::AutoMapper.Mapper.CreateMap<IPAEntreprise, PreneurViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<IPAEntreprise, PreneurViewModel>()
                 .ForMember(dest => dest.EstPreneur, opt => opt.MapFrom(src => src.IPA_EstPreneur))
                 .ForMember(dest => dest.NomAssurePreneur, opt => opt.MapFrom(src => src.IPA_RaisonSocialeNom))
                 .ForMember(dest => dest.Nom, opt => opt.MapFrom(src => src.IPA_RaisonSocialeNom))

@@ -26,7 +26,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
             // identifier. For example, an identifier with no resource under either name gives a
             // pair whose label and key are both that identifier. The current culture is read each
             // time an item is mapped, not when the map is created.
-            Mapper.CreateMap<CoverageProductInfo, KeyValuePair<string, string>>().ConstructUsing(src => new KeyValuePair<string, string>(
+            AutoMapperConfiguration.Store.CreateMap<CoverageProductInfo, KeyValuePair<string, string>>().ConstructUsing(src => new KeyValuePair<string, string>(
                                                                                 Labels.ResourceManager.GetString(src.CoverageProductIdentifier, LocalizationHelper.GetCurrentCulture()) ??
                                                                                 Labels.ResourceManager.GetString("produit." + src.CoverageProductIdentifier, LocalizationHelper.GetCurrentCulture()) ??
                                                                                 src.CoverageProductIdentifier,
@@ -34,14 +34,14 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
 
             // ConvertUsing turns each enum value into a single converter call, so the converter
             // decides every message type.
-            Mapper.CreateMap<IElements.ValidationMessageType, UIEnums.MessageType>()
+            AutoMapperConfiguration.Store.CreateMap<IElements.ValidationMessageType, UIEnums.MessageType>()
                 .ConvertUsing(Helpers.Mapping.ValidationMapping.GetMessageTypeFromValidationMessageType);
 
             #region IPA Mapping
 
             // The entity type goes through the same whole-value conversion, using GlobalMapping's
             // converter.
-            Mapper.CreateMap<FendeVan.Clients.Quanedor.Core.Infrastructure.Types.Enums.EntityType, IpaCore.IPAEntityType>()
+            AutoMapperConfiguration.Store.CreateMap<FendeVan.Clients.Quanedor.Core.Infrastructure.Types.Enums.EntityType, IpaCore.IPAEntityType>()
                 .ConvertUsing(GlobalMapping.GetnIllustrationEntityTypeFromEntityType);
 
             #endregion

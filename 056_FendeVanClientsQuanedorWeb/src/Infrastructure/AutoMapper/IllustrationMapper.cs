@@ -29,7 +29,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         {
             // ProduitId and PolicyProductCode both take their value from PolicyProductCode.
             // AlreadySaved comes from ExistsInSnapshotContext.
-            Mapper.CreateMap<PolicyQueryResponse, IllustrationViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<PolicyQueryResponse, IllustrationViewModel>()
                 .ForMember(dest => dest.PolicyId, m => m.MapFrom(src => src.PolicyId))
                 .ForMember(dest => dest.ProduitId, m => m.MapFrom(src => src.PolicyProductCode))
                 .ForMember(dest => dest.AlreadySaved, m => m.MapFrom(src => src.ExistsInSnapshotContext))

@@ -24,7 +24,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         {
             // PreneurId takes the insured's id, not the participant's, and EstPreneur is left at
             // its default, so callers must set the ownership flag themselves after mapping.
-            Mapper.CreateMap<Insured, PreneurViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<Insured, PreneurViewModel>()
                 .ForMember(dest => dest.PreneurId, opt => opt.MapFrom(src => src.InsuredId))
                 .ForMember(dest => dest.EstPreneur, opt => opt.Ignore())
                 .ForMember(dest => dest.Nom, opt => opt.MapFrom(src => src.Participant.LastName))
@@ -38,7 +38,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         /// </summary>
         private static void CreateMapParticipantInformationPreneurViewModel()
         {
-            Mapper.CreateMap<ParticipantInformation, PreneurViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<ParticipantInformation, PreneurViewModel>()
                 .ForMember(dest => dest.InsuredId, opt => opt.MapFrom(src => src.InsuredId))
                 .ForMember(dest => dest.PreneurId, opt => opt.MapFrom(src => src.ParticipantId))
                 .ForMember(dest => dest.EstPreneur, opt => opt.MapFrom(src => src.IsOwner))
@@ -53,7 +53,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         {
             // The target is ParticipantInformation rather than the view model, so reaching
             // PreneurViewModel takes a second Map call through the ParticipantInformation map.
-            Mapper.CreateMap<IPAParticipantEx, ParticipantInformation>()
+            AutoMapperConfiguration.Store.CreateMap<IPAParticipantEx, ParticipantInformation>()
                 .ForMember(dest => dest.ParticipantId, opt => opt.MapFrom(src => src.ParticipantId))
                 .ForMember(dest => dest.IsOwner, opt => opt.MapFrom(src => src.IPA_EstPreneur))
                 .ForMember(dest => dest.Age, opt => opt.MapFrom(src => src.Age))
@@ -71,7 +71,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         {
             // Age is ignored, so a view model built from a query result keeps Age at its default
             // unless set afterwards.
-            Mapper.CreateMap<Core.Workflows.Insureds.Queries.InsuredQueryInfo, PreneurViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<Core.Workflows.Insureds.Queries.InsuredQueryInfo, PreneurViewModel>()
                 .ForMember(dest => dest.PreneurId, opt => opt.MapFrom(src => src.ParticipantId))
                 .ForMember(dest => dest.EstPreneur, opt => opt.MapFrom(src => src.IsOwner))
                 .ForMember(dest => dest.Age, opt => opt.Ignore())

@@ -22,7 +22,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         {
             // Every screen model starts as not yet generated, with a fixed connection id, whatever
             // the query returned.
-            Mapper.CreateMap<ReportQueryResponse, RapportViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<ReportQueryResponse, RapportViewModel>()
                 .ForMember(dest => dest.ReportId, opt => opt.MapFrom(src => src.Report.ReportId))
                 .ForMember(dest => dest.PolicyId, opt => opt.MapFrom(src => src.PolicyId))
                 .ForMember(dest => dest.ConnectionId, opt => opt.UseValue("connection1"))
@@ -36,7 +36,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         {
             // Each option becomes an editable screen field; the field and the value are derived
             // from the key and the whole option through ReportMapping.
-            Mapper.CreateMap<ReportOptionInformation, ReportOption>()
+            AutoMapperConfiguration.Store.CreateMap<ReportOptionInformation, ReportOption>()
                 .ForMember(dest => dest.ReportOptionField, opt => opt.MapFrom(src => ReportMapping.GetReportOptionFieldValue(src.ReportOptionKey)))
                 .ForMember(dest => dest.Editable, opt => opt.MapFrom(src => src.IsEditable))
                 .ForMember(dest => dest.ReportOptionID, opt => opt.MapFrom(src => src.ReportOptionId))

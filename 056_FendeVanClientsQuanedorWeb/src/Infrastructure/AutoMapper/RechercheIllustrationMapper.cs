@@ -24,7 +24,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
             // NomPreneur falls back in order: the company name if not blank, then the first holder
             // if their last name is not blank, otherwise the first insured, which may give an
             // empty string.
-            Mapper.CreateMap<RechercherIllustrationsInfo, RechercheIllustrationViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<RechercherIllustrationsInfo, RechercheIllustrationViewModel>()
                 .ForMember(dest => dest.IdIllustration, m => m.MapFrom(src => src.PortfolioId))
                 .ForMember(dest => dest.NomIllustration, m => m.MapFrom(src => src.Description))
                 .ForMember(

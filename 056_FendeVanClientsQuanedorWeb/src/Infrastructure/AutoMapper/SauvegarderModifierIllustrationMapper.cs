@@ -18,7 +18,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
 		{
 			// PortfolioId is mapped by hand because the casing differs from PortFolioId; Preneurs
 			// and ActionUrl are ignored and must be filled by the caller.
-			Mapper.CreateMap<SavePortfolioQueryResponse, SauvegarderIllustrationViewModel>()
+			AutoMapperConfiguration.Store.CreateMap<SavePortfolioQueryResponse, SauvegarderIllustrationViewModel>()
 				.ForMember(dest => dest.PortFolioId, m => m.MapFrom(src => src.PortfolioId))
 				.ForMember(dest => dest.Preneurs, opt => opt.Ignore())
 				.ForMember(dest => dest.ActionUrl, opt => opt.Ignore());
@@ -27,7 +27,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
 		{
 			// Renaming reuses the save response type; its Description becomes the new illustration
 			// name, and only the identifier and name are carried over.
-			Mapper.CreateMap<SavePortfolioQueryResponse, RenommerIllustrationViewModel>()
+			AutoMapperConfiguration.Store.CreateMap<SavePortfolioQueryResponse, RenommerIllustrationViewModel>()
 				.ForMember(dest => dest.PortFolioId, m => m.MapFrom(src => src.PortfolioId))
 				.ForMember(dest => dest.NomIllustration, m => m.MapFrom(src => src.Description))
 				.ForMember(dest => dest.Preneurs, opt => opt.Ignore())

@@ -24,7 +24,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
 
         private static void CreateMapCaseSummaryQueryResponseSommaireViewModel()
         {
-            Mapper.CreateMap<CaseSummaryQueryResponse, SommaireViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<CaseSummaryQueryResponse, SommaireViewModel>()
                 .ForMember(dest => dest.PeriodicitePrime, opt => opt.MapFrom(src => GlobalMapping.ConvertirPeriodicitePrime(src.PaymentMode)))
                 .ForMember(dest => dest.PrimeAJour, opt => opt.MapFrom(src => src.CalcResultsAreUpToDate))
                 .ForMember(dest => dest.VueTrad, opt => opt.Ignore())
@@ -38,7 +38,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
 
         private static void CreateMapInsuredSummaryInformationSommaireAssureViewModel()
         {
-            Mapper.CreateMap<IPAInsuredMiniInformation, SommaireAssureViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<IPAInsuredMiniInformation, SommaireAssureViewModel>()
                 .ForMember(dest => dest.Statut, opt => opt.MapFrom(src => GlobalMapping.ConvertirStatut(src.Smoker)))
                 .ForMember(dest => dest.ClientId, opt => opt.MapFrom(src => src.InsuredId))
                 .ForMember(dest => dest.Nom, opt => opt.MapFrom(src => src.LastName))
@@ -52,7 +52,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         {
             // Assures, Prime and TypeCouverture are ignored and left for the caller to set after
             // mapping.
-            Mapper.CreateMap<IPACoverageMiniInformation, SommaireProtectionViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<IPACoverageMiniInformation, SommaireProtectionViewModel>()
                 .ForMember(dest => dest.CoverageId, opt => opt.MapFrom(src => src.CoverageId))
                 .ForMember(dest => dest.Assures, opt => opt.Ignore())
                 .ForMember(dest => dest.Prime, opt => opt.Ignore())

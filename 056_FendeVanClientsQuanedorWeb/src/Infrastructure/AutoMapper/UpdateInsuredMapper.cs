@@ -21,7 +21,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
             CreateMapInsuredFieldChangedNotificationNotificationParam();
 
 
-            Mapper.CreateMap<FieldChangeInputModel, UpdateInsuredCommand>()
+            AutoMapperConfiguration.Store.CreateMap<FieldChangeInputModel, UpdateInsuredCommand>()
             .ForMember(dest => dest.ModelFieldName, opt => opt.Ignore())
             .ForMember(dest => dest.Insured, opt => opt.Ignore())
             .ForMember(dest => dest.EntityId, opt => opt.MapFrom(src => src.EntityId))
@@ -133,7 +133,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
 
         private static void CreateMapInsuredFieldChangedNotificationNotificationParam()
         {
-            Mapper.CreateMap<InsuredFieldChangedNotification, NotificationParam>()
+            AutoMapperConfiguration.Store.CreateMap<InsuredFieldChangedNotification, NotificationParam>()
                 .ForMember(dest => dest.NotificationObject, opt => opt.MapFrom(src => src.Insured));
         }
     }

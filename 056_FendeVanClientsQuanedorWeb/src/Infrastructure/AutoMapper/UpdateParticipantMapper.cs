@@ -19,7 +19,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
 
         private static void CreateMapFieldChangeInputModelUpdateParticipantCommand()
         {
-            Mapper.CreateMap<FieldChangeInputModel, UpdateParticipantCommand>()
+            AutoMapperConfiguration.Store.CreateMap<FieldChangeInputModel, UpdateParticipantCommand>()
             .ForMember(dest => dest.ModelFieldName, opt => opt.Ignore())
             .ForMember(dest => dest.Participant, opt => opt.Ignore())
             .ForMember(dest => dest.EntityId, opt => opt.MapFrom(src => src.EntityId))
@@ -58,7 +58,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
 
         private static void CreateMapPreneurViewModelParticipantInformation()
         {
-            Mapper.CreateMap<PreneurViewModel, ParticipantInformation>()
+            AutoMapperConfiguration.Store.CreateMap<PreneurViewModel, ParticipantInformation>()
                 .ForMember(dest => dest.Age, opt => opt.MapFrom(src => src.Age))
                 .ForMember(dest => dest.BirthDate, opt => opt.MapFrom(src => src.DateNaissance))
                 .ForMember(dest => dest.FirstName, opt => opt.MapFrom(src => src.Prenom))

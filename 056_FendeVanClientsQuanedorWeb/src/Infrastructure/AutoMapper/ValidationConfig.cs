@@ -43,7 +43,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
             // the summary message copies EntityType straight into Entity and uses a different
             // description helper than the first map, so the two sources can give different Entity
             // and EntityDescription values for the same data.
-            global::AutoMapper.Mapper.CreateMap<ValidationMessage, CaseSummaryMessageViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<ValidationMessage, CaseSummaryMessageViewModel>()
                 .ForMember(dest => dest.EntityID, opt => opt.MapFrom(src => src.EntityId))
                 .ForMember(dest => dest.Entity, opt => opt.MapFrom(src => ValidationMapping.GetIPAEntityFromValidationMessageByInt((int)src.EntityType)))
                 .ForMember(dest => dest.Message, opt => opt.MapFrom(src => ValidationMapping.GetValidationMessage(src.Key)))
@@ -55,7 +55,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
                 .ForMember(dest => dest.Limits, opt => opt.MapFrom(src => src.Limits));
 
             // ValidationMessage To ValidationMessageDC
-            global::AutoMapper.Mapper.CreateMap<ValidationMessage, FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common.ValidationMessage>()
+            AutoMapperConfiguration.Store.CreateMap<ValidationMessage, FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common.ValidationMessage>()
                 .ForMember(dest => dest.EntityId, opt => opt.MapFrom(src => src.EntityId))
                 .ForMember(dest => dest.EntityInfo, opt => opt.MapFrom(src => src.EntityInfo))
                 .ForMember(dest => dest.EntityType, opt => opt.MapFrom(src => src.EntityType))
@@ -65,7 +65,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
                 .ForMember(dest => dest.ValidationGroup, opt => opt.MapFrom(src => src.ValidationGroup));
 
             // ValidationMessageDC To ValidationMessage
-            global::AutoMapper.Mapper.CreateMap<FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common.ValidationMessage, ValidationMessage>()
+            AutoMapperConfiguration.Store.CreateMap<FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common.ValidationMessage, ValidationMessage>()
                 .ForMember(dest => dest.EntityId, opt => opt.MapFrom(src => src.EntityId))
                 .ForMember(dest => dest.EntityInfo, opt => opt.MapFrom(src => src.EntityInfo))
                 .ForMember(dest => dest.EntityType, opt => opt.MapFrom(src => src.EntityType))
@@ -75,7 +75,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
                 .ForMember(dest => dest.ValidationGroup, opt => opt.MapFrom(src => src.ValidationGroup));
 
             // ValidationMessageDC To CaseSummaryMessageViewModel
-            global::AutoMapper.Mapper.CreateMap<FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common.ValidationMessage, CaseSummaryMessageViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common.ValidationMessage, CaseSummaryMessageViewModel>()
                 .ForMember(dest => dest.EntityID, opt => opt.MapFrom(src => src.EntityId))
                 .ForMember(dest => dest.Entity, opt => opt.MapFrom(src => src.EntityType))
                 .ForMember(dest => dest.Message, opt => opt.MapFrom(src => ValidationMapping.GetValidationMessage(src.Key)))
@@ -96,7 +96,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
             // ValidationMapping.GetValidationMessage, so they read from the label resources. Field
             // is the inline field that the key maps to. Any other members are left to AutoMapper's
             // matching of names.
-            global::AutoMapper.Mapper.CreateMap<ValidationMessage, InlineMessageViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<ValidationMessage, InlineMessageViewModel>()
                 .ForMember(dest => dest.Message, opt => opt.MapFrom(src => ResourceHelper.GetLabel(src.Key)))
                 .ForMember(dest => dest.Field, opt => opt.MapFrom(src => ValidationMapping.GetValidationInlineField(src.Key)));
         }
@@ -112,7 +112,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
             // carries Subtext. Since the summary maps ignore Subtext, it is null here unless it
             // was set after mapping. Severity is not carried across: Severite, IllustrationID and
             // Params are ignored and keep their defaults.
-            global::AutoMapper.Mapper.CreateMap<CaseSummaryMessageViewModel, MessageViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<CaseSummaryMessageViewModel, MessageViewModel>()
                 .ForMember(dest => dest.Code, opt => opt.MapFrom(src => ValidationMapping.GetValidationMessageCode(src.Key)))
                 .ForMember(dest => dest.message, opt => opt.MapFrom(src => ValidationMapping.GetValidationMessage(src.Key)))
                 .ForMember(dest => dest.EntityID, opt => opt.MapFrom(src => src.EntityID))

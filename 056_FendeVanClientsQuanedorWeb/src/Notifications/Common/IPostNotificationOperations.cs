@@ -13,6 +13,6 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Common
     /// </summary>
     public interface IPostNotificationOperations
     {
-        Task ExecuteNotification(IHub hub, NotificationParam notification, bool afficherModale, UIEnums.CaseSummarySection caseSummaryRefreshLevel = UIEnums.CaseSummarySection.None, List<ValidationMessage> adjustmentMessages = null);
+        Task ExecuteNotification(IHub hub, NotificationParam notification, bool afficherModale = false, UIEnums.CaseSummarySection caseSummaryRefreshLevel = UIEnums.CaseSummarySection.None, List<ValidationMessage> adjustmentMessages = null);
     }
 }

@@ -19,7 +19,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.MicroTransacti
     {
         public static void Configure()
         {
-            Mapper.CreateMap<Models.FieldChangeInputModel, UpdateCoverageCommand>()
+            AutoMapperConfiguration.Store.CreateMap<Models.FieldChangeInputModel, UpdateCoverageCommand>()
                 .ForMember(dest => dest.ActionType, opt => opt.MapFrom(src => CommandActionType.CreateOrUpdate))
                 .ForMember(dest => dest.ModelFieldName, opt => opt.Ignore())
                 .ForMember(dest => dest.Coverage, opt => opt.Ignore())

@@ -18,7 +18,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.MicroTransacti
 
         private static void CreateMapFieldChangeInputModelUpdateIPAEntrepriseCommand()
         {
-            Mapper.CreateMap<Models.FieldChangeInputModel, UpdateIPAEntrepriseCommand>()
+            AutoMapperConfiguration.Store.CreateMap<Models.FieldChangeInputModel, UpdateIPAEntrepriseCommand>()
                 .ForMember(dest => dest.ModelFieldName, opt => opt.Ignore())
                 .ForMember(dest => dest.IPAEntreprise, opt => opt.Ignore())
                 .ForMember(dest => dest.EntityId, opt => opt.MapFrom(src => src.EntityId.Value))
@@ -87,7 +87,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.MicroTransacti
 
         private static void CreateMapEntrepriseFieldChangedNotificationNotificationParam()
         {
-            Mapper.CreateMap<EntrepriseFieldChangedNotification, NotificationParam>()
+            AutoMapperConfiguration.Store.CreateMap<EntrepriseFieldChangedNotification, NotificationParam>()
                 .ForMember(dest => dest.NotificationObject, opt => opt.MapFrom(src => src.Entreprise));
         }
     }

@@ -11,7 +11,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.MicroTransacti
     {
         public static void Configure()
         {
-            Mapper.CreateMap<Models.FieldChangeInputModel, UpdateParticipantCommand>()
+            AutoMapperConfiguration.Store.CreateMap<Models.FieldChangeInputModel, UpdateParticipantCommand>()
                 .ForMember(dest => dest.ActionType, opt => opt.MapFrom(src => CommandActionType.CreateOrUpdate))
                 .ForMember(dest => dest.ModelFieldName, opt => opt.Ignore())
                 .ForMember(dest => dest.Participant, opt => opt.Ignore())

@@ -20,7 +20,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.MicroTransacti
     {
         public static void Configure()
         {
-            Mapper.CreateMap<Models.FieldChangeInputModel, UpdateIPAPolicyExCommand>()
+            AutoMapperConfiguration.Store.CreateMap<Models.FieldChangeInputModel, UpdateIPAPolicyExCommand>()
                 .ForMember(dest => dest.ModelFieldName, opt => opt.Ignore())
                 .ForMember(dest => dest.PolicyDetail, opt => opt.Ignore())
                 .ForMember(dest => dest.OngletCourant, opt => opt.MapFrom(src => src.OngletCourant))

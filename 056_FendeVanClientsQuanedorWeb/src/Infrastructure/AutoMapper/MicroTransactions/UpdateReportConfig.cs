@@ -24,7 +24,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.MicroTransacti
         {
             // ModelFieldName and ReportInformation are ignored here because AfterMap sets both for
             // every field name.
-            Mapper.CreateMap<FieldChangeInputModel, UpdateReportCommand>()
+            AutoMapperConfiguration.Store.CreateMap<FieldChangeInputModel, UpdateReportCommand>()
                 .ForMember(dest => dest.ModelFieldName, opt => opt.Ignore())
                 .ForMember(dest => dest.ReportInformation, opt => opt.Ignore())
                 .AfterMap((src, dest) =>

@@ -18,7 +18,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Notifications
         {
             // NotificationObject receives the Coverage changed by the workflow so that listeners
             // can read its current state.
-            global::AutoMapper.Mapper.CreateMap<CoverageFieldChangedNotification, NotificationParam>()
+            AutoMapperConfiguration.Store.CreateMap<CoverageFieldChangedNotification, NotificationParam>()
                 .ForMember(dest => dest.NotificationObject, opt => opt.MapFrom<Coverage>(src => src.Coverage));
         }
     }

@@ -21,7 +21,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Notifications
         static void CreateMapDepotNotificationConfig()
         {
             // NotificationObject carries the Epargne changed by the workflow.
-            global::AutoMapper.Mapper.CreateMap<EpargneFieldChangedNotification, NotificationParam>()
+            AutoMapperConfiguration.Store.CreateMap<EpargneFieldChangedNotification, NotificationParam>()
                 .ForMember(dest => dest.NotificationObject, opt => opt.MapFrom<IPAEpargne>(src => src.Epargne));
         }
 
@@ -29,7 +29,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Notifications
         {
             // Only PolicyId and AdjustmentMessages are mapped explicitly; NotificationObject is
             // not set from this notification.
-            global::AutoMapper.Mapper.CreateMap<VersementForfaitaireEnregistrementNotification, NotificationParam>()
+            AutoMapperConfiguration.Store.CreateMap<VersementForfaitaireEnregistrementNotification, NotificationParam>()
                 .ForMember(dest => dest.PolicyId, opt => opt.MapFrom(src => src.PolicyId))
                 .ForMember(dest => dest.AdjustmentMessages, opt => opt.MapFrom<List<ValidationMessage>>(src => src.AdjustmentMessages));
         }

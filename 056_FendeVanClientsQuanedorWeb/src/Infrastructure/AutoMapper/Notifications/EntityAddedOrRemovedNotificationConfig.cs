@@ -11,7 +11,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Notifications
         {
             // The entity is passed as a plain object, and its type is translated to IPAEntityType
             // so consumers can tell which kind of entity was added or removed.
-            global::AutoMapper.Mapper.CreateMap<EntityAddedOrRemovedNotification, NotificationParam>()
+            AutoMapperConfiguration.Store.CreateMap<EntityAddedOrRemovedNotification, NotificationParam>()
                 .ForMember(dest => dest.NotificationObject, opt => opt.MapFrom<object>(src => src.Entity))
                 .ForMember(dest => dest.EntityType, opt => opt.MapFrom<IPAEntityType>(src => GlobalMapping.GetnIllustrationEntityTypeFromEntityType(src.EntityType)));
         }

@@ -10,7 +10,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Notifications
         {
             // The optional benefit is exposed as a Coverage in NotificationObject, so consumers
             // receive the same type as for coverage notifications.
-            global::AutoMapper.Mapper.CreateMap<OptionalBenefitFieldChangedNotification, NotificationParam>()
+            AutoMapperConfiguration.Store.CreateMap<OptionalBenefitFieldChangedNotification, NotificationParam>()
                 .ForMember(dest => dest.NotificationObject, opt => opt.MapFrom<Coverage>(src => src.OptionalBenefit));
         }
     }

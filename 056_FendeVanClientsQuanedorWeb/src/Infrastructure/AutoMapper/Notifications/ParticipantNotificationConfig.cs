@@ -15,7 +15,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Notifications
         {
             // NotificationObject receives the Participant changed by the workflow; other members
             // follow AutoMapper's name-matching conventions.
-            global::AutoMapper.Mapper.CreateMap<ParticipantFieldChangedNotification, NotificationParam>()
+            AutoMapperConfiguration.Store.CreateMap<ParticipantFieldChangedNotification, NotificationParam>()
                 .ForMember(dest => dest.NotificationObject, opt => opt.MapFrom<Participant>(src => src.Participant));
         }
     }

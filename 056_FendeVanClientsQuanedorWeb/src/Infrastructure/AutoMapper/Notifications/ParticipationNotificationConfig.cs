@@ -18,7 +18,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Notifications
         {
             // NotificationObject receives the Participation from the notification; members not
             // listed here are left to AutoMapper's name-matching conventions.
-            global::AutoMapper.Mapper.CreateMap<ParticipationFieldChangedNotification, NotificationParam>()
+            AutoMapperConfiguration.Store.CreateMap<ParticipationFieldChangedNotification, NotificationParam>()
                 .ForMember(dest => dest.NotificationObject, opt => opt.MapFrom<IPAParticipation>(src => src.Participation));
         }
     }

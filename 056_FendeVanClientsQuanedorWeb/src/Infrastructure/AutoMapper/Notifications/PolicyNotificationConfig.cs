@@ -15,7 +15,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Notifications
         {
             // NotificationObject receives the Policy changed by the workflow, registered in the
             // static global Mapper.
-            global::AutoMapper.Mapper.CreateMap<PolicyFieldChangedNotification, NotificationParam>()
+            AutoMapperConfiguration.Store.CreateMap<PolicyFieldChangedNotification, NotificationParam>()
                 .ForMember(dest => dest.NotificationObject, opt => opt.MapFrom<Policy>(src => src.Policy));
         }
     }

@@ -42,7 +42,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Depot.HubNotifications
             // the value held on the notification object rather than what was typed.
             if (notification.AdjustmentMessages.Any())
             {
-                hub.Clients.Client(notification.ConnectionId).SetFieldValueForDepot(notification.FieldName, notification.NotificationObject.TauxRendementDuree);
+                hub.Clients.Client(notification.ConnectionId).SetFieldValueForDepot(notification.FieldName, ((IPAEpargne)notification.NotificationObject).TauxRendementDuree);
             }
             else
             {

@@ -37,7 +37,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Depot.HubNotifications
             // rate held on the notification object.
             if (notification.AdjustmentMessages.Any())
             {                
-                hub.Clients.Client(notification.ConnectionId).SetFieldValueForDepot(notification.FieldName, notification.NotificationObject.TauxCompteTransitoire);
+                hub.Clients.Client(notification.ConnectionId).SetFieldValueForDepot(notification.FieldName, ((IPAEpargne)notification.NotificationObject).TauxCompteTransitoire);
             }
             else
             {

@@ -37,7 +37,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Depot.HubNotifications
             // final rate held on the notification object.
             if (notification.AdjustmentMessages.Any())
             {
-                hub.Clients.Client(notification.ConnectionId).SetFieldValueForDepot(notification.FieldName, notification.NotificationObject.TauxRendementFinal);
+                hub.Clients.Client(notification.ConnectionId).SetFieldValueForDepot(notification.FieldName, ((IPAEpargne)notification.NotificationObject).TauxRendementFinal);
             }
             else
             {

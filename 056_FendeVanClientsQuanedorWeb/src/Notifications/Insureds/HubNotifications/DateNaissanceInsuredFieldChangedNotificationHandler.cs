@@ -38,7 +38,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Insureds.HubNotifications
             var insuredEntity = (Insured)notification.NotificationObject;
 
             // Both ages are computed before the branch because each path sends them to the client.
-            var ageClientLastBirthday = insuredEntity.CalculatedAge(_dateTool, AgeCalculationMethod.LastBirthday);
+            var ageClientLastBirthday = insuredEntity.CalculatedAge(_dateTool, AgeCalculationMethod.AgeLastBirthday);
             var agePlusProche = insuredEntity.CalculatedAge(_dateTool, AgeCalculationMethod.AgeUltime);
 
             // Removes every summary message whose key starts with this insured's "AdjustBirthDate"

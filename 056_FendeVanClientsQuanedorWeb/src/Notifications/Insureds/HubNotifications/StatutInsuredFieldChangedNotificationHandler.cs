@@ -59,7 +59,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Insureds.HubNotifications
 
                     // Requires both the date of birth and the policy effective date; Value throws
                     // when either is missing.
-                    var age = _dateTool.GetAge(AgeCalculationMethod.AnniversaryRounded, assure.Participant.DateOfBirth.Value, assure.Policy.EffectiveDate.Value);
+                    var age = _dateTool.GetAge(AgeCalculationMethod.AgeNearestInDays, assure.Participant.DateOfBirth.Value, assure.Policy.EffectiveDate.Value);
                     // The allowed statuses depend on age, so the list is rebuilt and the current
                     // status is passed to stay selected.
                     hub.Clients.Client(notification.ConnectionId).RefreshDropDownClass(client.ClientId, "item_Statut", Json.Encode(_ListeStatutFumeur.FaireLaListe(age)), client.Statut);

@@ -70,7 +70,15 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             Placement = 18,
             Participation = 19,
             Participation_PaiementAbrege = 20,
-            RenseignementProfessionnel = 21
+            RenseignementProfessionnel = 21,
+            // for the web (056): entity types its messages name; values chosen where nothing tells them.
+            Protection = 22,
+            Epargne = 23,
+            VUEpargne = 24,
+            IPACoverageEx = 25,
+            Bloc = 26,
+            OptionalBenefit2 = 27,
+            Concept = 28
         }
         /// <Summary>
         ///   IPA Underwriting class
@@ -305,7 +313,9 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             /// </summary>
             AucunPaiement = 0,
             PremierePossibilite = 1,
-            Specifie = 2
+            Specifie = 2,
+            // for the web (056): value chosen where nothing tells it.
+            PersonnaliseeOSI = 3
         }
 
         public enum TypeFichierTelechargement
