@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Microsoft.AspNet.SignalR.Hubs;
 using System.Threading.Tasks;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Types;
+using UIEnums = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Workflows.Validation.Common;
 
@@ -13,6 +13,6 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Common
     /// </summary>
     public interface IPostNotificationOperations
     {
-        Task ExecuteNotification(IHub hub, NotificationParam notification, bool afficherModale, UIEnums.CaseSummarySection caseSummaryRefreshLevel = UIEnums.CaseSummarySection.None, List<ValidationMessage> adjustmentMessages = null);
+        Task ExecuteNotification(IHub hub, NotificationParam notification, bool afficherModale = false, UIEnums.CaseSummarySection caseSummaryRefreshLevel = UIEnums.CaseSummarySection.None, List<ValidationMessage> adjustmentMessages = null);
     }
 }

@@ -8,7 +8,6 @@ using FendeVan.Core.Workflows.Coverages.Notifications;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Clients.Quanedor.Web.Models;
 using FendeVan.Core.Models;
-using FendeVan.Core.RuleSets;
 using FendeVan.Core.Workflows.Coverages;
 using FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Commands;
 using FendeVan.Clients.Quanedor.Core.Workflows.Common;
@@ -20,7 +19,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.MicroTransacti
     {
         public static void Configure()
         {
-            Mapper.CreateMap<Models.FieldChangeInputModel, UpdateCoverageCommand>()
+            AutoMapperConfiguration.Store.CreateMap<Models.FieldChangeInputModel, UpdateCoverageCommand>()
                 .ForMember(dest => dest.ActionType, opt => opt.MapFrom(src => CommandActionType.CreateOrUpdate))
                 .ForMember(dest => dest.ModelFieldName, opt => opt.Ignore())
                 .ForMember(dest => dest.Coverage, opt => opt.Ignore())

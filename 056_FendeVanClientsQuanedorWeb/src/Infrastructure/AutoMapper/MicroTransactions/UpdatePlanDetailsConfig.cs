@@ -3,11 +3,9 @@ using AutoMapper;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Workflows.Policies.Commands;
 using FendeVan.Clients.Quanedor.Core.Workflows.Policies.Common;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Exceptions.WebExceptions;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Filters;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Web.Models;
-using FendeVan.Clients.Quanedor.Core.Workflows.Policies.Notifications;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models.Constants;
@@ -22,7 +20,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.MicroTransacti
     {
         public static void Configure()
         {
-            Mapper.CreateMap<Models.FieldChangeInputModel, UpdateIPAPolicyExCommand>()
+            AutoMapperConfiguration.Store.CreateMap<Models.FieldChangeInputModel, UpdateIPAPolicyExCommand>()
                 .ForMember(dest => dest.ModelFieldName, opt => opt.Ignore())
                 .ForMember(dest => dest.PolicyDetail, opt => opt.Ignore())
                 .ForMember(dest => dest.OngletCourant, opt => opt.MapFrom(src => src.OngletCourant))

@@ -2,9 +2,8 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
-using FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Extensions;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Types;
+using UIEnums = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
 using FendeVan.Clients.Quanedor.Web.Notifications.Common;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Models;
@@ -39,7 +38,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Insureds.HubNotifications
             var insuredEntity = (Insured)notification.NotificationObject;
 
             // Both ages are computed before the branch because each path sends them to the client.
-            var ageClientLastBirthday = insuredEntity.CalculatedAge(_dateTool, AgeCalculationMethod.LastBirthday);
+            var ageClientLastBirthday = insuredEntity.CalculatedAge(_dateTool, AgeCalculationMethod.AgeLastBirthday);
             var agePlusProche = insuredEntity.CalculatedAge(_dateTool, AgeCalculationMethod.AgeUltime);
 
             // Removes every summary message whose key starts with this insured's "AdjustBirthDate"
