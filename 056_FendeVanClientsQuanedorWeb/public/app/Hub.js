@@ -1,0 +1,76 @@
+// Replays the callbacks a field change returns (bundle ~/bundles/core). On the server, the
+// notification handlers call the hub's clients (DummySignalR), which records each call as
+// { Nom, Arguments }; here each one is applied to the page, by its name.
+var IPA = window.IPA || {};
+
+IPA.hub = {
+    client: {},
+
+    rejouer: function (callbacks) {
+        (callbacks || []).forEach(function (callback) {
+            var nom = callback.Nom || callback.nom;
+            var arguments_ = callback.Arguments || callback.arguments || [];
+            var methode = IPA.hub.client[nom] || IPA.hub.parDefaut(nom);
+            if (methode) methode.apply(null, arguments_);
+            else if (window.console) console.log("callback " + nom, arguments_);
+        });
+    },
+
+    // The calls named after what they do: SetFieldValueFor<Entity>([id,] field, value),
+    // Remplacer/Refresh/Rafraichir<Section>([id,] html, ...), Enable/Disable<Button>(...).
+    parDefaut: function (nom) {
+        if (/^SetField/.test(nom)) return IPA.hub.affecterChamp;
+        if (/^(Remplacer|Refresh|Rafraichir|Actualiser|MettreAJour)/.test(nom)) {
+            return function () { IPA.hub.remplacer(nom.replace(/^(Remplacer|Refresh|Rafraichir|Actualiser|MettreAJour)/, ""), arguments); };
+        }
+        var bouton = /^(Enable|Disable)(.*)$/.exec(nom);
+        if (bouton) {
+            return function () {
+                var element = document.getElementById(bouton[2]);
+                if (element) element.disabled = bouton[1] === "Disable" && arguments[0] !== false;
+            };
+        }
+        return null;
+    },
+
+    affecterChamp: function () {
+        var valeur = arguments[arguments.length - 1];
+        var champ = arguments[arguments.length - 2];
+        var portee = arguments.length > 2 ? document.querySelector('[data-entity-id="' + arguments[0] + '"]') : document;
+        Array.prototype.forEach.call((portee || document).querySelectorAll('[name="' + champ + '"]'), function (element) {
+            if (element.type === "checkbox") element.checked = valeur === true || valeur === "true";
+            else element.value = valeur === null || valeur === undefined ? "" : valeur;
+        });
+    },
+
+    // The html argument (the first string starting with "<") goes into the element whose id is
+    // the section's name, or into the entity given by the argument before it.
+    remplacer: function (section, args) {
+        var index = Array.prototype.findIndex.call(args, function (a) { return typeof a === "string" && a.trim().charAt(0) === "<"; });
+        var element = index > 0 ? document.querySelector('[data-entity-id="' + args[index - 1] + '"]') : document.getElementById(section);
+        if (index < 0) {
+            var sommaire = document.getElementById("sommaire");
+            if (sommaire && /Sommaire/.test(section)) IPA.envoyer("GET", sommaire.getAttribute("data-url"), null, function (html) { sommaire.innerHTML = html; });
+            return;
+        }
+        if (element) element.outerHTML = args[index];
+    }
+};
+
+IPA.hub.client.RedirectToUrl = function (url) { window.location.href = url || window.location.href; };
+IPA.hub.client.RetirerMessageSommaire = function (id) { IPA.hub.retirer('[id="' + id + '"]'); };
+IPA.hub.client.RetirerMessageSommaireDebutePar = function (debut) { IPA.hub.retirer('[id^="' + debut + '"]'); };
+IPA.hub.client.RetirerMessageSommaireContenant = function (partie) { IPA.hub.retirer('[id*="' + partie + '"]'); };
+IPA.hub.client.AfficherMessageSommaire = function (id, html) {
+    IPA.hub.client.RetirerMessageSommaire(id);
+    var messages = document.getElementById("MessagesSommaire");
+    if (messages) messages.insertAdjacentHTML("beforeend", '<div id="' + id + '">' + html + "</div>");
+};
+IPA.hub.client.AfficherMessageModal = function (html) { IPA.placer("#MessageModal", html); };
+
+IPA.hub.retirer = function (selecteur) {
+    var messages = document.getElementById("MessagesSommaire") || document;
+    Array.prototype.forEach.call(messages.querySelectorAll(selecteur), function (element) { element.parentNode.removeChild(element); });
+};
+
+window.IPA = IPA;

@@ -1,0 +1,69 @@
+// The page's plain behaviour (bundle ~/bundles/core): links and forms marked data-cible load the
+// HTML their action returns into the element named; those marked data-json post (or get) and
+// replay the callbacks of the JSON answer (IPA.hub.rejouer, Hub.js), putting its html into the
+// element named, if any.
+var IPA = window.IPA || {};
+
+IPA.envoyer = function (methode, url, donnees, suite) {
+    var requete = new XMLHttpRequest();
+    if (methode === "GET" && donnees) {
+        url += (url.indexOf("?") < 0 ? "?" : "&") + donnees;
+        donnees = null;
+    }
+    requete.open(methode, url);
+    requete.setRequestHeader("X-Requested-With", "XMLHttpRequest");
+    if (donnees && typeof donnees === "string") {
+        requete.setRequestHeader("Content-Type", "application/x-www-form-urlencoded");
+    }
+    requete.onload = function () { suite(requete.responseText, requete); };
+    requete.send(donnees);
+};
+
+IPA.encoder = function (formulaire) {
+    var paires = [];
+    Array.prototype.forEach.call(formulaire.elements, function (champ) {
+        if (!champ.name || champ.disabled || ((champ.type === "checkbox" || champ.type === "radio") && !champ.checked)) return;
+        paires.push(encodeURIComponent(champ.name) + "=" + encodeURIComponent(champ.value));
+    });
+    return paires.join("&");
+};
+
+IPA.placer = function (cible, html) {
+    var element = cible && document.querySelector(cible);
+    if (element && typeof html === "string") element.innerHTML = html;
+};
+
+// The JSON answers carry their callbacks under callbacks, notifications, Notifications or
+// ListeCallback (see the controllers), and their html under content, html, vueModel or Data.
+IPA.traiterJson = function (texte, cible) {
+    var reponse;
+    try { reponse = JSON.parse(texte); } catch (e) { IPA.placer(cible, texte); return; }
+    if (reponse && reponse.Data && reponse.Data.html !== undefined) reponse = reponse.Data;
+    IPA.placer(cible, reponse.content || reponse.html || reponse.vueModel);
+    IPA.hub.rejouer(reponse.callbacks || reponse.notifications || reponse.Notifications || reponse.ListeCallback || []);
+};
+
+document.addEventListener("click", function (evenement) {
+    var lien = evenement.target.closest && evenement.target.closest("a[data-cible], a[data-json], a[data-modale]");
+    if (!lien) return;
+    evenement.preventDefault();
+    IPA.envoyer("GET", lien.href, null, function (texte) {
+        if (lien.hasAttribute("data-json")) IPA.traiterJson(texte, lien.getAttribute("data-json"));
+        else IPA.placer(lien.getAttribute("data-cible") || "#MessageModal", texte);
+    });
+});
+
+document.addEventListener("submit", function (evenement) {
+    var formulaire = evenement.target;
+    if (!formulaire.hasAttribute("data-cible") && !formulaire.hasAttribute("data-json")) return;
+    evenement.preventDefault();
+    var bouton = document.activeElement && document.activeElement.form === formulaire ? document.activeElement : null;
+    var url = (bouton && bouton.getAttribute("formaction")) || formulaire.action;
+    var methode = ((bouton && bouton.getAttribute("formmethod")) || formulaire.method || "GET").toUpperCase();
+    IPA.envoyer(methode, url, IPA.encoder(formulaire), function (texte) {
+        if (formulaire.hasAttribute("data-json")) IPA.traiterJson(texte, formulaire.getAttribute("data-json"));
+        else IPA.placer(formulaire.getAttribute("data-cible"), texte);
+    });
+});
+
+window.IPA = IPA;
