@@ -1,0 +1,125 @@
+// Stand-in for the .NET Framework's System.IdentityModel.Services.SessionAuthenticationModule
+// (WIF), which Mono lacks: the session cookie ("FedAuth") that holds the signed-in user's claims,
+// written by the sign-in and read back on every request to set the request's user.
+// The cookie holds the claims themselves (not a reference to a server-side cache), protected by
+// the application's machine key.
+using System.Collections.Generic;
+using System.Configuration;
+using System.IdentityModel.Services.Configuration;
+using System.IdentityModel.Tokens;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Security.Claims;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using System.Web;
+using System.Web.Security;
+
+namespace System.IdentityModel.Services
+{
+    public class SessionAuthenticationModule : IHttpModule
+    {
+        private const string CookieName = "FedAuth";
+        private const string Purpose = "System.IdentityModel.Services.SessionAuthenticationModule";
+
+        /// <summary>
+        /// The end of validity of the tokens created here: Mono's SessionSecurityToken does not keep
+        /// the one it is given (its ValidTo stays DateTime.MinValue).
+        /// </summary>
+        private static readonly ConditionalWeakTable<SessionSecurityToken, object> ValidTos = new ConditionalWeakTable<SessionSecurityToken, object>();
+
+        public void Init(HttpApplication context)
+        {
+            context.AuthenticateRequest += (sender, e) => ReadSessionTokenFromCookie(((HttpApplication)sender).Context);
+        }
+
+        public void Dispose()
+        {
+        }
+
+        /// <summary>A session token for the principal, valid from validFrom to validTo (UTC), with a key of its own.</summary>
+        public SessionSecurityToken CreateSessionSecurityToken(ClaimsPrincipal principal, string context, DateTime validFrom, DateTime validTo, bool isPersistent)
+        {
+            var key = new byte[32];
+            using (var random = RandomNumberGenerator.Create())
+            {
+                random.GetBytes(key);
+            }
+            // The constructors without a key fail on Mono (its key is then null); this one stands in both.
+            var token = new SessionSecurityToken(principal, new System.Xml.UniqueId(), context, string.Empty, validFrom, validTo - validFrom, new InMemorySymmetricSecurityKey(key));
+            token.IsPersistent = isPersistent;
+            ValidTos.Add(token, validTo.ToUniversalTime());
+            return token;
+        }
+
+        /// <summary>Writes the token's claims into the session cookie, and makes them the current request's user.</summary>
+        public void WriteSessionTokenToCookie(SessionSecurityToken sessionToken)
+        {
+            // A token made elsewhere gets the session handler's default lifetime, ten hours.
+            object remembered;
+            var validTo = sessionToken.ValidTo != DateTime.MinValue ? sessionToken.ValidTo
+                : ValidTos.TryGetValue(sessionToken, out remembered) ? (DateTime)remembered : DateTime.UtcNow.Add(SessionSecurityTokenHandler.DefaultTokenLifetime);
+            var identity = sessionToken.ClaimsPrincipal.Identities.First();
+            var lines = new List<string>
+            {
+                validTo.Ticks.ToString(),
+                Uri.EscapeDataString(sessionToken.Context ?? string.Empty),
+                Uri.EscapeDataString(identity.AuthenticationType ?? string.Empty)
+            };
+            lines.AddRange(identity.Claims.Select(c => Uri.EscapeDataString(c.Type) + "\t" + Uri.EscapeDataString(c.Value)));
+            var value = Convert.ToBase64String(MachineKey.Protect(Encoding.UTF8.GetBytes(string.Join("\n", lines)), Purpose));
+
+            var cookie = new HttpCookie(CookieName, value) { HttpOnly = true, Path = HttpRuntime.AppDomainAppVirtualPath ?? "/", Secure = RequireSsl() };
+            if (sessionToken.IsPersistent)
+            {
+                cookie.Expires = validTo.ToLocalTime();
+            }
+            var context = HttpContext.Current;
+            context.Response.Cookies.Set(cookie);
+            SetPrincipal(context, sessionToken.ClaimsPrincipal);
+        }
+
+        /// <summary>Removes the session cookie: the next requests are anonymous.</summary>
+        public void SignOut()
+        {
+            var context = HttpContext.Current;
+            context.Response.Cookies.Set(new HttpCookie(CookieName, string.Empty) { Expires = DateTime.UtcNow.AddDays(-1), Path = HttpRuntime.AppDomainAppVirtualPath ?? "/" });
+        }
+
+        /// <summary>The user of the session cookie, when it is there, readable with this application's key and not expired.</summary>
+        private static void ReadSessionTokenFromCookie(HttpContext context)
+        {
+            var cookie = context.Request.Cookies[CookieName];
+            if (cookie == null || string.IsNullOrEmpty(cookie.Value)) return;
+
+            string[] lines;
+            try
+            {
+                lines = Encoding.UTF8.GetString(MachineKey.Unprotect(Convert.FromBase64String(cookie.Value), Purpose)).Split('\n');
+            }
+            catch (Exception)
+            {
+                // Written with another key (e.g. before the application restarted) or altered.
+                return;
+            }
+            if (new DateTime(long.Parse(lines[0]), DateTimeKind.Utc) <= DateTime.UtcNow) return;
+
+            var claims = lines.Skip(3).Select(line => line.Split('\t'))
+                .Select(parts => new Claim(Uri.UnescapeDataString(parts[0]), Uri.UnescapeDataString(parts[1])));
+            SetPrincipal(context, new ClaimsPrincipal(new ClaimsIdentity(claims, Uri.UnescapeDataString(lines[2]))));
+        }
+
+        private static void SetPrincipal(HttpContext context, ClaimsPrincipal principal)
+        {
+            context.User = principal;
+            Thread.CurrentPrincipal = principal;
+        }
+
+        private static bool RequireSsl()
+        {
+            var section = ConfigurationManager.GetSection(SystemIdentityModelServicesSection.SectionName) as SystemIdentityModelServicesSection;
+            return section != null && section.FederationConfiguration.CookieHandler.RequireSsl;
+        }
+    }
+}
