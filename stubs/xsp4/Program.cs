@@ -51,9 +51,27 @@ namespace Mono.WebServer.XSP
                 File.SetLastWriteTimeUtc(copy, File.GetLastWriteTimeUtc(self));
             }
 
-            var host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", root);
-            host.Start(address, port);
+            var host = Start(root, address, port);
             Console.WriteLine("Listening on address: {0}\nRoot directory: {1}\nListening on port: {2} (non-secure)", address, root, port);
+
+            // ASP.NET unloads the application's domain when its bin or Web.config changes (or on
+            // its own recycling): the application is then started again in a new one.
+            var watcher = new Thread(() =>
+            {
+                while (true)
+                {
+                    Thread.Sleep(1000);
+                    try
+                    {
+                        host.IsAlive();
+                    }
+                    catch (AppDomainUnloadedException)
+                    {
+                        host = Start(root, address, port);
+                    }
+                }
+            }) { IsBackground = true };
+            watcher.Start();
 
             if (nonstop)
             {
@@ -66,6 +84,13 @@ namespace Mono.WebServer.XSP
             }
             return 0;
         }
+
+        private static Host Start(string root, string address, int port)
+        {
+            var host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", root);
+            host.Start(address, port);
+            return host;
+        }
     }
 
     /// <summary>The listener, living in the application's domain.</summary>
@@ -76,8 +101,14 @@ namespace Mono.WebServer.XSP
         public void Start(string address, int port)
         {
             _listener = new TcpListener(IPAddress.Parse(address), port);
+            _listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             _listener.Start();
+            AppDomain.CurrentDomain.DomainUnload += (sender, e) => _listener.Stop();
             new Thread(Accept) { IsBackground = true }.Start();
+        }
+
+        public void IsAlive()
+        {
         }
 
         public override object InitializeLifetimeService()
@@ -89,7 +120,16 @@ namespace Mono.WebServer.XSP
         {
             while (true)
             {
-                var client = _listener.AcceptTcpClient();
+                TcpClient client;
+                try
+                {
+                    client = _listener.AcceptTcpClient();
+                }
+                catch (Exception)
+                {
+                    // Stopped: the domain is unloading.
+                    return;
+                }
                 ThreadPool.QueueUserWorkItem(_ => Serve(client));
             }
         }
