@@ -1,8 +1,11 @@
 using System.Data.Entity;
+using System.Linq;
 using System.Data.Entity.Infrastructure;
 using System.Reflection;
 using System.Runtime.Serialization;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Models.DatabaseContexts.Migrations;
 using Xunit;
 
 namespace Core.Tests
@@ -10,15 +13,29 @@ namespace Core.Tests
     public class ModelTests
     {
         /// <summary>
-        /// Each schema's model, as the program's context registers it in OnModelCreating (its
-        /// entity sets and their maps under the schema, then the IPA maps), builds for SQL Server.
+        /// Each context the program runs builds its model for SQL Server as DbContext does: its
+        /// entity sets registered first, then its OnModelCreating (the schema's maps, and for the
+        /// IPA contexts the IPA maps).
         /// </summary>
         [Theory]
         [InlineData(typeof(IPAFendeVanDbContext))]
         [InlineData(typeof(IPASnapshotDbContext))]
-        public void Schema_model_builds_from_the_entity_maps(System.Type contextType)
+        [InlineData(typeof(FendeVanDbContext))]
+        [InlineData(typeof(FendeVanSnapshotDbContext))]
+        [InlineData(typeof(FendeVanCaseTemplateDbContext))]
+        [InlineData(typeof(CommonMigrationDbContext))]
+        [InlineData(typeof(SnapshotMigrationDbContext))]
+        [InlineData(typeof(CaseTemplateMigrationDbContext))]
+        [InlineData(typeof(IdentityInsertFendeVanDbContext))]
+        public void Context_model_builds(System.Type contextType)
         {
             var modelBuilder = new DbModelBuilder();
+            foreach (var set in contextType.GetProperties().Where(p => p.PropertyType.IsGenericType && p.PropertyType.GetGenericTypeDefinition() == typeof(IDbSet<>)))
+            {
+                modelBuilder.RegisterEntityType(set.PropertyType.GetGenericArguments()[0]);
+                var entity = typeof(DbModelBuilder).GetMethod("Entity").MakeGenericMethod(set.PropertyType.GetGenericArguments()[0]).Invoke(modelBuilder, null);
+                entity.GetType().GetMethod("HasEntitySetName").Invoke(entity, new object[] { set.Name });
+            }
             var context = FormatterServices.GetUninitializedObject(contextType);
             contextType.GetMethod("OnModelCreating", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(context, new object[] { modelBuilder });

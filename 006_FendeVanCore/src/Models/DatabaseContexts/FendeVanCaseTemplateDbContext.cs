@@ -122,6 +122,7 @@ namespace FendeVan.Core.Models.DatabaseContexts
             // Finds map classes in the assembly that holds AnnuityMap which configure those entity
             // types; maps living elsewhere are not picked up.
             IList<Type> modelConfigurationTypes = DbContextHelper.ExtractMapTypesFromBaseTypes(typeof(AnnuityMap), modelMapTypes);
+            DbContextHelper.IgnoreOtherPartsSubtypes(modelBuilder, modelMapTypes);
             // Instantiates each found map with the CaseTemplate schema and registers it; the final
             // false is passed through to the maps' constructors.
             DbContextHelper.CreateAndConfiguration(modelBuilder, modelConfigurationTypes, DbContextSchema, false);

@@ -125,6 +125,7 @@ namespace FendeVan.Core.Models.DatabaseContexts
             // AnnuityMap only marks where the map types are looked up; the lookup is not limited
             // to annuities.
             var entityConfigTypes = DbContextHelper.ExtractMapTypesFromBaseTypes(typeof(AnnuityMap), entityTypes);
+            DbContextHelper.IgnoreOtherPartsSubtypes(modelBuilder, entityTypes);
 
             // Passes false where the migration context passes true, so the runtime and migration
             // models differ in that one setting.

@@ -129,6 +129,7 @@ namespace FendeVan.Core.Models.DatabaseContexts
             // Only maps in the assembly containing AnnuityMap that configure the collected entity
             // types are chosen.
             IList<Type> modelConfigurationTypes = DbContextHelper.ExtractMapTypesFromBaseTypes(typeof(AnnuityMap), modelMapTypes);
+            DbContextHelper.IgnoreOtherPartsSubtypes(modelBuilder, modelMapTypes);
             // Uses the schema argument rather than the constant, which is what lets a subclass
             // redirect all tables to a different schema.
             DbContextHelper.CreateAndConfiguration(modelBuilder, modelConfigurationTypes, schema, false);

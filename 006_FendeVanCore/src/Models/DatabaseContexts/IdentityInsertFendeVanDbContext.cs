@@ -47,6 +47,7 @@ namespace FendeVan.Core.Models.DatabaseContexts
                 .GetProperties()
                 .Where(p => p.PropertyType.IsGenericType && p.PropertyType.GetGenericTypeDefinition() == typeof(IDbSet<>))
                 .Select(p => p.PropertyType.GetGenericArguments().FirstOrDefault());
+            FendeVan.Shared.Models.DatabaseContexts.Helpers.DbContextHelper.IgnoreOtherPartsSubtypes(modelBuilder, baseTypes.ToList());
 
             // Only classes in AgentMap's namespace qualify, and only if their direct base is
             // EntityTypeConfiguration<T> for a T this context exposes through an IDbSet<T>

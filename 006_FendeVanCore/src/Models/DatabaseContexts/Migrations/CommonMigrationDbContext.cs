@@ -85,6 +85,7 @@ namespace FendeVan.Core.Models.DatabaseContexts.Migrations
 
             var entityTypes = DbContextHelper.ExtractTypeFromIDbSetProperties(GetType());
             var entityConfigTypes = DbContextHelper.ExtractMapTypesFromBaseTypes(typeof(AnnuityMap), entityTypes);
+            DbContextHelper.IgnoreOtherPartsSubtypes(modelBuilder, entityTypes);
 
             // An empty string is treated like null, so both mean the default schema.
             DbContextHelper.CreateAndConfiguration(modelBuilder, entityConfigTypes,

@@ -40,6 +40,23 @@ namespace FendeVan.Shared.Models.DatabaseContexts.Helpers
         }
 
         /// <summary>
+        /// Ignores the subtypes of the given entity types that stand in a namespace from which the
+        /// context holds no set: they belong to another part's context compiled in the same
+        /// assembly (e.g. Quanedor's IPA...Ex types under a FendeVan.Core context), which Entity
+        /// Framework would otherwise map as derived types.
+        /// </summary>
+        public static void IgnoreOtherPartsSubtypes(DbModelBuilder modelBuilder, IList<Type> entityTypes)
+        {
+            var namespaces = entityTypes.Select(type => type.Namespace).Distinct().ToList();
+            foreach (var subtype in entityTypes.SelectMany(type => type.Assembly.GetTypes()).Distinct()
+                .Where(type => type.IsClass && !namespaces.Contains(type.Namespace)
+                               && entityTypes.Any(entityType => type.IsSubclassOf(entityType))))
+            {
+                modelBuilder.Ignore(new[] { subtype });
+            }
+        }
+
+        /// <summary>
         /// Builds each map with the schema and flag given and adds it to the model. A null schema
         /// leaves each map its own default; maps whose default schema is "dbo" hold the tables
         /// shared by all schemas and keep it.
