@@ -31,6 +31,11 @@ namespace FendeVan.Core.Models
         public string Email { get; set; }
 
         /// <summary>
+        /// The state or province code of the card's address.
+        /// </summary>
+        public string Jurisdiction { get; set; }
+
+        /// <summary>
         /// Marks this card as the agent's default card.
         /// </summary>
         public bool DefaultCard { get; set; }

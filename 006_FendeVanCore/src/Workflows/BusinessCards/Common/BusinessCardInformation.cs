@@ -20,5 +20,6 @@ namespace FendeVan.Core.Workflows.BusinessCards.Common
         public string CellPhone { get; set; }
         public string Fax { get; set; }
         public string Email { get; set; }
+        public string Jurisdiction { get; set; }
     }
 }
