@@ -7,7 +7,7 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Core.Engines.Illustration.Responses.DataProviders.Reports;
-using FendeVan.Core.Infrastructure.Ninject;
+using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Tools.Interfaces;
@@ -65,7 +65,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Rapports
                     var OLifEExtensionXmlDataProvider = _fendeVanKernel.TryGet<IContextualReportDataProvider>();
                     if (OLifEExtensionXmlDataProvider != null)
                     {
-                        _OLifEExtension = OLifEExtensionXmlDataProvider.GetOLifEExtensionXElement(_reportInformation, _policyId);
+                        _OLifEExtension = OLifEExtensionXmlDataProvider.GetOLifEExtensionXElement(_reportInformation, _policyId).Result;
                     }
                     // When no provider is bound, a null element is added, which adds nothing, and
                     // the field stays null, so the next member access on the result throws.

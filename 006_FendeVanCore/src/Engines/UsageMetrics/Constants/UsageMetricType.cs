@@ -21,6 +21,8 @@ namespace FendeVan.Core.Engines.UsageMetrics.Constants
         GenerateSpreadsheet = 11,
         NewIllustration = 12,
         NewPortfolio = 13,
+        IPAValidate = 14,
+        IllustrationHandleAsync = 15,
     }
 
     /// <summary>

@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using FendeVan.Clients.Quanedor.Core.Models;
+using FendeVan.Core.Engines.Persistence.Common;
+using FendeVan.Core.Engines.Persistence.Helpers;
+using FendeVan.Core.Infrastructure.Types.Enums;
+using FendeVan.Core.Models;
+using FendeVan.Core.Workflows.Persistence.Commands;
+using FendeVan.Core.Workflows.Persistence.Helpers;
+using Ninject;
+using ShortBus;
+
+namespace FendeVan.Clients.Quanedor.Core.Workflows.Persistence.Commands
+{
+    /// <summary>
+    /// Copies one IPA policy (IPAPolicyEx with its savings, participation, occupation, companies
+    /// and projections) under a new parent portfolio, then recreates the insured-coverage links
+    /// with the new ids, as the core handler does for a plain policy.
+    /// </summary>
+    public class NewPolicyFromExistingPolicyCommandHandler : IAsyncRequestHandler<NewPolicyFromExistingPolicyCommand, NewPolicyFromExistingPolicyCommandResponse>
+    {
+        private readonly IKernel _kernel;
+        private readonly IPersistenceHelper _persistenceHelper;
+        private readonly IPersistenceMappingHelper _persistenceMappingHelper;
+
+        public NewPolicyFromExistingPolicyCommandHandler(IPersistenceMappingHelper persistenceMappingHelper,
+                                                         IPersistenceHelper persistenceHelper, IKernel kernel)
+        {
+            _persistenceMappingHelper = persistenceMappingHelper;
+            _persistenceHelper = persistenceHelper;
+            _kernel = kernel;
+        }
+
+        public async Task<NewPolicyFromExistingPolicyCommandResponse> HandleAsync(NewPolicyFromExistingPolicyCommand command)
+        {
+            var destinationDbContext = _persistenceHelper.GetFendeVanPortfolioDbContext(command.DestinationSchema);
+            var entityMappings = new Dictionary<Guid, EntityMapping>();
+            var policyEntity = command.Policy ?? await _kernel.Get<IPersistenceWorkflowHelper>().GetPolicyEntity(command.SourceSchema, command.PolicyId);
+            var commandResponse = new NewPolicyFromExistingPolicyCommandResponse();
+
+            _persistenceMappingHelper.PopulateEntityMapping(policyEntity, entityMappings, true);
+
+            var originalInsuredCoverageList = policyEntity.Coverages.SelectMany(co => co.InsuredCoverages).ToList();
+            var originalCoverageChildrenList = _persistenceMappingHelper.GenerateParentCoverageToChildrenCoveragesMapping(policyEntity);
+
+            // The IPA map copies the IPA parts of the policy; a plain policy keeps the core map.
+            Policy newPolicyEntity = policyEntity is IPAPolicyEx
+                ? command.MappingEngine.Map<IPAPolicyEx>(policyEntity)
+                : command.MappingEngine.Map<Policy>(policyEntity);
+
+            newPolicyEntity.PortfolioId = command.ParentPortfolioId;
+            foreach (var participantEntity in newPolicyEntity.Insureds.Select(i => i.Participant))
+            {
+                participantEntity.PortfolioId = command.ParentPortfolioId;
+            }
+
+            destinationDbContext.Policies.Add(newPolicyEntity);
+            // The first save gives the new policy, insured and coverage ids.
+            await destinationDbContext.SaveChangesAsync();
+
+            commandResponse.PolicyId = newPolicyEntity.PolicyId;
+
+            _persistenceMappingHelper.PopulateEntityMapping(newPolicyEntity, entityMappings, false);
+            _persistenceMappingHelper.RemapCoverageChildrenIdsWithNewlyCreatedCoverageIds(newPolicyEntity, originalCoverageChildrenList, entityMappings);
+            _persistenceMappingHelper.ResetMappingIdentifierForEntitiesWithinTheGivenPolicy(newPolicyEntity, new List<EntityType> { EntityType.Insured, EntityType.Coverage });
+
+            foreach (var newInsuredCoverageEntity in _persistenceMappingHelper.RemapIdsWithNewlyCreatedInsuredAndCoverageIds(originalInsuredCoverageList, entityMappings))
+            {
+                destinationDbContext.InsuredCoverages.Add(newInsuredCoverageEntity);
+            }
+
+            await destinationDbContext.SaveChangesAsync();
+
+            commandResponse.Success = true;
+            return commandResponse;
+        }
+    }
+}
