@@ -25,6 +25,8 @@ using VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent;
 using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Workflows.Validation.Common;
+using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
+using IPrestation = VALVIVIO.IPA.Service.Protection.Interface.Services.IPrestation;
 
 #endregion
 
