@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using FendeVan.Clients.Quanedor.Core.Engines.Validation.Helpers;
 using FendeVan.Clients.Quanedor.Core.Engines.Validation.Rules;
@@ -8,6 +10,13 @@ using FendeVan.Core.Engines.Validation.Extensions;
 using FluentValidation;
 using FluentValidation.Internal;
 using Ninject;
+using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
+using FendeVan.Clients.Quanedor.Core.Types.Services;
+using FendeVan.Core.Models.ACORD2.Extensions;
+using VALVIVIO.IPA.Service.Core.Models.Models.ACORD2;
+using VALVIVIO.IPA.Service.Produit.Interface.Service;
+using ConfigurationEpargne = VALVIVIO.IPA.Service.Core.Models.Models.ACORD2.Extensions.IPAEpargne;
+using IPAEpargne = FendeVan.Clients.Quanedor.Core.Models.IPAEpargne;
 using Xunit;
 
 namespace Quanedor.Tests
@@ -37,6 +46,56 @@ namespace Quanedor.Tests
             Assert.Equal("EntrepriseTypeRaisonSocialeIsValid", message.Key);
             Assert.Equal(IPAEntityType.Entreprise, message.EntityType);
             Assert.Equal(7, message.EntityId);
+        }
+            /// <summary>
+        /// The savings rule sets check the deposit against the limits of the platform's
+        /// configuration: a tax rate above the maximum is reported with both limits.
+        /// </summary>
+        [Fact]
+        public void Deposit_tax_rate_above_the_platform_maximum_is_reported_with_its_limits()
+        {
+            var configuration = new IPAPolicyProductConfiguration();
+            configuration.IPAConfiguration.IPAEpargne = new ConfigurationEpargne
+            {
+                IPAMontantDepotMin = 0, IPAMontantDepotMax = 1000000, IPATauxImpotMin = 0, IPATauxImpotMax = 50,
+                IPATauxRendementMin = 0, IPATauxRendementMax = 10, IPATauxCompteTransitMin = 0, IPATauxCompteTransitMax = 10
+            };
+            var validator = new DepotValidator(new ConfigurationProduitFixe(configuration));
+            var epargne = new IPAEpargne { IdEpargne = 3, ModeDepot = ModeDepot.Specifie, MontantSpecifie = 5000, DureeDepot = 10, TauxImpot = 53, TauxRendementInitial = 4, TauxCompteTransitoire = 1 };
+            var selector = new RulesetValidatorSelector(new IPAValidationRulesProvider().GetEpargneValidationRules());
+
+            var failures = epargne.ValidateEntity(new IValidator<IPAEpargne>[] { validator }, selector).SelectMany(r => r.Errors).ToList();
+
+            Assert.Equal(new[] { "LimitesTauxImpotVU", "DepotMinMaxTauxImpot" }, failures.Select(f => f.ErrorMessage).ToArray());
+            var state = Assert.IsType<FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common.ValidationMessage>(failures[0].CustomState);
+            Assert.Equal(new object[] { 0, 50 }, state.Parameters.ToArray());
+        }
+
+        /// <summary>
+        /// The product service as the validators read it: one configuration for every platform.
+        /// </summary>
+        private class ConfigurationProduitFixe : IConfigurationProduit
+        {
+            private readonly IPAPolicyProductConfiguration _configuration;
+
+            public ConfigurationProduitFixe(IPAPolicyProductConfiguration configuration)
+            {
+                _configuration = configuration;
+            }
+
+            public ReponseService<IPAPolicyProductConfiguration> ObtenirConfigurationPlateforme(string codePlateforme) =>
+                new ReponseService<IPAPolicyProductConfiguration> { EstSucces = true, Donnees = _configuration };
+
+            public ReponseService<IPAPolicyProductConfiguration> ObtenirConfigurationPolice(string codePlateforme, PolicyProductType typeProduit) => throw new NotSupportedException();
+            public ReponseService<CoverageConfiguration> ObtenirConfigurationProtection(string codeProtection) => throw new NotSupportedException();
+            public ReponseService<CoverageConfiguration> ObtenirConfigurationProtection(string codePlateforme, PolicyProductType typeProduit) => throw new NotSupportedException();
+            public ReponseService<InsuredConfiguration> ObtenirConfigurationClient(string codePlateforme) => throw new NotSupportedException();
+            public ReponseService<CaseTransactionConfiguration> ObtenirConfigurationTransaction(string codePlateforme, PolicyProductType typeProduit) => throw new NotSupportedException();
+            public ReponseService<IEnumerable<string>> ObtenirListePlateformes() => throw new NotSupportedException();
+            public ReponseService<string> ObtenirPlateformeParDefaut() => throw new NotSupportedException();
+            public ReponseService<IPALimitConfiguration> ObtenirLimites(string codePlateforme) => throw new NotSupportedException();
+            public ReponseService<PolicyProductType> ObtenirFamilleParDefaut(string codePlateforme) => throw new NotSupportedException();
+            public ReponseService<IEnumerable<string>> ObtenirFamilles(string codePlateforme) => throw new NotSupportedException();
         }
     }
 }
