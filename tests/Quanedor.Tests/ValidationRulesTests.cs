@@ -72,6 +72,26 @@ namespace Quanedor.Tests
         }
 
         /// <summary>
+        /// The policy validator refuses an effective date on the 29th, 30th or 31st of a month;
+        /// a date set to the 30th breaks that rule alone and is reported without a link.
+        /// </summary>
+        [Fact]
+        public void Policy_effective_on_the_30th_breaks_the_prohibited_days_rule()
+        {
+            var validator = new PolicyValidator(null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null);
+            var police = new IPAPolicyEx { PolicyId = 41, EffectiveDate = new DateTime(2026, 4, 30) };
+            var selector = new RulesetValidatorSelector("PolicyHasEffectiveDateNotNull", "PolicyHasEffectiveDateNotProhibitedDays");
+
+            var failures = police.ValidateEntity(new IValidator<IPAPolicyEx>[] { validator }, selector).SelectMany(r => r.Errors).ToList();
+
+            var failure = Assert.Single(failures);
+            Assert.Equal("PolicyHasEffectiveDateNotProhibitedDays", failure.ErrorMessage);
+            var state = Assert.IsType<FendeVan.Core.Workflows.Validation.Common.ValidationMessage>(failure.CustomState);
+            Assert.Equal(41, state.EntityId);
+            Assert.Equal(FendeVan.Core.Infrastructure.Types.Enums.EntityType.None, state.EntityType);
+        }
+
+        /// <summary>
         /// The product service as the validators read it: one configuration for every platform.
         /// </summary>
         private class ConfigurationProduitFixe : IConfigurationProduit

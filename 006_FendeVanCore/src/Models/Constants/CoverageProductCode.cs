@@ -58,6 +58,16 @@ namespace FendeVan.Core.Models.Constants
         PartnerProtection = 165,
 
         CriticalIllness = 500,
-        BusinessValueProtection = 650
+        BusinessValueProtection = 650,
+
+        // Quanedor products the policy validator names: the children's insurance, the waiver of
+        // premium on disability (EPI), the autonomy option and the drug rider carry the codes of
+        // 014's product list; Enfant20 and Conjoint stand in no list, their values are chosen.
+        Enfant = 1037419009,
+        Enfant20 = 1037419020,
+        Epi = 1037419005,
+        OptionAutonomie = 1037418120,
+        RegimeEtenduMedicaments = 1037458710,
+        Conjoint = 1037458730
     }
 }

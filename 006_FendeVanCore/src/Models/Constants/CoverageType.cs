@@ -7,6 +7,8 @@ namespace FendeVan.Core.Models.Constants
         /// </summary>
         NonApplicable = 0,
         Coverage = 1,
-        CovOption = 2
+        CovOption = 2,
+        // Name the Quanedor validators give the insurance coverages (not their options).
+        Insurance = Coverage
     }
 }

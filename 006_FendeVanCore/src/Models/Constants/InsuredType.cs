@@ -12,6 +12,9 @@ namespace FendeVan.Core.Models.Constants
         Employer = 4,
         Spouse = 5,
         Joint = 6,
-        Additional = 7
+        Additional = 7,
+        // Names the Quanedor code gives the primary insured and the spouse.
+        Principal = Primary,
+        Conjoint = Spouse
     }
 }

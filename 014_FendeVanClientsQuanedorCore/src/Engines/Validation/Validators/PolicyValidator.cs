@@ -134,7 +134,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
                 RuleFor(p => p)
                     .Cascade(CascadeMode.Continue)
                     .Must(NouvellePropoAbsente)
-                    .WithMessage("NouvellePropoExiste@{0}",  x => x.IdParcours)
+                    .WithMessage(x => string.Format("NouvellePropoExiste@{0}", x.IdParcours))
                     .OverridePropertyName("Policy")
                     .WithState(GetPolicyValidatorWarnState);
             });
