@@ -13,6 +13,8 @@ namespace FendeVan.Core.Models.Constants
         /// The policy's base coverage, as against the additional coverages added to it.
         /// </summary>
         Base = 3,
-        Additional = 4
+        Additional = 4,
+        // Name the Quanedor validators give the insurance coverages (not their options).
+        Insurance = Coverage
     }
 }
