@@ -35,6 +35,8 @@ using FendeVan.Clients.Quanedor.Core.Types.Exceptions;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Clients.Quanedor.Core.Workflows.Depot.Notifications;
 using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common;
+using IEpargne = VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent.IEpargne;
+using IPolice = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IPolice;
 
 namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 {

@@ -17,9 +17,10 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using Ninject;
-using Action = FendeVan.Core.Models.Constants.Action;
 using CoverageType = FendeVan.Core.Models.Constants.CoverageType;
 using IIllustration = VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent.IIllustration;
+using IParticipation = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IParticipation;
+using IRapport = VALVIVIO.IPA.Service.Illustration.Interface.Assembleur.IRapport;
 
 namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 {

@@ -279,7 +279,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                     AgentId = requete.AgentId,
                     IssueStateCode = requete.ProvinceCode.Value.ToString(),
                     CreationMode = requete.ModeCreation,
-                    Description = requete.Description ?? $"{_resourceTool.GetDefaultCaseName(requete.CodeProduit)} {requete.IndexeIllustration}",
+                    Name = requete.Description ?? $"{_resourceTool.GetDefaultCaseName(requete.CodeProduit)} {requete.IndexeIllustration}",
                     BusinessCardId = businessCardId == 0 ? (int?)null : businessCardId
                 };
 

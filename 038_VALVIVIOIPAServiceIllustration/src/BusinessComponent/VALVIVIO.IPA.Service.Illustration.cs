@@ -44,6 +44,13 @@ using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Infrastructure.Helpers;
 using VALVIVIO.IPA.Service.Core.Models.Models;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
+using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
+using IEpargne = VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent.IEpargne;
+using IPolice = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IPolice;
+using IParticipation = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IParticipation;
+using IRapport = VALVIVIO.IPA.Service.Illustration.Interface.Assembleur.IRapport;
+using IMontantRenteMaximum = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IMontantRenteMaximum;
+using IAppliquerMontantRente = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IAppliquerMontantRente;
 
 namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 {

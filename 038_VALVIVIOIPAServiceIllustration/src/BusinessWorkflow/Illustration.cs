@@ -58,6 +58,8 @@ using IMontantRenteMaximumWF = VALVIVIO.IPA.Service.Protection.Interface.Busines
 using IAppliquerMontantRenteBC = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IAppliquerMontantRente;
 using ICreerProtectionRequetePlateformeAssembleur = VALVIVIO.IPA.Service.Protection.Interface.Assembleur.ICreerProtectionRequete;
 using ICreerOptionRequetePlateformeAssembleur = VALVIVIO.IPA.Service.Protection.Interface.Assembleur.ICreerOptionRequete;
+using IReseau = VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.IReseau;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
 {

@@ -1,5 +1,5 @@
 using DI = VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity;
-using Calcul = VALVIVIO.IPA.Service.Calcul.Interfaces.Support.Responses;
+using CalculReponses = VALVIVIO.IPA.Service.Calcul.Interfaces.Support.Responses;
 
 namespace VALVIVIO.IPA.Service.Protection.Assembleur
 {
@@ -9,7 +9,7 @@ namespace VALVIVIO.IPA.Service.Protection.Assembleur
         /// Copies only the maximum annuity and employment insurance amounts from the calculation
         /// response.
         /// </summary>
-        public DI.Reponse.ObtenirMontantRenteMaximumReponse AssemblerReponse(Calcul.MontantRenteMaximumReponse source)
+        public DI.Reponse.ObtenirMontantRenteMaximumReponse AssemblerReponse(CalculReponses.MontantRenteMaximumReponse source)
         {
             return new DI.Reponse.ObtenirMontantRenteMaximumReponse
             {

@@ -8,7 +8,6 @@ using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Workflows.CovOptions.Queries;
 using FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Common;
-using IPACoverage = VALVIVIO.IPA.Service.Core.Models.Models.ACORD2.Coverage;
 using VALVIVIO.IPA.Service.Core.Models.Models.ACORD2;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;

@@ -10,6 +10,7 @@ using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Core.Models.Constants;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
+using IAssure = VALVIVIO.IPA.Service.Protection.Interface.Assembleur.IAssure;
 
 namespace VALVIVIO.IPA.Service.Protection.Assembleur
 {

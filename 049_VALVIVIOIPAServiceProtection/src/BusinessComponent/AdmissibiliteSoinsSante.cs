@@ -7,6 +7,7 @@ using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Core.Models.Constants;
 using System.Linq;
 using System.Threading.Tasks;
+using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

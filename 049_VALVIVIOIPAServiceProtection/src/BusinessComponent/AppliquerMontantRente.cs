@@ -19,9 +19,11 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
-using Constants = FendeVan.Clients.Quanedor.Core.Models.Constants;
+using Constants = FendeVan.Clients.Quanedor.Core.Constants;
 using CoverageProductCode = FendeVan.Clients.Quanedor.Core.Constants.CoverageProductCode;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
+using IAppliquerMontantRente = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IAppliquerMontantRente;
+using IOption = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IOption;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

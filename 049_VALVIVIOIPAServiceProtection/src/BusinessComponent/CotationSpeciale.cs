@@ -23,6 +23,7 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
+using IObtenirCotationSpecialeRequete = VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete.IObtenirCotationSpecialeRequete;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

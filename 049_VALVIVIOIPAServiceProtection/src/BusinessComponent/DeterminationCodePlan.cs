@@ -26,6 +26,7 @@ using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using Ninject;
 using CoverageProductCode = FendeVan.Core.Models.Constants.CoverageProductCode;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
+using IPrestation = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IPrestation;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

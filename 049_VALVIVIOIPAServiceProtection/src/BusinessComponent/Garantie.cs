@@ -30,6 +30,7 @@ using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using CoreCovOptionProduct = FendeVan.Core.Models.ACORD2.CovOptionProduct;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
+using IMethodeCalculAge = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IMethodeCalculAge;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

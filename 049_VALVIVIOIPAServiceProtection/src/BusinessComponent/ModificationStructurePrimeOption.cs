@@ -11,6 +11,8 @@ using Ninject;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using IAvenant = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IAvenant;
+using IOption = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IOption;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

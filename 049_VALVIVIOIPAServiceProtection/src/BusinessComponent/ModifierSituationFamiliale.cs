@@ -13,6 +13,8 @@ using FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Commands;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using System.Collections.Generic;
 using FendeVan.Core.Models;
+using IModifierSituationFamiliale = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IModifierSituationFamiliale;
+using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

@@ -4,6 +4,7 @@ using VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity;
 using FendeVan.Core.Models.Constants;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
+using IMethodeCalculAge = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IMethodeCalculAge;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

@@ -39,6 +39,10 @@ using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using FendeVan.Core.Workflows.Validation.Common;
+using IConfigurationProduit = VALVIVIO.IPA.Service.Produit.Interface.Service.IConfigurationProduit;
+using IProduitGarantie = VALVIVIO.IPA.Service.Produit.Interface.Service.IProduitGarantie;
+using IProduitPolice = VALVIVIO.IPA.Service.Produit.Interface.Service.IProduitPolice;
+using IProduitProtection = VALVIVIO.IPA.Service.Produit.Interface.Service.IProduitProtection;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {
@@ -367,7 +371,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 // A missing option is reported as a ServiceException, not as a null reference.
                 if (protectionEF == null)
                 {
-                    throw new ServiceException(VALVIVIO.IPA.Service.Illustration.Properties.Resources.journal_0028);
+                    throw new ServiceException(Properties.Resources.journal_0028);
                 }
 
                 foreach (var insuredCoverage in protectionEF.InsuredCoverages.ToList())

@@ -64,14 +64,23 @@ using FendeVan.Core.Engines.Adjustment.Extensions;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent;
 using FendeVan.Core.Engines.Validation;
 using IProtectionWF = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
+using IOption = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IOption;
+using IPolice = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IPolice;
+using IParticipation = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IParticipation;
+using IEpargne = VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent.IEpargne;
+using IProduitProtection = VALVIVIO.IPA.Service.Produit.Interface.Service.IProduitProtection;
+using IProduitPolice = VALVIVIO.IPA.Service.Produit.Interface.Service.IProduitPolice;
+using IProduitGarantie = VALVIVIO.IPA.Service.Produit.Interface.Service.IProduitGarantie;
+using IConfigurationProduit = VALVIVIO.IPA.Service.Produit.Interface.Service.IConfigurationProduit;
+using IDeterminationCodePlan = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IDeterminationCodePlan;
+using IMethodeCalculAge = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IMethodeCalculAge;
+using ICreerProtectionRequete = VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete.ICreerProtectionRequete;
+using UpdateCoverageCommand = FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Commands.UpdateCoverageCommand;
 using AutoMapper;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.Helper;
 using Ressources = VALVIVIO.IPA.Service.Protection.Properties.Resources;
-using ValidationConstantes = FendeVan.Core.Infrastructure.Constants.ValidationConstants;
 using ModelsConstants = FendeVan.Core.Models.Constants;
 using Types = FendeVan.Clients.Quanedor.Core.Types;
-using IPARenseignementProPersonnelRepository = VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.Repository;
-using ExtensionEntityFramework = FendeVan.Clients.Quanedor.Core.DAL.Extensions;
 using ValidationMessage = FendeVan.Core.Workflows.Validation.Common.ValidationMessage;
 using FendeVan.Core.Engines.Validation.Extensions;
 using FendeVan.Core.Models.ACORD2;
@@ -83,29 +92,12 @@ using VALVIVIO.IPA.Service.Protection.Interface;
 using VALVIVIO.IPA.Service.Core;
 using VALVIVIO.IPA.Service.Protection.Interface.Services;
 using FendeVan.Core.Models.ACORD2.Extensions;
-using AMetier = FendeVan.Clients.Quanedor.Core.BusinessEntity.Metier.PolicyProduct.Protection;
-using MNumerique;
-using ModuleProduit = VALVIVIO.IPA.Service.Produit.Interface.BusinessModule.IIntegerProduit;
-using MPProtection = VALVIVIO.IPA.Core.ManagerParameter.Interface.IManagerProtection;
 using ModuleDependance = FendeVan.Clients.Quanedor.Core.Models;
-using Contexte = FendeVan.Clients.Quanedor.Context;
 using System.Transactions;
-using MClient = VALVIVIO.IPA.Service.Client.Interface.BusinessModule.IClient;
-using MRenseignementsProfessionnels = VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.BusinessModule.IRenseignementsProfessionnels;
-using FabriqueBusinessModule = FendeVan.Clients.Quanedor.Core.BusinessEntity.Metier.FabriqueModuleMetier;
 using System.Web;
 using System.Data.Entity.Core.Objects;
 using VALVIVIO.IPA.Service.Produit.Interface.BusinessComponent;
 using VALVIVIO.IPA.Service.Produit.Interface.BusinessWorkflow;
-using ServiceLocator = FendeVan.Core.Tools.ServiceLocator;
-using ModuleCalcul = VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessWorkflow.IModuleCalcul;
-using ModuleParticipation = VALVIVIO.IPA.Service.Participation.Interface.BusinessModule.IParticipation;
-using ModuleIllustration = VALVIVIO.IPA.Service.Illustration.Interface.BusinessModule.IIllustration;
-using ModuleSouscription = FendeVan.Clients.Quanedor.Core.BusinessEntity.Service.Interface.Local.BusinessWorkflow.Souscription.ISouscripteur;
-using ModuleProtection = FendeVan.Clients.Quanedor.Core.BusinessEntity.Service.Interface.Local.BusinessComponent.IProtection;
-using ModuleRTU = FendeVan.Clients.Quanedor.Core.BusinessEntity.Service.Interface.Local.BusinessComponent.IRTU;
-using ModuleBeneficiaire = FendeVan.Core.v2.BusinessEntity.Interface.BusinessComponent.IBeneficiaryRole;
-using ModuleInformation = FendeVan.Clients.Quanedor.Core.BusinessEntity.Service.Interface.Local.BusinessComponent.IInformation;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete;
 using Coverage = FendeVan.Core.Models.Coverage;
 using PolicyProduct = FendeVan.Core.Models.ACORD2.PolicyProduct;
@@ -120,7 +112,6 @@ using CommonValidationMessage = FendeVan.Clients.Quanedor.Core.Workflows.Validat
 using EntityFramework.Extensions;
 using FendeVan.Clients.Quanedor.Core.Types.Helpers;
 using FendeVan.Clients.Quanedor.Core.Workflows.CovOptions;
-using TypeCouverture = FendeVan.Clients.Quanedor.Core.Types.AssuranceInvalidite.TypeCouverture;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {
@@ -494,7 +485,6 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             return $"{message.Key}_{message.Type}_{stringParams}";
         }
 
-        private Interface.BusinessWorkflow.IProtection _protectionWF { get; }
 
         /// <summary>
         /// Reads the plan-code management method configured for the coverage's product, taking
@@ -652,7 +642,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             }
         }
 
-        public ReponseService<ValidationMessage> MettreAJourDateEtablissement(ReactualiserIllustrationRequete requete)
+        public ReponseService<CommonValidationMessage> MettreAJourDateEtablissement(ReactualiserIllustrationRequete requete)
         {
             // The date is left alone when it is already today or the 28th of the current month,
             // which is the value written on days 29 to 31. Only then is the policy reloaded,
@@ -688,10 +678,10 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                     contexteBD.SaveChanges();
                 }
 
-                return new ReponseService<ValidationMessage>
+                return new ReponseService<CommonValidationMessage>
                 {
                     EstSucces = true,
-                    Donnees = new ValidationMessage
+                    Donnees = new CommonValidationMessage
                     {
                         Key = "message.IPA0099",
                         Type = ValidationMessageType.Error
@@ -699,13 +689,13 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 };
             }
 
-            return new ReponseService<ValidationMessage>() { EstSucces = true };
+            return new ReponseService<CommonValidationMessage>() { EstSucces = true };
 
         }
 
-        public async Task<ReponseService<ValidationMessage>> MettreAJourDateEtablissementAvecDureeValidation(ReactualiserIllustrationRequete requete)
+        public async Task<ReponseService<CommonValidationMessage>> MettreAJourDateEtablissementAvecDureeValidation(ReactualiserIllustrationRequete requete)
         {
-            var resultats = new ReponseService<ValidationMessage> { EstSucces = true };
+            var resultats = new ReponseService<CommonValidationMessage> { EstSucces = true };
 
             // Special quotations never have their effective date moved by this method.
             if (!requete.Police.EstCotationSpeciale)
@@ -740,7 +730,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                     // IPA0093 message is returned.
                     if (requete.Police.PolicyProductCode != "1037400004" && requete.Police.PolicyProductCode != "1037400005")
                     {
-                        resultats.Donnees = new ValidationMessage
+                        resultats.Donnees = new CommonValidationMessage
                         {
                             Key = "message.IPA0093",
                             Type = ValidationMessageType.Error,

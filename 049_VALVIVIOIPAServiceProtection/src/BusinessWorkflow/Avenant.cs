@@ -18,7 +18,11 @@ using System.Linq;
 using System.Threading.Tasks;
 using CoverageProductCode = FendeVan.Core.Models.Constants.CoverageProductCode;
 using Reponse = VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Reponse;
+using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Reponse;
 using Requete = VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
+using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
+using IPrestation = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IPrestation;
+using CoverageType = FendeVan.Core.Models.Constants.CoverageType;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
 {
@@ -51,9 +55,9 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
             _obtenirOption = obtenirOption;
         }
 
-        public async Task<ReponseService<Reponse.CreerAvenantReponse>> CreerAvenant(Requete.CreerAvenantRequete requete)
+        public async Task<ReponseService<CreerAvenantReponse>> CreerAvenant(Requete.CreerAvenantRequete requete)
         {
-            ReponseService<Reponse.CreerAvenantReponse> reponse;
+            ReponseService<CreerAvenantReponse> reponse;
             using (var contexteBD = (IIPAFendeVanDbContext)_dbContextFactory.Get(SchemaName.FendeVan))
             {
                 // Proxy creation is turned off so the entities come back as plain objects rather
@@ -101,12 +105,12 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
             return reponse;
         }
 
-        private async Task<ReponseService<Reponse.CreerAvenantReponse>> CreerAvenantGarantie(Requete.CreerAvenantRequete requete)
+        private async Task<ReponseService<CreerAvenantReponse>> CreerAvenantGarantie(Requete.CreerAvenantRequete requete)
         {
             var reponsePrestation = await _servicePrestation.ObtenirPrestations(new ObtenirPrestationsRequete() { PoliceId = requete.PolicyId });
             if (!reponsePrestation.EstSucces)
             {
-                return new ReponseService<Reponse.CreerAvenantReponse>()
+                return new ReponseService<CreerAvenantReponse>()
                 {
                     EstSucces = false,
                     Messages = reponsePrestation.Messages
@@ -126,16 +130,16 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
             });
             if (!reponseAjoutGarantie.EstSucces)
             {
-                return new ReponseService<Reponse.CreerAvenantReponse>()
+                return new ReponseService<CreerAvenantReponse>()
                 {
                     EstSucces = false,
                     Messages = reponseAjoutGarantie.Messages
                 };
             }
-            return new ReponseService<Reponse.CreerAvenantReponse>()
+            return new ReponseService<CreerAvenantReponse>()
             {
                 EstSucces = true,
-                Donnees = new Reponse.CreerAvenantReponse()
+                Donnees = new CreerAvenantReponse()
                 {
                     CoverageIds = new System.Collections.Generic.List<int>() { reponseAjoutGarantie.Donnees.GarantieId.Value },
                     Valeur = reponseAjoutGarantie.Donnees.Valeur
@@ -143,12 +147,12 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
             };
         }
 
-        private async Task<ReponseService<Reponse.CreerAvenantReponse>> CreerAvenantOption(Requete.CreerAvenantRequete requete, IPAPolicyEx police, IIPAFendeVanDbContext contexteBD)
+        private async Task<ReponseService<CreerAvenantReponse>> CreerAvenantOption(Requete.CreerAvenantRequete requete, IPAPolicyEx police, IIPAFendeVanDbContext contexteBD)
         {
             var reponsePrestation = await this._protectionBW.ObtenirProtections(new ObtenirProtectionsRequete() { PoliceId = requete.PolicyId });
             if (!reponsePrestation.EstSucces)
             {
-                return new ReponseService<Reponse.CreerAvenantReponse>()
+                return new ReponseService<CreerAvenantReponse>()
                 {
                     EstSucces = false,
                     Messages = reponsePrestation.Messages
@@ -156,7 +160,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
             }
             // Starts as a success with an empty id list; CreerOption appends each coverage id it
             // creates, so the list grows across all coverages and sub-options.
-            var reponse = new ReponseService<Reponse.CreerAvenantReponse>() { EstSucces = true, Donnees = new Reponse.CreerAvenantReponse() { CoverageIds = new System.Collections.Generic.List<int>() } };
+            var reponse = new ReponseService<CreerAvenantReponse>() { EstSucces = true, Donnees = new CreerAvenantReponse() { CoverageIds = new System.Collections.Generic.List<int>() } };
 
             var codeProduit = (CoverageProductCode)requete.ProductCode;
             // The policy product is looked up from the product code of the first coverage only and
@@ -187,7 +191,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                 // the failure messages are returned and the collected CoverageIds are dropped.
                 if (!reponseAjoutOption.EstSucces)
                 {
-                    return new ReponseService<Reponse.CreerAvenantReponse>()
+                    return new ReponseService<CreerAvenantReponse>()
                     {
                         EstSucces = false,
                         Messages = reponseAjoutOption.Messages
@@ -213,7 +217,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                         reponseAjoutOption = await CreerOption(reponse, prestation, ecrp.CoverageId.Value, requete.PolicyId, codeProduit, null, CoverageType.Special);
                         if (!reponseAjoutOption.EstSucces)
                         {
-                            return new ReponseService<Reponse.CreerAvenantReponse>()
+                            return new ReponseService<CreerAvenantReponse>()
                             {
                                 EstSucces = false,
                                 Messages = reponseAjoutOption.Messages
@@ -231,7 +235,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                     reponseAjoutOption = await CreerOption(reponse, prestation, reponseAjoutOption.Donnees.CoverageId, requete.PolicyId, CoverageProductCode.ECRP, null, CoverageType.Special);
                     if (!reponseAjoutOption.EstSucces)
                     {
-                        return new ReponseService<Reponse.CreerAvenantReponse>()
+                        return new ReponseService<CreerAvenantReponse>()
                         {
                             EstSucces = false,
                             Messages = reponseAjoutOption.Messages
@@ -247,7 +251,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         /// success. The insured type is sent only for the SoinSante category, and the table rating
         /// only outside Solo.
         /// </summary>
-        private async Task<ReponseService<IPACoverageEx>> CreerOption(ReponseService<Reponse.CreerAvenantReponse> reponse, Interface.BusinessEntity.Protection protection, int parentId, int policyId,
+        private async Task<ReponseService<IPACoverageEx>> CreerOption(ReponseService<CreerAvenantReponse> reponse, Interface.BusinessEntity.Protection protection, int parentId, int policyId,
             CoverageProductCode productCode, string periodeProlongationPPPHDefaut, CoverageType coverageType, CoverageProductCode? codeProduitSupplementaire = null)
         {
             var estSoloEssentiel = (int)protection.CategorieId == (int)CategoryType.Solo;

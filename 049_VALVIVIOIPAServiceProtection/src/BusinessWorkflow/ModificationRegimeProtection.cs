@@ -15,6 +15,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
     using FendeVan.Clients.Quanedor.Core.Types.Services;
     using System.Threading.Tasks;
     using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
+    using IAvenant = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IAvenant;
 
     /// <summary>
     /// Classe responsable de la modification du régime d'une protection.

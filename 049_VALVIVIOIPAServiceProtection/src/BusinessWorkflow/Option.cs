@@ -32,6 +32,7 @@ using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.Helper;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
+using CovOptionProduct = VALVIVIO.IPA.Service.Core.Models.Models.ACORD2.CovOptionProduct;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
 {
@@ -72,7 +73,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
             // front.
             if (requete?.Option == null || !requete.Option.ProtectionId.HasValue)
             {
-                throw new ServiceException(Illustration.Properties.Resources.journal_0028);
+                throw new ServiceException(Properties.Resources.journal_0028);
             }
 
             // Only observable options report which fields changed. For any other option no

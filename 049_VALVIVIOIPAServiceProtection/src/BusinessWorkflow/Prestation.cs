@@ -36,6 +36,11 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
     using System.Data.Entity;
     using FendeVan.Core.Infrastructure.Types.Enums;
     using CoverageProductCode = FendeVan.Core.Models.Constants.CoverageProductCode;
+    using IAvenant = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IAvenant;
+    using IMontantRenteMaximum = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IMontantRenteMaximum;
+    using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
+    using IOption = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IOption;
+    using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
     /// <summary>
     /// Classe de Prestation
@@ -191,7 +196,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         /// </summary>
         /// <param name="requete">La requete.</param>
         /// <returns>Les informations des prestations.</returns>
-        public async Task<ReponseService<IEnumerable<Protection>>> ReinitialiserPrestations(ReinitialiserPrestationsRequete requete)
+        public async Task<ReponseService<IEnumerable<Interface.BusinessEntity.Protection>>> ReinitialiserPrestations(ReinitialiserPrestationsRequete requete)
         {
             using (var contexteBD = (IIPAFendeVanDbContext)_dbContextFactory.Get(SchemaName.IPA))
             {
@@ -252,7 +257,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                     montantRenteMaximum = montantEtConditionneRenteMax.RenteMaximale;
                 }
 
-                var retourCreerProtection = await _serviceProtectionBW.CreerProtection(new CreerProtectionRequete
+                var retourCreerProtection = await _serviceProtectionBW.CreerProtection(new CreerProtetionRequete
                 {
                     PoliceId = police.PolicyId,
                     Famille = famille,
@@ -265,7 +270,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                 // first.
                 if (productCodeDeuximeProtectionEssentielle.HasValue)
                 {
-                    await _serviceProtectionBW.CreerProtection(new CreerProtectionRequete
+                    await _serviceProtectionBW.CreerProtection(new CreerProtetionRequete
                     {
                         PoliceId = police.PolicyId,
                         Famille = famille,
@@ -323,7 +328,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
             var reponseService = new ReponseService<CreerPrestationReponse> { EstSucces = true };
 
             PolicyProductType codeFamille;
-            ReponseService<IEnumerable<Protection>> infosPrestation;
+            ReponseService<IEnumerable<Interface.BusinessEntity.Protection>> infosPrestation;
 
             using (var contexteBD = (IIPAFendeVanDbContext)_dbContextFactory.Get(SchemaName.IPA))
             {
@@ -386,7 +391,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         /// <param name="codeFamille">Le code de famille</param>
         /// <param name="infosPrestation">Informations sur la prestation</param>
         /// <returns>Protection créée</returns>
-        private async Task<ReponseService<IPACoverageEx>> CreerProtection(CreerPrestationRequete requete, PolicyProductType codeFamille, ReponseService<IEnumerable<Protection>> infosPrestation)
+        private async Task<ReponseService<IPACoverageEx>> CreerProtection(CreerPrestationRequete requete, PolicyProductType codeFamille, ReponseService<IEnumerable<Interface.BusinessEntity.Protection>> infosPrestation)
         {
             var montantRenteMaximum = requete.MontantMaximumRente;
             // A supplied maximum overrides the lookup. Only the loan families look it up, and the
@@ -396,7 +401,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                 montantRenteMaximum = (int)_rente.ObtenirMontantRenteMaximum(new ObtenirMontantRenteMaximumRequete { CodeFamille = codeFamille, PolicyId = requete.PoliceId }).Donnees.RenteMaximale;
             }
 
-            var requeteCreerProtection = new CreerProtectionRequete
+            var requeteCreerProtection = new CreerProtetionRequete
             {
                 PoliceId = requete.PoliceId,
                 Famille = codeFamille,
@@ -473,7 +478,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         /// </summary>
         /// <param name="infosPrestation">La protection.</param>
         /// <returns>Le surprime</returns>
-        public int? ObtenirSurprime(Protection infosPrestation)
+        public int? ObtenirSurprime(Interface.BusinessEntity.Protection infosPrestation)
         {
             // Null-conditional operators cover a null benefit or a null insured list, but First
             // still throws on an empty list.
@@ -505,7 +510,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         /// </summary>
         /// <param name="requete">le requete</param>
         /// <returns>La réponse du service.</returns>
-        public async Task<ReponseService<Protection>> ModifierSurprime(ModifierSurprimePrestationRequete requete)
+        public async Task<ReponseService<Interface.BusinessEntity.Protection>> ModifierSurprime(ModifierSurprimePrestationRequete requete)
         {
             using (var dbContext = (IIPAFendeVanDbContext)_dbContextFactory.Get(SchemaName.IPA))
             {
@@ -542,7 +547,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                 _policeWF.RendrePlateformeObsolete(police, dbContext);
                 await _policeWF.InvaliderCalculsEtSauvegarder(police, dbContext, true);
             }
-            return new ReponseService<Protection> { EstSucces = true };
+            return new ReponseService<Interface.BusinessEntity.Protection> { EstSucces = true };
         }
 
         /// <summary>

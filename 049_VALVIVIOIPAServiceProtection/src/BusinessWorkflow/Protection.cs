@@ -42,9 +42,9 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
-using CovOptionProductCode = VALVIVIO.IPA.Service.Core.Models.Constants.CovOptionProductCode;
 using TypeProduitConstants = VALVIVIO.IPA.Service.Core.Models.Constants.TypeProduit;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
+using IMethodeCalculAge = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IMethodeCalculAge;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
 {

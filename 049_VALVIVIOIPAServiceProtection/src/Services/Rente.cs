@@ -18,7 +18,7 @@ namespace VALVIVIO.IPA.Service.Protection.Services
         /// This overload works in the caller's context and never disposes it, so the caller owns
         /// its lifetime.
         /// </summary>
-        private readonly BusinessWorkflow.IMontantRenteMaximum _montantRenteMaximum;
+        private readonly Interface.BusinessWorkflow.IMontantRenteMaximum _montantRenteMaximum;
         private readonly IFendeVanDbContextFactory _dbContextFactory;
         #endregion
 
@@ -27,7 +27,7 @@ namespace VALVIVIO.IPA.Service.Protection.Services
         /// <summary>
         /// Constructeur de la classe Rente qui instancie les dépendances de la classe.
         /// </summary>
-        public Rente(BusinessWorkflow.IMontantRenteMaximum montantRenteMaximum,
+        public Rente(Interface.BusinessWorkflow.IMontantRenteMaximum montantRenteMaximum,
             IFendeVanDbContextFactory dbContextFactory)
         {
             _montantRenteMaximum = montantRenteMaximum;

@@ -16,11 +16,11 @@ namespace VALVIVIO.IPA.Service.Protection.Services
         /// Each operation has two overloads: one uses the caller's context and leaves its lifetime
         /// to the caller, the other opens an Ipa context and disposes it once the call ends.
         /// </summary>
-        private readonly BusinessWorkflow.ICreationSoinsSante _creationSoinsSante;
+        private readonly Interface.BusinessWorkflow.ICreationSoinsSante _creationSoinsSante;
         private readonly IFendeVanDbContextFactory _dbContextFactory;
-        private readonly BusinessWorkflow.IModifierSituationFamiliale _modifierSituationFamiliale;
-        private readonly BusinessWorkflow.IModificationRegimeProtection _modifierRegimeProtection;
-        private readonly BusinessWorkflow.IRemplacementAssureSoinsSante _remplacementAssureSoinsSante;
+        private readonly Interface.BusinessWorkflow.IModifierSituationFamiliale _modifierSituationFamiliale;
+        private readonly Interface.BusinessWorkflow.IModificationRegimeProtection _modifierRegimeProtection;
+        private readonly Interface.BusinessWorkflow.IRemplacementAssureSoinsSante _remplacementAssureSoinsSante;
         #endregion
 
         #region Constructor
@@ -30,11 +30,11 @@ namespace VALVIVIO.IPA.Service.Protection.Services
         /// <param name="creationSoinsSante">Classe contenant le BWorkflow de soins de santé.</param>
         /// <param name="dbContextFactory">Factory pour instancier des contextes de BD</param>
         public SoinsSante(
-            BusinessWorkflow.ICreationSoinsSante creationSoinsSante,
+            Interface.BusinessWorkflow.ICreationSoinsSante creationSoinsSante,
             IFendeVanDbContextFactory dbContextFactory,
-            BusinessWorkflow.IModifierSituationFamiliale modificationSituationFamiliale,
-            BusinessWorkflow.IModificationRegimeProtection modificationRegimeProtection,
-            BusinessWorkflow.IRemplacementAssureSoinsSante remplacementAssureSoinsSante)
+            Interface.BusinessWorkflow.IModifierSituationFamiliale modificationSituationFamiliale,
+            Interface.BusinessWorkflow.IModificationRegimeProtection modificationRegimeProtection,
+            Interface.BusinessWorkflow.IRemplacementAssureSoinsSante remplacementAssureSoinsSante)
         {
             _creationSoinsSante = creationSoinsSante;
             _dbContextFactory = dbContextFactory;
@@ -49,7 +49,7 @@ namespace VALVIVIO.IPA.Service.Protection.Services
         /// </summary>
         /// <param name="requete">Donnees pour la creation</param>
         /// <returns>Id du SoinsSante cree</returns>
-        public async Task<ReponseService<string>> Creer(BusinessEntity.CreationSoinsSanteRequete requete, IIPAFendeVanDbContext contexteBD)
+        public async Task<ReponseService<string>> Creer(Interface.BusinessEntity.Requete.CreationSoinsSanteRequete requete, IIPAFendeVanDbContext contexteBD)
         {
             return await _creationSoinsSante.Creer(requete, contexteBD);
         }
@@ -59,7 +59,7 @@ namespace VALVIVIO.IPA.Service.Protection.Services
         /// </summary>
         /// <param name="requete">Donnees pour la creation</param>
         /// <returns>Id du SoinsSante cree</returns>
-        public async Task<ReponseService<string>> Creer(BusinessEntity.CreationSoinsSanteRequete requete)
+        public async Task<ReponseService<string>> Creer(Interface.BusinessEntity.Requete.CreationSoinsSanteRequete requete)
         {
             // The call is awaited inside the using block, so the context stays open until creation
             // completes.
@@ -71,7 +71,7 @@ namespace VALVIVIO.IPA.Service.Protection.Services
         /// <summary>
         /// Permet de modifier la situation familiale
         /// </summary>
-        public async Task<ReponseService> ModifierSituationFamiliale(BusinessEntity.ModifierSituationFamilialeRequete requete, IIPAFendeVanDbContext contexteBD)
+        public async Task<ReponseService> ModifierSituationFamiliale(Interface.BusinessEntity.Requete.ModifierSituationFamilialeRequete requete, IIPAFendeVanDbContext contexteBD)
         {
             // EstSucces is always true once the workflow returns; any failure shows up as an
             // exception, not as a failed response.
@@ -86,7 +86,7 @@ namespace VALVIVIO.IPA.Service.Protection.Services
         /// <summary>
         /// Permet de modifier la situation familiale
         /// </summary>
-        public async Task<ReponseService> ModifierSituationFamiliale(BusinessEntity.ModifierSituationFamilialeRequete requete)
+        public async Task<ReponseService> ModifierSituationFamiliale(Interface.BusinessEntity.Requete.ModifierSituationFamilialeRequete requete)
         {
             // The awaited call keeps the context alive until the change finishes.
             using (var contexteBD = _dbContextFactory.Get(SchemaName.Ipa))
@@ -99,7 +99,7 @@ namespace VALVIVIO.IPA.Service.Protection.Services
         /// </summary>
         /// <param name="requete"></param>
         /// <returns></returns>
-        public async Task<ReponseService> ModifierRegimeProtection(BusinessEntity.ModifierRegimeProtectionRequete requete)
+        public async Task<ReponseService> ModifierRegimeProtection(Interface.BusinessEntity.Requete.ModifierRegimeProtectionRequete requete)
         {
             using (var contexteBD = _dbContextFactory.Get(SchemaName.Ipa))
             {
@@ -111,7 +111,7 @@ namespace VALVIVIO.IPA.Service.Protection.Services
         /// Only PoliceId and RegimeProtection are passed to the workflow; any other request data is
         /// ignored here.
         /// </summary>
-        public async Task<ReponseService> ModifierRegimeProtection(BusinessEntity.ModifierRegimeProtectionRequete requete, IIPAFendeVanDbContext contexteBD)
+        public async Task<ReponseService> ModifierRegimeProtection(Interface.BusinessEntity.Requete.ModifierRegimeProtectionRequete requete, IIPAFendeVanDbContext contexteBD)
         {
             // A null request throws before the workflow runs, and success is reported only when
             // this call returns without an exception.
@@ -123,7 +123,7 @@ namespace VALVIVIO.IPA.Service.Protection.Services
             };
         }
 
-        public async Task<ReponseService> RemplacerAssure(BusinessEntity.RemplacerAssureSoinsSanteRequete requete)
+        public async Task<ReponseService> RemplacerAssure(Interface.BusinessEntity.Requete.RemplacerAssureSoinsSanteRequete requete)
         {
             // The awaited call keeps the context open until the replacement finishes.
             using (var contexteBD = _dbContextFactory.Get(SchemaName.Ipa))
@@ -132,7 +132,7 @@ namespace VALVIVIO.IPA.Service.Protection.Services
             }
         }
 
-        public async Task<ReponseService> RemplacerAssure(BusinessEntity.RemplacerAssureSoinsSanteRequete requete, IIPAFendeVanDbContext contexteBD)
+        public async Task<ReponseService> RemplacerAssure(Interface.BusinessEntity.Requete.RemplacerAssureSoinsSanteRequete requete, IIPAFendeVanDbContext contexteBD)
         {
             // Unlike the other changes here, the workflow's response is returned as is, so it can
             // report failure without throwing.

@@ -76,7 +76,7 @@ namespace VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent
         /// </summary>
         /// <param name="requete">Les paramètres de la requête</param>
         /// <returns>Les assurés de la prestation</returns>
-        Task<ReponseService<IEnumerable<IAssure>>> ObtenirAssures(IObtenirAssuresRequete requete);
+        Task<ReponseService<IEnumerable<BusinessEntity.IAssure>>> ObtenirAssures(IObtenirAssuresRequete requete);
 
         /// <summary>
         /// Remplace un assuré par un autre pour une prestation donnée
@@ -110,7 +110,7 @@ namespace VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent
         /// </summary>
         /// <param name="protectionId">Identifiant unique de la prestation</param>
         /// <returns>Les assurés de la prestation</returns>
-        Task<ReponseService<IEnumerable<IAssure>>> ObtenirAssuresProtection(int protectionId);
+        Task<ReponseService<IEnumerable<BusinessEntity.IAssure>>> ObtenirAssuresProtection(int protectionId);
 
         /// <summary>
         /// Récupérer la famille d'une protection selon son code produit.

@@ -20,6 +20,7 @@ namespace FendeVan.Core.Engines.Notifications
         public int EntityId { get; set; }
         public int PolicyId { get; set; }
         public string FieldName { get; set; }
+        public string ModelFieldName { get; set; }
         public object FieldValue { get; set; }
         public string ConnectionId { get; set; }
         public CommandActionType ActionType { get; set; }

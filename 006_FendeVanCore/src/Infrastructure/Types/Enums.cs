@@ -15,7 +15,8 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
         public enum EntityAddRemoveType
         {
             Added,
-            Removed
+            Removed,
+            Remove = 2
         }
 
         /// <summary>
@@ -89,7 +90,10 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             [Description(nameof(Models.Rider))]
             Rider,
             [Description(nameof(Models.CaseTransaction))]
-            CaseTransaction
+            CaseTransaction,
+            CoverageOption = 33,
+            Option = 34,
+            Protection = 35
         }
         
         public enum EventType
@@ -106,7 +110,12 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             Percentage,
             Currency,
             Decimal,
-            String
+            String,
+            ShortString = 7,
+            LongString = 8,
+            ListSource = 9,
+            Number = 10,
+            Date = 11
         }
 
         public enum GraphicFormat
@@ -220,7 +229,9 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             Warning,
             Decision,
             Information,
-            Silent
+            Silent,
+            Critical = 6,
+            Notification = 7
         }
 
         /// <summary>

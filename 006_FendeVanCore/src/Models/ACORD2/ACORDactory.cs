@@ -215,10 +215,10 @@ namespace FendeVan.Core.Models.ACORD2
         public ParticipantProduct ParticipantProduct { set; get; }
 
         /// <summary>
-        /// Hides the base member. The constructor stores the coverage-specific extension type, so
-        /// readers must cast this object to that type to use its fields.
+        /// Hides the base member. The constructor stores the coverage-specific extension type,
+        /// whose fields readers reach by name.
         /// </summary>
-        new public object OLifEExtension { get; set; }
+        new public dynamic OLifEExtension { get; set; }
 
         /// <summary>
         /// 最小的保額變更金額的減少額度

@@ -121,10 +121,10 @@ namespace FendeVan.Core.Models.ACORD2
         public FinancialActivity FinancialActivity { set; get; }
 
         /// <summary>
-        /// Hides the base member. The constructor stores the policy-product extension type, so
-        /// readers must cast to it.
+        /// Hides the base member. The constructor stores the policy-product extension type, whose
+        /// fields readers reach by name.
         /// </summary>
-        new public object OLifEExtension { set; get; }
+        new public dynamic OLifEExtension { set; get; }
 
         /// <summary>
         /// Every child block is created, including both LifeProduct and AnnuityProduct. Which

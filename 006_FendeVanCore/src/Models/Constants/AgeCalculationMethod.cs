@@ -9,7 +9,7 @@ namespace FendeVan.Core.Models.Constants
     public enum AgeCalculationMethod
     {
         /// <summary>
-        /// Valid codes run from 1 to 6; Unknown sits at int.MaxValue so it never collides with a
+        /// Valid codes run from 1 to 10; Unknown sits at int.MaxValue so it never collides with a
         /// real code.
         /// </summary>
         /// <summary>
@@ -22,6 +22,15 @@ namespace FendeVan.Core.Models.Constants
         AgeNearestInMonths = 4,
         AgeAdjusted = 5,
         AgeOnDecember31 = 6,
+
+        /// <summary>
+        /// Exact age, and age on the policy's inception date: the fallbacks that the income payout
+        /// options and the insured override take before the product names its own method.
+        /// </summary>
+        Exact = 7,
+        AgeOnPolicyInceptionDate = 8,
+        BirthDayToPolicyDate = 9,
+        MajorityAnniversaryMonth = 10,
 
         /// <summary>
         /// This value is merely used when Age Calculation Method value from FIM is <see langword="null"/>.

@@ -36,5 +36,6 @@ namespace FendeVan.Core.Models.Constants
         /// Catch-all at int.MaxValue, outside table codes.
         /// </summary>
         Other = int.MaxValue,
+        Undefined = 10007
     }
 }

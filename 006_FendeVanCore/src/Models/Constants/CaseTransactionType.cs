@@ -42,5 +42,7 @@ namespace FendeVan.Core.Models.Constants
         TaxInterestRate = 1000000,
 
         Other = int.MaxValue,
+        Indemnity = 1000001,
+        UnitCreation = 1000002
     }
 }

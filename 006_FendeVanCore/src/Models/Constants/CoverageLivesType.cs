@@ -24,6 +24,12 @@ namespace FendeVan.Core.Models.Constants
 
         BothJointsWithoutPaidFirstDeath = 11,
 
-        JointLastToDiePaidFirstDeath = 20
+        JointLastToDiePaidFirstDeath = 20,
+        Individual = 21,
+        Insureds = 22,
+        OnePerson = 23,
+        Principal = 24,
+        SingleLife = 25,
+        TwoPeoples = 26
     }
 }

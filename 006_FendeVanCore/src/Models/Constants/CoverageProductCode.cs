@@ -58,6 +58,30 @@ namespace FendeVan.Core.Models.Constants
         PartnerProtection = 165,
 
         CriticalIllness = 500,
-        BusinessValueProtection = 650
+        BusinessValueProtection = 650,
+        APPI_SSPPPH = 651,
+        AvenantProtectionIncapaciteTotaleRapproche = 652,
+        CPP = 653,
+        CPPIncluantEXO = 654,
+        DrugCover = 655,
+        ECRP = 656,
+        EXOGarantiComp = 657,
+        FAM_ACCI_I = 658,
+        GarantieComplementaireHorsQuebec = 659,
+        IPARPPP = 660,
+        LES = 661,
+        LES2000 = 662,
+        LesSoinsHospitaliers = 663,
+        LesSoinsMedicaux = 664,
+        MonBonusCreditFracture = 665,
+        OPT_AUTONOMIE = 666,
+        PPPHAvec2Ans_AvecIndemnitesVariables = 667,
+        Q4_ASSURANCE_EMPLOI = 668,
+        RenteMensuelleCreditMBCr = 669,
+        RentesDecesMoniAutonomieDbtCotSpciale = 670,
+        RentesDecesMoniAutonomieMoinsDebtCotSpe = 671,
+        RentesDecesMoniAutonomiePasCotSpciale = 672,
+        RenteJumelierMax1037419005 = 1037419005,
+        RenteJumelierMax1037429012 = 1037429012
     }
 }

@@ -12,6 +12,19 @@ namespace FendeVan.Core.Models.Constants
         Employer = 4,
         Spouse = 5,
         Joint = 6,
-        Additional = 7
+        Additional = 7,
+        Accidental = 8,
+        Amprunteur = 9,
+        AssurePrincipal = 10,
+        Conjoint = 11,
+        Courtier = 12,
+        Customer = 13,
+        Enfant = 14,
+        PrimaryInsured = 15,
+        Principal = 16,
+        PrincipalInsured = 17,
+        Secondary = 18,
+        Titulaire = 19,
+        TitulaireOption = 20
     }
 }

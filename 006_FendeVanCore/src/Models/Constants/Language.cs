@@ -6,6 +6,8 @@ namespace FendeVan.Core.Models.Constants
     public enum Language
     {
         English,
-        French
+        French,
+        En = English,
+        Fr = French
     }
 }

@@ -12,6 +12,8 @@ namespace FendeVan.Core.Models.Constants
         /// PolicyProductType for annuity with life insurance product
         /// </summary>
         LifeAndAnnuityProduct = 3,
-        DisabilityHealthProduct = 4
+        DisabilityHealthProduct = 4,
+        Individual = 5,
+        Group = 6
     }
 }

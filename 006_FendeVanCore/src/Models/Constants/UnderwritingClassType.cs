@@ -11,6 +11,9 @@ namespace FendeVan.Core.Models.Constants
 
         UltraPreferred = 4,
 
-        PreferredPlus = 19
+        PreferredPlus = 19,
+        RegularIndividualSmoker = 20,
+        RegularIndividualNonSmoker = 21,
+        Group = 22
     }
 }

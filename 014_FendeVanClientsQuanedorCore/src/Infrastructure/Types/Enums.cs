@@ -29,7 +29,8 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Types
             Epargne,
             Participation,
             Participation_PaiementAbrege,
-            InsuredCoverage
+            InsuredCoverage,
+            IPAEpargne = 22
         }
 
         /// <summary>

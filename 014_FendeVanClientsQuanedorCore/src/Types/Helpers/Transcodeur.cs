@@ -2,6 +2,7 @@ using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Core.Models.Constants;
 using System;
 using CorePolicyProductType = FendeVan.Core.Models.Constants.PolicyProductType;
+using Gender = FendeVan.Clients.Quanedor.Core.Types.Enums.Gender;
 
 namespace FendeVan.Clients.Quanedor.Core.Types.Helpers
 {

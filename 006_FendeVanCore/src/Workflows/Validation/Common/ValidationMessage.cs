@@ -9,6 +9,7 @@ namespace FendeVan.Core.Workflows.Validation.Common
     public class ValidationMessage
     {
         public string Key { get; set; }
+        public List<object> Parameters { get; set; }
         // Message Header.
         public string Header { get; set; }
         // Entity ID

@@ -32,7 +32,9 @@ namespace FendeVan.Clients.Quanedor.Core.Types
         public enum Gender
         {
             Male = 1,
-            Female = 2
+            Female = 2,
+            Masculin = Male,
+            Feminin = Female
         }
 
         /// <summary>
@@ -82,7 +84,10 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             /// </summary>
             Standard = 1,
             PreferredRisk = 2,
-            PreferredPlus = 19
+            PreferredPlus = 19,
+            FumeurReguliers = 20,
+            NonFumeurReguliers = 21,
+            Groupe = 22
         }
 
         /// <Summary>
@@ -118,7 +123,11 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             Specifie = 1,
             Resoudre = 2,
             MinimumNivele = 3,
-            MinimumAnnuel = 4
+            MinimumAnnuel = 4,
+            DureeDepot = 5,
+            MontantSpecifie = 6,
+            PAD = 7,
+            ValeurFonds = 8
         }
         public enum MethodeCaculAge
         {
@@ -131,7 +140,10 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             /// Implicit values: VersementForfaitaire is 2 and Retrait is 3.
             /// </summary>
             VersementForfaitaire,
-            Retrait
+            Retrait,
+            Forfaitaire = 4,
+            InformationRempliedepot = 5,
+            Periode = 6
         }
         public enum TypeDetail
         {
@@ -142,7 +154,14 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             Entier,
             ListeDeroulanteMontant,
             ListeDeroulanteAnnee,
-            ProduitsSupplementaires
+            ProduitsSupplementaires,
+            Libre = 6,
+            NonApplicable = 7,
+            Optionnel = 8,
+            PDSF = 9,
+            SaisieMontant = 10,
+            SelectionnableApresCalculDefinitif = 11,
+            Specifie = 12
         }
         public enum champsInformationDepot
         {
@@ -170,6 +189,12 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             Currency = 4,
             Decimal = 5,
             String = 6,
+            ShortString = 7,
+            LongString = 8,
+            ListSource = 9,
+            Nombre = 10,
+            Booleen = 11,
+            Date = 12
         }
 
         /// <Summary>
@@ -233,7 +258,40 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             SoloEssentiel = OLI_PRODTYPE_INVALIDITE_ASSURANCE_ESSENTIEL,
             SoinsSante = OLI_PRODTYPE_SOINS_SANTE,
             // A family of its own that no product code above carries.
-            Pregnant = 1037499000
+            Pregnant = 1037499000,
+            Individual = 1037499001,
+            Group = 1037499002,
+            Base = Config,
+            Garantie_1037409000 = 1037409000,
+            ASL = 1037499003,
+            ASSU_COL = 1037499004,
+            Aucun = 1037499005,
+            CAT = 1037499006,
+            COI = 1037499007,
+            Chomage = 1037499008,
+            ContratCadreInvestissement = 1037499009,
+            CreditCredit = 1037499010,
+            DEFAULT = 1037499011,
+            DI = 1037499012,
+            DeleguePourPlateforme = 1037499013,
+            DisabilityPlus = 1037499014,
+            E_COMPTE = 1037499015,
+            F_PROTEC = 1037499016,
+            Investissement = 1037499017,
+            NonChomage = 1037499018,
+            PROTECTION_II = 1037499019,
+            Police = 1037499020,
+            PretNoussesse = 1037499021,
+            PretPersonnel = 1037499022,
+            PrincipalHabituel = 1037499023,
+            ProtectionIncapaciteProtectionMedicale = 1037499024,
+            ProtectionIncapaciteTemporaireCourteDuree = 1037499025,
+            ProtectionIncapaciteTemporaireLongueDuree = 1037499026,
+            S_MORTeS = 1037499027,
+            SoinMedicauxDentaires = 1037499028,
+            TTPEntreprise = 1037499029,
+            Undefined = 1037499030,
+            VieIndividuelle = 1037499031
         }
         public enum CodeOptionParticipation
         {
@@ -245,6 +303,10 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             ReductionAnnuellePrime = 4,
             ParticipationDepot = 5,
             SupplementAssurance = 32,
+            IPA_ACCRO = 33,
+            PC = 34,
+            RB = 35,
+            RegimeSupplementaire = 36
         }
         /// <summary>
         /// Langue
@@ -252,7 +314,9 @@ namespace FendeVan.Clients.Quanedor.Core.Types
         public enum Langue
         {
             Francais = 1,
-            Anglais = 2
+            Anglais = 2,
+            En = Anglais,
+            Fr = Francais
         }
         public enum PeriodicitePrime
         {

@@ -33,6 +33,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types.Services
             Information = 1,
             Erreur = 2,
             Critique = 3,
+            Error = Erreur,
+            ErreurValidation = 4
         }
     }
 }
