@@ -107,6 +107,12 @@ namespace FendeVan.Clients.Quanedor.Core.Constants
 
         public const FendeVan.Core.Models.Constants.CoverageProductCode SoloEssentielMaladie = (FendeVan.Core.Models.Constants.CoverageProductCode)1037442070;
         public const FendeVan.Core.Models.Constants.CoverageProductCode INVALIDITE_GRP = (FendeVan.Core.Models.Constants.CoverageProductCode)1037448651;
+        // Codes the protection service names and no data gives: values chosen, 1037499101 on.
+        public const FendeVan.Core.Models.Constants.CoverageProductCode APPI_SSPPPH = (FendeVan.Core.Models.Constants.CoverageProductCode)1037499101;
+        public const FendeVan.Core.Models.Constants.CoverageProductCode Q4_ASSURANCE_EMPLOI = (FendeVan.Core.Models.Constants.CoverageProductCode)1037499102;
+        public const FendeVan.Core.Models.Constants.CoverageProductCode PPPHAvec2Ans_AvecIndemnitesVariables = (FendeVan.Core.Models.Constants.CoverageProductCode)1037499103;
+        public const FendeVan.Core.Models.Constants.CoverageProductCode Fps = (FendeVan.Core.Models.Constants.CoverageProductCode)1037499104;
+        public const FendeVan.Core.Models.Constants.CoverageProductCode Student = (FendeVan.Core.Models.Constants.CoverageProductCode)1037499105;
 
         /// <summary>
         /// Picks the GAE code for a platform identifier. "1037400002" gives the VU variant.

@@ -17,6 +17,7 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using Ninject;
+using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 using CoverageType = FendeVan.Core.Models.Constants.CoverageType;
 using IIllustration = VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent.IIllustration;
 using IParticipation = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IParticipation;

@@ -103,7 +103,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             return new BaseReponse
             {
                 Messages = new List<Message>(),
-                Notifications = new List<FendeVan.Core.Infrastructure.Types.INotification>()
+                Notifications = new List<FendeVan.Shared.Infrastructure.Types.INotification>()
             };
         }
 
@@ -139,7 +139,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             return new BaseReponse
             {
                 Messages = new List<Message>(), 
-                Notifications = new List<FendeVan.Core.Infrastructure.Types.INotification>()
+                Notifications = new List<FendeVan.Shared.Infrastructure.Types.INotification>()
             };
         }
 
@@ -209,7 +209,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             return new BaseReponse
             {
                 Messages = new List<Message>(),
-                Notifications = new List<FendeVan.Core.Infrastructure.Types.INotification>()
+                Notifications = new List<FendeVan.Shared.Infrastructure.Types.INotification>()
             };
         }
 
@@ -237,7 +237,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 return new BaseReponse
                 {
                     Messages = new List<Message>(),
-                    Notifications = new List<FendeVan.Core.Infrastructure.Types.INotification>()
+                    Notifications = new List<FendeVan.Shared.Infrastructure.Types.INotification>()
                 };
             }
         }
@@ -259,7 +259,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             return Task.FromResult(new BaseReponse
             {
                 Messages = new List<Message>(),
-                Notifications = new List<FendeVan.Core.Infrastructure.Types.INotification>()
+                Notifications = new List<FendeVan.Shared.Infrastructure.Types.INotification>()
             });
         }
 

@@ -11,6 +11,7 @@ using FendeVan.Clients.Quanedor.Core.Tools.Extensions;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 
 namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 {

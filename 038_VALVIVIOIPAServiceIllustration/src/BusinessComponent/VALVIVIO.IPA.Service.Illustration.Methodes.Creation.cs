@@ -25,6 +25,7 @@ using VALVIVIO.IPA.Service.Core.Models.Models;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Reponse;
 using VALVIVIO.IPA.Service.Illustration.Properties;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
+using CaseCreationMode = FendeVan.Core.Models.Constants.CaseCreationMode;  // both enums are imported; CreerPortfolioRequete takes the Core one
 
 namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 {

@@ -3,6 +3,7 @@ using FendeVan.Clients.Quanedor.Core.Types.Services;
 using System.Data.Entity;
 using System.Linq;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity;
+using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 
 namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 {

@@ -43,6 +43,7 @@ using VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Infrastructure.Helpers;
 using VALVIVIO.IPA.Service.Core.Models.Models;
+using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
 using IEpargne = VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent.IEpargne;

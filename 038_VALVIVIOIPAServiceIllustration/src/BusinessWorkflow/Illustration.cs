@@ -41,6 +41,7 @@ using Ninject;
 using VALVIVIO.IPA.Service.Illustration.Properties;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Interface.Illustration.BusinessEntity.Requete;
+using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 using Message = FendeVan.Clients.Quanedor.Core.Types.Services.Message;
 using IIllustration = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IIllustration;
 using IIllustrationBC = VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent.IIllustration;

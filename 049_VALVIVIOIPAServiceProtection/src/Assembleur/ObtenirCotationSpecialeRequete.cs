@@ -9,6 +9,7 @@ using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Types.Helpers;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
+using Gender = FendeVan.Clients.Quanedor.Core.Types.Enums.Gender;
 
 namespace VALVIVIO.IPA.Service.Protection.Assembleur
 {

@@ -12,6 +12,8 @@ using VALVIVIO.IPA.Service.Core.Models.Models.ACORD2;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
 using VALVIVIO.IPA.Service.Core.Models.Workflows.CovOptions.Queries;
+using CoverageType = FendeVan.Core.Models.Constants.CoverageType;
+using CoverageProductCode = FendeVan.Clients.Quanedor.Core.Constants.CoverageProductCode;
 
 namespace VALVIVIO.IPA.Service.Protection.Assembleur
 {

@@ -24,6 +24,7 @@ using CoverageProductCode = FendeVan.Clients.Quanedor.Core.Constants.CoveragePro
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 using IAppliquerMontantRente = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IAppliquerMontantRente;
 using IOption = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IOption;
+using CoverageType = FendeVan.Core.Models.Constants.CoverageType;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

@@ -19,6 +19,7 @@ using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using CoverageProductCode = FendeVan.Core.Models.Constants.CoverageProductCode;
+using CoverageType = FendeVan.Core.Models.Constants.CoverageType;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

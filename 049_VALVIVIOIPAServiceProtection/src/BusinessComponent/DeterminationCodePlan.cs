@@ -27,6 +27,7 @@ using Ninject;
 using CoverageProductCode = FendeVan.Core.Models.Constants.CoverageProductCode;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 using IPrestation = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IPrestation;
+using CoverageType = FendeVan.Core.Models.Constants.CoverageType;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

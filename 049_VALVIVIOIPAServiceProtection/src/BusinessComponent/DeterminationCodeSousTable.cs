@@ -14,6 +14,8 @@ using FendeVan.Clients.Quanedor.Core.Constants;
 using FendeVan.Core.Models.Constants;
 using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.BusinessEntity;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
+using CoverageType = FendeVan.Core.Models.Constants.CoverageType;
+using CoverageProductCode = FendeVan.Clients.Quanedor.Core.Constants.CoverageProductCode;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

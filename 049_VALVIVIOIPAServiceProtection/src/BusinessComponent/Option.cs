@@ -18,6 +18,7 @@ using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Workflows.Common.Notifications;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Infrastructure.Types;
+using FendeVan.Shared.Infrastructure.Types;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using VALVIVIO.IPA.Service.Produit.Interface.BusinessComponent;
 using FendeVan.Core.Workflows.Coverages.Notifications;

@@ -12,6 +12,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
     using Interface.BusinessWorkflow;
     using Ninject;
     using ShortBus;
+    using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
     /// <summary>
     /// Workflow that applies the maximum benefit amount, waiting periods and benefit period to a

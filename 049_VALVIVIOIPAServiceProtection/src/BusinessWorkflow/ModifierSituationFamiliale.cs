@@ -23,6 +23,7 @@ using VALVIVIO.IPA.Service.Core.Models.Models;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Client.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Client.Interface.BusinessEntity;
+using EntityType = FendeVan.Clients.Quanedor.Core.Infrastructure.Types.Enums.EntityType;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
 {

@@ -11,6 +11,7 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 
 using FendeVan.Core.Infrastructure.Types;
+using FendeVan.Shared.Infrastructure.Types;
 using FendeVan.Clients.Quanedor.Core.Infrastructure.Observateur;
 
 using FendeVan.Core.Workflows.Coverages.Notifications;

@@ -7,6 +7,7 @@ using FendeVan.Core.Models.Constants;
 using System.Linq;
 using System.Threading.Tasks;
 using CoverageProductCode = FendeVan.Clients.Quanedor.Core.Constants.CoverageProductCode;
+using CoverageType = FendeVan.Core.Models.Constants.CoverageType;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
 {

@@ -41,6 +41,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
     using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
     using IOption = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IOption;
     using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
+    using CoverageType = FendeVan.Core.Models.Constants.CoverageType;
 
     /// <summary>
     /// Classe de Prestation

@@ -36,7 +36,7 @@ namespace VALVIVIO.IPA.Service.Protection.Services
             // The context is disposed when the block ends, so the awaited read must finish inside
             // it; returning the task without awaiting would let the context be disposed while the
             // query still runs.
-            using (var contexteBD = _dbContextFactory.Get(SchemaName.Ipa))
+            using (var contexteBD = (IIPAFendeVanDbContext)_dbContextFactory.Get(SchemaName.Ipa))
             {
                 // With proxies and lazy loading off, only what the query loads explicitly is
                 // returned, and navigation properties stay empty instead of being loaded after the

@@ -64,7 +64,7 @@ namespace VALVIVIO.IPA.Service.Protection.Services
         {
             // The calculation runs synchronously, so the context opened here is disposed only
             // after the result is built and is never used after return.
-            using (var contexteBD = _dbContextFactory.Get(SchemaName.Ipa))
+            using (var contexteBD = (IIPAFendeVanDbContext)_dbContextFactory.Get(SchemaName.Ipa))
             {
                 return ObtenirMontantRenteMaximum(requete, contexteBD);
             }

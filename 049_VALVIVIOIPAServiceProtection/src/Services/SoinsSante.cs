@@ -63,7 +63,7 @@ namespace VALVIVIO.IPA.Service.Protection.Services
         {
             // The call is awaited inside the using block, so the context stays open until creation
             // completes.
-            using (var contexteBD = _dbContextFactory.Get(SchemaName.Ipa))
+            using (var contexteBD = (IIPAFendeVanDbContext)_dbContextFactory.Get(SchemaName.Ipa))
             {
                 return await Creer(requete, contexteBD);
             }
@@ -89,7 +89,7 @@ namespace VALVIVIO.IPA.Service.Protection.Services
         public async Task<ReponseService> ModifierSituationFamiliale(Interface.BusinessEntity.Requete.ModifierSituationFamilialeRequete requete)
         {
             // The awaited call keeps the context alive until the change finishes.
-            using (var contexteBD = _dbContextFactory.Get(SchemaName.Ipa))
+            using (var contexteBD = (IIPAFendeVanDbContext)_dbContextFactory.Get(SchemaName.Ipa))
             {
                 return await ModifierSituationFamiliale(requete, contexteBD);
             }
@@ -101,7 +101,7 @@ namespace VALVIVIO.IPA.Service.Protection.Services
         /// <returns></returns>
         public async Task<ReponseService> ModifierRegimeProtection(Interface.BusinessEntity.Requete.ModifierRegimeProtectionRequete requete)
         {
-            using (var contexteBD = _dbContextFactory.Get(SchemaName.Ipa))
+            using (var contexteBD = (IIPAFendeVanDbContext)_dbContextFactory.Get(SchemaName.Ipa))
             {
                 return await ModifierRegimeProtection(requete, contexteBD);
             }
@@ -126,7 +126,7 @@ namespace VALVIVIO.IPA.Service.Protection.Services
         public async Task<ReponseService> RemplacerAssure(Interface.BusinessEntity.Requete.RemplacerAssureSoinsSanteRequete requete)
         {
             // The awaited call keeps the context open until the replacement finishes.
-            using (var contexteBD = _dbContextFactory.Get(SchemaName.Ipa))
+            using (var contexteBD = (IIPAFendeVanDbContext)_dbContextFactory.Get(SchemaName.Ipa))
             {
                 return await RemplacerAssure(requete, contexteBD);
             }

@@ -404,10 +404,10 @@ namespace FendeVan.Core.Models.ACORD2
         public List<RequisiteObjectInfo> RequisiteObjectInfoList { set; get; }
 
         /// <summary>
-        /// Hides the inherited member. The constructor stores the rider-option extension type, so
-        /// readers must cast to it.
+        /// Hides the inherited member. The constructor stores the rider-option extension type,
+        /// whose fields readers reach by name.
         /// </summary>
-        new public object OLifEExtension { set; get; }
+        new public dynamic OLifEExtension { set; get; }
 
         /// <summary>
         /// 最高體況（下游的 service 會同時使用兩個欄位，CovOptionProduct 和 CoverageProduct）

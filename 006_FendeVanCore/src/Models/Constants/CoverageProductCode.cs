@@ -59,7 +59,6 @@ namespace FendeVan.Core.Models.Constants
 
         CriticalIllness = 500,
         BusinessValueProtection = 650,
-        APPI_SSPPPH = 651,
         AvenantProtectionIncapaciteTotaleRapproche = 652,
         CPP = 653,
         CPPIncluantEXO = 654,
@@ -75,8 +74,6 @@ namespace FendeVan.Core.Models.Constants
         LesSoinsMedicaux = 664,
         MonBonusCreditFracture = 665,
         OPT_AUTONOMIE = 666,
-        PPPHAvec2Ans_AvecIndemnitesVariables = 667,
-        Q4_ASSURANCE_EMPLOI = 668,
         RenteMensuelleCreditMBCr = 669,
         RentesDecesMoniAutonomieDbtCotSpciale = 670,
         RentesDecesMoniAutonomieMoinsDebtCotSpe = 671,

@@ -75,7 +75,7 @@ namespace VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.Helper
 
             // Runs before the product block below, which overwrites PolicyProduct when both kinds
             // of fields changed. CoverageConfiguration set here may also be replaced further down.
-            if (Command.ModelFieldNames.Contains(nameof(Coverage.PolicyProductCode)))
+            if (Command.ModelFieldNames.Contains("PolicyProductCode"))
             {
                 var reponseServiceObtenirProduit = serviceProduitPolice.ObtenirProduit(police.PolicyProductCode, protection.CategorieId);
                 if (!reponseServiceObtenirProduit.EstSucces)
@@ -94,11 +94,11 @@ namespace VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.Helper
 
             // Any of these fields means the product must be reloaded from the protection code
             // rather than from the policy's product code.
-            if (Command.ModelFieldNames.Contains(nameof(Coverage.OffrePreferentielle))
+            if (Command.ModelFieldNames.Contains("OffrePreferentielle")
                 || Command.ModelFieldNames.Contains(nameof(Coverage.CoverageLivesType))
-                || Command.ModelFieldNames.Contains(nameof(Coverage.SolvedAmount))
-                || Command.ModelFieldNames.Contains(nameof(Coverage.EstTransformation))
-                || Command.ModelFieldNames.Contains(nameof(Coverage.TermID))
+                || Command.ModelFieldNames.Contains("SolvedAmount")
+                || Command.ModelFieldNames.Contains("EstTransformation")
+                || Command.ModelFieldNames.Contains("TermID")
                 )
             {
                 var reponseServiceObtenirProduit = serviceProduitPolice.ObtenirProduitPourCodeProtection(protection.CodeProtection);
@@ -149,7 +149,7 @@ namespace VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.Helper
 
             // Runs last so that the platform configuration for the protection code overrides any
             // CoverageConfiguration taken from the policy product.
-            if (Command.ModelFieldNames.Contains(nameof(Coverage.TermID)))
+            if (Command.ModelFieldNames.Contains("TermID"))
             {
                 var responseConfigurationPlateForme = serviceConfigurationProduit.ObtenirConfigurationProtection(protection.CodeProtection);
                 if (!responseConfigurationPlateForme.EstSucces)

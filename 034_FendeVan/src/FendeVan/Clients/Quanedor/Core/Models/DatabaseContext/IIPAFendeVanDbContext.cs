@@ -11,7 +11,6 @@ namespace FendeVan.Clients.Quanedor.Core.Models.DatabaseContext
     /// </summary>
     public interface IIPAFendeVanDbContext 
         : FendeVan.Core.Models.DatabaseContexts.IFendeVanDbContext
-        , FendeVan.Core.Models.DatabaseContexts.IFendeVanPortfolioDbContext
         , IDisposable
     {
         IDbSet<PreferenceUtilisateur> PreferenceUtilisateur { get; set; }
