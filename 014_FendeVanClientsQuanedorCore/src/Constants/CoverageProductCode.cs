@@ -113,6 +113,8 @@ namespace FendeVan.Clients.Quanedor.Core.Constants
         public const FendeVan.Core.Models.Constants.CoverageProductCode PPPHAvec2Ans_AvecIndemnitesVariables = (FendeVan.Core.Models.Constants.CoverageProductCode)1037499103;
         public const FendeVan.Core.Models.Constants.CoverageProductCode Fps = (FendeVan.Core.Models.Constants.CoverageProductCode)1037499104;
         public const FendeVan.Core.Models.Constants.CoverageProductCode Student = (FendeVan.Core.Models.Constants.CoverageProductCode)1037499105;
+        public const FendeVan.Core.Models.Constants.CoverageProductCode AvenantBenefice = (FendeVan.Core.Models.Constants.CoverageProductCode)1037499106;
+        public const FendeVan.Core.Models.Constants.CoverageProductCode Courier = (FendeVan.Core.Models.Constants.CoverageProductCode)1037499107;
 
         /// <summary>
         /// Picks the GAE code for a platform identifier. "1037400002" gives the VU variant.

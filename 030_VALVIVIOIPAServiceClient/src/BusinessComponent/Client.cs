@@ -31,6 +31,9 @@ using FendeVan.Core.Workflows.Policies.Notifications;
 using Ninject;
 using ShortBus;
 using ServiceException = FendeVan.Clients.Quanedor.Core.Types.Exceptions.ServiceException;
+using IOption = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IOption;
+using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
+using IModifierSituationFamiliale = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IModifierSituationFamiliale;
 
 namespace VALVIVIO.IPA.Service.Client.BusinessComponent
 {

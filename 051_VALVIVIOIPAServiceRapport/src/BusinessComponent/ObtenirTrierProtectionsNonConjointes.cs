@@ -6,6 +6,7 @@ using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using VALVIVIO.IPA.Service.Rapport.Interface.BusinessEntity;
 using FendeVan.Clients.Quanedor.Core;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
+using Constants = FendeVan.Clients.Quanedor.Core.Constants;
 
 namespace VALVIVIO.IPA.Service.Rapport.BusinessComponent
 {

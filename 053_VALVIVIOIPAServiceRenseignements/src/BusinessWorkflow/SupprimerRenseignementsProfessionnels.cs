@@ -7,6 +7,7 @@ using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using ServicePolice = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IPolice;
 using System.Linq;
 using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.BusinessWorkflow;
+using IRenseignementsProfessionnels = VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.BusinessComponent.IRenseignementsProfessionnels;
 
 namespace VALVIVIO.IPA.Service.RenseignementsProfessionnels.BusinessWorkflow
 {

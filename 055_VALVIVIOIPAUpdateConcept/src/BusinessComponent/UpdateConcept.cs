@@ -1,5 +1,6 @@
 using VALVIVIO.IPA.UpdateConcept.BusinessEntity.Reponse;
 using VALVIVIO.IPA.UpdateConcept.BusinessEntity.Requete;
+using VALVIVIO.IPA.UpdateConcept.BusinessEntity;
 using VALVIVIO.IPA.UpdateConcept.DatabaseContext;
 using VALVIVIO.IPA.Service.Core.Models.Models;
 using FendeVan.Clients.Quanedor.Core.Types.Services;

@@ -36,6 +36,9 @@ using VALVIVIO.IPA.Service.Calcul.Interfaces.Support.Responses;
 using VALVIVIO.IPA.Service.Core.Models.Models.ACORD2.Extensions;
 using VALVIVIO.IPA.Service.Core.Models.Tools;
 using AutoMapper;
+using IParticipation = VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent.IParticipation;
+using IPolice = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IPolice;
+using IPAParticipation = FendeVan.Clients.Quanedor.Core.Models.IPAParticipation;
 
 namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 {

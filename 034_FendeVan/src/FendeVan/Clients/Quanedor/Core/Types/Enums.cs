@@ -26,7 +26,14 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             VisibleSiReductionPrimeOUPaimentAbrege = 1 << 3,
             VisibleSiSupplementAssurance = 1 << 4,
             VisibleSiDepot = 1 << 5,
-            VisibleSiSupplementAssuranceOUBonificationAssuranceLiberee = 1 << 6
+            VisibleSiSupplementAssuranceOUBonificationAssuranceLiberee = 1 << 6,
+            ValeurNonNule = VisibleSiPresenteDansCalcul,
+            ValeurNonNuleEtDifferenteZero = VisibleSiPresenteDansCalculEtValeurDifferenteZero,
+            RemiseEnArgentOUReductionPrime = VisibleSiRemiseEnArgentOUReductionPrime,
+            ReductionPrimeOUPaimentAbrege = VisibleSiReductionPrimeOUPaimentAbrege,
+            SuppLiberee = VisibleSiSupplementAssurance,
+            ReductionPrime = VisibleSiDepot,
+            SupplementAssuranceOUBonificationAssuranceLiberee = VisibleSiSupplementAssuranceOUBonificationAssuranceLiberee
         }
 
         public enum Gender
@@ -306,7 +313,12 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             IPA_ACCRO = 33,
             PC = 34,
             RB = 35,
-            RegimeSupplementaire = 36
+            RegimeSupplementaire = 36,
+            SuppLiberee = SupplementAssurance,
+            BonifLiberee = BonificationAssuranceLiberee,
+            ReductionPrime = ReductionAnnuellePrime,
+            RamencEnCash = RemiseEnArgent,
+            DepotPortantInteret = ParticipationDepot
         }
         /// <summary>
         /// Langue
@@ -369,7 +381,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             /// </summary>
             AucunPaiement = 0,
             PremierePossibilite = 1,
-            Specifie = 2
+            Specifie = 2,
+            Aucun = AucunPaiement
         }
 
         public enum TypeFichierTelechargement
