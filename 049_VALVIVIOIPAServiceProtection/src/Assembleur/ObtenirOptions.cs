@@ -8,11 +8,12 @@ using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Workflows.CovOptions.Queries;
 using FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Common;
-using IPACoverage = VALVIVIO.IPA.Service.Core.Models.Models.ACORD2.Coverage;
 using VALVIVIO.IPA.Service.Core.Models.Models.ACORD2;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
 using VALVIVIO.IPA.Service.Core.Models.Workflows.CovOptions.Queries;
+using CoverageType = FendeVan.Core.Models.Constants.CoverageType;
+using CoverageProductCode = FendeVan.Clients.Quanedor.Core.Constants.CoverageProductCode;
 
 namespace VALVIVIO.IPA.Service.Protection.Assembleur
 {

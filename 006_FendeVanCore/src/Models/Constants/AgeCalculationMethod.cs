@@ -9,7 +9,7 @@ namespace FendeVan.Core.Models.Constants
     public enum AgeCalculationMethod
     {
         /// <summary>
-        /// Valid codes run from 1 to 8; Unknown sits at int.MaxValue so it never collides with a
+        /// Valid codes run from 1 to 10; Unknown sits at int.MaxValue so it never collides with a
         /// real code.
         /// </summary>
         /// <summary>
@@ -29,6 +29,8 @@ namespace FendeVan.Core.Models.Constants
         /// </summary>
         Exact = 7,
         AgeOnPolicyInceptionDate = 8,
+        BirthDayToPolicyDate = 9,
+        MajorityAnniversaryMonth = 10,
 
         /// <summary>
         /// This value is merely used when Age Calculation Method value from FIM is <see langword="null"/>.

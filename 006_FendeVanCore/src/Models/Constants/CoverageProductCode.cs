@@ -68,6 +68,27 @@ namespace FendeVan.Core.Models.Constants
         Epi = 1037419005,
         OptionAutonomie = 1037418120,
         RegimeEtenduMedicaments = 1037458710,
-        Conjoint = 1037458730
+        Conjoint = 1037458730,
+        AvenantProtectionIncapaciteTotaleRapproche = 652,
+        CPP = 653,
+        CPPIncluantEXO = 654,
+        DrugCover = 655,
+        ECRP = 656,
+        EXOGarantiComp = 657,
+        FAM_ACCI_I = 658,
+        GarantieComplementaireHorsQuebec = 659,
+        IPARPPP = 660,
+        LES = 661,
+        LES2000 = 662,
+        LesSoinsHospitaliers = 663,
+        LesSoinsMedicaux = 664,
+        MonBonusCreditFracture = 665,
+        OPT_AUTONOMIE = 666,
+        RenteMensuelleCreditMBCr = 669,
+        RentesDecesMoniAutonomieDbtCotSpciale = 670,
+        RentesDecesMoniAutonomieMoinsDebtCotSpe = 671,
+        RentesDecesMoniAutonomiePasCotSpciale = 672,
+        RenteJumelierMax1037419005 = 1037419005,
+        RenteJumelierMax1037429012 = 1037429012
     }
 }

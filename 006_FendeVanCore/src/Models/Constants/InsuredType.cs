@@ -15,6 +15,17 @@ namespace FendeVan.Core.Models.Constants
         Additional = 7,
         // Names the Quanedor code gives the primary insured and the spouse.
         Principal = Primary,
-        Conjoint = Spouse
+        Conjoint = Spouse,
+        Accidental = 8,
+        Amprunteur = 9,
+        AssurePrincipal = 10,
+        Courtier = 12,
+        Customer = 13,
+        Enfant = 14,
+        PrimaryInsured = 15,
+        PrincipalInsured = 17,
+        Secondary = 18,
+        Titulaire = 19,
+        TitulaireOption = 20
     }
 }
