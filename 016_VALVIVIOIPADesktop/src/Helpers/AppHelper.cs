@@ -129,7 +129,7 @@ namespace VALVIVIO.IPA.Desktop.Helpers
                         Task.Run(() => ConfigureBrowser()),
                         Task.Run(() =>
                             {                                             
-                                AutoMapperConfiguration.Configure();
+                                FendeVan.Core.Infrastructure.AutoMapper.AutoMapperConfiguration.Configure();
                                 IPAModelsMapper.Configure();
                                 // AutoMapper 8 seals the configuration in Mapper.Initialize, which IPAModelsMapper.Configure calls.
                             }),

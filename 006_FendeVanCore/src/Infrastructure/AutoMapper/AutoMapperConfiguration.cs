@@ -24,11 +24,26 @@ namespace FendeVan.Core.Infrastructure.AutoMapper
         /// that relies on these maps. Members left unignored on map targets are filled by name
         /// convention.
         /// </summary>
+        /// <summary>
+        /// The maps of every assembly, registered by their Configure methods.
+        /// </summary>
+        public static global::AutoMapper.Configuration.MapperConfigurationExpression Store { get; } = new global::AutoMapper.Configuration.MapperConfigurationExpression();
+
+        /// <summary>
+        /// Hands the maps registered so far to the static Mapper (AutoMapper 8 takes them at once).
+        /// </summary>
+        public static void Initialize()
+        {
+            Mapper.Reset();
+            Mapper.Initialize(Store);
+        }
+
         public static void Configure()
         {
-            // AutoMapper 8 registers maps through Initialize; its parameter takes the name Mapper
-            // so the CreateMap calls below read as before.
-            Mapper.Initialize(Mapper => {
+            // AutoMapper 8 takes the maps through Initialize: they are added to Store, which the
+            // other assemblies' mappers share; the parameter takes the name Mapper so the CreateMap
+            // calls below read as before.
+            Action<IMapperConfigurationExpression> maps = Mapper => {
             Mapper.CreateMap<PortfolioStatusHistory, PortfolioStatusHistory>();
 
             // Same-type maps act as shallow clones. Navigation properties are ignored so a copy
@@ -331,7 +346,9 @@ namespace FendeVan.Core.Infrastructure.AutoMapper
                 .ForMember(dest => dest.MnemonicEndAge, opt => opt.MapFrom(src => src.MnemonicEndAge))
                 .ForMember(dest => dest.SolveType, opt => opt.MapFrom(src => src.SolveType))
                 .ForMember(dest => dest.EndUnitMode, opt => opt.MapFrom(src => src.EndUnitMode));
-            });
+            };
+            maps(Store);
+            Initialize();
         }
 
         /// <summary>

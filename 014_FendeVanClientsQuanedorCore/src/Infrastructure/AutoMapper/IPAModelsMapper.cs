@@ -8,7 +8,7 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.AutoMapper
     public class IPAModelsMapper
     {
         /// <summary>
-        /// AutoMapper 8 takes the maps through Initialize: they are gathered on this expression,
+        /// AutoMapper 8 takes the maps through Initialize: they are gathered on the core's shared expression,
         /// named Mapper so the CreateMap calls below read as before.
         /// </summary>
         private static global::AutoMapper.Configuration.MapperConfigurationExpression Mapper;
@@ -19,7 +19,7 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.AutoMapper
         /// </summary>
         public static void Configure()
         {
-            Mapper = new global::AutoMapper.Configuration.MapperConfigurationExpression();
+            Mapper = FendeVan.Core.Infrastructure.AutoMapper.AutoMapperConfiguration.Store;
             CreateMapIPAParticipantExIPAParticipantEx();
             CreateMapIPAPolicyExIPAPolicyEx();
             CreateMapIPACoverageExIPACoverageEx();
@@ -30,7 +30,7 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.AutoMapper
             CreateMapIPAInsuredCoverageEx();
             CreateMapIPAProjectionPerso();
             CreateMapIPADocumentProposition();
-            global::AutoMapper.Mapper.Initialize(Mapper);
+            FendeVan.Core.Infrastructure.AutoMapper.AutoMapperConfiguration.Initialize();
         }
 
         /// <summary>

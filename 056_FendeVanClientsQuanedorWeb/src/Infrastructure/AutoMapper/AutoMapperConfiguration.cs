@@ -15,7 +15,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         public static void Configure()
         {
             // AutoMapper 8 takes the maps through Initialize: each mapper adds its maps to Store.
-            Store = new MapperConfigurationExpression();
+            Store = FendeVan.Core.Infrastructure.AutoMapper.AutoMapperConfiguration.Store;
             GlobalConfig.Configure();
             RepresentantMapper.Configure();
             IllustrationMapper.Configure();
@@ -31,7 +31,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
             NotificationConfiguration.Configure();
             RechercheIllustrationMapper.Configure();
             SauvegarderModifierIllustrationMapper.Configure();
-            Mapper.Initialize(Store);
+            FendeVan.Core.Infrastructure.AutoMapper.AutoMapperConfiguration.Initialize();
         }
 
         /// <summary>

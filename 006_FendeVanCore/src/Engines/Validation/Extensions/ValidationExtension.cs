@@ -42,27 +42,6 @@ namespace FendeVan.Core.Engines.Validation.Extensions
             return asyncResults;
         }
 
-        /// <summary>
-        /// Runs the given validators, with the rule sets the selector picks, over each entity.
-        /// </summary>
-        public static List<Task<ValidationResult>> ValidateEntitiesAsync<T>(this IEnumerable<T> entities, IEnumerable<IValidator<T>> validators, IValidatorSelector selector)
-        {
-            return entities.SelectMany(entity => entity.ValidateEntityAsync(validators, selector)).ToList();
-        }
-
-        /// <summary>
-        /// Runs the given validators, with the rule sets the selector picks, over the entity.
-        /// </summary>
-        public static List<Task<ValidationResult>> ValidateEntityAsync<T>(this T entity, IEnumerable<IValidator<T>> validators, IValidatorSelector selector)
-        {
-            if (entity == null)
-            {
-                return new List<Task<ValidationResult>>();
-            }
-
-            return validators.Select(validator => validator.ValidateAsync(new ValidationContext<T>(entity, new PropertyChain(), selector))).ToList();
-        }
-
         public static bool HasErrors(this IList<ValidationMessage> validationMessages)
         {
             return validationMessages.Any(m => m.Type == ValidationMessageType.Error);
