@@ -13,7 +13,7 @@ namespace Web.Tests
     public class PlanDesignHubTests
     {
         /// <summary>
-        /// The hub the notifications write to, taken from the kernel the web builds at its start:
+        /// The hub the notifications write to, taken from the kernel the web starts with:
         /// a call on a client is not sent anywhere, it is recorded for the request so the
         /// controller can hand it back to the page.
         /// </summary>
@@ -21,6 +21,7 @@ namespace Web.Tests
         public void Client_call_on_the_kernel_hub_is_recorded_in_the_request_callbacks()
         {
             HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()));
+            NinjectWebCommon.Start();
             IHub hub = NinjectWebCommon.GetKernel().Get<PlanDesignHub>();
 
             hub.Clients.Client("connexion-1").RafraichirSectionPreneur();

@@ -65,13 +65,12 @@ namespace FendeVan.Clients.Quanedor.Web.App_Start
         }
 
         /// <summary>
-        /// The mediator with its resolver, and the IPA services beside the web's assembly (the modules
+        /// The mediator (its resolver is FendeVan.Core's), and the IPA services beside the web's assembly (the modules
         /// of each VALVIVIO.IPA.Service assembly).
         /// </summary>
         private static void RegisterServices(IKernel kernel)
         {
             kernel.Bind<IMediator>().To<Mediator>().InSingletonScope();
-            kernel.Bind<ShortBus.IDependencyResolver>().To<ShortBus.Ninject.NinjectDependencyResolver>().InSingletonScope();
             var bin = Path.GetDirectoryName(new Uri(typeof(NinjectWebCommon).Assembly.CodeBase).LocalPath);
             kernel.Load(Directory.GetFiles(bin, "VALVIVIO.IPA.Service.*.dll").Select(Assembly.LoadFrom));
         }
