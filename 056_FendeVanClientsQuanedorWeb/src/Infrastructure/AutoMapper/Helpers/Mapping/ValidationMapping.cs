@@ -8,6 +8,8 @@ using System.Linq;
 using System.Web;
 using FendeVan.Clients.Quanedor.Core.Constants;
 using Castle.Core.Internal;
+using MessageSeverity = FendeVan.Clients.Quanedor.Web.Types.UIEnums.MessageSeverity;
+using MessageType = FendeVan.Clients.Quanedor.Web.Types.UIEnums.MessageType;
 
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Helpers.Mapping
 {
