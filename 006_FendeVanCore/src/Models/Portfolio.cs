@@ -56,6 +56,7 @@ namespace FendeVan.Core.Models
 
         public virtual Agent Agent { get; set; }
         public virtual BusinessCard BusinessCard { get; set; }
+        public virtual CaseAuthority CaseAuthority { get; set; }
 
         /// <summary>
         /// Typed as List rather than ICollection like the other navigations.

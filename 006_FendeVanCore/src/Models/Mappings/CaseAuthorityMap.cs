@@ -22,7 +22,7 @@ namespace FendeVan.Core.Models.Mappings
             Property(x => x.HostName).HasColumnName("HostName").IsOptional().HasMaxLength(100);
             Property(x => x.ClientAddress).HasColumnName("ClientAddress").IsOptional().HasMaxLength(250);
 
-            this.HasRequired(c => c.Portfolio).WithOptional();
+            this.HasRequired(c => c.Portfolio).WithOptional(p => p.CaseAuthority);
             this.HasRequired(c => c.Agent).WithMany().HasForeignKey(c => c.AgentId);
         }
     }

@@ -107,7 +107,7 @@ namespace FendeVan.Core.Workflows.CaseAuthority.Commands
                         caseAuthorityEntity.LastActionDate.HasValue ? caseAuthorityEntity.LastActionDate.Value : DateTime.UtcNow,
                         caseAuthorityEntity.ClientAddress, caseAuthorityEntity.HostName);
 
-                ((FendeVanDbContext)dbContext).ExecuteSql(sql);
+                ((FendeVanDbContext)dbContext).ExecuteNonQuery(sql);
             }
             catch (DbUpdateException e)
             {
@@ -184,7 +184,7 @@ namespace FendeVan.Core.Workflows.CaseAuthority.Commands
                         caseAuthorityEntity.LastActionDate.HasValue ? caseAuthorityEntity.LastActionDate.Value : DateTime.UtcNow,
                         caseAuthorityEntity.ClientAddress, caseAuthorityEntity.HostName);
 
-                ((FendeVanDbContext)dbContext).ExecuteSql(sql);
+                ((FendeVanDbContext)dbContext).ExecuteNonQuery(sql);
             }
             catch (DbUpdateException e)
             {                
