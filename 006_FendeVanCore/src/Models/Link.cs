@@ -30,6 +30,11 @@ namespace FendeVan.Core.Models
 
         public virtual IList<LinkRole> LinkRoles { get; set; }
 
+        /// <summary>
+        /// The products the link is shown for.
+        /// </summary>
+        public virtual IList<LinkProduct> LinkProducts { get; set; }
+
         public virtual Section Section { get; set; }
     }
 }

@@ -25,6 +25,7 @@ namespace FendeVan.Core.Models.Mappings
             // both must describe one relationship.
             HasRequired(p => p.Section).WithMany(s => s.Links);
             HasMany(p => p.LinkRoles).WithRequired().HasForeignKey(k => k.LinkId);
+            HasMany(p => p.LinkProducts).WithRequired().HasForeignKey(k => k.LinkId);
         }
     }
 }
