@@ -17,5 +17,15 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders
         public string Scenario { get; set; }
         public bool IsPercentage { get; set; }
         public bool IsFixed { get; set; }
+        /// <summary>
+        /// The resource key of the column header, when it is not the header key itself.
+        /// </summary>
+        public string HeaderLabelKey { get; set; }
+        /// <summary>
+        /// The calculation response the value was read from, and which side of a comparison
+        /// ("Source" or "Target") it stands for.
+        /// </summary>
+        public string CalcResponseKey { get; set; }
+        public string Source { get; set; }
     }
 }

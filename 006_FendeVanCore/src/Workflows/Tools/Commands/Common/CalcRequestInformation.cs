@@ -15,6 +15,14 @@ namespace FendeVan.Core.Workflows.Tools.Commands.Common
         public string ProductCode { get; set; }
         public string ProductName { get; set; }
         public bool UseOfflineIllustrationServer { get; set; }
+        /// <summary>
+        /// The request comes from the benchmark tool's input and is converted before it runs.
+        /// </summary>
+        public bool UseBenchmarkToolInput { get; set; }
+        /// <summary>
+        /// The description the run gave back.
+        /// </summary>
+        public string Description { get; set; }
         public IllustrationServerRequest IllustrationServerRequest { get; set; }
         public IllustrationPersistenceInformation PersistenceInformation { get; set; }
     }
