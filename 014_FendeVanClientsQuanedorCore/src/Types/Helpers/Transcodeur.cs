@@ -63,15 +63,14 @@ namespace FendeVan.Clients.Quanedor.Core.Types.Helpers
         }
 
         /// <summary>
-        /// An unknown or null name leaves int.MaxValue cast to the enum, since a failed TryParse
-        /// writes the default; callers get an out-of-range value rather than an exception.
+        /// An unknown or null name gives int.MaxValue cast to the enum (Unknown), which a failed
+        /// TryParse would otherwise overwrite with the default; callers get no exception.
         /// </summary>
         public static AgeCalculationMethod Convertir(string nomMethode)
         {
             AgeCalculationMethod methode = (AgeCalculationMethod)int.MaxValue;
             // TryParse also accepts numeric strings and is case-sensitive here.
-            Enum.TryParse(nomMethode, out methode);
-            return methode;
+            return Enum.TryParse(nomMethode, out methode) ? methode : (AgeCalculationMethod)int.MaxValue;
         }
 
         /// <summary>
