@@ -2,6 +2,7 @@ using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
+using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Types.Exceptions;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Core.Models;

@@ -1,4 +1,5 @@
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
+using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using System.Data.Entity;
 using System.Linq;

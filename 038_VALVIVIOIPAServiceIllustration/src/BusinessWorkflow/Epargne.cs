@@ -20,6 +20,7 @@ using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
 using IServiceEpargne = VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent.IEpargne;
 using System.Threading.Tasks;
+using FendeVanSchemaName = FendeVan.Core.Models.Constants.SchemaName;
 
 namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
 {
@@ -127,7 +128,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
         });
         possedeDepotPersonnalise = true;
       }
-      using (var contexteBD = _dbContextFactory.Get(FendeVanSchemaName.IPAFendeVan))
+      using (var contexteBD = (IIPAFendeVanDbContext)_dbContextFactory.Get(FendeVanSchemaName.IPAFendeVan))
       {
         contexteBD.Configuration.ProxyCreationEnabled = false;
         contexteBD.Configuration.LazyLoadingEnabled = false;
@@ -156,7 +157,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
     /// <inheritdoc />
     public async Task<ReponseService<IEnumerable<Message>>> ValiderCoherenceEnregistrerDepotPerson(IEnregistrerDepotsPersoRequete requete)
     {
-      using (var contexteBD = _dbContextFactory.Get(FendeVanSchemaName.IPAFendeVan))
+      using (var contexteBD = (IIPAFendeVanDbContext)_dbContextFactory.Get(FendeVanSchemaName.IPAFendeVan))
       {
         contexteBD.Configuration.ProxyCreationEnabled = false;
         contexteBD.Configuration.LazyLoadingEnabled = false;
@@ -197,7 +198,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
     /// <inheritdoc />
     public async Task ValiderIntrantsEnregistrerDepotPerson(IEnregistrerDepotsPersoRequete requete)
     {
-      using (var contexteBD = _dbContextFactory.Get(FendeVanSchemaName.IPAFendeVan))
+      using (var contexteBD = (IIPAFendeVanDbContext)_dbContextFactory.Get(FendeVanSchemaName.IPAFendeVan))
       {
         contexteBD.Configuration.ProxyCreationEnabled = false;
         contexteBD.Configuration.LazyLoadingEnabled = false;

@@ -77,7 +77,7 @@ namespace FendeVan.Clients.Quanedor.Core.Types.Helpers
         /// Accepts "F"/"f"/"2" as female and "M"/"m"/"1" as male; anything else, including null or
         /// surrounding spaces, yields null.
         /// </summary>
-        public static Gender? ConvertirGenre(string genderCoreValue)
+        public static Gender? ConvertirGenre(this string genderCoreValue)
         {
             Gender? genreIPA = null;
 
@@ -102,7 +102,7 @@ namespace FendeVan.Clients.Quanedor.Core.Types.Helpers
         /// Same numbering as the string overload: 2 is female, 1 is male, other values and null
         /// give null.
         /// </summary>
-        public static Gender? ConvertirGenre(int? genderCoreValue)
+        public static Gender? ConvertirGenre(this int? genderCoreValue)
         {
             Gender? genreIPA = null;
 
@@ -123,7 +123,7 @@ namespace FendeVan.Clients.Quanedor.Core.Types.Helpers
         /// Always emits upper-case letters, never the numeric codes, so a round trip from "2"
         /// returns "F".
         /// </summary>
-        public static string ConvertirGenre(Gender? genre)
+        public static string ConvertirGenre(this Gender? genre)
         {
             string genreId = null;
 
