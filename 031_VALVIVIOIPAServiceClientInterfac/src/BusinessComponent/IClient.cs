@@ -34,7 +34,7 @@ namespace VALVIVIO.IPA.Service.Client.Interface.BusinessComponent
         /// <param name="ageMinimum">Age minimum d'un client. Défaut = tous les clients</param>
         /// <param name="ageMaximum">Age maximum d'un clien. Défaut = tous les clients.</param>
         /// <returns>Collection de clients qui correspond à la police id donnée.</returns>
-        IEnumerable<IIPAClient> ObtenirClients(int policeId, int? ageMinimum, int? ageMaximum);
+        IEnumerable<IIPAClient> ObtenirClients(int policeId, int? ageMinimum = null, int? ageMaximum = null);
 
         /// <summary>
         /// Récupérer un client par sa police et client Id.

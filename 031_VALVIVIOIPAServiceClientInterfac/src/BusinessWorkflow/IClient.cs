@@ -23,7 +23,7 @@ namespace VALVIVIO.IPA.Service.Client.Interface.BusinessWorkflow
         /// Same parameters as BusinessComponent.IClient.ObtenirClients; a null age bound leaves
         /// that side unfiltered.
         /// </summary>
-        IEnumerable<IIPAClient> ObtenirClients(int policeId, int? ageMinimum, int? ageMaximum);
+        IEnumerable<IIPAClient> ObtenirClients(int policeId, int? ageMinimum = null, int? ageMaximum = null);
 
         /// <summary>
         /// Returns a ReponseService, so a client that is not found comes back through the response.

@@ -32,7 +32,7 @@ namespace VALVIVIO.IPA.Service.Illustration.Assembleur
             var rapport = new BusinessEntity.Rapport()
             {
                 ReportId = reportEntite.ReportId,
-                policyId = reportEntite.PolicyId,
+                policyId = (int)reportEntite.PolicyId,
                 connectionId = "connection1",
                 Langue = Convertir(reportEntite.Language),
                 ReportOptions = Enumerable.Empty<IPA.Service.Illustration.Interface.BusinessEntity.IOptionRapport>()

@@ -1175,19 +1175,19 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 // produced no message, so at most one stage reports errors.
                 adjustmentMessages.AddRange(await _validationHelper.ValidateEntityAsync(policyEF.IPAEpargne,
                     EntityType.IPAEpargne,
-                    "EpargneCoherenceDureesVFDureesProjection" ));
+                    new[] { "EpargneCoherenceDureesVFDureesProjection" }));
 
                 if (!adjustmentMessages.Any())
                 {
                     adjustmentMessages.AddRange(await _validationHelper.ValidateEntityAsync(policyEF.IPAEpargne,
                         EntityType.IPAEpargne,
-                        "EpargneMontantVersementForfaitaire"));
+                        new[] { "EpargneMontantVersementForfaitaire" }));
 
                     if (!adjustmentMessages.Any())
                     {
                         adjustmentMessages.AddRange(await _validationHelper.ValidateEntityAsync(policyEF.IPAEpargne,
                             EntityType.IPAEpargne,
-                            "EpargneMontantRetrait"));
+                            new[] { "EpargneMontantRetrait" }));
                     }
                 }
 
