@@ -1,6 +1,7 @@
 using FendeVan.Core.Models.Constants;
 using VALVIVIO.IPA.Service.Produit.Interface.BusinessEntity;
 using VALVIVIO.IPA.Service.Produit.Interface.Assembleur;
+using IProduit = VALVIVIO.IPA.Service.Produit.Interface.Assembleur.IProduit;
 
 namespace VALVIVIO.IPA.Service.Produit.Assembleur
 {

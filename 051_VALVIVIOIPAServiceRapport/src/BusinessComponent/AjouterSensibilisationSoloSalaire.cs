@@ -2,6 +2,7 @@ using System.Linq;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using VALVIVIO.IPA.Service.Rapport.Interface.BusinessEntity;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
+using FendeVan.Clients.Quanedor.Core;
 
 namespace VALVIVIO.IPA.Service.Rapport.BusinessComponent
 {
