@@ -51,7 +51,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             var protectionPACO = protections.FirstOrDefault();            
             // Runs only when the first coverage is an essential-insurance one and the policy of
             // the first coverage row is specially rated.
-            if (protectionPACO?.CategorieId == (int)SubCoverageType.PAssuranceEssentiel && ((IPAPolicyEx)coverages.First().Policy).EstCotationSpeciale)
+            if ((int?)protectionPACO?.CategorieId == (int)SubCoverageType.PAssuranceEssentiel && ((IPAPolicyEx)coverages.First().Policy).EstCotationSpeciale)
             {
                 // Takes the first insured of the first coverage that has any rated insured, which
                 // may not be the rated insured itself.
@@ -72,7 +72,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         public virtual void AssignerTypeGroupeProduitAssuranceEssentiel(List<Interface.BusinessEntity.Protection> protections, int policeId, IIPAFendeVanDbContext contexteBD)
         {
             var protectionsEssentiel = protections
-                .Where(x => x.CategorieId == (int)SubCoverageType.PAssuranceEssentiel);
+                .Where(x => (int)x.CategorieId == (int)SubCoverageType.PAssuranceEssentiel);
             if (protectionsEssentiel.Any())
             {
                 //identifier le groupe de produit

@@ -1,0 +1,13 @@
+namespace VALVIVIO.IPA.Service.Protection
+{
+    /// <summary>
+    /// Catégories de protection (CategorieId), sur le code de la famille de produits.
+    /// </summary>
+    public enum SubCoverageType
+    {
+        /// <summary>
+        /// Protection assurance essentielle (OLI_PRODTYPE_INVALIDITE_ASSURANCE_ESSENTIEL).
+        /// </summary>
+        PAssuranceEssentiel = 1037442000
+    }
+}
