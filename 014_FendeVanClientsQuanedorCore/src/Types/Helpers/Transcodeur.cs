@@ -63,22 +63,21 @@ namespace FendeVan.Clients.Quanedor.Core.Types.Helpers
         }
 
         /// <summary>
-        /// An unknown or null name leaves int.MaxValue cast to the enum, since a failed TryParse
-        /// writes the default; callers get an out-of-range value rather than an exception.
+        /// An unknown or null name gives int.MaxValue cast to the enum (Unknown), which a failed
+        /// TryParse would otherwise overwrite with the default; callers get no exception.
         /// </summary>
         public static AgeCalculationMethod Convertir(string nomMethode)
         {
             AgeCalculationMethod methode = (AgeCalculationMethod)int.MaxValue;
             // TryParse also accepts numeric strings and is case-sensitive here.
-            Enum.TryParse(nomMethode, out methode);
-            return methode;
+            return Enum.TryParse(nomMethode, out methode) ? methode : (AgeCalculationMethod)int.MaxValue;
         }
 
         /// <summary>
         /// Accepts "F"/"f"/"2" as female and "M"/"m"/"1" as male; anything else, including null or
         /// surrounding spaces, yields null.
         /// </summary>
-        public static Gender? ConvertirGenre(string genderCoreValue)
+        public static Gender? ConvertirGenre(this string genderCoreValue)
         {
             Gender? genreIPA = null;
 
@@ -103,7 +102,7 @@ namespace FendeVan.Clients.Quanedor.Core.Types.Helpers
         /// Same numbering as the string overload: 2 is female, 1 is male, other values and null
         /// give null.
         /// </summary>
-        public static Gender? ConvertirGenre(int? genderCoreValue)
+        public static Gender? ConvertirGenre(this int? genderCoreValue)
         {
             Gender? genreIPA = null;
 
@@ -124,7 +123,7 @@ namespace FendeVan.Clients.Quanedor.Core.Types.Helpers
         /// Always emits upper-case letters, never the numeric codes, so a round trip from "2"
         /// returns "F".
         /// </summary>
-        public static string ConvertirGenre(Gender? genre)
+        public static string ConvertirGenre(this Gender? genre)
         {
             string genreId = null;
 
