@@ -24,5 +24,6 @@ namespace FendeVan.Core.Models.Messages
         /// </summary>
         Information = Info,
         Danger = 1 << 12,
+        ApplicationError = 1 << 13,
     }
 }

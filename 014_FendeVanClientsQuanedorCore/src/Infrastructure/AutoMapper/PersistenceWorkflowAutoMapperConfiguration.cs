@@ -1,4 +1,5 @@
 using AutoMapper;
+using AutoMapper.Configuration;
 using FendeVan.Core.Infrastructure.AutoMapper;
 using IPAModels = FendeVan.Clients.Quanedor.Core.Models;
 using SharedModels = FendeVan.Core.Models;
@@ -10,10 +11,10 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.AutoMapper
 	/// these copy-to-self maps only apply where this engine is requested. Each map clears
 	/// identifiers, parent keys and back-references so a copy can be stored as new records.
 	/// </summary>
-	public class PersistenceWorkflowAutoMapperConfiguration : Profile, IAutoMapperConfiguration
+	public class PersistenceWorkflowAutoMapperConfiguration : IAutoMapperConfiguration
 	{
-		private readonly ConfigurationStore _store;
-		private readonly IMappingEngine _mappingEngine;
+		private readonly MapperConfigurationExpression _store;
+		private readonly IMapper _mappingEngine;
 
 		/// <summary>
 		/// The order matters here: the store must exist before Configure writes maps into it, and
@@ -23,22 +24,20 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.AutoMapper
 		{
 			// Uses the standard mapper registry, so collections and nested objects without an
 			// explicit map here are handled by AutoMapper's built-in mappers.
-			_store = new ConfigurationStore(new TypeMapFactory(), global::AutoMapper.Mappers.MapperRegistry.Mappers);
+			_store = new MapperConfigurationExpression();
 
 			Configure();
 
 			// The engine reads the store as it stands now, so every map has to be registered
 			// during Configure.
-			_mappingEngine = new MappingEngine(_store);
+			_mappingEngine = new Mapper(new MapperConfiguration(_store));
 		}
 
 		/// <summary>
-		/// Sealed so that a subclass cannot alter which members are skipped during a copy.
+		/// Private so that a subclass cannot alter which members are skipped during a copy.
 		/// </summary>
-		protected override sealed void Configure()
+		private void Configure()
 		{
-			_store.AssertConfigurationIsValid();
-
 			// Ignored members are not copied from the source, so on a freshly created destination
 			// they keep their default values. That leaves server and local identifiers empty, and
 			// agent and business card links unset on the copy.
@@ -329,14 +328,12 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.AutoMapper
 				.ForMember(dest => dest.PolicyId, opt => opt.Ignore())
                 ;
 
-            // Sealing fixes the configuration; no maps can be added after this point.
-            _store.Seal();
 		}
 
 		/// <summary>
 		/// Returns the sealed store, for callers that need the raw configuration.
 		/// </summary>
-		public ConfigurationStore GetConfigurationStore()
+		public MapperConfigurationExpression GetConfigurationStore()
 		{
 			return _store;
 		}
@@ -344,7 +341,7 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.AutoMapper
 		/// <summary>
 		/// This engine is built only from the maps above and shares nothing with the global mapper.
 		/// </summary>
-		public IMappingEngine GetMappingEngine()
+		public IMapper GetMappingEngine()
 		{
 			return _mappingEngine;
 		}

@@ -18,6 +18,7 @@ using FendeVan.Core.Engines.Validation.Extensions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.Messages;
+using Message = FendeVan.Core.Models.Messages.Message;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Repositories.Services;
@@ -66,7 +67,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Validation.Commands
         [Logging]
         public virtual async Task<ValidatePolicyPostCalcCommandResponse> HandleAsync(ValidatePolicyPostCalcCommand command)
         {
-            using (var contexteBD = (IIPAFendeVanDbContext) _dbContextFactory.Get(Constants.SchemaName.Operation))
+            using (var contexteBD = (IIPAFendeVanDbContext) _dbContextFactory.Get(global::FendeVan.Core.Models.Constants.SchemaName.Operation))
             {
                 // Proxies and lazy loading are off, so every navigation used later must be listed
                 // in the Include calls below.
@@ -117,7 +118,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Validation.Commands
             }
         }
 
-        private async Task<List<ValidationFailure>> ValiderPostCalcul(Policy police)
+        private async Task<List<ValidationFailure>> ValiderPostCalcul(IPAPolicyEx police)
         {
             var validatorsList = police.ValidateEntityAsync(_policyValidators, _policyPostCalcValidationRules);
             return await _validationResultHelper.GetValidationErrorsAsync(validatorsList);

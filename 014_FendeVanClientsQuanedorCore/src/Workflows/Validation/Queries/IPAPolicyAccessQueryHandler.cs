@@ -1,4 +1,5 @@
 using FendeVan.Clients.Quanedor.Core.Models;
+using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.Constants;
