@@ -57,6 +57,19 @@ namespace Core.Tests
             Assert.Equal(StoreModel(target), StoreModel(current));
         }
 
+        /// <summary>
+        /// Every migration's Up finds the SQL scripts it reads among the assembly's resources.
+        /// </summary>
+        [Fact]
+        public void Every_migration_finds_its_scripts()
+        {
+            foreach (var migrationType in typeof(ScriptMigrationHelper).Assembly.GetTypes()
+                .Where(t => t.Namespace != null && t.Namespace.StartsWith("FendeVan.Core.Migrations") && typeof(DbMigration).IsAssignableFrom(t)))
+            {
+                ((DbMigration)Activator.CreateInstance(migrationType)).Up();
+            }
+        }
+
         private static string[] StoreModel(XDocument edmx)
         {
             // Tables with their columns and keys, in any order.

@@ -1,6 +1,9 @@
 -- The coverages of the given type (CoverageType) on the illustrations of the given products (a
 -- comma-separated list), created between the dates, by agents of the role (all when NULL).
-CREATE OR ALTER PROCEDURE [dbo].[GetListOfCoverages]
+IF OBJECT_ID(N'dbo.GetListOfCoverages', N'P') IS NOT NULL
+    DROP PROCEDURE [dbo].[GetListOfCoverages];
+-- One batch (the migrations run this script whole), so the procedure is created through EXEC.
+EXEC(N'CREATE PROCEDURE [dbo].[GetListOfCoverages]
     @ProductCode NVARCHAR(MAX),
     @FromDate DATETIME,
     @ToDate DATETIME,
@@ -13,11 +16,11 @@ BEGIN
     FROM [Common].[tblCoverage] c
     INNER JOIN [Common].[tblPolicy] p ON p.[PolicyId] = c.[PolicyId]
     INNER JOIN [Common].[tblPortfolio] po ON po.[PortfolioId] = p.[PortfolioId]
-    WHERE p.[PolicyProductCode] IN (SELECT [Item] FROM [dbo].[SplitString](@ProductCode, N','))
+    WHERE N'','' + @ProductCode + N'','' LIKE N''%,'' + p.[PolicyProductCode] + N'',%''
       AND (@FromDate IS NULL OR p.[CreatedDate] >= @FromDate)
       AND (@ToDate IS NULL OR p.[CreatedDate] <= @ToDate)
       AND (@Role IS NULL OR EXISTS (SELECT 1 FROM [dbo].[tblAgentRole] ar
                                     INNER JOIN [dbo].[tblRole] r ON r.[RoleId] = ar.[RoleId]
                                     WHERE ar.[AgentId] = po.[AgentId] AND r.[Name] = @Role))
       AND c.[CoverageType] = @CoverageType;
-END
+END');

@@ -1,7 +1,7 @@
 -- Databases where the portfolio's name column is still called Description get it renamed to Name.
-IF COL_LENGTH(N'Common.tblPortfolio', N'Description') IS NOT NULL AND COL_LENGTH(N'Common.tblPortfolio', N'Name') IS NULL
+IF EXISTS (SELECT 1 FROM sys.columns WHERE object_id = OBJECT_ID(N'Common.tblPortfolio') AND name = N'Description') AND NOT EXISTS (SELECT 1 FROM sys.columns WHERE object_id = OBJECT_ID(N'Common.tblPortfolio') AND name = N'Name')
     EXEC sp_rename N'Common.tblPortfolio.Description', N'Name', N'COLUMN';
-IF COL_LENGTH(N'Snapshot.tblPortfolio', N'Description') IS NOT NULL AND COL_LENGTH(N'Snapshot.tblPortfolio', N'Name') IS NULL
+IF EXISTS (SELECT 1 FROM sys.columns WHERE object_id = OBJECT_ID(N'Snapshot.tblPortfolio') AND name = N'Description') AND NOT EXISTS (SELECT 1 FROM sys.columns WHERE object_id = OBJECT_ID(N'Snapshot.tblPortfolio') AND name = N'Name')
     EXEC sp_rename N'Snapshot.tblPortfolio.Description', N'Name', N'COLUMN';
-IF COL_LENGTH(N'CaseTemplate.tblPortfolio', N'Description') IS NOT NULL AND COL_LENGTH(N'CaseTemplate.tblPortfolio', N'Name') IS NULL
+IF EXISTS (SELECT 1 FROM sys.columns WHERE object_id = OBJECT_ID(N'CaseTemplate.tblPortfolio') AND name = N'Description') AND NOT EXISTS (SELECT 1 FROM sys.columns WHERE object_id = OBJECT_ID(N'CaseTemplate.tblPortfolio') AND name = N'Name')
     EXEC sp_rename N'CaseTemplate.tblPortfolio.Description', N'Name', N'COLUMN';
