@@ -318,7 +318,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             BonifLiberee = BonificationAssuranceLiberee,
             ReductionPrime = ReductionAnnuellePrime,
             RamencEnCash = RemiseEnArgent,
-            DepotPortantInteret = ParticipationDepot
+            DepotPortantInteret = ParticipationDepot,
+            ParticipationType3 = 3
         }
         /// <summary>
         /// Langue

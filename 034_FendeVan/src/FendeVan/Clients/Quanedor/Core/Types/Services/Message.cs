@@ -34,7 +34,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types.Services
             Erreur = 2,
             Critique = 3,
             Error = Erreur,
-            ErreurValidation = 4
+            ErreurValidation = 4,
+            I = Information
         }
     }
 }
