@@ -51,6 +51,12 @@ namespace Ninject.Web.Mvc
 
         public IEnumerable<Filter> GetFilters(ControllerContext controllerContext, ActionDescriptor actionDescriptor)
         {
+            // No filter bound: asking for all would self-bind the concrete FilterBinding.
+            if (!_kernel.GetBindings(typeof(FilterBinding)).Any())
+            {
+                return new Filter[0];
+            }
+
             return _kernel.GetAll<FilterBinding>()
                 .Select(binding => new Filter(_kernel.Get(binding.FilterType), binding.Scope, binding.Order))
                 .ToList();

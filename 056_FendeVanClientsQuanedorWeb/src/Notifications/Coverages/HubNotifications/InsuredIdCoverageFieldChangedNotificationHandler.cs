@@ -122,7 +122,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.HubNotifications
                     // insured is shown and the cell does not stay blank.
                     html = ViewHelper.RenderPartialView(
                         controllerName: "PartialView",
-                        viewName: "~/Views/produit/_AssureSoinsSante.cshtml",
+                        viewName: "~/Views/Produit/_AssureSoinsSante.cshtml",
                         model: await assembleurProtection.AssemblerProtections(
                             (await serviceProtection.ObtenirProtections(
                                 new ObtenirProtectionsRequete { PoliceId = notification.PolicyId })).Donnees,
