@@ -342,6 +342,8 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         public VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IActualisationProtectionsEnfants __actualisationProtectionsEnfants;
         private IActualiserAvenantsSoinsSante __actualiserAvenantsSoinsSante;
 
+        public VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IMontantRenteMaximum ObtenirMontantRenteMaximum() => _kernel.Get<VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IMontantRenteMaximum>();
+
         #region Methodes
 
         public async Task<ReponseService<IPACoverageEx>> CreerProtection(VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete.ICreerProtectionRequete requete)

@@ -235,7 +235,8 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             Information,
             Silent,
             Critical = 6,
-            Notification = 7
+            Notification = 7,
+            Effect = 8
         }
 
         /// <summary>

@@ -36,6 +36,7 @@ namespace FendeVan.Core.Models.Constants
         /// Catch-all at int.MaxValue, outside table codes.
         /// </summary>
         Other = int.MaxValue,
-        Undefined = 10007
+        Undefined = 10007,
+        CreateIndividualCoverage = 10008
     }
 }
