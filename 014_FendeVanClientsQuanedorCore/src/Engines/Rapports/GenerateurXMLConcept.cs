@@ -167,7 +167,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Rapports
 
         private void AjouterBusinessCard(XDocument document)
         {
-            var idAgent = _currentInformationService.GetCurrentAgent().AgentId;
+            var idAgent = _currentInformationService.GetCurrentAgentSync().AgentId;
 
             using (var dbContext = (IIPAFendeVanDbContext)_dbContextFactory.Get(SchemaName.IPAFendeVan))
             {

@@ -21,6 +21,6 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Helpers
         /// <returns>Une liste contenant les messages.</returns>
         List<ValidationMessage> ValidateEntity(object entity, EntityType entityType, string[] ruleSetTypes);
 
-        Task<List<ValidationMessage>> ValidateEntityAsync(object entity, EntityType entityType, string[] ruleSetTypes);
+        Task<List<ValidationMessage>> ValidateEntityAsync(object entity, EntityType entityType, params string[] ruleSetTypes);
     }
 }

@@ -26,7 +26,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Helpers
             return _validationResultHelper.ConvertToValidationMessages(_validationResultHelper.GetValidationErrors(resultats));
         }
 
-        public async Task<List<ValidationMessage>> ValidateEntityAsync(object entity, EntityType entityType, string[] ruleSetTypes)
+        public async Task<List<ValidationMessage>> ValidateEntityAsync(object entity, EntityType entityType, params string[] ruleSetTypes)
         {
             var validationErrors = await _validationResultHelper.GetValidationErrorsAsync(entity.ValidateEntityAsync(ruleSetTypes));
             return _validationResultHelper.ConvertToValidationMessages(validationErrors);

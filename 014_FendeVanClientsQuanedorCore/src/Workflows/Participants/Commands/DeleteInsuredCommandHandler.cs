@@ -1,3 +1,4 @@
+using FendeVan.Shared.Infrastructure.Extensions;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

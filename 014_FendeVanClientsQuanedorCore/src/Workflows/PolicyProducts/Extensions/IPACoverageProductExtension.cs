@@ -1,3 +1,4 @@
+using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using System.Linq;
