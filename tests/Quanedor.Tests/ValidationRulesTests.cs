@@ -92,6 +92,44 @@ namespace Quanedor.Tests
         }
 
         /// <summary>
+        /// On product 1037400004 a death coverage must name its waiting period; one without it
+        /// breaks that rule, reported on the coverage with its number on the policy.
+        /// </summary>
+        [Fact]
+        public void Death_coverage_without_waiting_period_breaks_its_integrity_rule()
+        {
+            var validator = new CoverageValidator(null, null, null, null, new VALVIVIO.IPA.Service.Utilitaire.BusinessComponent.UtilitaireIllustration(null, null), null, null, null, null, new FabriqueValidateursVide(), null, null, null, null, null);
+            var police = new IPAPolicyEx { PolicyId = 41, PolicyProductCode = "1037400004" };
+            var protection = new IPACoverageEx { CoverageId = 12, CoverageType = FendeVan.Core.Models.Constants.CoverageType.Death, Policy = police };
+            police.Coverages.Add(new IPACoverageEx { CoverageId = 9, CoverageType = FendeVan.Core.Models.Constants.CoverageType.Death, PeriodeAttente = "30", Policy = police });
+            police.Coverages.Add(protection);
+            var selector = new RulesetValidatorSelector("ValiderIntegritePeriodeAttente");
+
+            var failures = police.Coverages.OfType<IPACoverageEx>().SelectMany(c => c.ValidateEntity(new IValidator<IPACoverageEx>[] { validator }, selector)).SelectMany(r => r.Errors).ToList();
+
+            var failure = Assert.Single(failures);
+            Assert.Equal("ValiderIntegritePeriodeAttente", failure.ErrorMessage);
+            var state = Assert.IsType<FendeVan.Core.Workflows.Validation.Common.ValidationMessage>(failure.CustomState);
+            Assert.Equal(12, state.EntityId);
+            Assert.Equal(2, state.EntityInfo);
+        }
+
+        /// <summary>
+        /// The validator factory as the coverage validator reads it at construction: no policy validators.
+        /// </summary>
+        private class FabriqueValidateursVide : FendeVan.Core.Engines.Validation.IFendeVanValidatorFactory
+        {
+            public IEnumerable<IValidator<T>> GetValidators<T>() => Enumerable.Empty<IValidator<T>>();
+            public IEnumerable<IValidator<T>> GetValidators<T>(string name) => throw new NotSupportedException();
+            public IValidator<T> GetValidator<T>(string name) => throw new NotSupportedException();
+            public IValidator GetValidator(Type type, string name) => throw new NotSupportedException();
+            public IEnumerable<IValidator<T>> GetValidators<T>(string[] ruleSets) => throw new NotSupportedException();
+            public IEnumerable<IValidator<T>> GetValidatorsWithOverrideEntityName<T>(string overrideEntityName, string[] ruleSets) => throw new NotSupportedException();
+            public IEnumerable<IValidator<T>> GetValidators<T>(string[] ruleSets, FendeVan.Core.Models.Constants.PolicyProductGroupCode? policyProductGroupCode, string policyProductCode = null) => throw new NotSupportedException();
+            public IEnumerable<IValidator<T>> GetValidatorsWithOverrideEntityName<T>(string overrideEntityName, string[] ruleSets, FendeVan.Core.Models.Constants.PolicyProductGroupCode? policyProductGroupCode, string policyProductCode = null) => throw new NotSupportedException();
+        }
+
+        /// <summary>
         /// The product service as the validators read it: one configuration for every platform.
         /// </summary>
         private class ConfigurationProduitFixe : IConfigurationProduit
