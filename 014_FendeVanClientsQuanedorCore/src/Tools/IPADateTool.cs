@@ -47,22 +47,22 @@ namespace FendeVan.Clients.Quanedor.Core.Tools
             int age;
             switch (ageMethod)
             {
-                case AgeCalculationMethod.LastBirthday:
+                case AgeCalculationMethod.AgeLastBirthday:
                     age = LastBirthdayAgeFromDob(dob, refDate);
                     break;
-                case AgeCalculationMethod.NearestByDays:
+                case AgeCalculationMethod.AgeNearestInDays:
                     age = NearestByDaysBirthdayAgeFromDob(dob, refDate);
                     break;
-                case AgeCalculationMethod.NearestByMonths:
+                case AgeCalculationMethod.AgeNearestInMonths:
                     age = NearestByMonthsBirthdayAgeFromDob(dob, refDate);
                     break;
-                case AgeCalculationMethod.NextBirthday:
+                case AgeCalculationMethod.AgeNextBirthday:
                     age = NextBirthdayAgeFromDob(dob, refDate);
                     break;
 
                 // Unknown methods, including int.MaxValue from Convertir, fall back to
                 // last-birthday age.
-                case AgeCalculationMethod.AgeOn31December:
+                case AgeCalculationMethod.AgeOnDecember31:
                     age = AgeOn31December(dob, refDate);
                     break;
 

@@ -87,7 +87,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             IPACoverageEx = 25,
             Bloc = 26,
             OptionalBenefit2 = 27,
-            Concept = 28
+            Concept = 28,
+            Couverture = 29
         }
         /// <Summary>
         ///   IPA Underwriting class
