@@ -80,5 +80,10 @@ namespace VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow
         Task<ReponseService<ValiderBesoinsCPPReponse>> ValiderBesoinsCPP(ValiderBesoinsCPPRequete requete);
 
         Task<ReponseService> ModifierProtection(ModifierProtectionRequete modifierProtectionRequete);
+
+        /// <summary>
+        /// The maximum annuity amount workflow, for callers that read it outside a protection request.
+        /// </summary>
+        IMontantRenteMaximum ObtenirMontantRenteMaximum();
     }
 }

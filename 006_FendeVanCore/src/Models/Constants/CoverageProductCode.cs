@@ -69,6 +69,11 @@ namespace FendeVan.Core.Models.Constants
         OptionAutonomie = 1037418120,
         RegimeEtenduMedicaments = 1037458710,
         Conjoint = 1037458730,
+        // The critical illness options that keep the family insured (GRP options of MG T65, T75 and
+        // T75 CPP) that the coverage validator names: no list gives their codes, the values are chosen.
+        MG50ANS_MGASSMAINTENUEFAMILI = 1037418350,
+        MG60ANS_MGASSMAINTENUEFAMILI = 1037418360,
+        MG60ANS_MGASSMAINTENUEFAMILI_CONJ = 1037418361,
         AvenantProtectionIncapaciteTotaleRapproche = 652,
         CPP = 653,
         CPPIncluantEXO = 654,
