@@ -60,12 +60,13 @@ namespace FendeVan.Core.Models.Mappings
             // Reports may exist without a portfolio.
             this.HasMany(x => x.Reports).WithOptional(r => r.Portfolio).HasForeignKey(r => r.PortfolioId);
             
-            // When shared entities are mapped elsewhere, both agent and business-card links are
+            // When shared entities are mapped elsewhere, the agent, business-card and case-authority links are
             // dropped; AgentId and BusinessCardId stay plain columns.
             if (skipSharedEntitiesNavigationProperties)
             {
                 this.Ignore(x => x.BusinessCard);
                 this.Ignore(x => x.Agent);
+                this.Ignore(x => x.CaseAuthority);
             }
             else
             {
