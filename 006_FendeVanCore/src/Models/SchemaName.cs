@@ -100,6 +100,8 @@ namespace FendeVan.Core.Models.Constants
         Workflow,
         Workspace,
         dbSnapshot,
-        dbo
+        dbo,
+        // for 056 (web): the search controllers read Laferriere portfolios.
+        Laferriere
     }
 }

@@ -16,13 +16,13 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         /// <param name="rechercheInfos">Les informations sur les recherches d'illustrations</param>
         /// <param name="idAgentCourant">Id de l'agent courant</param>
         /// <returns>Liste des illustrations</returns>
-        IEnumerable<RechercheIllustrationViewModel> AssemblerRechercheIllustration(IEnumerable<RechercherIllustrationsInfo> rechercheInfos, int idAgentCourant);
+        IEnumerable<Models.RechercheIllustrationViewModel> AssemblerRechercheIllustration(IEnumerable<RechercherIllustrationsInfo> rechercheInfos, int idAgentCourant);
 
         /// <summary>
         /// Assembler pour Recherche Illustration
         /// </summary>
         /// <param name="rechercheInfos">Les informations sur les recherches d'illustrations</param>
         /// <returns>Liste des illustrations</returns>
-        IEnumerable<RechercheIllustrationViewModel> AssemblerRechercheIllustrationSA(IEnumerable<IObtenirPortfolioReponse> rechercheInfos);
+        IEnumerable<Models.RechercheIllustrationViewModel> AssemblerRechercheIllustrationSA(IEnumerable<IObtenirPortfolioReponse> rechercheInfos);
     }
 }

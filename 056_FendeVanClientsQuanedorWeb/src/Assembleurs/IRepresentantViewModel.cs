@@ -16,13 +16,13 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         /// <param name="businessCardInformation">reponseObtenirRepresentant sérialisée du service</param>
         /// <param name="reseaux">Les reseaux.</param>
         /// <returns>Carte d'affaire</returns>
-        RepresentantViewModel AssemblerRepresentant(ICoordonneesRepresentant businessCardInformation, IEnumerable<IReseau> reseaux);
+        Models.RepresentantViewModel AssemblerRepresentant(ICoordonneesRepresentant businessCardInformation, IEnumerable<IReseau> reseaux);
 
         /// <summary>
         /// Assembler pour MAJ d'une carte d'affaire
         /// </summary>
         /// <param name="viewModel">RepresentantViewModel venant de l'interface</param>
         /// <returns>Object RepresentantViewModel contenant les modifications</returns>
-        ICoordonneesRepresentant AssemblerRepresentant(RepresentantViewModel viewModel);
+        ICoordonneesRepresentant AssemblerRepresentant(Models.RepresentantViewModel viewModel);
     }
 }

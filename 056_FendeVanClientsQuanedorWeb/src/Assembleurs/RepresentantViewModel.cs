@@ -72,7 +72,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         /// </summary>
         public ICoordonneesRepresentant AssemblerRepresentant(Models.RepresentantViewModel viewModel)
         {
-            var sommaireAgent = _currentInformationService.GetCurrentAgent();                                           
+            var sommaireAgent = _currentInformationService.GetCurrentAgentSync();                                           
             var coordonneesRepresentant = new CoordonneesRepresentant
             {
                 Id = viewModel.IdFicheRepresentant,

@@ -27,6 +27,10 @@ using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 
+using RechercheIllustrationViewModel = FendeVan.Clients.Quanedor.Web.Models.RechercheIllustrationViewModel;
+using ValidationMessage = FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common.ValidationMessage;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
+
 namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
 {
     /// <summary>
@@ -161,7 +165,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
                 validatorsList.AddRange(policyEntity.ValidateEntityAsync(policyValidators,reglesValidationPropo));
                 // Only entries whose type is Coverage are validated; other coverage types in the
                 // same collection are skipped.
-                validatorsList.AddRange(policyEntity.Coverages.Where(c => c.CoverageType == CoverageType.Coverage).ValidateEntitiesAsync(coverageValidators, reglesValidationPropo));
+                validatorsList.AddRange(policyEntity.Coverages.Where(c => c.CoverageType == CoverageType.Coverage).Cast<IPACoverageEx>().ValidateEntitiesAsync(coverageValidators, reglesValidationPropo));
 
                 //Get WarningMessages
                 List<FluentValidation.Results.ValidationFailure> validationErrors = await _validationResultHelper.GetValidationErrorsAsync(validatorsList);

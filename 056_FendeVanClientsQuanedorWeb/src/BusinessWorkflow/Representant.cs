@@ -38,7 +38,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
 
         public async Task<Models.RepresentantViewModel> ObtentirViewModel()
         {
-            var agentInformation = currentInformationService.GetCurrentAgent();
+            var agentInformation = currentInformationService.GetCurrentAgentSync();
             // The card is looked up by the AgentId of the current agent, so the result always
             // belongs to the signed-in user.
             var coordonneesRepresentant = await businessWorkflowCoordonneesRepresentant.ObtenirCoordonneesRepresentant(new ObtenirBusinessCardParAgentIdRequete { AgentId = agentInformation.AgentId });

@@ -63,11 +63,11 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             IProtection serviceProtection, 
             ICotationSpecialePolice serviceCotationSpecialePolice,
             IAssembleurRequete assembleurRequete,
-            OngletNavigation? onglet,
-            IProduitPolice serviceProduitPolice,
-            IProduitProtection serviceProduitProtection,
-            IConfigurationProduit serviceConfigurationProduit,
-            ISommaireHelper sommaireHelper)
+            OngletNavigation? onglet = null,
+            IProduitPolice serviceProduitPolice = null,
+            IProduitProtection serviceProduitProtection = null,
+            IConfigurationProduit serviceConfigurationProduit = null,
+            ISommaireHelper sommaireHelper = null)
         {
             _mediator = mediator;
             _currentInformationService = currentInformationService;
@@ -244,13 +244,13 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                 ViewBag.EstCotationSpeciale = reponse.EstCotationSpeciale;
             }
 
-            // AucunOnglet leaves the tab chosen by the constructor untouched.
-            if (ongletCourant != OngletNavigation.AucunOnglet)
+            // NonDefini (no tab) leaves the tab chosen by the constructor untouched.
+            if (ongletCourant != OngletNavigation.NonDefini)
             {
                 Contexte.OngletNavigation = ongletCourant;
             }
 
-            Contexte.AgentIdConnecte = _currentInformationService.GetCurrentAgent().AgentId;
+            Contexte.AgentIdConnecte = _currentInformationService.GetCurrentAgentSync().AgentId;
 
             // ViewBag.ContexteVue is reassigned so views see the updated context.
             ViewBag.ContexteVue = Contexte;
@@ -401,7 +401,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         {
             // The MIME type is looked up through a new MimeType instance rather than the MimeType
             // property.
-            var mimeType = new MimeType().Obtenir(typeFichier, nomFichier);
+            var mimeType = new BusinessComponents.MimeType().Obtenir(typeFichier, nomFichier);
             // A forced download or desktop mode sends the file as an attachment named nomFichier;
             // other requests send it for display in the browser.
             if (forcerTelechargement || _currentInformationService.IsDesktopMode)

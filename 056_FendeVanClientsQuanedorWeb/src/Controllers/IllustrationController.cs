@@ -175,7 +175,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
 
             var savePortfolioCommandResponse = await _mediator.RequestThrowAsync(new SavePortfolioCommand
             {
-                AgentId = _currentInformationService.GetCurrentAgent().AgentId,
+                AgentId = _currentInformationService.GetCurrentAgentSync().AgentId,
                 PortfolioId = portFolioIdCourant,
                 CaseName = alreadySave ? null : caseName, 
                 ConnectionId = "1",
@@ -221,7 +221,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             System.Web.HttpContext.Current.Items["ZipADetruire"] = true;
             var saveAsPortfolioCommandResponse = await _mediator.RequestThrowAsync(new SaveAsPortfolioCommand
             {
-                AgentId = _currentInformationService.GetCurrentAgent().AgentId,
+                AgentId = _currentInformationService.GetCurrentAgentSync().AgentId,
                 PortfolioId = policyQueryReponse.Data.PortfolioId,
                 CaseName = caseName, 
                 ConnectionId = "1",
@@ -275,7 +275,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [HttpPost]
         public async Task<ActionResult> AfficherComparer(IEnumerable<IllustrationSessionStorageViewModel> listeInfoPolicesOuverte)
         {
-            var agentId = _currentInformationService.GetCurrentAgent().AgentId;
+            var agentId = _currentInformationService.GetCurrentAgentSync().AgentId;
 
             foreach (string idIllustration in listeInfoPolicesOuverte.Select(x => x.id))
             {
@@ -298,7 +298,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [HttpGet]
         public async Task<ActionResult> GenererRapportComparaison(int[] listeIllustrationComparer)
         {
-            var agentId = _currentInformationService.GetCurrentAgent().AgentId;
+            var agentId = _currentInformationService.GetCurrentAgentSync().AgentId;
 
             foreach (int idIllustration in listeIllustrationComparer)
             {
@@ -356,7 +356,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             var reponseObtenirRapport = await _serviceIllustration.ObtenirRapport(new VALVIVIO.IPA.Service.Illustration.BusinessEntity.Requete.ObtenirRapportRequete() 
             {
                 PoliceId =  policyId,
-                CodeAgent = _currentInformationService.GetCurrentAgent().AgentId
+                CodeAgent = _currentInformationService.GetCurrentAgentSync().AgentId
             });
 
             var model = _assembleurSaisirLangueModel.Assembler(reponseObtenirRapport.Donnees.Langue.Value, policyId);
@@ -815,7 +815,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [Route("OuvrirMultiIllustrations")]
         public async Task<ActionResult> OuvrirMultiIllustrations(int[] idIllustrations)
         {
-            var agentId = _currentInformationService.GetCurrentAgent().AgentId;
+            var agentId = _currentInformationService.GetCurrentAgentSync().AgentId;
 
             foreach (int idIllustration in idIllustrations)
             {
@@ -823,7 +823,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             }
 
             var succes = true;
-            int AgentId = _currentInformationService.GetCurrentAgent().AgentId;
+            int AgentId = _currentInformationService.GetCurrentAgentSync().AgentId;
 
             foreach (var policyId in idIllustrations.Skip(1).Where(x => ValiderAccesPolice(x,AgentId)))
             {

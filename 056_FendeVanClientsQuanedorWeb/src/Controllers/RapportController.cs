@@ -196,7 +196,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [HttpPost, Route("{lang}/Rapport/{policyId}/RapportOptionFieldChange")]
         public async Task<ActionResult> RapportOptionFieldChange(FieldChangeInputModel fieldChangeModel)
         {
-            var agentInformation = _currentInformationService.GetCurrentAgent();
+            var agentInformation = _currentInformationService.GetCurrentAgentSync();
             var policyId = _currentInformationService.GetPolicyId().Value;
             _outilsEstObsolete.RendreObsolete(policyId);
             var groupeOptions = await ObtenirGroupeOption(policyId, fieldChangeModel.FieldName);
@@ -340,7 +340,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
 
             var codeProduit = await _serviceProtection.ObtenirProtections(new VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete.ObtenirProtectionsRequete { PoliceId = policyId });
 
-            var retourServiceObtenirRapports = await _serviceIllustration.ObtenirRapport(new ObtenirRapportRequete { PoliceId = policyId, CodeAgent = _currentInformationService.GetCurrentAgent().AgentId });
+            var retourServiceObtenirRapports = await _serviceIllustration.ObtenirRapport(new ObtenirRapportRequete { PoliceId = policyId, CodeAgent = _currentInformationService.GetCurrentAgentSync().AgentId });
 
             return _assembleurRappport.AssemblerRapport(retourServiceObtenirRapports.Donnees, plateforme, ((int)codeProduit.Donnees.First().CategorieId).ToString());
         }

@@ -13,6 +13,7 @@ using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Agents.Common;
 using ShortBus;
 using System;
+using UIEnums = FendeVan.Clients.Quanedor.Web.Types.UIEnums;
 using System.Collections.Generic;
 using System.Dynamic;
 using System.Linq;
@@ -78,7 +79,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [Autorisation("DSIGN_IRECHILLUSTR")]
         public async Task<ActionResult> RechercheInitiale(bool EstRecherchePourZip = false)
         {
-            var agentDesktop = _currentInformationService.GetCurrentAgent();
+            var agentDesktop = _currentInformationService.GetCurrentAgentSync();
 
             await InitialiserContexte(_currentInformationService.GetPolicyId(), UIEnums.OngletNavigation.NonDefini);
 
@@ -106,7 +107,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [Autorisation("DSIGN_IRECHILLUSTR")]
         public async Task<ActionResult> RechercheSimple(string sortOrder, string nomRecherche, string prenomRecherche, string nomIllustRecherche, bool estRecherchePourZip = false)
         {
-            var agentDesktop = _currentInformationService.GetCurrentAgent();
+            var agentDesktop = _currentInformationService.GetCurrentAgentSync();
             var policyId = _currentInformationService.GetPolicyId();
 
             await InitialiserContexte(policyId, UIEnums.OngletNavigation.NonDefini);
@@ -154,7 +155,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                 idPoliceRecherche = -1;
             }
 
-            var agentDesktop = _currentInformationService.GetCurrentAgent();
+            var agentDesktop = _currentInformationService.GetCurrentAgentSync();
             var policyId = _currentInformationService.GetPolicyId();
 
             await InitialiserContexte(policyId, UIEnums.OngletNavigation.NonDefini);
@@ -192,7 +193,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [Autorisation("DSIGN_ISUPPRILLUSTR")]
         public async Task<ActionResult> AfficherSupprimerConfirm(int[] portfolioIds, bool possedeIllustrationAutreAgent)
         {
-            var agentDesktop = _currentInformationService.GetCurrentAgent();
+            var agentDesktop = _currentInformationService.GetCurrentAgentSync();
 
             var monViewModel = new RechercheSupprimerViewModel
             {
@@ -238,7 +239,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             int policyId = _currentInformationService.GetPolicyId().Value;
             await InitialiserContexte(_currentInformationService.GetPolicyId(), UIEnums.OngletNavigation.NonDefini);
 
-            var agentProprietaire = _currentInformationService.GetCurrentAgent();
+            var agentProprietaire = _currentInformationService.GetCurrentAgentSync();
 
             var illustrations = _businessWorkflowIllustration.ObtenirPortfolioSnapshotParIDPourToutAgent(portfolioIds.ToList(), agentProprietaire.AgentId);
 

@@ -14,6 +14,10 @@ using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Attributes;
 using FendeVan.Clients.Quanedor.Web.Helper;
+using ICoordonneesRepresentant = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.ICoordonneesRepresentant;
+using IIllustration = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IIllustration;
+using ICotationSpecialePolice = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.ICotationSpecialePolice;
+using RepresentantViewModel = FendeVan.Clients.Quanedor.Web.Models.RepresentantViewModel;
 
 namespace FendeVan.Clients.Quanedor.Web.Controllers
 {

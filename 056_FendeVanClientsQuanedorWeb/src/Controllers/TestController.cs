@@ -459,7 +459,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [HttpGet]
         public ActionResult BusinessCardXml()
         {
-            AgentInformation currentAgent = _currentInformationService.GetCurrentAgent();
+            AgentInformation currentAgent = _currentInformationService.GetCurrentAgentSync();
             var businessCard = _dbContextFactory.Get(SchemaName.Common).BusinessCards.FirstOrDefault(b => b.AgentId == currentAgent.AgentId);
 
             return Content(_businessCardXmlGenerator.GenerateXml(businessCard).ToString(), "text/xml");

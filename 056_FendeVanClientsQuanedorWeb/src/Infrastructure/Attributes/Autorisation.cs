@@ -1,3 +1,4 @@
+using FendeVan.Clients.Quanedor.Web.App_Start;
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Attributes
 {
     using System;

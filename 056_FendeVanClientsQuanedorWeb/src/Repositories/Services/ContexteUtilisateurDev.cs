@@ -31,7 +31,7 @@ namespace FendeVan.Clients.Quanedor.Web.Repositories.Services
             AssignerInfosUtilisateur(profil);
 
             var claimsDAO = _dbContextFactory.Get(SchemaName.IPA) as IPAFendeVanDbContext;
-            var agentId = _currentInformationService.GetCurrentAgent().AgentId;
+            var agentId = _currentInformationService.GetCurrentAgentSync().AgentId;
 
             // First throws when no agent has the current id; when the context is not an IPA
             // context, the code ends up null rather than the fixed "utilisateur".

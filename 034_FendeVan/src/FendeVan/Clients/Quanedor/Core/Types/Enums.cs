@@ -87,7 +87,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             IPACoverageEx = 25,
             Bloc = 26,
             OptionalBenefit2 = 27,
-            Concept = 28
+            Concept = 28,
+            IPAPS = 29
         }
         /// <Summary>
         ///   IPA Underwriting class
@@ -306,7 +307,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             SoinMedicauxDentaires = 1037499028,
             TTPEntreprise = 1037499029,
             Undefined = 1037499030,
-            VieIndividuelle = 1037499031
+            VieIndividuelle = 1037499031,
+            PFE = 1037499032
         }
         public enum CodeOptionParticipation
         {
