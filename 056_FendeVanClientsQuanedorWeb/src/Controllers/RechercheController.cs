@@ -14,6 +14,7 @@ using FendeVan.Core.Workflows.Agents.Common;
 using ShortBus;
 using System;
 using UIEnums = FendeVan.Clients.Quanedor.Web.Types.UIEnums;
+using RechercheRepresentantViewModel = FendeVan.Clients.Quanedor.Web.Models.RechercheRepresentantViewModel;
 using System.Collections.Generic;
 using System.Dynamic;
 using System.Linq;

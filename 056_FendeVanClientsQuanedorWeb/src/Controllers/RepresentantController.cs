@@ -15,6 +15,7 @@ using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Attributes;
 using FendeVan.Clients.Quanedor.Web.Helper;
 using ICoordonneesRepresentant = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.ICoordonneesRepresentant;
+using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
 using IIllustration = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IIllustration;
 using ICotationSpecialePolice = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.ICotationSpecialePolice;
 using RepresentantViewModel = FendeVan.Clients.Quanedor.Web.Models.RepresentantViewModel;
