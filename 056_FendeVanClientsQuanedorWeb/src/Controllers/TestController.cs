@@ -60,6 +60,8 @@ using VALVIVIO.IPA.Service.Propo.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 
+using FendeVan.Clients.Quanedor.Web.App_Start;
+
 namespace FendeVan.Clients.Quanedor.Web.Controllers
 {
     [RoutePrefix("{lang}/Test/{policyId?}")]

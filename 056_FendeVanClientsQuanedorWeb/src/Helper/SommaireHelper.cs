@@ -33,6 +33,8 @@ using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using SommaireProtectionViewModel = FendeVan.Clients.Quanedor.Web.Models.SommaireProtectionViewModel;
 
+using PeriodicitePrime = FendeVan.Clients.Quanedor.Web.Types.UIEnums.PeriodicitePrime;
+
 namespace FendeVan.Clients.Quanedor.Web.Helper
 {
     /// <summary>

@@ -8,6 +8,8 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
+
 namespace FendeVan.Clients.Quanedor.Web.Models
 {
     public class ProtectionCotationViewModel

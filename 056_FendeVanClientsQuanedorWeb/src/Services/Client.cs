@@ -3,6 +3,8 @@ using Ninject;
 using System.Collections.Generic;
 using IClientWF = VALVIVIO.IPA.Service.Client.Interface.BusinessWorkflow.IClient;
 
+using FendeVan.Clients.Quanedor.Web.App_Start;
+
 namespace FendeVan.Clients.Quanedor.Web.Services
 {
     public class Client : IClient

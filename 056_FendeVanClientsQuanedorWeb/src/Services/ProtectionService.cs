@@ -16,6 +16,8 @@ using System.Xml.Serialization;
 using FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Commands;
 
 
+using FendeVan.Clients.Quanedor.Web.App_Start;
+
 namespace   FendeVan.Clients.Quanedor.Web.Services
 {
     /// <summary>

@@ -26,6 +26,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Mvc;
 
+using FendeVan.Clients.Quanedor.Web.App_Start;
+
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Common
 {
     public class PostNotificationOperationsHandler : IPostNotificationOperations

@@ -160,7 +160,7 @@ namespace FendeVan.Clients.Quanedor.Web.Repositories.Services
             return Autorisation.EstInvite;
         }
 
-        public AgentInformation GetCurrentAgent()
+        public AgentInformation GetCurrentAgentSync()
         {
             if (HttpContext.Current.Items["CurrentAgent"] == null)
             {
@@ -189,10 +189,10 @@ namespace FendeVan.Clients.Quanedor.Web.Repositories.Services
         }
 
         /// <summary>
-        /// Shares the "CurrentAgent" cache key with GetCurrentAgent, so whichever method runs first
+        /// Shares the "CurrentAgent" cache key with GetCurrentAgentSync, so whichever method runs first
         /// in a request decides which loader filled the value.
         /// </summary>
-        public async Task<AgentInformation> GetCurrentAgentAsync()
+        public async Task<AgentInformation> GetCurrentAgent()
         {
             if (HttpContext.Current.Items["CurrentAgent"] == null)
             {
