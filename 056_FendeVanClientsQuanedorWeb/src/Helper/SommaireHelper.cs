@@ -34,6 +34,8 @@ using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using SommaireProtectionViewModel = FendeVan.Clients.Quanedor.Web.Models.SommaireProtectionViewModel;
 
 using PeriodicitePrime = FendeVan.Clients.Quanedor.Web.Types.UIEnums.PeriodicitePrime;
+using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
+using IAvenant = VALVIVIO.IPA.Service.Protection.Interface.Services.IAvenant;
 
 namespace FendeVan.Clients.Quanedor.Web.Helper
 {

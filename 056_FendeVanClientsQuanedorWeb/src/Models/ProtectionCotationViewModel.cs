@@ -9,6 +9,8 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
+using SexeAbrg = FendeVan.Clients.Quanedor.Web.Types.UIEnums.SexeAbrg;
+using StatutFumeurAbrg = FendeVan.Clients.Quanedor.Web.Types.UIEnums.StatutFumeurAbrg;
 
 namespace FendeVan.Clients.Quanedor.Web.Models
 {

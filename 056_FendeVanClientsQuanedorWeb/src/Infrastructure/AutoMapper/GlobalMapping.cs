@@ -7,6 +7,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
     using FendeVan.Clients.Quanedor.Core.Types.Enums;
     using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
     using PeriodicitePrime = FendeVan.Clients.Quanedor.Web.Types.UIEnums.PeriodicitePrime;
+    using Langue = FendeVan.Clients.Quanedor.Web.Types.UIEnums.Langue;
     using FendeVan.Core.Models.Constants;
     using System.Globalization;    // Informations sur les cultures.
 

@@ -83,6 +83,29 @@ namespace FendeVan.Clients.Quanedor.Web.Repositories.Services
             return false;
         }
 
+        /// <summary>
+        /// Same reading of the request items as the core's HttpContextCurrentInformationService.
+        /// </summary>
+        public int? EAppMode()
+        {
+            return HttpContext.Current.Items["EAppMode"] != null ? (int?)HttpContext.Current.Items["EAppMode"] : null;
+        }
+
+        public bool IsPolicyServicing()
+        {
+            return HttpContext.Current.Items["IsPolicyServicing"] != null && (bool)HttpContext.Current.Items["IsPolicyServicing"];
+        }
+
+        public FendeVan.Core.Workflows.CurrentInformation.PolicyContextInformation GetPolicyContextInformation(int policyId)
+        {
+            if (HttpContext.Current.Items["PolicyContextInformation"] != null)
+            {
+                return ((System.Collections.Generic.IList<FendeVan.Core.Workflows.CurrentInformation.PolicyContextInformation>)HttpContext.Current.Items["PolicyContextInformation"]).First(p => p.PolicyId == policyId);
+            }
+
+            return null;
+        }
+
         public int? GetPortfolioId()
         {
             if (HttpContext.Current.Items["PortfolioId"] != null)
