@@ -60,6 +60,8 @@ using VALVIVIO.IPA.Service.Propo.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 
+using FendeVan.Clients.Quanedor.Web.App_Start;
+
 namespace FendeVan.Clients.Quanedor.Web.Controllers
 {
     [RoutePrefix("{lang}/Test/{policyId?}")]
@@ -459,7 +461,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [HttpGet]
         public ActionResult BusinessCardXml()
         {
-            AgentInformation currentAgent = _currentInformationService.GetCurrentAgent();
+            AgentInformation currentAgent = _currentInformationService.GetCurrentAgentSync();
             var businessCard = _dbContextFactory.Get(SchemaName.Common).BusinessCards.FirstOrDefault(b => b.AgentId == currentAgent.AgentId);
 
             return Content(_businessCardXmlGenerator.GenerateXml(businessCard).ToString(), "text/xml");

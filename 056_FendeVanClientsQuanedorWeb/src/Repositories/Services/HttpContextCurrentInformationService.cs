@@ -83,6 +83,29 @@ namespace FendeVan.Clients.Quanedor.Web.Repositories.Services
             return false;
         }
 
+        /// <summary>
+        /// Same reading of the request items as the core's HttpContextCurrentInformationService.
+        /// </summary>
+        public int? EAppMode()
+        {
+            return HttpContext.Current.Items["EAppMode"] != null ? (int?)HttpContext.Current.Items["EAppMode"] : null;
+        }
+
+        public bool IsPolicyServicing()
+        {
+            return HttpContext.Current.Items["IsPolicyServicing"] != null && (bool)HttpContext.Current.Items["IsPolicyServicing"];
+        }
+
+        public FendeVan.Core.Workflows.CurrentInformation.PolicyContextInformation GetPolicyContextInformation(int policyId)
+        {
+            if (HttpContext.Current.Items["PolicyContextInformation"] != null)
+            {
+                return ((System.Collections.Generic.IList<FendeVan.Core.Workflows.CurrentInformation.PolicyContextInformation>)HttpContext.Current.Items["PolicyContextInformation"]).First(p => p.PolicyId == policyId);
+            }
+
+            return null;
+        }
+
         public int? GetPortfolioId()
         {
             if (HttpContext.Current.Items["PortfolioId"] != null)
@@ -160,7 +183,7 @@ namespace FendeVan.Clients.Quanedor.Web.Repositories.Services
             return Autorisation.EstInvite;
         }
 
-        public AgentInformation GetCurrentAgent()
+        public AgentInformation GetCurrentAgentSync()
         {
             if (HttpContext.Current.Items["CurrentAgent"] == null)
             {
@@ -189,10 +212,10 @@ namespace FendeVan.Clients.Quanedor.Web.Repositories.Services
         }
 
         /// <summary>
-        /// Shares the "CurrentAgent" cache key with GetCurrentAgent, so whichever method runs first
+        /// Shares the "CurrentAgent" cache key with GetCurrentAgentSync, so whichever method runs first
         /// in a request decides which loader filled the value.
         /// </summary>
-        public async Task<AgentInformation> GetCurrentAgentAsync()
+        public async Task<AgentInformation> GetCurrentAgent()
         {
             if (HttpContext.Current.Items["CurrentAgent"] == null)
             {

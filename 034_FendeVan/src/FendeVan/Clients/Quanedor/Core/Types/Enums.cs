@@ -88,7 +88,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             Bloc = 26,
             OptionalBenefit2 = 27,
             Concept = 28,
-            Couverture = 29
+            Couverture = 29,
+            IPAPS = 30
         }
         /// <Summary>
         ///   IPA Underwriting class
@@ -307,7 +308,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             SoinMedicauxDentaires = 1037499028,
             TTPEntreprise = 1037499029,
             Undefined = 1037499030,
-            VieIndividuelle = 1037499031
+            VieIndividuelle = 1037499031,
+            PFE = 1037499032
         }
         public enum CodeOptionParticipation
         {
