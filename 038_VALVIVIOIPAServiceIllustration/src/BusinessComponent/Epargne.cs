@@ -35,6 +35,8 @@ using FendeVan.Clients.Quanedor.Core.Types.Exceptions;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Clients.Quanedor.Core.Workflows.Depot.Notifications;
 using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common;
+using IEpargne = VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent.IEpargne;
+using IPolice = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IPolice;
 
 namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 {
@@ -1173,19 +1175,19 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 // produced no message, so at most one stage reports errors.
                 adjustmentMessages.AddRange(await _validationHelper.ValidateEntityAsync(policyEF.IPAEpargne,
                     EntityType.IPAEpargne,
-                    "EpargneCoherenceDureesVFDureesProjection" ));
+                    new[] { "EpargneCoherenceDureesVFDureesProjection" }));
 
                 if (!adjustmentMessages.Any())
                 {
                     adjustmentMessages.AddRange(await _validationHelper.ValidateEntityAsync(policyEF.IPAEpargne,
                         EntityType.IPAEpargne,
-                        "EpargneMontantVersementForfaitaire"));
+                        new[] { "EpargneMontantVersementForfaitaire" }));
 
                     if (!adjustmentMessages.Any())
                     {
                         adjustmentMessages.AddRange(await _validationHelper.ValidateEntityAsync(policyEF.IPAEpargne,
                             EntityType.IPAEpargne,
-                            "EpargneMontantRetrait"));
+                            new[] { "EpargneMontantRetrait" }));
                     }
                 }
 

@@ -1,8 +1,10 @@
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
+using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using System.Data.Entity;
 using System.Linq;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity;
+using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 
 namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 {

@@ -41,6 +41,7 @@ using Ninject;
 using VALVIVIO.IPA.Service.Illustration.Properties;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Interface.Illustration.BusinessEntity.Requete;
+using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 using Message = FendeVan.Clients.Quanedor.Core.Types.Services.Message;
 using IIllustration = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IIllustration;
 using IIllustrationBC = VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent.IIllustration;
@@ -58,6 +59,8 @@ using IMontantRenteMaximumWF = VALVIVIO.IPA.Service.Protection.Interface.Busines
 using IAppliquerMontantRenteBC = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IAppliquerMontantRente;
 using ICreerProtectionRequetePlateformeAssembleur = VALVIVIO.IPA.Service.Protection.Interface.Assembleur.ICreerProtectionRequete;
 using ICreerOptionRequetePlateformeAssembleur = VALVIVIO.IPA.Service.Protection.Interface.Assembleur.ICreerOptionRequete;
+using IReseau = VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.IReseau;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 
 namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
 {

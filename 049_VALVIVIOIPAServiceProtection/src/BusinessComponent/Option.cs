@@ -18,6 +18,7 @@ using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Workflows.Common.Notifications;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Infrastructure.Types;
+using FendeVan.Shared.Infrastructure.Types;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using VALVIVIO.IPA.Service.Produit.Interface.BusinessComponent;
 using FendeVan.Core.Workflows.Coverages.Notifications;
@@ -39,6 +40,10 @@ using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using FendeVan.Core.Workflows.Validation.Common;
+using IConfigurationProduit = VALVIVIO.IPA.Service.Produit.Interface.Service.IConfigurationProduit;
+using IProduitGarantie = VALVIVIO.IPA.Service.Produit.Interface.Service.IProduitGarantie;
+using IProduitPolice = VALVIVIO.IPA.Service.Produit.Interface.Service.IProduitPolice;
+using IProduitProtection = VALVIVIO.IPA.Service.Produit.Interface.Service.IProduitProtection;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {
@@ -367,7 +372,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 // A missing option is reported as a ServiceException, not as a null reference.
                 if (protectionEF == null)
                 {
-                    throw new ServiceException(VALVIVIO.IPA.Service.Illustration.Properties.Resources.journal_0028);
+                    throw new ServiceException(Properties.Resources.journal_0028);
                 }
 
                 foreach (var insuredCoverage in protectionEF.InsuredCoverages.ToList())

@@ -42,9 +42,9 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
-using CovOptionProductCode = VALVIVIO.IPA.Service.Core.Models.Constants.CovOptionProductCode;
 using TypeProduitConstants = VALVIVIO.IPA.Service.Core.Models.Constants.TypeProduit;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
+using IMethodeCalculAge = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IMethodeCalculAge;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
 {
@@ -341,6 +341,8 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         public VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IActualiserAvenantsSoinsSante _actualiserAvenantsSoinsSante { get => __actualiserAvenantsSoinsSante ?? (__actualiserAvenantsSoinsSante = _kernel.Get<VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IActualiserAvenantsSoinsSante>()); set => __actualiserAvenantsSoinsSante = value; }
         public VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IActualisationProtectionsEnfants __actualisationProtectionsEnfants;
         private IActualiserAvenantsSoinsSante __actualiserAvenantsSoinsSante;
+
+        public VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IMontantRenteMaximum ObtenirMontantRenteMaximum() => _kernel.Get<VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IMontantRenteMaximum>();
 
         #region Methodes
 

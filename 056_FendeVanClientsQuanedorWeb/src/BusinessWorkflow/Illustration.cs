@@ -4,7 +4,6 @@ using VALVIVIO.IPA.Service.ProjectionPersonnalisee.Interface.Service;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using FendeVan.Clients.Quanedor.Core.Engines.Validation.Helpers;
 using FendeVan.Clients.Quanedor.Core.Engines.Validation.Rules;
-using FendeVan.Clients.Quanedor.Categories.Core.Workflows.Illustration.NotificationParamEx;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
@@ -13,7 +12,6 @@ using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common;
 using FendeVan.Clients.Quanedor.Web.Assembleurs;
 using FendeVan.Clients.Quanedor.Web.BusinessWorkflow.Interface;
 using FendeVan.Clients.Quanedor.Web.Models;
-using FendeVan.Clients.Quanedor.Web.Ressources.NotificationMessage;
 using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Engines.Validation;
 using FendeVan.Core.Engines.Validation.Extensions;
@@ -21,7 +19,6 @@ using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Models.PolicyCore;
 using FendeVan.Core.Workflows.Policies.Notifications;
 using ShortBus;
 using System;
@@ -29,6 +26,10 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
+
+using RechercheIllustrationViewModel = FendeVan.Clients.Quanedor.Web.Models.RechercheIllustrationViewModel;
+using ValidationMessage = FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common.ValidationMessage;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
 
 namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
 {
@@ -164,7 +165,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
                 validatorsList.AddRange(policyEntity.ValidateEntityAsync(policyValidators,reglesValidationPropo));
                 // Only entries whose type is Coverage are validated; other coverage types in the
                 // same collection are skipped.
-                validatorsList.AddRange(policyEntity.Coverages.Where(c => c.CoverageType == CoverageType.Coverage).ValidateEntitiesAsync(coverageValidators, reglesValidationPropo));
+                validatorsList.AddRange(policyEntity.Coverages.Where(c => c.CoverageType == CoverageType.Coverage).Cast<IPACoverageEx>().ValidateEntitiesAsync(coverageValidators, reglesValidationPropo));
 
                 //Get WarningMessages
                 List<FluentValidation.Results.ValidationFailure> validationErrors = await _validationResultHelper.GetValidationErrorsAsync(validatorsList);

@@ -8,50 +8,33 @@ using System.Web.Routing;
 using AutoMapper;
 using Ninject;
 using FendeVan.Clients.Quanedor.Web.Assembleurs;
-using FendeVan.Clients.Quanedor.Web.Dto.Protection;
 using FendeVan.Clients.Quanedor.Web.Helper;
 using FendeVan.Clients.Quanedor.Web.Models;
 using System.Threading.Tasks;
 using System.Web.Mvc;
-using FendeVan.Clients.Quanedor.Core.Engines.DataLoading.Extensions;
 using FendeVan.Clients.Quanedor.Core.Engines.Validation.Extensions;
-using FendeVan.Clients.Quanedor.Core.Types.DataTransfer;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
-using FendeVan.Clients.Quanedor.Core.Workflows.Forms.Commands;
 using FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands;
 using FendeVan.Clients.Quanedor.Core.Workflows.Policies.Queries;
 using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Common;
 using FendeVan.Clients.Quanedor.Web.BusinessComponents;
 using FendeVan.Clients.Quanedor.Web.BusinessComponents.Interface;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
-using FendeVan.Clients.Quanedor.Web.Models.Common;
 using FendeVan.Clients.Quanedor.Web.Properties;
-using FendeVan.Clients.Quanedor.Web.Service.Requetes.ElementsValidation;
-using FendeVan.Clients.Quanedor.Web.Service.Requetes.Illustration;
-using FendeVan.Clients.Quanedor.Web.Service.Requetes.Produit;
-using FendeVan.Clients.Quanedor.Web.Service.Requetes.Protection;
-using FendeVan.Clients.Quanedor.Web.Service.Requetes.Rapports;
 using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
-using FendeVan.Clients.IPA.Web.Validator.Model.Produit;
 using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Infrastructure.Helpers;
-using FendeVan.Core.Infrastructure.Types.Common;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Repositories.Services;
-using FendeVan.Core.Service.Printing.Requests;
-using FendeVan.Core.Validation.Validators.Model;
 using FendeVan.Core.Workflows.Common.Responses;
 using FendeVan.Core.Workflows.Policies.Queries;
 using ShortBus;
 using VALVIVIO.Fwk.IXRARIX.IdentityModel;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Reponse;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete;
-using VALVIVIO.IPA.Service.Produit.Interface.Dto;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
-using VALVIVIO.IPA.Service.Protection.Interface.Dto.Requete;
-using VALVIVIO.IPA.Web.Helpers;
 using VALVIVIO.IPA.Service.Illustration.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
 
@@ -80,11 +63,11 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             IProtection serviceProtection, 
             ICotationSpecialePolice serviceCotationSpecialePolice,
             IAssembleurRequete assembleurRequete,
-            OngletNavigation? onglet,
-            IProduitPolice serviceProduitPolice,
-            IProduitProtection serviceProduitProtection,
-            IConfigurationProduit serviceConfigurationProduit,
-            ISommaireHelper sommaireHelper)
+            OngletNavigation? onglet = null,
+            IProduitPolice serviceProduitPolice = null,
+            IProduitProtection serviceProduitProtection = null,
+            IConfigurationProduit serviceConfigurationProduit = null,
+            ISommaireHelper sommaireHelper = null)
         {
             _mediator = mediator;
             _currentInformationService = currentInformationService;
@@ -261,13 +244,13 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                 ViewBag.EstCotationSpeciale = reponse.EstCotationSpeciale;
             }
 
-            // AucunOnglet leaves the tab chosen by the constructor untouched.
-            if (ongletCourant != OngletNavigation.AucunOnglet)
+            // NonDefini (no tab) leaves the tab chosen by the constructor untouched.
+            if (ongletCourant != OngletNavigation.NonDefini)
             {
                 Contexte.OngletNavigation = ongletCourant;
             }
 
-            Contexte.AgentIdConnecte = _currentInformationService.GetCurrentAgent().AgentId;
+            Contexte.AgentIdConnecte = _currentInformationService.GetCurrentAgentSync().AgentId;
 
             // ViewBag.ContexteVue is reassigned so views see the updated context.
             ViewBag.ContexteVue = Contexte;
@@ -418,7 +401,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         {
             // The MIME type is looked up through a new MimeType instance rather than the MimeType
             // property.
-            var mimeType = new MimeType().Obtenir(typeFichier, nomFichier);
+            var mimeType = new BusinessComponents.MimeType().Obtenir(typeFichier, nomFichier);
             // A forced download or desktop mode sends the file as an attachment named nomFichier;
             // other requests send it for display in the browser.
             if (forcerTelechargement || _currentInformationService.IsDesktopMode)

@@ -1,29 +1,20 @@
 using AutoMapper;
-using VALVIVIO.IPA.Core.Models;
-using VALVIVIO.IPA.Service.Core.Models.Illustration;
 using VALVIVIO.IPA.Service.Core.Models.Tools;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
-using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.Helper;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Propo.Interface.BusinessComponent.Reponse;
 using VALVIVIO.IPA.Service.Propo.Interface.BusinessWorkflow;
 using FendeVan.Clients.Quanedor.Core.BusinessComponent;
-using FendeVan.Clients.Quanedor.Core.BusinessEntities;
 using FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests.BusinessEntities;
-using FendeVan.Clients.Quanedor.Core.Extensions;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Extensions;
 using FendeVan.Clients.Quanedor.Core.Infrastructure.Helpers;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 using FendeVan.Clients.Quanedor.Core.Interfaces;
 using FendeVan.Clients.Quanedor.Core.Models;
-using FendeVan.Clients.Quanedor.Core.Models.DocumentsFiscaux;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Clients.Quanedor.Core.Workflows.Entreprise.Queries;
 using FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands;
-using FendeVan.Clients.Quanedor.Core.Workflows.MembreQuanedor.Queries;
 using FendeVan.Clients.Quanedor.Core.Workflows.Participants.Common;
 using FendeVan.Clients.Quanedor.Core.Workflows.Participants.Queries;
 using FendeVan.Clients.Quanedor.Core.Workflows.Policies.Commands;
@@ -37,7 +28,6 @@ using FendeVan.Clients.Quanedor.Web.Helper;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Attributes;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.DummySignalR;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Security;
 using FendeVan.Clients.Quanedor.Web.Models;
 using FendeVan.Clients.Quanedor.Web.Properties;
 using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
@@ -185,7 +175,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
 
             var savePortfolioCommandResponse = await _mediator.RequestThrowAsync(new SavePortfolioCommand
             {
-                AgentId = _currentInformationService.GetCurrentAgent().AgentId,
+                AgentId = _currentInformationService.GetCurrentAgentSync().AgentId,
                 PortfolioId = portFolioIdCourant,
                 CaseName = alreadySave ? null : caseName, 
                 ConnectionId = "1",
@@ -231,7 +221,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             System.Web.HttpContext.Current.Items["ZipADetruire"] = true;
             var saveAsPortfolioCommandResponse = await _mediator.RequestThrowAsync(new SaveAsPortfolioCommand
             {
-                AgentId = _currentInformationService.GetCurrentAgent().AgentId,
+                AgentId = _currentInformationService.GetCurrentAgentSync().AgentId,
                 PortfolioId = policyQueryReponse.Data.PortfolioId,
                 CaseName = caseName, 
                 ConnectionId = "1",
@@ -285,7 +275,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [HttpPost]
         public async Task<ActionResult> AfficherComparer(IEnumerable<IllustrationSessionStorageViewModel> listeInfoPolicesOuverte)
         {
-            var agentId = _currentInformationService.GetCurrentAgent().AgentId;
+            var agentId = _currentInformationService.GetCurrentAgentSync().AgentId;
 
             foreach (string idIllustration in listeInfoPolicesOuverte.Select(x => x.id))
             {
@@ -308,7 +298,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [HttpGet]
         public async Task<ActionResult> GenererRapportComparaison(int[] listeIllustrationComparer)
         {
-            var agentId = _currentInformationService.GetCurrentAgent().AgentId;
+            var agentId = _currentInformationService.GetCurrentAgentSync().AgentId;
 
             foreach (int idIllustration in listeIllustrationComparer)
             {
@@ -366,7 +356,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             var reponseObtenirRapport = await _serviceIllustration.ObtenirRapport(new VALVIVIO.IPA.Service.Illustration.BusinessEntity.Requete.ObtenirRapportRequete() 
             {
                 PoliceId =  policyId,
-                CodeAgent = _currentInformationService.GetCurrentAgent().AgentId
+                CodeAgent = _currentInformationService.GetCurrentAgentSync().AgentId
             });
 
             var model = _assembleurSaisirLangueModel.Assembler(reponseObtenirRapport.Donnees.Langue.Value, policyId);
@@ -825,7 +815,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [Route("OuvrirMultiIllustrations")]
         public async Task<ActionResult> OuvrirMultiIllustrations(int[] idIllustrations)
         {
-            var agentId = _currentInformationService.GetCurrentAgent().AgentId;
+            var agentId = _currentInformationService.GetCurrentAgentSync().AgentId;
 
             foreach (int idIllustration in idIllustrations)
             {
@@ -833,7 +823,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             }
 
             var succes = true;
-            int AgentId = _currentInformationService.GetCurrentAgent().AgentId;
+            int AgentId = _currentInformationService.GetCurrentAgentSync().AgentId;
 
             foreach (var policyId in idIllustrations.Skip(1).Where(x => ValiderAccesPolice(x,AgentId)))
             {

@@ -1,5 +1,4 @@
 using VALVIVIO.IPA.Service.Core.Models.Models.ACORD2;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Commands;
 using FendeVan.Clients.Quanedor.Core.Workflows.Recherche.Queries;
@@ -14,6 +13,8 @@ using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Agents.Common;
 using ShortBus;
 using System;
+using UIEnums = FendeVan.Clients.Quanedor.Web.Types.UIEnums;
+using RechercheRepresentantViewModel = FendeVan.Clients.Quanedor.Web.Models.RechercheRepresentantViewModel;
 using System.Collections.Generic;
 using System.Dynamic;
 using System.Linq;
@@ -79,7 +80,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [Autorisation("DSIGN_IRECHILLUSTR")]
         public async Task<ActionResult> RechercheInitiale(bool EstRecherchePourZip = false)
         {
-            var agentDesktop = _currentInformationService.GetCurrentAgent();
+            var agentDesktop = _currentInformationService.GetCurrentAgentSync();
 
             await InitialiserContexte(_currentInformationService.GetPolicyId(), UIEnums.OngletNavigation.NonDefini);
 
@@ -107,7 +108,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [Autorisation("DSIGN_IRECHILLUSTR")]
         public async Task<ActionResult> RechercheSimple(string sortOrder, string nomRecherche, string prenomRecherche, string nomIllustRecherche, bool estRecherchePourZip = false)
         {
-            var agentDesktop = _currentInformationService.GetCurrentAgent();
+            var agentDesktop = _currentInformationService.GetCurrentAgentSync();
             var policyId = _currentInformationService.GetPolicyId();
 
             await InitialiserContexte(policyId, UIEnums.OngletNavigation.NonDefini);
@@ -155,7 +156,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                 idPoliceRecherche = -1;
             }
 
-            var agentDesktop = _currentInformationService.GetCurrentAgent();
+            var agentDesktop = _currentInformationService.GetCurrentAgentSync();
             var policyId = _currentInformationService.GetPolicyId();
 
             await InitialiserContexte(policyId, UIEnums.OngletNavigation.NonDefini);
@@ -193,7 +194,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [Autorisation("DSIGN_ISUPPRILLUSTR")]
         public async Task<ActionResult> AfficherSupprimerConfirm(int[] portfolioIds, bool possedeIllustrationAutreAgent)
         {
-            var agentDesktop = _currentInformationService.GetCurrentAgent();
+            var agentDesktop = _currentInformationService.GetCurrentAgentSync();
 
             var monViewModel = new RechercheSupprimerViewModel
             {
@@ -239,7 +240,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             int policyId = _currentInformationService.GetPolicyId().Value;
             await InitialiserContexte(_currentInformationService.GetPolicyId(), UIEnums.OngletNavigation.NonDefini);
 
-            var agentProprietaire = _currentInformationService.GetCurrentAgent();
+            var agentProprietaire = _currentInformationService.GetCurrentAgentSync();
 
             var illustrations = _businessWorkflowIllustration.ObtenirPortfolioSnapshotParIDPourToutAgent(portfolioIds.ToList(), agentProprietaire.AgentId);
 

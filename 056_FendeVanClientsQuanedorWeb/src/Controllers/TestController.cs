@@ -25,7 +25,6 @@ using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Tools.Transformation;
 using FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands;
-using FendeVan.Clients.Quanedor.Web.App_Start;
 using FendeVan.Clients.Quanedor.Web.BusinessEntities;
 using FendeVan.Clients.Quanedor.Web.BusinessWorkflow.Interface;
 using FendeVan.Clients.Quanedor.Web.Helper;
@@ -60,6 +59,8 @@ using VALVIVIO.IPA.Service.Propo.Interface.BusinessComponent;
 using VALVIVIO.IPA.Service.Propo.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
+
+using FendeVan.Clients.Quanedor.Web.App_Start;
 
 namespace FendeVan.Clients.Quanedor.Web.Controllers
 {
@@ -460,7 +461,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [HttpGet]
         public ActionResult BusinessCardXml()
         {
-            AgentInformation currentAgent = _currentInformationService.GetCurrentAgent();
+            AgentInformation currentAgent = _currentInformationService.GetCurrentAgentSync();
             var businessCard = _dbContextFactory.Get(SchemaName.Common).BusinessCards.FirstOrDefault(b => b.AgentId == currentAgent.AgentId);
 
             return Content(_businessCardXmlGenerator.GenerateXml(businessCard).ToString(), "text/xml");

@@ -1,8 +1,9 @@
 using VALVIVIO.IPA.Service.Client.Interface.BusinessEntity;
-using FendeVan.Clients.Quanedor.Web.App_Start;
 using Ninject;
 using System.Collections.Generic;
 using IClientWF = VALVIVIO.IPA.Service.Client.Interface.BusinessWorkflow.IClient;
+
+using FendeVan.Clients.Quanedor.Web.App_Start;
 
 namespace FendeVan.Clients.Quanedor.Web.Services
 {

@@ -7,7 +7,6 @@ using IProtectionBW = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow
 using IAssureBW = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IAssure;
 using IAssureBC = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IAssure;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
-using FendeVan.Clients.Quanedor.Web.App_Start;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using System.Collections.Generic;
@@ -16,6 +15,8 @@ using VALVIVIO.IPA.Service.Protection.BusinessEntity.Requete;
 using System.Xml.Serialization;
 using FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Commands;
 
+
+using FendeVan.Clients.Quanedor.Web.App_Start;
 
 namespace   FendeVan.Clients.Quanedor.Web.Services
 {

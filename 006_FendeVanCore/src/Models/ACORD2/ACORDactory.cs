@@ -22,9 +22,9 @@ namespace FendeVan.Core.Models.ACORD2
         public CoverageProductCode ProductCode { get; set; }
 
         /// <summary>
-        /// Object-typed extension slot, filled with the generic OLifEExtension.
+        /// Extension slot, filled with the generic OLifEExtension, whose members are read by name.
         /// </summary>
-        public object OLifEExtension { get; set; }
+        public dynamic OLifEExtension { get; set; }
 
         /// <summary>
         /// ProductCode is not set here, so it keeps its type's default until it is assigned.
@@ -215,10 +215,10 @@ namespace FendeVan.Core.Models.ACORD2
         public ParticipantProduct ParticipantProduct { set; get; }
 
         /// <summary>
-        /// Hides the base member. The constructor stores the coverage-specific extension type, so
-        /// readers must cast this object to that type to use its fields.
+        /// Hides the base member. The constructor stores the coverage-specific extension type,
+        /// whose fields readers reach by name.
         /// </summary>
-        new public object OLifEExtension { get; set; }
+        new public dynamic OLifEExtension { get; set; }
 
         /// <summary>
         /// 最小的保額變更金額的減少額度
@@ -404,10 +404,10 @@ namespace FendeVan.Core.Models.ACORD2
         public List<RequisiteObjectInfo> RequisiteObjectInfoList { set; get; }
 
         /// <summary>
-        /// Hides the inherited member. The constructor stores the rider-option extension type, so
-        /// readers must cast to it.
+        /// Hides the inherited member. The constructor stores the rider-option extension type,
+        /// whose fields readers reach by name.
         /// </summary>
-        new public object OLifEExtension { set; get; }
+        new public dynamic OLifEExtension { set; get; }
 
         /// <summary>
         /// 最高體況（下游的 service 會同時使用兩個欄位，CovOptionProduct 和 CoverageProduct）

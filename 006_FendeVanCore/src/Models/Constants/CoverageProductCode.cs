@@ -58,6 +58,42 @@ namespace FendeVan.Core.Models.Constants
         PartnerProtection = 165,
 
         CriticalIllness = 500,
-        BusinessValueProtection = 650
+        BusinessValueProtection = 650,
+
+        // Quanedor products the policy validator names: the children's insurance, the waiver of
+        // premium on disability (EPI), the autonomy option and the drug rider carry the codes of
+        // 014's product list; Enfant20 and Conjoint stand in no list, their values are chosen.
+        Enfant = 1037419009,
+        Enfant20 = 1037419020,
+        Epi = 1037419005,
+        OptionAutonomie = 1037418120,
+        RegimeEtenduMedicaments = 1037458710,
+        Conjoint = 1037458730,
+        // The critical illness options that keep the family insured (GRP options of MG T65, T75 and
+        // T75 CPP) that the coverage validator names: no list gives their codes, the values are chosen.
+        MG50ANS_MGASSMAINTENUEFAMILI = 1037418350,
+        MG60ANS_MGASSMAINTENUEFAMILI = 1037418360,
+        MG60ANS_MGASSMAINTENUEFAMILI_CONJ = 1037418361,
+        AvenantProtectionIncapaciteTotaleRapproche = 652,
+        CPP = 653,
+        CPPIncluantEXO = 654,
+        DrugCover = 655,
+        ECRP = 656,
+        EXOGarantiComp = 657,
+        FAM_ACCI_I = 658,
+        GarantieComplementaireHorsQuebec = 659,
+        IPARPPP = 660,
+        LES = 661,
+        LES2000 = 662,
+        LesSoinsHospitaliers = 663,
+        LesSoinsMedicaux = 664,
+        MonBonusCreditFracture = 665,
+        OPT_AUTONOMIE = 666,
+        RenteMensuelleCreditMBCr = 669,
+        RentesDecesMoniAutonomieDbtCotSpciale = 670,
+        RentesDecesMoniAutonomieMoinsDebtCotSpe = 671,
+        RentesDecesMoniAutonomiePasCotSpciale = 672,
+        RenteJumelierMax1037419005 = 1037419005,
+        RenteJumelierMax1037429012 = 1037429012
     }
 }

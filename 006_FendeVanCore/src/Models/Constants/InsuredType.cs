@@ -12,6 +12,20 @@ namespace FendeVan.Core.Models.Constants
         Employer = 4,
         Spouse = 5,
         Joint = 6,
-        Additional = 7
+        Additional = 7,
+        // Names the Quanedor code gives the primary insured and the spouse.
+        Principal = Primary,
+        Conjoint = Spouse,
+        Accidental = 8,
+        Amprunteur = 9,
+        AssurePrincipal = 10,
+        Courtier = 12,
+        Customer = 13,
+        Enfant = 14,
+        PrimaryInsured = 15,
+        PrincipalInsured = 17,
+        Secondary = 18,
+        Titulaire = 19,
+        TitulaireOption = 20
     }
 }

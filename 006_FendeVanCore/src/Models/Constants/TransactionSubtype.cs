@@ -11,6 +11,9 @@ namespace FendeVan.Core.Models.Constants
         /// Before and After pair with the distribution before-tax and after-tax codes; keep the
         /// values stable.
         /// </summary>
+        // No subtype (a premium offset of none); the default value.
+        None = 0,
+
         Before = 1,
 
         After = 2,
@@ -114,6 +117,11 @@ namespace FendeVan.Core.Models.Constants
         PremiumOffsetNone = 00000,
 
         PenaltyFree = 20000,
+
+        /// <summary>
+        /// Configuration marker: the subtype is taken from the case, so none is stored.
+        /// </summary>
+        CaseValue = int.MaxValue - 1,
 
         /// <summary>
         /// Other is int.MaxValue, so any new code must stay below it.

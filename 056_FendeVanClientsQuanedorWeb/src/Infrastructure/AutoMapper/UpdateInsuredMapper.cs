@@ -1,11 +1,9 @@
 using AutoMapper;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Commands;
 using FendeVan.Clients.Quanedor.Core.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Web.Models;
 using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
 using FendeVan.Core.Engines.Notifications;
-using FendeVan.Core.Infrastructure.Commands;
 using FendeVan.Core.Models;
 using FendeVan.Core.Workflows.Insureds.Commands;
 using FendeVan.Core.Workflows.Insureds.Common;
@@ -23,7 +21,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
             CreateMapInsuredFieldChangedNotificationNotificationParam();
 
 
-            Mapper.CreateMap<FieldChangeInputModel, UpdateInsuredCommand>()
+            AutoMapperConfiguration.Store.CreateMap<FieldChangeInputModel, UpdateInsuredCommand>()
             .ForMember(dest => dest.ModelFieldName, opt => opt.Ignore())
             .ForMember(dest => dest.Insured, opt => opt.Ignore())
             .ForMember(dest => dest.EntityId, opt => opt.MapFrom(src => src.EntityId))
@@ -135,7 +133,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
 
         private static void CreateMapInsuredFieldChangedNotificationNotificationParam()
         {
-            Mapper.CreateMap<InsuredFieldChangedNotification, NotificationParam>()
+            AutoMapperConfiguration.Store.CreateMap<InsuredFieldChangedNotification, NotificationParam>()
                 .ForMember(dest => dest.NotificationObject, opt => opt.MapFrom(src => src.Insured));
         }
     }

@@ -1,12 +1,10 @@
 using AutoMapper;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Commands;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Web.Models;
 using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
 using FendeVan.Clients.Quanedor.Core.Workflows.Participants.Commands;
 using FendeVan.Clients.Quanedor.Core.Workflows.Participants.Common;
 using System.Reflection;
-using FendeVan.Clients.Quanedor.Core.Helpers;
 
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
 {
@@ -21,7 +19,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
 
         private static void CreateMapFieldChangeInputModelUpdateParticipantCommand()
         {
-            Mapper.CreateMap<FieldChangeInputModel, UpdateParticipantCommand>()
+            AutoMapperConfiguration.Store.CreateMap<FieldChangeInputModel, UpdateParticipantCommand>()
             .ForMember(dest => dest.ModelFieldName, opt => opt.Ignore())
             .ForMember(dest => dest.Participant, opt => opt.Ignore())
             .ForMember(dest => dest.EntityId, opt => opt.MapFrom(src => src.EntityId))
@@ -60,7 +58,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
 
         private static void CreateMapPreneurViewModelParticipantInformation()
         {
-            Mapper.CreateMap<PreneurViewModel, ParticipantInformation>()
+            AutoMapperConfiguration.Store.CreateMap<PreneurViewModel, ParticipantInformation>()
                 .ForMember(dest => dest.Age, opt => opt.MapFrom(src => src.Age))
                 .ForMember(dest => dest.BirthDate, opt => opt.MapFrom(src => src.DateNaissance))
                 .ForMember(dest => dest.FirstName, opt => opt.MapFrom(src => src.Prenom))

@@ -6,7 +6,6 @@ using System.Data.Entity;
 using VALVIVIO.IPA.Service.Calcul.Interfaces;
 using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
-using FendeVan.Clients.Quanedor.Core.Types.Constants;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Models;
@@ -45,7 +44,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers
             {
                 // Read without tracking and the context is disposed right away; an unknown id
                 // gives null, which the next overload does not guard.
-                policy = c.Policies.AsNoTracking().FirstOrDefault(p => p.PolicyId == policyID);
+                policy = ((IFendeVanDbContext)c).Policies.AsNoTracking().FirstOrDefault(p => p.PolicyId == policyID);
             }
             
             SetCurrentUserContext(policy);

@@ -1,43 +1,32 @@
 using AutoMapper;
 using Castle.Components.DictionaryAdapter;
 using FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands;
-using FendeVan.Clients.Quanedor.Core.Workflows.Personnalisation.Queries;
-using FendeVan.Clients.Quanedor.Service.Illustration.DataProviders;
-using FendeVan.Clients.Quanedor.Web.App_Start;
 using FendeVan.Clients.Quanedor.Web.Helper;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers.Business;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Hubs;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Types;
-using FendeVan.Clients.Quanedor.Web.Infrastructure.Types.COPS;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
 using FendeVan.Clients.Quanedor.Web.Models;
-using FendeVan.Clients.Quanedor.Web.Util.RulesEngine;
 using FendeVan.Core.Engines.Illustration;
 using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 using FendeVan.Core.Engines.Notifications;
-using FendeVan.Core.Engines.Notifications.Validation;
-using FendeVan.Core.Extensions;
 using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Infrastructure.Helpers;
-using FendeVan.Core.Infrastructure.Interfaces;
 using FendeVan.Core.Infrastructure.Types;
-using FendeVan.Core.Rules;
 using FendeVan.Core.Workflows.Common.Commands;
 using FendeVan.Core.Workflows.Common.Responses;
-using FendeVan.Core.Workflows.Common.Validators;
-using FendeVan.Core.Workflows.Exigence.Queries;
 using FendeVan.Core.Workflows.Illustration.Queries;
 using FendeVan.Core.Workflows.Validation.Common;
 using Microsoft.AspNet.SignalR.Hubs;
 using Ninject;
 using ShortBus;
-using ShortBus.Errors;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Mvc;
+
+using FendeVan.Clients.Quanedor.Web.App_Start;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Common
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using FendeVan.Clients.Quanedor.Core.Interfaces;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
-using FendeVan.Clients.Quanedor.Web.Models.Constants;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
@@ -32,7 +31,7 @@ namespace FendeVan.Clients.Quanedor.Web.Repositories.Services
             AssignerInfosUtilisateur(profil);
 
             var claimsDAO = _dbContextFactory.Get(SchemaName.IPA) as IPAFendeVanDbContext;
-            var agentId = _currentInformationService.GetCurrentAgent().AgentId;
+            var agentId = _currentInformationService.GetCurrentAgentSync().AgentId;
 
             // First throws when no agent has the current id; when the context is not an IPA
             // context, the code ends up null rather than the fixed "utilisateur".

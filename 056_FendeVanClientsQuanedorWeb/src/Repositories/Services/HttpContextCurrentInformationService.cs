@@ -1,4 +1,3 @@
-using FendeVan.Clients.Quanedor.Core.Extensions;
 using FendeVan.Clients.Quanedor.Core.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
@@ -15,9 +14,7 @@ using FendeVan.Core.Workflows.PolicyProducts.Managers;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using VALVIVIO.IPA.Service.Produit.Domaine;
 using System.Web;
-using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 using System.Configuration;
 
 namespace FendeVan.Clients.Quanedor.Web.Repositories.Services
@@ -84,6 +81,29 @@ namespace FendeVan.Clients.Quanedor.Web.Repositories.Services
         public bool IsEApp()
         {
             return false;
+        }
+
+        /// <summary>
+        /// Same reading of the request items as the core's HttpContextCurrentInformationService.
+        /// </summary>
+        public int? EAppMode()
+        {
+            return HttpContext.Current.Items["EAppMode"] != null ? (int?)HttpContext.Current.Items["EAppMode"] : null;
+        }
+
+        public bool IsPolicyServicing()
+        {
+            return HttpContext.Current.Items["IsPolicyServicing"] != null && (bool)HttpContext.Current.Items["IsPolicyServicing"];
+        }
+
+        public FendeVan.Core.Workflows.CurrentInformation.PolicyContextInformation GetPolicyContextInformation(int policyId)
+        {
+            if (HttpContext.Current.Items["PolicyContextInformation"] != null)
+            {
+                return ((System.Collections.Generic.IList<FendeVan.Core.Workflows.CurrentInformation.PolicyContextInformation>)HttpContext.Current.Items["PolicyContextInformation"]).First(p => p.PolicyId == policyId);
+            }
+
+            return null;
         }
 
         public int? GetPortfolioId()
@@ -163,7 +183,7 @@ namespace FendeVan.Clients.Quanedor.Web.Repositories.Services
             return Autorisation.EstInvite;
         }
 
-        public AgentInformation GetCurrentAgent()
+        public AgentInformation GetCurrentAgentSync()
         {
             if (HttpContext.Current.Items["CurrentAgent"] == null)
             {
@@ -192,10 +212,10 @@ namespace FendeVan.Clients.Quanedor.Web.Repositories.Services
         }
 
         /// <summary>
-        /// Shares the "CurrentAgent" cache key with GetCurrentAgent, so whichever method runs first
+        /// Shares the "CurrentAgent" cache key with GetCurrentAgentSync, so whichever method runs first
         /// in a request decides which loader filled the value.
         /// </summary>
-        public async Task<AgentInformation> GetCurrentAgentAsync()
+        public async Task<AgentInformation> GetCurrentAgent()
         {
             if (HttpContext.Current.Items["CurrentAgent"] == null)
             {

@@ -40,7 +40,7 @@ namespace FendeVan.Core.Workflows.Illustration.Commands
             var information = new IllustrationResponseInformation
             {
                 PolicyId = command.PolicyId,
-                IllustrationLevel = await illustrationLevelHelper.Convert(command.GenerateMultipleScenarios)
+                IllustrationLevel = await illustrationLevelHelper.Convert(command.GenerateMultipleScenarios, null)
             };
             // The calc is skipped only when the stored results are up to date and the caller asked
             // to skip; if either is false it runs. The up-to-date check is awaited even when
@@ -77,11 +77,11 @@ namespace FendeVan.Core.Workflows.Illustration.Commands
                 ConnectionId = command.ConnectionId,
             });
 
-            _log.Debug("Case validate:" + validateFullPolicyResponse.Data.IsValid);
-            commandResponse.IsValidCase = validateFullPolicyResponse.Data.IsValid;
+            _log.Debug("Case validate:" + validateFullPolicyResponse.IsValid);
+            commandResponse.IsValidCase = validateFullPolicyResponse.IsValid;
             // Validation messages are appended after any already in the response.
-            commandResponse.Messages.AddRange(validateFullPolicyResponse.Data.Messages);
-            commandResponse.Adjusted = validateFullPolicyResponse.Data.Adjusted;
+            commandResponse.Messages.AddRange(validateFullPolicyResponse.Messages);
+            commandResponse.Adjusted = validateFullPolicyResponse.Adjusted;
 
             return commandResponse;
         }
