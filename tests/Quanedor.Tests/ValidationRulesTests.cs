@@ -148,7 +148,7 @@ namespace Quanedor.Tests
             public ReponseService<CoverageConfiguration> ObtenirConfigurationProtection(string codeProtection) => throw new NotSupportedException();
             public ReponseService<CoverageConfiguration> ObtenirConfigurationProtection(string codePlateforme, PolicyProductType typeProduit) => throw new NotSupportedException();
             public ReponseService<InsuredConfiguration> ObtenirConfigurationClient(string codePlateforme) => throw new NotSupportedException();
-            public ReponseService<CaseTransactionConfiguration> ObtenirConfigurationTransaction(string codePlateforme, PolicyProductType typeProduit) => throw new NotSupportedException();
+            public ReponseService<TransactionConfiguration> ObtenirConfigurationTransaction(string codePlateforme, PolicyProductType typeProduit) => throw new NotSupportedException();
             public ReponseService<IEnumerable<string>> ObtenirListePlateformes() => throw new NotSupportedException();
             public ReponseService<string> ObtenirPlateformeParDefaut() => throw new NotSupportedException();
             public ReponseService<IPALimitConfiguration> ObtenirLimites(string codePlateforme) => throw new NotSupportedException();

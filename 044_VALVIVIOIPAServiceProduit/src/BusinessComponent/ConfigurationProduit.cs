@@ -69,7 +69,7 @@ namespace VALVIVIO.IPA.Service.Produit.BusinessComponent
             return ObtenirConfigurationPlateforme(codePlateforme).InsuredConfiguration;
         }
 
-        public CaseTransactionConfiguration ObtenirConfigurationTransaction(string codePlateforme, PolicyProductType typeProduit)
+        public TransactionConfiguration ObtenirConfigurationTransaction(string codePlateforme, PolicyProductType typeProduit)
         {
             FendeVan.Core.Models.ACORD2.PolicyProduct policyProduct = _bcProduitPolice.ObtenirProduit(codePlateforme, typeProduit);
             // Only the first case transaction is returned; null when the list is empty.

@@ -88,7 +88,7 @@ namespace VALVIVIO.IPA.Service.Produit.Service
         /// <param name="codePlateforme">Le code de plateforme</param>
         /// <param name="typeProduit">Le type de produit</param>
         /// <returns>La configuration de transaction d'une plateforme</returns>
-        public ReponseService<CaseTransactionConfiguration> ObtenirConfigurationTransaction(string codePlateforme, PolicyProductType typeProduit) =>
+        public ReponseService<TransactionConfiguration> ObtenirConfigurationTransaction(string codePlateforme, PolicyProductType typeProduit) =>
             ConstruireReponse(_bcConfigurationProduit.ObtenirConfigurationTransaction(codePlateforme, typeProduit));
 
         /// <summary>

@@ -32,7 +32,7 @@ namespace VALVIVIO.IPA.Service.Produit.Interface.BusinessComponent
         
         InsuredConfiguration ObtenirConfigurationClient(string codePlateforme);
 
-        CaseTransactionConfiguration ObtenirConfigurationTransaction(string codePlateforme, PolicyProductType typeProduit);
+        TransactionConfiguration ObtenirConfigurationTransaction(string codePlateforme, PolicyProductType typeProduit);
         
         /// <summary>
         /// ObtenirPlateformeParDefaut supplies the fallback used when a caller has no platform to

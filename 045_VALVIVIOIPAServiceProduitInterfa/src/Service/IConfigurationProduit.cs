@@ -28,7 +28,7 @@ namespace VALVIVIO.IPA.Service.Produit.Interface.Service
 
         ReponseService<InsuredConfiguration> ObtenirConfigurationClient(string codePlateforme);
 
-        ReponseService<CaseTransactionConfiguration> ObtenirConfigurationTransaction(string codePlateforme, PolicyProductType typeProduit);
+        ReponseService<TransactionConfiguration> ObtenirConfigurationTransaction(string codePlateforme, PolicyProductType typeProduit);
 
         /// <summary>
         /// Returns the available platforms and the default platform, which callers use when they
