@@ -23,7 +23,7 @@ namespace FendeVan.Clients.Quanedor.Core.BusinessComponent
             FlurlClient client = PreparationAppelRest(apiVersion, langue, token);
             try
             {
-                var task = client.WithUrl(url).GetAsync();                                
+                var task = client.Request(url).GetAsync();                                
                 // The same task is awaited twice; the second wait returns the completed response
                 // at once.
                 retour.CodeHttpRetour = (int)task.GetAwaiter().GetResult().StatusCode;
@@ -47,7 +47,7 @@ namespace FendeVan.Clients.Quanedor.Core.BusinessComponent
                 else
                 {
                     retour.CodeHttpRetour = (int)ex.Call.HttpStatus;
-                    string msg = ex.Call.ErrorResponseBody;
+                    string msg = ex.GetResponseStringAsync().GetAwaiter().GetResult();
                     // The error body is expected to match RetourErreurHttpResponse; Post does not
                     // read it, so Post failures carry no message.
                     retour.Message = DeserializeObject<RetourErreurHttpResponse>(msg)?.Message;
@@ -73,7 +73,7 @@ namespace FendeVan.Clients.Quanedor.Core.BusinessComponent
                 // Set to OK ahead of the call; a response replaces it, and both catch blocks
                 // overwrite it.
                 retour.CodeHttpRetour = (int)System.Net.HttpStatusCode.OK;
-                var task = client.WithUrl(url).PostAsync(data);
+                var task = client.Request(url).PostAsync(data);
                 retour.CodeHttpRetour = (int)task.GetAwaiter().GetResult().StatusCode;
                 retour.ObjetRetourRequete = ReadFromJson<T>(task.GetAwaiter().GetResult());                                           
             }

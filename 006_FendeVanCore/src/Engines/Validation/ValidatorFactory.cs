@@ -1,20 +1,50 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using FluentValidation;
+using Ninject;
 
 namespace FendeVan.Core.Engines.Validation
 {
     [Bind]
-    public class ValidatorFactory : IValidatorFactory
+    public class ValidatorFactory : IFendeVanValidatorFactory
     {
         private readonly IFendeVanKernel _fendeVanKernel;
+        private readonly IKernel _kernel;
 
-        public ValidatorFactory(IFendeVanKernel fendeVanKernel)
+        public ValidatorFactory(IFendeVanKernel fendeVanKernel, IKernel kernel)
         {
             _fendeVanKernel = fendeVanKernel;
+            _kernel = kernel;
+        }
+
+        /// <summary>
+        /// Every validator bound for the type, named or not.
+        /// </summary>
+        public IEnumerable<IValidator<T>> GetValidators<T>()
+        {
+            return _kernel.GetAll<IValidator<T>>().ToList();
+        }
+
+        /// <summary>
+        /// The validators bound for the type under the given name.
+        /// </summary>
+        public IEnumerable<IValidator<T>> GetValidators<T>(string name)
+        {
+            return _kernel.GetAll<IValidator<T>>(name).ToList();
+        }
+
+        public IValidator<T> GetValidator<T>(string name)
+        {
+            return _fendeVanKernel.TryGet<IValidator<T>>(name);
+        }
+
+        public IValidator GetValidator(Type type, string name)
+        {
+            return (IValidator)_kernel.TryGet(typeof(IValidator<>).MakeGenericType(type), name);
         }
 
         public IEnumerable<IValidator<T>> GetValidators<T>(string[] ruleSets)

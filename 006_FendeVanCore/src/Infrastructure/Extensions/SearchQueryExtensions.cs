@@ -25,6 +25,14 @@ namespace FendeVan.Shared.Infrastructure.Extensions
         }
 
         /// <summary>
+        /// Adds the criterion when the condition holds (014's advanced search).
+        /// </summary>
+        public static IQueryable<T> AddCriteriaIf<T>(this IQueryable<T> query, bool condition, Expression<Func<T, bool>> predicate)
+        {
+            return condition ? query.Where(predicate) : query;
+        }
+
+        /// <summary>
         /// Orders by the key as the sorted column when it is one, else by the key descending (the
         /// newest first), so paging always runs on ordered rows; a later OrderByIf on the sorted
         /// column takes the lead.

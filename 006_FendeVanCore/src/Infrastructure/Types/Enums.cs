@@ -16,6 +16,7 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
         {
             Added,
             Removed,
+            Add = Added,
             Remove = 2
         }
 
@@ -93,7 +94,10 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             CaseTransaction,
             CoverageOption = 33,
             Option = 34,
-            Protection = 35
+            Protection = 35,
+            // 014's participant (a code chosen here) and life product (the Product entity).
+            Participant = 40,
+            LifeProduct = Product
         }
         
         public enum EventType
@@ -115,7 +119,21 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             LongString = 8,
             ListSource = 9,
             Number = 10,
-            Date = 11
+            Date = 11,
+            // The names 014's report options use: each joins the type it holds; ByteField and
+            // DropDownMultiple, which no type above holds, are codes chosen here.
+            BooleanField = Boolean,
+            IntegerField = Int,
+            ByteField = 12,
+            MoneyField = Currency,
+            PercentField = Percentage,
+            UnitCodeField = ShortString,
+            NoFormatField = String,
+            Text = String,
+            TextArea = LongString,
+            DropDown = ListSource,
+            DropDownMultiple = 13,
+            Numeric = Number
         }
 
         public enum GraphicFormat
@@ -236,7 +254,8 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             Silent,
             Critical = 6,
             Notification = 7,
-            Effect = 8
+            Effect = 8,
+            Info = Information
         }
 
         /// <summary>

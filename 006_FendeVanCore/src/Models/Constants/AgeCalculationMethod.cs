@@ -41,5 +41,7 @@ namespace FendeVan.Core.Models.Constants
         /// The method a product falls back on when it names none.
         /// </summary>
         AgeCalculationMethodDefaultValue = AgeLastBirthday,
+        // 014's fallback when a policy has no coverage: the default method.
+        AnniversaryDates = AgeCalculationMethodDefaultValue,
     }
 }

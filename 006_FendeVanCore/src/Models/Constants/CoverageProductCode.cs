@@ -6,6 +6,9 @@ namespace FendeVan.Core.Models.Constants
         /// These are stored product codes, not a sequence.
         /// </summary>
         Base = 4,
+        // 014's quick compare: BASE is Base; AP_BASE (the base product it leaves out) is a code chosen here.
+        BASE = Base,
+        AP_BASE = 673,
         Term = 8,
         ChronicIllness = 20,
         ChildrensLevelTermRider = 22,

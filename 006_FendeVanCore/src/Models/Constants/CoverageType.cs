@@ -70,6 +70,14 @@ namespace FendeVan.Core.Models.Constants
         SumInsuredUpTo100k = 51,
         SumInsuredUpTo25k = 52,
         TempOneA1E = 53,
-        UniqueGarantie = 54
+        UniqueGarantie = 54,
+
+        // The client layer's (014) names: the main coverage (Main, PROTECPRI, "protection
+        // principale") is Coverage, the optional benefit is CovOption, and the coverage option is
+        // the client's Option (FendeVan.Clients.Quanedor.Core.Constants.CoverageType).
+        Main = Coverage,
+        PROTECPRI = Coverage,
+        OptionalBenefit = CovOption,
+        CoverageOption = Option
     }
 }

@@ -25,5 +25,7 @@ namespace FendeVan.Core.Models.Messages
         Information = Info,
         Danger = 1 << 12,
         ApplicationError = 1 << 13,
+        // 014's synchronisation queries: the user may not reach the portfolio (a flag chosen here).
+        AccessDenied = 1 << 14,
     }
 }

@@ -1,5 +1,4 @@
 using Common.Logging;
-using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;

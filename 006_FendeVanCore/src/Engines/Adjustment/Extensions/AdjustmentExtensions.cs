@@ -72,6 +72,30 @@ namespace FendeVan.Core.Engines.Adjustment.Extensions
         }
 
         /// <summary>
+        /// Runs the given adjustors (the client layer's lists) on the entity, limited by the
+        /// selector; a null entity or no adjustors yield no results.
+        /// </summary>
+        public static List<ValidationResult> AdjustEntity(object entity, IEnumerable<IValidator> adjustors, IValidatorSelector validationSelector)
+        {
+            if (entity == null || adjustors == null)
+            {
+                return new List<ValidationResult>();
+            }
+
+            return adjustors.Select(adjustor => adjustor.Validate(new ValidationContext<object>(entity, new PropertyChain(), validationSelector))).ToList();
+        }
+
+        public static List<Task<ValidationResult>> AdjustEntityAsync(object entity, IEnumerable<IValidator> adjustors, IValidatorSelector validationSelector)
+        {
+            if (entity == null || adjustors == null)
+            {
+                return new List<Task<ValidationResult>>();
+            }
+
+            return adjustors.Select(adjustor => adjustor.ValidateAsync(new ValidationContext<object>(entity, new PropertyChain(), validationSelector))).ToList();
+        }
+
+        /// <summary>
         /// True when at least one message is a value change; an empty list gives false.
         /// </summary>
         public static bool HasAdjustments(this IList<ValidationMessage> validationMessages)

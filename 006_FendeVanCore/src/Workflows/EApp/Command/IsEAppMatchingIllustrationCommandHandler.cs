@@ -4,7 +4,6 @@ using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using FluentValidation.Internal;
-using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Illustration.Commands;
 using FendeVan.Core.Workflows.Policies.Queries;

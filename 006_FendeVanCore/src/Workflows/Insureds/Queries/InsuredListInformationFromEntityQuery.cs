@@ -1,6 +1,5 @@
 using FendeVan.Core.Engines.Limitation;
 using FendeVan.Core.Engines.Limitation.Limitators;
-using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.PolicyProducts.Queries;

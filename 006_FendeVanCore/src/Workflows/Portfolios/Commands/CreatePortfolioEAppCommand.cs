@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
 using Common.Logging;
-using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;

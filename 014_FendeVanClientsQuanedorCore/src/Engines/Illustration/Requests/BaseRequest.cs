@@ -16,7 +16,6 @@ using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
 using Newtonsoft.Json;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
-using IntermediaryDisbursement = FendeVan.ReportingServices.Models.IntermediaryDisbursement;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Reponse;

@@ -58,9 +58,9 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
         /// Returns null when the portfolio has no policy, no current information is available, or
         /// no template matches the product and group; callers must handle null.
         /// </summary>
-        public async Task<XDocument> BuildRequestAsync(Portfolio portfolioEntity, bool generateMultipleScenarios, int? illustrationStopYears = null, bool isQuickCompareReportRequest = false)
+        public async Task<XDocument> BuildRequestAsync(FendeVan.Core.Engines.Illustration.Requests.Common.BuildRequestInformation buildRequestInformation)
         {
-            Policy policyEntity = portfolioEntity.Policies.FirstOrDefault();
+            Policy policyEntity = buildRequestInformation.PolicyEntity; var portfolioEntity = policyEntity?.Portfolio; var isQuickCompareReportRequest = buildRequestInformation.IsQuickCompareReportRequest;
             if (policyEntity == null) return null;
             if (!_currentInformationService.HasCurrentInformation())
             {

@@ -68,5 +68,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Limitation.Limitators
         /// The jurisdiction code is ignored, so null and any other code give the same age.
         /// </summary>
         public int GetJuvenileMaxAge(string jurisdictionCode = null) => 5;
+
+        public int GetJuvenileMaxAgeForProductGroup(string productGroupCode = null) => 5;
     }
 }

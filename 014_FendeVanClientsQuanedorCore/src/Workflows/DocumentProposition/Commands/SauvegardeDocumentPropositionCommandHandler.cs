@@ -104,7 +104,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.DocumentProposition.Commands
             {
                 AgentId = portfolioEntity.AgentId,
                 PortfolioId = portfolioEntity.PortfolioId,
-                CaseName = portfolioEntity.Description,
+                CaseName = portfolioEntity.Name,
                 SourceSchema = SchemaName.Default,
                 DestinationSchema = SchemaName.Snapshot
             });

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Web;
 using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Commands;
-using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Workflows.Illustration.Commands;
 using FendeVan.Core.Workflows.Policies.Queries;

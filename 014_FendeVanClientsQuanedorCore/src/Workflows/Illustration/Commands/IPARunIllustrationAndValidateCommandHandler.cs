@@ -10,7 +10,7 @@ using FendeVan.Core.Workflows.Policies.Queries;
 using FendeVan.Core.Workflows.Policies.Commands;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Infrastructure.Extensions;
-using FendeVan.Shared.Infrastructure.Extensions;
+using static FendeVan.Shared.Infrastructure.Extensions.ResponseExtensions;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Infrastructure.Types.Enums;

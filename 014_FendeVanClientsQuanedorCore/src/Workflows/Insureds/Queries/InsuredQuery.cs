@@ -3,11 +3,13 @@ using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Insureds.Common;
+using FendeVan.Core.Workflows.Insureds.Queries;
 using ShortBus;
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Queries

@@ -4,7 +4,6 @@ using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Core.Engines.Adjustment.Helpers;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Core.Infrastructure.Extensions;
-using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;

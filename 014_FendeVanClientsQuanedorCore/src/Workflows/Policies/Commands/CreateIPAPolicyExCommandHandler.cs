@@ -14,6 +14,7 @@ using ShortBus;
 using System.Data.Entity;
 using System.Threading.Tasks;
 using FendeVan.Core.Infrastructure.Extensions;
+using static FendeVan.Shared.Infrastructure.Extensions.ResponseExtensions;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using System.Linq;
 
@@ -49,7 +50,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Policies.Commands
             if (command.PortfolioId == null)
             {
                 // On passe pas un IssueStateCode car sur un nouveau dossier ou une nouvelle police on ne veut jamais passer ou utiliser un IssueStateCode
-                var createPortfolioCommandResponse = await _mediator.RequestThrowAsync(new CreatePortfolioCommand() { ProductCode = command.PolicyProductCode, CreationMode = CaseCreationMode.Wit, AgentId = command.AgentId, });
+                var createPortfolioCommandResponse = await _mediator.RequestThrowAsync(new CreatePortfolioCommand() { ProductCode = command.PolicyProductCode, CreationMode = CaseCreationMode.Server, AgentId = command.AgentId, });
                 // If a later step fails, the case created here is not removed; only the policy
                 // save is skipped.
                 policyEntity.PortfolioId = createPortfolioCommandResponse.Data.Portfolio.PortfolioId;

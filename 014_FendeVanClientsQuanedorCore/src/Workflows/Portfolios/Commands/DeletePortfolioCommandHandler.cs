@@ -10,6 +10,7 @@ using FendeVan.Core.Workflows.CaseAuthority.Extensions;
 using FendeVan.Core.Engines.Persistence.Helpers;
 using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Core.Infrastructure.Extensions;
+using static FendeVan.Shared.Infrastructure.Extensions.ResponseExtensions;
 using Common.Logging;
 using FendeVan.Core.Infrastructure.Interceptors;
 using System.Threading.Tasks;
@@ -56,7 +57,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Commands
         {
             var commandResponse = new DeletePortfolioCommandResponse { DeleteStatus = new Dictionary<int, bool>() };
 
-            var currentAgent = _currentInformationService.GetCurrentAgent();
+            var currentAgent = await _currentInformationService.GetCurrentAgent();
             // Without a current advisor nothing is checked or deleted, and the result is an empty
             // map.
             if (currentAgent == null)
@@ -162,7 +163,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Commands
                 return false;
             }
 
-            if (!await _portfolioAuthorizeHelper.IsAuthorizeAsync(portfolioId, currentAgent.AgentId))
+            if (!await _portfolioAuthorizeHelper.IsAuthorize(portfolioId, currentAgent.AgentId))
             {
                 return false;
             }

@@ -4,6 +4,7 @@ using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Tools.Extensions;
 using FendeVan.Core.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
@@ -241,7 +242,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Recherche.Queries
                                 new RecherchePortfolioCritere()
                                 {
                                     Portfolio = portfolio,
-                                    CaseName = portfolio.Description
+                                    CaseName = portfolio.Name
                                 });
             }
             else
@@ -250,7 +251,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Recherche.Queries
                                 new RecherchePortfolioCritere()
                                 {
                                     Portfolio = portfolio,
-                                    CaseName = portfolio.Description,
+                                    CaseName = portfolio.Name,
                                 });
             }
 

@@ -135,7 +135,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Reports.Queries
             {
                 // The fallback card belongs to the agent making the request, who is not
                 // necessarily the owner of the portfolio.
-                var agent = this.currentInformationService.GetCurrentAgent();
+                var agent = await this.currentInformationService.GetCurrentAgent();
                 var defaultBusinessCardInformation = await this._mediator.RequestAsync(new DefaultBusinessCardQuery() { AgentId = agent.AgentId, CodeLangue = LocalizationHelper.GetTwoLetterLanguageFromCulture() });
                 if (defaultBusinessCardInformation.Data.BusinessCard != null)
                 {

@@ -104,7 +104,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Reports.Queries
             queryResponse.PolicyProductCode = caseQueryResponse.Data.PolicyProductCode;
             queryResponse.DateCreated = caseQueryResponse.Data.DateCreated;
             queryResponse.Description = caseQueryResponse.Data.Description;
-            queryResponse.PaymentMode = caseQueryResponse.Data.PaymentMode;
+            queryResponse.PaymentMode = (PaymentMode)caseQueryResponse.Data.PaymentMode;
             queryResponse.CalcResultsAreUpToDate = caseQueryResponse.Data.CalcResultsAreUpToDate;
             queryResponse.ExistsInSnapshotContext = caseQueryResponse.Data.ExistsInSnapshotContext;
             queryResponse.Report = new FendeVan.Clients.Quanedor.Core.Workflows.Reports.Commands.Common.ReportInformation()
@@ -125,7 +125,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Reports.Queries
             // in the current culture's language.
             if (policy.Portfolio.BusinessCard == null)
             {
-                var agent = this.currentInformationService.GetCurrentAgent();
+                var agent = await this.currentInformationService.GetCurrentAgent();
                 var defaultBusinessCardInformation = await this._mediator.RequestAsync(new DefaultBusinessCardQuery() { AgentId = agent.AgentId, CodeLangue = LocalizationHelper.GetTwoLetterLanguageFromCulture() });
                 if (defaultBusinessCardInformation.Data.BusinessCard != null)
                 {

@@ -4,6 +4,7 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Agents.Queries;
 using FendeVan.Core.Workflows.AgentDelegates.Queries;
 using FendeVan.Core.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Core.Models.Messages;
 using Common.Logging;
 using ShortBus;
@@ -72,7 +73,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Synchronization.Queries
             var casesDisplayInformation = listeDossiers.Select(p => new IPASyncCaseDisplayInformation
             {
                 PortfolioId = p.PortfolioId,
-                Description = p.Description,
+                Description = p.Name,
                 ModifiedDate = p.ModifiedDate,
                 ProductCode = p.Policies.FirstOrDefault().PolicyProductCode
                 , ServerCaseId = p.PortfolioServerId

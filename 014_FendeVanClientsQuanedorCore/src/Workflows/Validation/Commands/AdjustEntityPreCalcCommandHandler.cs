@@ -30,6 +30,9 @@ using System.Threading.Tasks;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.Service;
 using FendeVan.Core.Engines.UsageMetrics.Constants;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
+using EntityType = FendeVan.Clients.Quanedor.Core.Infrastructure.Types.Enums.EntityType;
+using MessageSeverity = FendeVan.Core.Models.Messages.MessageSeverity;
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.Validation.Commands
 {
@@ -164,7 +167,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Validation.Commands
 					foreach (FendeVan.Core.Models.InsuredCoverage insuredCoverage in assure.InsuredCoverages)
 					{
 						// Only the "Insured_BirthDate" rule runs on each insured coverage.
-						commandResponse.ValidationMessages.AddRange(await _adjustmentHelper.AdjustEntityAsync(insuredCoverage, EntityType.InsuredCoverage, "Insured_BirthDate"));
+						commandResponse.ValidationMessages.AddRange(await _adjustmentHelper.AdjustEntityAsync(insuredCoverage, EntityType.InsuredCoverage, new[] { "Insured_BirthDate" }));
 					}
 				}
 
@@ -267,7 +270,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Validation.Commands
 			// by it is treated as meaning the day is prohibited.
 			FluentValidation.Internal.RulesetValidatorSelector validatorSelector = new FluentValidation.Internal.RulesetValidatorSelector(new string[] { "PolicyHasEffectiveDateNotProhibitedDays" });
 
-			var results = policy.ValidateEntity(validators, validatorSelector);
+			var results = ((IPAPolicyEx)policy).ValidateEntity(validators, validatorSelector);
 			var validationResults = _validationResultHelper.GetValidationErrors(results);
 
 			if (validationResults.Any())

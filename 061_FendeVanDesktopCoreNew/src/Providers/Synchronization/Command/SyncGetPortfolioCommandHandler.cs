@@ -16,7 +16,6 @@ using FendeVan.Desktop.CoreNew.Providers.Synchronization.Query;
 using ShortBus;
 using FendeVan.Shared.Infrastructure.Extensions;
 using SyncGetPortfolioCommandResponse = FendeVan.Core.Workflows.Synchronization.Commands.SyncGetPortfolioCommandResponse;
-using FendeVan.Core.Infrastructure.Extensions;
 
 namespace FendeVan.Desktop.CoreNew.Providers.Synchronization.Command
 {

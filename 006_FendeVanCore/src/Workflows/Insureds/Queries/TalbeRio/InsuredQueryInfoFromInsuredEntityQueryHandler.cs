@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Engines.Limitation;
-using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Insureds.Extensions;

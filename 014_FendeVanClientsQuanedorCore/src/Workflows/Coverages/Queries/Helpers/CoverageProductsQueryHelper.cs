@@ -11,6 +11,7 @@ using FendeVan.Core.Workflows.Coverages.Common;
 using FendeVan.Core.Workflows.Coverages.Queries.Helpers;
 using FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Managers.CoverageProducts;
 using FendeVan.Core.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;

@@ -8,7 +8,6 @@ using System.Data.Entity;
 using FendeVan.Core.Models.Common;
 using IACoreModel = FendeVan.Core.Models;
 using FendeVan.Core.Repositories.Services;
-using IACoreData = FendeVan.Core.Data;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Extensions;

@@ -31,9 +31,9 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Responses.Helpers.
         /// Explicit implementation, so callers holding the interface get the base card plus these
         /// extra address, title and network elements.
         /// </summary>
-        XElement IBusinessCardXmlGenerator.GenerateXml(BusinessCard businessCard)
+        XElement IBusinessCardXmlGenerator.GenerateXml(BusinessCard businessCard, FendeVan.Core.Models.DatabaseContexts.IFendeVanDbContext fendeVanDbContext)
         {
-            XElement result = GenerateXml(businessCard);
+            XElement result = GenerateXml(businessCard, fendeVanDbContext);
             // A card that is not the extended type gets only the base elements.
             var businessCardEx = businessCard as IPABusinessCardEx;
 

@@ -15,7 +15,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Responses.Helpers.
         /// Writes the culture and, when report options exist, one true/false flag per section plus
         /// the notes; policyId is not read here.
         /// </summary>
-        public XElement GenerateXml(ReportInformation reportInfo, int policyId)
+        public XElement GenerateXml(ReportInformation reportInfo, int policyId, FendeVan.Core.Models.DatabaseContexts.IFendeVanDbContext dbContext = null)
         {
             var result = new XElement("ReportOptions");
 

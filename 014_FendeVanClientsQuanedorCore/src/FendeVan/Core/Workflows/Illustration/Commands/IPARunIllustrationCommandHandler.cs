@@ -14,6 +14,7 @@ namespace FendeVan.Core.Workflows.Illustration.Commands
     using Repositories.Services;
     using Workflows.Common.Responses;
     using FendeVan.Core.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Extensions;
     using FendeVan.Core.Engines.UsageMetrics.Constants;
     using FendeVan.Core.Workflows.Policies.Commands;
     using FendeVan.Core.Workflows.Illustration.Queries;

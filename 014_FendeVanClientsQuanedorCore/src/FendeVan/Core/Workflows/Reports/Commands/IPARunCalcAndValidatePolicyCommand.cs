@@ -3,7 +3,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Infrastructure.Extensions;
-using FendeVan.Shared.Infrastructure.Extensions;
+using static FendeVan.Shared.Infrastructure.Extensions.ResponseExtensions;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Agents.Common;
 using FendeVan.Core.Workflows.Policies.Queries;
@@ -57,7 +57,7 @@ namespace FendeVan.Core.Workflows.Reports.Commands
                 return commandResponse;
             }
 
-            AgentInformation agent = _currentInformationService.GetCurrentAgent();
+            AgentInformation agent = await _currentInformationService.GetCurrentAgent();
             // Calculation runs only when the DisableCalc setting does not convert to true and at
             // least one of the agent's roles holds a permission named "Run Calc". A missing
             // setting converts to false, so calculation stays enabled.

@@ -276,6 +276,9 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             SoinsSante = OLI_PRODTYPE_SOINS_SANTE,
             // A family of its own that no product code above carries.
             Pregnant = 1037499000,
+            // The retail accident and SIRET families of 014's coverage queries: codes chosen here.
+            IPA_ACCIDENTRETAIL = 1037499201,
+            IPA_SIRET = 1037499202,
             Individual = 1037499001,
             Group = 1037499002,
             Base = Config,

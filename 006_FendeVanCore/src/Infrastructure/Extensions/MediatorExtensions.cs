@@ -4,7 +4,7 @@ using ShortBus;
 namespace FendeVan.Core.Infrastructure.Extensions
 {
     /// <summary>
-    /// The web's form of the mediator calls: the request is sent, the exception its handler raised
+    /// The form of the mediator calls that the client layer and the web use: the request is sent, the exception its handler raised
     /// is thrown, and the response itself is handed back (callers read its Data).
     /// </summary>
     public static class MediatorExtensions
