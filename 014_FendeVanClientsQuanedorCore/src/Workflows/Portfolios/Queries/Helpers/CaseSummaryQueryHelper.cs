@@ -17,6 +17,8 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Workflows.CaseTransactions.Helpers;
+using FendeVan.Core.Workflows.Insureds.Extensions;
+using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries.Helpers
 {
@@ -116,7 +118,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries.Helpers
                         Coverage =
                             new CoverageProductInfo
                             {
-                                CoverageProductIdentifier = coverage.ProductIdentifier(),
+                                CoverageProductIdentifier = coverage.CoverageProductIdentifier(),
                                 PolicyProductCode = policy.PolicyProductCode
                             },
                         CoverageId = coverage.CoverageId,
