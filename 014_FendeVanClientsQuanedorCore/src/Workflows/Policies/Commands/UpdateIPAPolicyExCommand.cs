@@ -12,5 +12,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Policies.Commands
         public IPAPolicyExDetailInformation PolicyDetail { get; set; }
         
         public string OngletCourant { get; set; }
+
+        public string ModelFieldName { get; set; }
     }
 }

@@ -98,7 +98,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Policies.Commands
 
                 case "PaymentMode":
 
-                    policyEntity.PaymentMode = command.PolicyDetail.PaymentMode;
+                    policyEntity.PaymentMode = (int)command.PolicyDetail.PaymentMode;
 
                     // Si changement de frequence de paiement dans ongler Depot
                     // On rafraichit les depots recus du groupe par rapport au bon mode
@@ -138,7 +138,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Policies.Commands
 
             if (command.ModelFieldName == "EffectiveDate")
             {
-                ReponseService reponse = await _protectionService.DeclencherTraitementsSelonAge(policyEntity.PolicyId);
+                ReponseService reponse = await _protectionService.DeclencherTraitementsSelonAge(policyEntity.PolicyId, null);
                 adjustmentMessages.AddRange(reponse.Messages.Select(x => new ValidationMessage()
                 {
                     Key = x.Description,
