@@ -7,5 +7,12 @@ namespace FendeVan.Clients.Quanedor.Core
     public static class PolicyProductCode
     {
         public const string Solo = "1037400017";
+        // The platforms the protection workflow names PPPE2 to PPPE5: savings (1037400002),
+        // participation (1037400003), professional information (1037400004), health care (1037400005),
+        // as the illustration service's platform switches give them.
+        public const string PPPE2 = "1037400002";
+        public const string PPPE3 = "1037400003";
+        public const string PPPE4 = "1037400004";
+        public const string PPPE5 = "1037400005";
     }
 }

@@ -217,7 +217,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                         {
                             // Looked up by the report's policy id through the participation
                             // service.
-                            estPaiementAbregee = _serviceParticipation.ObtenirEstPaiementAbrege(new ObtenirParticipationRequete{IdPolice = reportReportOption.Report.PolicyId});
+                            estPaiementAbregee = _serviceParticipation.ObtenirEstPaiementAbrege(new ObtenirParticipationRequete{IdPolice = reportReportOption.Report.PolicyId.Value});
                         }
                         if (estPaiementAbregee.Value)
                         {

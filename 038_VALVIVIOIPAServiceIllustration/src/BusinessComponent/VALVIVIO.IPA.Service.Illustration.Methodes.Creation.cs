@@ -36,7 +36,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
         /// </summary>
         public async Task<ReponseService<IPAPolicyEx>> CreerIllustration(CreerIllustrationRequete requete)
         {
-            var agentId = _currentInformationService.GetCurrentAgent().AgentId;
+            var agentId = _currentInformationService.GetCurrentAgentSync().AgentId;
 
             return await CreerIllustration(requete, agentId, null);
         }

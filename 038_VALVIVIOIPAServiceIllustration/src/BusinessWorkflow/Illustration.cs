@@ -20,6 +20,7 @@ using FendeVan.Clients.Quanedor.Core.Types.Exceptions;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Core.Infrastructure.AutoMapper;
 using FendeVan.Core.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
@@ -508,12 +509,12 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
 
                         case (int)ReportOptionRegleAffichage.MaladieGrave:
 
-                            OptionRapport.AppliquerRegleMaladieGrave(rapport.PolicyId, reportReportOption);
+                            OptionRapport.AppliquerRegleMaladieGrave(rapport.PolicyId.Value, reportReportOption);
                             break;
 
                         case (int)ReportOptionRegleAffichage.ProjectionGlobale:
 
-                            OptionRapport.AppliquerRegleProjectionGlobale(rapport.PolicyId, reportReportOption);
+                            OptionRapport.AppliquerRegleProjectionGlobale(rapport.PolicyId.Value, reportReportOption);
                             break;
 
                         case (int)ReportOptionRegleAffichage.ProjectionParProtection:
@@ -540,7 +541,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
             var nouveauPortfolioReponse = await _mediator.RequestThrowAsync(new NewPortfolioFromExistingPortfolioCommand
                                                                                  {
                                                                                      MappingEngine = _kernel.Get<IAutoMapperConfiguration>("PersistenceAutoMapper").GetMappingEngine(),
-                                                                                     AgentId = _currentInformationService.GetCurrentAgent().AgentId,
+                                                                                     AgentId = _currentInformationService.GetCurrentAgentSync().AgentId,
                                                                                      PortfolioId = requete.PortfolioId,
                                                                                      PortfolioDescription = requete.NomIllustration,
                                                                                      SourceSchema = SchemaName.Workspace,
@@ -549,10 +550,10 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
 
             return new ReponseService<IDupliquerIllustrationReponse>
             {
-                EstSucces = nouveauPortfolioReponse.Data.Success,
+                EstSucces = nouveauPortfolioReponse.Success,
                 Donnees = new BusinessEntity.Reponse.DupliquerIllustrationReponse
                 {
-                    PortfolioId = nouveauPortfolioReponse.Data.PortfolioId
+                    PortfolioId = nouveauPortfolioReponse.PortfolioId
                 }
             };
         }
@@ -594,7 +595,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
         {
             var savePortfolioCommandResponse = await _mediator.RequestThrowAsync(new SavePortfolioCommand
                                                                                       {
-                                                                                          AgentId = _currentInformationService.GetCurrentAgent().AgentId,
+                                                                                          AgentId = _currentInformationService.GetCurrentAgentSync().AgentId,
                                                                                           PortfolioId = _currentInformationService.GetPortfolioId().Value,
                                                                                           CaseName = requete.NomIllustration,
                                                                                           ForceSameCaseName = false,
@@ -603,10 +604,10 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
                                                                                           DestinationSchema = SchemaName.Snapshot
                                                                                       });
 
-            if (savePortfolioCommandResponse.Data.ValidationMessages.Any())
+            if (savePortfolioCommandResponse.ValidationMessages.Any())
             {
                 var et = new ServiceException(Resources.journal_0051);
-                et.Data["ValidationMessages"] = savePortfolioCommandResponse.Data.ValidationMessages;
+                et.Data["ValidationMessages"] = savePortfolioCommandResponse.ValidationMessages;
 
                 throw et;
             }
@@ -640,7 +641,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
                     });
 
                     // on crée la couverture avec le code de produit transmis
-                    var protection = await _serviceProtection.CreerProtection(new Protection.BusinessEntity.Requete.CreerProtectionRequete
+                    var protection = await _serviceProtection.CreerProtection(new Protection.BusinessEntity.Requete.CreerProtetionRequete
                                                                                    {
                                                                                        PoliceId = police.PolicyId,
                                                                                        DoitEffectuerNotification = false

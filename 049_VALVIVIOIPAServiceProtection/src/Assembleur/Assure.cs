@@ -13,6 +13,7 @@ using BE = VALVIVIO.IPA.Service.Protection.BusinessEntity;
 using DI = VALVIVIO.IPA.Service.Protection.Interface;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Tools.Interfaces;
+using VALVIVIO.IPA.Service.Protection.BusinessComponent.Operations;
 
 namespace VALVIVIO.IPA.Service.Protection.Assembleur
 {

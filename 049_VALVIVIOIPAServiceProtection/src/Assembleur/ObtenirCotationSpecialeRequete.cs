@@ -74,7 +74,7 @@ namespace VALVIVIO.IPA.Service.Protection.Assembleur
         /// </summary>
         public ObtenirCotationSpecialeReponse AssemblerCotationSpeciale(IPACoverageEx couvertureBD, bool estCPP, int? indexProtection = null, IEnumerable<CovOptionProduct> covOptionProducts = null)
         {
-            var nomsAssures = couvertureBD.InsuredCoverages.Select(x => x.Insured.Participant.NomComplet).ToList();
+            var nomsAssures = couvertureBD.InsuredCoverages.Select(x => ((IPAParticipantEx)x.Insured.Participant).NomComplet).ToList();
 
             var reponse = new ObtenirCotationSpecialeReponse
             {
@@ -121,7 +121,7 @@ namespace VALVIVIO.IPA.Service.Protection.Assembleur
                 // For a rider option the insured coverages are the children, and the insured
                 // persons come from the parent coverage, so ParentCoverage must be loaded.
                 reponse.ListeNomPrenomEnfants = nomsAssures;
-                reponse.ListeNomPrenomAssures = couvertureBD.ParentCoverage.InsuredCoverages.Select(x => x.Insured.Participant.NomComplet).ToList();
+                reponse.ListeNomPrenomAssures = couvertureBD.ParentCoverage.InsuredCoverages.Select(x => ((IPAParticipantEx)x.Insured.Participant).NomComplet).ToList();
             }
             else
             {

@@ -51,8 +51,8 @@ namespace VALVIVIO.IPA.Service.Protection.Assembleur
             if (protection.CoverageType == CoverageType.Protection)
             {
                 categorieProduit =
-                    _serviceProduitProtection.ObtenirFamille(protection.ProductCode, protection.Policy.EstCotationSpeciale).Donnees;
-                var coverageProduct = _serviceProduitProtection.ObtenirProduit(protection.ProductCode, protection.Policy.EstCotationSpeciale).Donnees;
+                    _serviceProduitProtection.ObtenirFamille(protection.ProductCode, ((IPAPolicyEx)protection.Policy).EstCotationSpeciale).Donnees;
+                var coverageProduct = _serviceProduitProtection.ObtenirProduit(protection.ProductCode, ((IPAPolicyEx)protection.Policy).EstCotationSpeciale).Donnees;
                 codeProtection = coverageProduct.OLifEExtension.IPACodeProtection;
 
                 // The policy product is looked up by the protection code read from the coverage
@@ -68,7 +68,7 @@ namespace VALVIVIO.IPA.Service.Protection.Assembleur
             {
                 // Guarantees are resolved under the policy's own product code, so the same
                 // guarantee code can give different protection codes under different policies.
-                var productGarantie = _serviceProduitGarantie.ObtenirGarantie(protection.Policy.PolicyProductCode, protection.ProductCode, protection.Policy.EstCotationSpeciale)
+                var productGarantie = _serviceProduitGarantie.ObtenirGarantie(protection.Policy.PolicyProductCode, protection.ProductCode, ((IPAPolicyEx)protection.Policy).EstCotationSpeciale)
                     .Donnees;
                 codeProtection = productGarantie.OLifEExtension.IPAGarantieComp.IPACodeProtection;
             }

@@ -30,7 +30,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
     public class CotationSpeciale : Interface.BusinessComponent.ICotationSpeciale
     {
         private readonly IFendeVanDbContextFactory _dbContextFactory;
-        private readonly IObtenirCotationSpecialeRequete _asObtenirCotationSpecialeRequete;
+        private readonly Interface.Assembleur.IObtenirCotationSpecialeRequete _asObtenirCotationSpecialeRequete;
         private readonly IModifierCotationSpecialeRequete _asModifierCotationSpecialeRequete;
         private readonly IAdjustmentHelper _adjustmentHelper;
         private readonly IIPAAdjustmentRulesProvider _adjustmentRulesProvider;
@@ -43,7 +43,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         private readonly IPACoverageExByCoverageTypeComparer _comparateurProtections;
 
         public CotationSpeciale(IFendeVanDbContextFactory dbContextFactory
-                                , IObtenirCotationSpecialeRequete asObtenirCotationSpecialeRequete
+                                , Interface.Assembleur.IObtenirCotationSpecialeRequete asObtenirCotationSpecialeRequete
                                 , IModifierCotationSpecialeRequete asModifierCotationSpecialeRequete
                                 , IIPAAdjustmentRulesProvider adjustmentRulesProvider
                                 , IAdjustmentHelper adjustmentHelper

@@ -26,7 +26,7 @@ using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using Ninject;
 using CoverageProductCode = FendeVan.Core.Models.Constants.CoverageProductCode;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
-using IPrestation = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IPrestation;
+using IPrestation = VALVIVIO.IPA.Service.Protection.Interface.Services.IPrestation;
 using CoverageType = FendeVan.Core.Models.Constants.CoverageType;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
@@ -66,7 +66,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                     _serviceProduitGarantie.ObtenirGarantie(requete.Protection.Policy.PolicyProductCode, CoverageProductCode.EXOGarantiComp, false).Donnees
                         .OLifEExtension).IPAGarantieComp.IPAGestionCodePlan;
 
-            var informationCodePlan = new InfoCodePlan();
+            IInfoCodePlan informationCodePlan = new InfoCodePlan();
             // First throws when no row matches the level premium flag of the supplementary
             // product.
             var codePlan =
@@ -98,7 +98,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 gestionCodePlan.IPAListeCodePlan
                     .FirstOrDefault(x => x.IPACombinaisonOptionMG == 1);
 
-            var informationCodePlan = new InfoCodePlan();
+            IInfoCodePlan informationCodePlan = new InfoCodePlan();
             informationCodePlan.CodePlan = codePlan.IPACodePlan;
             informationCodePlan.Bareme = codePlan.IPABareme;
 

@@ -221,7 +221,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 
         public void DeterminerCodeSousTable1SoinsMedicauxDentaires(char[][] codesSousTable, DeterminerCodeSousTableRequete requete)
         {
-            int? situationFamiliale = requete.Protection.Policy.SituationFamiliale;
+            int? situationFamiliale = ((IPAPolicyEx)requete.Protection.Policy).SituationFamiliale;
 
             var policyHolderInsuredType = requete.Protection.InsuredCoverages.First().InsuredType;
 
@@ -255,7 +255,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 
         public void DeterminerCodeSousTable2SoinsMedicauxDentaires(char[][] codesSousTable, DeterminerCodeSousTableRequete requete)
         {
-            bool? priseEnComptePlansSoinsDentaires = requete.Protection.Policy.AppliquerRabais;
+            bool? priseEnComptePlansSoinsDentaires = ((IPAPolicyEx)requete.Protection.Policy).AppliquerRabais;
 
             if (priseEnComptePlansSoinsDentaires.HasValue && priseEnComptePlansSoinsDentaires.Value)
             {

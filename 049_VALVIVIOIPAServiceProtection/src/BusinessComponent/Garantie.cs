@@ -31,6 +31,7 @@ using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using CoreCovOptionProduct = FendeVan.Core.Models.ACORD2.CovOptionProduct;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 using IMethodeCalculAge = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IMethodeCalculAge;
+using FendeVan.Core.Workflows.Insureds.Extensions;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using FendeVan.Core.Repositories.Services;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity;
 using FendeVan.Core.Models.Constants;
@@ -91,7 +92,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 
                 var calculMethod = _methodeCalculAge.ObtenirMethode(protection);
 
-                foreach (var insuredCoverage in protection.InsuredCoverages)
+                foreach (FendeVan.Clients.Quanedor.Core.Models.IPAInsuredCoverageEx insuredCoverage in protection.InsuredCoverages)
                 {
                     // Age is taken at the policy effective date with the method chosen for this
                     // coverage; both dates must be set or reading Value throws.

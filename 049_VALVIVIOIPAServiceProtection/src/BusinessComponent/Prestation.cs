@@ -36,6 +36,7 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
+using VALVIVIO.IPA.Service.Protection.BusinessComponent.Operations;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {
@@ -54,7 +55,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         private readonly IKernel _kernel;
         private Interface.Services.IPrestation _servicePrestation;
         private Interface.BusinessWorkflow.IProtection _protectionBW;
-        private readonly IEnumerable<IValidator> _coverageValidators;
+        private readonly IEnumerable<IValidator<IPACoverageEx>> _coverageValidators;
 
         #endregion Variables de classe
         #region Constructeur
@@ -146,7 +147,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 // are invalidated, so the invalidation and save see the new product.
                 await ModifierProduit(requete, validationMessages, police, contexteBD);
                 _serviceIllustrationBC.RendrePlateformeObsolete(police, contexteBD);
-                await _serviceIllustrationBC.InvaliderCalculsEtSauvegarder(police, contexteBD, isNonRequisExecutionSauvegardeIP: true);
+                await _serviceIllustrationBC.InvaliderCalculsEtSauvegarder(police, contexteBD, true);
 
                 // One notification per protection coverage, all sharing the same validation
                 // message list collected while changing the product.
@@ -180,7 +181,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 if (police.EstCotationSpeciale)
                 {
                     protection.ShortName = null;
-                    var produitProtection = _serviceProduitProtection.ObtenirProduit(protection.ProductCode).Donnees;
+                    var produitProtection = _serviceProduitProtection.ObtenirProduit(protection.ProductCode, police.EstCotationSpeciale).Donnees;
                     if (produitProtection.SaleExpirationDate != DateTime.MinValue && DateTimeIPA.Now > produitProtection.SaleExpirationDate)
                     {
                         protection.EstCotationSpeciale = true;
@@ -273,7 +274,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 
             foreach(var productCode in productCodes)
             {
-                var produitProtection = _serviceProduitProtection.ObtenirProduit((CoverageProductCode)productCode);
+                var produitProtection = _serviceProduitProtection.ObtenirProduit((CoverageProductCode)productCode, false);
                 // A missing or non-numeric type code leaves productTypeCode at 0, so such products
                 // are recorded as type 0 rather than failing.
                 int.TryParse(produitProtection.Donnees.LifeCovTypeCode?.Attributes?.tc, out int productTypeCode);

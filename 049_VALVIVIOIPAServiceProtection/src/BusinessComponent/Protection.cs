@@ -112,6 +112,8 @@ using CommonValidationMessage = FendeVan.Clients.Quanedor.Core.Workflows.Validat
 using EntityFramework.Extensions;
 using FendeVan.Clients.Quanedor.Core.Types.Helpers;
 using FendeVan.Clients.Quanedor.Core.Workflows.CovOptions;
+using FendeVan.Shared.Infrastructure.Extensions;
+using FendeVan.Core.Workflows.Insureds.Extensions;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 {
@@ -147,7 +149,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         private readonly IAssembleurRequeteServiceProtection _assembleurRequeteServiceProtection;
         private readonly IGarantie _serviceGarantie;
 
-        private readonly IEnumerable<IValidator> _coverageValidators;
+        private readonly IEnumerable<IValidator<IPACoverageEx>> _coverageValidators;
         private readonly IOffrePreferentielle _serviceOffrePreferentielle;
         private readonly IAdjustmentHelper _adjustmentHelper;
 
@@ -272,12 +274,13 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                     .FirstOrDefault(c => c.CoverageId == protectionId);
 
                 var ageCalculationMethod = _methodeCalculAge.ObtenirMethode(protectionEF);
-                var response = _mediateur.RequestThrow(new CalculAgeEquivQuery
+                // The query has an asynchronous handler only; it runs on the thread pool and is waited on.
+                var response = Task.Run(() => _mediateur.RequestThrowAsync(new CalculAgeEquivQuery
                 {
                     ListeInfosAssure = ObtenirListeAssure(protectionEF, ageCalculationMethod).ToList(),
                     CodeProduit = (int)protectionEF.ProductCode,
                     TypeProtection = protectionEF.CoverageLivesType
-                }).Data;
+                })).GetAwaiter().GetResult();
 
                 return new CalculAgeEquivResponse
                 {
@@ -377,7 +380,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 optionsAdmissiblesParProtection.Add(protection.CoverageId, optionsAdmissibles);
             }
 
-            var listeMessages = new List<ValidationMessage>();
+            var listeMessages = new List<CommonValidationMessage>();
             // Base guarantees are excluded because they are only used to build the admissible
             // option sets. A guarantee rider (AvenantGarantie) is checked only when it has a
             // parent coverage. Policy riders and options are always checked.
@@ -476,7 +479,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             retour.Donnees.Messages.AddRange(messagesUniques);
         }
 
-        private static string ObtenirCleUniqueMessage(ValidationMessage message)
+        private static string ObtenirCleUniqueMessage(CommonValidationMessage message)
         {
             // Assumes Parameters is a List<object> with no null entries. Any other collection type
             // makes the cast throw, and a null entry makes ToString throw.
@@ -574,10 +577,10 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         /// Messages are typed as errors and take the coverage's display name as their only
         /// parameter.
         /// </summary>
-        private ValidationMessage ObtenirMessageRetour(Coverage protection, string cleMessage)
+        private CommonValidationMessage ObtenirMessageRetour(Coverage protection, string cleMessage)
         {
 
-            return new ValidationMessage
+            return new CommonValidationMessage
             {
                 Key = cleMessage,
                 Type = ValidationMessageType.Error,
@@ -1793,7 +1796,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         {
             // For a special quotation, the field name of the outgoing command is changed to the
             // policy product code.
-            if (protection.Policy.EstCotationSpeciale)
+            if (((IPAPolicyEx)protection.Policy).EstCotationSpeciale)
             {
                 command.ModelFieldName = "PolicyProductCode";
             }
@@ -1944,7 +1947,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             await SupprimerOptions(protection, true);
 
             // Eligibility is checked only outside special quotations.
-            if (!protection.Policy.EstCotationSpeciale)
+            if (!((IPAPolicyEx)protection.Policy).EstCotationSpeciale)
             {
                 var reponseVerifierAdmissibilite = await VerifierAdmissibilite(protection);
                 if (!reponseVerifierAdmissibilite.EstSucces)
@@ -1982,7 +1985,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                     message.Type = FendeVan.Core.Infrastructure.Types.Enums.ValidationMessageType.Warning;
                 }
 
-                if (!protection.Policy.EstCotationSpeciale)
+                if (!((IPAPolicyEx)protection.Policy).EstCotationSpeciale)
                 {
                     contexte.Command.FieldValue = montantOriginal;
 
@@ -2069,8 +2072,8 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 {
                     validationMessage.Key = "EstTransformationModifieMG";
                 }
-                else if (contexte.PolicyProduct.ProductCode == "1037400003" && (protectionEF.Policy.IPAParticipation.CodeOptionParticipation == FendeVan.Clients.Quanedor.Core.Types.Enums.CodeOptionParticipation.PC || 
-                                                                                protectionEF.Policy.IPAParticipation.CodeOptionParticipation == FendeVan.Clients.Quanedor.Core.Types.Enums.CodeOptionParticipation.RB))
+                else if (contexte.PolicyProduct.ProductCode == "1037400003" && (((IPAPolicyEx)protectionEF.Policy).IPAParticipation.CodeOptionParticipation == FendeVan.Clients.Quanedor.Core.Types.Enums.CodeOptionParticipation.PC || 
+                                                                                ((IPAPolicyEx)protectionEF.Policy).IPAParticipation.CodeOptionParticipation == FendeVan.Clients.Quanedor.Core.Types.Enums.CodeOptionParticipation.RB))
                 {
                     validationMessage.Key = "EstTransformationModifiePAR";
                 }
@@ -2853,8 +2856,8 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 Amount = amount ?? configurationTransaction.Donnees.Amount,
                 MnemonicStartAge = configurationTransaction.Donnees.MnemonicStartAge,
                 MnemonicEndAge = configurationTransaction.Donnees.MnemonicEndAge,
-                TransactionType = configurationTransaction.Donnees.TransactionType,
-                SubType = configurationTransaction.Donnees.SubType == CaseTransactionSubType.Undefined ? null as CaseTransactionSubType? : configurationTransaction.Donnees.SubType
+                TransactionType = (CaseTransactionType)configurationTransaction.Donnees.TransactionType,
+                SubType = (CaseTransactionSubType)configurationTransaction.Donnees.SubType == CaseTransactionSubType.Undefined ? null as CaseTransactionSubType? : (CaseTransactionSubType)configurationTransaction.Donnees.SubType
             };
         protection.CaseTransactions.Add(transaction);
     }
@@ -3036,7 +3039,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         /// carries codeRecherche, or null when the workflow reports no options or when none
         /// matches.
         /// </summary>
-        public async Task<CoverageProductCode?> ObtenirCodeProduitOptionRevenuSecondaire(int protectionId, string codeRecherche)
+        public async Task<CoverageProductCode?> ObtenirCodeProduitOptionACreer(int protectionId, string codeRecherche)
         {
             var options = await _optionWF.ObtenirOptions(new ObtenirOptionsRequete { EstEnValidation = false, ProtectionId = protectionId });
 

@@ -21,8 +21,9 @@ using Reponse = VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Reponse
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Reponse;
 using Requete = VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
-using IPrestation = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IPrestation;
+using IPrestation = VALVIVIO.IPA.Service.Protection.Interface.Services.IPrestation;
 using CoverageType = FendeVan.Core.Models.Constants.CoverageType;
+using CategoryType = VALVIVIO.IPA.Service.Protection.SubCoverageType;  // the same protection categories (CategorieId)
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
 {

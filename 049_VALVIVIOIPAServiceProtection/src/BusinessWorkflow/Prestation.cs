@@ -93,7 +93,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         /// <summary>
         /// Le validateur
         /// </summary>
-        private readonly IEnumerable<IValidator> _policyValidators;
+        private readonly IEnumerable<IValidator<IPAPolicyEx>> _policyValidators;
 
         /// <summary>
         /// Le service de renseignement sur la transaction

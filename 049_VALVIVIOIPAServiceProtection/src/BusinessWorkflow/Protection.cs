@@ -45,6 +45,9 @@ using System.Threading.Tasks;
 using TypeProduitConstants = VALVIVIO.IPA.Service.Core.Models.Constants.TypeProduit;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; VALVIVIO code means Quanedor's
 using IMethodeCalculAge = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IMethodeCalculAge;
+using CoverageType = FendeVan.Core.Models.Constants.CoverageType;
+using PoliceCodeProduit = FendeVan.Clients.Quanedor.Core.PolicyProductCode;  // the platform codes
+using FendeVan.Core.Workflows.Insureds.Extensions;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
 {
@@ -372,8 +375,8 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                     var famille = requete.Famille ?? _protectionBC.ObtenirFamille(requete, policeEntite.PolicyProductCode);
                     var coverageProduct = _protectionBC.ObtenirCouverture(policeEntite, requete.ProductCode);
                     // Read before the new coverage is added, so it comes from the existing Life
-                    // coverage and not from the new one.
-                    var surprimePerm = ObtenirSurprimePerm(policeEntite);
+                    // coverage and not from the new one, unless the request gives one.
+                    var surprimePerm = requete.SurprimePerm ?? ObtenirSurprimePerm(policeEntite);
 
                     ///Ajout d'une protection
                     var protection = _protectionBC.CreerProtection(new Interface.BusinessEntity.Requete.CreerProtectionRequete
@@ -412,7 +415,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                     // Saving here gives the new coverage its id, which the term reset and the
                     // mandatory options that follow rely on.
                     await _policeBC.InvaliderCalculsEtSauvegarder(policeEntite, contexteBD, requete.DoitEffectuerNotification);
-                    await _protectionBC.ReinitialiserDuree(contexteBD, protection);
+                    await _protectionBC.ReinitialiserDuree(contexteBD, protection, null);
 
                     var policyProduct = ObtenirPolicyProduct(policeEntite, famille);
 
@@ -714,7 +717,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         {
             if (reinitialiserDuree)
             {
-                await _protectionBC.ReinitialiserDuree(contexteBD, (IPACoverageEx)protection);
+                await _protectionBC.ReinitialiserDuree(contexteBD, (IPACoverageEx)protection, null);
             }
             else
             {
@@ -930,7 +933,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
 
                 if (modifierProtectionRequete.Command.ModelFieldNames.Contains("resetDuree"))
                 {
-                    await _protectionBC.ReinitialiserDuree(contexteBD, protectionEF);
+                    await _protectionBC.ReinitialiserDuree(contexteBD, protectionEF, null);
                     reponse = new ReponseService { EstSucces = true };
                 }
 

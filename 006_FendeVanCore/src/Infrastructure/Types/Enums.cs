@@ -236,7 +236,10 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             Silent,
             Critical = 6,
             Notification = 7,
-            Effect = 8
+            Effect = 8,
+            // The names the IPA services give to an error and to a notice that does not block.
+            ErrorMessage = Error,
+            AdvisoryMessage = Information
         }
 
         /// <summary>

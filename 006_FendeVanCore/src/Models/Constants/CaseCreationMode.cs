@@ -11,6 +11,8 @@ namespace FendeVan.Core.Models.Constants
         // policy workflows): codes chosen here, nothing tells their values.
         Manual = 3,
         Normal = 4,
+        // Modified (a case the illustration service copies from an existing portfolio): code chosen here.
+        Modified = 5,
         CalcEngine = 100,
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using FendeVan.Clients.Quanedor.Core.Interfaces;
 using FendeVan.Shared.Infrastructure.Ninject;
 
@@ -19,6 +20,18 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Securite
         {
             var profil = FendeVantaticKernel.GetInstance<IContexteUtilisateur>().ObtenirProfilUtilisateur();
             return profil?.Fonctionnalites != null && profil.Fonctionnalites.Contains(fonctionnalite);
+        }
+
+        /// <summary>
+        /// Indique si l'utilisateur courant appartient à l'un des réseaux donnés (le code réseau de
+        /// son profil); un profil sans code réseau n'appartient à aucun.
+        /// </summary>
+        /// <param name="reseaux">Codes des réseaux</param>
+        /// <returns>True si le code réseau du profil est l'un d'eux</returns>
+        public static bool AppartientAuReseaux(params string[] reseaux)
+        {
+            var profil = FendeVantaticKernel.GetInstance<IContexteUtilisateur>().ObtenirProfilUtilisateur();
+            return profil?.CodeReseau != null && reseaux.Contains(profil.CodeReseau);
         }
     }
 }

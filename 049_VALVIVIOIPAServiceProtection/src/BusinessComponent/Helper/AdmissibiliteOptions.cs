@@ -11,6 +11,7 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Tools.Interfaces;
 using IPACovOptionProduct = VALVIVIO.IPA.Service.Core.Models.Models.ACORD2.CovOptionProduct;
+using FendeVan.Core.Workflows.Insureds.Extensions;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent.Helper
 {

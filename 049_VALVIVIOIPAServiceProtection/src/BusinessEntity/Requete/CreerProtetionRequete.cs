@@ -19,5 +19,6 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessEntity.Requete
         public decimal? MontantMaximumRente { get; set; }
         public bool DoitEffectuerNotification { get; set; }
         public InsuredType? TypeAssure { get; set; }
+        public int? SurprimePerm { get; set; }
     }
 }

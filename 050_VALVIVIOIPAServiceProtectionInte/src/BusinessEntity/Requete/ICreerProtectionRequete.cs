@@ -19,5 +19,9 @@ namespace VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete
         string PeriodeAttente { get; set; }
         decimal? MontantMaximumRente { get; set; }
         InsuredType? TypeAssure { get; set; }
+        /// <summary>
+        /// Surprime permanente de l'assuré sur la nouvelle protection (celle de la prestation existante).
+        /// </summary>
+        int? SurprimePerm { get; set; }
     }
 }

@@ -109,6 +109,14 @@ namespace FendeVan.Core.Workflows.Insureds.Extensions
         }
 
         /// <summary>
+        /// Same as above with the date tool the caller holds.
+        /// </summary>
+        public static int CalculatedAge(this Insured insuredEntity, IDateTool dateTool, AgeCalculationMethod ageCalculationMethod)
+        {
+            return insuredEntity.EffectiveAge(ageCalculationMethod, dateTool) ?? default(int);
+        }
+
+        /// <summary>
         /// Calculates the effective age
         /// </summary>
         /// <param name="ageCalculationMethod"></param>

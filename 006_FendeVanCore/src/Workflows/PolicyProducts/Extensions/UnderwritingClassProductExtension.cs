@@ -23,6 +23,18 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
             return Task.Run(() => filterHelper.FilterByApplicableUnderwritingClasses(list, insured.InsuredId, policyProduct)).GetAwaiter().GetResult();
         }
 
+        /// <summary>
+        /// The classes of the list that fit the insured (retained age by the given method, permanent
+        /// rating, gender, tobacco use, underwriting class) and the amount when one is given, through
+        /// the bound <see cref="IUnderwritingClassProductFilterHelper"/>.
+        /// </summary>
+        public static IQueryable<UnderwritingClassProduct> FilterByInsuredInformationAndAmount(this IQueryable<UnderwritingClassProduct> list,
+            Insured insured, AgeCalculationMethod ageCalculationMethod, decimal? amount = null)
+        {
+            var filterHelper = BaseProductExtension.GetKernel().Get<IUnderwritingClassProductFilterHelper>();
+            return filterHelper.FilterByInsuredInformation(list.ToList(), insured, ageCalculationMethod, amount: amount).AsQueryable();
+        }
+
         public static IQueryable<UnderwritingClassProduct> FilterByAge(this IQueryable<UnderwritingClassProduct> list,
             int age)
         {

@@ -144,7 +144,10 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             DureeDepot = 5,
             MontantSpecifie = 6,
             PAD = 7,
-            ValeurFonds = 8
+            ValeurFonds = 8,
+            // The protection workflow's name for PAD: its twin rule in the protection component
+            // leaves the deposit duration alone for PAD.
+            Forfait = PAD
         }
         public enum MethodeCaculAge
         {
@@ -330,7 +333,10 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             ReductionPrime = ReductionAnnuellePrime,
             RamencEnCash = RemiseEnArgent,
             DepotPortantInteret = ParticipationDepot,
-            ParticipationType3 = 3
+            ParticipationType3 = 3,
+            // The supplementary insurance bought in one amount (the protection workflow sets its
+            // amount to the total insurance amount).
+            MontantSupplementaireAssuranceEnUnMontant = SupplementAssurance
         }
         /// <summary>
         /// Langue
