@@ -255,7 +255,10 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             Critical = 6,
             Notification = 7,
             Effect = 8,
-            Info = Information
+            Info = Information,
+            // The names the IPA services give to an error and to a notice that does not block.
+            ErrorMessage = Error,
+            AdvisoryMessage = Information
         }
 
         /// <summary>
