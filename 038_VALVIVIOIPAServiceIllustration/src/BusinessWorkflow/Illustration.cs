@@ -20,7 +20,6 @@ using FendeVan.Clients.Quanedor.Core.Types.Exceptions;
 using FendeVan.Clients.Quanedor.Core.Types.Services;
 using FendeVan.Core.Infrastructure.AutoMapper;
 using FendeVan.Core.Infrastructure.Extensions;
-using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
@@ -550,10 +549,10 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
 
             return new ReponseService<IDupliquerIllustrationReponse>
             {
-                EstSucces = nouveauPortfolioReponse.Success,
+                EstSucces = nouveauPortfolioReponse.Data.Success,
                 Donnees = new BusinessEntity.Reponse.DupliquerIllustrationReponse
                 {
-                    PortfolioId = nouveauPortfolioReponse.PortfolioId
+                    PortfolioId = nouveauPortfolioReponse.Data.PortfolioId
                 }
             };
         }
@@ -604,10 +603,10 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
                                                                                           DestinationSchema = SchemaName.Snapshot
                                                                                       });
 
-            if (savePortfolioCommandResponse.ValidationMessages.Any())
+            if (savePortfolioCommandResponse.Data.ValidationMessages.Any())
             {
                 var et = new ServiceException(Resources.journal_0051);
-                et.Data["ValidationMessages"] = savePortfolioCommandResponse.ValidationMessages;
+                et.Data["ValidationMessages"] = savePortfolioCommandResponse.Data.ValidationMessages;
 
                 throw et;
             }

@@ -112,7 +112,6 @@ using CommonValidationMessage = FendeVan.Clients.Quanedor.Core.Workflows.Validat
 using EntityFramework.Extensions;
 using FendeVan.Clients.Quanedor.Core.Types.Helpers;
 using FendeVan.Clients.Quanedor.Core.Workflows.CovOptions;
-using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Core.Workflows.Insureds.Extensions;
 
 namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
@@ -280,7 +279,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                     ListeInfosAssure = ObtenirListeAssure(protectionEF, ageCalculationMethod).ToList(),
                     CodeProduit = (int)protectionEF.ProductCode,
                     TypeProtection = protectionEF.CoverageLivesType
-                })).GetAwaiter().GetResult();
+                })).GetAwaiter().GetResult().Data;
 
                 return new CalculAgeEquivResponse
                 {
