@@ -51,7 +51,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Extensions
         /// Maps the unit of an elect-income transaction to the calculation response variable to
         /// read. A null or unlisted unit yields an empty string.
         /// </summary>
-        public static string GetElectIncomeAmountCalcResponseVariable(CaseTransactionUnit? caseTransactionUnit)
+        public static string GetElectIncomeAmountCalcResponseVariable(this CaseTransactionUnit? caseTransactionUnit)
         {
             switch (caseTransactionUnit)
             {

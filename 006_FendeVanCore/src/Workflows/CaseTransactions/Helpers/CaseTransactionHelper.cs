@@ -448,7 +448,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Helpers
             foreach (var ct in annuity.CaseTransactions)
             {
                 var caseTransactionInformation = GetCaseTransactionInformation(ct);
-                var isValid = validationHelper.ValidateEntity(ct, EntityType.CaseTransaction, validationRulesProvider.GetTransactionValidationRules()).Any() == false;
+                var isValid = validationHelper.ValidateEntityAsync(ct, EntityType.CaseTransaction, validationRulesProvider.GetTransactionValidationRules()).Result.Any() == false;
                 caseTransactionInformation.IsValid = isValid;
                 result.Add(caseTransactionInformation);
             }
@@ -479,16 +479,16 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Helpers
                     {
                         // Dictionary.Add throws on a duplicate key, so the product manager is
                         // expected to return each available type once.
-                        transactionTypes.Add(annuityTransactionType, annuityTransactionType == CaseTransactionType.PremiumAmount);
+                        transactionTypes.Add((CaseTransactionType)annuityTransactionType, annuityTransactionType == TransactionType.PremiumAmount);
                     }
                     else
                     {
                         // Once transactions exist, a type is enabled only if the product lists at
                         // least one applicable subtype for it; a type missing from the subtype map
                         // is disabled.
-                        List<CaseTransactionSubType> transactionSubTypes;
+                        List<TransactionSubType> transactionSubTypes;
                         annuityTransactionSubTypes.TryGetValue(annuityTransactionType, out transactionSubTypes);
-                        transactionTypes.Add(annuityTransactionType, transactionSubTypes != null && transactionSubTypes.Any());
+                        transactionTypes.Add((CaseTransactionType)annuityTransactionType, transactionSubTypes != null && transactionSubTypes.Any());
                     }
                 }
             }

@@ -55,7 +55,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Helpers
         public int? GetMaxAgeElectIncome(Annuity annuity)
         {
             var featureProduct = policyAnnuityProductManager.AllAvailableFeatureProducts()
-                .AsQueryable().FilterByFeatureCode(CaseTransactionType.ElectIncome).FirstOrDefault();
+                .AsQueryable().FilterByFeatureCode(TransactionType.ElectIncome).FirstOrDefault();
 
 
             // Starts from the largest MaxIssueAge across the ElectIncome options, or 0 when that
@@ -95,7 +95,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Helpers
         public int? GetMinAgeElectIncome(Annuity annuity)
         {
             var featureProduct = policyAnnuityProductManager.AllAvailableFeatureProducts()
-                .AsQueryable().FilterByFeatureCode(CaseTransactionType.ElectIncome).FirstOrDefault();
+                .AsQueryable().FilterByFeatureCode(TransactionType.ElectIncome).FirstOrDefault();
 
 
             var minIssueAge = featureProduct.FeatureOptProductList.Min(fop => fop.MinIssueAge) ?? 0;
@@ -176,12 +176,12 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Helpers
             var caseTransactionClass = GetCaseTransactionClass(annuity, ageCalculationMethod);
 
             var featureProduct = policyAnnuityProductManager.AllAvailableFeatureProducts().AsQueryable()
-                .FilterByFeatureCode(CaseTransactionType.PremiumAmount).First();
+                .FilterByFeatureCode(TransactionType.PremiumAmount).First();
 
             var featureOptProduct = featureProduct.FeatureOptProductList.AsQueryable()
-                .FilterByProductCode(CaseTransactionSubType.LumpSum)
+                .FilterByProductCode(TransactionSubType.LumpSum)
                 .FilterByQualifierdPlan(annuity.PlanType)
-                .FilterByPaymentModeMethDesc(caseTransactionClass)
+                .FilterByPaymentModeMethDesc((TransactionClass)caseTransactionClass)
                 .First();
 
             return featureOptProduct;

@@ -6,6 +6,7 @@ using FendeVan.Core.Models.Messages;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.PolicyProducts.Managers.ProductGroups;
 using ShortBus;
+using System.Linq;
 using System.Data.Entity;
 using FendeVan.Core.Workflows.CaseTransactions.Queries.InformQueries;
 
@@ -51,7 +52,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Queries
 			var policyProductManager = _currentInformationService.GetPolicyProductManager<IPolicyAnnuityProductManager>();
 			// Without an annuity product manager, Units stays empty and no message is added.
 			if (policyProductManager != null)
-				queryResponse.Units = policyProductManager.RetrieveAvailableCaseTransactionUnits(annuityEntity, query.CaseTransactionType);
+				queryResponse.Units = policyProductManager.RetrieveAvailableCaseTransactionUnits(annuityEntity, (TransactionType)query.CaseTransactionType).Select(x => (CaseTransactionUnit)x).ToList();
 
 			return queryResponse;
 		}

@@ -116,7 +116,7 @@ namespace FendeVan.Core.Workflows.Graphs.Queries
             }
 
             var minIssueAge = this.policyAnnuityProductManager
-                .RetrieveAvailableFeatureOptProducts(annuity.AnnuityId, CaseTransactionType.ElectIncome)
+                .RetrieveAvailableFeatureOptProducts(annuity.AnnuityId, TransactionType.ElectIncome)
                 .Min(fop => fop.MinIssueAge);
 
             // Lifted comparison: with a null Age or a null minIssueAge, "<" is false, so a missing
@@ -172,6 +172,7 @@ namespace FendeVan.Core.Workflows.Graphs.Queries
             return dataProvider.GetValuesForAgeAsync(
                 policyId,
                 age,
+                new[] {
                 "OUTPUT_Total_TotalYearlyWithdrawalArray",
                 "OUTPUT_Total_MarketValueArray",
                 "OUTPUT_YearlyGIAmountArray",
@@ -185,7 +186,7 @@ namespace FendeVan.Core.Workflows.Graphs.Queries
                 "OUTPUT_Inv_DepositArray",
                 "OUTPUT_Estate_DepositArray",
                 "OUTPUT_Pension_DepositArray",
-                "OUTPUT_Total_DepositArray");
+                "OUTPUT_Total_DepositArray" });
         }
     }
 }

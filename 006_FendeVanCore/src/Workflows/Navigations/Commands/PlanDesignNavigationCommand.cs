@@ -52,6 +52,10 @@ namespace FendeVan.Core.Workflows.Navigations.Commands
     {
         public BasePlanDesignNavigationCommandInformation PlanDesignNavigationInformation { get; set; }
         public PolicyLimitInformation PolicyLimitInformation { get; set; }
+        /// <summary>
+        /// Set by the TalbeRio handler, which maps the policy onto the portfolio summary.
+        /// </summary>
+        public Portfolios.Common.PortfolioInformation PortfolioInformation { get; set; }
         public bool EnableReport { get; set; }
         /// <summary>
         /// These duplicates are never assigned by the handler shown; the values live on

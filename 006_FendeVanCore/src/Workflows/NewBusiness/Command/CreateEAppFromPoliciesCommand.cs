@@ -10,6 +10,7 @@ using FendeVan.Core.Workflows.Portfolios.Commands;
 using FendeVan.Core.Workflows.Validation.Commands;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Extensions;
 using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Shared.EApp.Commands.SaveNewBusinessRequest;
@@ -140,7 +141,7 @@ namespace FendeVan.Core.Workflows.NewBusiness.Command
             var caseInformation = await _mediator.RequestThrowAsync<PolicyQueryResponse>(new PolicyQuery() { PolicyId = policyId });
             // Calculation results that are out of date trigger a full illustration run, which also
             // performs the validation.
-            var calcIsUpToDate = caseInformation.Data.CalcResultsAreUpToDate;
+            var calcIsUpToDate = caseInformation.CalcResultsAreUpToDate;
 
             if(!calcIsUpToDate)
             {
@@ -150,7 +151,7 @@ namespace FendeVan.Core.Workflows.NewBusiness.Command
             // With up-to-date results, validation alone is run and the illustration is skipped.
             var validateFullPolicyCommandResponse = await _mediator.RequestThrowAsync<ValidateFullPolicyCommandResponse>(new ValidateFullPolicyCommand { PolicyId = policyId});
 
-            return validateFullPolicyCommandResponse.Data.IsValid;
+            return validateFullPolicyCommandResponse.IsValid;
         }
 
         private async Task<bool> RunAndValidateIllustration(int policyId)

@@ -9,6 +9,7 @@ using FendeVan.Shared.EApp.Commands.SaveNewBusinessRequest;
 using FendeVan.Shared.EApp.Queries.BusinessSubmission;
 using FendeVan.Shared.EApp.Queries.EAppInfoQuery;
 using FendeVan.Shared.Infrastructure;
+using FendeVan.Shared.Infrastructure.Helpers;
 using FendeVan.Core.Infrastructure.Helpers;
 using ShortBus;
 using Common.Logging;

@@ -53,9 +53,9 @@ namespace FendeVan.Core.Workflows.Policies.Commands
 			_dbContextFactory = dbContextFactory;
 			_policyNameHelper = policyNameHelper;
 			// A mapper configuration bound under this name takes precedence; otherwise the
-			// concrete CaseTemplateToCommonAutoMapper is resolved.
+			// core's copy map (IdRemoverAutoMapperConfiguration, keys left for the copy to set) is resolved.
 			var autoMapperConfiguration = fendeVanKernel.TryGet<IAutoMapperConfiguration>("CaseTemplateToCommonAutoMapper")
-				?? fendeVanKernel.Get<CaseTemplateToCommonAutoMapper>();
+				?? fendeVanKernel.Get<IdRemoverAutoMapperConfiguration>();
 
 			_caseTemplateToCommonMappingEngine = autoMapperConfiguration.GetMappingEngine();
 		}

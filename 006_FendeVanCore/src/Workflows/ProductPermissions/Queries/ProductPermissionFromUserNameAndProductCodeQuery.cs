@@ -8,5 +8,7 @@ namespace FendeVan.Core.Workflows.ProductPermissions.Queries
 	public class ProductPermissionFromUserNameAndProductCodeQuery : IAsyncRequest<ProductPermissionFromUserNameAndProductCodeQueryResponse>
 	{
 		public string ProductCode { get; set; }
+
+		public int? ProductPermissionMode { get; set; }
 	}
 }

@@ -34,7 +34,7 @@ namespace FendeVan.Core.Workflows.ProductPermissions.Queries
             // Unlike the sync Handle, this does not pass ProductPermissionMode, so the helper's
             // default mode applies.
             var productPermissionQuery =
-                await _mediator.RequestThrowAsync(
+                await _mediator.RequestAsync(
                     new ProductPermissionFromUserNameQuery() {UserName = currentAgent.Code});
 
             // A failed lookup or an empty permission list both read as no permission, rather than
@@ -64,7 +64,7 @@ namespace FendeVan.Core.Workflows.ProductPermissions.Queries
             // lookup.
             var currentAgent = _currentInformationService.GetCurrentAgentSync();
             var productPermissionQuery =
-                _mediator.RequestThrow(
+                _mediator.Request(
                     new ProductPermissionFromUserNameQuery()
                     {
                         UserName = currentAgent.Code,

@@ -11,7 +11,7 @@ namespace FendeVan.Core.Workflows.ProductPermissions.Queries
 	/// Resolves product permissions for the current user through ICurrentInformationService.
 	/// </summary>
 	[Bind]
-	public class ProductPermissionFromUserNameQueryHandler : IRequestHandler<ProductPermissionFromUserNameQuery, ProductPermissionFromUserNameQueryResponse>
+	public class ProductPermissionFromUserNameQueryHandler : IRequestHandler<ProductPermissionFromUserNameQuery, ProductPermissionFromUserNameQueryResponse>, IAsyncRequestHandler<ProductPermissionFromUserNameQuery, ProductPermissionFromUserNameQueryResponse>
 	{
 		private readonly ICurrentInformationService _currentInformationService;
 		private readonly IProductPermissionsQueryHelper _productPermissionsQueryHelper;
@@ -26,13 +26,22 @@ namespace FendeVan.Core.Workflows.ProductPermissions.Queries
         [Logging]
 		public virtual ProductPermissionFromUserNameQueryResponse Handle(ProductPermissionFromUserNameQuery query)
 		{
-			// The query argument is not used. The current-information service decides whose
+			// Only the query's mode is read. The current-information service decides whose
 			// permissions are returned, ordered by priority inside the helper.
 			var productPermissionFromUser = new ProductPermissionFromUserNameQueryResponse
 			{
-				ProductPermissions = _productPermissionsQueryHelper.GetProductPermissionsInformationByPriority()
+				ProductPermissions = _productPermissionsQueryHelper.GetProductPermissionsInformationByPriority(query.ProductPermissionMode)
 		    };
             return productPermissionFromUser;
+		}
+
+		/// <summary>
+		/// The callers send the query asynchronously; the lookup itself is synchronous.
+		/// </summary>
+		[Logging]
+		public virtual System.Threading.Tasks.Task<ProductPermissionFromUserNameQueryResponse> HandleAsync(ProductPermissionFromUserNameQuery query)
+		{
+			return System.Threading.Tasks.Task.FromResult(Handle(query));
 		}
 	}
 }

@@ -216,7 +216,7 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Commands
                 {
                     calcKeys =
                         await
-                            calcKeysProvider.GetOrderedListOfCalcKeys(policyEntity, command.Scenario, requestReports: true, isExport: true);
+                            calcKeysProvider.GetOrderedListOfCalcKeys(policyEntity, command.Scenario, isExportingToExcel: true);
 
                     return await this.GetValues(policyEntity, calcKeys, command);
                 }
@@ -225,13 +225,13 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Commands
 
                 if (agentHasHOPermission)
                 {
-                    calcKeys = await calcKeysProvider.GetAllOrderedListOfCalcKeys(policyEntity, command.Scenario, isExport: true);
+                    calcKeys = await calcKeysProvider.GetAllOrderedListOfCalcKeys(policyEntity, command.Scenario, isExportingToExcel: true);
                 }
                 else
                 {
                     calcKeys =
                     await
-                        calcKeysProvider.GetOrderedListOfCalcKeys(policyEntity, command.Scenario, isExport: true);
+                        calcKeysProvider.GetOrderedListOfCalcKeys(policyEntity, command.Scenario, isExportingToExcel: true);
                 }
 
                 if (agentHasHOPermission)

@@ -4,6 +4,7 @@ using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Annuities.Queries;
 using FendeVan.Core.Workflows.PolicyProducts.Managers.ProductGroups;
 using ShortBus;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace FendeVan.Core.Workflows.CaseTransactions.Queries.InformQueries
@@ -57,7 +58,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Queries.InformQueries
             {
                 // The product manager of the current context decides the classes, not the stored
                 // annuity.
-                queryResponse.Classes = policyProductManager.RetrieveAvailableCaseTransactionClasses(query.AnnuityId, query.CaseTransactionType);
+                queryResponse.Classes = policyProductManager.RetrieveAvailableCaseTransactionClasses(query.AnnuityId, (TransactionType)query.CaseTransactionType).Select(x => (CaseTransactionClass)x).ToList();
             }
 
             return queryResponse;

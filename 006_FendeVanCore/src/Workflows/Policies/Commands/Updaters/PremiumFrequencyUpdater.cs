@@ -1,4 +1,5 @@
 using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Policies.Commands.Information;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
@@ -19,10 +20,10 @@ namespace FendeVan.Core.Workflows.Policies.Commands.Updaters
             switch (command.FieldValue.ToLower(CultureInfo.InvariantCulture))
             {
                 case "monthly":
-                    policyToUpdate.PaymentMode = PaymentMode.Monthly;
+                    policyToUpdate.PaymentMode = (int)PaymentMode.Monthly;
                     break;
                 case "yearly":
-                    policyToUpdate.PaymentMode = PaymentMode.Yearly;
+                    policyToUpdate.PaymentMode = (int)PaymentMode.Annually;
                     break;
             }
 

@@ -8,6 +8,8 @@ using FendeVan.Core.Workflows.Agents.Queries;
 using FendeVan.Core.Workflows.Agents.Queries.Helpers;
 using FendeVan.Core.Workflows.Common.Exceptions;
 using FendeVan.Core.Workflows.ProductPermissions.Queries.Helpers;
+using FendeVan.Shared.Workflows.Products.Common;
+using FendeVan.Shared.Workflows.Products.Queries.Helpers;
 using ShortBus;
 
 namespace FendeVan.Core.Workflows.ProductPermissions.Queries.Helpers
