@@ -8,13 +8,6 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Extensions
 {
     public static class EnumExtensions
     {
-        public static string ToLocalizedString(this Enum enumValue)
-        {
-            // Key is the enum type name and numeric value, lower-cased, e.g. "sexeabrg.1".
-            string key = string.Format("{0}.{1}", enumValue.GetType().Name, Convert.ToInt32(enumValue)).ToLower();
-            return ResourceHelper.GetLabel(key) ?? key;
-        }
-
         public static string ToLocalizedStringOptParticipationVS(this Enum enumValue)
         {
             // Not lower-cased, unlike the other keys.

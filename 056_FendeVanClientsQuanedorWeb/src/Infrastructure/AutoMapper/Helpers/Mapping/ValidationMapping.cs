@@ -2,6 +2,7 @@ using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Extensions;
+using FendeVan.Shared.Infrastructure.Extensions;  // ToLocalizedString, which the core spreadsheets share
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using System;
 using System.Linq;
