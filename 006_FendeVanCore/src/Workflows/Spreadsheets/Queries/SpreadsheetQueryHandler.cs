@@ -4,6 +4,7 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Queries
    using Infrastructure.Types.Enums;
    using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
    using FendeVan.Core.Infrastructure.Interceptors;
+   using FendeVan.Core.Workflows.Agents.Extensions;
    using FendeVan.Shared.Infrastructure.Ninject;
    using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
    using Models;

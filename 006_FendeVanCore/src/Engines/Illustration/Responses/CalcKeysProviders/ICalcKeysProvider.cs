@@ -22,7 +22,8 @@ namespace FendeVan.Core.Engines.Illustration.Responses.CalcKeysProviders
             string calcResponseKey = null,
             object filter = null,
             bool useFilter = true,
-            bool isExportingToExcel = false);
+            bool isExportingToExcel = false,
+            bool emptyScenarioWhenNoCalcKeys = false);
 
         Task<List<DataItemHeader>> GetAllOrderedListOfCalcKeys(Policy policyEntity, string scenario = null, string calcReponseKey = null, bool isExportingToExcel = false);
         Task<List<DataItemHeader>> GetCommissionsListOfCalcKeys(Policy policyEntity, bool useFilter = true);
