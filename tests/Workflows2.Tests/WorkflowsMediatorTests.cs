@@ -65,6 +65,20 @@ namespace Workflows2.Tests
         }
 
         /// <summary>
+        /// The products helper that PolicyProductsQuery's handler takes is bound as the program
+        /// binds it ([Bind] on ProductsQueryHelper, over the products cache), so the kernel gives it.
+        /// </summary>
+        [Fact]
+        public void Products_query_helper_of_policy_products_query_is_bound()
+        {
+            LoadMediator();
+
+            var helper = FendeVantaticKernel.Kernel.Get<FendeVan.Shared.Workflows.Products.Queries.Helpers.IProductsQueryHelper>();
+
+            Assert.IsType<ProductsQueryHelper>(helper);
+        }
+
+        /// <summary>
         /// With no database answering, the environment status reports both databases as used and
         /// down with the error that stopped them, and leaves out the servers that have no address.
         /// </summary>
