@@ -10,7 +10,6 @@ using FendeVan.Core.Workflows.Portfolios.Commands;
 using FendeVan.Core.Workflows.Validation.Commands;
 using FendeVan.Core.Infrastructure.Interceptors;
 using FendeVan.Core.Infrastructure.Extensions;
-using FendeVan.Shared.Infrastructure.Extensions;
 using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Shared.EApp.Commands.SaveNewBusinessRequest;
@@ -141,7 +140,7 @@ namespace FendeVan.Core.Workflows.NewBusiness.Command
             var caseInformation = await _mediator.RequestThrowAsync<PolicyQueryResponse>(new PolicyQuery() { PolicyId = policyId });
             // Calculation results that are out of date trigger a full illustration run, which also
             // performs the validation.
-            var calcIsUpToDate = caseInformation.CalcResultsAreUpToDate;
+            var calcIsUpToDate = caseInformation.Data.CalcResultsAreUpToDate;
 
             if(!calcIsUpToDate)
             {
@@ -151,7 +150,7 @@ namespace FendeVan.Core.Workflows.NewBusiness.Command
             // With up-to-date results, validation alone is run and the illustration is skipped.
             var validateFullPolicyCommandResponse = await _mediator.RequestThrowAsync<ValidateFullPolicyCommandResponse>(new ValidateFullPolicyCommand { PolicyId = policyId});
 
-            return validateFullPolicyCommandResponse.IsValid;
+            return validateFullPolicyCommandResponse.Data.IsValid;
         }
 
         private async Task<bool> RunAndValidateIllustration(int policyId)
