@@ -12,7 +12,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         /// <summary>
         /// Retourne la view model pour une protection de base ou supplémentaire
         /// </summary>
-        public VieParticipanteViewModel AssemblerOptionParticipation(IPAParticipation participation, IEnumerable<ProtectionViewModel> protections)
+        public VieParticipanteViewModel AssemblerOptionParticipation(IPAParticipation participation, IEnumerable<Models.ProtectionViewModel> protections)
         {
             // When the participation has no payment-duration type, it defaults to
             // DureeExemptionPRIP so that the view always gets a defined value.

@@ -26,7 +26,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
 
         public List<AssureSelectionnee> AssemblerAssures(IEnumerable<IAssure> assures, 
                                                          IEnumerable<IInfoClient> clients,
-                                                         ProtectionViewModel protection,
+                                                         Models.ProtectionViewModel protection,
                                                          DateTime dateEtablissement, bool estCotationSpeciale)
         {
             var assureViewModels = assures.Select(assure => AssemblerAssure(assure, assures, clients, protection, dateEtablissement, estCotationSpeciale))
@@ -36,7 +36,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         }
 
         public AssureSelectionnee AssemblerAssure(IAssure assure, IEnumerable<IAssure> assures, IEnumerable<IInfoClient> clients,
-                                                           ProtectionViewModel protection, DateTime dateEtablissement,
+                                                           Models.ProtectionViewModel protection, DateTime dateEtablissement,
                                                            bool estCotationSpeciale)
         {
             // The info list for all insured persons is rebuilt for each insured, so
@@ -74,7 +74,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                                       });
         }
 
-        private Dictionary<string, string> ObtenirClasses(IAssure assure, ProtectionViewModel protection,
+        private Dictionary<string, string> ObtenirClasses(IAssure assure, Models.ProtectionViewModel protection,
                                                                    bool estCotationSpeciale)
         {
             var underwritingClassProductManager = _currentInformationService.GetPolicyProductManager<IUnderWritingClassProductManager>();

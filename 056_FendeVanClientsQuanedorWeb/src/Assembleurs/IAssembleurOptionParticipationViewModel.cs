@@ -18,7 +18,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         /// <param name="participation">La participation.</param>
         /// <param name="protections">Les protections.</param>
         /// <returns></returns>
-        VieParticipanteViewModel AssemblerOptionParticipation(IPAParticipation participation, IEnumerable<ProtectionViewModel> protections);
+        VieParticipanteViewModel AssemblerOptionParticipation(IPAParticipation participation, IEnumerable<Models.ProtectionViewModel> protections);
 
         /// <summary>
         /// Assemblers the option participation.

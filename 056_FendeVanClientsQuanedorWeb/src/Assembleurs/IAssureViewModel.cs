@@ -24,7 +24,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         /// <param name="protection">Protection retournée par le service de protection.</param>
         /// <param name="dateEtablissement">La date d'établissement.</param>
         /// <param name="estCotationSpeciale">if set to <c>true</c> [est cotation speciale].</param>
-        AssureSelectionnee AssemblerAssure(IAssure assure, IEnumerable<IAssure> assures, IEnumerable<IInfoClient> clients, ProtectionViewModel protection, DateTime dateEtablissement, bool estCotationSpeciale);
+        AssureSelectionnee AssemblerAssure(IAssure assure, IEnumerable<IAssure> assures, IEnumerable<IInfoClient> clients, Models.ProtectionViewModel protection, DateTime dateEtablissement, bool estCotationSpeciale);
 
         /// <summary>
         /// Assemblers the assures.
@@ -35,6 +35,6 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         /// <param name="dateEtablissement">La date d'établissement.</param>
         /// <param name="estCotationSpeciale">True si une cotation spéciale est demandée. Sinon, false.</param>
         /// <returns></returns>
-        List<AssureSelectionnee> AssemblerAssures(IEnumerable<IAssure> assures, IEnumerable<IInfoClient> clients, ProtectionViewModel protection, DateTime dateEtablissement, bool estCotationSpeciale);
+        List<AssureSelectionnee> AssemblerAssures(IEnumerable<IAssure> assures, IEnumerable<IInfoClient> clients, Models.ProtectionViewModel protection, DateTime dateEtablissement, bool estCotationSpeciale);
     }
 }

@@ -17,6 +17,6 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         /// Every part except the illustration and the limits must already be assembled.
         /// maxPrestations is the limit that applies to the prestations list.
         /// </summary>
-        ProduitViewModel AssemblerProduit(IIllustration illustration, IPAPolicyLimitQueryResponse limites, List<ProtectionViewModel> protections, List<AvenantViewModel> avenants, OptionalBenefitsViewModel optionalBenefits, VieParticipanteViewModel vieParticipante, List<PrestationViewModel> prestations, int maxPrestations, RenseignementsProfessionnelsViewModel renseignementsProfessionnels);
+        Models.ProduitViewModel AssemblerProduit(IIllustration illustration, IPAPolicyLimitQueryResponse limites, List<Models.ProtectionViewModel> protections, List<AvenantViewModel> avenants, OptionalBenefitsViewModel optionalBenefits, VieParticipanteViewModel vieParticipante, List<PrestationViewModel> prestations, int maxPrestations, RenseignementsProfessionnelsViewModel renseignementsProfessionnels);
     }
 }

@@ -42,7 +42,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         /// <param name="situationFamiliale">Situation familiale</param>
         /// <param name="codeProvince">Code province</param>
         /// <param name="appliquerRabais">True pour appliquer le rabais fumeur sur le montant de prime ou false si aucun rabais ne doit être appliqué</param>
-        Task<List<ProtectionViewModel>> AssemblerProtections(IEnumerable<Protection> protections, System.DateTime dateEtablissement, bool estCotationSpeciale, string plateforme, int situationFamiliale, int codeProvince, bool appliquerRabais);
+        Task<List<Models.ProtectionViewModel>> AssemblerProtections(IEnumerable<Protection> protections, System.DateTime dateEtablissement, bool estCotationSpeciale, string plateforme, int situationFamiliale, int codeProvince, bool appliquerRabais);
 
         /// <summary>
         /// Builds benefit models from the protections, using the policy and the coverage product
@@ -61,7 +61,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         /// <param name="situationFamiliale">Situation familiale.</param>
         /// <param name="codeProvince">Code province</param>
         /// <param name="appliquerRabais">True pour appliquer le rabais fumeur sur le montant de prime ou false si aucun rabais ne doit être appliqué</param>
-        Task<ProtectionViewModel> AssemblerProtection(Protection protection, IEnumerable<IInfoClient> clients, System.DateTime dateEtablissement, bool estCotationSpeciale, string plateforme, int? situationFamiliale, int codeProvince, bool appliquerRabais);
+        Task<Models.ProtectionViewModel> AssemblerProtection(Protection protection, IEnumerable<IInfoClient> clients, System.DateTime dateEtablissement, bool estCotationSpeciale, string plateforme, int? situationFamiliale, int codeProvince, bool appliquerRabais);
 
         /// <summary>
         /// Assemblers the option.

@@ -13,7 +13,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         /// <summary>
         /// Here the platform is an int, while most other assemblers take it as a string or an enum.
         /// </summary>
-        RapportViewModel AssemblerRapport(IRapport rapport, int plateforme, string codeProduit);
+        Models.RapportViewModel AssemblerRapport(IRapport rapport, int plateforme, string codeProduit);
 
         /// <summary>
         /// Turns a report option into the information model used by the report commands.

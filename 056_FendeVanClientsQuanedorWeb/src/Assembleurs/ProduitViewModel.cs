@@ -13,7 +13,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
     public class ProduitViewModel : IProduitViewModel
     {
         public Models.ProduitViewModel AssemblerProduit(IIllustration illustration, 
-            IPAPolicyLimitQueryResponse limites, List<ProtectionViewModel> protections, List<AvenantViewModel> avenants, 
+            IPAPolicyLimitQueryResponse limites, List<Models.ProtectionViewModel> protections, List<AvenantViewModel> avenants, 
             OptionalBenefitsViewModel optionalBenefits, VieParticipanteViewModel vieParticipante,
             List<PrestationViewModel> prestations, int maxPrestations, RenseignementsProfessionnelsViewModel renseignementsProfessionnels)
         {

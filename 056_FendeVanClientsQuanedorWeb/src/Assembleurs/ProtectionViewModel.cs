@@ -31,6 +31,9 @@ using FendeVan.Clients.Quanedor.Web.Properties;
 using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
 using Microsoft.Ajax.Utilities;
+using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
+using IOption = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IOption;
+using IAvenant = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IAvenant;
 
 
 namespace FendeVan.Clients.Quanedor.Web.Assembleurs

@@ -9,6 +9,7 @@ using FendeVan.Clients.Quanedor.Web.Properties;
 using FendeVan.Clients.Quanedor.Core.Workflows.Reports.Commands.Common;
 using FendeVan.Clients.Quanedor.Core.Workflows.Reports.Common;
 using FendeVan.Core.Models;
+using FieldType = FendeVan.Clients.Quanedor.Core.Types.Enums.FieldType;
 
 namespace FendeVan.Clients.Quanedor.Web.Assembleurs
 {

@@ -30,7 +30,7 @@ namespace FendeVan.Clients.Quanedor.Web.Models
         /// <summary>
         /// Represente la liste des details applicables
         /// </summary>
-        [UIHint(nameof(Resources.UIHints.ListeDeroulanteKeyValue))]
+        [UIHint(TemplateType.ListeDeroulanteKeyValue)]
         public List<int> DetailsApplicables { get; set; }
         /// <summary>
         /// Type des details de l'avenant applicable
@@ -66,7 +66,7 @@ namespace FendeVan.Clients.Quanedor.Web.Models
         /// </summary>
         public Dictionary<string,string> ListeProduitSupplementaires { get; set; }
 
-        [UIHint(nameof(Resources.UIHints.ListeDeroulanteKeyValue))]
+        [UIHint(TemplateType.ListeDeroulanteKeyValue)]
         public string ProduitSupplementaire { get; set; }
 
 

@@ -17,7 +17,7 @@ namespace FendeVan.Clients.Quanedor.Web.Models
 		/// <summary>
 		/// The label resolves to an empty string, so the checkbox is shown without a caption.
 		/// </summary>
-		[Display(Name = nameof(Properties.Labels.EmptyString), ResourceType = typeof(Properties.Settings))]
+		[Display(Name = nameof(Properties.Settings.EmptyString), ResourceType = typeof(Properties.Settings))]
         public bool Selected { get; set; }
 
 		public string Description { get; set; }

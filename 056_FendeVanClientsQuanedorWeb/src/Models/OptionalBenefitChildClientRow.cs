@@ -22,8 +22,8 @@ namespace FendeVan.Clients.Quanedor.Web.Models
         /// <summary>
         /// Rendered as a checkbox with an empty label.
         /// </summary>
-        [UIHint(nameof(Resources.UIHints.BoolCheckBox))]
-        [Display(Name = nameof(Labels.EmptyString), ResourceType = typeof(Settings))]
+        [UIHint(TemplateType.BoolCheckBox)]
+        [Display(Name = nameof(Settings.EmptyString), ResourceType = typeof(Settings))]
         public bool Selected { get; set; }
     }
 }

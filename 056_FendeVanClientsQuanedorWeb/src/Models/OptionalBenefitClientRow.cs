@@ -30,15 +30,15 @@ namespace FendeVan.Clients.Quanedor.Web.Models
         /// </summary>
         public bool IsRootBenefitChecked { get; set; }
         
-        [UIHint(nameof(Resources.UIHints.BoolCheckBox))]
-        [Display(Name = nameof(Labels.EmptyString), ResourceType = typeof(Settings))]
+        [UIHint(TemplateType.BoolCheckBox)]
+        [Display(Name = nameof(Settings.EmptyString), ResourceType = typeof(Settings))]
         public bool Selected { get; set; }
 
 		/// <summary>
 		/// Nullable so a row with no amount chosen can post back empty.
 		/// </summary>
 		[DataType(DataType.Currency)]
-        [Display(Name = nameof(Labels.EmptyString), ResourceType = typeof(Settings))]
+        [Display(Name = nameof(Settings.EmptyString), ResourceType = typeof(Settings))]
         public int? Amount { get; set; }
 
 		/// <summary>
@@ -47,7 +47,7 @@ namespace FendeVan.Clients.Quanedor.Web.Models
 		/// </summary>
 		public List<int> MontantsApplicables { get; set; }
 
-        [UIHint(nameof(Resources.UIHints.ListeDeroulanteKeyValue))]
+        [UIHint(TemplateType.ListeDeroulanteKeyValue)]
         public TypeDetail TypeMontantGarantie { get; set; }
 
         public List<OptionalBenefitChildClientRow> OptionalBenefitChildClientRows { get; set; }

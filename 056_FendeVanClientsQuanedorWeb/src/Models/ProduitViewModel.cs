@@ -40,6 +40,26 @@ namespace FendeVan.Clients.Quanedor.Web.Models
         public bool NombreMaximumAssureAtteint { get; set; }
 
         /// <summary>
+        /// Protections du produit
+        /// </summary>
+        public List<ProtectionViewModel> Protections { get; set; }
+
+        /// <summary>
+        /// Avenants du produit
+        /// </summary>
+        public List<AvenantViewModel> Avenants { get; set; }
+
+        /// <summary>
+        /// Garanties complémentaires du produit
+        /// </summary>
+        public OptionalBenefitsViewModel OptionalBenefits { get; set; }
+
+        /// <summary>
+        /// Vie participante du produit
+        /// </summary>
+        public VieParticipanteViewModel VieParticipante { get; set; }
+
+        /// <summary>
         /// Prestations du produit
         /// </summary>
         public List<PrestationViewModel> Prestations { get; set; }

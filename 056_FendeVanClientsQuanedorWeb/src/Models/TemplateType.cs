@@ -5,6 +5,7 @@ namespace FendeVan.Clients.Quanedor.Web.Models
     /// </summary>
     public static class TemplateType
     {
+        public const string BoolCheckBox = "BoolCheckBox";
         public const string Boolean = "Boolean";
         public const string DateTime = "DateTime";
         public const string Decimal = "Decimal";

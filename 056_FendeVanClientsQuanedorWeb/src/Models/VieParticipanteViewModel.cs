@@ -1,6 +1,7 @@
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
 using System.ComponentModel.DataAnnotations;
+using TypeDureePaiementAbrege = FendeVan.Clients.Quanedor.Web.Types.UIEnums.TypeDureePaiementAbrege;
 
 namespace FendeVan.Clients.Quanedor.Web.Models
 {

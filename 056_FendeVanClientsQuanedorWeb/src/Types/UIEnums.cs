@@ -242,7 +242,9 @@ namespace FendeVan.Clients.Quanedor.Web.Types
             [Display(Name = "PaiementAbregeSpecifie_2", ResourceType = typeof(Labels))]
             Age = 2,
             [Display(Name = "PaiementAbregeSpecifie_1", ResourceType = typeof(Labels))]
-            Annee = 1
+            Annee = 1,
+            // The default when a participation has no type (AssembleurOptionParticipationViewModel); value chosen.
+            DureeExemptionPRIP = 3
         }
 
         /// <summary>

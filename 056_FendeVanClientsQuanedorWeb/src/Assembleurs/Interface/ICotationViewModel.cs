@@ -16,7 +16,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs.Interface
         /// <param name="cotationSpecialeObtenue">Objet Cotation speciale obtenu par le service.</param>
         /// <param name="famille">La famille du produit.</param>
         /// <returns>Object CotationViewModel</returns>
-        CotationViewModel AssemblerCotation(IObtenirCotationSpecialePoliceReponse cotationSpecialeObtenue, PolicyProductType? famille);
+        Models.CotationViewModel AssemblerCotation(IObtenirCotationSpecialePoliceReponse cotationSpecialeObtenue, PolicyProductType? famille);
 
         /// <summary>
         /// Assembler pour liste de cotations obtenues.

@@ -14,6 +14,6 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs.Interface
         /// <param name="policyId">Identifiant de la police</param>
         /// <param name="langue">Code de la langue</param>
         /// <returns>Le model de SaisirCriteresExternesModel</returns>
-        SaisirCriteresExternesModel Assembler(int policyId, string langue);
+        Models.SaisirCriteresExternesModel Assembler(int policyId, string langue);
     }
 }

@@ -14,6 +14,6 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs.Interface
         /// <param name="langue">Le code de langue</param>
         /// <param name="policyId">Le Id de la policy</param>
         /// <returns>Retourne le modèle de SaisirLangueModel</returns>
-        SaisirLangueModel Assembler(Langue langue, int policyId);
+        Models.SaisirLangueModel Assembler(Langue langue, int policyId);
     }
 }
