@@ -13,6 +13,7 @@ using FendeVan.Clients.Quanedor.Web.Helper;
 using FendeVan.Clients.Quanedor.Web.Models;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using System;
 using System.Collections.Generic;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;

@@ -12,6 +12,8 @@ using FendeVan.Core.Repositories.Services;
 using FendeVan.Clients.Quanedor.Web.Infrastructure;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Extensions;
 using FendeVan.Clients.Quanedor.Web.Types;
+using FendeVan.Core.Workflows.PolicyProducts.Extensions;
+using UIEnums = FendeVan.Clients.Quanedor.Web.Types.UIEnums;
 
 namespace FendeVan.Clients.Quanedor.Web.Assembleurs
 {

@@ -23,7 +23,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                 Courriel = u.Courriel,
                 CentreFinancier = u.DescriptionCentreFinancier
             })
-            .ToArray() ?? new Stack<ResultatRepresentantViewModel>();
+            .ToArray() ?? new ResultatRepresentantViewModel[0];
         }
     }
 }

@@ -14,7 +14,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         {
             return new Models.SaisirLangueModel
             {
-                Langue = langue == Langue.EN ? UILangue.English : UILangue.Francais,
+                Langue = langue == Langue.En ? UILangue.Anglais : UILangue.Francais,
                 PolicyId = policyId
             };
         }

@@ -1057,5 +1057,59 @@ namespace FendeVan.Clients.Quanedor.Web.Properties {
                 return ResourceManager.GetString("pourcentagetravail.domicile.produit.0", resourceCulture);
             }
         }
+        
+        public static string illustration_onglet_concept {
+            get {
+                return ResourceManager.GetString("illustration.onglet_concept", resourceCulture);
+            }
+        }
+        
+        public static string produits_titre_cotation {
+            get {
+                return ResourceManager.GetString("produits.titre_cotation", resourceCulture);
+            }
+        }
+        
+        public static string rapport_titre_rapport {
+            get {
+                return ResourceManager.GetString("rapport.titre_rapport", resourceCulture);
+            }
+        }
+        
+        public static string rapport_notes {
+            get {
+                return ResourceManager.GetString("rapport.notes", resourceCulture);
+            }
+        }
+        
+        public static string depot_mode {
+            get {
+                return ResourceManager.GetString("depot.mode", resourceCulture);
+            }
+        }
+        
+        public static string Commission {
+            get {
+                return ResourceManager.GetString("Commission", resourceCulture);
+            }
+        }
+        
+        public static string renseignements_professionnels_classe {
+            get {
+                return ResourceManager.GetString("renseignements.professionnels_classe", resourceCulture);
+            }
+        }
+        
+        public static string renseignements_professionnels_industrie {
+            get {
+                return ResourceManager.GetString("renseignements.professionnels_industrie", resourceCulture);
+            }
+        }
+        
+        public static string renseignements_professionnels_nom_profession {
+            get {
+                return ResourceManager.GetString("renseignements.professionnels_nom_profession", resourceCulture);
+            }
+        }
     }
 }

@@ -115,7 +115,13 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             LongString = 8,
             ListSource = 9,
             Number = 10,
-            Date = 11
+            Date = 11,
+            // The names the web's report screen (RapportViewModel, ReportMapping) gives; Byte and Double valued where nothing tells.
+            Int32 = Int,
+            DateTime = Date,
+            Monetary = Currency,
+            Byte = 12,
+            Double = 13
         }
 
         public enum GraphicFormat

@@ -94,6 +94,9 @@ namespace FendeVan.Core.Models.Constants
         RentesDecesMoniAutonomieMoinsDebtCotSpe = 671,
         RentesDecesMoniAutonomiePasCotSpciale = 672,
         RenteJumelierMax1037419005 = 1037419005,
-        RenteJumelierMax1037429012 = 1037429012
+        RenteJumelierMax1037429012 = 1037429012,
+        // Named by the web's assemblers (SommaireProtectionViewModel, RechercheIllustrationViewModel); values chosen.
+        AIUniv_RachatToutesProtections = 1056001,
+        Solde = 1056002
     }
 }

@@ -11,6 +11,8 @@ namespace FendeVan.Core.Models.Constants
         /// Premiums are due each policy anniversary.
         /// </summary>
         Annually = 1,
+        // The name the web's mappers give it.
+        Annual = Annually,
 
         /// <summary>
         /// Premiums are due in intervals of six months
@@ -26,6 +28,8 @@ namespace FendeVan.Core.Models.Constants
         /// Premiums are due in intervals of one month
         /// </summary>
         Monthly = 4,
+        // The name the web's assemblers give it.
+        Mensuel = Monthly,
 
         /// <summary>
         /// These are ACORD codes. Other is int.MaxValue.

@@ -25,11 +25,11 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
             AutoMapperConfiguration.Store.CreateMap<ReportQueryResponse, RapportViewModel>()
                 .ForMember(dest => dest.ReportId, opt => opt.MapFrom(src => src.Report.ReportId))
                 .ForMember(dest => dest.PolicyId, opt => opt.MapFrom(src => src.PolicyId))
-                .ForMember(dest => dest.ConnectionId, opt => opt.UseValue("connection1"))
-                .ForMember(dest => dest.RapportGenere, opt => opt.UseValue(false))
+                .ForMember(dest => dest.ConnectionId, opt => opt.MapFrom(src => "connection1"))
+                .ForMember(dest => dest.RapportGenere, opt => opt.MapFrom(src => false))
                 .ForMember(dest => dest.LangueRapport, opt => opt.MapFrom(src => GlobalMapping.ConvertirUILanguage(src.Report.Language)))
                 .ForMember(dest => dest.ReportOptions, opt =>
-                    opt.ResolveUsing(src => Mapper.Map<List<ReportOptionInformation>, List<ReportOption>>(src.Report.ReportOptions.OfType<ReportOptionInformation>().ToList())));
+                    opt.MapFrom(src => Mapper.Map<List<ReportOptionInformation>, List<ReportOption>>(src.Report.ReportOptions.OfType<ReportOptionInformation>().ToList())));
         }
 
         private static void CreateMapReportOptionInformationReportOption()

@@ -5,6 +5,7 @@ using FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Web.Models;
 using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
+using CoverageLivesType = FendeVan.Core.Models.Constants.CoverageLivesType;
 
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
 {

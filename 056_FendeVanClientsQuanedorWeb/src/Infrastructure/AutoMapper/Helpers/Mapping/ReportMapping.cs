@@ -5,6 +5,7 @@ using FendeVan.Clients.Quanedor.Core.Workflows.Reports.Commands.Common;
 using FendeVan.Clients.Quanedor.Core.Workflows.Reports.Common;
 using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
 using FendeVan.Core.Infrastructure.Types.Enums;
+using FieldType = FendeVan.Core.Infrastructure.Types.Enums.FieldType;
 
 #endregion
 

@@ -41,7 +41,10 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             Male = 1,
             Female = 2,
             Masculin = Male,
-            Feminin = Female
+            Feminin = Female,
+            // The letters the web's GlobalMapping reads.
+            M = Male,
+            F = Female
         }
 
         /// <summary>
@@ -178,7 +181,9 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             PDSF = 9,
             SaisieMontant = 10,
             SelectionnableApresCalculDefinitif = 11,
-            Specifie = 12
+            Specifie = 12,
+            // The amount is the policy element's (web SommaireProtectionViewModel); value chosen.
+            MontantPoliceElement = 13
         }
         public enum champsInformationDepot
         {
@@ -211,7 +216,12 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             ListSource = 9,
             Nombre = 10,
             Booleen = 11,
-            Date = 12
+            Date = 12,
+            // The names the web's RapportViewModel gives; Byte and Double valued where nothing tells.
+            Int32 = Int,
+            DateTime = Date,
+            Byte = 13,
+            Double = 14
         }
 
         /// <Summary>
@@ -330,7 +340,9 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             ReductionPrime = ReductionAnnuellePrime,
             RamencEnCash = RemiseEnArgent,
             DepotPortantInteret = ParticipationDepot,
-            ParticipationType3 = 3
+            ParticipationType3 = 3,
+            // No participation option chosen (value chosen; 1 is unused).
+            AucuneParticipation = 1
         }
         /// <summary>
         /// Langue
