@@ -70,6 +70,13 @@ namespace FendeVan.Core.Models.Constants
         SumInsuredUpTo100k = 51,
         SumInsuredUpTo25k = 52,
         TempOneA1E = 53,
-        UniqueGarantie = 54
+        UniqueGarantie = 54,
+        // The names the web's cotation and summary screens give: synonyms, and three kinds valued where nothing tells.
+        Protect = Protection,
+        BasicCoverage = BaseCoverage,
+        MainProduct = MainProtection,
+        Waiver = 1056101,
+        Cyclist = 1056102,
+        RiderParentWaiverOfDeductiblesOptions = 1056103
     }
 }

@@ -50,7 +50,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         /// </summary>
         /// <param name="genderCoreValue"></param>
         /// <returns></returns>
-        public static FendeVan.Clients.Quanedor.Web.Types.UIEnums.SexeAbrg? ConvertirGenreNullable(string genderCoreValue)
+        public static FendeVan.Clients.Quanedor.Web.Types.UIEnums.SexeAbrg? ConvertirGenreNullable(this string genderCoreValue)
         {
             FendeVan.Clients.Quanedor.Web.Types.UIEnums.SexeAbrg? retVal = null;
 
@@ -88,7 +88,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         /// </summary>
         /// <param name="genderCoreValue"></param>
         /// <returns></returns>
-        public static FendeVan.Clients.Quanedor.Web.Types.UIEnums.SexeAbrg? ConvertirGenreNullable(FendeVan.Clients.Quanedor.Core.Types.Enums.Gender? genderCoreValue)
+        public static FendeVan.Clients.Quanedor.Web.Types.UIEnums.SexeAbrg? ConvertirGenreNullable(this FendeVan.Clients.Quanedor.Core.Types.Enums.Gender? genderCoreValue)
         {
             FendeVan.Clients.Quanedor.Web.Types.UIEnums.SexeAbrg? retVal = null;
 
@@ -138,7 +138,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
             return retVal;
         }
 
-        internal static FendeVan.Clients.Quanedor.Web.Types.UIEnums.StatutFumeurAbrg? StatutEquivalent(bool? statutEquivalent)
+        internal static FendeVan.Clients.Quanedor.Web.Types.UIEnums.StatutFumeurAbrg? StatutEquivalent(this bool? statutEquivalent)
         {
             FendeVan.Clients.Quanedor.Web.Types.UIEnums.StatutFumeurAbrg? retVal = null;
             // Null stays null; true maps to R and false to P, and the overload below reverses this
@@ -157,7 +157,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
             return retVal;
         }
 
-        internal static bool? StatutEquivalent(FendeVan.Clients.Quanedor.Web.Types.UIEnums.StatutFumeurAbrg? statutEquivalent)
+        internal static bool? StatutEquivalent(this FendeVan.Clients.Quanedor.Web.Types.UIEnums.StatutFumeurAbrg? statutEquivalent)
         {
             bool? retVal = null;
             if (statutEquivalent != null)
