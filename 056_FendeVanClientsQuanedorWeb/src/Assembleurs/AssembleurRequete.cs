@@ -384,25 +384,25 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                 case "TauxImpot":
                     return ChampMiseAJourParticipation.TauxImpot;
                 case "CodeParticipation":
-                    return ChampMiseAJourParticipation.CodeParticipation;
+                    return ChampMiseAJourParticipation.OptionParticipation;
                 case "CodePaiementAbrege":
                     return ChampMiseAJourParticipation.CodePaiementAbrege;
                 case "DureePaiementAbrege":
-                    return ChampMiseAJourParticipation.DureePaiementAbrege;
+                    return ChampMiseAJourParticipation.DureePaiementAbregeSpecifie;
                 case "TypeDureePaiementAbrege":
-                    return ChampMiseAJourParticipation.TypeDureePaiementAbrege;
+                    return ChampMiseAJourParticipation.TypePaiementAbregeSpecifie;
                 case "DureeGarantie":
-                    return ChampMiseAJourParticipation.DureeGarantie;
+                    return ChampMiseAJourParticipation.CodeDureeSupplement;
                 case "EstMontantMaxSupplement":
-                    return ChampMiseAJourParticipation.EstMontantMaxSupplement;
+                    return ChampMiseAJourParticipation.IndicateurMontantAssuranceSupplementaireMax;
                 case "Montant":
-                    return ChampMiseAJourParticipation.Montant;
+                    return ChampMiseAJourParticipation.MontantAssuranceProtection;
                 case "MontantSupplement":
-                    return ChampMiseAJourParticipation.MontantSupplement;
+                    return ChampMiseAJourParticipation.MontantAssuranceSupplementaire;
                 case "MontantTotalAssurance":
                     return ChampMiseAJourParticipation.MontantTotalAssurance;
                 default:
-                    return ChampMiseAJourParticipation.None;
+                    return ChampMiseAJourParticipation.Vide;
             }
         }
 
@@ -422,7 +422,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                         {
                              new MettreAJourEpargneNomValeur()
                             {
-                                NomChamps = ChampMiseAJourEpargne.Montant,
+                                NomChamps = ChampMiseAJourEpargne.MontantSpecifie,
                                 Valeur = fieldChangeModel.FieldValue
                               },
                         };
@@ -433,7 +433,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                         {
                              new MettreAJourEpargneNomValeur()
                             {
-                                NomChamps = ChampMiseAJourEpargne.Periode,
+                                NomChamps = ChampMiseAJourEpargne.DureeDepot,
                                 Valeur = fieldChangeModel.FieldValue
                               },
                         };
@@ -491,14 +491,14 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                     break;
             }
             // Checked after the switch, so any name containing "ModeDepot" overrides a list set
-            // above and is sent as Echelon. The match is a case-sensitive substring test.
+            // above and is sent as ModeDepot. The match is a case-sensitive substring test.
             if (fieldChangeModel.FieldName.Contains("ModeDepot"))
             {
                 request.Champs = new List<MettreAJourEpargneNomValeur>()
                         {
                              new MettreAJourEpargneNomValeur()
                             {
-                                NomChamps = ChampMiseAJourEpargne.Echelon,
+                                NomChamps = ChampMiseAJourEpargne.ModeDepot,
                                 Valeur = fieldChangeModel.FieldValue
                               },
                         };

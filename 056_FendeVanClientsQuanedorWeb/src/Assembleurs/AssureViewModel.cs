@@ -66,11 +66,11 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                                   new InfoEnfantModel
                                       {
                                           Age = enfant.Age,
-                                          Sexe = (enfant.Sexe == "M" ? UIEnums.SexeAbrg.Masc.GetDisplayValue() : UIEnums.SexeAbrg.Fem.GetDisplayValue()),
+                                          Sexe = (enfant.Sexe == "M" ? UIEnums.SexeAbrg.H.GetDisplayValue() : UIEnums.SexeAbrg.F.GetDisplayValue()),
                                           Statut =
                                               enfant.EstFumeur != null && enfant.EstFumeur.Value
-                                                  ? UIEnums.StatutFumeurAbrg.Fum
-                                                  : UIEnums.StatutFumeurAbrg.NFum,
+                                                  ? UIEnums.StatutFumeurAbrg.R
+                                                  : UIEnums.StatutFumeurAbrg.P,
                                           Nom = enfant.NomComplet,
                                           IdClient = enfant.InsuredId
                                       });
@@ -132,8 +132,8 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                            AssureId = assure.Id,
                            Classe = assure.Classe.ToString(),
                            Age = assure.Age,
-                           Sexe = (assure.Sexe == "M" ? UIEnums.SexeAbrg.Masc.GetDisplayValue() : UIEnums.SexeAbrg.Fem.GetDisplayValue()),
-                           Statut = (assure.EstFumeur ? UIEnums.StatutFumeurAbrg.Fum : UIEnums.StatutFumeurAbrg.NFum),
+                           Sexe = (assure.Sexe == "M" ? UIEnums.SexeAbrg.H.GetDisplayValue() : UIEnums.SexeAbrg.F.GetDisplayValue()),
+                           Statut = (assure.EstFumeur ? UIEnums.StatutFumeurAbrg.R : UIEnums.StatutFumeurAbrg.P),
                            PossedeSurprime = assure.IPA_InsuredHasRating,
                            SurprimePermanante = assure.IPA_PermTableRating,
                            SurprimeTemporaireMontant = assure.IPA_TempFlatExtra,

@@ -65,7 +65,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                 {
                     Nom = Labels.ResourceManager.GetString(string.Format("avenant.{0}.abrg", (int)x.CoverageInfo.ProductCode)),
                     CoverageId = x.CoverageInfo.CoverageId.Value,
-                    Prime = paymentMode==PaymentMode.Mensuel ? primesParIdAvenants[x.CoverageInfo.CoverageId.Value].PrimeModale : primesParIdAvenants[x.CoverageInfo.CoverageId.Value].PrimeAnnuelle,
+                    Prime = paymentMode==PaymentMode.Monthly ? primesParIdAvenants[x.CoverageInfo.CoverageId.Value].PrimeModale : primesParIdAvenants[x.CoverageInfo.CoverageId.Value].PrimeAnnuelle,
                     Detail = Labels.ResourceManager.GetString(string.Format("regimeavenant.{0}.abg", x.CoverageInfo.CodeProduitSupplementaire.ToString()))
                 }));
         }
@@ -85,7 +85,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                     Nom = ResourceHelper.GetLabel(string.Format("produit.{0}.abrg", premiereProtection.CoverageInfo.CodeProtection)),
                     CoverageId = premiereProtection.CoverageInfo.CoverageId,
                     TypeCouverture = CoverageType.Protect,
-                    Prime = paymentMode == PaymentMode.Mensuel ? dataCoverages.Sum(x => x.PrimeModale) : dataCoverages.Sum(x => x.PrimeAnnuelle),
+                    Prime = paymentMode == PaymentMode.Monthly ? dataCoverages.Sum(x => x.PrimeModale) : dataCoverages.Sum(x => x.PrimeAnnuelle),
                     Detail = ObtenirRegime(premiereProtection),
                     Assures = dataCoverages.SelectMany(x => x.CoverageInfo.Clients).Select(x =>
                          new SommaireAssureViewModel

@@ -42,7 +42,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                 Nom = plateforme==PlateFormeProduit.Invalidite ? coverageOptionSummaryInfo.CoverageInfo.ProductCode.ToLocalizedStringAvenant() :  coverageOptionSummaryInfo.CoverageInfo.ProductCode.ToLocalizedAbridgedStringOption(estCpp),
                 ProductCode = ((int)coverageOptionSummaryInfo.CoverageInfo.ProductCode).ToString(),
                 Sequence = coverageOptionSummaryInfo.CoverageInfo.Sequence,
-                Prime = paymentMode==PaymentMode.Mensuel ? coverageOptionSummaryInfo.PrimeModale : coverageOptionSummaryInfo.PrimeAnnuelle,
+                Prime = paymentMode==PaymentMode.Monthly ? coverageOptionSummaryInfo.PrimeModale : coverageOptionSummaryInfo.PrimeAnnuelle,
                 PeriodeProlongation = periodeProlongation
             };
             return ret;
@@ -61,12 +61,12 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                 {
                     CoverageId = covOption.CoverageInfo.CoverageId,
                     Montant = covOption.TypeMontantGarantie != Core.Types.Enums.TypeDetail.MontantPoliceElement ? covOption.CoverageInfo.SolvedAmount ?? 0 : 0,
-                    EstConjointe = covOption.CoverageInfo.CoverageLivesType != CoverageLivesType.None,
+                    EstConjointe = covOption.CoverageInfo.CoverageLivesType != CoverageLivesType.Individual,
                     Nom = Labels.ResourceManager.GetString(string.Format("{0}.{1}.abrg", nomRessource, (int)covOption.CoverageInfo.ProductCode)) ?? covOption.CoverageInfo.ProductCode.ToString(),
                     ProductCode = ((int)covOption.CoverageInfo.ProductCode).ToString(),
                     Assures = Mapper.Map<List<IPAInsuredMiniInformation>, List<SommaireAssureViewModel>>(covOption.CoverageInfo.Clients),
                     TypeCouverture = CoverageType.Garantie,
-                    Prime = paymentMode == PaymentMode.Mensuel ? covOption.PrimeModale : covOption.PrimeAnnuelle
+                    Prime = paymentMode == PaymentMode.Monthly ? covOption.PrimeModale : covOption.PrimeAnnuelle
                 };
 
             return protection;

@@ -152,12 +152,7 @@ namespace FendeVan.Clients.Quanedor.Web.Types
             [Display(Name = "sexe_1_abrg", ResourceType = typeof(Labels))]
             H = 1,
             [Display(Name = "sexe_2_abrg", ResourceType = typeof(Labels))]
-            F = 2,
-            // The names the assemblers (AssureViewModel) give H and F.
-            [Display(Name = "sexe_1_abrg", ResourceType = typeof(Labels))]
-            Masc = H,
-            [Display(Name = "sexe_2_abrg", ResourceType = typeof(Labels))]
-            Fem = F
+            F = 2
         }
 
 
@@ -187,12 +182,7 @@ namespace FendeVan.Clients.Quanedor.Web.Types
             [Display(Name = "statut_fumeur_privilegie_abrg", ResourceType = typeof(Labels))]
             P = 1,
             [Display(Name = "statut_fumeur_regulier_abrg", ResourceType = typeof(Labels))]
-            R = 2,
-            // The names the assemblers (AssureViewModel) give P (non-smoker) and R (smoker).
-            [Display(Name = "statut_fumeur_privilegie_abrg", ResourceType = typeof(Labels))]
-            NFum = P,
-            [Display(Name = "statut_fumeur_regulier_abrg", ResourceType = typeof(Labels))]
-            Fum = R
+            R = 2
         }
 
         public enum Langue

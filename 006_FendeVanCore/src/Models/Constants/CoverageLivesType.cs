@@ -30,8 +30,6 @@ namespace FendeVan.Core.Models.Constants
         OnePerson = 23,
         Principal = 24,
         SingleLife = 25,
-        TwoPeoples = 26,
-        // The web's SommaireProtectionViewModel reads a coverage that is not joint as None (SommaireMapper reads it as Individual).
-        None = Individual
+        TwoPeoples = 26
     }
 }

@@ -11,8 +11,6 @@ namespace FendeVan.Core.Models.Constants
         /// Premiums are due each policy anniversary.
         /// </summary>
         Annually = 1,
-        // The name the web's mappers give it.
-        Annual = Annually,
 
         /// <summary>
         /// Premiums are due in intervals of six months
@@ -28,8 +26,6 @@ namespace FendeVan.Core.Models.Constants
         /// Premiums are due in intervals of one month
         /// </summary>
         Monthly = 4,
-        // The name the web's assemblers give it.
-        Mensuel = Monthly,
 
         /// <summary>
         /// These are ACORD codes. Other is int.MaxValue.

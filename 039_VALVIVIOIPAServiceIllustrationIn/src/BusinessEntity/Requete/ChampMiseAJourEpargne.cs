@@ -21,11 +21,6 @@ namespace VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete
         CalculerRetraitNet,
         CodeModeleFondsUniversel,
         DureeModeleFondsUniversel,
-        TauxRendementDuree,
-        // The names the web's AssembleurRequete gives the deposit fields: the amount, the period and
-        // the deposit mode (sent as Echelon).
-        Montant = MontantSpecifie,
-        Periode = DureeDepot,
-        Echelon = ModeDepot
+        TauxRendementDuree
     }
 }

@@ -96,12 +96,12 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
                 // returns null.
                 switch (genderCoreValue)
                 {
-                    case FendeVan.Clients.Quanedor.Core.Types.Enums.Gender.M:
+                    case FendeVan.Clients.Quanedor.Core.Types.Enums.Gender.Male:
                         {
                             retVal = FendeVan.Clients.Quanedor.Web.Types.UIEnums.SexeAbrg.H;
                         }
                         break;
-                    case FendeVan.Clients.Quanedor.Core.Types.Enums.Gender.F:
+                    case FendeVan.Clients.Quanedor.Core.Types.Enums.Gender.Female:
                         {
                             retVal = FendeVan.Clients.Quanedor.Web.Types.UIEnums.SexeAbrg.F;
                         }
@@ -290,7 +290,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         {
             switch (modePaiement)
             {
-                case PaymentMode.Annual:
+                case PaymentMode.Annually:
                     return PeriodicitePrime.Annuelle;
                 case PaymentMode.Monthly:
                 // Monthly and every other payment mode map to Mensuelle.

@@ -33,15 +33,6 @@ namespace VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete.Par
         ChampMontantAssuranceTotal = MontantTotalAssurance,
         ChampIndicateurAssuranceSupplementaireMax = IndicateurMontantAssuranceSupplementaireMax,
         // A failed earlier update attempt: the component refuses it.
-        EchecTentativeMajParticipation = 12,
-        // The names the web's AssembleurRequete gives the same fields (the VieParticipanteViewModel field names).
-        None = Vide,
-        CodeParticipation = OptionParticipation,
-        DureePaiementAbrege = DureePaiementAbregeSpecifie,
-        TypeDureePaiementAbrege = TypePaiementAbregeSpecifie,
-        DureeGarantie = CodeDureeSupplement,
-        EstMontantMaxSupplement = IndicateurMontantAssuranceSupplementaireMax,
-        Montant = MontantAssuranceProtection,
-        MontantSupplement = MontantAssuranceSupplementaire
+        EchecTentativeMajParticipation = 12
     }
 }

@@ -72,7 +72,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.MicroTransacti
                                     dest.Coverage.PaymentMode = PaymentMode.Monthly;
                                     break;
                                 case "Annuelle":
-                                    dest.Coverage.PaymentMode = PaymentMode.Annual;
+                                    dest.Coverage.PaymentMode = PaymentMode.Annually;
                                     break;
                             }
 

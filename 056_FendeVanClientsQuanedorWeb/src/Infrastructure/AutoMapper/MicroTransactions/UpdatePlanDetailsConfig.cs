@@ -39,7 +39,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.MicroTransacti
                                     dest.PolicyDetail.PaymentMode = PaymentMode.Monthly;
                                     break;
                                 case "annuelle":
-                                    dest.PolicyDetail.PaymentMode = PaymentMode.Annual;
+                                    dest.PolicyDetail.PaymentMode = PaymentMode.Annually;
                                     break;
                             }
 

@@ -41,10 +41,7 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             Male = 1,
             Female = 2,
             Masculin = Male,
-            Feminin = Female,
-            // The letters the web's GlobalMapping reads.
-            M = Male,
-            F = Female
+            Feminin = Female
         }
 
         /// <summary>
