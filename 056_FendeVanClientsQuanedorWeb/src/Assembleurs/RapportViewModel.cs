@@ -99,7 +99,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                         break;
                     }
                 case IPAFieldType.Byte:
-                case IPAFieldType.Int32:
+                case IPAFieldType.Int:
                     {
                         newReportOptionInformation = new ReportOptionInformationValue<int>()
                         {
@@ -308,14 +308,14 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                     return IPAFieldType.Decimal;
                 case FieldType.Double:
                     return IPAFieldType.Double;
-                case FieldType.Int32:
-                    return IPAFieldType.Int32;
+                case FieldType.Int:
+                    return IPAFieldType.Int;
                 case FieldType.String:
                     return IPAFieldType.String;
-                case FieldType.DateTime:
-                    return IPAFieldType.DateTime;
+                case FieldType.Date:
+                    return IPAFieldType.Date;
                 default:
-                    return IPAFieldType.DateTime;
+                    return IPAFieldType.Date;
             }
         }
 
@@ -334,7 +334,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                 case FieldType.Double:
                     return System.Convert.ToDecimal(optionRapport.Value);
                 case FieldType.Byte:
-                case FieldType.Int32:
+                case FieldType.Int:
                     return System.Convert.ToInt32(optionRapport.Value);
                 case FieldType.String:
                     // String values go through as-is, so null stays null.

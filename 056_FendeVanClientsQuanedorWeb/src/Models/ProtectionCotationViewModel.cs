@@ -141,7 +141,7 @@ namespace FendeVan.Clients.Quanedor.Web.Models
                 const string labelPrefix = "option.{0}{1}.abrg";
 
                 // Produit principal
-                if (TypeProtection == CoverageType.MainProduct)
+                if (TypeProtection == CoverageType.MainProtection)
                 {
                     // ProductCodeProtectionsEnfant must not be null on this path, because
                     // Intersect throws on a null source.

@@ -116,10 +116,7 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             ListSource = 9,
             Number = 10,
             Date = 11,
-            // The names the web's report screen (RapportViewModel, ReportMapping) gives; Byte and Double valued where nothing tells.
-            Int32 = Int,
-            DateTime = Date,
-            Monetary = Currency,
+            // Named by the web's report screen (RapportViewModel); values chosen where nothing tells.
             Byte = 12,
             Double = 13
         }

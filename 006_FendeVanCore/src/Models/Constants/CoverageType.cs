@@ -71,10 +71,7 @@ namespace FendeVan.Core.Models.Constants
         SumInsuredUpTo25k = 52,
         TempOneA1E = 53,
         UniqueGarantie = 54,
-        // The names the web's cotation and summary screens give: synonyms, and three kinds valued where nothing tells.
-        Protect = Protection,
-        BasicCoverage = BaseCoverage,
-        MainProduct = MainProtection,
+        // Kinds the web's cotation screen names; values chosen where nothing tells.
         Waiver = 1056101,
         Cyclist = 1056102,
         RiderParentWaiverOfDeductiblesOptions = 1056103

@@ -80,7 +80,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Helpers.Mappin
 
                 case FieldType.Int:
                 // Monetary values are stored as int, not decimal, so amounts are whole numbers.
-                case FieldType.Monetary:
+                case FieldType.Currency:
                     var intReportoption = reportOption as ReportOptionInformationValue<int>;
                     return intReportoption.Value;
 

@@ -214,9 +214,7 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             Nombre = 10,
             Booleen = 11,
             Date = 12,
-            // The names the web's RapportViewModel gives; Byte and Double valued where nothing tells.
-            Int32 = Int,
-            DateTime = Date,
+            // Named by the web's RapportViewModel; values chosen where nothing tells.
             Byte = 13,
             Double = 14
         }
