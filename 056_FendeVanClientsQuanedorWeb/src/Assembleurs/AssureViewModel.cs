@@ -12,6 +12,8 @@ using FendeVan.Core.Repositories.Services;
 using FendeVan.Clients.Quanedor.Web.Infrastructure;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Extensions;
 using FendeVan.Clients.Quanedor.Web.Types;
+using FendeVan.Core.Workflows.PolicyProducts.Extensions;
+using UIEnums = FendeVan.Clients.Quanedor.Web.Types.UIEnums;
 
 namespace FendeVan.Clients.Quanedor.Web.Assembleurs
 {
@@ -26,7 +28,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
 
         public List<AssureSelectionnee> AssemblerAssures(IEnumerable<IAssure> assures, 
                                                          IEnumerable<IInfoClient> clients,
-                                                         ProtectionViewModel protection,
+                                                         Models.ProtectionViewModel protection,
                                                          DateTime dateEtablissement, bool estCotationSpeciale)
         {
             var assureViewModels = assures.Select(assure => AssemblerAssure(assure, assures, clients, protection, dateEtablissement, estCotationSpeciale))
@@ -36,7 +38,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         }
 
         public AssureSelectionnee AssemblerAssure(IAssure assure, IEnumerable<IAssure> assures, IEnumerable<IInfoClient> clients,
-                                                           ProtectionViewModel protection, DateTime dateEtablissement,
+                                                           Models.ProtectionViewModel protection, DateTime dateEtablissement,
                                                            bool estCotationSpeciale)
         {
             // The info list for all insured persons is rebuilt for each insured, so
@@ -64,17 +66,17 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                                   new InfoEnfantModel
                                       {
                                           Age = enfant.Age,
-                                          Sexe = (enfant.Sexe == "M" ? UIEnums.SexeAbrg.Masc.GetDisplayValue() : UIEnums.SexeAbrg.Fem.GetDisplayValue()),
+                                          Sexe = (enfant.Sexe == "M" ? UIEnums.SexeAbrg.H.GetDisplayValue() : UIEnums.SexeAbrg.F.GetDisplayValue()),
                                           Statut =
                                               enfant.EstFumeur != null && enfant.EstFumeur.Value
-                                                  ? UIEnums.StatutFumeurAbrg.Fum
-                                                  : UIEnums.StatutFumeurAbrg.NFum,
+                                                  ? UIEnums.StatutFumeurAbrg.R
+                                                  : UIEnums.StatutFumeurAbrg.P,
                                           Nom = enfant.NomComplet,
                                           IdClient = enfant.InsuredId
                                       });
         }
 
-        private Dictionary<string, string> ObtenirClasses(IAssure assure, ProtectionViewModel protection,
+        private Dictionary<string, string> ObtenirClasses(IAssure assure, Models.ProtectionViewModel protection,
                                                                    bool estCotationSpeciale)
         {
             var underwritingClassProductManager = _currentInformationService.GetPolicyProductManager<IUnderWritingClassProductManager>();
@@ -130,8 +132,8 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                            AssureId = assure.Id,
                            Classe = assure.Classe.ToString(),
                            Age = assure.Age,
-                           Sexe = (assure.Sexe == "M" ? UIEnums.SexeAbrg.Masc.GetDisplayValue() : UIEnums.SexeAbrg.Fem.GetDisplayValue()),
-                           Statut = (assure.EstFumeur ? UIEnums.StatutFumeurAbrg.Fum : UIEnums.StatutFumeurAbrg.NFum),
+                           Sexe = (assure.Sexe == "M" ? UIEnums.SexeAbrg.H.GetDisplayValue() : UIEnums.SexeAbrg.F.GetDisplayValue()),
+                           Statut = (assure.EstFumeur ? UIEnums.StatutFumeurAbrg.R : UIEnums.StatutFumeurAbrg.P),
                            PossedeSurprime = assure.IPA_InsuredHasRating,
                            SurprimePermanante = assure.IPA_PermTableRating,
                            SurprimeTemporaireMontant = assure.IPA_TempFlatExtra,

@@ -133,7 +133,10 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             TextArea = LongString,
             DropDown = ListSource,
             DropDownMultiple = 13,
-            Numeric = Number
+            Numeric = Number,
+            // Named by the web's report screen (RapportViewModel); values chosen where nothing tells.
+            Byte = 12,
+            Double = 14
         }
 
         public enum GraphicFormat

@@ -78,6 +78,10 @@ namespace FendeVan.Core.Models.Constants
         Main = Coverage,
         PROTECPRI = Coverage,
         OptionalBenefit = CovOption,
-        CoverageOption = Option
+        CoverageOption = Option,
+        // Kinds the web's cotation screen names; values chosen where nothing tells.
+        Waiver = 1056101,
+        Cyclist = 1056102,
+        RiderParentWaiverOfDeductiblesOptions = 1056103
     }
 }

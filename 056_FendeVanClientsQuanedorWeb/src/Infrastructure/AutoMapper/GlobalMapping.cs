@@ -50,7 +50,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         /// </summary>
         /// <param name="genderCoreValue"></param>
         /// <returns></returns>
-        public static FendeVan.Clients.Quanedor.Web.Types.UIEnums.SexeAbrg? ConvertirGenreNullable(string genderCoreValue)
+        public static FendeVan.Clients.Quanedor.Web.Types.UIEnums.SexeAbrg? ConvertirGenreNullable(this string genderCoreValue)
         {
             FendeVan.Clients.Quanedor.Web.Types.UIEnums.SexeAbrg? retVal = null;
 
@@ -88,7 +88,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         /// </summary>
         /// <param name="genderCoreValue"></param>
         /// <returns></returns>
-        public static FendeVan.Clients.Quanedor.Web.Types.UIEnums.SexeAbrg? ConvertirGenreNullable(FendeVan.Clients.Quanedor.Core.Types.Enums.Gender? genderCoreValue)
+        public static FendeVan.Clients.Quanedor.Web.Types.UIEnums.SexeAbrg? ConvertirGenreNullable(this FendeVan.Clients.Quanedor.Core.Types.Enums.Gender? genderCoreValue)
         {
             FendeVan.Clients.Quanedor.Web.Types.UIEnums.SexeAbrg? retVal = null;
 
@@ -96,12 +96,12 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
                 // returns null.
                 switch (genderCoreValue)
                 {
-                    case FendeVan.Clients.Quanedor.Core.Types.Enums.Gender.M:
+                    case FendeVan.Clients.Quanedor.Core.Types.Enums.Gender.Male:
                         {
                             retVal = FendeVan.Clients.Quanedor.Web.Types.UIEnums.SexeAbrg.H;
                         }
                         break;
-                    case FendeVan.Clients.Quanedor.Core.Types.Enums.Gender.F:
+                    case FendeVan.Clients.Quanedor.Core.Types.Enums.Gender.Female:
                         {
                             retVal = FendeVan.Clients.Quanedor.Web.Types.UIEnums.SexeAbrg.F;
                         }
@@ -138,7 +138,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
             return retVal;
         }
 
-        internal static FendeVan.Clients.Quanedor.Web.Types.UIEnums.StatutFumeurAbrg? StatutEquivalent(bool? statutEquivalent)
+        internal static FendeVan.Clients.Quanedor.Web.Types.UIEnums.StatutFumeurAbrg? StatutEquivalent(this bool? statutEquivalent)
         {
             FendeVan.Clients.Quanedor.Web.Types.UIEnums.StatutFumeurAbrg? retVal = null;
             // Null stays null; true maps to R and false to P, and the overload below reverses this
@@ -157,7 +157,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
             return retVal;
         }
 
-        internal static bool? StatutEquivalent(FendeVan.Clients.Quanedor.Web.Types.UIEnums.StatutFumeurAbrg? statutEquivalent)
+        internal static bool? StatutEquivalent(this FendeVan.Clients.Quanedor.Web.Types.UIEnums.StatutFumeurAbrg? statutEquivalent)
         {
             bool? retVal = null;
             if (statutEquivalent != null)
@@ -290,7 +290,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         {
             switch (modePaiement)
             {
-                case PaymentMode.Annual:
+                case PaymentMode.Annually:
                     return PeriodicitePrime.Annuelle;
                 case PaymentMode.Monthly:
                 // Monthly and every other payment mode map to Mensuelle.

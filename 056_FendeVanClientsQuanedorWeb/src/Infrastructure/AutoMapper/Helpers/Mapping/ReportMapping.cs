@@ -5,6 +5,7 @@ using FendeVan.Clients.Quanedor.Core.Workflows.Reports.Commands.Common;
 using FendeVan.Clients.Quanedor.Core.Workflows.Reports.Common;
 using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
 using FendeVan.Core.Infrastructure.Types.Enums;
+using FieldType = FendeVan.Core.Infrastructure.Types.Enums.FieldType;
 
 #endregion
 
@@ -79,7 +80,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Helpers.Mappin
 
                 case FieldType.Int:
                 // Monetary values are stored as int, not decimal, so amounts are whole numbers.
-                case FieldType.Monetary:
+                case FieldType.Currency:
                     var intReportoption = reportOption as ReportOptionInformationValue<int>;
                     return intReportoption.Value;
 

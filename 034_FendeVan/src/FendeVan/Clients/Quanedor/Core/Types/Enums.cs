@@ -181,7 +181,9 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             PDSF = 9,
             SaisieMontant = 10,
             SelectionnableApresCalculDefinitif = 11,
-            Specifie = 12
+            Specifie = 12,
+            // The amount is the policy element's (web SommaireProtectionViewModel); value chosen.
+            MontantPoliceElement = 13
         }
         public enum champsInformationDepot
         {
@@ -214,7 +216,10 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             ListSource = 9,
             Nombre = 10,
             Booleen = 11,
-            Date = 12
+            Date = 12,
+            // Named by the web's RapportViewModel; values chosen where nothing tells.
+            Byte = 13,
+            Double = 14
         }
 
         /// <Summary>
@@ -339,7 +344,9 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             ParticipationType3 = 3,
             // The supplementary insurance bought in one amount (the protection workflow sets its
             // amount to the total insurance amount).
-            MontantSupplementaireAssuranceEnUnMontant = SupplementAssurance
+            MontantSupplementaireAssuranceEnUnMontant = SupplementAssurance,
+            // No participation option chosen (value chosen; 1 is unused).
+            AucuneParticipation = 1
         }
         /// <summary>
         /// Langue
