@@ -91,6 +91,9 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             Rider,
             [Description(nameof(Models.CaseTransaction))]
             CaseTransaction,
+            // the entities the web's entity added-or-removed handler dispatches on (codes chosen here).
+            Entreprise = 41,
+            OptionalBenefit2 = 42,
             CoverageOption = 33,
             Option = 34,
             Protection = 35
@@ -230,6 +233,8 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
         {
             Error,
             ValueChange,
+            // the web's name for an adjustment that changed the value.
+            Adjustment = ValueChange,
             Warning,
             Decision,
             Information,

@@ -19,6 +19,8 @@ namespace FendeVan.Core.Models.Constants
         AgeNextBirthday = 1,
         AgeLastBirthday = 2,
         AgeNearestInDays = 3,
+        // the web's birth-date handler's name for the nearest age.
+        AgeUltime = AgeNearestInDays,
         AgeNearestInMonths = 4,
         AgeAdjusted = 5,
         AgeOnDecember31 = 6,

@@ -52,6 +52,8 @@ namespace FendeVan.Core.Models.Constants
         OPTION_MG = 33,
         OptionWithNoCost = 34,
         Orginal = 35,
+        // the web's coverage handler's level for the pension and unemployment benefits (value chosen).
+        PensionOrUnemployment = 61,
         Plan = 36,
         PowerOfAttorney = 37,
         Primaire = 38,

@@ -32,7 +32,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Common
                 notification.ForceValidation = true;
                 // checkErrors is passed as false, so the shared handler is told not to check
                 // errors while validation is forced.
-                await _postNotificationOperationsHandler.ExecuteNotification(hub, notification, checkErrors: false, caseSummaryRefreshLevel: caseSummaryRefreshLevel, adjustmentMessages: adjustmentMessages);
+                await _postNotificationOperationsHandler.ExecuteNotification(hub, notification, afficherModale: false, caseSummaryRefreshLevel: caseSummaryRefreshLevel, adjustmentMessages: adjustmentMessages);
             }
         }
     }

@@ -139,12 +139,12 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.Notifications
         private void CommoDepotFieldChangedNotificationBindings()
         {
             BindDepotHubNotification<ModeDepotFieldChangedNotificationHandler>(ChampMiseAJourEpargne.ModeDepot.ToString());
-            BindDepotHubNotification<MontantDepotFieldChangedNotificationHandler>(ChampMiseAJourEpargne.MontantDepot.ToString());
-            BindDepotHubNotification<PeriodeDepotFieldChangedNotificationHandler>(ChampMiseAJourEpargne.PeriodeDepot.ToString());
+            BindDepotHubNotification<MontantDepotFieldChangedNotificationHandler>(ChampMiseAJourEpargne.MontantSpecifie.ToString());
+            BindDepotHubNotification<PeriodeDepotFieldChangedNotificationHandler>(ChampMiseAJourEpargne.DureeDepot.ToString());
             BindDepotHubNotification<TauxImpotDepotFieldChangedNotificationHandler>(ChampMiseAJourEpargne.TauxImpot.ToString());
             BindDepotHubNotification<TauxRendementInitialFieldChangedNotificationHandler>(ChampMiseAJourEpargne.TauxRendementInitial.ToString());
             BindDepotHubNotification<TauxCompteTransitoireFieldChangedNotificationHandler>(ChampMiseAJourEpargne.TauxCompteTransitoire.ToString());
-            BindDepotHubNotification<DureeRendementInitialFieldChangedNotificationHandler>(ChampMiseAJourEpargne.DureeRendementInitial.ToString());
+            BindDepotHubNotification<DureeRendementInitialFieldChangedNotificationHandler>(ChampMiseAJourEpargne.TauxRendementInitialDuree.ToString());
             BindDepotHubNotification<TauxRendementFinalFieldChangedNotificationHandler>(ChampMiseAJourEpargne.TauxRendementFinal.ToString());
         }
 

@@ -14,7 +14,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Common.Helpers
         /// <summary>
         /// insuredIdToSkip, when given, leaves that insured out of the refresh.
         /// </summary>
-        Task RefreshInsuredsForCoverage(IPACoverageEx couverture, NotificationParam notification, IHub hub, int? insuredIdToSkip);
+        Task RefreshInsuredsForCoverage(IPACoverageEx couverture, NotificationParam notification, IHub hub, int? insuredIdToSkip = null);
         Task RefreshTypeProtectionDropdowns(IPACoverageEx couverture, NotificationParam notification, IHub hub);
         Task RefreshAssureEquivalent(Coverage couverture, string connectionId, IHub hub);
         Task OffrePreferentielleEnabled(IPACoverageEx protection, IHub hub, string connectionId);

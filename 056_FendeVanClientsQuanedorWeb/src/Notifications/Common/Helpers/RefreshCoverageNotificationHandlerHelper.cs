@@ -15,6 +15,8 @@ using FendeVan.Clients.Quanedor.Web.Infrastructure.Extensions;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent;
+using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
+using IMethodeCalculAge = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IMethodeCalculAge;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Commands;
 using FendeVan.Core.Tools;
@@ -24,6 +26,7 @@ using FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Common.Helpers
 {

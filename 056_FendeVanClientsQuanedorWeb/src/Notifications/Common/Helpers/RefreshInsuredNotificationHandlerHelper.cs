@@ -23,6 +23,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Mvc;
+using StatutFumeurAbrg = FendeVan.Clients.Quanedor.Web.Types.UIEnums.StatutFumeurAbrg;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Common.Helpers
 {

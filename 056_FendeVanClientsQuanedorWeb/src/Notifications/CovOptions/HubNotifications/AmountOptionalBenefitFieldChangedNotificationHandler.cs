@@ -44,7 +44,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.CovOptions.HubNotification
                 // Validation is forced so the new amount is checked even though the panel is not
                 // reloaded.
                 notification.ForceValidation = true;
-                await _postNotificationOperationsHandler.ExecuteNotification(hub, notification, triggerPanelReload: false, caseSummarySection: CaseSummarySection.All, id: null);
+                await _postNotificationOperationsHandler.ExecuteNotification(hub, notification, afficherModale: false, caseSummaryRefreshLevel: CaseSummarySection.All);
             }
         }
     }

@@ -12,6 +12,7 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Coverages.Notifications;
 using Microsoft.AspNet.SignalR.Hubs;
 using ShortBus;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.Common
 {
@@ -63,13 +64,13 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.Common
                 }
 
                 // A change to SolvedAmount does not refresh the equivalent insured.
-                if (notification.ModelFieldName != nameof(Coverage.SolvedAmount))
+                if (notification.ModelFieldName != "SolvedAmount")
                 {
                     await _refreshCoverageNotificationHandlerHelper.RefreshAssureEquivalent(notification.Coverage, notification.ConnectionId, _planDesignHub);
                 }
 
                 //Change la visibilité du bouton de transformation quand il y a un changement de produit ou de terme
-                if (notification.ModelFieldName == nameof(Coverage.ProduitSelectionne) || notification.ModelFieldName == nameof(Coverage.TermID))
+                if (notification.ModelFieldName == "ProduitSelectionne" || notification.ModelFieldName == "TermID")
                 {
                     // Unlike the earlier lookup, this one passes EstCotationSpeciale and reads
                     // Donnees without checking EstSucces, so a failed call leaves famille at
@@ -79,18 +80,18 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.Common
                     // && binds tighter than ||, so each product code test applies only to the
                     // family on its own line; any Term product shows the button with no code test.
                     var transfoEstVisible = famille == PolicyProductType.Term
-                                            || famille == PolicyProductType.Critical && notification.Coverage.ProductCode != (long)ProduitCodeProtection.PROLUPLUSPREM
-                                            || famille == PolicyProductType.UL && (notification.Coverage.ProductCode == (long)ProduitCodeProtection.SANTEPLUSDESJV40 ||
-                                                                                notification.Coverage.ProductCode == (long)ProduitCodeProtection.SANTEPLUSDESJH40)
-                                            || famille == PolicyProductType.PIsCITI && (notification.Coverage.ProductCode == 1037413575 ||
-                                                                                notification.Coverage.ProductCode == 1037413500);
+                                            || famille == PolicyProductType.Critical && (long)notification.Coverage.ProductCode != (long)ProduitCodeProtection.PROLUPLUSPREM
+                                            || famille == PolicyProductType.UL && ((long)notification.Coverage.ProductCode == (long)ProduitCodeProtection.SANTEPLUSDESJV40 ||
+                                                                                (long)notification.Coverage.ProductCode == (long)ProduitCodeProtection.SANTEPLUSDESJH40)
+                                            || famille == PolicyProductType.PIsCITI && ((long)notification.Coverage.ProductCode == 1037413575 ||
+                                                                                (long)notification.Coverage.ProductCode == 1037413500);
                     _planDesignHub.Clients.Client(notification.ConnectionId)
                         .ChangerVisibiliteTransfo(notification.Coverage.CoverageId, transfoEstVisible);
                 }
 
                 // Gére la modification du sous-titre de la section Protection
                 if (notification.Coverage.Policy?.PolicyProductCode == "1037400004" &&
-                    notification.ModelFieldName != nameof(Coverage.PeriodeAttente))
+                    notification.ModelFieldName != "PeriodeAttente")
                 {
                     // The subtitle first tries the "produit.{code}.long" resource and falls back
                     // to "produit.{code}"; if both are missing, null is sent to the client.

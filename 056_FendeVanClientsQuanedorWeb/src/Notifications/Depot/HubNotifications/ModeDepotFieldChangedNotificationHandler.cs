@@ -45,7 +45,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Depot.HubNotifications
         {
             // The deposit-mode incoherence message is removed before the section is redrawn, so a
             // stale warning does not outlive the change; validation at the end can raise it again.
-            hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaire(string.Format("{0}_{1}_{2}", IPAEntityType.Epargne, ((IPAEpargne)notification.NotificationObject).IdEpargne, UIEnums.IncoherenceType.IncoherenceModeDepotVU));
+            hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaire(string.Format("{0}_{1}_{2}", IPAEntityType.Epargne, ((IPAEpargne)notification.NotificationObject).IdEpargne, FendeVan.Clients.Quanedor.Core.Engines.Validation.Rules.ValidationMessage.IncoherenceModeDepotVU));
 
             ReponseService<IObtenirEpargneReponse> reponse = await _serviceEpargne.ObtenirEpargne(new ObtenirEpargneRequete { PoliceId = notification.PolicyId });
 
@@ -70,7 +70,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Depot.HubNotifications
 
                 SommaireViewModel sommaire = new SommaireViewModel
                 {
-                    PeriodicitePrime = policy.PaymentMode
+                    PeriodicitePrime = (Types.UIEnums.PeriodicitePrime)policy.PaymentMode
                 };
 
                 // The partial view reads the premium periodicity from the "Sommaire" view data

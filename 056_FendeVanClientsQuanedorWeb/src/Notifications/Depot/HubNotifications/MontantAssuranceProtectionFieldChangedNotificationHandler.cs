@@ -41,10 +41,10 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Depot.HubNotifications
             hub.Clients.Client(notification.ConnectionId).SetFieldValueForParticipation(nameof(IPAParticipation.MontantSupplement), montantSupp);
 
             hub.Clients.Client(notification.ConnectionId)
-                .SetFieldValueForCoverage(protection.CoverageId, nameof(IPACoverageEx.Montant), montantProtection);
+                .SetFieldValueForCoverage(protection.CoverageId, "Montant", montantProtection);
 
             // The participation amount is set to the same value as the protection coverage amount.
-            hub.Clients.Client(notification.ConnectionId).SetFieldValueForParticipation(nameof(IPAParticipation.Montant), montantProtection);
+            hub.Clients.Client(notification.ConnectionId).SetFieldValueForParticipation("Montant", montantProtection);
 
             // The total is the sum of the truncated values, e.g. 1500 + 250 = 1750.
             hub.Clients.Client(notification.ConnectionId).SetFieldValueForParticipation("MontantTotalAssurance", montantProtection + montantSupp);

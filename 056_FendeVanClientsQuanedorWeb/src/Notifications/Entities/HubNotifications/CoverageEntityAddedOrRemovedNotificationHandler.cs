@@ -129,7 +129,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.HubNotifications
                     // Limits are requested here to decide whether the insured cap or the combined
                     // client-company sum cap is reached. The query is issued again below, after
                     // the covering options refresh, and the button state uses that second result.
-                    var limites = _mediator.RequestThrow(new IPAPolicyLimitQuery {PolicyId = notification.PolicyId } ).Data;
+                    var limites = (await _mediator.RequestThrowAsync(new IPAPolicyLimitQuery {PolicyId = notification.PolicyId } )).Data;
 
                     var garanties = await _serviceGarantie.ObtenirGaranties(new ObtenirGarantiesRequete { PoliceId = notification.PolicyId });
                     var optionalBenefits = _assembleurProtection.AssemblerGaranties(garanties.Donnees);

@@ -12,6 +12,7 @@ using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Infrastructure.Types.Enums;
 using Microsoft.AspNet.SignalR.Hubs;
 using ShortBus;
+using PlanDesignEntity = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums.PlanDesignEntity;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.HubNotifications
 {
@@ -81,7 +82,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.HubNotifications
                 // The awaited call runs last, after the buttons and summary messages have been
                 // updated. The client therefore receives those updates before validation results
                 // arrive.
-                await postNotificationOperationsHandler.ExecuteNotification(hub, notification, forceUpdatePolicyValide: false);
+                await postNotificationOperationsHandler.ExecuteNotification(hub, notification, afficherModale: false);
             }
         }
     }

@@ -20,6 +20,8 @@ using System.Threading.Tasks;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Types;
 using Microsoft.AspNet.SignalR.Hubs;
 using System.Web.Mvc;
+using ProtectionViewModel = FendeVan.Clients.Quanedor.Web.Assembleurs.ProtectionViewModel;
+using CaseSummarySection = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums.CaseSummarySection;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.HubNotifications
 {

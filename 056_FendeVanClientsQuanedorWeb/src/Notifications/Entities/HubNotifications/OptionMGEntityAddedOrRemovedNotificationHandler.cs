@@ -19,7 +19,8 @@ using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Mvc;
-using static FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
+using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
+using ProtectionViewModel = FendeVan.Clients.Quanedor.Web.Assembleurs.ProtectionViewModel;
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.HubNotifications
 {
     /// <summary>

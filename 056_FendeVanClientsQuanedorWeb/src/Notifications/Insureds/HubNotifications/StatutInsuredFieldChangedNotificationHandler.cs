@@ -14,6 +14,7 @@ using FendeVan.Core.Tools.Interfaces;
 using Microsoft.AspNet.SignalR.Hubs;
 using System.Threading.Tasks;
 using System.Web.Helpers;
+using CaseSummarySection = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums.CaseSummarySection;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Insureds.HubNotifications
 {

@@ -11,6 +11,7 @@ using FendeVan.Core.Models.DatabaseContexts;
 using Microsoft.AspNet.SignalR.Hubs;
 using System.Linq;
 using System.Threading.Tasks;
+using ProtectionViewModel = FendeVan.Clients.Quanedor.Web.Assembleurs.ProtectionViewModel;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Policies.HubNotifications
 {

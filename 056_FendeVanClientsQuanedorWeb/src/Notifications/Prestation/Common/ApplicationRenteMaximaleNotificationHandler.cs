@@ -20,11 +20,13 @@ using FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums;
 using FendeVan.Clients.Quanedor.Web.BusinessWorkflow;
 using FendeVan.Clients.Quanedor.Web.Assembleurs;
 using VALVIVIO.IPA.Service.Protection.Interface.Services;
+using IAvenant = VALVIVIO.IPA.Service.Protection.Interface.Services.IAvenant;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity;
 using VALVIVIO.IPA.Service.Core.Models.Models.ACORD2;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
+using CaseSummarySection = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums.CaseSummarySection;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Prestation.Common
 {

@@ -5,6 +5,7 @@ using ShortBus;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Clients.Quanedor.Web.Hubs;
 using FendeVan.Clients.Quanedor.Web.Notifications.Participation.Common;
+using FendeVan.Core.Engines.Notifications;
 
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.Notifications.Depot
 {

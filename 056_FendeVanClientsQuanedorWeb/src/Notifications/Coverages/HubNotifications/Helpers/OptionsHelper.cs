@@ -17,6 +17,7 @@ using FendeVan.Core.Models;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
+using ProtectionViewModel = FendeVan.Clients.Quanedor.Web.Assembleurs.ProtectionViewModel;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.HubNotifications.Helpers
 {

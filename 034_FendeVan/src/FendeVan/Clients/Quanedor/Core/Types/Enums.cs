@@ -89,7 +89,10 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             OptionalBenefit2 = 27,
             Concept = 28,
             Couverture = 29,
-            IPAPS = 30
+            IPAPS = 30,
+            // the web's notification handlers' names for the savings and participation entities.
+            EPARGNE = Epargne,
+            IPAParticipation = Participation
         }
         /// <Summary>
         ///   IPA Underwriting class
@@ -309,7 +312,15 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             TTPEntreprise = 1037499029,
             Undefined = 1037499030,
             VieIndividuelle = 1037499031,
-            PFE = 1037499032
+            PFE = 1037499032,
+            // the families the web's notification handlers compare with; values chosen where nothing tells them.
+            UniversalLife = 1037499301,
+            UL = UniversalLife,
+            Critical = 1037499302,
+            Criti = Critical,
+            PIsCITI = 1037499303,
+            Invalidite = 1037499304,
+            ProprieteAssuree = 1037499305
         }
         public enum CodeOptionParticipation
         {
@@ -330,7 +341,11 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             ReductionPrime = ReductionAnnuellePrime,
             RamencEnCash = RemiseEnArgent,
             DepotPortantInteret = ParticipationDepot,
-            ParticipationType3 = 3
+            ParticipationType3 = 3,
+            // the web's notification handlers' names: no participation option (value chosen; 1 is unused) and the supplement.
+            Non = 1,
+            Option_supplement = SupplementAssurance,
+            SupplementPourAssurance = SupplementAssurance
         }
         /// <summary>
         /// Langue
@@ -358,7 +373,9 @@ namespace FendeVan.Clients.Quanedor.Core.Types
         public enum StatutFumeurAbrg
         {
             P = 1,
-            R = 2
+            R = 2,
+            F = 3,
+            N = 4
         }
         public enum TypeDureePaiementAbrege
         {
@@ -396,7 +413,9 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             Specifie = 2,
             // for the web (056): value chosen where nothing tells it.
             PersonnaliseeOSI = 3,
-            Aucun = AucunPaiement
+            Aucun = AucunPaiement,
+            // the web's participation handler: the specified shortened payment.
+            Oui = Specifie
         }
 
         public enum TypeFichierTelechargement
