@@ -1,0 +1,37 @@
+using System.IO;
+using System.Linq;
+using System.Web;
+using FendeVan.Clients.Quanedor.Core.Workflows.Depot.Notifications;
+using FendeVan.Clients.Quanedor.Web.App_Start;
+using FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.DummySignalR;
+using Ninject;
+using ShortBus;
+using Xunit;
+
+namespace Web.Tests
+{
+    public class NotificationHandlerTests
+    {
+        /// <summary>
+        /// A deposit change published on the mediator reaches the web's handler as its Ninject
+        /// modules bind it, and the handler's client calls are recorded for the request.
+        /// </summary>
+        [Fact(Skip = "The kernel cannot build the handler yet: IHubNotificationFactory is bound by HubNotificationHandlerModule, which waits (see the web project), and ICurrentInformationService needs the agent, role and permission query helpers that 014's QueryHelperModule binds (not in the build yet).")]
+        public void Custom_deposit_notification_records_the_flag_and_monthly_amount_callbacks()
+        {
+            // With a request set, the configuration is read through the web's, which has no host here.
+            Common.Logging.LogManager.Adapter = new Common.Logging.Simple.NoOpLoggerFactoryAdapter();
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()));
+            NinjectWebCommon.Start();
+            var mediator = NinjectWebCommon.GetKernel().Get<IMediator>();
+
+            var response = mediator.NotifyAsync(new DepotPersonnaliseEnregistrementotification { PossedeVersement = true, Montant = 250m, ConnectionId = "connexion-1" }).Result;
+
+            Assert.Null(response.Exception);
+            var callbacks = Notifications.Obtenir();
+            Assert.Equal(new[] { "MettreAJourIndicateurDepotPersonnalise", "MettreAJourMontantDepotMensuel" }, callbacks.Select(c => c.Nom));
+            Assert.Equal(new object[] { true }, callbacks[0].Arguments);
+            Assert.Equal(new object[] { 250m }, callbacks[1].Arguments);
+        }
+    }
+}
