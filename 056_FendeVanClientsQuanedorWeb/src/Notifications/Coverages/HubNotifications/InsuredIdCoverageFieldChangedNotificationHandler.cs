@@ -23,6 +23,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Mvc;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
+using PlateformeType = FendeVan.Clients.Quanedor.Web.Types.UIEnums.PlateFormeProduit;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.HubNotifications
 {
@@ -122,7 +123,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.HubNotifications
                     // insured is shown and the cell does not stay blank.
                     html = ViewHelper.RenderPartialView(
                         controllerName: "PartialView",
-                        viewName: "~/Views/Produit/_AssureSoinsSante.cshtml",
+                        partialView: "~/Views/Produit/_AssureSoinsSante.cshtml",
                         model: await assembleurProtection.AssemblerProtections(
                             (await serviceProtection.ObtenirProtections(
                                 new ObtenirProtectionsRequete { PoliceId = notification.PolicyId })).Donnees,
@@ -133,7 +134,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.HubNotifications
                             police.CodeProvince,
                             police.AppliquerRabais
                             ),
-                        data: additionnalData
+                        additionalViewData: additionnalData
                     );
                 }
                 else
@@ -143,9 +144,9 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.HubNotifications
                     // model.
                     html = ViewHelper.RenderPartialView(
                         "PartialView",
-                        viewName: "~/Views/Shared/EditorTemplates/AssureSelectionnee.cshtml",
+                        partialView: "~/Views/Shared/EditorTemplates/AssureSelectionnee.cshtml",
                         model: model.AssuresInfo.FirstOrDefault(f => f.IdSelectionnee == assureSelectionnee), 
-                        data: additionnalData);
+                        additionalViewData: additionnalData);
                 }
 
                 var data = new

@@ -127,7 +127,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.HubNotifications
 
             // RequestThrow is used, so a failing limit query stops the handler before the optional
             // benefits section is sent.
-            var maximumAtteintResponse = _mediator.RequestThrow(new IPAPolicyLimitQuery { PolicyId = notification.PolicyId }).Data;
+            var maximumAtteintResponse = (await _mediator.RequestThrowAsync(new IPAPolicyLimitQuery { PolicyId = notification.PolicyId })).Data;
 
             var responseGaranties = await _serviceGarantie.ObtenirGaranties(new VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete.ObtenirGarantiesRequete { PoliceId = notification.PolicyId });
             var viewModelGaranties = _assembleurProtection.AssemblerGaranties(responseGaranties.Donnees);

@@ -46,7 +46,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Prestation.Common
 			// so a null code skips the retitle.
 			if (notification.IdProtectionAccidentModifie != 0 && notification.CodeProtectionAccidentModifie != null)
 			{
-                var produit = _serviceProduitProtection.ObtenirProduit((int)notification.CodeProtectionAccidentModifie, false).Donnees;
+                var produit = _serviceProduitProtection.ObtenirProduit((FendeVan.Core.Models.Constants.CoverageProductCode)(int)notification.CodeProtectionAccidentModifie, false).Donnees;
                 var codeProtection = produit.OLifEExtension.IPACodeProtection;
                 
                 // Prefers the long label for the protection code and falls back to the short one.
