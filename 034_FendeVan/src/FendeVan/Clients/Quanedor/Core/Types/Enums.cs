@@ -41,7 +41,10 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             Male = 1,
             Female = 2,
             Masculin = Male,
-            Feminin = Female
+            Feminin = Female,
+            // The letters the web's GlobalMapping reads.
+            M = Male,
+            F = Female
         }
 
         /// <summary>
@@ -181,7 +184,9 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             PDSF = 9,
             SaisieMontant = 10,
             SelectionnableApresCalculDefinitif = 11,
-            Specifie = 12
+            Specifie = 12,
+            // The amount is the policy element's (web SommaireProtectionViewModel); value chosen.
+            MontantPoliceElement = 13
         }
         public enum champsInformationDepot
         {
@@ -214,7 +219,12 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             ListSource = 9,
             Nombre = 10,
             Booleen = 11,
-            Date = 12
+            Date = 12,
+            // The names the web's RapportViewModel gives; Byte and Double valued where nothing tells.
+            Int32 = Int,
+            DateTime = Date,
+            Byte = 13,
+            Double = 14
         }
 
         /// <Summary>
@@ -342,8 +352,10 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             RamencEnCash = RemiseEnArgent,
             DepotPortantInteret = ParticipationDepot,
             ParticipationType3 = 3,
-            // the web's notification handlers' names: no participation option (value chosen; 1 is unused) and the supplement.
-            Non = 1,
+            // No participation option chosen (value chosen; 1 is unused).
+            AucuneParticipation = 1,
+            // the web's notification handlers' names: no participation option and the supplement.
+            Non = AucuneParticipation,
             Option_supplement = SupplementAssurance,
             SupplementPourAssurance = SupplementAssurance
         }
