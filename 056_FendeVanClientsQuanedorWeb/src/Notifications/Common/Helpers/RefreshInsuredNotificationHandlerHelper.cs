@@ -23,6 +23,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Mvc;
+using StatutFumeurAbrg = FendeVan.Clients.Quanedor.Core.Types.Enums.StatutFumeurAbrg;
+using ClientViewModel = FendeVan.Clients.Quanedor.Web.Models.ClientViewModel;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Common.Helpers
 {
