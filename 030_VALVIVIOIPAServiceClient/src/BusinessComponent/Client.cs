@@ -34,6 +34,7 @@ using ServiceException = FendeVan.Clients.Quanedor.Core.Types.Exceptions.Service
 using IOption = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IOption;
 using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
 using IModifierSituationFamiliale = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IModifierSituationFamiliale;
+using SituationFamiliale = FendeVan.Clients.Quanedor.Core.Constants.SituationFamiliale;
 
 namespace VALVIVIO.IPA.Service.Client.BusinessComponent
 {
@@ -263,7 +264,7 @@ namespace VALVIVIO.IPA.Service.Client.BusinessComponent
                     client.DateNaissance = dateEffective.AddYears((configuration.Donnees.Age * -1) ?? 0).Date;
                 }
 
-                client.classePreferentiel = Transcodeur.Convertir(configuration.Donnees.UnderwritingClass);
+                client.classePreferentiel = Transcodeur.Convertir(configuration.Donnees.UnderwritingClass.Value);
             }
 
             return client;
@@ -561,7 +562,7 @@ namespace VALVIVIO.IPA.Service.Client.BusinessComponent
                     await _modifierSituationFamiliale.Modifier(requete, contexteBD);
                 }
 
-                InsuredCoverage protectionEnfant = protectionDeLAssure.FirstOrDefault(x => x.InsuredType == InsuredType.Dependent);
+                InsuredCoverage protectionEnfant = protectionDeLAssure.FirstOrDefault(x => x.InsuredType == InsuredType.Child);
                 if (protectionEnfant != null)
                 {
                     await ProtectionBW.SupprimerProtection(new SupprimerProtectionRequete

@@ -14,6 +14,7 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using Ninject;
 using VALVIVIO.IPA.Service.Client.Interface.BusinessComponent;
+using CoverageTypeEnum = FendeVan.Core.Models.Constants.CoverageType;
 using ClientInterface = VALVIVIO.IPA.Service.Client.Interface.BusinessWorkflow.IClient;
 using VALVIVIO.IPA.Service.Client.Interface.BusinessEntity;
 using VALVIVIO.IPA.Service.Client.Interface.BusinessEntity.Requete;

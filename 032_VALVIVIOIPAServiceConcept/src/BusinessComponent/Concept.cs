@@ -21,6 +21,7 @@ using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Models;
 using System.IO;
 using System.Text;
+using VALVIVIO.IPA.Service.Utilitaire.Properties;
 
 namespace VALVIVIO.IPA.Service.Concept.BusinessComponent {
     public class Concept : IConcept {

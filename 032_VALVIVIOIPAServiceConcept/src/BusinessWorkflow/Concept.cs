@@ -22,6 +22,7 @@ using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Utilitaire.Interface.BusinessComponent;
+using VALVIVIO.IPA.Service.Utilitaire.Properties;
 using FendeVan.Clients.Quanedor.Core.Engines.Rapports;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
@@ -146,7 +147,7 @@ namespace VALVIVIO.IPA.Service.Concept.BusinessWorkflow
             // Only non-warning messages on premium (Cotisation) entities exclude a coverage;
             // warnings leave the calculation untouched. ToList takes a snapshot before the XML is
             // modified.
-            foreach (var validationMessage in listeMessageErreur.Where(p => p.EntityType == IPAEntityType.Cotisation && p.Type != ValidationMessageType.Avertissement).ToList())
+            foreach (var validationMessage in listeMessageErreur.Where(p => p.EntityType == IPAEntityType.Cotisation && p.Type != ValidationMessageType.Warning).ToList())
             {
                 var coverageId = "Coverage_" + validationMessage.EntityId;
 
@@ -415,7 +416,7 @@ namespace VALVIVIO.IPA.Service.Concept.BusinessWorkflow
             var message = new ValidationMessage
             {
                 Key = string.Format("message.{0}", messageXml.XPathSelectElement("NoMessage").Value),
-                Type = messageXml.XPathSelectElement("Severite").Value == "A" ? ValidationMessageType.Avertissement : ValidationMessageType.Error
+                Type = messageXml.XPathSelectElement("Severite").Value == "A" ? ValidationMessageType.Warning : ValidationMessageType.Error
             };
 
             var IdCoverage = messageXml.XPathSelectElement("IdProtection")?.Value;
@@ -500,7 +501,7 @@ namespace VALVIVIO.IPA.Service.Concept.BusinessWorkflow
 
             // All is true on an empty list, so a shell that needs no calculation (an empty message
             // list) always goes on to generate the XML.
-            if (listeValidationMessage.All(p => p.Type == ValidationMessageType.Avertissement))
+            if (listeValidationMessage.All(p => p.Type == ValidationMessageType.Warning))
             {
                 guidFichierExcel = _generateurJetonXml.GenererJetonXml();
                 var concepEtTraitRetour = await CreerXmlConceptEtTract(new CreerXmlConceptEtTractRequete
@@ -519,7 +520,7 @@ namespace VALVIVIO.IPA.Service.Concept.BusinessWorkflow
 
             // When any blocking message is present, the generic error IPA0152 is appended to the
             // list. If the list is null at this point, Any throws ArgumentNullException.
-            if (listeValidationMessage.Any(p => p.Type != ValidationMessageType.Avertissement))
+            if (listeValidationMessage.Any(p => p.Type != ValidationMessageType.Warning))
             {
                 listeValidationMessage.Add(new ValidationMessage
                 {
@@ -660,7 +661,7 @@ namespace VALVIVIO.IPA.Service.Concept.BusinessWorkflow
 
         private async Task<ReponseService<IPACoverageEx>> CreerProtection(int policeId, CoverageProductCode codeProduit, string famille)
         {
-            var requeteAjouterProtection = new CreerProtectionRequete
+            var requeteAjouterProtection = new CreerProtetionRequete
             {
                 ConnectionId = "-1",
                 DoitEffectuerNotification = false,
@@ -684,7 +685,7 @@ namespace VALVIVIO.IPA.Service.Concept.BusinessWorkflow
             // InsuredLives is the default case; the coverage type goes into the update fields only
             // when it differs from it. The field names tell the update command which properties to
             // apply.
-            if (typeProtection != CoverageLivesType.InsuredLives)
+            if (typeProtection != CoverageLivesType.Single)
             {
                 protection.TypeProtection = typeProtection;
                 modelFieldNames.Add("CoverageLivesType");

@@ -493,7 +493,7 @@ namespace VALVIVIO.IPA.Service.Exigence.BusinessComponent
                     exigencesReply.ListeExigencesXPertGlobale.Add(new ExigenceXPertGlobale() 
                                                                     { CodeAcord = CodeExigenceFinancière.DEM037BOE, CodeExigence = CodeExigenceFinancière.DEM037BOE});
 
-                    if (policyEntity.IPA_PersonnesMorales.Any( x =>x.IPA_EstPreneur && x.IPA_TypeRaisonSociale != TypeRaisonSociale.Entreprise))
+                    if (policyEntity.IPA_PersonnesMorales.Any( x =>x.IPA_EstPreneur && x.IPA_TypeRaisonSociale != (int)TypeRaisonSociale.EntrepriseIndividuelle))
                     {
                         exigencesReply.ListeExigencesXPertGlobale.Add(new ExigenceXPertGlobale() 
                                                                     { CodeAcord = CodeExigenceFinancière.DEM021BOE, CodeExigence = CodeExigenceFinancière.DEM021BOE});

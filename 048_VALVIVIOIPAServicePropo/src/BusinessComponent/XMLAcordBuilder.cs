@@ -247,7 +247,7 @@ namespace VALVIVIO.IPA.Service.Propo.BusinessComponent {
                     // Profession and industry names are fetched per party by policy id; a missing
                     // language entry gives an empty value only when the whole names dictionary is
                     // null.
-                    var professionIndustrieNom = _obtenirRenseignementsProfessionnels.Obtenir(policyId).Donnees;
+                    var professionIndustrieNom = _obtenirRenseignementsProfessionnels.Obtenir(policyId, null).Donnees;
 
                     var noeudOccupationOLifEExtensionResourceDataProfession = new XElement("ResourceData",
                         new XAttribute("classKey", "Profession"),
@@ -542,7 +542,7 @@ namespace VALVIVIO.IPA.Service.Propo.BusinessComponent {
 
             // A base CI coverage outside a CPP product takes its premiums from the MG totals
             // rather than the per-coverage premium.
-            if (ObtenirValeurXPath(string.Format("/TXLife/TXLifeRequest/OLifE/Holding/Policy/Life/Coverage[@id = '{0}']/OLifEExtension/CoverageType/@tc", coverageIdDSignI)) == CastCoverageTypeToString(CoverageType.coverage)
+            if (ObtenirValeurXPath(string.Format("/TXLife/TXLifeRequest/OLifE/Holding/Policy/Life/Coverage[@id = '{0}']/OLifEExtension/CoverageType/@tc", coverageIdDSignI)) == CastCoverageTypeToString(CoverageType.Coverage)
                 && ObtenirValeurXPath(string.Format("/TXLife/TXLifeRequest/OLifE/Holding/Policy/Life/Coverage[@id = '{0}']/OLifEExtension/CategorieProduit", coverageIdDSignI)) == "CI"
                 && ObtenirValeurXPath("/TXLife/TXLifeRequest/OLifE/Holding/Policy/OLifEExtension/IndProdCPP") != "1") {
                 noeudCoverageTemporaire.Add(new XElement("ModalPremAmt", ChoixCouverture.SelectSingleNode("./PrimeModaleTotaleMG").InnerText));
@@ -680,7 +680,7 @@ namespace VALVIVIO.IPA.Service.Propo.BusinessComponent {
 
             var typeCouverture = ObtenirValeurXPath(string.Format("/TXLife/TXLifeRequest/OLifE/Holding/Policy/Life/Coverage[@id = '{0}']/OLifEExtension/CoverageType/@tc", coverageIdDSignI));
 
-            if (typeCouverture == CastCoverageTypeToString(CoverageType.coverage)) {
+            if (typeCouverture == CastCoverageTypeToString(CoverageType.Coverage)) {
                 if (Plateforme == "1037400005") {
                     noeudOLifEExtension.Add(new XElement("TypeProtectionCouvCode", ObtenirValeurDesignPFromXpath("/TXLife/TXLifeRequest/OLifE/Holding/Policy/OLifEExtension/SituationFamiliale", "policy.coverage.livestype.couvcode.smd.{0}.dsignp")));
                 }
@@ -751,7 +751,7 @@ namespace VALVIVIO.IPA.Service.Propo.BusinessComponent {
             // CPP base coverages need a DureeProtectionCPP node. First throws unless one
             // CodePlanSupp of Type tc 5 exists, and the four Debourse values must be present in
             // the calculation, or InnerText throws.
-            if (ObtenirValeurXPath("/TXLife/TXLifeRequest/OLifE/Holding/Policy/OLifEExtension/IndProdCPP") == "1" && typeCouverture == CastCoverageTypeToString(CoverageType.coverage)) {
+            if (ObtenirValeurXPath("/TXLife/TXLifeRequest/OLifE/Holding/Policy/OLifEExtension/IndProdCPP") == "1" && typeCouverture == CastCoverageTypeToString(CoverageType.Coverage)) {
                 var noeudDureeProtectionCPP = new XElement("DureeProtectionCPP");
 
                 AjouterNoeudCoverageOLifEExtension_Debourse(_responseCalcul, noeudDureeProtectionCPP);
@@ -779,7 +779,7 @@ namespace VALVIVIO.IPA.Service.Propo.BusinessComponent {
         /// two static sets whatever their type.
         /// </summary>
         public virtual void AjouterNoeudCoverageOLifEExtensionCategorieProduit(XElement noeudOLifEExtension, string coverageTypetc, string productCode, string coverageIdDSignI) {
-            if (coverageTypetc == CastCoverageTypeToString(CoverageType.coverage)
+            if (coverageTypetc == CastCoverageTypeToString(CoverageType.Coverage)
                 || coverageTypetc == "4"
                 || coverageTypetc == "5"
                 || _garantiesPourOLifEExtensionCategorieProduit.Contains(productCode)
@@ -1308,7 +1308,7 @@ namespace VALVIVIO.IPA.Service.Propo.BusinessComponent {
             protection.SetAttributeValue("IndDeces", (couvertures.Any(x =>
                             ((x.Element("OLifEExtension").Element("CategorieProduit") != null && x.Element("OLifEExtension").Element("CategorieProduit").Value == "Life")
                             || (x.Element("OLifEExtension").Element("CategorieProduitSupplementaire") != null && x.Element("OLifEExtension").Element("CategorieProduitSupplementaire").Value == "Life"))
-                            && ((x.Element("OLifEExtension").Element("CoverageType") != null && x.Element("OLifEExtension").Element("CoverageType").Attribute("tc").Value == CastCoverageTypeToString(CoverageType.coverage))
+                            && ((x.Element("OLifEExtension").Element("CoverageType") != null && x.Element("OLifEExtension").Element("CoverageType").Attribute("tc").Value == CastCoverageTypeToString(CoverageType.Coverage))
                             || (x.Element("OLifEExtension").Element("CoverageType") != null && x.Element("OLifEExtension").Element("CoverageType").Attribute("tc").Value == "4")
                             || (x.Element("OLifEExtension").Element("CoverageType") != null && x.Element("OLifEExtension").Element("CoverageType").Attribute("tc").Value == "5")
                             || (x.Element("ProductCode") != null && x.Element("ProductCode").Value == "1037419004")
@@ -1688,7 +1688,7 @@ namespace VALVIVIO.IPA.Service.Propo.BusinessComponent {
                 var coverageParentIdDSignI = ObtenirValeurXPath(document, string.Format("/TXLife/TXLifeRequest/OLifE/Holding/Policy/Life/Coverage[@id = '{0}']/OLifEExtension/ParentCoverageID", coverageIdDSignI));
                 var coverageParentType = ObtenirValeurXPath(document, string.Format("/TXLife/TXLifeRequest/OLifE/Holding/Policy/Life/Coverage[@id = '{0}']/OLifEExtension/CoverageType/@tc", coverageParentIdDSignI));
 
-                if (coverageParentType == CastCoverageTypeToString(CoverageType.coverage)) {
+                if (coverageParentType == CastCoverageTypeToString(CoverageType.Coverage)) {
                     int couvCodeRelation;
                     ListeCouvTraitees.TryGetValue(coverageParentIdDSignI, out couvCodeRelation);
                     noeudOLifEExtension.Add(new XElement("CodeRelationGRP", couvCodeRelation));

@@ -96,7 +96,7 @@ namespace VALVIVIO.IPA.Service.Propo.BusinessWorkflow
             var reportInformation =
                 await _mediator.RequestThrowAsync(new ReportQuery { PolicyId = policyId });
             // Any culture other than French falls back to US English.
-            reportInformation.Data.Report.Language = currentCulture.TwoLetterISOLanguageName == "fr" ? Language.FR : Language.US;
+            reportInformation.Data.Report.Language = currentCulture.TwoLetterISOLanguageName == "fr" ? Language.French : Language.English;
 
             switch (plateforme)
             {

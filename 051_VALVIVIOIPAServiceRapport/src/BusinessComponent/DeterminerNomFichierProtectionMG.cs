@@ -4,6 +4,7 @@ using System.Xml.Linq;
 using VALVIVIO.IPA.Service.Rapport.Interface.BusinessComponent;
 using VALVIVIO.IPA.Service.Rapport.Interface.BusinessEntity;
 using FendeVan.Clients.Quanedor.Core;
+using Constants = FendeVan.Clients.Quanedor.Core.Constants;
 
 namespace VALVIVIO.IPA.Service.Rapport.BusinessComponent
 {

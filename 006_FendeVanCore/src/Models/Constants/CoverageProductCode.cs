@@ -59,6 +59,24 @@ namespace FendeVan.Core.Models.Constants
 
         CriticalIllness = 500,
         BusinessValueProtection = 650,
+        // The health and disability coverages and riders the proposal service (048) names: no
+        // list gives their codes, the values are chosen (701 on).
+        soins = 701,
+        SoinsJeune = 702,
+        baseImm = 703,
+        baseC = 704,
+        exondJ = 705,
+        exond = 706,
+        SoinsExtIndependant = 707,
+        SoinsExtIndepBenefPut = 708,
+        ipApresSeulePeriodePermanente = 709,
+        IpApresSeulePeriodePermanente2 = 710,
+        exp = 711,
+        expPPLGPPPH = 712,
+        exd = 713,
+        exndPPPH = 714,
+        IPDispozMlade = 715,
+        IPDispozFamille = 716,
 
         // Quanedor products the policy validator names: the children's insurance, the waiver of
         // premium on disability (EPI), the autonomy option and the drug rider carry the codes of

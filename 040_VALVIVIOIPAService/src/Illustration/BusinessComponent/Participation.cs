@@ -78,7 +78,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 await _servicePolice.RendrePlateformeNonObsolete(police, contexteBD);
                 // Saving happens in InvaliderCalculsEtSauvegarder, after the platform has been
                 // flagged not obsolete, so both changes are persisted together.
-                await _servicePolice.InvaliderCalculsEtSauvegarder(police, contexteBD, supprimerEtat: true);
+                await _servicePolice.InvaliderCalculsEtSauvegarder(police, contexteBD, doitEffectuerNotification: true);
 
                 return new ReponseService<InitialiserParticipationReponse>
                 {
@@ -299,7 +299,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 // Failures may carry either validation-message type in CustomState. The core type
                 // is mapped with AutoMapper so that the caller gets a single message type.
                 var validationMessage = (elem.CustomState as ValidationMessage) ?? Mapper.Map<FendeVan.Core.Workflows.Validation.Common.ValidationMessage, ValidationMessage>(elem.CustomState as FendeVan.Core.Workflows.Validation.Common.ValidationMessage);
-                validationMessage.Type = ValidationMessageType.Rule;
+                validationMessage.Type = ValidationMessageType.Error;
                 validationMessage.Key = elem.ErrorMessage;
                 messagesValidation.Add(validationMessage);
             }
@@ -310,7 +310,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             if (messagesValidation.Any() && !((IPAPolicyEx)protection.Policy).EstCotationSpeciale)
             {
                 protection.CaseTransactions.First().Amount = montantOriginal;
-                messagesValidation.Add(new ValidationMessage { Type = ValidationMessageType.Rule, Key = "Empty" });
+                messagesValidation.Add(new ValidationMessage { Type = ValidationMessageType.Error, Key = "Empty" });
             }
             else
             {
@@ -424,7 +424,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             // Switching to Multiple restores the configured supplement defaults, starting from the
             // minimum amount, then recalculates from the current base. The first policy linked to
             // the participation must be loaded along with its base-plan coverage.
-            if (participation.CodeOptionParticipation == CodeOptionParticipation.Multiple)
+            if (participation.CodeOptionParticipation == CodeOptionParticipation.SupplementAssurance)
             {
                 var configParticipation = _serviceConfigurationProduit.ObtenirConfigurationPlateforme(productCode).Donnees.IPAConfiguration.IPAParticipation;
                 participation.CodeDureeSupplement = configParticipation.IPASupplementDureeDefaut;
@@ -450,7 +450,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             // and duration.
             if (participation.CodeOptionParticipation == CodeOptionParticipation.Abrege)
             {
-                participation.CodePaiementAbrege = CodePaiementAbrege.None;
+                participation.CodePaiementAbrege = CodePaiementAbrege.AucunPaiement;
                 participation.TypeDureePaiementAbrege = null;
                 participation.DureePaiementAbrege = null;
             }
@@ -510,7 +510,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                     // flag set afterwards.
                     contexteBD.IPAParticipation.Remove(police.IPAParticipation);
 
-                    await _servicePolice.InvaliderCalculsEtSauvegarder(police, contexteBD, supprimerEtat: true);
+                    await _servicePolice.InvaliderCalculsEtSauvegarder(police, contexteBD, doitEffectuerNotification: true);
                     await _servicePolice.RendrePlateformeNonObsolete(police, contexteBD);
 
                     contexteBD.SaveChanges();
@@ -671,7 +671,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             // A single life uses the insured's own data: sex 1 for "M" and 2 otherwise, smoker 2
             // and non-smoker 1. Joint coverages use the equivalent values from the protection
             // service.
-            if (protection.CoverageLivesType == CoverageLivesType.One)
+            if (protection.CoverageLivesType == CoverageLivesType.Single)
             {
                 var assure = protection.InsuredCoverages.First().Insured;
 
@@ -679,7 +679,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 retour.Sexe = assure.Participant.Gender == "M" ? 1 : 2;
 
                 // calculer son âge actuel
-                retour.Age = assure.CalculatedAge(this._dateTool, AgeCalculationMethod.DateOfIssue);
+                retour.Age = assure.CalculatedAge(this._dateTool, AgeCalculationMethod.AgeOnPolicyInceptionDate);
 
                 // déterminer le statut de l'assuré
                 retour.StatutFumeur = ((IPAInsuredCoverageEx)protection.InsuredCoverages.First()).IPA_TobaccoUse ? 2 : 1;

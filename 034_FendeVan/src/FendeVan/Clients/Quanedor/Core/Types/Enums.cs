@@ -78,6 +78,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             Depot = 17,
             Placement = 18,
             Participation = 19,
+            // The concept service's premium messages of the calculation: value chosen.
+            Cotisation = 1037499033,
             Participation_PaiementAbrege = 20,
             RenseignementProfessionnel = 21,
             // for the web (056): entity types its messages name; values chosen where nothing tells them.
@@ -144,7 +146,9 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             DureeDepot = 5,
             MontantSpecifie = 6,
             PAD = 7,
-            ValeurFonds = 8
+            ValeurFonds = 8,
+            // Single deposit, named by the client service; value chosen.
+            Unique = 9
         }
         public enum MethodeCaculAge
         {
@@ -326,6 +330,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             RB = 35,
             RegimeSupplementaire = 36,
             SuppLiberee = SupplementAssurance,
+            // The participation service's abbreviated-payment option: value chosen.
+            Abrege = 37,
             BonifLiberee = BonificationAssuranceLiberee,
             ReductionPrime = ReductionAnnuellePrime,
             RamencEnCash = RemiseEnArgent,
