@@ -140,15 +140,15 @@ namespace FendeVan.Clients.Quanedor.Core.Types
         public enum ModeDepot
         {
             Specifie = 1,
+            // Single deposit, named by the client service; value chosen.
+            Unique = 9,
             Resoudre = 2,
             MinimumNivele = 3,
             MinimumAnnuel = 4,
             DureeDepot = 5,
             MontantSpecifie = 6,
             PAD = 7,
-            ValeurFonds = 8,
-            // Single deposit, named by the client service; value chosen.
-            Unique = 9
+            ValeurFonds = 8
         }
         public enum MethodeCaculAge
         {
