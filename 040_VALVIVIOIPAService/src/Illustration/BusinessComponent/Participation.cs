@@ -29,6 +29,7 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Tools.Interfaces;
+using FendeVan.Core.Workflows.Insureds.Extensions;
 using Ninject;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Support.Requests;
