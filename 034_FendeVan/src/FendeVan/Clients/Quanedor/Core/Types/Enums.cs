@@ -78,6 +78,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             Depot = 17,
             Placement = 18,
             Participation = 19,
+            // The concept service's premium messages of the calculation: value chosen.
+            Cotisation = 1037499033,
             Participation_PaiementAbrege = 20,
             RenseignementProfessionnel = 21,
             // for the web (056): entity types its messages name; values chosen where nothing tells them.
@@ -141,6 +143,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types
         public enum ModeDepot
         {
             Specifie = 1,
+            // Single deposit, named by the client service; value chosen.
+            Unique = 9,
             Resoudre = 2,
             MinimumNivele = 3,
             MinimumAnnuel = 4,
@@ -348,6 +352,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             RB = 35,
             RegimeSupplementaire = 36,
             SuppLiberee = SupplementAssurance,
+            // The participation service's abbreviated-payment option: value chosen.
+            Abrege = 37,
             BonifLiberee = BonificationAssuranceLiberee,
             ReductionPrime = ReductionAnnuellePrime,
             RamencEnCash = RemiseEnArgent,
