@@ -46,6 +46,8 @@ namespace FendeVan.Core.Workflows.Coverages.Common
 
         public List<InsuredInformation> InsuredInformationList { get; set; }
 
+        public List<InsuredMiniInformation> InsuredMiniInformationList { get; set; }
+
         public List<CoverageProductInfo> CoverageProductInfoList { get; set; }
     }
     public class CoverageInsuredInformation

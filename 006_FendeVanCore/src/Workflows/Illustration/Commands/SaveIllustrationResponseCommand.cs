@@ -9,5 +9,7 @@ namespace FendeVan.Core.Workflows.Illustration.Commands
     /// </summary>
     public class SaveIllustrationResponseCommand : SaveIllustrationResponseInformation, IAsyncRequest<SaveIllustrationResponseCommandResponse>
     {
+        // for 014: the Quanedor handler picks the document type from this flag.
+        public bool IsQuickCompareReportResponse { get; set; }
     }
 }

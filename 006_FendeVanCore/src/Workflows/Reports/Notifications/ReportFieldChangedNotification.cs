@@ -11,8 +11,10 @@ namespace FendeVan.Core.Workflows.Reports.Notifications
         public int EntityId { get; set; }
         public int PolicyId { get; set; }
         public string FieldName { get; set; }
+        public string ModelFieldName { get; set; }
         public object FieldValue { get; set; }
         public string ConnectionId { get; set; }
         public ReportHubInformation ReportHubInformation { get; set; }
+        public Models.Report Report { get; set; }
     }
 }

@@ -19,7 +19,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Helpers
         /// <param name="entityType">Le type de l'entité.</param>
         /// <param name="ruleSetTypes">Ensemble de types de validation, par exemple : Add</param>
         /// <returns>Une liste contenant les messages.</returns>
-        List<ValidationMessage> ValidateEntity(object entity, EntityType entityType, string[] ruleSetTypes);
+        List<ValidationMessage> ValidateEntity(object entity, EntityType entityType, params string[] ruleSetTypes);
 
         Task<List<ValidationMessage>> ValidateEntityAsync(object entity, EntityType entityType, params string[] ruleSetTypes);
     }

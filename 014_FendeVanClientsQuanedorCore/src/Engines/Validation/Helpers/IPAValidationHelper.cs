@@ -20,7 +20,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Helpers
             _validationResultHelper = validationResultHelper;
         }
 
-        public List<ValidationMessage> ValidateEntity(object entity, EntityType entityType, string[] ruleSetTypes)
+        public List<ValidationMessage> ValidateEntity(object entity, EntityType entityType, params string[] ruleSetTypes)
         {
             var resultats = entity.ValidateEntityAsync(ruleSetTypes).Select(t => t.Result);
             return _validationResultHelper.ConvertToValidationMessages(_validationResultHelper.GetValidationErrors(resultats));

@@ -22,6 +22,7 @@ using FendeVan.Clients.Quanedor.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Workflows.Validation.Common;
 using System;
 using FendeVan.Clients.Quanedor.Core.Interfaces;
+using IPA_TypeRaisonSociale = FendeVan.Clients.Quanedor.Core.Types.Enums.TypeRaisonSociale;  // the enum of the IPA_TypeRaisonSociale column
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.Entreprise.Commands
 {

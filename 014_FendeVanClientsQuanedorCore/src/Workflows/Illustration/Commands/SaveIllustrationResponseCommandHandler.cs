@@ -92,14 +92,14 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands
                     // Any failure, including transform, build or database errors, is logged and
                     // reported as a message rather than rethrown.
                     _log.Error(@"Error generating calc response", e);
-                    commandResponse.Messages.Add(new Message(nameof(SaveIllustrationCommand),
+                    commandResponse.Messages.Add(new Message("SaveIllustrationCommand",
                         MessageSeverity.Error, "ErrorGeneratingCalcResponse"));
                 }
             }
             else
             {
                 _log.Error(@"Error No Illustration Response Found");
-                commandResponse.Messages.Add(new Message(nameof(SaveIllustrationCommand),
+                commandResponse.Messages.Add(new Message("SaveIllustrationCommand",
                     MessageSeverity.Error, "ErrorNoIllustrationResponseFound"));
             }
             return commandResponse;

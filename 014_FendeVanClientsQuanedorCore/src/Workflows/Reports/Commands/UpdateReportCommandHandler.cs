@@ -105,7 +105,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Reports.Commands
                     FieldValue = command.FieldValue,
                     ModelFieldName = command.ModelFieldName,
                     ConnectionId = command.ConnectionId,
-                    PolicyId = reportToUpdate.PolicyId,
+                    PolicyId = reportToUpdate.PolicyId.GetValueOrDefault(),
                     Report = reportToUpdate
                 });
 

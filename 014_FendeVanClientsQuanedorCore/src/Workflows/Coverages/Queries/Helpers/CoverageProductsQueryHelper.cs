@@ -57,7 +57,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Queries.Helpers
 
                 var dbPolicy = await dbContext.Policies
                     .Include(p => p.Coverages.Select(s => s.InsuredCoverages))
-                    .Include(p => p.Coverages.Select(s => s.CaseTransactions))
+                    .Include(p => p.Coverages.Select(s => s.Transactions))
                     .Include(p => p.Insureds.Select(s => s.Participant))
                     
 
@@ -116,7 +116,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Queries.Helpers
                             InsuredId = ic.InsuredId,
                             InsuredType = ic.InsuredType
                         }),
-                        CaseTransactions = protection.CaseTransactions.Select(ct => new CoverageCaseTransactionInformation
+                        CaseTransactions = protection.Transactions.Select(ct => new FendeVan.Core.Workflows.Transactions.Common.TransactionInformation
                         {
                             CaseTransactionId = ct.CaseTransactionId,
                             TransactionType = ct.TransactionType,

@@ -66,7 +66,7 @@ using FendeVan.Shared.Infrastructure.Extensions;
                 PolicyId = command.PolicyId,
                 IllustrationStopYears = command.IllustrationStopYears,
                 GenerateMultipleScenarios = command.GenerateMultipleScenarios,
-                IsQuickCompareReportRequest = command.IsQuickCompareReportRequest
+                CalcRequestKey = command.IsQuickCompareReportRequest ? "QuickCompareReportRequest" : "IllustrationRequest"
             });
 
             // Request generation can fail either through a mediator error or by returning data
@@ -132,7 +132,7 @@ using FendeVan.Shared.Infrastructure.Extensions;
             var illustrationResponseQuery = await _mediator.RequestAsync(new IllustrationResponseQuery { PolicyId = policyId });
             if (!illustrationResponseQuery.HasQueryError())
             {
-                _currentInformationService.IllustrationResponseQueryResponse = illustrationResponseQuery.Data;
+                _kernel.Get<Engines.Illustration.Responses.Caches.ICalcResponseCache>().Set(policyId, illustrationResponseQuery.Data);
             }
         }
         #endregion

@@ -435,7 +435,11 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             OrganimeButNonLucratif = 12,
             Fiducie = 16,
             SocieteAction = 23,
-            Cooperative = 27
+            Cooperative = 27,
+            /// <summary>
+            /// The type a new business owner gets before one is chosen (value chosen: nothing tells it).
+            /// </summary>
+            PersonneMorale = 99
         }
     }
 }
