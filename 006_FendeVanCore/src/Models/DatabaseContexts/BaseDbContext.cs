@@ -44,6 +44,21 @@ namespace FendeVan.Core.Models.DatabaseContexts
             return Database.ExecuteSqlCommand(sql, parameters);
         }
 
+        /// <summary>
+        /// Adds the entities to their set and saves them in one call. The options of a SqlBulkCopy
+        /// are not used: the rows go through the context's own insert.
+        /// </summary>
+        public void EntitiesBulkInsert<T>(IEnumerable<T> entities, System.Data.SqlClient.SqlBulkCopyOptions sqlBulkCopyOptions = System.Data.SqlClient.SqlBulkCopyOptions.Default)
+        {
+            Set(typeof(T)).AddRange(entities);
+            SaveChanges();
+        }
+
+        public IDbSet<T> DbSet<T>() where T : class
+        {
+            return Set<T>();
+        }
+
         public void Refesh<T>(RefreshMode refreshMode, IEnumerable<T> entities)
         {
             ((IObjectContextAdapter)this).ObjectContext.Refresh(refreshMode, entities);

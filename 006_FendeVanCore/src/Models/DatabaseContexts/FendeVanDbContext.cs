@@ -203,16 +203,6 @@ namespace FendeVan.Core.Models.DatabaseContexts
 
         #region IFendeVanPortfolioDbContext
         /// <summary>
-        /// Adds the entities to their set and saves them in one call. The options of a SqlBulkCopy
-        /// are not used: the rows go through the context's own insert.
-        /// </summary>
-        public void EntitiesBulkInsert<T>(IEnumerable<T> entities, System.Data.SqlClient.SqlBulkCopyOptions sqlBulkCopyOptions = System.Data.SqlClient.SqlBulkCopyOptions.Default)
-        {
-            Set(typeof(T)).AddRange(entities);
-            SaveChanges();
-        }
-
-        /// <summary>
         /// Reloads the given tracked entities from the store, by the refresh mode given.
         /// </summary>
         public void Refesh<T>(System.Data.Entity.Core.Objects.RefreshMode refreshMode, IEnumerable<T> entities)
@@ -225,10 +215,6 @@ namespace FendeVan.Core.Models.DatabaseContexts
             return ((IObjectContextAdapter)this).ObjectContext.RefreshAsync(refreshMode, entities);
         }
 
-        public IDbSet<T> DbSet<T>() where T : class
-        {
-            return Set<T>();
-        }
         #endregion
     }
 }

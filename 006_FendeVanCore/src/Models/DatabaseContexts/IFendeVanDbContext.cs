@@ -10,9 +10,10 @@ namespace FendeVan.Core.Models.DatabaseContexts
     /// <summary>
     /// A FendeVan database context, whatever its schema (Common, Snapshot or CaseTemplate): the
     /// entity sets that every schema holds and the unit-of-work members of the Entity Framework
-    /// context behind it. Whoever gets one from the factory disposes it.
+    /// context behind it. Whoever gets one from the factory disposes it. Every schema's context is
+    /// also a portfolio context, as the portfolio helpers hand it out.
     /// </summary>
-    public interface IFendeVanDbContext : IDisposable, IFendeVanBaseDbContext, FendeVan.Shared.Engines.Persistence.Interfaces.IBaseDbContext
+    public interface IFendeVanDbContext : IDisposable, IFendeVanBaseDbContext, FendeVan.Shared.Engines.Persistence.Interfaces.IBaseDbContext, IFendeVanPortfolioDbContext
     {
         IDbSet<Agent> Agents { get; set; }
         IDbSet<AgentDelegate> AgentDelegates { get; set; }

@@ -44,7 +44,7 @@ namespace FendeVan.Core.Workflows.Persistence.Commands.TalbeRio
 
             // Records the original entity ids before mapping, so each new id can later be paired
             // with the old one it replaces.
-            _persistenceMappingHelper.PopulateEntityMapping(policyEntity, entityMappings, populateOriginalEntityId: true);
+            _persistenceMappingHelper.PopulateEntityMapping(policyEntity, entityMappings, setOriginalId: true);
             // Captured before the copy is saved; the links are re-added separately once the new
             // insured and annuity ids exist.
             var originalInsuredAnnuityList = policyEntity.Annuities.SelectMany(a => a.InsuredAnnuities);
@@ -65,7 +65,7 @@ namespace FendeVan.Core.Workflows.Persistence.Commands.TalbeRio
             await destinationDbContext.SaveChangesAsync();
 
             commandResponse.PolicyId = newPolicyEntity.PolicyId;
-            _persistenceMappingHelper.PopulateEntityMapping(newPolicyEntity, entityMappings);
+            _persistenceMappingHelper.PopulateEntityMapping(newPolicyEntity, entityMappings, setOriginalId: false);
 
             _persistenceMappingHelper.ResetMappingIdentifierForEntitiesWithinTheGivenPolicy(newPolicyEntity,
                                                                                             new List<EntityType>()
@@ -89,7 +89,7 @@ namespace FendeVan.Core.Workflows.Persistence.Commands.TalbeRio
             return commandResponse;
         }
 
-        private async Task<Models.Policy> GetPolicyEntity(IFendeVanPortfolioDbContext dbContext, NewPolicyFromExistingPolicyCommand command)
+        private async Task<Models.Policy> GetPolicyEntity(IFendeVanDbContext dbContext, NewPolicyFromExistingPolicyCommand command)
         {
             if(command.Policy != null)
             {
