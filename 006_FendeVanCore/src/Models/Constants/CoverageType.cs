@@ -16,6 +16,8 @@ namespace FendeVan.Core.Models.Constants
         Additional = 4,
         // Name the Quanedor validators give the insurance coverages (not their options).
         Insurance = Coverage,
+        // Name the Quanedor portfolio summary gives the insured-risk coverages (each of a product family).
+        Peril = Coverage,
 
         // The IPA services' coverage levels; the client's constants (FendeVan.Clients.Quanedor.Core.Constants.CoverageType)
         // give ChildCovOption 3, Option 4 and SousOption 5.

@@ -205,7 +205,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Persistence
         /// Applies the same predicate to both schemas and hands the two unexecuted no-tracking
         /// queries to the registered persistence for T.
         /// </summary>
-        private async Task<bool> CopyEntitiesGenerique<T>(int policyId, IFendeVanPortfolioDbContext sourceDbContext, IFendeVanPortfolioDbContext destinationDbContext, System.Linq.Expressions.Expression<System.Func<T, bool>> predicate) where T : class
+        private async Task<bool> CopyEntitiesGenerique<T>(int policyId, IFendeVanDbContext sourceDbContext, IFendeVanDbContext destinationDbContext, System.Linq.Expressions.Expression<System.Func<T, bool>> predicate) where T : class
         {
             var itemsSrc = sourceDbContext.DbSet<T>().AsNoTracking().Where(predicate);
             var itemsDest = destinationDbContext.DbSet<T>().AsNoTracking().Where(predicate);

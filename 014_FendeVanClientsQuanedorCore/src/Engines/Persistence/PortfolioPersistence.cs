@@ -68,9 +68,9 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Persistence
             // source schema before the copy, so both schemas end up with the new description.
             if (persistPortfolioRequest.DestinationSchema == SchemaName.Folio || persistPortfolioRequest.DestinationSchema == SchemaName.Dossier)
             {
-                if (persistPortfolioRequest.CaseName != sourcePortfolio.Description && !persistPortfolioRequest.ForceSameCaseName)
+                if (persistPortfolioRequest.CaseName != sourcePortfolio.Name && !persistPortfolioRequest.ForceSameCaseName)
                 {
-                    sourcePortfolio.Description = persistPortfolioRequest.CaseName;
+                    sourcePortfolio.Name = persistPortfolioRequest.CaseName;
 
                     // The entity was read with AsNoTracking, so AddOrUpdate is what attaches it
                     // for saving.

@@ -70,7 +70,7 @@ namespace FendeVan.Core.Quanedor.Workflows.Portfolios.Queries
 
             if (dbPortfolio == null)
             {
-                queryResponse.Messages.Add(new Message("ErrorSavingPortfolioQuery", MessageSeverity.Error, nameof(_resourceTool.dbPortfolioNotFound)));
+                queryResponse.Messages.Add(new Message("ErrorSavingPortfolioQuery", MessageSeverity.Error, "dbPortfolioNotFound"));
                 return queryResponse;
             }
 
@@ -82,7 +82,7 @@ namespace FendeVan.Core.Quanedor.Workflows.Portfolios.Queries
                                         .Where(i => i.InsuredType == Models.Constants.InsuredType.PrimaryInsured)
                                         .Select(i => ((IPAParticipantEx)i.Participant).NomComplet)
                                         .FirstOrDefault();
-            queryResponse.Description = dbPortfolio.Description;
+            queryResponse.Description = dbPortfolio.Name;
             queryResponse.CreatedDate = dbPortfolio.CreatedDate;
             queryResponse.ModifiedDate = dbPortfolio.ModifiedDate;
             queryResponse.PoliceId = dbPortfolio.Policies.First().PolicyId;
