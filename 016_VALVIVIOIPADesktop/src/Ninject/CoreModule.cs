@@ -26,6 +26,8 @@ namespace VALVIVIO.IPA.Desktop.Ninject
             Bind<IDependencyResolver>().To<NinjectDependencyResolver>().InSingletonScope(); // ShortBus needs this one        
             Bind<IIllustrationServer>().To<CalculIllustrationServer>().InSingletonScope();
             Bind<ICurrentInformationService>().To<DesktopContextCurrentInformationService>().InSingletonScope();
+            // The persistence factory (PersistenceModule) resolves through it; the web binds it by the Core's [Bind].
+            Bind<FendeVan.Shared.Infrastructure.Ninject.IFendeVanKernel>().To<FendeVan.Core.Infrastructure.Ninject.FendeVanKernel>().InSingletonScope();
             Bind<IPolicyProductManagerFactory>().To<PolicyProductManagerFactory>().InSingletonScope();
             Bind<IMediatorRepository>().To<MediatorRepository>().InSingletonScope();
             Bind<IWebServer>().To<WebServerIisExpress>().InSingletonScope();

@@ -3,6 +3,7 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Shared.Infrastructure.Ninject;
+using Ninject;
 using Ninject.Extensions.ChildKernel;
 
 namespace FendeVan.Core.Engines.Persistence.Factory
@@ -10,11 +11,13 @@ namespace FendeVan.Core.Engines.Persistence.Factory
     public class PersistenceFactory : IPersistenceFactory
     {
         private readonly IFendeVanKernel _fendeVanKernel;
+        private readonly IKernel _kernel;
         private readonly ICurrentInformationService _currentInformationService;
 
-        public PersistenceFactory(IFendeVanKernel fendeVanKernel, ICurrentInformationService currentInformationService)
+        public PersistenceFactory(IFendeVanKernel fendeVanKernel, IKernel kernel, ICurrentInformationService currentInformationService)
         {
             _fendeVanKernel = fendeVanKernel;
+            _kernel = kernel;
             _currentInformationService = currentInformationService;
         }
 
@@ -41,7 +44,7 @@ namespace FendeVan.Core.Engines.Persistence.Factory
         /// </summary>
         public T GetInstance<T>(string policyProductCode, PolicyProductGroupCode? policyProductGroupCode)
         {
-            var persistenceKernel = _fendeVanKernel.Get<IChildKernel>("PersistenceChildKernel");
+            var persistenceKernel = _kernel.Get<IChildKernel>("PersistenceChildKernel");
             return new FendeVanKernel(persistenceKernel, _currentInformationService).TryGet<T>((int?) policyProductGroupCode, policyProductCode);
         }
 
