@@ -55,6 +55,9 @@ namespace Desktop.Tests
             Assert.NotNull(kernel.Get<IIllustrationServer>());
             Assert.NotNull(kernel.Get<IConciergeConcept>());
 
+            Assert.IsType<FendeVan.Clients.Quanedor.Core.Infrastructure.AutoMapper.PersistenceWorkflowAutoMapperConfiguration>(
+                kernel.Get<FendeVan.Core.Infrastructure.AutoMapper.IAutoMapperConfiguration>("PersistenceAutoMapper"));
+
             // The Quanedor handlers are the unnamed ones, the TalbeRio ones answer to their name.
             Assert.IsType<FendeVan.Clients.Quanedor.Core.Workflows.Policies.Commands.DeletePolicyCommandHandler>(
                 kernel.Get<IAsyncRequestHandler<DeletePolicyCommand, DeletePolicyCommandResponse>>());
