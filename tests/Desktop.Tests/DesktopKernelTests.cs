@@ -37,7 +37,7 @@ namespace Desktop.Tests
             {
                 new AutoMapperConfigurationModule(), new CommandHelperModule(), new CommandModule(), new CommandPersistenceHandlerModule(),
                 new CoreModule(), new DbContextModule(), new HandlerModule(), new HelperModule(), new NotificationModule(),
-                new PersistenceModule(), new ProviderModule(), new QueryHelperModule(), new ToolModule(), new ViewModelModule()
+                new PersistenceModule(), new ProviderModule(), new QueryHelperModule(), new QueryModule(), new ToolModule(), new ValidationModule(), new ViewModelModule()
             });
             kernel.Load(typeof(VALVIVIO.IPA.UpdateConcept.Injection.NinjectModule).Assembly);
             kernel.Load(typeof(FendeVan.Desktop.CoreNew.Infrastructure.Ninject.CoreModule).Assembly);
@@ -55,6 +55,7 @@ namespace Desktop.Tests
             Assert.NotNull(kernel.Get<IIllustrationServer>());
             Assert.NotNull(kernel.Get<IConciergeConcept>());
 
+            Assert.IsType<FendeVan.Core.Engines.Validation.ValidatorFactory>(kernel.Get<FendeVan.Core.Engines.Validation.IFendeVanValidatorFactory>());
             Assert.IsType<FendeVan.Clients.Quanedor.Core.Infrastructure.AutoMapper.PersistenceWorkflowAutoMapperConfiguration>(
                 kernel.Get<FendeVan.Core.Infrastructure.AutoMapper.IAutoMapperConfiguration>("PersistenceAutoMapper"));
 
