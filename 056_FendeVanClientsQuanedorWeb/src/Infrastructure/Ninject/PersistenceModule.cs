@@ -38,7 +38,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             
             // Default, unnamed policy persistence; the talberio variant is resolved only by
             // asking for the TalbeRio name.
-            BindPolicyPersistenceEntities<PolicyPersistence>();
+            BindPolicyPersistenceEntities<FendeVan.Clients.Quanedor.Core.Engines.Persistence.PolicyPersistence>();
 
             BindPersistenceEntities<FendeVan.Core.Models.BinaryDocumentDef, FendeVan.Core.Engines.Persistence.Entity.BinaryDocumentDefEntity>();
             BindPersistenceEntities<FendeVan.Core.Models.Portfolio, FendeVan.Core.Engines.Persistence.Entity.PortfolioEntity>();
@@ -79,7 +79,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
 
             // These services are bound in the main kernel, not the child kernel.
             Bind<IPortfolioPersistence>()
-                .To<PortfolioPersistence>()
+                .To<FendeVan.Clients.Quanedor.Core.Engines.Persistence.PortfolioPersistence>()
                 .InSingletonScope();
 
             Bind<IIPAEpargnePersistence>()
