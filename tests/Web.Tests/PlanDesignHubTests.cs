@@ -20,8 +20,8 @@ namespace Web.Tests
         [Fact]
         public void Client_call_on_the_kernel_hub_is_recorded_in_the_request_callbacks()
         {
+            NinjectWebCommon.Start();  // before the request: the modules read the settings, which a bare HttpContext cannot give under Mono
             HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()));
-            NinjectWebCommon.Start();
             IHub hub = NinjectWebCommon.GetKernel().Get<PlanDesignHub>();
 
             hub.Clients.Client("connexion-1").RafraichirSectionPreneur();

@@ -4,6 +4,16 @@ using System.Linq;
 using System.Reflection;
 using System.Web.Mvc;
 using FendeVan.Core.Infrastructure.Ninject.Modules;
+using FendeVan.Core.Models.ACORD2;
+using FendeVan.Core.Workflows.AgentRoles.Queries.Helpers;
+using FendeVan.Core.Workflows.Agents.Queries.Helpers;
+using FendeVan.Core.Workflows.DesktopTokens.Queries.Helpers;
+using FendeVan.Core.Workflows.Permissions.Helpers;
+using FendeVan.Core.Workflows.Portfolios.Queries.Helpers;
+using FendeVan.Core.Workflows.ProductPermissions.Queries.Helpers;
+using FendeVan.Core.Workflows.RolePermissions.Queries.Helpers;
+using FendeVan.Core.Workflows.Roles.Queries.Helpers;
+using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using Microsoft.AspNet.SignalR;
@@ -58,10 +68,44 @@ namespace FendeVan.Clients.Quanedor.Web.App_Start
             // FendeVan.Core's convention bindings ask for this generator while its modules load.
             kernel.Bind<IBindingGenerator>().To<SharedBindingGenerator>().Named("SharedBindingGenerator");
             kernel.Load(typeof(AttributeBindingModule).Assembly);
+            // 034's IPA policy product extension, built into the core's assembly, inherits the core's
+            // [Bind] name "PolicyProduct", which AcordFactory asks when it reads a product: the
+            // Quanedor site reads its products with it alone, one per product.
+            foreach (var binding in kernel.GetBindings(typeof(IOLifEExtension)).Where(b => b.Metadata.Name == "PolicyProduct").ToList())
+            {
+                kernel.RemoveBinding(binding);
+            }
+            kernel.Bind<IOLifEExtension>().To<IPAPolicyProductOLifEExtension>().Named("PolicyProduct");
             RegisterServices(kernel);
+            // The web's own HttpContextCurrentInformationService (CoreModuleWeb) stands for the core's.
+            kernel.Unbind(typeof(FendeVan.Core.Repositories.Services.ICurrentInformationService));
             kernel.Load(Assembly.GetExecutingAssembly());
+            BindCoreQueryHelpers(kernel);
             FendeVantaticKernel.Kernel = kernel;
             return kernel;
+        }
+
+        /// <summary>
+        /// The core's query helpers as 014's QueryHelperModule binds them, while that module is not
+        /// in the build (it awaits its two client helpers); once it is, it binds them itself.
+        /// </summary>
+        private static void BindCoreQueryHelpers(IKernel kernel)
+        {
+            if (kernel.GetBindings(typeof(IAgentQueryHelper)).Any())
+            {
+                return;
+            }
+            kernel.Bind<IRolePermissionsQueryHelper>().To<RolePermissionsQueryHelper>().InSingletonScope();
+            kernel.Bind<IRolesQueryHelper>().To<RolesQueryHelper>().InSingletonScope();
+            kernel.Bind<IAgentRolesQueryHelper>().To<AgentRolesQueryHelper>().InSingletonScope();
+            kernel.Bind<IAgentQueryHelper>().To<AgentQueryHelper>().InSingletonScope();
+            kernel.Bind<IRolesCachingHelper>().To<RolesCachingHelper>().InSingletonScope();
+            kernel.Bind<IPermissionsQueryHelper>().To<PermissionsQueryHelper>().InSingletonScope();
+            kernel.Bind<IPermissionsCachingHelper>().To<PermissionsCachingHelper>().InSingletonScope();
+            kernel.Bind<IProductPermissionsCachingHelper>().To<ProductPermissionsCachingHelper>().InSingletonScope();
+            kernel.Bind<IProductPermissionsQueryHelper>().To<ProductPermissionsQueryHelper>().InSingletonScope();
+            kernel.Bind<IDesktopTokenQueryHelper>().To<DesktopTokenQueryHelpers>().InSingletonScope();
+            kernel.Bind<IPortfolioQueryHelper>().To<PortfolioQueryHelper>().InSingletonScope();
         }
 
         /// <summary>

@@ -20,5 +20,10 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Securite
             var profil = FendeVantaticKernel.GetInstance<IContexteUtilisateur>().ObtenirProfilUtilisateur();
             return profil?.Fonctionnalites != null && profil.Fonctionnalites.Contains(fonctionnalite);
         }
+
+        /// <summary>
+        /// Indique si l'utilisateur courant est entré par l'accès invité.
+        /// </summary>
+        public static bool EstInvite => FendeVantaticKernel.GetInstance<IContexteUtilisateur>().ObtenirProfilUtilisateur().EstInvite;
     }
 }

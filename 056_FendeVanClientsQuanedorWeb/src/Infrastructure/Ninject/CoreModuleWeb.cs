@@ -9,6 +9,12 @@ using Ninject.Modules;
 using System;
 using System.Configuration;
 using VALVIVIO.IPA.Service.Rapport;
+using LocalReportService = VALVIVIO.IPA.Service.Rapport.LocalReportService;  // 063 holds classes of the same names; the Quanedor web runs 051's
+using RemoteReportService = VALVIVIO.IPA.Service.Rapport.RemoteReportService;
+using HttpContextCurrentInformationService = FendeVan.Clients.Quanedor.Web.Repositories.Services.HttpContextCurrentInformationService;  // the web's own, over the core's of the same name
+using FendeVan.Core.Repositories;
+using FendeVan.Core.Workflows.PolicyProducts.Managers;
+using System.IO;
 
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
 {
@@ -64,10 +70,13 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
         }
 
         /// <summary>
-        /// Binds nothing; calling it has no effect on the kernel.
+        /// The product managers' factory (as the desktop's CoreModule binds it) and the policy
+        /// products they and the services read: the ACORD 201 files of App_Data\PolicyProducts.
         /// </summary>
         private void SetupPolicyProductManagerCoreBindings()
         {
+            Bind<IPolicyProductManagerFactory>().To<PolicyProductManagerFactory>().InSingletonScope();
+            Bind<IPolicyProductsRepository>().To<PolicyProductsFromXmlFilesRepository>().InSingletonScope().WithConstructorArgument("filesPath", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data", "PolicyProducts"));
         }
 
         private void SetupPolicyProductConfigurationCoreBindings()

@@ -1,4 +1,5 @@
 using FendeVan.Clients.Quanedor.Core.Infrastructure.Helpers;
+using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Core.Models.ACORD2;
@@ -11,11 +12,13 @@ using FendeVan.Core.Workflows.Agents.Common;
 using FendeVan.Core.Workflows.Agents.Queries.Helpers;
 using FendeVan.Core.Workflows.Illustration.Queries;
 using FendeVan.Core.Workflows.PolicyProducts.Managers;
+using FendeVan.Shared.Infrastructure.Ninject;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web;
 using System.Configuration;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;  // both enums are imported; the product families are Quanedor's
 
 namespace FendeVan.Clients.Quanedor.Web.Repositories.Services
 {
@@ -31,16 +34,16 @@ namespace FendeVan.Clients.Quanedor.Web.Repositories.Services
         private readonly IAgentQueryHelper agentQueryHelper;
         private readonly IFendeVanDbContextFactory _dbContextFactory;
         private readonly IPolicyProductManagerFactory policyProductManagerFactory;
-        private readonly IPolicyProductsRepository policyProductsRepository;
+        // Taken from the kernel when first used, not in the constructor: the repository reads its
+        // products through the AcordFactory, whose kernel asks this service (a cycle).
+        private IPolicyProductsRepository policyProductsRepository => FendeVantaticKernel.GetInstance<IPolicyProductsRepository>();
 
         public HttpContextCurrentInformationService(IPolicyProductManagerFactory policyProductManagerFactory,
                                                     IAgentQueryHelper agentQueryHelper,
-                                                    IPolicyProductsRepository policyProductsRepository,
                                                     IFendeVanDbContextFactory dbContextFactory)
         {
             this.policyProductManagerFactory = policyProductManagerFactory;
             this.agentQueryHelper = agentQueryHelper;
-            this.policyProductsRepository = policyProductsRepository;
             _dbContextFactory = dbContextFactory;
         }
 

@@ -268,6 +268,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             Temporaire = OLI_PRODTYPE_TERM,
             TauxVariable = OLI_PRODTYPE_TERM,
             TauxVariableExcedent = OLI_PRODTYPE_TERM,
+            // Universal life: a family of its own, value chosen (nothing tells it).
+            Universelle = 1037499033,
             MaladiesGravesAvecRenouvellementAffaires = OLI_PRODTYPE_MG_AFFAIRES,
             Solo = OLI_PRODTYPE_SOLO_PROPRIO,
             SoloProprietaire = OLI_PRODTYPE_SOLO_PROPRIO,

@@ -12,6 +12,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions
         public IPAPolicyProductConfiguration()
         {
             IPAConfiguration = new IPAConfiguration();
+            LimitConfiguration = new IPALimitConfiguration();  // the platform limits are read as IPALimitConfiguration
             IPAListeValeursSituationEmploi = new List<IPAValeurEmploi>();
         }
 
