@@ -6,6 +6,7 @@ using System.Web.Mvc;
 using FendeVan.Core.Infrastructure.Ninject.Modules;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Workflows.AgentRoles.Queries.Helpers;
+using FendeVan.Core.Workflows.Agents.Queries;
 using FendeVan.Core.Workflows.Agents.Queries.Helpers;
 using FendeVan.Core.Workflows.DesktopTokens.Queries.Helpers;
 using FendeVan.Core.Workflows.Permissions.Helpers;
@@ -80,17 +81,40 @@ namespace FendeVan.Clients.Quanedor.Web.App_Start
             // The web's own HttpContextCurrentInformationService (CoreModuleWeb) stands for the core's.
             kernel.Unbind(typeof(FendeVan.Core.Repositories.Services.ICurrentInformationService));
             kernel.Load(Assembly.GetExecutingAssembly());
+            BindDefaultInterfaces(kernel);
             BindCoreQueryHelpers(kernel);
             FendeVantaticKernel.Kernel = kernel;
             return kernel;
         }
 
         /// <summary>
-        /// The core's query helpers as 014's QueryHelperModule binds them, while that module is not
-        /// in the build (it awaits its two client helpers); once it is, it binds them itself.
+        /// The web's own assemblers, workflows and components that no module binds (IRepresentant,
+        /// IAssembleurRequete, the search assemblers, ...) take the interface of their name (IName for
+        /// Name), one instance each, as the modules bind their neighbours.
+        /// </summary>
+        private static void BindDefaultInterfaces(IKernel kernel)
+        {
+            foreach (var type in Assembly.GetExecutingAssembly().GetTypes().Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition))
+            {
+                var service = type.GetInterfaces().FirstOrDefault(i => i.Name == "I" + type.Name && i.Assembly == type.Assembly);
+                if (service != null && !kernel.GetBindings(service).Any())
+                {
+                    kernel.Bind(service).To(type).InSingletonScope();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The core's query helpers as 014's QueryHelperModule binds them, and the agent query the
+        /// global filter sends as 014's QueryHandlerModule binds it, while those modules are not in
+        /// the build (they await their client helpers and handlers); once in, they bind them.
         /// </summary>
         private static void BindCoreQueryHelpers(IKernel kernel)
         {
+            if (!kernel.GetBindings(typeof(IRequestHandler<AgentQuery, AgentQueryResponse>)).Any())
+            {
+                kernel.Bind<IAsyncRequestHandler<AgentQuery, AgentQueryResponse>, IRequestHandler<AgentQuery, AgentQueryResponse>>().To<AgentQueryHandler>().InSingletonScope();
+            }
             if (kernel.GetBindings(typeof(IAgentQueryHelper)).Any())
             {
                 return;

@@ -13,6 +13,7 @@ using LocalReportService = VALVIVIO.IPA.Service.Rapport.LocalReportService;  // 
 using RemoteReportService = VALVIVIO.IPA.Service.Rapport.RemoteReportService;
 using HttpContextCurrentInformationService = FendeVan.Clients.Quanedor.Web.Repositories.Services.HttpContextCurrentInformationService;  // the web's own, over the core's of the same name
 using FendeVan.Core.Repositories;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.PolicyProducts.Managers;
 using System.IO;
 
@@ -27,6 +28,10 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             // One instance for the whole application, so it has to read the current HTTP context
             // on each call rather than hold it.
             Bind<ICurrentInformationService>().To<HttpContextCurrentInformationService>().InSingletonScope();
+            // The contexts the factory hands out, as the desktop's DbContextModule binds them, a new
+            // one each time; the web's contexts take the connection strings of their names.
+            Bind<ICommonDbContext>().To<Models.DatabaseContext.IPAFendeVanDbContext>();
+            Bind<ISnapshotDbContext>().To<Models.DatabaseContext.IPASnapshotDbContext>();
             // Stays false when the DesktopMode setting is missing or does not parse, which selects
             // the remote report service and never the local user context.
             bool desktopModeActive;
