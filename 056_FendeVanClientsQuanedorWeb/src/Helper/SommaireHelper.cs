@@ -36,6 +36,7 @@ using SommaireProtectionViewModel = FendeVan.Clients.Quanedor.Web.Models.Sommair
 using PeriodicitePrime = FendeVan.Clients.Quanedor.Web.Types.UIEnums.PeriodicitePrime;
 using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
 using IAvenant = VALVIVIO.IPA.Service.Protection.Interface.Services.IAvenant;
+using SommaireLigneDetailViewModel = FendeVan.Clients.Quanedor.Web.Models.SommaireLigneDetailViewModel;  // the detail line view model; Assembleurs holds its assembler of the same name
 
 namespace FendeVan.Clients.Quanedor.Web.Helper
 {
