@@ -9,6 +9,13 @@ using Ninject.Modules;
 using System;
 using System.Configuration;
 using VALVIVIO.IPA.Service.Rapport;
+using LocalReportService = VALVIVIO.IPA.Service.Rapport.LocalReportService;  // 063 holds classes of the same names; the Quanedor web runs 051's
+using RemoteReportService = VALVIVIO.IPA.Service.Rapport.RemoteReportService;
+using HttpContextCurrentInformationService = FendeVan.Clients.Quanedor.Web.Repositories.Services.HttpContextCurrentInformationService;  // the web's own, over the core's of the same name
+using FendeVan.Core.Repositories;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Workflows.PolicyProducts.Managers;
+using System.IO;
 
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
 {
@@ -21,6 +28,10 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             // One instance for the whole application, so it has to read the current HTTP context
             // on each call rather than hold it.
             Bind<ICurrentInformationService>().To<HttpContextCurrentInformationService>().InSingletonScope();
+            // The contexts the factory hands out, as the desktop's DbContextModule binds them, a new
+            // one each time; the web's contexts take the connection strings of their names.
+            Bind<ICommonDbContext>().To<Models.DatabaseContext.IPAFendeVanDbContext>();
+            Bind<ISnapshotDbContext>().To<Models.DatabaseContext.IPASnapshotDbContext>();
             // Stays false when the DesktopMode setting is missing or does not parse, which selects
             // the remote report service and never the local user context.
             bool desktopModeActive;
@@ -64,10 +75,13 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
         }
 
         /// <summary>
-        /// Binds nothing; calling it has no effect on the kernel.
+        /// The product managers' factory (as the desktop's CoreModule binds it) and the policy
+        /// products they and the services read: the ACORD 201 files of App_Data\PolicyProducts.
         /// </summary>
         private void SetupPolicyProductManagerCoreBindings()
         {
+            Bind<IPolicyProductManagerFactory>().To<PolicyProductManagerFactory>().InSingletonScope();
+            Bind<IPolicyProductsRepository>().To<PolicyProductsFromXmlFilesRepository>().InSingletonScope().WithConstructorArgument("filesPath", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data", "PolicyProducts"));
         }
 
         private void SetupPolicyProductConfigurationCoreBindings()
