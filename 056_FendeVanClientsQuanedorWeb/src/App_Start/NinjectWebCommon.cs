@@ -6,6 +6,7 @@ using System.Web.Mvc;
 using FendeVan.Core.Infrastructure.Ninject.Modules;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Workflows.AgentRoles.Queries.Helpers;
+using FendeVan.Core.Workflows.Agents.Commands;
 using FendeVan.Core.Workflows.Agents.Queries;
 using FendeVan.Core.Workflows.Agents.Queries.Helpers;
 using FendeVan.Core.Workflows.DesktopTokens.Queries.Helpers;
@@ -107,10 +108,15 @@ namespace FendeVan.Clients.Quanedor.Web.App_Start
         /// <summary>
         /// The core's query helpers as 014's QueryHelperModule binds them, and the agent query the
         /// global filter sends as 014's QueryHandlerModule binds it, while those modules are not in
-        /// the build (they await their client helpers and handlers); once in, they bind them.
+        /// the build (they await their client helpers and handlers); once in, they bind them. So too the
+        /// guest agent that the guest sign-in creates, as the web's CommandHandlerModule binds it.
         /// </summary>
         private static void BindCoreQueryHelpers(IKernel kernel)
         {
+            if (!kernel.GetBindings(typeof(IAsyncRequestHandler<CreateGuestAgentCommand, CreateAgentCommandResponse>)).Any())
+            {
+                kernel.Bind<IAsyncRequestHandler<CreateGuestAgentCommand, CreateAgentCommandResponse>>().To<CreateGuestAgentCommandHandler>().InSingletonScope().WithConstructorArgument("defaultRole", "Guest");
+            }
             if (!kernel.GetBindings(typeof(IRequestHandler<AgentQuery, AgentQueryResponse>)).Any())
             {
                 kernel.Bind<IAsyncRequestHandler<AgentQuery, AgentQueryResponse>, IRequestHandler<AgentQuery, AgentQueryResponse>>().To<AgentQueryHandler>().InSingletonScope();

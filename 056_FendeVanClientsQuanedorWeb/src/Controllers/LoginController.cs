@@ -9,6 +9,7 @@ using System.IdentityModel.Tokens;
 using System.Linq;
 using System.Security.Claims;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
@@ -17,6 +18,9 @@ using VALVIVIO.Fwk.IXRARIX.IdentityModel.Claims;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using SessionAuthenticationModule = System.IdentityModel.Services.SessionAuthenticationModule;
 using FendeVan.Clients.Quanedor.Web.Properties;
+using FendeVan.Core.Infrastructure.Extensions;
+using FendeVan.Core.Workflows.Agents.Commands;
+using ShortBus;
 
 #endregion
 
@@ -31,7 +35,14 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
 
         private const string CODE_RESEAU_PUBLIQUE = "1";  // Représentation d'un réseau "Public"
 
+        private readonly IMediator _mediator;
+
         #endregion
+
+        public LoginController(IMediator mediator)
+        {
+            _mediator = mediator;
+        }
 
         #region Overriden methods
 
@@ -134,14 +145,18 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         /// </summary>
         /// <returns></returns>
         [HttpGet, Route]
-        public ActionResult AccesInvite()
+        public async Task<ActionResult> AccesInvite()
         {
             // S'assurer que le principal est anonyme
             if (!Thread.CurrentPrincipal.Identity.IsAuthenticated)
             {
-                // A new GUID per guest gives each guest session a distinct name and
-                // identity-provider value.
-                var appSignature = Guid.NewGuid().ToString();
+                // Each guest gets its own guest agent, whose code ("Guest " and a new GUID) gives
+                // the guest session a distinct name and identity-provider value.
+                var contexteRequete = System.Web.HttpContext.Current;
+                var appSignature = (await _mediator.RequestThrowAsync(new CreateGuestAgentCommand())).Data.AgentCode;
+                // Mono's System.Web has no ASP.NET synchronization context: the request's context is
+                // set back on the thread that goes on after the await, for the session module below.
+                System.Web.HttpContext.Current = contexteRequete;
                 var claims = new List<Claim>
                                  {
                                      new Claim(ClaimTypes.Name, appSignature),

@@ -1,4 +1,6 @@
 using FendeVan.Clients.Quanedor.Core.Workflows.DesktopTokens.Commands.Helpers;
+using FendeVan.Core.Workflows.AgentDelegates.Command.Helpers;
+using FendeVan.Core.Workflows.AgentRoles.Commands.Helpers;
 using FendeVan.Core.Workflows.Insureds.Commands.Helpers;
 using FendeVan.Core.Workflows.Persistence.Helpers;
 using Ninject.Modules;
@@ -16,6 +18,10 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             // Every binding is a singleton, so one instance serves all requests and must not keep
             // per-request state.
             Bind<IDesktopTokenCommandHelper>().To<DesktopTokenCommandHelper>().InSingletonScope();
+            // The agent's role and delegate links, which the agents' command helper writes (as the
+            // desktop's CommandHelperModule binds them).
+            Bind<IAgentRolesCommandHelper>().To<AgentRolesCommandHelper>().InSingletonScope();
+            Bind<IAgentDelegatesCommandHelper>().To<AgentDelegatesCommandHelper>().InSingletonScope();
             Bind<ICreateInsuredCommandHandlerHelper>().To<CreateInsuredCommandHandlerHelper>().InSingletonScope();
             Bind<IDeleteInsuredCommandHandlerHelper>().To<DeleteInsuredCommandHandlerHelper>().InSingletonScope();
             Bind<IPersistenceWorkflowHelper>().To<PersistenceWorkflowHelper>().InSingletonScope();
