@@ -10,10 +10,6 @@ namespace VALVIVIO.IPA.Service.Protection
         /// </summary>
         PAssuranceEssentiel = 1037442000,
         /// <summary>
-        /// Solo essentiel : la famille de l'assurance essentielle (nom que les avenants lisent sous CategoryType).
-        /// </summary>
-        Solo = PAssuranceEssentiel,
-        /// <summary>
         /// Soins santé (OLI_PRODTYPE_SOINS_SANTE).
         /// </summary>
         SoinSante = 1037451000

@@ -510,7 +510,7 @@ namespace VALVIVIO.IPA.Service.Client.BusinessComponent
             // Only protection coverages count here, and the client's insured type on each one
             // decides what is removed below.
             var protectionDeLAssure = police.Coverages.Where(x => x.CoverageType == CoverageType.Protection).SelectMany(x => x.InsuredCoverages).Where(x => x.InsuredId == insuredId).ToList();
-            InsuredCoverage protectionPrincipale = protectionDeLAssure.FirstOrDefault(x => x.InsuredType == InsuredType.Principal);
+            InsuredCoverage protectionPrincipale = protectionDeLAssure.FirstOrDefault(x => x.InsuredType == InsuredType.Primary);
 
 
             // When the client is the principal insured, the whole protection goes and the family

@@ -338,7 +338,7 @@ namespace VALVIVIO.IPA.Service.Exigence.BusinessComponent
                 throw new Exception("Erreur dans service Exigence : methode ObtenirMontantAssuranceTotal: appel du service 5.18.2 - ObtenirParticipation en erreur");
             }
 
-            if (resultat.Donnees.Participation.CodeOptionParticipation == CodeOptionParticipation.ParticipationType3)
+            if (resultat.Donnees.Participation.CodeOptionParticipation == CodeOptionParticipation.BonificationAssuranceLiberee)
             { return resultat.Donnees.MontantAssuranceTotal; }
 
             // Any participation option other than type 3 yields null, so the caller keeps the

@@ -91,31 +91,31 @@ namespace VALVIVIO.IPA.Service.Illustration.Assembleur
         private Langue Convertir(Language? langue)
         {
             // With no language on the report, the current thread's UI culture decides. For
-            // example, an "en-CA" culture gives Langue.En.
+            // example, an "en-CA" culture gives Langue.Anglais.
             if (langue == null)
             {
                 var culture = Thread.CurrentThread.CurrentUICulture;
-                // Any culture other than English falls back to French, so "es" gives Langue.Fr.
+                // Any culture other than English falls back to French, so "es" gives Langue.Francais.
                 switch (culture.TwoLetterISOLanguageName.ToLower())
                 {
                     case "en":
-                        return Langue.En;
+                        return Langue.Anglais;
                     case "fr":
-                        return Langue.Fr;
+                        return Langue.Francais;
                     default:
-                        return Langue.Fr;
+                        return Langue.Francais;
                 }
             }
             
             // A language value that is neither En nor Fr also maps to French.
             switch (langue)
             {
-                case Language.En:
-                    return Langue.En;
-                case Language.Fr:
-                    return Langue.Fr;
+                case Language.English:
+                    return Langue.Anglais;
+                case Language.French:
+                    return Langue.Francais;
                 default:
-                    return Langue.Fr;
+                    return Langue.Francais;
             }            
         }
 

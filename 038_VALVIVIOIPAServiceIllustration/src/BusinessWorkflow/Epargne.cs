@@ -172,7 +172,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
           messagesRetour.Add(new Message
           {
             Description = "message.IPA0117",
-            Severite = Message.SeveriteEnum.Error
+            Severite = Message.SeveriteEnum.Erreur
           });
         }
         // This check runs only when the count check passed, so at most one error message is
@@ -183,7 +183,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
           messagesRetour.Add(new Message
           {
             Description = "message.IPA0118",
-            Severite = Message.SeveriteEnum.Error
+            Severite = Message.SeveriteEnum.Erreur
           });
         }
         // EstSucces is left at its default. Callers read the outcome from the messages; an empty

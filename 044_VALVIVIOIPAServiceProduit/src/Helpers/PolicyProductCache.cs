@@ -40,7 +40,7 @@ namespace VALVIVIO.IPA.Service.Produit.Helpers
             // Every platform must have a Base product whose extension is a
             // PolicyProductOLifEExtension. Otherwise the constructor throws and no cache exists at
             // all. A configuration of another type becomes null rather than failing.
-            _policyProductConfigParPlateforme = _policyProductParPlateformeEtType.ToDictionary(x => x.Key, x => ((PolicyProductOLifEExtension)x.Value[((int) PolicyProductType.Base).ToString()].OLifEExtension).PolicyProductConfiguration as IPAPolicyProductConfiguration);
+            _policyProductConfigParPlateforme = _policyProductParPlateformeEtType.ToDictionary(x => x.Key, x => ((PolicyProductOLifEExtension)x.Value[((int) PolicyProductType.Config).ToString()].OLifEExtension).PolicyProductConfiguration as IPAPolicyProductConfiguration);
         }
 
         public IEnumerable<PolicyProduct> ObtenirPourPlateforme(string codePlateforme)
@@ -51,7 +51,7 @@ namespace VALVIVIO.IPA.Service.Produit.Helpers
 
         public PolicyProduct ObtenirPourPlateformeEtType(string codePlateforme, PolicyProductType typeProduit)
         {
-            // Type codes are stored as the enum's integer text, so PolicyProductType.Base is
+            // Type codes are stored as the enum's integer text, so PolicyProductType.Config is
             // looked up as its numeric value in string form.
             return _policyProductParPlateformeEtType[codePlateforme][((int) typeProduit).ToString()];
         }
@@ -66,7 +66,7 @@ namespace VALVIVIO.IPA.Service.Produit.Helpers
             // Families are every type present except Base and DeleguePourPlateforme. A platform
             // holding only those two yields an empty array.
             return _policyProductParPlateformeEtType[codePlateforme].Keys
-                .Where(x => x != ((int)PolicyProductType.Base).ToString() && x != ((int)PolicyProductType.DeleguePourPlateforme).ToString()).ToArray();
+                .Where(x => x != ((int)PolicyProductType.Config).ToString() && x != ((int)PolicyProductType.DeleguePourPlateforme).ToString()).ToArray();
         }
         public IEnumerable<string> ObtenirCodesPlateforme()
         {

@@ -423,7 +423,7 @@ namespace VALVIVIO.IPA.Service.ProjectionPersonnalisee.BusinessComponent
                 // Each flag set on the rule adds the column again when its condition holds. The
                 // first condition that fails returns, so flags checked later are skipped. A column
                 // with several satisfied flags can therefore be added more than once.
-                if (regleColonne.HasFlag(RegleColonne.ValeurNonNule))
+                if (regleColonne.HasFlag(RegleColonne.VisibleSiPresenteDansCalcul))
                 {
                     if (ValiderColonnePresenteDansCalcul(colonnesCalcul, colonne))
                     {
@@ -434,7 +434,7 @@ namespace VALVIVIO.IPA.Service.ProjectionPersonnalisee.BusinessComponent
                         return;
                     }
                 }
-                if (regleColonne.HasFlag(RegleColonne.ValeurNonNuleEtDifferenteZero))
+                if (regleColonne.HasFlag(RegleColonne.VisibleSiPresenteDansCalculEtValeurDifferenteZero))
                 {
                     if (ValiderSiValeurPresenteDansCalculDifferenteZero(colonnesCalcul, colonne))
                     {
@@ -446,7 +446,7 @@ namespace VALVIVIO.IPA.Service.ProjectionPersonnalisee.BusinessComponent
                     }
                 }
 
-                if (regleColonne.HasFlag(RegleColonne.RemiseEnArgentOUReductionPrime)) 
+                if (regleColonne.HasFlag(RegleColonne.VisibleSiRemiseEnArgentOUReductionPrime)) 
                 {
                     if (ValideSiRemiseEnArgentOUReductionPrime(participation))
                     {
@@ -458,7 +458,7 @@ namespace VALVIVIO.IPA.Service.ProjectionPersonnalisee.BusinessComponent
                         return;
                     }
                 }
-                if (regleColonne.HasFlag(RegleColonne.ReductionPrimeOUPaimentAbrege))
+                if (regleColonne.HasFlag(RegleColonne.VisibleSiReductionPrimeOUPaimentAbrege))
                 {
                     if (ValideSiReductionPrimeOUPaimentAbrege(participation))
                     {
@@ -471,9 +471,9 @@ namespace VALVIVIO.IPA.Service.ProjectionPersonnalisee.BusinessComponent
                     }
                 }
 
-                if (regleColonne.HasFlag(RegleColonne.SuppLiberee))
+                if (regleColonne.HasFlag(RegleColonne.VisibleSiSupplementAssurance))
                 {
-                    if(participation.CodeOptionParticipation == CodeOptionParticipation.SuppLiberee) 
+                    if(participation.CodeOptionParticipation == CodeOptionParticipation.SupplementAssurance) 
                     {
                         reponse.ColonnesProjectionPersonnalisees.Add(_assembleurProjectionPersonnalisee.AssemblerColonneProjectionPersonnalisee(colonnesCalcul.Donnees.ColonnesValeurs.First(a => a.NomColonne == colonne.Nom).Valeurs, colonne, requete.DoitRetournerDonnees));
                     }
@@ -483,11 +483,11 @@ namespace VALVIVIO.IPA.Service.ProjectionPersonnalisee.BusinessComponent
                     }
                 }
 
-                if (regleColonne.HasFlag(RegleColonne.ReductionPrime))
+                if (regleColonne.HasFlag(RegleColonne.VisibleSiDepot))
                 {
                    // The ReductionPrime flag is satisfied by the DepotPortantInteret option, not
                    // by ReductionPrime.
-                   if (participation.CodeOptionParticipation == CodeOptionParticipation.DepotPortantInteret)
+                   if (participation.CodeOptionParticipation == CodeOptionParticipation.ParticipationDepot)
                     {
                         reponse.ColonnesProjectionPersonnalisees.Add(_assembleurProjectionPersonnalisee.AssemblerColonneProjectionPersonnalisee(colonnesCalcul.Donnees.ColonnesValeurs.First(a => a.NomColonne == colonne.Nom).Valeurs, colonne, requete.DoitRetournerDonnees));
                     } 
@@ -497,7 +497,7 @@ namespace VALVIVIO.IPA.Service.ProjectionPersonnalisee.BusinessComponent
                     }
                 }
 
-                if (regleColonne.HasFlag(RegleColonne.SupplementAssuranceOUBonificationAssuranceLiberee))
+                if (regleColonne.HasFlag(RegleColonne.VisibleSiSupplementAssuranceOUBonificationAssuranceLiberee))
                 {
                     if (ValideSiSupplementAssuranceOUBonificationAssuranceLiberee(participation))
                     {
@@ -522,21 +522,21 @@ namespace VALVIVIO.IPA.Service.ProjectionPersonnalisee.BusinessComponent
 
         private bool ValideSiSupplementAssuranceOUBonificationAssuranceLiberee(IPAParticipation participation)
         {
-           return participation.CodeOptionParticipation == CodeOptionParticipation.SuppLiberee
-                 || participation.CodeOptionParticipation == CodeOptionParticipation.BonifLiberee;
+           return participation.CodeOptionParticipation == CodeOptionParticipation.SupplementAssurance
+                 || participation.CodeOptionParticipation == CodeOptionParticipation.BonificationAssuranceLiberee;
         }
 
         private bool ValideSiReductionPrimeOUPaimentAbrege(IPAParticipation participation)
         {
             // An abbreviated payment qualifies regardless of the participation option.
-            return participation.CodeOptionParticipation == CodeOptionParticipation.ReductionPrime
-                     || participation.CodePaiementAbrege != CodePaiementAbrege.Aucun;
+            return participation.CodeOptionParticipation == CodeOptionParticipation.ReductionAnnuellePrime
+                     || participation.CodePaiementAbrege != CodePaiementAbrege.AucunPaiement;
         }
 
         private bool ValideSiRemiseEnArgentOUReductionPrime(IPAParticipation participation)
         {
-            return participation.CodeOptionParticipation == CodeOptionParticipation.ReductionPrime
-                     || participation.CodeOptionParticipation == CodeOptionParticipation.RamencEnCash;
+            return participation.CodeOptionParticipation == CodeOptionParticipation.ReductionAnnuellePrime
+                     || participation.CodeOptionParticipation == CodeOptionParticipation.RemiseEnArgent;
         }
 
         private static bool ValiderColonnePresenteDansCalcul(ReponseService<ObtenirColonnesCalculReponse> colonnesCalcul, IPAColonneProjection colonne)
@@ -561,7 +561,7 @@ namespace VALVIVIO.IPA.Service.ProjectionPersonnalisee.BusinessComponent
             // Scenario 0 means every scenario is requested. It gives 2 scenarios when there is no
             // abbreviated payment and 4 when there is one. Any nonzero scenario keeps the count at
             // 1, so only the requested scenario is expanded.
-            if (requete.Scenario == 0 && codePaiementAbrege == CodePaiementAbrege.Aucun)
+            if (requete.Scenario == 0 && codePaiementAbrege == CodePaiementAbrege.AucunPaiement)
             {
                 nombreScenario = 2;
             }

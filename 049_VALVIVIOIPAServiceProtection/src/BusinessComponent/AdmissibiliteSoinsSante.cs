@@ -37,14 +37,14 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             var reponseProtections = Task.Run(() => _protectionBW.ObtenirProtections(new ObtenirProtectionsRequete
             {
                 PoliceId = police.PolicyId,
-                TypeAssure = InsuredType.Principal
+                TypeAssure = InsuredType.Primary
             })).Result;
 
             var protections = reponseProtections.Donnees;
 
             // Takes the first principal found across all coverages, so the principal's age must
             // agree between coverages.
-            var assurePrincipal = protections.SelectMany(x=> x.Assures).FirstOrDefault(x => x.TypeAssure == InsuredType.Principal);
+            var assurePrincipal = protections.SelectMany(x=> x.Assures).FirstOrDefault(x => x.TypeAssure == InsuredType.Primary);
 
             if (assurePrincipal != null)
             {

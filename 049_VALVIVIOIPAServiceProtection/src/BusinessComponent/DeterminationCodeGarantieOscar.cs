@@ -75,7 +75,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             }
 
             //Sinon, on donne que CoverageType=garantie
-            return _serviceProduitPolice.ObtenirProduit(police.PolicyProductCode, FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType.Garantie_1037409000).Donnees.OLifEExtension;
+            return _serviceProduitPolice.ObtenirProduit(police.PolicyProductCode, FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType.GarantiesComplementaires).Donnees.OLifEExtension;
         }
 
         /// <summary>

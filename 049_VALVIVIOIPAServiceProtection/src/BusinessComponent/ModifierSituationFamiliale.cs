@@ -79,7 +79,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                                                 {
                                                     AssureId = assureId,
                                                     PoliceId = policeId,
-                                                    TypeAssure = InsuredType.Conjoint
+                                                    TypeAssure = InsuredType.Spouse
                                                 }, contexteBD);
             }
             else if ((situationFamilialeDepart == 2 || situationFamilialeDepart == 3) &&
@@ -87,7 +87,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             {
                 // Assumes exactly one spouse coverage is wanted; First throws when no insured has
                 // the spouse type, and any further spouse coverages are left in place.
-                var idProtectionASupprimer = assures.First(x => x.InsuredType == InsuredType.Conjoint).CoverageId;
+                var idProtectionASupprimer = assures.First(x => x.InsuredType == InsuredType.Spouse).CoverageId;
                 // Notifications are turned off for this removal, and each removal gets its own new
                 // update command.
                 await Protection.SupprimerProtection(new SupprimerProtectionRequete

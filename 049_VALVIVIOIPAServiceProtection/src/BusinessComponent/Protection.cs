@@ -1442,7 +1442,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             {
                 InsuredId = assureNouveau.InsuredId,
                 Insured = assureNouveau,
-                InsuredType = requete.TypeAssure ?? (idAssureProtections.Any() ? InsuredType.Accidental : InsuredType.Principal),
+                InsuredType = requete.TypeAssure ?? (idAssureProtections.Any() ? InsuredType.Accidental : InsuredType.Primary),
                 IPA_UWClass = (int)configurationAssure.UnderwritingClass,
                 IPA_TobaccoUse = assureNouveau.TobaccoUse,
                 IPA_InsuredHasRating = configurationAssure.InsuredHasRating,

@@ -122,7 +122,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
             var prestation = reponsePrestation.Donnees.First();
             // The permanent table rating is passed on only when the category is not Solo; for Solo
             // the surcharge is sent as null.
-            var estSoloEssentiel = (int)prestation.CategorieId == (int)CategoryType.Solo;
+            var estSoloEssentiel = (int)prestation.CategorieId == (int)CategoryType.PAssuranceEssentiel;
             var reponseAjoutGarantie = await _garantieBC.AjouterGarantie(new AjouterGarantieRequete {
                 PoliceId = requete.PolicyId,
                 ProductCode = requete.ProductCode.ToString(),
@@ -255,7 +255,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         private async Task<ReponseService<IPACoverageEx>> CreerOption(ReponseService<CreerAvenantReponse> reponse, Interface.BusinessEntity.Protection protection, int parentId, int policyId,
             CoverageProductCode productCode, string periodeProlongationPPPHDefaut, CoverageType coverageType, CoverageProductCode? codeProduitSupplementaire = null)
         {
-            var estSoloEssentiel = (int)protection.CategorieId == (int)CategoryType.Solo;
+            var estSoloEssentiel = (int)protection.CategorieId == (int)CategoryType.PAssuranceEssentiel;
             
             var estSoinsSante = (int)protection.CategorieId == (int)CategoryType.SoinSante;
 

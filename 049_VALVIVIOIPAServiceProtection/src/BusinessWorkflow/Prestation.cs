@@ -535,7 +535,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                 // Only PretPersonnel, Solo, and PretNoussesse on a special quote change the
                 // surcharge. Every other family still invalidates and saves.
                 if (famille == (int)PolicyProductType.PretPersonnel ||
-                    famille == (int)PolicyProductType.Solo)
+                    famille == (int)PolicyProductType.OLI_PRODTYPE_SOLO_PROPRIO)
                 {
                     await _prestationService.ModifierSurprimeGenerique(requete, police);
                 }

@@ -113,7 +113,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                 resultat.Donnees.Messages.AddRange(resultatActualisationProtectionsEnfants.Messages.Select(x => new ValidationMessage()
                 {
                     Key = x.Description,
-                    Type = ValidationMessageType.AdvisoryMessage
+                    Type = ValidationMessageType.Information
                 }));
                 // Any message from the child refresh means coverages changed in storage, so the
                 // loaded policy must be reloaded before the main refresh continues.
@@ -130,7 +130,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                         Key = "AdmissibiliteAvenantSoinsSante",
                         EntityId = (int)productCode,
                         EntityType = IPAEntityType.Coverage,
-                        Type = FendeVan.Core.Infrastructure.Types.Enums.ValidationMessageType.AdvisoryMessage,
+                        Type = FendeVan.Core.Infrastructure.Types.Enums.ValidationMessageType.Information,
                         Parameters = new List<object>()
                         {
                             _ressourceTool.GetValue(string.Format("avenant.{0}", (int)productCode))
@@ -242,7 +242,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                 messages.Add(new ValidationMessage()
                 {
                     Parameters = new List<object>() { ageAssure + requete.DureeGRPTropElevee },
-                    Type = FendeVan.Core.Infrastructure.Types.Enums.ValidationMessageType.ErrorMessage,
+                    Type = FendeVan.Core.Infrastructure.Types.Enums.ValidationMessageType.Error,
                     Key = "BesoinsDeProtectionCPPInvalide"
                 });
             }
@@ -520,7 +520,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                     var reponseDureeProjection = _bcEpargne.CalculerDureeProjectionParDefaut(new Illustration.Interface.BusinessEntity.Requete.CalculerDureeProjectionParDefautRequete { PoliceId = police.PolicyId });
                     // The deposit duration is left alone when the deposit mode is lump sum. The
                     // rate-of-return duration is updated in both cases.
-                    if (police.IPAEpargne.DureeDepot != reponseDureeProjection.Donnees.Duree && police.IPAEpargne.ModeDepot != ModeDepot.Forfait)
+                    if (police.IPAEpargne.DureeDepot != reponseDureeProjection.Donnees.Duree && police.IPAEpargne.ModeDepot != ModeDepot.PAD)
                     {
                         await _bcEpargne.MettreAJourEpargne(new Illustration.Interface.BusinessEntity.Requete.MettreAJourEpargneRequete
                         {
@@ -831,9 +831,9 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
             messages.AddRange(reponseObtenir.Messages);
             // Only the one-amount supplementary option gets the supplement set to the total
             // insurance amount.
-            if (reponseObtenir.Donnees.Participation.CodeOptionParticipation == CodeOptionParticipation.MontantSupplementaireAssuranceEnUnMontant)
+            if (reponseObtenir.Donnees.Participation.CodeOptionParticipation == CodeOptionParticipation.SupplementAssurance)
             {
-                requete.NomChamps = ChampMiseAJourParticipation.MontantSupplementAssurance;
+                requete.NomChamps = ChampMiseAJourParticipation.MontantAssuranceSupplementaire;
                 requete.DoitEffectuerNotification = true;
                 requete.Valeur = reponseObtenir.Donnees.MontantAssuranceTotal;
                 var miseAJourReponse = await _participationBW.MettreAJourParticipation(requete);

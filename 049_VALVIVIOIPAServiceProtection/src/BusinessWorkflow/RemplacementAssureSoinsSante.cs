@@ -61,7 +61,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
 
             // Only a principal insured drives rider refresh, since rider eligibility depends on
             // the principal's age.
-            if (requete.TypeAssure == InsuredType.Principal)
+            if (requete.TypeAssure == InsuredType.Primary)
             {
                 await _actualiserAvenantsSoinsSante.ActualiserAvenants(requete.PoliceId, contexteBD);
             }

@@ -108,7 +108,7 @@ namespace VALVIVIO.IPA.Service.RenseignementsProfessionnels.BusinessWorkflow
                 // message de système
                 reponse.Messages.Add(new Message
                 {
-                    Severite = Message.SeveriteEnum.I,
+                    Severite = Message.SeveriteEnum.Information,
                     Description = "message.IPA0269"
                 });
             }

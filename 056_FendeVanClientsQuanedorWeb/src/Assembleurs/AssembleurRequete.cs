@@ -201,7 +201,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                 ProtectionId = fieldChangeModel.EntityId.Value,
                 AssureAjouteId = int.Parse(fieldChangeModel.FieldValue, LocalizationHelper.GetCurrentCulture()),
                 AssureRetireId = fieldChangeModel.ClientId,
-                TypeAssure = fieldChangeModel.FieldName == "modelInfoAssurePrincipal" ? InsuredType.Principal : InsuredType.Secondary,
+                TypeAssure = fieldChangeModel.FieldName == "modelInfoAssurePrincipal" ? InsuredType.Primary : InsuredType.Secondary,
                 Command = AssemblerCommande(fieldChangeModel)
             };
             r.Command.ModelFieldName = "InsuredId";
@@ -386,7 +386,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                 case "CodeParticipation":
                     return ChampMiseAJourParticipation.OptionParticipation;
                 case "CodePaiementAbrege":
-                    return ChampMiseAJourParticipation.CodePaiementAbrege;
+                    return ChampMiseAJourParticipation.PaiementAbrege;
                 case "DureePaiementAbrege":
                     return ChampMiseAJourParticipation.DureePaiementAbregeSpecifie;
                 case "TypeDureePaiementAbrege":

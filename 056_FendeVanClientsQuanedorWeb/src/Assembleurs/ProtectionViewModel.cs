@@ -697,7 +697,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                     {
                         case CoverageLivesType.Individual:
                             return false;
-                        case CoverageLivesType.Joint:
+                        case CoverageLivesType.JointFirstToDie:
                             if (protection.Assures.Count() < nombreAssureSurPolice
                                 && protection.Assures.Count() < 5)
                             {
@@ -713,7 +713,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                     {
                         case CoverageLivesType.Individual:
                             return false;
-                        case CoverageLivesType.Joint:
+                        case CoverageLivesType.JointFirstToDie:
                             if (protection.Assures.Count() < nombreAssureSurPolice
                                 && protection.Assures.Count() < 5)
                             {

@@ -98,7 +98,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                         };
                         break;
                     }
-                case IPAFieldType.Byte:
+                case IPAFieldType.ByteField:
                 case IPAFieldType.Int:
                     {
                         newReportOptionInformation = new ReportOptionInformationValue<int>()
@@ -303,7 +303,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                 case FieldType.Boolean:
                     return IPAFieldType.Boolean;
                 case FieldType.Byte:
-                    return IPAFieldType.Byte;
+                    return IPAFieldType.ByteField;
                 case FieldType.Decimal:
                     return IPAFieldType.Decimal;
                 case FieldType.Double:

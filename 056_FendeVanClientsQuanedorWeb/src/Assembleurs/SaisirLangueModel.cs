@@ -14,7 +14,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         {
             return new Models.SaisirLangueModel
             {
-                Langue = langue == Langue.En ? UILangue.Anglais : UILangue.Francais,
+                Langue = langue == Langue.Anglais ? UILangue.Anglais : UILangue.Francais,
                 PolicyId = policyId
             };
         }

@@ -16,7 +16,6 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
         {
             Added,
             Removed,
-            Add = Added,
             Remove = 2
         }
 
@@ -98,9 +97,8 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             CoverageOption = 33,
             Option = 34,
             Protection = 35,
-            // 014's participant (a code chosen here) and life product (the Product entity).
+            // 014's participant (a code chosen here).
             Participant = 40,
-            LifeProduct = Product
         }
         
         public enum EventType
@@ -123,22 +121,11 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             ListSource = 9,
             Number = 10,
             Date = 11,
-            // The names 014's report options use: each joins the type it holds; ByteField and
-            // DropDownMultiple, which no type above holds, are codes chosen here.
-            BooleanField = Boolean,
-            IntegerField = Int,
+            // 014's report options: ByteField and DropDownMultiple, which no type above holds, are
+            // codes chosen here.
             ByteField = 12,
-            MoneyField = Currency,
-            PercentField = Percentage,
-            UnitCodeField = ShortString,
-            NoFormatField = String,
-            Text = String,
-            TextArea = LongString,
-            DropDown = ListSource,
             DropDownMultiple = 13,
-            Numeric = Number,
             // Named by the web's report screen (RapportViewModel); values chosen where nothing tells.
-            Byte = 12,
             Double = 14
         }
 
@@ -254,8 +241,6 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
         {
             Error,
             ValueChange,
-            // the web's name for an adjustment that changed the value.
-            Adjustment = ValueChange,
             Warning,
             Decision,
             Information,
@@ -263,10 +248,6 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             Critical = 6,
             Notification = 7,
             Effect = 8,
-            Info = Information,
-            // The names the IPA services give to an error and to a notice that does not block.
-            ErrorMessage = Error,
-            AdvisoryMessage = Information
         }
 
         /// <summary>

@@ -19,8 +19,6 @@ namespace FendeVan.Core.Models.Constants
         AgeNextBirthday = 1,
         AgeLastBirthday = 2,
         AgeNearestInDays = 3,
-        // the web's birth-date handler's name for the nearest age.
-        AgeUltime = AgeNearestInDays,
         AgeNearestInMonths = 4,
         AgeAdjusted = 5,
         AgeOnDecember31 = 6,
@@ -38,12 +36,5 @@ namespace FendeVan.Core.Models.Constants
         /// This value is merely used when Age Calculation Method value from FIM is <see langword="null"/>.
         /// </summary>
         Unknown = int.MaxValue,
-
-        /// <summary>
-        /// The method a product falls back on when it names none.
-        /// </summary>
-        AgeCalculationMethodDefaultValue = AgeLastBirthday,
-        // 014's fallback when a policy has no coverage: the default method.
-        AnniversaryDates = AgeCalculationMethodDefaultValue,
     }
 }

@@ -13,11 +13,6 @@ namespace FendeVan.Core.Models.Constants
         /// </summary>
         CalcResponse = 4,
         QuickCompareCalcResponse = 5,
-        /// <summary>
-        /// The names the calc helpers save the serialized calc responses under.
-        /// </summary>
-        IllustrationCalcResponse = CalcResponse,
-        IllustrationCalcResponseNoCalcDate = QuickCompareCalcResponse,
         Pdf = 6,
         Illustration = 7,
         /// <summary>
@@ -25,7 +20,6 @@ namespace FendeVan.Core.Models.Constants
         /// helpers read it back.
         /// </summary>
         IllustrationResponse = 8,
-        CalcResponseEntity = IllustrationResponse,
         OfficialIllustrationResponse = 9,
         QuickCompareReportEntity = 10,
         JsonResults = 11,

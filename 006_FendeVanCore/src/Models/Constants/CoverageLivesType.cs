@@ -31,9 +31,7 @@ namespace FendeVan.Core.Models.Constants
         Principal = 24,
         SingleLife = 25,
         TwoPeoples = 26,
-        // The client layer's (014) joint coverage is the joint first-to-die form; Delegue and
-        // Tiers (a delegate's and a third party's coverage) are codes chosen here.
-        Joint = JointFirstToDie,
+        // Delegue and Tiers (a delegate's and a third party's coverage) are codes chosen here.
         Delegue = 41,
         Tiers = 42
     }

@@ -6,8 +6,7 @@ namespace FendeVan.Core.Models.Constants
         /// These are stored product codes, not a sequence.
         /// </summary>
         Base = 4,
-        // 014's quick compare: BASE is Base; AP_BASE (the base product it leaves out) is a code chosen here.
-        BASE = Base,
+        // 014's quick compare: AP_BASE (the base product it leaves out) is a code chosen here.
         AP_BASE = 673,
         Term = 8,
         ChronicIllness = 20,
@@ -81,12 +80,10 @@ namespace FendeVan.Core.Models.Constants
         IPDispozMlade = 715,
         IPDispozFamille = 716,
 
-        // Quanedor products the policy validator names: the children's insurance, the waiver of
-        // premium on disability (EPI), the autonomy option and the drug rider carry the codes of
+        // Quanedor products the policy validator names: the children's insurance, the autonomy option and the drug rider carry the codes of
         // 014's product list; Enfant20 and Conjoint stand in no list, their values are chosen.
         Enfant = 1037419009,
         Enfant20 = 1037419020,
-        Epi = 1037419005,
         OptionAutonomie = 1037418120,
         RegimeEtenduMedicaments = 1037458710,
         Conjoint = 1037458730,

@@ -12,12 +12,8 @@ namespace FendeVan.Core.Models.Constants
         /// <summary>
         /// The policy's base coverage, as against the additional coverages added to it.
         /// </summary>
-        Base = 3,
-        Additional = 4,
-        // Name the Quanedor validators give the insurance coverages (not their options).
-        Insurance = Coverage,
-        // Name the Quanedor portfolio summary gives the insured-risk coverages (each of a product family).
-        Peril = Coverage,
+        Base = 55,
+        Additional = 56,
 
         // The IPA services' coverage levels; the client's constants (FendeVan.Clients.Quanedor.Core.Constants.CoverageType)
         // give ChildCovOption 3, Option 4 and SousOption 5.
@@ -75,14 +71,6 @@ namespace FendeVan.Core.Models.Constants
         SumInsuredUpTo25k = 52,
         TempOneA1E = 53,
         UniqueGarantie = 54,
-
-        // The client layer's (014) names: the main coverage (Main, PROTECPRI, "protection
-        // principale") is Coverage, the optional benefit is CovOption, and the coverage option is
-        // the client's Option (FendeVan.Clients.Quanedor.Core.Constants.CoverageType).
-        Main = Coverage,
-        PROTECPRI = Coverage,
-        OptionalBenefit = CovOption,
-        CoverageOption = Option,
         // Kinds the web's cotation screen names; values chosen where nothing tells.
         Waiver = 1056101,
         Cyclist = 1056102,

@@ -13,9 +13,6 @@ namespace FendeVan.Core.Models.Constants
         Spouse = 5,
         Joint = 6,
         Additional = 7,
-        // Names the Quanedor code gives the primary insured and the spouse.
-        Principal = Primary,
-        Conjoint = Spouse,
         Accidental = 8,
         Amprunteur = 9,
         AssurePrincipal = 10,

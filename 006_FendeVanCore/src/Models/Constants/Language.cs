@@ -7,7 +7,5 @@ namespace FendeVan.Core.Models.Constants
     {
         English,
         French,
-        En = English,
-        Fr = French
     }
 }

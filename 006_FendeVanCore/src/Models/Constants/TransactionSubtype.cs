@@ -11,9 +11,6 @@ namespace FendeVan.Core.Models.Constants
         /// Before and After pair with the distribution before-tax and after-tax codes; keep the
         /// values stable.
         /// </summary>
-        // No subtype (a premium offset of none); the default value.
-        None = 0,
-
         Before = 1,
 
         After = 2,

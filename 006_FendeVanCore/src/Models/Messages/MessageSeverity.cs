@@ -19,10 +19,6 @@ namespace FendeVan.Core.Models.Messages
         Exception = 1 << 9,
         Fatal = 1 << 10,
         Debug = 1 << 11,
-        /// <summary>
-        /// The name some workflows give Info.
-        /// </summary>
-        Information = Info,
         Danger = 1 << 12,
         ApplicationError = 1 << 13,
         // 014's synchronisation queries: the user may not reach the portfolio (a flag chosen here).

@@ -16,7 +16,7 @@ namespace FendeVan.Core.Repositories.Helpers
         {
             // Starts from the default so that a missing option, a missing age setting or an
             // unparseable code all leave the method returning the default.
-            AgeCalculationMethod ageCalculationMethodSetting = AgeCalculationMethod.AgeCalculationMethodDefaultValue;
+            AgeCalculationMethod ageCalculationMethodSetting = AgeCalculationMethod.AgeLastBirthday;
 
             // Annuity options might not exist
             var annuityOption = policyProduct.AnnuityProduct.IncomePayoutProductOptionList.AsQueryable().FirstOrDefault();

@@ -86,12 +86,12 @@ namespace FendeVan.Clients.Quanedor.Core.Types.Helpers
                 case "f":
                 case "F":
                 case "2":
-                    genreIPA = Gender.Feminin;
+                    genreIPA = Gender.Female;
                     break;
                 case "m":
                 case "M":
                 case "1":
-                    genreIPA = Gender.Masculin;
+                    genreIPA = Gender.Male;
                     break;
             }
 
@@ -109,10 +109,10 @@ namespace FendeVan.Clients.Quanedor.Core.Types.Helpers
             switch (genderCoreValue)
             {
                 case 2:
-                    genreIPA = Gender.Feminin;
+                    genreIPA = Gender.Female;
                     break;
                 case 1:
-                    genreIPA = Gender.Masculin;
+                    genreIPA = Gender.Male;
                     break;
             }
 
@@ -129,10 +129,10 @@ namespace FendeVan.Clients.Quanedor.Core.Types.Helpers
 
             switch (genre)
             {
-                case Gender.Feminin:
+                case Gender.Female:
                     genreId = "F";
                     break;
-                case Gender.Masculin:
+                case Gender.Male:
                     genreId = "M";
                     break;
             }

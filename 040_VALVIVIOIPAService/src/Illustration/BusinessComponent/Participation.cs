@@ -170,10 +170,10 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 
             switch (requete.NomChamps)
             {
-                case ChampMiseAJourParticipation.CodeOptionParticipation:
+                case ChampMiseAJourParticipation.OptionParticipation:
                     await MettreAjourOptionParticipationAsync(police, requete);
                     break;
-                case ChampMiseAJourParticipation.CodePaiementAbrege:
+                case ChampMiseAJourParticipation.PaiementAbrege:
                     MettreAjourPaiementAbrege(police, requete);
                     break;
                 case ChampMiseAJourParticipation.TypePaiementAbregeSpecifie:
@@ -188,19 +188,19 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 case ChampMiseAJourParticipation.TauxImpot:
                     MettreAjourTauxImpot(police, requete, adjustorRuleSet);
                     break;
-                case ChampMiseAJourParticipation.ChampCodeDureeSupplement:
+                case ChampMiseAJourParticipation.CodeDureeSupplement:
                     await MettreAjourCodeDureeSupplement(police, requete);
                     break;
-                case ChampMiseAJourParticipation.ChampMontantAssuranceProtection:
+                case ChampMiseAJourParticipation.MontantAssuranceProtection:
                     retour.AddRange(await MettreAjourMontantAssuranceProtection(police, requete));
                     break;
-                case ChampMiseAJourParticipation.ChampMontantAssuranceSupplementaire:
+                case ChampMiseAJourParticipation.MontantAssuranceSupplementaire:
                     await MettreAjourMontantAssuranceSupplementaire(police, requete);
                     break;
-                case ChampMiseAJourParticipation.ChampIndicateurAssuranceSupplementaireMax:
+                case ChampMiseAJourParticipation.IndicateurMontantAssuranceSupplementaireMax:
                     await MettreAjourIndicateurMontantAssuranceSupplementaireMax(police, requete);
                     break;
-                case ChampMiseAJourParticipation.ChampMontantAssuranceTotal:
+                case ChampMiseAJourParticipation.MontantTotalAssurance:
                     await MettreAjourMontantTotalAssurance(police, requete);
                     break;
             }
@@ -222,10 +222,10 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             {
                 case ChampMiseAJourParticipation.EchecTentativeMajParticipation:
                     throw new ServiceException(Resources.journal_0043);
-                case ChampMiseAJourParticipation.CodeOptionParticipation:
+                case ChampMiseAJourParticipation.OptionParticipation:
                     ValiderCodeOptionParticipation(requete.Valeur.ToString());
                     break;
-                case ChampMiseAJourParticipation.CodePaiementAbrege:
+                case ChampMiseAJourParticipation.PaiementAbrege:
                     ValiderCodePaiementAbrege(requete.Valeur.ToString());
                     break;
                 case ChampMiseAJourParticipation.TypePaiementAbregeSpecifie:
@@ -242,7 +242,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             // Recomputes through the total path so the current total, base plus supplement, is
             // kept while the base and supplement are split again at the new rate. Needs
             // MontantSupplement to be non-null.
-            await CalculerMontantsSupplementAssurance(new CalculerMontantsSupplementAssuranceRequete { Police = police, Valeur = montantProtectionPrincipale + (int)police.IPAParticipation.MontantSupplement.Value, NomChamps = ChampMiseAJourParticipation.ChampMontantAssuranceTotal });
+            await CalculerMontantsSupplementAssurance(new CalculerMontantsSupplementAssuranceRequete { Police = police, Valeur = montantProtectionPrincipale + (int)police.IPAParticipation.MontantSupplement.Value, NomChamps = ChampMiseAJourParticipation.MontantTotalAssurance });
         }
 
         private async Task MettreAjourCodeDureeSupplement(IPAPolicyEx police, MettreAJourParticipationRequete requete)
@@ -260,7 +260,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 
         private async Task MettreAjourMontantTotalAssurance(IPAPolicyEx police, MettreAJourParticipationRequete requete)
         {
-            await CalculerMontantsSupplementAssurance(new CalculerMontantsSupplementAssuranceRequete { Police = police, Valeur = int.Parse(requete.Valeur.ToString()), NomChamps = ChampMiseAJourParticipation.ChampMontantAssuranceTotal });
+            await CalculerMontantsSupplementAssurance(new CalculerMontantsSupplementAssuranceRequete { Police = police, Valeur = int.Parse(requete.Valeur.ToString()), NomChamps = ChampMiseAJourParticipation.MontantTotalAssurance });
         }
 
         private async Task MettreAjourIndicateurMontantAssuranceSupplementaireMax(IPAPolicyEx police, MettreAJourParticipationRequete requete)
@@ -272,13 +272,13 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             if (police.IPAParticipation.EstMontantMaxSupplement.Value)
             {
                 // The raw boolean value is passed on. CalculerMontants ignores it for this field.
-                await CalculerMontantsSupplementAssurance(new CalculerMontantsSupplementAssuranceRequete { Police = police, Valeur = requete.Valeur, NomChamps = ChampMiseAJourParticipation.ChampIndicateurAssuranceSupplementaireMax });
+                await CalculerMontantsSupplementAssurance(new CalculerMontantsSupplementAssuranceRequete { Police = police, Valeur = requete.Valeur, NomChamps = ChampMiseAJourParticipation.IndicateurMontantAssuranceSupplementaireMax });
             }
         }
 
         private async Task MettreAjourMontantAssuranceSupplementaire(IPAPolicyEx police, MettreAJourParticipationRequete requete)
         {
-            await CalculerMontantsSupplementAssurance(new CalculerMontantsSupplementAssuranceRequete { Police = police, Valeur = int.Parse(requete.Valeur.ToString()), NomChamps = ChampMiseAJourParticipation.ChampMontantAssuranceSupplementaire });
+            await CalculerMontantsSupplementAssurance(new CalculerMontantsSupplementAssuranceRequete { Police = police, Valeur = int.Parse(requete.Valeur.ToString()), NomChamps = ChampMiseAJourParticipation.MontantAssuranceSupplementaire });
         }
 
         private async Task<List<ValidationMessage>> MettreAjourMontantAssuranceProtection(IPAPolicyEx police, MettreAJourParticipationRequete requete)
@@ -315,7 +315,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             }
             else
             {
-                await CalculerMontantsSupplementAssurance(new CalculerMontantsSupplementAssuranceRequete { Police = police, Valeur = police.Coverages.First(f => f.CoverageType == CoverageType.BasePlan).CaseTransactions.First().Amount, NomChamps = ChampMiseAJourParticipation.ChampMontantAssuranceProtection });
+                await CalculerMontantsSupplementAssurance(new CalculerMontantsSupplementAssuranceRequete { Police = police, Valeur = police.Coverages.First(f => f.CoverageType == CoverageType.BasePlan).CaseTransactions.First().Amount, NomChamps = ChampMiseAJourParticipation.MontantAssuranceProtection });
             }
 
             return messagesValidation;
@@ -435,7 +435,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 {
                     Police = participation.IPAPolicyEx.First(),
                     Valeur = (int)participation.IPAPolicyEx.First().Coverages.First(f => f.CoverageType == CoverageType.BasePlan).CaseTransactions.First().Amount,
-                    NomChamps = ChampMiseAJourParticipation.ChampMontantAssuranceProtection
+                    NomChamps = ChampMiseAJourParticipation.MontantAssuranceProtection
                 });
             }
             else
@@ -569,7 +569,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             var nouveauMontant = 0;
             // For the maximum-flag field the request value is a boolean string, not an amount, so
             // it is not parsed and the current base is used instead.
-            if (requete.NomChamps != ChampMiseAJourParticipation.ChampIndicateurAssuranceSupplementaireMax)
+            if (requete.NomChamps != ChampMiseAJourParticipation.IndicateurMontantAssuranceSupplementaireMax)
             {
                 nouveauMontant = int.Parse(requete.Valeur.ToString());
             }
@@ -581,14 +581,14 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             {
                 switch (requete.NomChamps)
                 {
-                    case ChampMiseAJourParticipation.ChampMontantAssuranceProtection:
+                    case ChampMiseAJourParticipation.MontantAssuranceProtection:
                         retour.MontantAssuranceProtection = nouveauMontant;
                         // Under the maximum flag the supplement is always base times rate, rounded
                         // down. Example: base 100000, rate 0.0375 gives 3750.
                         retour.MontantSupplementAssurance = (int)Math.Floor(retour.MontantAssuranceProtection * reponseTauxENH.Donnees.Taux);
                         retour.MontantTotalAssurance = retour.MontantAssuranceProtection + retour.MontantSupplementAssurance;
                         break;
-                    case ChampMiseAJourParticipation.ChampMontantAssuranceTotal:
+                    case ChampMiseAJourParticipation.MontantTotalAssurance:
                         // The total is split so that base·(1+rate) covers it. The base is rounded
                         // up and the supplement takes the remainder, so the two always add up to
                         // the entered total. Example: total 125000, rate 0.25 gives base 100000,
@@ -597,7 +597,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                         retour.MontantSupplementAssurance = nouveauMontant - retour.MontantAssuranceProtection;
                         retour.MontantTotalAssurance = nouveauMontant;
                         break;
-                    case ChampMiseAJourParticipation.ChampIndicateurAssuranceSupplementaireMax:
+                    case ChampMiseAJourParticipation.IndicateurMontantAssuranceSupplementaireMax:
                         retour.MontantAssuranceProtection = montantDeBase;
                         retour.MontantSupplementAssurance = (int)Math.Floor(retour.MontantAssuranceProtection * reponseTauxENH.Donnees.Taux);
                         retour.MontantTotalAssurance = retour.MontantAssuranceProtection + retour.MontantSupplementAssurance;
@@ -608,7 +608,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             {
                 switch (requete.NomChamps)
                 {
-                    case ChampMiseAJourParticipation.ChampMontantAssuranceProtection:
+                    case ChampMiseAJourParticipation.MontantAssuranceProtection:
                         retour.MontantAssuranceProtection = nouveauMontant;
                         // The rate-based supplement is capped by the supplement already stored, so
                         // a base change never raises the supplement above its current value.
@@ -617,7 +617,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                         retour.MontantSupplementAssurance = (int)Math.Floor(new List<decimal>() { nouveauMontant * reponseTauxENH.Donnees.Taux, montantSupp }.Min());
                         retour.MontantTotalAssurance = retour.MontantAssuranceProtection + retour.MontantSupplementAssurance;
                         break;
-                    case ChampMiseAJourParticipation.ChampMontantAssuranceSupplementaire:
+                    case ChampMiseAJourParticipation.MontantAssuranceSupplementaire:
                         // With no maximum, a supplement entry can only raise the base: the base
                         // becomes the larger of supplement/rate (rounded up) and the current base.
                         // Example: supplement 30000, rate 0.25 gives max(120000, 100000) = 120000.
@@ -626,7 +626,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                         retour.MontantSupplementAssurance = nouveauMontant;
                         retour.MontantTotalAssurance = retour.MontantAssuranceProtection + retour.MontantSupplementAssurance;
                         break;
-                    case ChampMiseAJourParticipation.ChampMontantAssuranceTotal:
+                    case ChampMiseAJourParticipation.MontantTotalAssurance:
                         // Clamped between 0 and the smaller of two values: the amount above the
                         // current base, and the share of the total that the rate allows,
                         // T·r/(1+r). Example: total 120000, base 100000, rate 0.25 gives
@@ -642,10 +642,10 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 
         private void ValiderIntrants(CalculerMontantsSupplementAssuranceRequete requete)
         {
-            if (requete.NomChamps != ChampMiseAJourParticipation.ChampMontantAssuranceProtection &&
-                requete.NomChamps != ChampMiseAJourParticipation.ChampMontantAssuranceSupplementaire &&
-                requete.NomChamps != ChampMiseAJourParticipation.ChampIndicateurAssuranceSupplementaireMax &&
-                requete.NomChamps != ChampMiseAJourParticipation.ChampMontantAssuranceTotal)
+            if (requete.NomChamps != ChampMiseAJourParticipation.MontantAssuranceProtection &&
+                requete.NomChamps != ChampMiseAJourParticipation.MontantAssuranceSupplementaire &&
+                requete.NomChamps != ChampMiseAJourParticipation.IndicateurMontantAssuranceSupplementaireMax &&
+                requete.NomChamps != ChampMiseAJourParticipation.MontantTotalAssurance)
             {
                 throw new ServiceException(Resources.journal_0096);
             }

@@ -29,7 +29,5 @@ namespace VALVIVIO.IPA.Service.Placement.Interface.BusinessEntity.Requete
         Repartition,
         IdFond,
         NonTouche,
-        // 014's fund update by plan code sends the fund's id, as IdFond does.
-        IdFondsCodePlan = IdFond,
     }
 }

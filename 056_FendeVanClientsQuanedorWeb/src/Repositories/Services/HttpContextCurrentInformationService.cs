@@ -149,7 +149,7 @@ namespace FendeVan.Clients.Quanedor.Web.Repositories.Services
             // Temporaire and Universelle product types are excluded, so a code that only matches
             // those types stores null here and a later GetPolicyProduct call throws.
             HttpContext.Current.Items["PolicyProduct"] = policyProductsRepository.PolicyProducts.FirstOrDefault(f => f.ProductCode == productCode
-                && f.PolicyProductTypeCode.Attributes.tc != PolicyProductType.Temporaire.ToString()
+                && f.PolicyProductTypeCode.Attributes.tc != PolicyProductType.OLI_PRODTYPE_TERM.ToString()
                 && f.PolicyProductTypeCode.Attributes.tc != PolicyProductType.Universelle.ToString());
         }
 

@@ -106,7 +106,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Commands
 				command.PortfolioId = row.Remote.PortfolioId;
 			}
 
-			await NotifySyncProgress(row.Id, connectionId, MessageSeverity.Information, nameof(Synchronization_Resource.Synchronization_Started));
+			await NotifySyncProgress(row.Id, connectionId, MessageSeverity.Info, nameof(Synchronization_Resource.Synchronization_Started));
 
 			var syncResponse = await _synchronizationPortfolioHelper.Synchronize(command);
 
@@ -131,7 +131,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Commands
 
 		public async Task NotifySyncProgress(int portfolioId, string connectionId, SynchronizationStatus synchronizationStatus)
 		{
-			var messsageSeverity = synchronizationStatus == SynchronizationStatus.Success ? MessageSeverity.Information : MessageSeverity.Error;
+			var messsageSeverity = synchronizationStatus == SynchronizationStatus.Success ? MessageSeverity.Info : MessageSeverity.Error;
 			// Builds the resource key from the enum name. For example, Success becomes
 			// "Synchronization_Success". Renaming an enum member breaks that lookup.
 			await NotifySyncProgress(portfolioId, connectionId, messsageSeverity, $"Synchronization_{synchronizationStatus}");

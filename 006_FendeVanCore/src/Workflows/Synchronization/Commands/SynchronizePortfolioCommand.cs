@@ -69,7 +69,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Commands
 
 			if (!request.ContinueSynchronization)
 			{
-				await NotifySyncProgress(request.PortfolioId, request.ConnectionId, MessageSeverity.Information, nameof(Synchronization_Resource.Synchronization_Started));
+				await NotifySyncProgress(request.PortfolioId, request.ConnectionId, MessageSeverity.Info, nameof(Synchronization_Resource.Synchronization_Started));
 			}
 
 			var synchronizePolicyCommandResponse = await _synchronizationPortfolioHelper.Synchronize(request);
@@ -90,7 +90,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Commands
 		public async Task NotifySyncProgress(int portfolioId, string connectionId, SynchronizationStatus synchronizationStatus)
 		{
 			// Every status other than Success is reported as an error.
-			var messsageSeverity = synchronizationStatus == SynchronizationStatus.Success ? MessageSeverity.Information : MessageSeverity.Error;
+			var messsageSeverity = synchronizationStatus == SynchronizationStatus.Success ? MessageSeverity.Info : MessageSeverity.Error;
 			await NotifySyncProgress(portfolioId, connectionId, messsageSeverity, $"Synchronization_{synchronizationStatus}");
 		}
 

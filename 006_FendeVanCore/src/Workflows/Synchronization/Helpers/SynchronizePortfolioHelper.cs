@@ -108,7 +108,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
             if (!string.IsNullOrWhiteSpace(warningMessage) && !forceSynchronization)
             {
                 result.Message = warningMessage;
-                result.Severity = Core.Models.Messages.MessageSeverity.Information;
+                result.Severity = Core.Models.Messages.MessageSeverity.Info;
                 return result;
             }
 
@@ -167,7 +167,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
             if (!string.IsNullOrWhiteSpace(warningMessage) && !forceSynchronization)
             {
                 result.Message = warningMessage;
-                result.Severity = Core.Models.Messages.MessageSeverity.Information;
+                result.Severity = Core.Models.Messages.MessageSeverity.Info;
                 return result;
             }
 

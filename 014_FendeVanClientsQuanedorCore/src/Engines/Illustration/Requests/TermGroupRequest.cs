@@ -76,7 +76,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
             // When coverages exist, First throws if none is of type Base; the age method is read
             // from that base coverage, otherwise anniversary dates are used.
             AgeCalculationMethod ageCalculationMethod = policyEntity.Coverages.Any() == true
-                ? _methodeCalculAge.ObtenirMethode((IPACoverageEx)(object)policyEntity.Coverages.First(x => x.CoverageType == CoverageType.Base)) : AgeCalculationMethod.AnniversaryDates;
+                ? _methodeCalculAge.ObtenirMethode((IPACoverageEx)(object)policyEntity.Coverages.First(x => x.CoverageType == CoverageType.Base)) : AgeCalculationMethod.AgeLastBirthday;
 
             PolicyProductGroupCode productGroup = policyProduct.GetPolicyProductGroupCode();
             IllustrationRequestTemplate requestTemplate = _illustrationRequestTemplatesFactory.GetIllustrationRequestTemplate(policyEntity.PolicyProductCode, productGroup);
@@ -133,7 +133,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
             if (coverageProductManager == null)
                 return;
             Dictionary<int, List<CoverageProduct>> applicableBaseProductsPerInsured =
-                coverageProductManager.RetrieveApplicableCoverageProductsForInsureds(policyEntity, CoverageProductCode.BASE);
+                coverageProductManager.RetrieveApplicableCoverageProductsForInsureds(policyEntity, CoverageProductCode.Base);
 
             // Max throws on an empty sequence, so at least one insured coverage must exist here;
             // the oldest insured drives the age filter.

@@ -813,7 +813,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
                         // false.
                         When(c => c.Policy.PolicyProductCode == "1037400004" &&
                                   c.CoverageType == CoverageType.Death &&
-                                  _serviceProduitProtection.ObtenirFamille(c.ProductCode, ((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees == PolicyProductType.SoloProprietaire &&
+                                  _serviceProduitProtection.ObtenirFamille(c.ProductCode, ((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees == PolicyProductType.OLI_PRODTYPE_SOLO_PROPRIO &&
                                   !EstClasseProfessionXouCI(c) &&
                                   !EstChoixHeureSemaine(c, 0)
                              , () =>
@@ -1045,35 +1045,35 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
         private static readonly IEnumerable<PolicyProductType> _termPolicyProductTypes =
             new HashSet<PolicyProductType>(new[]
             {
-                PolicyProductType.TauxVariable,
-                PolicyProductType.TauxVariableExcedent
+                PolicyProductType.OLI_PRODTYPE_TERM,
+                PolicyProductType.OLI_PRODTYPE_TERM
             });
 
         private static readonly IEnumerable<PolicyProductType> _wholeLifePolicyProductTypes =
             new HashSet<PolicyProductType>(new[]
             {
-                PolicyProductType.Vie,
-                PolicyProductType.VieAccumulation
+                PolicyProductType.OLI_PRODTYPE_WL,
+                PolicyProductType.OLI_PRODTYPE_WL
             });
 
         private static readonly IEnumerable<PolicyProductType> _maladiesGravesAffairesPolicyProductTypes =
             new HashSet<PolicyProductType>(new[]
             {
-                PolicyProductType.MaladiesGravesAvecRenouvellementAffaires
+                PolicyProductType.OLI_PRODTYPE_MG_AFFAIRES
             });
 
         private static readonly IEnumerable<PolicyProductType> _invaliditePolicyProductTypes =
             new HashSet<PolicyProductType>(new[]
             {
-                PolicyProductType.Solo,
-                PolicyProductType.AssuranceSalaire,
-                PolicyProductType.SoloEssentiel
+                PolicyProductType.OLI_PRODTYPE_SOLO_PROPRIO,
+                PolicyProductType.OLI_PRODTYPE_SOLO_ASSURANCE_SALAIRE,
+                PolicyProductType.OLI_PRODTYPE_INVALIDITE_ASSURANCE_ESSENTIEL
             });
 
         private static readonly IEnumerable<PolicyProductType> _soinsSantePolicyProductTypes =
             new HashSet<PolicyProductType>(new[]
             {
-                PolicyProductType.SoinsSante
+                PolicyProductType.OLI_PRODTYPE_SOINS_SANTE
             });
 
         private FendeVan.Core.Workflows.Validation.Common.ValidationMessage ValidationMessageOptionAutonomieMontantDoitEtreDuBonMultiple(IPACoverageEx option)
@@ -1160,22 +1160,22 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 
         private bool EstSoloProprioOuAssuranceSalaire(IPACoverageEx coverage)
         {
-            return this.EstFamille(coverage, PolicyProductType.Solo, PolicyProductType.AssuranceSalaire);
+            return this.EstFamille(coverage, PolicyProductType.OLI_PRODTYPE_SOLO_PROPRIO, PolicyProductType.OLI_PRODTYPE_SOLO_ASSURANCE_SALAIRE);
         }
 
         private bool EstSoloProprio(IPACoverageEx protection)
         {
-            return this.EstFamille(protection, PolicyProductType.Solo);
+            return this.EstFamille(protection, PolicyProductType.OLI_PRODTYPE_SOLO_PROPRIO);
         }
 
         private bool EstSoloEssentiel(IPACoverageEx protection)
         {
-            return this.EstFamille(protection, PolicyProductType.SoloEssentiel);
+            return this.EstFamille(protection, PolicyProductType.OLI_PRODTYPE_INVALIDITE_ASSURANCE_ESSENTIEL);
         }
 
         private bool EstSoloAssuranceSalaire(IPACoverageEx protection)
         {
-            return this.EstFamille(protection, PolicyProductType.AssuranceSalaire);
+            return this.EstFamille(protection, PolicyProductType.OLI_PRODTYPE_SOLO_ASSURANCE_SALAIRE);
         }
 
         private bool EstFamille(

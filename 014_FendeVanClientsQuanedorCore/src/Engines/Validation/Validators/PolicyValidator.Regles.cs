@@ -36,11 +36,11 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 
         private static bool EstFamille(IPAPolicyEx police, FamilleProduit famille) => (int)police.PolicyProductType == (int)famille;
 
-        private static bool EstSoloProprio(IPAPolicyEx police) => EstInvalidite(police) && EstFamille(police, FamilleProduit.SoloProprietaire);
+        private static bool EstSoloProprio(IPAPolicyEx police) => EstInvalidite(police) && EstFamille(police, FamilleProduit.OLI_PRODTYPE_SOLO_PROPRIO);
 
-        private static bool EstSoloAssuranceSalaire(IPAPolicyEx police) => EstInvalidite(police) && EstFamille(police, FamilleProduit.AssuranceSalaire);
+        private static bool EstSoloAssuranceSalaire(IPAPolicyEx police) => EstInvalidite(police) && EstFamille(police, FamilleProduit.OLI_PRODTYPE_SOLO_ASSURANCE_SALAIRE);
 
-        private static bool EstSoloEssentiel(IPAPolicyEx police) => EstInvalidite(police) && EstFamille(police, FamilleProduit.SoloEssentiel);
+        private static bool EstSoloEssentiel(IPAPolicyEx police) => EstInvalidite(police) && EstFamille(police, FamilleProduit.OLI_PRODTYPE_INVALIDITE_ASSURANCE_ESSENTIEL);
 
         private static bool EstSoloAssSalaireOuEssentiel(IPAPolicyEx police) => EstSoloAssuranceSalaire(police) || EstSoloEssentiel(police);
 
@@ -69,7 +69,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 
         private IPALimitConfiguration Limites(IPAPolicyEx police) => _serviceConfigurationProduit.ObtenirLimites(police.PolicyProductCode).Donnees;
 
-        private static IEnumerable<Coverage> Protections(IPAPolicyEx police) => police.Coverages.Where(c => c.CoverageType == CoverageType.Insurance);
+        private static IEnumerable<Coverage> Protections(IPAPolicyEx police) => police.Coverages.Where(c => c.CoverageType == CoverageType.Coverage);
 
         private static IEnumerable<Insured> Preneurs(IPAPolicyEx police) => police.Insureds.Where(i => i.IsOwner == true);
 
@@ -174,7 +174,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
         /// Le montant d'exonération calculé sur la garantie EPI ne dépasse pas le montant de la protection qui la porte.
         /// </summary>
         private bool ValiderABonMontantEXOsurGarantieEPI(IPAPolicyEx police) =>
-            police.Coverages.Where(c => c.ProductCode == CoverageProductCode.Epi && c.ParentCoverage != null)
+            police.Coverages.Where(c => c.ProductCode == CoverageProductCode.RenteJumelierMax1037419005 && c.ParentCoverage != null)
                 .All(c => Convert.ToDecimal(_dataProvider.GetValue(police.PolicyId, "PrimeAnnuelle", c.CoverageId, EntityType.Coverage)?.Value ?? 0m) <= Prime(police, "PrimeAnnuelle"));
 
         private bool ValiderMontantInferieurAuMaximum(IPAPolicyEx police) => Protections(police).Sum(MontantProtection) <= Limites(police).IPAMaxSommeMntProtections || Limites(police).IPAMaxSommeMntProtections == 0;
@@ -209,7 +209,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
         }
 
         private static bool Valider_Combinaison_GAE_EPI(IPAPolicyEx police) =>
-            !(ProtectionEstPresente(police, Constantes.CoverageProductCode.GarantieAssurabiliteEntreprise) && ProtectionEstPresente(police, CoverageProductCode.Epi));
+            !(ProtectionEstPresente(police, Constantes.CoverageProductCode.GarantieAssurabiliteEntreprise) && ProtectionEstPresente(police, CoverageProductCode.RenteJumelierMax1037419005));
 
         /// <summary>
         /// La garantie d'assurabilité entreprise demande une entreprise preneur.
@@ -292,7 +292,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 
         #region Invalidité
 
-        private static bool ValiderPrestations(IPAPolicyEx police) => police.Coverages.Any(c => c.CoverageType == CoverageType.Insurance);
+        private static bool ValiderPrestations(IPAPolicyEx police) => police.Coverages.Any(c => c.CoverageType == CoverageType.Coverage);
 
         private bool ValiderSurprimePrestation(IPAPolicyEx police) => police.Insureds.All(i => (i.PermTableRating ?? 0) <= Limites(police).IPAPourcentageMaxSurprime);
 

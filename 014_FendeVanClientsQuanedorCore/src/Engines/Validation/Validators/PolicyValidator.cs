@@ -253,7 +253,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             {
                 // The EXO amount is checked only for an Epi coverage attached to a parent
                 // coverage, meaning ParentCoverageId has a value. A standalone Epi is skipped.
-                When(p => ((Policy)p).Coverages.Any(a => a.ProductCode == CoverageProductCode.Epi && a.ParentCoverageId.HasValue), () =>
+                When(p => ((Policy)p).Coverages.Any(a => a.ProductCode == CoverageProductCode.RenteJumelierMax1037419005 && a.ParentCoverageId.HasValue), () =>
                 {
                     RuleFor(p => p)
                         .Cascade(CascadeMode.Continue)
@@ -678,7 +678,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             {
                 // The CPP age limit is checked only when exactly one insurance coverage exists.
                 // With zero or several, the rule is not run.
-                When(w => ((Policy)w).Coverages.Count(w2 => w2.CoverageType == CoverageType.Insurance) == 1, () =>
+                When(w => ((Policy)w).Coverages.Count(w2 => w2.CoverageType == CoverageType.Coverage) == 1, () =>
                 {
                     RuleFor(i => i)
                         .Must(ValiderLimiteAgeCPP)
@@ -769,7 +769,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             {
                 // Duplicate periods can only happen with more than one insurance coverage. Classes
                 // X/CI and a weekly-hours choice of 0 are left out.
-                When(p => ((Policy)p).Coverages.Count(x => x.CoverageType == CoverageType.Insurance) > 1 && EstInvaliditeSoloProprioOuAssSalaire(p) && !EstClasseProfessionXouCI(p) && !EstChoixHeureSemaine(p, 0), () =>
+                When(p => ((Policy)p).Coverages.Count(x => x.CoverageType == CoverageType.Coverage) > 1 && EstInvaliditeSoloProprioOuAssSalaire(p) && !EstClasseProfessionXouCI(p) && !EstChoixHeureSemaine(p, 0), () =>
                 {
                     RuleFor(i => i)
                         .Must(ValiderDuplicatsPeriodes)
@@ -1099,10 +1099,10 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
                     // present.
                     RuleFor(i => i)
                         .Cascade(CascadeMode.StopOnFirstFailure)
-                        .Must(p => AdmissibiliteAssureSoinsSante(p, InsuredType.Principal))
+                        .Must(p => AdmissibiliteAssureSoinsSante(p, InsuredType.Primary))
                         .OverridePropertyName("Policy")
                         .WithMessage("AdmissibiliteAssurePrincipalSoinsSante")
-                        .WithState(p => ObtenirMessageValidationAdmissibiliteAssureSoinsSante(p, InsuredType.Principal))
+                        .WithState(p => ObtenirMessageValidationAdmissibiliteAssureSoinsSante(p, InsuredType.Primary))
                         .Must(p => ProtectionEstPresente(p, CoverageProductCode.Conjoint))
                         .When(p => ProtectionEstPresente(p, CoverageProductCode.RegimeEtenduMedicaments), ApplyConditionTo.CurrentValidator)
                         .OverridePropertyName("Policy")
@@ -1110,10 +1110,10 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
                         .WithState(ObtenirMessageValidationLienVersAvenants);
 
                     RuleFor(i => i)
-                        .Must(p => AdmissibiliteAssureSoinsSante(p, InsuredType.Conjoint))
+                        .Must(p => AdmissibiliteAssureSoinsSante(p, InsuredType.Spouse))
                         .OverridePropertyName("Policy")
                         .WithMessage("AdmissibiliteAssureConjointSoinsSante")
-                        .WithState(p => ObtenirMessageValidationAdmissibiliteAssureSoinsSante(p, InsuredType.Conjoint));
+                        .WithState(p => ObtenirMessageValidationAdmissibiliteAssureSoinsSante(p, InsuredType.Spouse));
                 });
             });
 

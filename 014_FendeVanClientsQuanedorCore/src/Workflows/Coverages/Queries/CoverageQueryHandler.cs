@@ -84,7 +84,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Queries
 				Insureds = coveragesQuery.InsuredMiniInformationList,
 				TotalCoverages = nbcoverages,
 				CaseHasJointCoverage = dbContext.Coverages.Any(c => c.PolicyId == policy.PolicyId &&
-				                                                    c.CoverageLivesType == CoverageLivesType.Joint)
+				                                                    c.CoverageLivesType == CoverageLivesType.JointFirstToDie)
 			}).ToList();
 
 			foreach (var coverageQueryInfo in results)

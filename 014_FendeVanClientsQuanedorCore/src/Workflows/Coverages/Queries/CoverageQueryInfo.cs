@@ -39,7 +39,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Queries
                             {
                                 case CoverageLivesType.Single:
                                     return false;
-                                case CoverageLivesType.Joint:
+                                case CoverageLivesType.JointFirstToDie:
                                     // With 3 policy insureds and 3 already on the coverage, 3 < 3
                                     // fails, so no insured can be added. Insureds and
                                     // InsuredCoveragesIds must be non-null here.
@@ -59,7 +59,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Queries
                         {
                             case CoverageLivesType.Single:
                                 return false;
-                            case CoverageLivesType.Joint:
+                            case CoverageLivesType.JointFirstToDie:
                                 if (InsuredCoveragesIds.Count() < Insureds.Count() && InsuredCoveragesIds.Count() < 5)
                                     return true;
                                 else

@@ -94,7 +94,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Entreprise.Commands
                     PolicyId = commandResponse.IPAEntreprise.IPA_PolicyId,
                     ActionType = command.ActionType,
                     EntityId = commandResponse.IPAEntreprise.IPA_EntrepriseId,
-                    EntityAddRemoveType = EntityAddRemoveType.Add,
+                    EntityAddRemoveType = EntityAddRemoveType.Added,
                     AdjustmentMessages = Mapper.Map<List<Clients.Quanedor.Core.Workflows.Validation.Common.ValidationMessage>, List<FendeVan.Core.Workflows.Validation.Common.ValidationMessage>>(messages)
                 });
                 return commandResponse;

@@ -81,7 +81,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands
 
                     // Quick compare responses go under a separate document type, so they never
                     // overwrite the regular calc response for the same policy.
-                    BinaryDocumentType binaryDocumentType = command.IsQuickCompareReportResponse ? BinaryDocumentType.IllustrationCalcResponseNoCalcDate : BinaryDocumentType.IllustrationCalcResponse;
+                    BinaryDocumentType binaryDocumentType = command.IsQuickCompareReportResponse ? BinaryDocumentType.QuickCompareCalcResponse : BinaryDocumentType.CalcResponse;
                     await SaveIllustrationCalcResponse(dbContext, policy.PolicyId, calcResponse, binaryDocumentType);
                     // Nothing is persisted until this call; the helper only updates tracked
                     // entities or adds new ones.

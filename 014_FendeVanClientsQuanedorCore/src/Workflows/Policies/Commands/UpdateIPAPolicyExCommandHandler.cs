@@ -142,9 +142,9 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Policies.Commands
                 adjustmentMessages.AddRange(reponse.Messages.Select(x => new ValidationMessage()
                 {
                     Key = x.Description,
-                    Type = ValidationMessageType.Info,
+                    Type = ValidationMessageType.Information,
                     EntityId = command.EntityId,
-                    EntityType = EntityType.LifeProduct
+                    EntityType = EntityType.Product
                 }));
             }
 

@@ -50,7 +50,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Reports.Assembleur
             {
                 // Convert.ToBoolean accepts only "True" or "False" in any case; null gives false,
                 // while an empty string throws FormatException.
-                case FieldType.BooleanField:
+                case FieldType.Boolean:
                     info = new ReportOptionInformationValue<bool>() { Value = Convert.ToBoolean(valeur),
                         DefaultValue = Convert.ToBoolean(valeurDefaut)};
                     break;
@@ -58,19 +58,19 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Reports.Assembleur
                 // Byte fields are held as int, so any value from 0 to 255 fits; null gives 0,
                 // empty text throws.
                 case FieldType.ByteField:
-                case FieldType.IntegerField:
+                case FieldType.Int:
                     info = new ReportOptionInformationValue<int> { Value = Convert.ToInt32(valeur), DefaultValue = Convert.ToInt32(valeurDefaut) };
                     break;
                 // Money and percent share decimal, parsed with the current culture, so "12,5" and
                 // "12.5" read differently by locale.
-                case FieldType.MoneyField:
-                case FieldType.PercentField:
+                case FieldType.Currency:
+                case FieldType.Percentage:
                     info = new ReportOptionInformationValue<decimal> { Value = Convert.ToDecimal(valeur), DefaultValue = Convert.ToDecimal(valeurDefaut) };
                     break;
-                case FieldType.UnitCodeField:
+                case FieldType.ShortString:
                     info = new ReportOptionInformationValue<string> { Value = Convert.ToString(valeur), DefaultValue = Convert.ToString(valeurDefaut) };
                     break;
-                case FieldType.NoFormatField:
+                case FieldType.String:
                 // Unknown field types fall back to plain text rather than failing; null text stays
                 // null.
                 default:
@@ -111,7 +111,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Reports.Assembleur
             IPAReportOptionInformation info;
             switch (fieldType)
             {
-                case FieldType.BooleanField:
+                case FieldType.Boolean:
                     info = new IPAReportOptionInformation()
                     {
                         Value = Convert.ToBoolean(valeur),
@@ -120,29 +120,29 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Reports.Assembleur
                     break;
 
                 case FieldType.ByteField:
-                case FieldType.IntegerField:
+                case FieldType.Int:
                     info = new IPAReportOptionInformation
                     {
                         Value = Convert.ToInt32(valeur),
                         DefaultValue = Convert.ToInt32(valeurDefaut)
                     };
                     break;
-                case FieldType.MoneyField:
-                case FieldType.PercentField:
+                case FieldType.Currency:
+                case FieldType.Percentage:
                     info = new IPAReportOptionInformation
                     {
                         Value = Convert.ToDecimal(valeur),
                         DefaultValue = Convert.ToDecimal(valeurDefaut)
                     };
                     break;
-                case FieldType.UnitCodeField:
+                case FieldType.ShortString:
                     info = new IPAReportOptionInformation
                     {
                         Value = Convert.ToString(valeur),
                         DefaultValue = Convert.ToString(valeurDefaut)
                     };
                     break;
-                case FieldType.NoFormatField:
+                case FieldType.String:
                 default:
                     info = new IPAReportOptionInformation
                     {

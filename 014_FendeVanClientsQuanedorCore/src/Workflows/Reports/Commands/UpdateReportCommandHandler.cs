@@ -76,11 +76,11 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Reports.Commands
                         {
                             switch (reportOptionToUpdate.ReportOption.ReportOptionType)
                             {
-                                case FieldType.Text:
-                                case FieldType.TextArea:
-                                case FieldType.DropDown:
+                                case FieldType.String:
+                                case FieldType.LongString:
+                                case FieldType.ListSource:
                                 case FieldType.DropDownMultiple:
-                                case FieldType.Numeric:
+                                case FieldType.Number:
                                 case FieldType.Boolean:
                                     // Values are stored as strings; null becomes an empty string,
                                     // and a Boolean is stored as "True" or "False".

@@ -95,7 +95,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Reports.Queries
             var defaultValueOverrides = new Dictionary<string, string>();
             // The override dictionaries are filled only when the policy has two or more main
             // coverages.
-            var moreThanOneCoverage = policy.Coverages.Count(c => c.CoverageType == CoverageType.Main) > 1;
+            var moreThanOneCoverage = policy.Coverages.Count(c => c.CoverageType == CoverageType.Coverage) > 1;
             if (moreThanOneCoverage)
             {
                 isEditableOverrides.Add("InternalRateOfReturn", false);

@@ -90,7 +90,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Reports.Queries
             var defaultValueOverrides = new Dictionary<string, string>();
             // The internal rate of return overrides apply only when more than one main coverage
             // exists.
-            var moreThanOneCoverage = policy.Coverages.Count(c => c.CoverageType == CoverageType.Main) > 1;
+            var moreThanOneCoverage = policy.Coverages.Count(c => c.CoverageType == CoverageType.Coverage) > 1;
             if (moreThanOneCoverage)
             {
                 isEditableOverrides.Add("InternalRateOfReturn", false);

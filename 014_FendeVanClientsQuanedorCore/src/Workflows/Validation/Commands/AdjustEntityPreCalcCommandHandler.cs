@@ -110,9 +110,9 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Validation.Commands
 				messages.AddRange(await AdjustFonds(policyEntity));
 
 				//Actualisation des renseignements professionnels selon la famille de la protection principale
-				if (policyEntity.PolicyProductCode == "1037400004" && policyEntity.Coverages.Any(x => x.CoverageType == FendeVan.Core.Models.Constants.CoverageType.PROTECPRI))
+				if (policyEntity.PolicyProductCode == "1037400004" && policyEntity.Coverages.Any(x => x.CoverageType == FendeVan.Core.Models.Constants.CoverageType.Coverage))
 				{
-					FendeVan.Core.Models.Coverage premiereProtectionPrincipale = policyEntity.Coverages.First(x => x.CoverageType == FendeVan.Core.Models.Constants.CoverageType.PROTECPRI);
+					FendeVan.Core.Models.Coverage premiereProtectionPrincipale = policyEntity.Coverages.First(x => x.CoverageType == FendeVan.Core.Models.Constants.CoverageType.Coverage);
 					// The family comes from the first main coverage found, even when the policy
 					// has several.
 					PolicyProductType famille = _produitProtection.ObtenirFamille(premiereProtectionPrincipale.ProductCode, false).Donnees;
@@ -221,7 +221,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Validation.Commands
 
 							await _servicePlacement.MettreAJourFondPlacement(new MettreAJourFondPlacementRequete()
 							{
-								NomChamps = ChampMiseAJourPlacement.IdFondsCodePlan,
+								NomChamps = ChampMiseAJourPlacement.IdFond,
 								IdPolice = policyEntity.PolicyId,
 								IdPlacement = placement.IdPlacement,
 								Valeur = reponseFondsDisponibles.Donnees.ListeFondsDisponibles.First(a => a.CodePlan == placement.IPAFonds.CodePlan).IdFonds

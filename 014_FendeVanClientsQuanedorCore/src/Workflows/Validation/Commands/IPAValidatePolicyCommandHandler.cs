@@ -141,8 +141,8 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Validation.Commands
                                 .Union(policyEntity.Insureds.ValidateEntitiesAsync(_insuredValidators, _insuredRulesetValidatorSelector))
                                 .Union(policyEntity.IPA_PersonnesMorales.ValidateEntitiesAsync(_entrepriseValidators, _entrepriseRulesetValidatorSelector))                                             
                                 .Union(protections.Where(c => c.CoverageType == CoverageType.Coverage).ValidateEntitiesAsync(_coverageValidators, _coverageRulesetValidatorSelector))
-                                .Union(protections.Where(c => c.CoverageType == CoverageType.OptionalBenefit).ValidateEntitiesAsync(_optionalBenefitValidators, _covOptionRulesetValidatorSelector))
-                                .Union(protections.Where(c => c.CoverageType == CoverageType.CoverageOption).ValidateEntitiesAsync(_optionalBenefitValidators, _coverageOptionRulesetValidatorSelector))
+                                .Union(protections.Where(c => c.CoverageType == CoverageType.CovOption).ValidateEntitiesAsync(_optionalBenefitValidators, _covOptionRulesetValidatorSelector))
+                                .Union(protections.Where(c => c.CoverageType == CoverageType.Option).ValidateEntitiesAsync(_optionalBenefitValidators, _coverageOptionRulesetValidatorSelector))
                                 .Union(policyEntity.Coverages.SelectMany(s => s.InsuredCoverages).ValidateEntitiesAsync(_insuredCoverageValidator, _insuredCoverageRulesetValidatorSelector))                                
                                 .Union(ObtenirResultatsSpecifiquesPlateForme(policyEntity))
                                 .ToList();

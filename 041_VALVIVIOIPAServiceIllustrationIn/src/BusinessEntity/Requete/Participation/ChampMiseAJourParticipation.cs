@@ -23,15 +23,6 @@ namespace VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete.Par
         MontantAssuranceSupplementaire = 9,
         MontantTotalAssurance = 10,
         IndicateurMontantAssuranceSupplementaireMax = 11,
-        // The names the participation component and the protection workflow give the same fields.
-        CodeOptionParticipation = OptionParticipation,
-        CodePaiementAbrege = PaiementAbrege,
-        ChampCodeDureeSupplement = CodeDureeSupplement,
-        ChampMontantAssuranceProtection = MontantAssuranceProtection,
-        ChampMontantAssuranceSupplementaire = MontantAssuranceSupplementaire,
-        MontantSupplementAssurance = MontantAssuranceSupplementaire,
-        ChampMontantAssuranceTotal = MontantTotalAssurance,
-        ChampIndicateurAssuranceSupplementaireMax = IndicateurMontantAssuranceSupplementaireMax,
         // A failed earlier update attempt: the component refuses it.
         EchecTentativeMajParticipation = 12
     }

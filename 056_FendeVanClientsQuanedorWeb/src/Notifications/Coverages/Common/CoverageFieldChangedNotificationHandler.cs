@@ -58,7 +58,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.Common
                 var reponseObtenirFamilleProduit = _serviceProduitProtection.ObtenirFamille(notification.Coverage.ProductCode, true);
                 // A failed family lookup skips the preferential-offer refresh, and a change to
                 // OffrePreferentiel itself never triggers it.
-                if (reponseObtenirFamilleProduit.EstSucces && reponseObtenirFamilleProduit.Donnees == PolicyProductType.Criti && notification.FieldName != "OffrePreferentiel")
+                if (reponseObtenirFamilleProduit.EstSucces && reponseObtenirFamilleProduit.Donnees == PolicyProductType.Critical && notification.FieldName != "OffrePreferentiel")
                 {
                     await _refreshCoverageNotificationHandlerHelper.OffrePreferentielleEnabled((IPACoverageEx)notification.Coverage, _planDesignHub, notification.ConnectionId);
                 }
@@ -81,7 +81,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.Common
                     // family on its own line; any Term product shows the button with no code test.
                     var transfoEstVisible = famille == PolicyProductType.Term
                                             || famille == PolicyProductType.Critical && (long)notification.Coverage.ProductCode != (long)ProduitCodeProtection.PROLUPLUSPREM
-                                            || famille == PolicyProductType.UL && ((long)notification.Coverage.ProductCode == (long)ProduitCodeProtection.SANTEPLUSDESJV40 ||
+                                            || famille == PolicyProductType.UniversalLife && ((long)notification.Coverage.ProductCode == (long)ProduitCodeProtection.SANTEPLUSDESJV40 ||
                                                                                 (long)notification.Coverage.ProductCode == (long)ProduitCodeProtection.SANTEPLUSDESJH40)
                                             || famille == PolicyProductType.PIsCITI && ((long)notification.Coverage.ProductCode == 1037413575 ||
                                                                                 (long)notification.Coverage.ProductCode == 1037413500);

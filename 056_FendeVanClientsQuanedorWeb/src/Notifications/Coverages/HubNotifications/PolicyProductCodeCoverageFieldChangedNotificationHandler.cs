@@ -90,7 +90,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.HubNotifications
                 { "policyId", notification.PolicyId },
                 { "EstCotationSpeciale", ((IPAPolicyEx)protection.Policy).EstCotationSpeciale },
                 { "PlateForme", (FendeVan.Clients.Quanedor.Web.Types.UIEnums.PlateFormeProduit)int.Parse(protection.Policy.PolicyProductCode) },
-                { "EstOptionParticipationOptionSupplement", participation?.Participation?.CodeOptionParticipation == CodeOptionParticipation.Option_supplement }
+                { "EstOptionParticipationOptionSupplement", participation?.Participation?.CodeOptionParticipation == CodeOptionParticipation.SupplementAssurance }
             };
 
 

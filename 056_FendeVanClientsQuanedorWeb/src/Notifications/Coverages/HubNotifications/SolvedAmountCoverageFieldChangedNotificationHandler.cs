@@ -50,7 +50,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.HubNotifications
 
             // When an adjustment message exists, only the adjusted amount is pushed back to the
             // field. The insureds and options are not refreshed in that case.
-            if (notification.AdjustmentMessages.Any(n => n.Type == ValidationMessageType.Adjustment))
+            if (notification.AdjustmentMessages.Any(n => n.Type == ValidationMessageType.ValueChange))
             {
                 // First() throws if the coverage has no case transaction, so an adjustment
                 // requires at least one.

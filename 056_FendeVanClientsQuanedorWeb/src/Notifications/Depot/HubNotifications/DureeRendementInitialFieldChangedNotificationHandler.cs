@@ -49,8 +49,8 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Depot.HubNotifications
                 // The two message keys differ: one uses the notification's entity id, the other
                 // the savings id on the notification object, so both are removed in case they
                 // differ.
-                hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaire($"{IPAEntityType.EPARGNE}_{notification.EntityId}_AdjustDepotDureeRendement");
-                hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaire($"{IPAEntityType.EPARGNE}_{((IPAEpargne)notification.NotificationObject).IdEpargne}_DepotDureeRendement");
+                hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaire($"{IPAEntityType.Epargne}_{notification.EntityId}_AdjustDepotDureeRendement");
+                hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaire($"{IPAEntityType.Epargne}_{((IPAEpargne)notification.NotificationObject).IdEpargne}_DepotDureeRendement");
                 
                 var reponseCalculDuree = _serviceEpargne.CalculerDureeProjectionParDefaut(new VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete.CalculerDureeProjectionParDefautRequete
                 {

@@ -28,8 +28,8 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Depot.HubNotifications
 
             // The shortened-payment controls are disabled when the dividend option is Non; the
             // specified-period panel shows only when shortened payment is Oui.
-            bool estDisabled = participation.CodeOptionParticipation == Core.Types.Enums.CodeOptionParticipation.Non;
-            bool panelPaiementSpecifieVisible = participation.CodePaiementAbrege == Core.Types.Enums.CodePaiementAbrege.Oui;
+            bool estDisabled = participation.CodeOptionParticipation == Core.Types.Enums.CodeOptionParticipation.AucuneParticipation;
+            bool panelPaiementSpecifieVisible = participation.CodePaiementAbrege == Core.Types.Enums.CodePaiementAbrege.Specifie;
 
             hub.Clients.Client(notification.ConnectionId).AssignerVisibilitePaiementAbrege(estDisabled, participation.CodePaiementAbrege.ToString(), panelPaiementSpecifieVisible, participation.TypeDureePaiementAbrege, participation.DureePaiementAbrege);
 
@@ -48,7 +48,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Depot.HubNotifications
         {
             // Only the SupplementPourAssurance option has a supplementary panel; every other
             // option sends a removal, so the browser never keeps a stale panel.
-            if (participation.CodeOptionParticipation == Core.Types.Enums.CodeOptionParticipation.SupplementPourAssurance)
+            if (participation.CodeOptionParticipation == Core.Types.Enums.CodeOptionParticipation.SupplementAssurance)
             {
                 // Takes the first coverage of the first policy and its first transaction; First()
                 // throws if any of these is empty.

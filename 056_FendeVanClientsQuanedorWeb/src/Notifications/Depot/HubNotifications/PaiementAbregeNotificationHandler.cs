@@ -28,7 +28,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Depot.HubNotifications
 
             // Stale summary messages are cleared before the summary is refreshed, so the refresh
             // starts from the current choice.
-            hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaireDebutePar(nameof(IPAEntityType.IPAParticipation));
+            hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaireDebutePar(nameof(IPAEntityType.Participation));
             // These three codes are removed by substring match, wherever they appear in a message.
             hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaireContenant("IPA0172");
             hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaireContenant("IPA0173");

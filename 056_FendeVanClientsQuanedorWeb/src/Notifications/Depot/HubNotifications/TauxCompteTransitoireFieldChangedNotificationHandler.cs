@@ -43,8 +43,8 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Depot.HubNotifications
             {
                 // Both the adjustment message keyed by entity id and the range message keyed by
                 // savings id are cleared, since either may be showing.
-                hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaire($"{IPAEntityType.EPARGNE}_{notification.EntityId}_AdjustDepotCompteTransitoire");
-                hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaire($"{IPAEntityType.EPARGNE}_{((IPAEpargne)notification.NotificationObject).IdEpargne}_DepotCompteTransitoire");
+                hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaire($"{IPAEntityType.Epargne}_{notification.EntityId}_AdjustDepotCompteTransitoire");
+                hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaire($"{IPAEntityType.Epargne}_{((IPAEpargne)notification.NotificationObject).IdEpargne}_DepotCompteTransitoire");
             }
 
             // Runs on both branches after the browser updates; skipped when no handler was

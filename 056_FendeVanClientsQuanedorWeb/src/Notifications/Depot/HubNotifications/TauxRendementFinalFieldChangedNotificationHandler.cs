@@ -43,8 +43,8 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Depot.HubNotifications
             {
                 // The adjustment key uses the entity id and the min/max key uses the savings id;
                 // both are cleared once the value needs no adjustment.
-                hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaire($"{IPAEntityType.EPARGNE}_{notification.EntityId}_AdjustDepotMinMaxTauxRendementFinal");
-                hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaire($"{IPAEntityType.EPARGNE}_{((IPAEpargne)notification.NotificationObject).IdEpargne}_DepotMinMaxTauxRendementFinal");
+                hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaire($"{IPAEntityType.Epargne}_{notification.EntityId}_AdjustDepotMinMaxTauxRendementFinal");
+                hub.Clients.Client(notification.ConnectionId).RetirerMessageSommaire($"{IPAEntityType.Epargne}_{((IPAEpargne)notification.NotificationObject).IdEpargne}_DepotMinMaxTauxRendementFinal");
             }
 
             // Runs on both branches after the browser updates; skipped when no handler was

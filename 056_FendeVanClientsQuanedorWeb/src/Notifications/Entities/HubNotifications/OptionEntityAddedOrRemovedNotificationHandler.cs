@@ -65,7 +65,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.HubNotifications
             var coverageEntity = (IPACoverageEx)notification.NotificationObject;
 
             // if the add result is success enter this condition to retreive the adjusted amount
-            if (notification.EntityAddRemoveType == EntityAddRemoveType.Add &&
+            if (notification.EntityAddRemoveType == EntityAddRemoveType.Added &&
                 notification.AdjustmentMessages.Any(n => n.Type == ValidationMessageType.Information))
             {
                 ((dynamic)hub.Clients).Client(notification.ConnectionId).SetFieldValueForCoverage(coverageEntity.ParentCoverageId, "Montant", coverageEntity.ParentCoverage.CaseTransactions.First().Amount);

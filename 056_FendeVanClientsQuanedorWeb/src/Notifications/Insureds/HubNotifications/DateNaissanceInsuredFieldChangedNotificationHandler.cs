@@ -39,7 +39,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Insureds.HubNotifications
 
             // Both ages are computed before the branch because each path sends them to the client.
             var ageClientLastBirthday = insuredEntity.CalculatedAge(_dateTool, AgeCalculationMethod.AgeLastBirthday);
-            var agePlusProche = insuredEntity.CalculatedAge(_dateTool, AgeCalculationMethod.AgeUltime);
+            var agePlusProche = insuredEntity.CalculatedAge(_dateTool, AgeCalculationMethod.AgeNearestInDays);
 
             // Removes every summary message whose key starts with this insured's "AdjustBirthDate"
             // prefix, so stale adjustment messages never survive a new edit.

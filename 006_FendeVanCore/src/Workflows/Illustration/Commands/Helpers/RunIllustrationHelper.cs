@@ -156,7 +156,7 @@ namespace FendeVan.Core.Workflows.Illustration.Commands.Helpers
           IllustrationResponseKey = illustrationResponseKey,
           BinaryDocumentType = runIllustrationInformation.IsQuickCompareReportRequest
             ? BinaryDocumentType.QuickCompareReportEntity
-            : BinaryDocumentType.CalcResponseEntity,
+            : BinaryDocumentType.IllustrationResponse,
           IllustrationLevel = illustrationLevel
         }, dbContext);
 

@@ -50,7 +50,7 @@ namespace FendeVan.Core.Workflows.Policies.Commands.Updaters
             {
                 // On an existing transaction, None deletes it and any other type only changes its
                 // subtype, keeping its start year.
-                if (fieldbalue != TransactionSubType.None)
+                if (fieldbalue != TransactionSubType.PremiumOffsetNone)
                 {
                     premiumOffsetTransaction.SubType = fieldbalue;
                 }

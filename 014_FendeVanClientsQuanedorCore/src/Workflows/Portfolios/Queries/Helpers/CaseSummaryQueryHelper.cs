@@ -91,7 +91,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries.Helpers
                     // used at all.
                     decimal? optionalBenefitAmount = default(decimal);
 
-                    if (coverage.CoverageType == CoverageType.OptionalBenefit)
+                    if (coverage.CoverageType == CoverageType.CovOption)
                     {
                         // Only the first face-amount transaction of the coverage is read. If
                         // several exist, which one comes back is not fixed, since no order is

@@ -27,21 +27,12 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             VisibleSiSupplementAssurance = 1 << 4,
             VisibleSiDepot = 1 << 5,
             VisibleSiSupplementAssuranceOUBonificationAssuranceLiberee = 1 << 6,
-            ValeurNonNule = VisibleSiPresenteDansCalcul,
-            ValeurNonNuleEtDifferenteZero = VisibleSiPresenteDansCalculEtValeurDifferenteZero,
-            RemiseEnArgentOUReductionPrime = VisibleSiRemiseEnArgentOUReductionPrime,
-            ReductionPrimeOUPaimentAbrege = VisibleSiReductionPrimeOUPaimentAbrege,
-            SuppLiberee = VisibleSiSupplementAssurance,
-            ReductionPrime = VisibleSiDepot,
-            SupplementAssuranceOUBonificationAssuranceLiberee = VisibleSiSupplementAssuranceOUBonificationAssuranceLiberee
         }
 
         public enum Gender
         {
             Male = 1,
             Female = 2,
-            Masculin = Male,
-            Feminin = Female
         }
 
         /// <summary>
@@ -92,9 +83,6 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             Concept = 28,
             Couverture = 29,
             IPAPS = 30,
-            // the web's notification handlers' names for the savings and participation entities.
-            EPARGNE = Epargne,
-            IPAParticipation = Participation
         }
         /// <Summary>
         ///   IPA Underwriting class
@@ -152,9 +140,6 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             MontantSpecifie = 6,
             PAD = 7,
             ValeurFonds = 8,
-            // The protection workflow's name for PAD: its twin rule in the protection component
-            // leaves the deposit duration alone for PAD.
-            Forfait = PAD
         }
         public enum MethodeCaculAge
         {
@@ -275,22 +260,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             OLI_PRODTYPE_INVALIDITE_ASSURANCE_ESSENTIEL = 1037442000  ,
             OLI_PRODTYPE_SOINS_SANTE = 1037451000 ,
             GarantiesComplementaires = 1037409000,
-            // Family names the validators and services compare with, each on the OLI code of its
-            // family; the term and whole-life sets of the coverage validator take the term and
-            // whole-life codes.
-            Vie = OLI_PRODTYPE_WL,
-            VieAccumulation = OLI_PRODTYPE_WL,
-            Temporaire = OLI_PRODTYPE_TERM,
-            TauxVariable = OLI_PRODTYPE_TERM,
-            TauxVariableExcedent = OLI_PRODTYPE_TERM,
             // Universal life: a family of its own, value chosen (nothing tells it).
             Universelle = 1037499033,
-            MaladiesGravesAvecRenouvellementAffaires = OLI_PRODTYPE_MG_AFFAIRES,
-            Solo = OLI_PRODTYPE_SOLO_PROPRIO,
-            SoloProprietaire = OLI_PRODTYPE_SOLO_PROPRIO,
-            AssuranceSalaire = OLI_PRODTYPE_SOLO_ASSURANCE_SALAIRE,
-            SoloEssentiel = OLI_PRODTYPE_INVALIDITE_ASSURANCE_ESSENTIEL,
-            SoinsSante = OLI_PRODTYPE_SOINS_SANTE,
             // A family of its own that no product code above carries.
             Pregnant = 1037499000,
             // The retail accident and SIRET families of 014's coverage queries: codes chosen here.
@@ -298,8 +269,6 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             IPA_SIRET = 1037499202,
             Individual = 1037499001,
             Group = 1037499002,
-            Base = Config,
-            Garantie_1037409000 = 1037409000,
             ASL = 1037499003,
             ASSU_COL = 1037499004,
             Aucun = 1037499005,
@@ -332,9 +301,7 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             PFE = 1037499032,
             // the families the web's notification handlers compare with; values chosen where nothing tells them.
             UniversalLife = 1037499301,
-            UL = UniversalLife,
             Critical = 1037499302,
-            Criti = Critical,
             PIsCITI = 1037499303,
             Invalidite = 1037499304,
             ProprieteAssuree = 1037499305
@@ -353,23 +320,10 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             PC = 34,
             RB = 35,
             RegimeSupplementaire = 36,
-            SuppLiberee = SupplementAssurance,
             // The participation service's abbreviated-payment option: value chosen.
             Abrege = 37,
-            BonifLiberee = BonificationAssuranceLiberee,
-            ReductionPrime = ReductionAnnuellePrime,
-            RamencEnCash = RemiseEnArgent,
-            DepotPortantInteret = ParticipationDepot,
-            ParticipationType3 = 3,
-            // The supplementary insurance bought in one amount (the protection workflow sets its
-            // amount to the total insurance amount).
-            MontantSupplementaireAssuranceEnUnMontant = SupplementAssurance,
             // No participation option chosen (value chosen; 1 is unused).
             AucuneParticipation = 1,
-            // the web's notification handlers' names: no participation option and the supplement.
-            Non = AucuneParticipation,
-            Option_supplement = SupplementAssurance,
-            SupplementPourAssurance = SupplementAssurance
         }
         /// <summary>
         /// Langue
@@ -378,8 +332,6 @@ namespace FendeVan.Clients.Quanedor.Core.Types
         {
             Francais = 1,
             Anglais = 2,
-            En = Anglais,
-            Fr = Francais
         }
         public enum PeriodicitePrime
         {
@@ -437,9 +389,6 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             Specifie = 2,
             // for the web (056): value chosen where nothing tells it.
             PersonnaliseeOSI = 3,
-            Aucun = AucunPaiement,
-            // the web's participation handler: the specified shortened payment.
-            Oui = Specifie
         }
 
         public enum TypeFichierTelechargement

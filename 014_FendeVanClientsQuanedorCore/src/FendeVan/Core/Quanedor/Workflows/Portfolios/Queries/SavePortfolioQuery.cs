@@ -89,7 +89,7 @@ namespace FendeVan.Core.Quanedor.Workflows.Portfolios.Queries
 
             // Each peril coverage maps to its product family number, rendered as text; duplicates
             // collapse, so two perils of the same family give one entry.
-            queryResponse.PolicyProductCodes = dbPortfolio.Policies.First().Coverages.Where(x => x.CoverageType == Models.Constants.CoverageType.Peril)
+            queryResponse.PolicyProductCodes = dbPortfolio.Policies.First().Coverages.Where(x => x.CoverageType == Models.Constants.CoverageType.Coverage)
                         .Select(x => ((int)_serviceProduitProtection.ObtenirFamille(x.ProductCode, ((IPAPolicyEx)x.Policy).EstCotationSpeciale).Donnees).ToString()).Distinct().ToList();
             return queryResponse;
         }

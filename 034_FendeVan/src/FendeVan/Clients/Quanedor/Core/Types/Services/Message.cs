@@ -33,9 +33,7 @@ namespace FendeVan.Clients.Quanedor.Core.Types.Services
             Information = 1,
             Erreur = 2,
             Critique = 3,
-            Error = Erreur,
             ErreurValidation = 4,
-            I = Information
         }
     }
 }

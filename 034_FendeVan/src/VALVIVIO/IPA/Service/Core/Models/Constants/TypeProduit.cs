@@ -11,6 +11,6 @@ namespace VALVIVIO.IPA.Service.Core.Models.Constants
         /// Le produit de police IPA de la plateforme: le produit de base, qui porte la configuration
         /// et la liste des produits de protection.
         /// </summary>
-        public const PolicyProductType IPAPolicyProduct = PolicyProductType.Base;
+        public const PolicyProductType IPAPolicyProduct = PolicyProductType.Config;
     }
 }
