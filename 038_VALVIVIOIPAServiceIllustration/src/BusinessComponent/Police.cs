@@ -339,7 +339,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
         {
             var ifFormuleI = police.Coverages.Where(x =>
                 x.CoverageType == CoverageType.CoverageDepDUnAssure &&
-                x.InsuredCoverages.Any(ic => ic.InsuredType == InsuredType.AssurePrincipal));
+                x.InsuredCoverages.Any(ic => ic.InsuredType == InsuredType.Primary));
 
             return ifFormuleI;
         }

@@ -50,7 +50,7 @@ namespace VALVIVIO.IPA.Service.Propo.BusinessComponent
                 // Throws a NullReferenceException if the policy has no basic coverage or that
                 // coverage has no primary insured.
                 var participant = protectionsEF.InsuredCoverages
-                    .Where(x => x.InsuredType == InsuredType.PrimaryInsured)
+                    .Where(x => x.InsuredType == InsuredType.Primary)
                     .FirstOrDefault().Insured.Participant as IPAParticipantEx;
 
                 // The product label is localized from the resource key for the policy's product

@@ -239,7 +239,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             }
 
             // Cas Monoparentale ou monoparentale mixte
-            else if (policyHolderInsuredType == InsuredType.Enfant)
+            else if (policyHolderInsuredType == InsuredType.Child)
             {
                 // Only child codes 1 and 3 set ST1. Any other count leaves it blank.
                 if (requete.CodeNbreEnfants == 1)

@@ -1916,7 +1916,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                         // In the default branch, the first non-primary insured is kept and any
                         // others are removed, which leaves two insured. With four insured, that is
                         // 1 primary plus 3 others, and the last 2 are removed.
-                        var assuresASupprimer = protection.InsuredCoverages.Where(x => x.InsuredType != InsuredType.PrimaryInsured).Skip(1).Select(s => s.Insured).ToArray();
+                        var assuresASupprimer = protection.InsuredCoverages.Where(x => x.InsuredType != InsuredType.Primary).Skip(1).Select(s => s.Insured).ToArray();
                         // Removal runs from the last entry to the first. The Delete notification
                         // carries the id of each insured removed.
                         for (int indexInsured = assuresASupprimer.Count() - 1; indexInsured >= 0; indexInsured--)

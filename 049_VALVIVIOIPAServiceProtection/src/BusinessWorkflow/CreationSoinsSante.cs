@@ -86,7 +86,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
 
             // Only insureds other than the main insured get the options copied; the main insured's
             // own options are the source of the copy.
-            if (requete.TypeAssure != InsuredType.PrincipalInsured)
+            if (requete.TypeAssure != InsuredType.Primary)
             {
                 // This runs before EstSucces is checked, so a failed creation with null Donnees
                 // throws here instead of returning the failure.
@@ -115,7 +115,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
             // if there are none, no option is added.
             var optionsAssurePrincipal = contexteBD.InsuredCoverages.Where(x =>
                                            x.Coverage.PolicyId == requete.PoliceId &&
-                                           x.InsuredType == InsuredType.PrincipalInsured &&
+                                           x.InsuredType == InsuredType.Primary &&
                                            x.Coverage.CoverageType == CoverageType.PowerOfAttorney)
                                            .Select(x => x.Coverage)
                                            .AsEnumerable();

@@ -228,7 +228,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
                             var resultat = await _serviceSoinsSante.Creer(new CreationSoinsSanteRequete
                             {
                                 PoliceId = fieldChangeModel.PolicyId,
-                                TypeAssure = InsuredType.Enfant,
+                                TypeAssure = InsuredType.Child,
                                 AssureId = fieldChangeModel.ClientId
                             });
                             await _postNotificationOperationsHandler.ExecuteNotification(_hub,

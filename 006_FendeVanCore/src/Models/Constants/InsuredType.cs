@@ -15,12 +15,8 @@ namespace FendeVan.Core.Models.Constants
         Additional = 7,
         Accidental = 8,
         Amprunteur = 9,
-        AssurePrincipal = 10,
         Courtier = 12,
         Customer = 13,
-        Enfant = 14,
-        PrimaryInsured = 15,
-        PrincipalInsured = 17,
         Secondary = 18,
         Titulaire = 19,
         TitulaireOption = 20

@@ -79,7 +79,7 @@ namespace FendeVan.Core.Quanedor.Workflows.Portfolios.Queries
             // codes. A portfolio with no policies makes First throw. ClientName is null when no
             // primary insured exists.
             queryResponse.ClientName = dbPortfolio.Policies.First().Insureds
-                                        .Where(i => i.InsuredType == Models.Constants.InsuredType.PrimaryInsured)
+                                        .Where(i => i.InsuredType == Models.Constants.InsuredType.Primary)
                                         .Select(i => ((IPAParticipantEx)i.Participant).NomComplet)
                                         .FirstOrDefault();
             queryResponse.Description = dbPortfolio.Name;
