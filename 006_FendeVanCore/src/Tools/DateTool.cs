@@ -5,7 +5,9 @@ namespace FendeVan.Core.Tools
 
     using FendeVan.Core.Models.Constants;
     using FendeVan.Core.Tools.Interfaces;
+    using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 
+    [Bind]
     public class DateTool : IDateTool
     {
         /// <summary>
