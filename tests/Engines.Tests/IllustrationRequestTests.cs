@@ -64,7 +64,6 @@ namespace Engines.Tests
             kernel.Bind<ITxLifeHelper>().To<TxLifeHelper>();
             kernel.Bind<IXmlHelper>().To<XmlHelper>();
             kernel.Bind<IIllustrationXmlHelper>().To<IllustrationXmlHelper>();
-            kernel.Bind<IDateTool>().To<DateTool>();
             kernel.Bind<ResourceManager>().ToMethod(c => FendeVan.Core.Infrastructure.Resources.ResourceManager);
             FendeVantaticKernel.Kernel = kernel;
             return kernel;
