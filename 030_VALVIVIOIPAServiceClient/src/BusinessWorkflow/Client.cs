@@ -111,8 +111,8 @@ namespace VALVIVIO.IPA.Service.Client.BusinessWorkflow
         /// <param name="ageMaximum">Age maximum du client.</param>
         /// <returns>Les clients selon les critères passés en paramètre.</returns>
         public IEnumerable<IInfoClient> ObtenirClients(int policeId,
-                                                       int? ageMinimum,
-                                                       int? ageMaximum)
+                                                       int? ageMinimum = null,
+                                                       int? ageMaximum = null)
         {
             return _client.ObtenirClients(policeId, ageMinimum, ageMaximum);
         }

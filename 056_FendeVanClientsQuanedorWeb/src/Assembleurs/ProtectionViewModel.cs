@@ -197,7 +197,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                 PeriodeIndemnisationSelectionnee = protection.PeriodeIndemnisation,
                 Montant = (int)protection.Montant,
                 ListePeriodeAttente = ObtenirListeCodeCIA(pcidInvalidite, "A"),
-                CacherLienSupprimer = (int)protection.CategorieId == (int)PolicyProductType.AssuranceEssentiels,
+                CacherLienSupprimer = (int)protection.CategorieId == (int)PolicyProductType.OLI_PRODTYPE_INVALIDITE_ASSURANCE_ESSENTIEL,
                 ListePeriodeIndemnisation = ObtenirListeCodeCIA(produitProtection.IPAFamilleProduit.IPAInvalidite, "I"),
                 SousTitre = Labels.ResourceManager.GetString($"produit.{protection.CodeProtection}.long") ?? Labels.ResourceManager.GetString($"produit.{protection.CodeProtection}")
             };
@@ -692,7 +692,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
             // returns false.
             switch (protection.CategorieId)
             {
-                case PolicyProductType.AssuranceVie:
+                case PolicyProductType.Vie:
                     switch (protection.TypeProtection)
                     {
                         case CoverageLivesType.Individual:
@@ -776,7 +776,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         {
             // Essentials products are listed by disability product group from the policy product,
             // not from the protection product catalogue.
-            if (categorieId == PolicyProductType.AssuranceEssentiels)
+            if (categorieId == PolicyProductType.OLI_PRODTYPE_INVALIDITE_ASSURANCE_ESSENTIEL)
             {
                 return ObtenirListeProduitsInvaliditeAssuranceEssentiel(nombreAssureSurPolice, categorieId, estCotationSpeciale, plateforme);
             }

@@ -100,7 +100,20 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             Protection = 35,
             // 014's participant (a code chosen here) and life product (the Product entity).
             Participant = 40,
-            LifeProduct = Product
+            LifeProduct = Product,
+            // for the web's (056) GlobalMapping: the roles it maps to IPAEntityType (codes chosen here).
+            Illustration = 50,
+            RAPI,
+            Client,
+            Representant,
+            Conceptrice,
+            GestionnaireCompte,
+            DirecteurServices,
+            AS,
+            Superviseur,
+            Courtier,
+            WholesalerRCD,
+            WholesalerRCAPD
         }
         
         public enum EventType

@@ -35,6 +35,9 @@ namespace FendeVan.Core.Models.Constants
         // Tiers (a delegate's and a third party's coverage) are codes chosen here.
         Joint = JointFirstToDie,
         Delegue = 41,
-        Tiers = 42
+        Tiers = 42,
+        // The two lives types of the web's ProtectionViewModel that take up to two insureds: codes chosen here.
+        IPAPremier = 43,
+        IPAParent = 44
     }
 }

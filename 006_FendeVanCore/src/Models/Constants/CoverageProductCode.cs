@@ -118,6 +118,13 @@ namespace FendeVan.Core.Models.Constants
         RenteJumelierMax1037429012 = 1037429012,
         // Named by the web's assemblers (SommaireProtectionViewModel, RechercheIllustrationViewModel); values chosen.
         AIUniv_RachatToutesProtections = 1056001,
-        Solde = 1056002
+        Solde = 1056002,
+        // Named by the web's ProtectionViewModel assembler (family budget benefit and the
+        // supplementary codes of every protection); values chosen.
+        ASS_FAM_JV__BUDGET = 1056003,
+        ASS_FAM_ADDITIONAL_INSURED_COVERAGE__CXTRA = 1056004,
+        ASS_FAM_ADDITIONAL_INSURED_COVERAGE__CE = 1056005,
+        ASS_FAM_ADDITIONAL_INSURED_COVERAGE__TOOLS = 1056006,
+        ASS_FAM_ADDITIONAL_INSURED_COVERAGE__CSTUD = 1056007
     }
 }

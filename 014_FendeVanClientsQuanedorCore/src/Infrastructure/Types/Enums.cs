@@ -30,7 +30,24 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Types
             Participation,
             Participation_PaiementAbrege,
             InsuredCoverage,
-            IPAEpargne = 22
+            IPAEpargne = 22,
+            // for the web's (056) GlobalMapping: the roles it maps to IPAEntityType.
+            Illustration,
+            RAPI,
+            Client,
+            Representant,
+            Conceptrice,
+            GestionnaireCompte,
+            DirecteurServices,
+            AS,
+            Superviseur,
+            Courtier,
+            WholesalerRCD,
+            WholesalerRCAPD,
+            SVPPlacement,
+            DirigeantDistributeur,
+            DirecteurPlacementContrat,
+            WholesalerRA
         }
 
         /// <summary>

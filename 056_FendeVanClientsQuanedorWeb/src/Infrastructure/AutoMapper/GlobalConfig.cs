@@ -35,14 +35,14 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
             // ConvertUsing turns each enum value into a single converter call, so the converter
             // decides every message type.
             AutoMapperConfiguration.Store.CreateMap<IElements.ValidationMessageType, UIEnums.MessageType>()
-                .ConvertUsing(Helpers.Mapping.ValidationMapping.GetMessageTypeFromValidationMessageType);
+                .ConvertUsing(src => Helpers.Mapping.ValidationMapping.GetMessageTypeFromValidationMessageType(src));
 
             #region IPA Mapping
 
             // The entity type goes through the same whole-value conversion, using GlobalMapping's
             // converter.
             AutoMapperConfiguration.Store.CreateMap<FendeVan.Clients.Quanedor.Core.Infrastructure.Types.Enums.EntityType, IpaCore.IPAEntityType>()
-                .ConvertUsing(GlobalMapping.GetnIllustrationEntityTypeFromEntityType);
+                .ConvertUsing(src => Helpers.Mapping.GlobalMapping.GetnIllustrationEntityTypeFromEntityType(src));
 
             #endregion
 

@@ -11,6 +11,8 @@ using FendeVan.Core.Workflows.Insureds.Notifications;
 using System;
 using System.Globalization;
 using System.Reflection;
+using UIEnums = FendeVan.Clients.Quanedor.Web.Types.UIEnums;
+using LocalizationHelper = FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers.LocalizationHelper;
 
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
 {

@@ -33,6 +33,9 @@ namespace FendeVan.Core.Workflows.Insureds.Commands
     {
         public int InsuredId { get; set; }
         public string SectionSelector { get; set; }
+        // The web's UpdateInsuredMapper fills these from the edited field.
+        public string ModelFieldName { get; set; }
+        public Common.InsuredInformation Insured { get; set; }
     }
 
     [Bind]

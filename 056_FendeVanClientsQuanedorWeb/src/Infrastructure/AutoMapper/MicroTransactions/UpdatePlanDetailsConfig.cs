@@ -65,7 +65,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.MicroTransacti
                             PlateFormeProduit plateFormeProduit;
                             if (Enum.TryParse(dest.FieldValue.ToString(), out plateFormeProduit))
                             {
-                                dest.FieldValue = (uint) plateFormeProduit;
+                                dest.FieldValue = ((uint) plateFormeProduit).ToString();
                             }
 
                             break;

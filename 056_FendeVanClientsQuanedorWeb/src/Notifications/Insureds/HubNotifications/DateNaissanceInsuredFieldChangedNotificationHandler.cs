@@ -9,6 +9,7 @@ using FendeVan.Core.Engines.Notifications;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Tools.Interfaces;
+using FendeVan.Core.Workflows.Insureds.Extensions;
 using Microsoft.AspNet.SignalR.Hubs;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Insureds.HubNotifications

@@ -105,7 +105,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Helpers.Mappin
         /// Null first or last names count as empty, and Trim removes the leftover space when one of
         /// them is missing.
         /// </summary>
-        public static string GetFullName(string firstName, string lastName, string initiale)
+        public static string GetFullName(this string firstName, string lastName, string initiale)
         {
             // With no initial: ("Marie", null, null) gives "Marie".
             if (string.IsNullOrEmpty(initiale))

@@ -10,12 +10,12 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Helpers.Mappin
 {
     public static class OptionalBenefitMapping
     {
-        public static string GetDescription(CovOptionsInfo covOption)
+        public static string GetDescription(this CovOptionsInfo covOption)
         {
             return GetDescriptionGarantie(covOption.ProductCode);
         }
 
-        public static string GetDescriptionGarantie(CoverageProductCode productCode)
+        public static string GetDescriptionGarantie(this CoverageProductCode productCode)
         {
             // The resource key uses the enum's numeric value, "garantie.{n}.info". If no resource
             // exists, the enum name is returned instead.

@@ -11,6 +11,7 @@ using FendeVan.Clients.Quanedor.Core.Constants;
 using Castle.Core.Internal;
 using MessageSeverity = FendeVan.Clients.Quanedor.Web.Types.UIEnums.MessageSeverity;
 using MessageType = FendeVan.Clients.Quanedor.Web.Types.UIEnums.MessageType;
+using PlanDesignEntity = FendeVan.Clients.Quanedor.Web.Types.UIEnums.PlanDesignEntity;
 
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Helpers.Mapping
 {
@@ -54,7 +55,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Helpers.Mappin
             {
                 case ValidationMessageType.Notification:
                     return MessageType.Notification;
-                case ValidationMessageType.Invalide:
+                case ValidationMessageType.Error:
                     return MessageType.ValidationError;
                 default:
                     throw new Exception("Unmapped ValidationMessageType");
@@ -119,7 +120,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Helpers.Mappin
                     return Properties.Labels.placements_titre_placements;
                 case IPAEntityType.Fiscalite:
                     return Properties.Labels.depot_fiscalite;
-                case IPAEntityType.PaiementAbrege:
+                case IPAEntityType.Participation_PaiementAbrege:
                     return Properties.Labels.paiement_abrege_titre;
                 case IPAEntityType.GroupementContrat:
                     return string.Empty;
@@ -149,7 +150,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Helpers.Mappin
             {
                 case ValidationMessageType.Notification:
                     return MessageSeverity.Warning;
-                case ValidationMessageType.Invalide:
+                case ValidationMessageType.Error:
                     return MessageSeverity.Error;
                 default:
                     throw new Exception("Unmapped ValidationMessageType");

@@ -92,6 +92,31 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             Concept = 28,
             Couverture = 29,
             IPAPS = 30,
+            // for the web's (056) GlobalMapping and ValidationMapping: the roles and entities they
+            // name, each its own value (values chosen, nothing tells them).
+            Projet = 31,
+            RAPI = 32,
+            Client = 33,
+            Rep = 34,
+            Conceptrice = 35,
+            GestionnaireCompte = 36,
+            DirecteurServices = 37,
+            AS = 38,
+            Superviseur = 39,
+            Courtier = 40,
+            WholesalerRCD = 41,
+            WholesalerRCAPD = 42,
+            SVPPlacement = 43,
+            DirigeantDistributeur = 44,
+            DirecteurPlacementContrat = 45,
+            WholesalerRA = 46,
+            Illustration = 47,
+            GarantieComplementaire = 48,
+            Payor = 49,
+            Lapp = 50,
+            StrategiePlacement = 51,
+            Fiscalite = 52,
+            GroupementContrat = 53,
             // the web's notification handlers' names for the savings and participation entities.
             EPARGNE = Epargne,
             IPAParticipation = Participation
@@ -296,6 +321,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             // The retail accident and SIRET families of 014's coverage queries: codes chosen here.
             IPA_ACCIDENTRETAIL = 1037499201,
             IPA_SIRET = 1037499202,
+            // The web's ProtectionViewModel insurance category that takes the IPAPremier and IPAParent lives types: code chosen here.
+            Assurance = 1037499203,
             Individual = 1037499001,
             Group = 1037499002,
             Base = Config,
