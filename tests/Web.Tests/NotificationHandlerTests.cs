@@ -16,7 +16,7 @@ namespace Web.Tests
         /// A deposit change published on the mediator reaches the web's handler as its Ninject
         /// modules bind it, and the handler's client calls are recorded for the request.
         /// </summary>
-        [Fact(Skip = "The kernel cannot build the handler yet: IHubNotificationFactory is bound by HubNotificationHandlerModule, which waits (see the web project), and ICurrentInformationService needs the agent, role and permission query helpers that 014's QueryHelperModule binds (not in the build yet).")]
+        [Fact]
         public void Custom_deposit_notification_records_the_flag_and_monthly_amount_callbacks()
         {
             // With a request set, the configuration is read through the web's, which has no host here.
