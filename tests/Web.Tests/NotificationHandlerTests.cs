@@ -8,6 +8,9 @@ using Ninject;
 using ShortBus;
 using Xunit;
 
+// The tests share the site's one kernel (NinjectWebCommon), which is built once: they run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Web.Tests
 {
     public class NotificationHandlerTests
@@ -19,11 +22,13 @@ namespace Web.Tests
         [Fact]
         public void Custom_deposit_notification_records_the_flag_and_monthly_amount_callbacks()
         {
-            // With a request set, the configuration is read through the web's, which has no host here.
+            // The kernel is built outside a request (with a request set, the configuration would be
+            // read through the web's, which has no host here); the notification runs in one.
             Common.Logging.LogManager.Adapter = new Common.Logging.Simple.NoOpLoggerFactoryAdapter();
-            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()));
+            HttpContext.Current = null;
             NinjectWebCommon.Start();
             var mediator = NinjectWebCommon.GetKernel().Get<IMediator>();
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()));
 
             var response = mediator.NotifyAsync(new DepotPersonnaliseEnregistrementotification { PossedeVersement = true, Montant = 250m, ConnectionId = "connexion-1" }).Result;
 
