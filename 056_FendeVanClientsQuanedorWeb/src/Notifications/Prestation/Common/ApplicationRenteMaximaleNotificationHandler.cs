@@ -27,6 +27,7 @@ using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity;
 using VALVIVIO.IPA.Service.Core.Models.Models.ACORD2;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using CaseSummarySection = FendeVan.Clients.Quanedor.Web.Infrastructure.Types.UIEnums.CaseSummarySection;
+using Protection = VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Protection;
 
 namespace FendeVan.Clients.Quanedor.Web.Notifications.Prestation.Common
 {
