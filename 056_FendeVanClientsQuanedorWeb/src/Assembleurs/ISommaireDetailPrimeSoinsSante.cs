@@ -15,12 +15,12 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         /// Assemble le viewModel qui contiendra les détails de primes pour l'interface web
         /// sur les garanties des assurés pour les protections de soins de santé.
         /// </summary>
-        /// <param name="dataCoverages">Liste des données <see cref="CoverageSummaryInformation" /></param>
+        /// <param name="coverages">Liste des données <see cref="CoverageSummaryInformation" /></param>
         /// <param name="coveragesOptions">Liste des données <see cref="CoverageOptionSummaryInformation" /></param>
         /// <param name="paymentMode">Le mode de paiement de la police</param>
         /// <param name="primesParIdAvenants">Les primes par id d'avenants</param>
-        /// <param name="caseSummaryQueryResponse">La réponse de la requête des cas pour avoir les infos sur la police</param>
+        /// <param name="detailCaseSummaryQuery">La réponse de la requête des cas pour avoir les infos sur la police</param>
         /// <returns>Retourne la liste des viewModel à afficher sur l'interface web</returns>
-        List<SommaireBlocViewModel> Assembler(IEnumerable<CoverageSummaryInformation> dataCoverages, IEnumerable<CoverageOptionSummaryInformation> coveragesOptions, PaymentMode paymentMode, Dictionary<int, MontantPrime> primesParIdAvenants, CaseSummaryQueryResponse caseSummaryQueryResponse);
+        List<SommaireBlocViewModel> Assembler(IEnumerable<CoverageSummaryInformation> coverages, IEnumerable<CoverageOptionSummaryInformation> coveragesOptions, PaymentMode paymentMode, Dictionary<int, MontantPrime> primesParIdAvenants, CaseSummaryQueryResponse detailCaseSummaryQuery);
     }
 }

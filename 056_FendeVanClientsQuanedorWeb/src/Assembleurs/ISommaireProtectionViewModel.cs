@@ -15,7 +15,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         /// Summary rows are built for one platform and one payment mode. periodeProlongation is
         /// used only when assembling options.
         /// </summary>
-        Models.SommaireProtectionViewModel AssemblerOption(CoverageOptionSummaryInformation covOptionsInfo, bool estCpp, Types.UIEnums.PlateFormeProduit plateforme, PaymentMode paymentMode, string periodeProlongation);
+        Models.SommaireProtectionViewModel AssemblerOption(CoverageOptionSummaryInformation covOptionsInfo, bool estCpp, Types.UIEnums.PlateFormeProduit plateforme, PaymentMode paymentMode, string periodeProlongation = null);
         Models.SommaireProtectionViewModel AssemblerGarantie(CoverageSummaryInformation covOptionsInfo, Types.UIEnums.PlateFormeProduit plateforme, PaymentMode paymentMode);
         /// <summary>
         /// Builds the summary directly from the case summary reply.

@@ -36,6 +36,8 @@ using SommaireProtectionViewModel = FendeVan.Clients.Quanedor.Web.Models.Sommair
 using PeriodicitePrime = FendeVan.Clients.Quanedor.Web.Types.UIEnums.PeriodicitePrime;
 using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
 using IAvenant = VALVIVIO.IPA.Service.Protection.Interface.Services.IAvenant;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
+using StatutFumeurAbrg = FendeVan.Clients.Quanedor.Web.Types.UIEnums.StatutFumeurAbrg;
 using SommaireLigneDetailViewModel = FendeVan.Clients.Quanedor.Web.Models.SommaireLigneDetailViewModel;  // the detail line view model; Assembleurs holds its assembler of the same name
 
 namespace FendeVan.Clients.Quanedor.Web.Helper
@@ -396,7 +398,7 @@ namespace FendeVan.Clients.Quanedor.Web.Helper
                 SommaireProtectionViewModel protection =
                     Mapper.Map<IPACoverageMiniInformation, SommaireProtectionViewModel>(coverage.CoverageInfo);
 
-                protection.TypeCouverture = CoverageType.ProtectionPrincipale;
+                protection.TypeCouverture = CoverageType.Base;
                 protection.Prime = paymentMode == PaymentMode.Monthly
                                                     ? coverage.PrimeModale
                                                     : coverage.PrimeAnnuelle;
@@ -407,7 +409,7 @@ namespace FendeVan.Clients.Quanedor.Web.Helper
                 // A two-lives coverage joins the first non-joint block that already lists its
                 // first insured. If no such block exists, it opens a new block. Either way, its
                 // premiums are added to that block's totals.
-                if (coverage.CoverageInfo.CoverageLivesType == CoverageLivesType.TwoLives)
+                if (coverage.CoverageInfo.CoverageLivesType == CoverageLivesType.TwoPeoples)
                 {
 
                     SommaireBlocViewModel bloc = sommaireBloc
@@ -533,7 +535,7 @@ namespace FendeVan.Clients.Quanedor.Web.Helper
                 protection.Assures =
                     Mapper.Map<List<IPAInsuredMiniInformation>,
                                List<SommaireAssureViewModel>>(covOption.CoverageInfo.Clients);
-                protection.TypeCouverture = CoverageType.ProtectionComplementaire;
+                protection.TypeCouverture = CoverageType.Additional;
 
                 // A constant-amount benefit shows an amount of 0.
                 if (covOption.TypeMontantGarantie == TypeDetail.Constant)
@@ -612,7 +614,7 @@ namespace FendeVan.Clients.Quanedor.Web.Helper
                     Montant = prestation.CoverageInfo.SolvedAmount ?? decimal.Zero,
                     Nom = string.Format("produit.{0}.abrg", prestation.CoverageInfo.CodeProtection).GetLabel(),
                     ProductCode = ((int)prestation.CoverageInfo.ProductCode).ToString(),
-                    TypeCouverture = CoverageType.ProtectionPrincipale,
+                    TypeCouverture = CoverageType.Base,
                     Prime = paymentMode == PaymentMode.Monthly ? prestation.PrimeModale : prestation.PrimeAnnuelle,
                     Assures = Mapper.Map<List<IPAInsuredMiniInformation>, List<SommaireAssureViewModel>>(prestation.CoverageInfo.Clients),
                     Attente = string.Format("CodeCIA.A.{0}", reponseServiceProtection.PeriodeAttente).GetLabel(),
@@ -669,11 +671,11 @@ namespace FendeVan.Clients.Quanedor.Web.Helper
                     {
                         CoverageId = avenantSelectionne.CoverageId.Value,
                         Montant = montant,
-                        Prime = paymentMode == PaymentMode.Annual ? prime.PrimeAnnuelle : prime.PrimeModale,
+                        Prime = paymentMode == PaymentMode.Annually ? prime.PrimeAnnuelle : prime.PrimeModale,
                         EstConjointe = false,
                         Nom = Labels.ResourceManager.GetString(string.Format("avenant.{0}.abrg", avenantSelectionne.ProductCode)) ?? string.Format("avenant.{0}.abrg", avenantSelectionne.ProductCode),
                         ProductCode = avenantSelectionne.ProductCode.ToString(),
-                        TypeCouverture = CoverageType.ProtectionComplementaire,
+                        TypeCouverture = CoverageType.Additional,
                         PeriodeProlongation = avenantSelectionne.PeriodeProlongation != null ? descriptionParPeriodeProlongation[avenantSelectionne.PeriodeProlongation] : null,
                     };
 
@@ -779,8 +781,8 @@ namespace FendeVan.Clients.Quanedor.Web.Helper
             {
                 // Totals are keyed by product code, not by coverage. Two options with the same
                 // product code get the same totals. A missing value counts as 0.00.
-                var objetMontantAnnuelle = await _dataProvider.GetScalarValue(policeId, string.Format("PrimeAnnuelleTotaleAvenant_{0}", (int)item.CoverageInfo.ProductCode), EntityType.Undefined);
-                var objetMontantMensuelle = await _dataProvider.GetScalarValue(policeId, string.Format("PrimeMensuelleTotaleAvenant_{0}", (int)item.CoverageInfo.ProductCode), EntityType.Undefined);
+                var objetMontantAnnuelle = await _dataProvider.GetScalarValue(policeId, string.Format("PrimeAnnuelleTotaleAvenant_{0}", (int)item.CoverageInfo.ProductCode), EntityType.None);
+                var objetMontantMensuelle = await _dataProvider.GetScalarValue(policeId, string.Format("PrimeMensuelleTotaleAvenant_{0}", (int)item.CoverageInfo.ProductCode), EntityType.None);
 
                 var montant = new MontantPrime
                 {
@@ -817,7 +819,7 @@ namespace FendeVan.Clients.Quanedor.Web.Helper
 
             foreach (var item in caseSummaryQueryResponse.CoveragesOptions)
             {
-                var montant = await _dataProvider.GetScalarValue(policeId, string.Format("MontantRenteTotale_{0}", (int)item.CoverageInfo.ProductCode), EntityType.Undefined);
+                var montant = await _dataProvider.GetScalarValue(policeId, string.Format("MontantRenteTotale_{0}", (int)item.CoverageInfo.ProductCode), EntityType.None);
 
                 if (montant != null)
                 {

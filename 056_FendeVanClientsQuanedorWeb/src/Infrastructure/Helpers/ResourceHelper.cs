@@ -11,7 +11,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers
         /// Falls back to the compiled resources when no IResourceTool is registered; that path can
         /// return null for an unknown key.
         /// </summary>
-        public static String GetLabel(String resourceKey)
+        public static String GetLabel(this String resourceKey)
         {
             IResourceTool resourceTool = DependencyResolver.Current.GetService<IResourceTool>();
 

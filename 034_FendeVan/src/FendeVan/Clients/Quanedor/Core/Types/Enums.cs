@@ -215,7 +215,9 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             SelectionnableApresCalculDefinitif = 11,
             Specifie = 12,
             // The amount is the policy element's (web SommaireProtectionViewModel); value chosen.
-            MontantPoliceElement = 13
+            MontantPoliceElement = 13,
+            // A constant-amount benefit (the web's SommaireHelper shows its amount as 0); value chosen.
+            Constant = 14
         }
         public enum champsInformationDepot
         {
@@ -323,6 +325,9 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             IPA_SIRET = 1037499202,
             // The web's ProtectionViewModel insurance category that takes the IPAPremier and IPAParent lives types: code chosen here.
             Assurance = 1037499203,
+            // The two long-term disability families for which the web's summary shows the maximum annuity: codes chosen here.
+            INVLONGBASPREMHONC = 1037499204,
+            INVLONGMIXTEPREMHONC = 1037499205,
             Individual = 1037499001,
             Group = 1037499002,
             Base = Config,
@@ -383,6 +388,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             SuppLiberee = SupplementAssurance,
             // The participation service's abbreviated-payment option: value chosen.
             Abrege = 37,
+            // The option whose amount the web's summary shows as included (SommaireHelper); value chosen.
+            MPAMP = 38,
             BonifLiberee = BonificationAssuranceLiberee,
             ReductionPrime = ReductionAnnuellePrime,
             RamencEnCash = RemiseEnArgent,
