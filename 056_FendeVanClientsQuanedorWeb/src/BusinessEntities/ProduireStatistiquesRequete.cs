@@ -7,6 +7,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessEntities
         [Flags]
         public enum Onglets
         {
+            Aucun       = 0b000,
             Sommaire    = 0b001,
             Protections = 0b010,
             Agents      = 0b100

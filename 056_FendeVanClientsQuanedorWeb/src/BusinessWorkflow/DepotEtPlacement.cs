@@ -160,9 +160,9 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
         /// <summary> Methode qui modifie un champ d'un fonds (Placement). </summary>
         public async Task ModifierFond(FieldChangeInputModel fieldChangeModel)
         {
-            // Any field name other than "Fond" or "Repartition" is sent as Aucun, with the value
+            // Any field name other than "Fond" or "Repartition" is sent as Vide, with the value
             // still attached; the match is exact and case-sensitive.
-            ChampMiseAJourPlacement champs = ChampMiseAJourPlacement.Aucun;
+            ChampMiseAJourPlacement champs = ChampMiseAJourPlacement.Vide;
             switch (fieldChangeModel.FieldName)
             {
                 case "Fond":
@@ -172,7 +172,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
                     champs = ChampMiseAJourPlacement.Repartition;
                     break;
                 default:
-                    champs = ChampMiseAJourPlacement.Aucun;
+                    champs = ChampMiseAJourPlacement.Vide;
                     break;
             }
 

@@ -18,6 +18,8 @@ using System.Threading.Tasks;
 using System.Web.Mvc;
 using System.Web.SessionState;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
+using MessageType = FendeVan.Clients.Quanedor.Web.Types.UIEnums.MessageType;
+using MessageSeverity = FendeVan.Clients.Quanedor.Web.Types.UIEnums.MessageSeverity;
 
 namespace FendeVan.Clients.Quanedor.Web.Controllers
 {

@@ -61,6 +61,7 @@ using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 
 using FendeVan.Clients.Quanedor.Web.App_Start;
+using IAiguilleur = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IAiguilleur;
 
 namespace FendeVan.Clients.Quanedor.Web.Controllers
 {

@@ -117,6 +117,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             StrategiePlacement = 51,
             Fiscalite = 52,
             GroupementContrat = 53,
+            // The whole case, for the web's summary messages that name no entity (SommaireController).
+            GENERAL = 54,
             // the web's notification handlers' names for the savings and participation entities.
             EPARGNE = Epargne,
             IPAParticipation = Participation
@@ -482,7 +484,9 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             /// Pdf is 0, so an unset value means Pdf.
             /// </summary>
             Pdf = 0,
-            Excel = 1
+            Excel = 1,
+            // A temporary file the web's ConceptsController hands back; value chosen.
+            Temporaire = 2
         }
         /// <summary>
         /// Code du portefeuille de placement
