@@ -104,6 +104,8 @@ namespace FendeVan.Core.Models.Constants
         dbSnapshot,
         dbo,
         // for 056 (web): the search controllers read Laferriere portfolios.
-        Laferriere
+        Laferriere,
+        // for 056 (web): the external illustration controller reads the agents of this schema.
+        ipspolicy
     }
 }

@@ -7,6 +7,7 @@ using FendeVan.Clients.Quanedor.Web.BusinessComponents.Interface;
 using FendeVan.Clients.Quanedor.Web.Models;
 using System.Collections.Generic;
 using System.Linq;
+using IRenseignementsProfessionnels = FendeVan.Clients.Quanedor.Web.BusinessComponents.Interface.IRenseignementsProfessionnels;
 
 namespace FendeVan.Clients.Quanedor.Web.BusinessComponents
 {

@@ -113,7 +113,9 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             Superviseur,
             Courtier,
             WholesalerRCD,
-            WholesalerRCAPD
+            WholesalerRCAPD,
+            // for the web's (056) SupprimerGarantieBC: a removed benefit.
+            Garantie
         }
         
         public enum EventType

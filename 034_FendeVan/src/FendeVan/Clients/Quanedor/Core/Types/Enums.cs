@@ -119,6 +119,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             GroupementContrat = 53,
             // The whole case, for the web's summary messages that name no entity (SommaireController).
             GENERAL = 54,
+            // The key prefix of the web's coverage summary messages (ModifierGarantieBC).
+            IPACoverage = 55,
             // the web's notification handlers' names for the savings and participation entities.
             EPARGNE = Epargne,
             IPAParticipation = Participation
