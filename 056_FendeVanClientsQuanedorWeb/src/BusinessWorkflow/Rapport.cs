@@ -4,6 +4,7 @@ using FendeVan.Clients.Quanedor.Web.BusinessWorkflow.Interface;
 using System;
 using System.Threading.Tasks;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
+using IIllustration = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IIllustration;
 
 namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
 {

@@ -11,6 +11,7 @@ using VALVIVIO.IPA.Service.ProjectionPersonnalisee.Interface.Service;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete.Participation;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
+using IIllustration = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IIllustration;
 
 namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
 {
