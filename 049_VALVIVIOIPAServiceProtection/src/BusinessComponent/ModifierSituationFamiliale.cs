@@ -79,7 +79,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                                                 {
                                                     AssureId = assureId,
                                                     PoliceId = policeId,
-                                                    TypeAssure = InsuredType.Conjoint
+                                                    TypeAssure = InsuredType.Spouse
                                                 }, contexteBD);
             }
             else if ((situationFamilialeDepart == 2 || situationFamilialeDepart == 3) &&
@@ -87,7 +87,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             {
                 // Assumes exactly one spouse coverage is wanted; First throws when no insured has
                 // the spouse type, and any further spouse coverages are left in place.
-                var idProtectionASupprimer = assures.First(x => x.InsuredType == InsuredType.Conjoint).CoverageId;
+                var idProtectionASupprimer = assures.First(x => x.InsuredType == InsuredType.Spouse).CoverageId;
                 // Notifications are turned off for this removal, and each removal gets its own new
                 // update command.
                 await Protection.SupprimerProtection(new SupprimerProtectionRequete
@@ -128,7 +128,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                                                     {
                                                         AssureId = client.InsuredId,
                                                         PoliceId = police.PolicyId,
-                                                        TypeAssure = InsuredType.Enfant
+                                                        TypeAssure = InsuredType.Child
                                                     }, contexteBD);
                 }
             }
@@ -137,7 +137,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             {
                 // Only primary child coverages are removed; children's other coverage types stay
                 // on the policy.
-                foreach (var assure in assures.Where(x => x.InsuredType == InsuredType.Enfant && x.Coverage.CoverageType == CoverageType.Primaire))
+                foreach (var assure in assures.Where(x => x.InsuredType == InsuredType.Child && x.Coverage.CoverageType == CoverageType.Primaire))
                 {
                     await Protection.SupprimerProtection(new SupprimerProtectionRequete
                                                          {
