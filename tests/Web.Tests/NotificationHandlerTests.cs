@@ -8,6 +8,9 @@ using Ninject;
 using ShortBus;
 using Xunit;
 
+// The tests share the site's one kernel (NinjectWebCommon), which is built once: they run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Web.Tests
 {
     public class NotificationHandlerTests
@@ -16,14 +19,16 @@ namespace Web.Tests
         /// A deposit change published on the mediator reaches the web's handler as its Ninject
         /// modules bind it, and the handler's client calls are recorded for the request.
         /// </summary>
-        [Fact(Skip = "The kernel cannot build the handler yet: IHubNotificationFactory is bound by HubNotificationHandlerModule, which waits (see the web project), and ICurrentInformationService needs the agent, role and permission query helpers that 014's QueryHelperModule binds (not in the build yet).")]
+        [Fact]
         public void Custom_deposit_notification_records_the_flag_and_monthly_amount_callbacks()
         {
-            // With a request set, the configuration is read through the web's, which has no host here.
+            // The kernel is built outside a request (with a request set, the configuration would be
+            // read through the web's, which has no host here); the notification runs in one.
             Common.Logging.LogManager.Adapter = new Common.Logging.Simple.NoOpLoggerFactoryAdapter();
-            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()));
+            HttpContext.Current = null;
             NinjectWebCommon.Start();
             var mediator = NinjectWebCommon.GetKernel().Get<IMediator>();
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()));
 
             var response = mediator.NotifyAsync(new DepotPersonnaliseEnregistrementotification { PossedeVersement = true, Montant = 250m, ConnectionId = "connexion-1" }).Result;
 

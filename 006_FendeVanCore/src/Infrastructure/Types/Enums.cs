@@ -99,6 +99,21 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             Protection = 35,
             // 014's participant (a code chosen here).
             Participant = 40,
+            // for the web's (056) GlobalMapping: the roles it maps to IPAEntityType (codes chosen here).
+            Illustration = 50,
+            RAPI,
+            Client,
+            Representant,
+            Conceptrice,
+            GestionnaireCompte,
+            DirecteurServices,
+            AS,
+            Superviseur,
+            Courtier,
+            WholesalerRCD,
+            WholesalerRCAPD,
+            // for the web's (056) SupprimerGarantieBC: a removed benefit.
+            Garantie
         }
         
         public enum EventType

@@ -33,6 +33,9 @@ namespace FendeVan.Core.Models.Constants
         TwoPeoples = 26,
         // Delegue and Tiers (a delegate's and a third party's coverage) are codes chosen here.
         Delegue = 41,
-        Tiers = 42
+        Tiers = 42,
+        // The two lives types of the web's ProtectionViewModel that take up to two insureds: codes chosen here.
+        IPAPremier = 43,
+        IPAParent = 44
     }
 }

@@ -83,6 +83,35 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             Concept = 28,
             Couverture = 29,
             IPAPS = 30,
+            // for the web's (056) GlobalMapping and ValidationMapping: the roles and entities they
+            // name, each its own value (values chosen, nothing tells them).
+            Projet = 31,
+            RAPI = 32,
+            Client = 33,
+            Rep = 34,
+            Conceptrice = 35,
+            GestionnaireCompte = 36,
+            DirecteurServices = 37,
+            AS = 38,
+            Superviseur = 39,
+            Courtier = 40,
+            WholesalerRCD = 41,
+            WholesalerRCAPD = 42,
+            SVPPlacement = 43,
+            DirigeantDistributeur = 44,
+            DirecteurPlacementContrat = 45,
+            WholesalerRA = 46,
+            Illustration = 47,
+            GarantieComplementaire = 48,
+            Payor = 49,
+            Lapp = 50,
+            StrategiePlacement = 51,
+            Fiscalite = 52,
+            GroupementContrat = 53,
+            // The whole case, for the web's summary messages that name no entity (SommaireController).
+            GENERAL = 54,
+            // The key prefix of the web's coverage summary messages (ModifierGarantieBC).
+            IPACoverage = 55,
         }
         /// <Summary>
         ///   IPA Underwriting class
@@ -175,7 +204,9 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             SelectionnableApresCalculDefinitif = 11,
             Specifie = 12,
             // The amount is the policy element's (web SommaireProtectionViewModel); value chosen.
-            MontantPoliceElement = 13
+            MontantPoliceElement = 13,
+            // A constant-amount benefit (the web's SommaireHelper shows its amount as 0); value chosen.
+            Constant = 14
         }
         public enum champsInformationDepot
         {
@@ -267,6 +298,11 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             // The retail accident and SIRET families of 014's coverage queries: codes chosen here.
             IPA_ACCIDENTRETAIL = 1037499201,
             IPA_SIRET = 1037499202,
+            // The web's ProtectionViewModel insurance category that takes the IPAPremier and IPAParent lives types: code chosen here.
+            Assurance = 1037499203,
+            // The two long-term disability families for which the web's summary shows the maximum annuity: codes chosen here.
+            INVLONGBASPREMHONC = 1037499204,
+            INVLONGMIXTEPREMHONC = 1037499205,
             Individual = 1037499001,
             Group = 1037499002,
             ASL = 1037499003,
@@ -322,6 +358,8 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             RegimeSupplementaire = 36,
             // The participation service's abbreviated-payment option: value chosen.
             Abrege = 37,
+            // The option whose amount the web's summary shows as included (SommaireHelper); value chosen.
+            MPAMP = 38,
             // No participation option chosen (value chosen; 1 is unused).
             AucuneParticipation = 1,
         }
@@ -397,7 +435,9 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             /// Pdf is 0, so an unset value means Pdf.
             /// </summary>
             Pdf = 0,
-            Excel = 1
+            Excel = 1,
+            // A temporary file the web's ConceptsController hands back; value chosen.
+            Temporaire = 2
         }
         /// <summary>
         /// Code du portefeuille de placement
