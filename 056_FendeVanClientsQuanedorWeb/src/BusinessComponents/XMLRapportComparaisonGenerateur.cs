@@ -1,4 +1,5 @@
 using FendeVan.Clients.Quanedor.Core.Infrastructure.Helpers;
+using FendeVan.Clients.Quanedor.Core.Infrastructure.Securite;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Web.BusinessEntities;
@@ -429,7 +430,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessComponents
 
             // Coverages covering more than one life show only the first protection, tagged with
             // its protection type. Single-life blocks list every protection.
-            if (sommaireBlocViewModel.TypeProtection > CoverageLivesType._1Assure)
+            if (sommaireBlocViewModel.TypeProtection > CoverageLivesType.Single)
             {
                 // The GAE and SoloProprio extra lines are never added in this branch.
                 AjouterBlocCouverture(xBloc.Element("Couvertures"), sommaireBlocViewModel.Protections[0], 1, sommaireBlocViewModel.TypeProtection);
@@ -467,7 +468,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessComponents
             xCouverture.Add(new XElement("NomCouverture", protection.Nom));
             // The coverage type is shown only for multi-life protections. Single-life calls pass
             // 0, which skips it.
-            if (typeProtection > CoverageLivesType._1Assure)
+            if (typeProtection > CoverageLivesType.Single)
             {
                 xCouverture.Add(new XElement("TypeCouverture", _resourceTool.GetString(string.Format(RESSOURCE_TYPE_COUV, (int)typeProtection)), new XAttribute("tc", (int)typeProtection)));
             }
@@ -588,7 +589,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessComponents
 
                 if (policy != null)
                 {
-                    nomIllustration = dbContext.Portfolios.First(x => x.PortfolioId == policy.PortfolioId).Description;
+                    nomIllustration = dbContext.Portfolios.First(x => x.PortfolioId == policy.PortfolioId).Name;
                 }
 
             }

@@ -54,7 +54,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
                     // Only the first coverage id returned is sent to the screen, so the call
                     // throws if the service returns no coverage ids.
                     _hub.Clients.Client(connectionId: null).CocherAvenant(fieldChangeModel.ProductCode, reponse.Donnees.Valeur, reponse.Donnees.CoverageIds.First());
-                    if (fieldChangeModel.ProductCode == CoverageProductCode.PhysiotherapieDecouvertCollectifQuanedor.ToString())
+                    if (fieldChangeModel.ProductCode == CoverageProductCode.PhysiotherapieDecouvertCollectifQuanedor.ToString("D"))
                     {
                         
                         // The pharmacy rider is created only together with the physiotherapy
@@ -65,9 +65,9 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
                             var reponse2 = await _serviceAvenant.CreerAvenant(new CreerAvenantRequete()
                             {
                                 PolicyId = fieldChangeModel.PolicyId,
-                                ProductCode = int.Parse(CoverageProductCode.PharmacieDecouvertCollectifQuanedor.ToString()),
+                                ProductCode = int.Parse(CoverageProductCode.PharmacieDecouvertCollectifQuanedor.ToString("D")),
                             });
-                            _hub.Clients.Client(connectionId: null).CocherAvenant(CoverageProductCode.PharmacieDecouvertCollectifQuanedor.ToString(), reponse2.Donnees.Valeur, reponse2.Donnees.CoverageIds.First());
+                            _hub.Clients.Client(connectionId: null).CocherAvenant(CoverageProductCode.PharmacieDecouvertCollectifQuanedor.ToString("D"), reponse2.Donnees.Valeur, reponse2.Donnees.CoverageIds.First());
                         }
                     }
                 }
@@ -87,7 +87,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
                         {
                             CoverageId = int.Parse(fieldChangeModel.SupprimerAvenantSoinsDentaire)
                         });
-                        _hub.Clients.Client(connectionId: null).DecocherAvenant(CoverageProductCode.PhysiotherapieDecouvertCollectifQuanedor.ToString());
+                        _hub.Clients.Client(connectionId: null).DecocherAvenant(CoverageProductCode.PhysiotherapieDecouvertCollectifQuanedor.ToString("D"));
                     }
                 }
             }

@@ -34,9 +34,9 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
         private readonly ICotationViewModel assembleurCotation;
         private readonly ICurrentInformationService currentInformationService;
         private readonly IAssembleurCotationRequete assembleurCotationRequete;
-        private readonly IProtection _serviceProtection;
+        private readonly VALVIVIO.IPA.Service.Protection.Interface.Services.IProtection _serviceProtection;
 
-        public Cotation(ICurrentInformationService currentInformationService, ICotationSpeciale bwCotationSpeciale, ICotationSpecialePolice bwCotationSpecialePolice, ICotationViewModel assembleurCotation, IAssembleurCotationRequete assembleurCotationRequete, IProtection serviceProtection )
+        public Cotation(ICurrentInformationService currentInformationService, ICotationSpeciale bwCotationSpeciale, ICotationSpecialePolice bwCotationSpecialePolice, ICotationViewModel assembleurCotation, IAssembleurCotationRequete assembleurCotationRequete, VALVIVIO.IPA.Service.Protection.Interface.Services.IProtection serviceProtection )
         {
             this.bwCotationSpeciale = bwCotationSpeciale;
             this.bwCotationSpecialePolice = bwCotationSpecialePolice;

@@ -16,14 +16,17 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
-using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
+using IProtectionBW = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
 using BaseProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Protection;
+using ProduitViewModel = FendeVan.Clients.Quanedor.Web.Models.ProduitViewModel;
+using ProtectionViewModel = FendeVan.Clients.Quanedor.Web.Models.ProtectionViewModel;
 
 namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
 {
     public class Produit : IProduit
     {
-        private readonly IProtection _businessWorkflowProtection;
+        private readonly IProtectionBW _businessWorkflowProtection;
         private readonly IPrestation _servicePrestation;
         private readonly VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IGarantie _serviceGarantie;
         private readonly VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IProtection _serviceProtectionBC;
@@ -44,7 +47,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
         public Produit(
             ICurrentInformationService currentInformationService,
             IMediator mediateur,
-            IProtection businessWorkflowProtection,
+            IProtectionBW businessWorkflowProtection,
             VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IAssure businessWorkflowAssure,
             VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IParticipation bwParticipation,
             IProtectionViewModel assembleurProtection,
@@ -199,7 +202,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
 
             var produitViewModel = _assembleurProduit.AssemblerProduit(
                 police,
-                _mediateur.RequestThrow(new Core.Workflows.Validation.Queries.IPAPolicyLimitQuery { PolicyId = policyId }).Data,
+                (await _mediateur.RequestThrowAsync(new Core.Workflows.Validation.Queries.IPAPolicyLimitQuery { PolicyId = policyId })).Data,
                 protectionsViewModel,
                 avenants,
                 optionalBenefits,

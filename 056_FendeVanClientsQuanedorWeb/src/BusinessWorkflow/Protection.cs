@@ -29,6 +29,9 @@ using IProtectionBW = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow
 using IPrestationBW = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IPrestation;
 using IPrestation = VALVIVIO.IPA.Service.Protection.Interface.Services.IPrestation;
 using IIllustrationBW = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IIllustration;
+using ICreerProtectionRequete = VALVIVIO.IPA.Service.Protection.Interface.Assembleur.ICreerProtectionRequete;
+using ProtectionViewModel = FendeVan.Clients.Quanedor.Web.Models.ProtectionViewModel;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
 
 namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
 {

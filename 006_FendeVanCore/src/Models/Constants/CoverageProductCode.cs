@@ -122,6 +122,9 @@ namespace FendeVan.Core.Models.Constants
         ASS_FAM_ADDITIONAL_INSURED_COVERAGE__CXTRA = 1056004,
         ASS_FAM_ADDITIONAL_INSURED_COVERAGE__CE = 1056005,
         ASS_FAM_ADDITIONAL_INSURED_COVERAGE__TOOLS = 1056006,
-        ASS_FAM_ADDITIONAL_INSURED_COVERAGE__CSTUD = 1056007
+        ASS_FAM_ADDITIONAL_INSURED_COVERAGE__CSTUD = 1056007,
+        // The physiotherapy and drug riders outside a group plan that the web's rider workflow names; values chosen.
+        PhysiotherapieDecouvertCollectifQuanedor = 1056008,
+        PharmacieDecouvertCollectifQuanedor = 1056009
     }
 }

@@ -74,6 +74,8 @@ namespace FendeVan.Core.Models.Constants
         // Kinds the web's cotation screen names; values chosen where nothing tells.
         Waiver = 1056101,
         Cyclist = 1056102,
-        RiderParentWaiverOfDeductiblesOptions = 1056103
+        RiderParentWaiverOfDeductiblesOptions = 1056103,
+        // The benefits (disability) coverage kind the web's comparison report names; value chosen.
+        Prestations = 1056104
     }
 }
