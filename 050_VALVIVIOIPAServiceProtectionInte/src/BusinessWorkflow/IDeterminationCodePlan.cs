@@ -18,7 +18,7 @@ namespace VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow
         /// <summary>
         /// Overload by protection id, where a null date is left to the implementation.
         /// </summary>
-        ReponseService<DeterminerCodePlanReponse> DeterminerCodePlan(int protectionId, DateTime? date); 
+        ReponseService<DeterminerCodePlanReponse> DeterminerCodePlan(int protectionId, DateTime? date = null); 
 
         ReponseService<DeterminerCodePlanReponse> DeterminerCodePlanEXO(DeterminerCodePlanRequete requete);
         ReponseService<DeterminerCodePlanReponse> DeterminerCodePlanMG(DeterminerCodePlanRequete requete);

@@ -36,9 +36,15 @@ using FendeVan.Core.Workflows.Insureds.Commands;
 using FendeVan.Core.Workflows.Insureds.Queries;
 using ShortBus;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
+using IClient = VALVIVIO.IPA.Service.Client.Interface.BusinessWorkflow.IClient;
+using PreneurViewModel = FendeVan.Clients.Quanedor.Web.Models.PreneurViewModel;
+using ClientViewModel = FendeVan.Clients.Quanedor.Web.Models.ClientViewModel;
+using UpdatePolicyCommandResponse = FendeVan.Core.Workflows.Policies.Commands.UpdatePolicyCommandResponse;
 
 namespace FendeVan.Clients.Quanedor.Web.Controllers
 {
+    using Notifications = FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.DummySignalR.Notifications;
+
     /// <summary>
     /// Every action is routed under a language and a policy segment, but the policy id used inside
     /// the actions always comes from _currentInformationService, never from the route value.
@@ -128,7 +134,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             var assembleurClientViewModel = new Assembleurs.ClientViewModel(_listeStatutFumeur);
 
             clientsModel.PolicyId = policyExQueryResponse.Data.PolicyId;
-            clientsModel.CodeProvince = policyExQueryResponse.Data.Province;
+            clientsModel.CodeProvince = (ProvinceAbrg)policyExQueryResponse.Data.Province;
             // Each client's smoker status list depends on age, which is why the assembler takes
             // _listeStatutFumeur.
             clientsModel.Clients = assembleurClientViewModel.AssemblerListeInfoClient(infosClients);
@@ -211,7 +217,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
 
             // The list holds exactly one element, the created insured, so Clients[0] below always
             // refers to it.
-            var clients = new List<ClientViewModel>(){Mapper.Map<InsuredQueryInfo, ClientViewModel>(createInsuredCommandResponse.Data.Insured)};
+            var clients = new List<ClientViewModel>(){Mapper.Map<ClientViewModel>(createInsuredCommandResponse.Data.Insured)};
             // The lambda's assignment yields true, so All never stops early. It is used only to
             // set EstNouveau on every non-null element.
             clients.Where(c=>c!=null).All(c => c.EstNouveau = true);

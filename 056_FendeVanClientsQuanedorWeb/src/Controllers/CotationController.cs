@@ -15,9 +15,12 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Mvc;
+using CotationViewModel = FendeVan.Clients.Quanedor.Web.Models.CotationViewModel;
 
 namespace FendeVan.Clients.Quanedor.Web.Controllers
 {
+    using Notifications = FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.DummySignalR.Notifications;
+
     /// <summary>
     /// Every action here is routed under a language and a policy id, and the whole controller
     /// requires the DSIGN_IPERMCOTSPEC permission.

@@ -22,9 +22,13 @@ using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
 using FendeVan.Clients.Quanedor.Web.Models;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using FendeVan.Clients.Quanedor.Web.BusinessWorkflow.Interface;
+using IIllustration = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IIllustration;
+using DepotEtPlacementViewModel = FendeVan.Clients.Quanedor.Web.Models.DepotEtPlacementViewModel;
 
 namespace FendeVan.Clients.Quanedor.Web.Controllers
 {
+    using Notifications = FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.DummySignalR.Notifications;
+
     [RoutePrefix("{lang}/Depot/{policyId}")]
     public class DepotController : BaseController
     {
@@ -374,7 +378,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                 {
                     new MettreAJourEpargneNomValeur
                     {
-                        NomChamps = ChampMiseAJourEpargne.InclureVersementsForfaitaires,
+                        NomChamps = ChampMiseAJourEpargne.InclureVersements,
                         Valeur = viewModel.InclureVersementsForfaitaires
                     },
                     new MettreAJourEpargneNomValeur
@@ -384,7 +388,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                     },
                     new MettreAJourEpargneNomValeur
                     {
-                        NomChamps = ChampMiseAJourEpargne.TypeRetraitNet,
+                        NomChamps = ChampMiseAJourEpargne.CalculerRetraitNet,
                         Valeur = viewModel.TypeRetraitNet
                     }
                 },
@@ -423,7 +427,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             vueModelDepot.AnneeDateEtablissement = retourObtenirPolice.Donnees.DateEffective.Year;
             vueModelDepot.ListeDepotSpecifie = retourObtenirDepotSpecifique.Donnees;
             // The frequency decides whether the modal works in annual terms.
-            vueModelDepot.EstAnnuel = retourObtenirPolice.Donnees.Frequence == FendeVan.Core.Models.Constants.PaymentMode.Annuel;
+            vueModelDepot.EstAnnuel = retourObtenirPolice.Donnees.Frequence == FendeVan.Core.Models.Constants.PaymentMode.Annually;
         }
 
         private void AssemblerVersementsForfaitairesViewModel(ReponseService<List<IObtenirVersementsForfaitairesReponse>> retourObtenirVersementsForfaitaires, ReponseService<VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.IIllustration> retourObtenirPolice, ReponseService<VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Reponse.IObtenirAgePremiereProtectionReponse> retourAge, ReponseService<ICalculerDureeProjectionParDefautReponse> retourCalculDuree, VersementsForfaitairesViewModel modele, ReponseService<IObtenirEpargneReponse> retourObtenirEpargne)

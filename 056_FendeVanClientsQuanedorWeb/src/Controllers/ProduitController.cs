@@ -42,7 +42,6 @@ using VALVIVIO.IPA.Service.Concept.Interface.BusinessEntity;
 using VALVIVIO.IPA.Service.Concept.Interface.BusinessWorkflow;
 using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Queries;
 using CoverageProductCode = FendeVan.Core.Models.Constants.CoverageProductCode;
-using Notifications = FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.DummySignalR.Notifications;
 using FendeVan.Core.Models;
 using AutoMapper;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
@@ -58,9 +57,14 @@ using VALVIVIO.IPA.Service.Concept.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.ProjectionPersonnalisee.Interface.BusinessEntity.Reponse;
 using VALVIVIO.IPA.Service.ProjectionPersonnalisee.Interface.BusinessEntity;
 using VALVIVIO.IPA.Service.ProjectionPersonnalisee.Interface.BusinessEntity.Requete;
+using IAssure = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IAssure;
+using IOption = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IOption;
+using ProtectionViewModel = FendeVan.Clients.Quanedor.Web.Models.ProtectionViewModel;
 
 namespace FendeVan.Clients.Quanedor.Web.Controllers
 {
+    using Notifications = FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.DummySignalR.Notifications;
+
     [RoutePrefix("{lang}/Produit/{policyId}")]
     public class ProduitController : BaseController
     {

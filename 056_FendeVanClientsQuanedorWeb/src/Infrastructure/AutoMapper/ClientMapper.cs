@@ -12,7 +12,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
     {
         /// <summary>
         /// Registers the three client maps on the static Mapper. Run this before any Insured,
-        /// InsuredQueryInfo or InsuredMiniInformation is mapped to a ClientViewModel, or the Map
+        /// InsuredInformation or InsuredMiniInformation is mapped to a ClientViewModel, or the Map
         /// call will fail for lack of a map.
         /// </summary>
         public static void Configure()
@@ -47,7 +47,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
         {
             // Unlike the Insured map, ParticipantId and PolicyId are ignored here, so a model
             // built from a query result carries no participant or policy.
-            AutoMapperConfiguration.Store.CreateMap<InsuredQueryInfo, ClientViewModel>()
+            AutoMapperConfiguration.Store.CreateMap<InsuredInformation, ClientViewModel>()
                 .ForMember(dest => dest.ClientId, opt => opt.MapFrom(src => src.InsuredId))
                 .ForMember(dest => dest.Age, opt => opt.MapFrom(src => src.Age))
                 .ForMember(dest => dest.DateNaissance, opt => opt.MapFrom(src => src.BirthDate))
