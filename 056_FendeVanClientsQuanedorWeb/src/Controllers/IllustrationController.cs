@@ -59,9 +59,17 @@ using System.Web.Mvc;
 using System.Web.Routing;
 using IIllustration = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IIllustration;
 using IIllustrationWeb = FendeVan.Clients.Quanedor.Web.BusinessWorkflow.Interface.IIllustration;
+using SavePortfolioQuery = FendeVan.Core.Quanedor.Workflows.Portfolios.Queries.SavePortfolioQuery;
+using SavePortfolioQueryResponse = FendeVan.Core.Quanedor.Workflows.Portfolios.Queries.SavePortfolioQueryResponse;
+using PreneurViewModel = FendeVan.Clients.Quanedor.Web.Models.PreneurViewModel;
+using LocalizationHelper = FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers.LocalizationHelper;
+using MessageSeverity = FendeVan.Clients.Quanedor.Web.Types.UIEnums.MessageSeverity;
+using Langue = FendeVan.Clients.Quanedor.Web.Types.UIEnums.Langue;
+using static FendeVan.Shared.Infrastructure.Extensions.ResponseExtensions;
 
 namespace FendeVan.Clients.Quanedor.Web.Controllers
 {
+    using Notifications = FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.DummySignalR.Notifications;
     [RoutePrefix("{lang}/Illustration")]
     public class IllustrationController : BaseController
     {
@@ -119,7 +127,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [HttpGet]
         public async Task<ActionResult> AfficherSauvegarde(int policyId)
         {
-            var savePortfolioQueryResponse = await _mediator.RequestThrowAsync(new SavePortfolioQuery { PolicyId = policyId, SourceSchema = SchemaName.Correctif });
+            var savePortfolioQueryResponse = await _mediator.RequestThrowAsync(new SavePortfolioQuery { PolicyId = policyId, SourceSchema = SchemaName.Common });
             var illustrationASauvegarderModel = await CreerIllustrationASauvegarder(savePortfolioQueryResponse.Data);
 
             illustrationASauvegarderModel.ActionUrl = Url.Action("SauvegarderPortefolio", "Illustration", new { policyId = savePortfolioQueryResponse.Data.PoliceId, portFolioId = illustrationASauvegarderModel.PortFolioId, lang = LocalizationHelper.GetTwoLetterLanguageFromCulture() });
@@ -134,7 +142,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         {
             var policyQueryReponse = await _mediator.RequestThrowAsync(new PolicyQuery { PolicyId = policyId });
             var portFolioIdCourant = policyQueryReponse.Data.PortfolioId;
-            var savePortfolioQueryResponse = await _mediator.RequestThrowAsync(new SavePortfolioQuery { PortfolioId = portFolioIdCourant, SourceSchema = SchemaName.Correctif });
+            var savePortfolioQueryResponse = await _mediator.RequestThrowAsync(new SavePortfolioQuery { PortfolioId = portFolioIdCourant, SourceSchema = SchemaName.Common });
             var illustrationASauvegarderModel = await CreerIllustrationASauvegarder(savePortfolioQueryResponse.Data);
 
             illustrationASauvegarderModel.ActionUrl = Url.Action("SauvegarderSousPortefolio", "Illustration", new { portFolioId = illustrationASauvegarderModel.PortFolioId, policyId = savePortfolioQueryResponse.Data.PoliceId, lang = LocalizationHelper.GetTwoLetterLanguageFromCulture() });
@@ -181,8 +189,8 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                 ConnectionId = "1",
                 ForceSameCaseName = alreadySave,
                 OpeningCase = false,
-                SourceSchema = SchemaName.Correctif,
-                DestinationSchema = SchemaName.Archives,
+                SourceSchema = SchemaName.Common,
+                DestinationSchema = SchemaName.Snapshot,
 				IsHomeOffice = User.IsInRole("HO (Home Office)"),
             });
 
@@ -201,7 +209,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                 CaseName = caseName,
                 UrlRedirect = urlPageCourante,
                 PoliceId = policyId,
-                AccesApplicationPropo = Autorisation.AAcces("DSIGN_IStartEApp"),
+                AccesApplicationPropo = FendeVan.Clients.Quanedor.Core.Infrastructure.Securite.Autorisation.AAcces("DSIGN_IStartEApp"),
                 DesktopMode = ConfigurationManager.AppSettings["DesktopMode"] ?? "false",
                 MessageDsignPTitle = Labels.message_IPA0288_titre,
                 MessageDsignP = Labels.message_IPA0288
@@ -313,7 +321,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             var retour = await _businessWorkflowComparerSommaire.ObtenirPDFComparaisonSommaires(requete);
             var nomPDF = string.Format("{0} {1:yy-dd-MM_HH\\hmm}.pdf", Labels.rapport_comparaison_nomfichier, DateTimeIPA.Now);
 
-            return RetournerFichier(retour.PDF, nomPDF);
+            return RetournerFichier(retour.PDF, nomPDF, TypeFichierTelechargement.Pdf);
         }
 
         [HttpGet]
@@ -335,7 +343,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             {
                 // Sauvegarder le fichier en mémoire.
                 await _mediator.RequestThrowAsync(new SavePortfolioQuery(){ 
-                PortfolioId = _currentInformationService.GetPortfolioId().Value, SourceSchema=SchemaName.Correctif });
+                PortfolioId = _currentInformationService.GetPortfolioId().Value, SourceSchema=SchemaName.Common });
             }
 
             // Action après la validation.
@@ -584,7 +592,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [Route("{policyId}/AfficherRenommer")]
         public async Task<ActionResult> AfficherRenommer()
         {
-            var savePortfolioQueryResponse = await _mediator.RequestThrowAsync(new SavePortfolioQuery { PortfolioId = _currentInformationService.GetPortfolioId().Value, SourceSchema = SchemaName.Correctif });
+            var savePortfolioQueryResponse = await _mediator.RequestThrowAsync(new SavePortfolioQuery { PortfolioId = _currentInformationService.GetPortfolioId().Value, SourceSchema = SchemaName.Common });
             var illustrationARenommerModel = await CreerIllustrationRenommer(savePortfolioQueryResponse.Data);
 
             illustrationARenommerModel.ActionUrl = Url.Action("RenommerIllustration", "Illustration", new { portFolioId = illustrationARenommerModel.PortFolioId, lang = LocalizationHelper.GetTwoLetterLanguageFromCulture() });
@@ -628,8 +636,8 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             var openPortfolioCommandResponse = await _mediator.RequestThrowAsync(new OpenPortfolioCommand
             {
                 PortfolioId = portfolioId,
-                DestinationSchema = SchemaName.Correctif,
-                SourceSchema = SchemaName.Archives
+                DestinationSchema = SchemaName.Common,
+                SourceSchema = SchemaName.Snapshot
             });
             var policy = await _mediator.RequestThrowAsync(new PolicyQuery
             {
@@ -730,7 +738,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                     EstObsolete = _outilsEstObsolete.EstObsolete(policeId.Value),
                     EstObsoletePlateforme = _outilsEstObsolete.PlateformeEstObsolete(policeId.Value),
                     CalcResultsAreUpToDate = policeReponse.Data.CalcResultsAreUpToDate,
-                    Autorisation = Autorisation.EstInvite,
+                    Autorisation = FendeVan.Clients.Quanedor.Core.Infrastructure.Securite.Autorisation.EstInvite,
                     EstProprietaire = policeReponse.Data.IsOwner,
                     EstParcours = !string.IsNullOrEmpty(ipaPolicyExMinQueryResponse.Data.IdParcours)
                 };
@@ -856,8 +864,8 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             {
                 PortfolioId = policyQueryReponse.Data.PortfolioId,
                 OpeningCase = true,
-                SourceSchema = SchemaName.Archives,
-                DestinationSchema = SchemaName.Correctif
+                SourceSchema = SchemaName.Snapshot,
+                DestinationSchema = SchemaName.Common
             });
 
             return !saveCaseCommandResponse.HasError();
@@ -975,7 +983,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
 
         private static bool AppartientAuReseauCaissassurance()
         {
-            return Autorisation.AppartientAuReseaux("9");
+            return FendeVan.Clients.Quanedor.Core.Infrastructure.Securite.Autorisation.AppartientAuReseaux("9");
         }
 
         private List<ApparierReferenceViewModel.MessageValidation> AssemblerMessagesValidation(IReadOnlyCollection<string> noMessages)

@@ -36,9 +36,13 @@ using IIllustration = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkfl
 using IIllustrationWorkflow = FendeVan.Clients.Quanedor.Web.BusinessWorkflow.Interface.IIllustration;
 using ReportOption = FendeVan.Clients.Quanedor.Web.Models.ReportOption;
 using ReportOptionEnum = FendeVan.Clients.Quanedor.Web.Types.UIEnums.ReportOption;
+using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
+using RapportViewModel = FendeVan.Clients.Quanedor.Web.Models.RapportViewModel;
+using UpdateReportCommand = FendeVan.Clients.Quanedor.Core.Workflows.Reports.Commands.UpdateReportCommand;
 
 namespace FendeVan.Clients.Quanedor.Web.Controllers
 {
+    using Notifications = FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.DummySignalR.Notifications;
     [SessionState(System.Web.SessionState.SessionStateBehavior.Disabled)]
     public class RapportController : BaseController
     {

@@ -19,6 +19,9 @@ using System.Web.UI;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
+using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IProtection;
+using ICotationSpecialePolice = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.ICotationSpecialePolice;
+using IParticipation = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IParticipation;
 
 namespace FendeVan.Clients.Quanedor.Web.Controllers
 {
@@ -118,7 +121,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             ExportToExcelCommandResponse excelReponse = await ObtenirFichierExcelAsync(toutesColonnes);
             // The file name is the policy id, for example policy 1234 downloads as 1234.xlsx.
             string nomFichierExcel = _currentInformationService.GetPolicyId().Value + ".xlsx";
-            return RetournerFichier(excelReponse.ExcelDocument, nomFichierExcel, TypeFichierTelechargement.EXCEL);
+            return RetournerFichier(excelReponse.ExcelDocument, nomFichierExcel, TypeFichierTelechargement.Excel);
         }
 
         [HttpGet]

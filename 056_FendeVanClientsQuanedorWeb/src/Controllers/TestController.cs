@@ -62,6 +62,7 @@ using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 
 using FendeVan.Clients.Quanedor.Web.App_Start;
 using IAiguilleur = VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow.IAiguilleur;
+using LocalizationHelper = FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers.LocalizationHelper;
 
 namespace FendeVan.Clients.Quanedor.Web.Controllers
 {
@@ -1207,9 +1208,9 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             {
                 portfolioHistoriqueContext.Database.ExecuteSqlCommand(
                     "UPDATE [Snapshot].[tblPortfolio] SET [Discriminator] = '" + typeof(IPAPortfolioEx).Name + "'");
-                portfolioHistoriqueContext.IPAParticipantEx.Each(x => x.Update());
-                portfolioHistoriqueContext.IPAPortfolioEx.Each(x => x.Update());
-                portfolioHistoriqueContext.IPAEntreprise.Each(x => x.Update());
+                portfolioHistoriqueContext.IPAParticipantEx.ToList().ForEach(x => x.Update());
+                portfolioHistoriqueContext.IPAPortfolioEx.ToList().ForEach(x => x.Update());
+                portfolioHistoriqueContext.IPAEntreprise.ToList().ForEach(x => x.Update());
                 portfolioHistoriqueContext.SaveChanges();
             }
         }
@@ -1431,7 +1432,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
 
             var coverages = _dbContextFactory.Get(SchemaName.Common).Coverages.Where(x => x.PolicyId == policyId).ToList();
 
-            var result = coverages.Select(x => Tuple.Create(x.CoverageId, x.ProductCode, _serviceDeterminationCodePlan.DeterminerCodePlan(x.CoverageId).Donnees.CodePlan));
+            var result = coverages.Select(x => Tuple.Create(x.CoverageId, x.ProductCode, _serviceDeterminationCodePlan.DeterminerCodePlan(new DeterminerCodePlanRequete { Protection = (IPACoverageEx)x }).Donnees.CodePlan));
 
             return Content(string.Join("\r\n", result.Select(x => $"{x.Item1} ({(int)x.Item2}) : {x.Item3 ?? "(null)"}")), "text /plain");
         }
@@ -1478,7 +1479,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
 
                 var result =
                     police.Coverages
-                        .Where(x => x.CoverageType == CoverageType.Benefice)
+                        .Where(x => x.CoverageType == CoverageType.Benefit)
                         .OfType<IPACoverageEx>()
                         .Select(c => new { c.CoverageId, c.ParentCoverageId, c.CoverageType, c.ProductCode, c.PolicyId });
 

@@ -473,5 +473,13 @@ namespace FendeVan.Clients.Quanedor.Web.Types
             [Display(Name = "rapport_declaration_signature", ResourceType = typeof(Labels))]
             DeclarationSignature = 24
         }
+
+        /// <summary>
+        /// Type of a report option's group (ReportOption.IPA_TypeGroupe); value chosen.
+        /// </summary>
+        public enum OptionGroupType
+        {
+            RadioButton = 1
+        }
     }
 }

@@ -13,7 +13,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers
         /// Renders a partial view to a string outside the normal action pipeline, using the current
         /// HttpContext.
         /// </summary>
-        public static string RenderPartialView(String controllerName, String partialView, Object model, ViewDataDictionary additionalViewData)
+        public static string RenderPartialView(String controllerName, String partialView, Object model, ViewDataDictionary additionalViewData = null)
         {
             HttpContextBase context = new HttpContextWrapper(HttpContext.Current);
             return RenderPartialView(controllerName, context, partialView, model, additionalViewData);
