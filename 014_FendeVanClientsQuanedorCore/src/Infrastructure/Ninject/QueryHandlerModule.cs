@@ -27,17 +27,14 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Ninject
             Bind<IAsyncRequestHandler<Workflows.BusinessCards.DefaultBusinessCardQuery, Workflows.BusinessCards.BusinessCardQueryResponse>>()
                 .To<Workflows.BusinessCards.BusinessCardsQueryHandler>().InSingletonScope();
 
-            // This binding uses the imported core query types and the core handler. It is a
-            // separate Bind from the one that follows, so it gets its own singleton instance of
-            // BusinessCardsQueryHandler rather than the instance shared by the next two
-            // interfaces.
+            // This binding uses the imported core query types and the core handler.
             Bind<IAsyncRequestHandler<DefaultBusinessCardQuery, BusinessCardQueryResponse>>()
-                .To<FendeVan.Core.Workflows.BusinessCards.Queries.BusinessCardsQueryHandler>().InSingletonScope();
+                .To<FendeVan.Core.Workflows.BusinessCards.Queries.DefaultBusinessCardQueryHandler>().InSingletonScope();
 
-            // One handler answers both the single-card query and the list query. Listing both
-            // interfaces in one Bind makes them share one singleton instance.
-            Bind<IAsyncRequestHandler<BusinessCardQuery, BusinessCardQueryResponse>,
-                IAsyncRequestHandler<BusinessCardsQuery, BusinessCardsQueryResponse>>()
+            // The single-card query and the list query each have their core handler.
+            Bind<IAsyncRequestHandler<BusinessCardQuery, BusinessCardQueryResponse>>()
+                .To<FendeVan.Core.Workflows.BusinessCards.Queries.BusinessCardQueryHandler>().InSingletonScope();
+            Bind<IAsyncRequestHandler<BusinessCardsQuery, BusinessCardsQueryResponse>>()
                 .To<FendeVan.Core.Workflows.BusinessCards.Queries.BusinessCardsQueryHandler>().InSingletonScope();
 
 
@@ -109,8 +106,9 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Ninject
 
             // This binds the Quanedor CaseSummaryQuery, which is a different type from any core
             // CaseSummaryQuery. Callers must send the Quanedor type to reach this handler.
-            Bind<IAsyncRequestHandler<FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries.CaseSummaryQuery, FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries.CaseSummaryQueryResponse>>()
-                .To<FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries.CaseSummaryQueryHandler>().InSingletonScope();
+            // Left out: no handler of the Quanedor CaseSummaryQuery (its CaseSummaryQueryHandler) was shipped.
+            // Bind<IAsyncRequestHandler<FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries.CaseSummaryQuery, FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries.CaseSummaryQueryResponse>>()
+            //     .To<FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries.CaseSummaryQueryHandler>().InSingletonScope();
 
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.Portfolios.Queries.CaseSummaryPlanSummaryQuery, FendeVan.Core.Workflows.Portfolios.Queries.CaseSummaryPlanSummaryQueryResponse>>()
                 .To<FendeVan.Core.Workflows.Portfolios.Queries.CaseSummaryPlanSummaryQueryHandler>().InSingletonScope();
@@ -147,10 +145,10 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Ninject
                 IAsyncRequestHandler<FendeVan.Core.Workflows.PolicyProducts.Queries.PolicyProductCodesQuery, IEnumerable<string>>>()
                 .To<FendeVan.Core.Workflows.PolicyProducts.Queries.PolicyProductCodesQueryHandler>().InSingletonScope();
 
-            // The core PolicyProductQuery is answered by the Quanedor handler, and only for sync
+            // The core PolicyProductQuery is answered by the core handler, and only for sync
             // dispatch. Its response is the ACORD2 PolicyProduct model itself.
             Bind<IRequestHandler<FendeVan.Core.Workflows.PolicyProducts.Queries.PolicyProductQuery, FendeVan.Core.Models.ACORD2.PolicyProduct>>()
-                .To<FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Queries.PolicyProductQueryHandler>().InSingletonScope();
+                .To<FendeVan.Core.Workflows.PolicyProducts.Queries.PolicyProductQueryHandler>().InSingletonScope();
 
 
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.PolicyProducts.Queries.AllUnderwritingClassProductsQuery, FendeVan.Core.Workflows.PolicyProducts.Queries.AllUnderwritingClassProductsQueryResponse>>()
@@ -160,11 +158,11 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Ninject
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.Insureds.Queries.FilteredInsuredsListQuery, FendeVan.Core.Workflows.Insureds.Queries.FilteredInsuredsListQueryResponse>>()
                 .To<FendeVan.Core.Workflows.Insureds.Queries.FilteredInsuredsListQueryHandler>().InSingletonScope();
 
-            // The core query is answered by the Quanedor handler when no name is given. Under the
+            // The core query is answered by the core handler when no name is given. Under the
             // talberio name, the same query goes to the handler bound in
             // TalbeRioQueryHandlerBindings.
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.Insureds.Queries.InsuredQueryInfoFromInsuredEntityQuery, FendeVan.Core.Workflows.Insureds.Queries.InsuredQueryInfoFromInsuredEntityQueryResponse>>()
-                .To<FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Queries.InsuredQueryInfoFromInsuredEntityQueryHandler>().InSingletonScope();
+                .To<FendeVan.Core.Workflows.Insureds.Queries.InsuredQueryInfoFromInsuredEntityQueryHandler>().InSingletonScope();
 
             Bind<ShortBus.IAsyncRequestHandler<FendeVan.Core.Workflows.Insureds.Queries.InsuredQuery, FendeVan.Core.Workflows.Insureds.Queries.InsuredQueryResponse>>()
                 .To<FendeVan.Core.Workflows.Insureds.Queries.InsuredQueryHandler>().InSingletonScope();
@@ -173,16 +171,14 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Ninject
                 .To<FendeVan.Core.Workflows.Insureds.Queries.InsuredsQueryHandler>().InSingletonScope();
 
             // InsuredMiniQuery is sync only here, while the plural InsuredsMiniQuery below is
-            // async only. Both are answered by Quanedor handlers.
+            // async only. The first is answered by a Quanedor handler, the second by the core's.
             Bind<IRequestHandler<FendeVan.Core.Workflows.Insureds.Queries.InsuredMiniQuery, FendeVan.Core.Workflows.Insureds.Queries.InsuredMiniQueryResponse>>()
                 .To<FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Queries.InsuredMiniQueryHandler>().InSingletonScope();
 
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.Insureds.Queries.InsuredsMiniQuery, FendeVan.Core.Workflows.Insureds.Queries.InsuredsMiniQueryResponse>>()
-                .To<FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Queries.InsuredsMiniQueryHandler>().InSingletonScope();
+                .To<FendeVan.Core.Workflows.Insureds.Queries.InsuredsMiniQueryHandler>().InSingletonScope();
 
-            // InsuredsInCoveragesQuery reuses InsuredsMiniQueryResponse as its response type, so
-            // the caller must request that response type to reach this handler.
-            Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.Insureds.Queries.InsuredsInCoveragesQuery, FendeVan.Core.Workflows.Insureds.Queries.InsuredsMiniQueryResponse>>()
+            Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.Insureds.Queries.InsuredsInCoveragesQuery, FendeVan.Core.Workflows.Insureds.Queries.InsuredsInCoveragesQueryResponse>>()
                 .To<FendeVan.Core.Workflows.Insureds.Queries.InsuredsInCoveragesQueryHandler>().InSingletonScope();
 
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.Insureds.Queries.ApplicableUnderwritingClassProductsQuery, FendeVan.Core.Workflows.Insureds.Queries.ApplicableUnderwritingClassProductsQueryResponse>>()
@@ -260,7 +256,7 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Ninject
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.Illustration.Queries.IllustrationXmlResponseQuery, FendeVan.Core.Workflows.Illustration.Queries.IllustrationXmlResponseQueryResponse>>()
                 .To<FendeVan.Core.Workflows.Illustration.Queries.IllustrationXmlResponseQueryHandler>().InSingletonScope();
 
-            Bind<IRequestHandler<FendeVan.Core.Workflows.Portfolios.Queries.SerializePortfolioQuery, FendeVan.Core.Workflows.Portfolios.Queries.SerializePortfolioQueryResponse>>()
+            Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.Portfolios.Queries.SerializePortfolioQuery, FendeVan.Core.Workflows.Portfolios.Queries.SerializePortfolioQueryResponse>>()
                 .To<FendeVan.Core.Workflows.Portfolios.Queries.SerializePortfolioQueryHandler>().InSingletonScope();
 
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.UserAdmins.Queries.UserAdminQuery, FendeVan.Core.Workflows.UserAdmins.Queries.UserAdminQueryResponse>,
@@ -316,7 +312,7 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Ninject
                 .To<FendeVan.Core.Workflows.Illustration.Queries.IllustrationResponseFlagsQueryHandler>().InSingletonScope();
 
 
-            Bind<IRequestHandler<FendeVan.Core.Workflows.ProductPermissions.Queries.ProductsPermissionsQuery, FendeVan.Core.Workflows.ProductPermissions.Queries.ProductsPermissionsQueryResponse>>()
+            Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.ProductPermissions.Queries.ProductsPermissionsQuery, FendeVan.Core.Workflows.ProductPermissions.Queries.ProductsPermissionsQueryResponse>>()
                 .To<FendeVan.Core.Workflows.ProductPermissions.Queries.ProductsPermissionsQueryHandler>().InSingletonScope();
 
             Bind<IRequestHandler<FendeVan.Core.Workflows.ProductPermissions.Queries.ProductsPermissionsFromPermissionIdsQuery, FendeVan.Core.Workflows.ProductPermissions.Queries.ProductsPermissionsFromPermissionIdsQueryResponse>>()
@@ -325,8 +321,7 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Ninject
             Bind<IRequestHandler<FendeVan.Core.Workflows.ProductPermissions.Queries.ProductPermissionFromUserNameAndProductCodeQuery, FendeVan.Core.Workflows.ProductPermissions.Queries.ProductPermissionFromUserNameAndProductCodeQueryResponse>>()
                 .To<FendeVan.Core.Workflows.ProductPermissions.Queries.ProductPermissionFromUserNameAndProductCodeQueryHandler>().InSingletonScope();
 
-            Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.AgentDelegates.Queries.AgentDelegatesQuery, FendeVan.Core.Workflows.AgentDelegates.Queries.AgentDelegatesQueryResponse>,
-                IRequestHandler<FendeVan.Core.Workflows.AgentDelegates.Queries.AgentDelegatesQuery, FendeVan.Core.Workflows.AgentDelegates.Queries.AgentDelegatesQueryResponse>>()
+            Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.AgentDelegates.Queries.AgentDelegatesQuery, FendeVan.Core.Workflows.AgentDelegates.Queries.AgentDelegatesQueryResponse>>()
                 .To<FendeVan.Core.Workflows.AgentDelegates.Queries.AgentDelegatesQueryHandler>().InSingletonScope();
 
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.UnderwritingRequirements.Queries.UnderwritingRequirementQuery, FendeVan.Core.Workflows.UnderwritingRequirements.Queries.UnderwritingRequirementQueryResponse>,
@@ -350,16 +345,16 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Ninject
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.CaseTransactions.Queries.GetAvailableCaseTransactionMethodsQuery, FendeVan.Core.Workflows.CaseTransactions.Queries.GetAvailableCaseTransactionMethodsQueryResponse>>()
                 .To<FendeVan.Core.Workflows.CaseTransactions.Queries.GetAvailableCaseTransactionMethodsQueryHandler>().InSingletonScope();
 
-            Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.CaseTransactions.Queries.GetAvailableCaseTransactionUnitsQuery, FendeVan.Core.Workflows.CaseTransactions.Queries.GetAvailableCaseTransactionUnitsQueryResponse>>()
+            Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.CaseTransactions.Queries.InformQueries.GetAvailableCaseTransactionUnitsQuery, FendeVan.Core.Workflows.CaseTransactions.Queries.GetAvailableCaseTransactionUnitsQueryResponse>>()
                 .To<FendeVan.Core.Workflows.CaseTransactions.Queries.GetAvailableCaseTransactionUnitsQueryHandler>().InSingletonScope();
 
-            Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.CaseTransactions.Queries.GetAvailableCaseTransactionClassesQuery, FendeVan.Core.Workflows.CaseTransactions.Queries.GetAvailableCaseTransactionClassesQueryResponse>>()
-                .To<FendeVan.Core.Workflows.CaseTransactions.Queries.GetAvailableCaseTransactionClassesQueryHandler>().InSingletonScope();
+            Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.CaseTransactions.Queries.InformQueries.GetAvailableCaseTransactionClassesQuery, FendeVan.Core.Workflows.CaseTransactions.Queries.InformQueries.GetAvailableCaseTransactionClassesQueryResponse>>()
+                .To<FendeVan.Core.Workflows.CaseTransactions.Queries.InformQueries.GetAvailableCaseTransactionClassesQueryHandler>().InSingletonScope();
 
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.InterestRates.Queries.InterestRatesQuery, FendeVan.Core.Workflows.InterestRates.Queries.InterestRatesQueryResponse>>()
                 .To<FendeVan.Core.Workflows.InterestRates.Queries.InterestRatesQueryHandler>().InSingletonScope();
 
-            Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.EconomicScenarios.Queries.EconomicScenariosQuery, FendeVan.Core.Workflows.EconomicScenarios.Queries.EconomicScenariosQueryResponse>>()
+            Bind<IRequestHandler<FendeVan.Core.Workflows.EconomicScenarios.Queries.EconomicScenariosQuery, FendeVan.Core.Workflows.EconomicScenarios.Queries.EconomicScenariosQueryResponse>>()
                 .To<FendeVan.Core.Workflows.EconomicScenarios.Queries.EconomicScenariosQueryHandler>().InSingletonScope();
 
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.FundClassAssetAllocations.Queries.FundClassAssetAllocationsQuery, FendeVan.Core.Workflows.FundClassAssetAllocations.Queries.FundClassAssetAllocationsQueryResponse>>()
@@ -370,8 +365,8 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Ninject
 
 			// This statement is indented with a tab instead of spaces, but the binding itself is
 			// like the others.
-			Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.CaseTransactions.Queries.GetAvailableCaseTransactionTypesQuery, FendeVan.Core.Workflows.CaseTransactions.Queries.GetAvailableCaseTransactionTypesQueryResponse>>()
-                .To<FendeVan.Core.Workflows.CaseTransactions.Queries.GetAvailableCaseTransactionTypesQueryHandler>().InSingletonScope();
+			Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.CaseTransactions.Queries.InformQueries.GetAvailableCaseTransactionTypesQuery, FendeVan.Core.Workflows.CaseTransactions.Queries.InformQueries.GetAvailableCaseTransactionTypesQueryResponse>>()
+                .To<FendeVan.Core.Workflows.CaseTransactions.Queries.InformQueries.GetAvailableCaseTransactionTypesQueryHandler>().InSingletonScope();
 
 
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.CheckList.Queries.CheckListQuery, FendeVan.Core.Workflows.CheckList.Queries.CheckListQueryResponse>>()
@@ -427,74 +422,72 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Ninject
                 .To<FendeVan.Core.Workflows.CaseTransactions.Queries.GetCaseTransactionsQueryHandler>().InSingletonScope();
 
 
-            // Both graph queries share GraphsQueryResponse. The policy one is async only and the
-            // annuity one is sync only.
+            // Both graph queries share GraphsQueryResponse; both are async only.
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.Graphs.Queries.GraphsForPolicyQuery, FendeVan.Core.Workflows.Graphs.Queries.GraphsQueryResponse>>()
                 .To<FendeVan.Core.Workflows.Graphs.Queries.GraphsForPolicyQueryHandler>().InSingletonScope();
 
-            Bind<IRequestHandler<FendeVan.Core.Workflows.Graphs.Queries.GraphsForAnnuityQuery, FendeVan.Core.Workflows.Graphs.Queries.GraphsQueryResponse>>()
+            Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.Graphs.Queries.GraphsForAnnuityQuery, FendeVan.Core.Workflows.Graphs.Queries.GraphsQueryResponse>>()
                 .To<FendeVan.Core.Workflows.Graphs.Queries.GraphsForAnnuityQueryHandler>().InSingletonScope();
         }
 
 
         /// <summary>
-        /// Binds the handlers used for the wealth product group. Every binding here is named with
-        /// PolicyProductGroupCode.WG.ToString(), so callers must resolve with that same string.
+        /// Binds the handlers used for the talberio product group. Every binding here is named with
+        /// PolicyProductGroupCode.TalbeRio.ToString(), so callers must resolve with that same string.
         /// Renaming the enum member changes the name, and any caller still using the old string
         /// stops finding these handlers. Each binding stays a singleton.
         /// </summary>
         private void TalbeRioQueryHandlerBindings()
         {
-            // The same core query is also bound unnamed to the Quanedor handler in Load. Here the
-            // Workflows prefix resolves through the enclosing namespaces to the handler used for
-            // the talberio name.
+            // The same core query is also bound unnamed to the core handler in Load; the talberio
+            // name takes the core's TalbeRio handler.
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.Insureds.Queries.InsuredQueryInfoFromInsuredEntityQuery, FendeVan.Core.Workflows.Insureds.Queries.InsuredQueryInfoFromInsuredEntityQueryResponse>>()
-                .To<Workflows.Insureds.Queries.InsuredQueryInfoFromInsuredEntityQueryHandler>()
+                .To<FendeVan.Core.Workflows.Insureds.Queries.TalbeRio.InsuredQueryInfoFromInsuredEntityQueryHandler>()
                 .InSingletonScope()
-                .Named(FendeVan.Core.Models.Constants.PolicyProductGroupCode.WG.ToString());
+                .Named(FendeVan.Core.Models.Constants.PolicyProductGroupCode.TalbeRio.ToString());
 
             // The async and sync interfaces for CaseTransactionQuery are bound in separate calls.
             // Each therefore holds its own singleton of CaseTransactionQueryHandler under the
             // talberio name.
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.CaseTransactions.Queries.CaseTransactionQuery, FendeVan.Core.Workflows.CaseTransactions.Queries.CaseTransactionQueryResponse>>()
-                .To<FendeVan.Core.Workflows.CaseTransactions.Queries.CaseTransactionQueryHandler>()
-                .InSingletonScope().Named(FendeVan.Core.Models.Constants.PolicyProductGroupCode.WG.ToString());
+                .To<FendeVan.Core.Workflows.CaseTransactions.Queries.CaseTransactionsQueryHandler>()
+                .InSingletonScope().Named(FendeVan.Core.Models.Constants.PolicyProductGroupCode.TalbeRio.ToString());
 
             Bind<IRequestHandler<FendeVan.Core.Workflows.CaseTransactions.Queries.CaseTransactionQuery, FendeVan.Core.Workflows.CaseTransactions.Queries.CaseTransactionQueryResponse>>()
-                .To<FendeVan.Core.Workflows.CaseTransactions.Queries.CaseTransactionQueryHandler>()
-                .InSingletonScope().Named(FendeVan.Core.Models.Constants.PolicyProductGroupCode.WG.ToString());
+                .To<FendeVan.Core.Workflows.CaseTransactions.Queries.CaseTransactionsQueryHandler>()
+                .InSingletonScope().Named(FendeVan.Core.Models.Constants.PolicyProductGroupCode.TalbeRio.ToString());
 
             // GetCaseTransactionAgeYearQuery returns the shared CaseTransactionQueryResponse
             // rather than a response type of its own.
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio.GetCaseTransactionAgeYearQuery, FendeVan.Core.Workflows.CaseTransactions.Queries.CaseTransactionQueryResponse>>()
                 .To<FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio.GetCaseTransactionAgeYearQueryHandler>()
-                .InSingletonScope().Named(FendeVan.Core.Models.Constants.PolicyProductGroupCode.WG.ToString());
+                .InSingletonScope().Named(FendeVan.Core.Models.Constants.PolicyProductGroupCode.TalbeRio.ToString());
 
             // The async and sync interfaces are listed in one Bind, so they share one named
             // singleton.
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio.GetAvailableAmountQuery, FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio.GetAvailableAmountQueryResponse>,
                 IRequestHandler<FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio.GetAvailableAmountQuery, FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio.GetAvailableAmountQueryResponse>>()
                 .To<FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio.GetAvailableAmountQueryHandler>()
-                .InSingletonScope().Named(FendeVan.Core.Models.Constants.PolicyProductGroupCode.WG.ToString());
+                .InSingletonScope().Named(FendeVan.Core.Models.Constants.PolicyProductGroupCode.TalbeRio.ToString());
 
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio.GetExpectedAmountQuery, FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio.GetExpectedAmountQueryResponse>,
                 IRequestHandler<FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio.GetExpectedAmountQuery, FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio.GetExpectedAmountQueryResponse>>()
                 .To<FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio.GetExpectedAmountQueryHandler>()
-                .InSingletonScope().Named(FendeVan.Core.Models.Constants.PolicyProductGroupCode.WG.ToString());
+                .InSingletonScope().Named(FendeVan.Core.Models.Constants.PolicyProductGroupCode.TalbeRio.ToString());
 
             // PolicyLimitQuery is bound only under the talberio name here. A request made
             // without that name gets no handler from this module.
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.Validation.Queries.PolicyLimitQuery, FendeVan.Core.Workflows.Validation.Queries.PolicyLimitQueryResponse>,
                 IRequestHandler<FendeVan.Core.Workflows.Validation.Queries.PolicyLimitQuery, FendeVan.Core.Workflows.Validation.Queries.PolicyLimitQueryResponse>>()
                 .To<FendeVan.Core.Workflows.Validation.Queries.PolicyLimitQueryHandler>()
-                .InSingletonScope().Named(FendeVan.Core.Models.Constants.PolicyProductGroupCode.WG.ToString());
+                .InSingletonScope().Named(FendeVan.Core.Models.Constants.PolicyProductGroupCode.TalbeRio.ToString());
 
             // This talberio ReportQuery is a separate type from the two report queries bound
             // in Load. It resolves only by name.
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.Reports.Queries.TalbeRio.ReportQuery,
                     FendeVan.Core.Workflows.Reports.Queries.TalbeRio.ReportQueryResponse>>()
                 .To<FendeVan.Core.Workflows.Reports.Queries.TalbeRio.ReportQueryHandler>()
-                .InSingletonScope().Named(FendeVan.Core.Models.Constants.PolicyProductGroupCode.WG.ToString());
+                .InSingletonScope().Named(FendeVan.Core.Models.Constants.PolicyProductGroupCode.TalbeRio.ToString());
         }
     }
 }

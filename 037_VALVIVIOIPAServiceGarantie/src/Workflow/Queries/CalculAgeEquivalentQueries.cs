@@ -46,7 +46,7 @@ namespace VALVIVIO.IPA.Service.Garantie.Workflow.Queries
     /// Maps the request, runs the age-equivalent workflow and turns its result into the response.
     /// Any failure becomes a response with null values.
     /// </summary>
-    public class CalculAgeEquivQueryHandler : IAsyncRequestHandler<CalculAgeEquivQuery, CalculAgeEquivResponse>
+    public class CalculAgeEquivQueryHandler : IAsyncRequestHandler<CalculAgeEquivQuery, CalculAgeEquivResponse>, IRequestHandler<CalculAgeEquivQuery, CalculAgeEquivResponse>
     {
         private IAgeEquivalent _ageEquivalentBW;
         private BusinessComponent.IAgeEquivalent _ageEquivalentBC;

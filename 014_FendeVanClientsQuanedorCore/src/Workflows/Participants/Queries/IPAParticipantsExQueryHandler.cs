@@ -18,7 +18,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Participants.Queries
 	/// Serves IPAParticipantsExQuery through ShortBus in two forms, which do not return the same
 	/// data: the async path reads insureds, the sync path reads participants.
 	/// </summary>
-	public class IPAParticipantsExQueryHandler : IAsyncRequestHandler<IPAParticipantsExQuery, IPAParticipantsExQueryResponse>
+	public class IPAParticipantsExQueryHandler : IAsyncRequestHandler<IPAParticipantsExQuery, IPAParticipantsExQueryResponse>, IRequestHandler<IPAParticipantsExQuery, IPAParticipantsExQueryResponse>
 	{
 		private readonly IFendeVanDbContextFactory _dbContextFactory;
 		private readonly IMediator _mediator;
