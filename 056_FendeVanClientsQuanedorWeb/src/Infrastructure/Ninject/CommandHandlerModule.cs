@@ -34,6 +34,16 @@ using FendeVan.Core.Workflows.UserAdmins.Commands;
 using FendeVan.Core.Workflows.Validation.Commands;
 using Ninject.Modules;
 using ShortBus;
+// The web deletes its portfolios, policies and reports through the Quanedor handlers.
+using DeletePortfolioCommand = FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Commands.DeletePortfolioCommand;
+using DeletePortfolioCommandResponse = FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Commands.DeletePortfolioCommandResponse;
+using DeletePortfolioCommandHandler = FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Commands.DeletePortfolioCommandHandler;
+using DeletePolicyCommandHandler = FendeVan.Clients.Quanedor.Core.Workflows.Policies.Commands.DeletePolicyCommandHandler;
+using SaveIllustrationResponseCommandHandler = FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands.SaveIllustrationResponseCommandHandler;
+using UpdateReportCommand = FendeVan.Clients.Quanedor.Core.Workflows.Reports.Commands.UpdateReportCommand;
+using UpdateReportCommandHandler = FendeVan.Clients.Quanedor.Core.Workflows.Reports.Commands.UpdateReportCommandHandler;
+using CreateReportCommandHandler = FendeVan.Clients.Quanedor.Core.Workflows.Reports.Commands.CreateReportCommandHandler;
+using VersionHelper = FendeVan.Desktop.CoreNew.Helpers.VersionHelper;
 
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
 {
@@ -98,7 +108,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IAsyncRequestHandler<ChangePolicyProductCommand, ChangePolicyProductCommandResponse>>().To<ChangePolicyProductCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<DeleteCoverageCommand, CommandResponse>>().To<DeleteCoverageCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<DeleteAnnuityCommand, CommandResponse>>().To<DeleteAnnuityCommandHandler>().InSingletonScope();
-            Bind<IAsyncRequestHandler<UpdateAnnuityCommand, UpdateAnnuityCommandResponse>>().To<UpdateAnnuityCommandHandler>().InSingletonScope();
+            Bind<IAsyncRequestHandler<UpdateAnnuityCommand, CommandResponse>>().To<UpdateAnnuityCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<CreateGraphForPolicyCommand, CreateGraphForPolicyCommandResponse>>().To<CreateGraphForPolicyCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<UpdateGraphGraphOptionCommand, CommandResponse>>().To<UpdateGraphGraphOptionCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<AssignPortfolioCommand, AssignPortfolioCommandResponse>>().To<AssignPortfolioCommandHandler>().InSingletonScope();
@@ -143,10 +153,11 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             // same singleton.
             Bind<IAsyncRequestHandler<RefreshCaseAuthorityCommand, RefreshCaseAuthorityCommandResponse>, IRequestHandler<RefreshCaseAuthorityCommand, RefreshCaseAuthorityCommandResponse>>().To<RefreshCaseAuthorityCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<AffirmCaseAuthoritiesCommand, CommandResponse>, IRequestHandler<AffirmCaseAuthoritiesCommand, CommandResponse>>().To<AffirmCaseAuthoritiesCommandHandler>().InSingletonScope();
-            // The Clean commands are bound only for IRequestHandler. They can be dispatched only
-            // through the synchronous path; an async request for them finds no handler.
+            // The business card and report file Clean commands are bound only for IRequestHandler.
+            // They can be dispatched only through the synchronous path; the documents one only
+            // through the async path, as its job sends it.
             Bind<IRequestHandler<CleanBusinessCardsCommand, CommandResponse>>().To<CleanBusinessCardsCommandHandler>().InSingletonScope();
-            Bind<IRequestHandler<CleanDocumentsCommand, CommandResponse>>().To<CleanDocumentsCommandHandler>().InSingletonScope();
+            Bind<IAsyncRequestHandler<CleanDocumentsCommand, CommandResponse>>().To<CleanDocumentsCommandHandler>().InSingletonScope();
             Bind<IRequestHandler<CleanReportFileCommand, CommandResponse>>().To<CleanReportFileCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<CreateDesktopTokenCommand, CreateDesktopTokenCommandResponse>>().To<CreateDesktopTokenCommandHandler>().InSingletonScope();
             // SaveCaseTransactionCommand is also bound further down with the same handler type.
@@ -166,10 +177,10 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IAsyncRequestHandler<UpdateNewBusinessSubmissionCommand, UpdateNewBusinessSubmissionCommandResponse>>().To<UpdateNewBusinessSubmissionCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<CreatePolicyFromTemplateCommand, CreatePolicyFromTemplateCommandResponse>>().To<CreatePolicyFromTemplateCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<CreatePortfolioFromTemplateCommand, CreatePortfolioFromTemplateCommandResponse>>().To<CreatePortfolioFromTemplateCommandHandler>().InSingletonScope();
-            // This handler returns CommandResponseWithValidation, not a command-specific response.
+            // This handler returns CommandResponse, not a command-specific response.
             // The generic arguments here must match exactly what the caller passes to the
             // mediator, or resolution fails.
-            Bind<IAsyncRequestHandler<UpdatePortfolioCommand, CommandResponseWithValidation>>().To<UpdatePortfolioCommandHandler>().InSingletonScope();
+            Bind<IAsyncRequestHandler<UpdatePortfolioCommand, CommandResponse>>().To<UpdatePortfolioCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<CreateOrUpdateEAppFromPoliciesCommand, CreateOrUpdateEAppFromPoliciesCommandResponse>>().To<CreateOrUpdateEAppFromPoliciesCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<CreateEAppFromPoliciesCommand, CreateEAppFromPoliciesCommandResponse>>().To<CreateEAppFromPoliciesCommandHandler>().InSingletonScope();
             // The response type name is spelled RunNewBusinessCommendResponse and must be used

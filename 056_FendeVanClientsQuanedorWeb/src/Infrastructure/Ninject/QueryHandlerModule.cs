@@ -5,6 +5,7 @@ using Ninject.Modules;
 using ShortBus;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Clients.Quanedor.Core.Workflows.Policies.Queries;
+using FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Queries;
 
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
 {

@@ -23,7 +23,7 @@ namespace FendeVan.Core.Workflows.CaseAuthority.Commands
     /// Periodic sweep. It announces and removes lapsed claims, then optionally warns agents whose
     /// claim is about to lapse.
     /// </summary>
-    public class AffirmCaseAuthoritiesCommandHandler : IAsyncRequestHandler<AffirmCaseAuthoritiesCommand, CommandResponse>
+    public class AffirmCaseAuthoritiesCommandHandler : IAsyncRequestHandler<AffirmCaseAuthoritiesCommand, CommandResponse>, IRequestHandler<AffirmCaseAuthoritiesCommand, CommandResponse>
     {
         private readonly IFendeVanDbContextFactory dbContextFactory;
         private readonly bool caseAuthorityWarningsEnabled;

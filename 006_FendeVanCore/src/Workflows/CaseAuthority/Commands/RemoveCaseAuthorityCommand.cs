@@ -20,7 +20,7 @@ namespace FendeVan.Core.Workflows.CaseAuthority.Commands
         public int? AgentId { get; set; }
     }
 
-    public class RemoveCaseAuthorityCommandHandler : IAsyncRequestHandler<RemoveCaseAuthorityCommand, CommandResponse>
+    public class RemoveCaseAuthorityCommandHandler : IAsyncRequestHandler<RemoveCaseAuthorityCommand, CommandResponse>, IRequestHandler<RemoveCaseAuthorityCommand, CommandResponse>
     {
         private readonly IFendeVanDbContextFactory dbContextFactory;
 

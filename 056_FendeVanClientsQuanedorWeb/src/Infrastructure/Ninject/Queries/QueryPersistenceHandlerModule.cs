@@ -2,6 +2,7 @@ using FendeVan.Clients.Quanedor.Core.Workflows.Persistence.Queries;
 using FendeVan.Core.Workflows.Persistence.Queries;
 using Ninject.Modules;
 using ShortBus;
+using EagerLoadPolicyEntityQueryHandler = FendeVan.Clients.Quanedor.Core.Workflows.Persistence.Queries.EagerLoadPolicyEntityQueryHandler;
 
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.Queries
 {
