@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using FluentValidation;
+using Ninject;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
@@ -8,17 +10,55 @@ using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 namespace FendeVan.Core.Engines.Adjustment
 {
     [Bind]
-    public class AdjustorFactory : IAdjustorFactory
+    public class AdjustorFactory : IAdjustorFactory, IFendeVanAdjustorFactory
     {
         /// <summary>
         /// Resolves adjustors from the kernel by name, so a rule set string must match the name an
         /// adjustor was bound under.
         /// </summary>
         private readonly IFendeVanKernel _fendeVanKernel;
+        private readonly IKernel _kernel;
 
-        public AdjustorFactory(IFendeVanKernel fendeVanKernel)
+        public AdjustorFactory(IFendeVanKernel fendeVanKernel, IKernel kernel)
         {
             _fendeVanKernel = fendeVanKernel;
+            _kernel = kernel;
+        }
+
+        /// <summary>
+        /// Every adjustor bound for the type, named or not.
+        /// </summary>
+        public IEnumerable<IAdjustor<T>> GetAdjustors<T>()
+        {
+            return _kernel.GetAll<IAdjustor<T>>().ToList();
+        }
+
+        /// <summary>
+        /// The adjustors bound for the type under the given name.
+        /// </summary>
+        public IEnumerable<IAdjustor<T>> GetAdjustors<T>(string name)
+        {
+            return _kernel.GetAll<IAdjustor<T>>(name).ToList();
+        }
+
+        public IAdjustor<T> GetAdjustor<T>(string name)
+        {
+            return _fendeVanKernel.TryGet<IAdjustor<T>>(name);
+        }
+
+        public IAdjustor<T> GetAdjustor<T>()
+        {
+            return _fendeVanKernel.TryGet<IAdjustor<T>>();
+        }
+
+        public IValidator<T> GetValidator<T>()
+        {
+            return GetAdjustor<T>();
+        }
+
+        public IValidator GetValidator(Type type)
+        {
+            return (IValidator)_kernel.TryGet(typeof(IAdjustor<>).MakeGenericType(type));
         }
 
         /// <summary>

@@ -113,7 +113,9 @@ namespace FendeVan.Core.Infrastructure.Types.Enums
             WholesalerRCD,
             WholesalerRCAPD,
             // for the web's (056) SupprimerGarantieBC: a removed benefit.
-            Garantie
+            Garantie,
+            // 014's DataProvider: a projection row, whose results carry its number (a code chosen here).
+            Projection = 63
         }
         
         public enum EventType

@@ -564,7 +564,7 @@ namespace FendeVan.Core.Engines.Illustration.Requests
             }
         }
 
-        private void FillLifeParticipant(XElement lifeParticipant, Insured insuredEntity, AgeCalculationMethod ageCalculationMethod)
+        protected void FillLifeParticipant(XElement lifeParticipant, Insured insuredEntity, AgeCalculationMethod ageCalculationMethod)
         {
             lifeParticipant.SetAttributeValue("PartyID",
                 _illustrationXmlHelper.FormatIdentifier(typeof(Insured), insuredEntity.InsuredId.ToString(CultureInfo.InvariantCulture)));

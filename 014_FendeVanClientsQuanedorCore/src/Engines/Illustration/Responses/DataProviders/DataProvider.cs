@@ -25,7 +25,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Responses.DataProv
         public async Task<DataItem> GetScalarValue(int policyId, string calcKey, EntityType entityType = EntityType.Policy)
         {
             DataItem returnValue = null;
-            var calcResponse = await _dataProviderHelper.GetCalcResponseAsync(policyId);
+            var calcResponse = await _dataProviderHelper.GetCalcResponse(policyId);
 
             if (calcResponse != null)
             {
@@ -82,7 +82,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Responses.DataProv
             }
 
             // The returned HeaderKey is the suffixed key, not the key the caller passed in.
-            var calcResponse = _dataProviderHelper.GetCalcResponse(policyId);
+            var calcResponse = _dataProviderHelper.GetCalcResponseSync(policyId);
 
             if (calcResponse != null)
             {
@@ -126,7 +126,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Responses.DataProv
         private async Task<bool> GetCaseCalcFlag(int policyId, string calcKey)
         {
             DataItem returnValue = null;
-            var calcResponse = await _dataProviderHelper.GetCalcResponseAsync(policyId);
+            var calcResponse = await _dataProviderHelper.GetCalcResponse(policyId);
 
             if (calcResponse != null)
             {
@@ -161,7 +161,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Responses.DataProv
         public Dictionary<string, IList<decimal>> GetArrayDecimalValues(int policyId, string scenario, string[] calcKeys)
         {
             //yupp, currently this does not have the scenario support, just the variable stuffs....
-            var calcResponse = _dataProviderHelper.GetCalcResponse(policyId);
+            var calcResponse = _dataProviderHelper.GetCalcResponseSync(policyId);
             // The scenario argument is not used when building the result.
             Dictionary<string, IList<decimal>> returnValue = new Dictionary<string, IList<decimal>>();
 

@@ -11,6 +11,8 @@ using FendeVan.Core.Repositories.Services;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Extensions;
+using FendeVan.Core.Workflows.PolicyProducts.Extensions;
+using FendeVan.Core.Workflows.PolicyProducts.Helpers.CoverageProducts;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Managers.UnderWritingClassProducts
@@ -90,7 +92,8 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Managers.Under
 
         private IQueryable<UnderwritingClassProduct> InnerRetrieveAvailableUnderWritingClassProductForCoverageProduct(Coverage coverageEntity, PolicyProduct policyProduct, bool estCotationSpeciale)
         {
-            var coverageProductList = policyProduct.RetrieveAllAvailableCoverageProducts(coverageEntity.ProductCode, true).AsQueryable();
+            // All the product's coverage options of the coverage's code, whatever their lives type.
+            var coverageProductList = BaseProductExtension.GetKernel().Get<ICoverageProductHelper>().RetrieveAllAvailableCoverageProducts<CoverageProduct>(coverageEntity.ProductCode, null, policyProduct).AsQueryable();
             // Special-quotation cases keep coverage products of every lives type. All other cases
             // keep only those matching the coverage's CoverageLivesType.
             if (!estCotationSpeciale)
