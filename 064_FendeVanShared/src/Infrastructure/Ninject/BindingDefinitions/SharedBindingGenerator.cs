@@ -20,6 +20,12 @@ namespace FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions
         {
             foreach (BindAttribute attribute in type.GetCustomAttributes(typeof(BindAttribute), true))
             {
+                // A [Bind] that names its service binds the class that carries it, not the subclasses
+                // that inherit it (014's BaseRequest, which the Quanedor hosts bind themselves).
+                if (attribute.ServiceType != null && !typeof(BindingDefinition).IsAssignableFrom(attribute.ServiceType) && !type.GetCustomAttributes(typeof(BindAttribute), false).Contains(attribute))
+                {
+                    continue;
+                }
                 var syntax = bindingRoot.Bind(GetServices(type, attribute)).To(type);
                 switch (attribute.BindingScope)
                 {

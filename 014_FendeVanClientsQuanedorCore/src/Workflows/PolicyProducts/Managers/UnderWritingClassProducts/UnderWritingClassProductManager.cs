@@ -13,10 +13,13 @@ using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers.CoverageProducts;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Managers.UnderWritingClassProducts
 {
+	// Bound, as the web's callers ask it of the current product's managers.
+	[Bind]
 	public class UnderWritingClassProductManager: IUnderWritingClassProductManager
 	{
 		private readonly ICurrentInformationService _currentInformationService;
