@@ -41,13 +41,13 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IAgeFromInsuredHelper>().To<AgeFromInsuredHelper>().InSingletonScope();
             Bind<ITemplateDocumentMapper>().To<TemplateDocumentMapper>().InSingletonScope();
             Bind<IIllustrationRequestTemplatesRepository>().To<IllustrationRequestTemplatesFromXmlFilesRepository>().InSingletonScope().WithConstructorArgument("filesPath", Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.Replace("file:///", "")) + "\\..\\App_Data\\ProductGroups\\RequestTemplates");
-            Bind<IIllustrationRequestTemplatesFactory>().To<Clients.Quanedor.Core.Repositories.Factory.IllustrationRequestTemplatesFactory>().InSingletonScope();
+            Bind<IIllustrationRequestTemplatesFactory>().To<IllustrationRequestTemplatesFactory>().InSingletonScope();
             
             // The request, response and data provider types are singletons too, so a single
             // instance is shared by every concurrent illustration call.
             Bind<IIllustrationTransactionRequest>().To<IllustrationTransactionRequest>().InSingletonScope();
             Bind<IBaseRequest>().To<Clients.Quanedor.Core.Engines.Illustration.Requests.BaseRequest>().InSingletonScope();
-            Bind<IResponse>().To<Clients.Quanedor.Core.Engines.Illustration.Responses.BaseResponse>().InSingletonScope();
+            Bind<IResponse>().To<BaseResponse>().InSingletonScope();
             Bind<IDataProviderFactory>().To<DataProviderFactory>().InSingletonScope();
             Bind<IDataProviderHelper>().To<DataProviderHelper>().InSingletonScope();
             Bind<IIllustrationServer>().To<CalculIllustrationServer>().InSingletonScope();
@@ -68,7 +68,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IAjouterGarantieBC>().To<AjouterGarantieBC>().InSingletonScope();
             Bind<ISupprimerGarantieBC>().To<SupprimerGarantieBC>().InSingletonScope();
             Bind<IModifierGarantieBC>().To<ModifierGarantieBC>().InSingletonScope();
-            Bind<IRenseignementsProfessionnels>().To<RenseignementsProfessionnels>().InSingletonScope();
+            Bind<IRenseignementsProfessionnels>().To<BusinessComponents.RenseignementsProfessionnels>().InSingletonScope();
             // Duplicates the IEntiteAutorisation binding in CoreModule; when both modules load,
             // resolving a single instance is ambiguous.
             Bind<IEntiteAutorisation>().To<EntiteAutorisation>().InSingletonScope();

@@ -1,4 +1,5 @@
 using FluentValidation;
+using FendeVan.Clients.Quanedor.Core.Engines.Adjustment.Adjustors;
 using FendeVan.Clients.Quanedor.Core.Engines.Adjustment.Rules;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Engines.Limitation.Limitators;
@@ -7,6 +8,7 @@ using FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators;
 using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Commands;
 using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Queries;
 using FendeVan.Core.Engines.Adjustment;
+using FendeVan.Core.Engines.Adjustment.Adjustors;
 using FendeVan.Core.Engines.Limitation;
 using FendeVan.Core.Engines.Limitation.Limitators;
 using FendeVan.Core.Engines.Validation;
@@ -16,6 +18,9 @@ using FendeVan.Core.Workflows.Validation.Commands;
 using FendeVan.Core.Workflows.Validation.Queries;
 using Ninject.Modules;
 using ShortBus;
+using InsuredValidator = FendeVan.Core.Engines.Validation.Validators.InsuredValidator;
+using OptionalBenefit = FendeVan.Clients.Quanedor.Web.Models.OptionalBenefit;
+using OptionalBenefitValidator = FendeVan.Core.Engines.Validation.Validators.OptionalBenefitValidator;
 
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
 {
@@ -63,7 +68,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             // Unnamed binding for PolicyLimitQuery; the Wealth-named binding in QueryHandlerModule
             // sits alongside it. Plain resolution picks this one.
             Bind<IAsyncRequestHandler<PolicyLimitQuery, PolicyLimitQueryResponse>, IRequestHandler<PolicyLimitQuery, PolicyLimitQueryResponse>>().To<PolicyLimitQueryHandler>().InSingletonScope();
-            Bind<IAsyncRequestHandler<IPAPolicyLimitQuery, IPAPolicyLimitQueryResponse>, IRequestHandler<IPAPolicyLimitQuery, IPAPolicyLimitQueryResponse>>().To<IPAPolicyLimitQueryHandler>().InSingletonScope();
+            Bind<IAsyncRequestHandler<IPAPolicyLimitQuery, IPAPolicyLimitQueryResponse>>().To<IPAPolicyLimitQueryHandler>().InSingletonScope();
             Bind<IRequestHandler<IPAPolicyAccessQuery, IPAPolicyAccessQueryResponse>>().To<IPAPolicyAccessQueryHandler>().InSingletonScope();
 
         }
