@@ -1,5 +1,7 @@
+using System.Data.Entity;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
+using IPAConfiguration = FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext.Configuration;
 
 namespace FendeVan.Clients.Quanedor.Web.Models.DatabaseContext
 {
@@ -9,9 +11,26 @@ namespace FendeVan.Clients.Quanedor.Web.Models.DatabaseContext
     /// </summary>
     public class IPAFendeVanDbContext : FendeVan.Clients.Quanedor.Core.Models.DatabaseContext.IPAFendeVanDbContext
     {
+        /// <summary>
+        /// The site creates a missing database from this context's model (EF's default) and seeds it
+        /// as the IPA migrations configuration does.
+        /// </summary>
+        static IPAFendeVanDbContext()
+        {
+            Database.SetInitializer(new SeedingInitializer());
+        }
+
         public IPAFendeVanDbContext()
         {
 
+        }
+
+        private class SeedingInitializer : CreateDatabaseIfNotExists<IPAFendeVanDbContext>
+        {
+            protected override void Seed(IPAFendeVanDbContext context)
+            {
+                IPAConfiguration.AddGuestRole(context);
+            }
         }
     }
 }

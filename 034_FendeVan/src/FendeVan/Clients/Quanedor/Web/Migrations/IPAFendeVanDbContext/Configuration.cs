@@ -1,6 +1,9 @@
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.DatabaseContexts;
 using System.Data.Entity;
 using System.Data.Entity.Migrations;
+using System.Linq;
 
 namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
 {
@@ -20,6 +23,19 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
 
         protected override void Seed(Core.Models.DatabaseContext.IPAFendeVanDbContext context)
         {
+            AddGuestRole(context);
+        }
+
+        /// <summary>
+        /// Adds the role "Guest", which the guest sign-in gives the agents it creates, when missing.
+        /// </summary>
+        public static void AddGuestRole(FendeVanDbContext context)
+        {
+            var name = "Guest";
+            if (!context.Roles.Any(r => r.Name == name))
+            {
+                context.Roles.Add(new Role { Name = name });
+            }
         }
     }
 }
