@@ -46,7 +46,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IPersistenceMappingHelper>().To<PersistenceMappingHelper>().InSingletonScope();
             Bind<ICaseTransactionHelper>().To<CaseTransactionHelper>().InSingletonScope();
             Bind<IReportDataDocumentHelper>().To<ReportDataDocumentHelper>().InSingletonScope();
-            Bind<IGuidHelper>().To<GuidHelper>().InSingletonScope();
+            Rebind<IGuidHelper>().To<GuidHelper>().InSingletonScope();  // the core's [Bind] binds it too
 
             Bind<IMergePdfTool>().To<MergePdfTool>().InSingletonScope();
 

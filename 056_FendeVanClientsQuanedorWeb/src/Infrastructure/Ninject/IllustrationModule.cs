@@ -36,20 +36,23 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IRequestFactory>().To<RequestFactory>().InSingletonScope();
             Bind<ITxLifeHelper>().To<TxLifeHelper>().InSingletonScope();
             Bind<IXmlHelper>().To<XmlHelper>().InSingletonScope();
+            // The request builders' XML helper, which nothing else binds.
+            Bind<IIllustrationXmlHelper>().To<IllustrationXmlHelper>().InSingletonScope();
             Bind<IResponseParser>().To<ParseMathValues>().InSingletonScope();
             Bind<IResponseTools>().To<ResponseTools>().InSingletonScope();
-            Bind<IAgeFromInsuredHelper>().To<AgeFromInsuredHelper>().InSingletonScope();
-            Bind<ITemplateDocumentMapper>().To<TemplateDocumentMapper>().InSingletonScope();
+            // Rebind where the core's [Bind] attributes bind the service too, so that one binding stands.
+            Rebind<IAgeFromInsuredHelper>().To<AgeFromInsuredHelper>().InSingletonScope();
+            Rebind<ITemplateDocumentMapper>().To<TemplateDocumentMapper>().InSingletonScope();
             Bind<IIllustrationRequestTemplatesRepository>().To<IllustrationRequestTemplatesFromXmlFilesRepository>().InSingletonScope().WithConstructorArgument("filesPath", Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.Replace("file:///", "")) + "\\..\\App_Data\\ProductGroups\\RequestTemplates");
-            Bind<IIllustrationRequestTemplatesFactory>().To<IllustrationRequestTemplatesFactory>().InSingletonScope();
+            Rebind<IIllustrationRequestTemplatesFactory>().To<IllustrationRequestTemplatesFactory>().InSingletonScope();
             
             // The request, response and data provider types are singletons too, so a single
             // instance is shared by every concurrent illustration call.
-            Bind<IIllustrationTransactionRequest>().To<IllustrationTransactionRequest>().InSingletonScope();
-            Bind<IBaseRequest>().To<Clients.Quanedor.Core.Engines.Illustration.Requests.BaseRequest>().InSingletonScope();
-            Bind<IResponse>().To<BaseResponse>().InSingletonScope();
+            Rebind<IIllustrationTransactionRequest>().To<IllustrationTransactionRequest>().InSingletonScope();
+            Rebind<IBaseRequest>().To<Clients.Quanedor.Core.Engines.Illustration.Requests.BaseRequest>().InSingletonScope();
+            Rebind<IResponse>().To<BaseResponse>().InSingletonScope();
             Bind<IDataProviderFactory>().To<DataProviderFactory>().InSingletonScope();
-            Bind<IDataProviderHelper>().To<DataProviderHelper>().InSingletonScope();
+            Rebind<IDataProviderHelper>().To<DataProviderHelper>().InSingletonScope();
             Bind<IIllustrationServer>().To<CalculIllustrationServer>().InSingletonScope();
             Bind<IDataProvider>().To<Clients.Quanedor.Core.Engines.Illustration.Responses.DataProviders.DataProvider>().InSingletonScope();
             Bind<IRequest>().To<TermGroupRequest>().InSingletonScope();

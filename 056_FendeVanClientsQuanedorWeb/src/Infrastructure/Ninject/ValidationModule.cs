@@ -36,7 +36,8 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             // and does not change resolution.
             IPAValidationModuleBindings();
 
-            Bind<IFendeVanAdjustorFactory>().To<FendeVan.Core.Engines.Adjustment.AdjustorFactory>().InSingletonScope();
+            // Rebind where the core's [Bind] attributes bind the service too, so that one binding stands.
+            Rebind<IFendeVanAdjustorFactory>().To<FendeVan.Core.Engines.Adjustment.AdjustorFactory>().InSingletonScope();
             Bind<IIPAAdjustmentRulesProvider>().To<IPAAdjustmentRulesProvider>().InSingletonScope();
             Bind<IAdjustor<Portfolio>>().To<FendeVan.Core.Engines.Adjustment.Adjustors.PortfolioAdjustor>().InSingletonScope();
             // IAdjustor<Coverage> has two named bindings, this one and the OptionalBenefit one.
@@ -55,7 +56,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IAdjustor<Coverage>>().To<OptionalBenefitAdjustor>().InSingletonScope().Named(nameof(OptionalBenefit));
             Bind<IAdjustor<Policy>>().To<PolicyAdjustor>().InSingletonScope();
             
-            Bind<ILimitatorFactory>().To<LimitatorFactory>().InSingletonScope();
+            Rebind<ILimitatorFactory>().To<LimitatorFactory>().InSingletonScope();
             // Limitators are resolved by name, so the string must match what the factory requests.
             Bind<ILimitator>().To<IPAPolicyProductLimitator>().InSingletonScope().Named("PolicyProductLimitator");
 
@@ -78,11 +79,12 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
         /// </summary>
         private void IPAValidationModuleBindings()
         {
-            Bind<IFendeVanValidatorFactory>().To<FendeVan.Core.Engines.Validation.ValidatorFactory>().InSingletonScope();
-            Bind<IValidationRulesProvider>().To<ValidationRulesProvider>().InSingletonScope();
+            // Rebind where the core's [Bind] attributes bind the service too.
+            Rebind<IFendeVanValidatorFactory>().To<FendeVan.Core.Engines.Validation.ValidatorFactory>().InSingletonScope();
+            Rebind<IValidationRulesProvider>().To<ValidationRulesProvider>().InSingletonScope();
 
             Bind<IValidator<Portfolio>>().To<PortfolioValidator>().InSingletonScope();
-            Bind<IIPAValidationRulesProvider>().To<IPAValidationRulesProvider>().InSingletonScope();
+            Rebind<IIPAValidationRulesProvider>().To<IPAValidationRulesProvider>().InSingletonScope();
             Bind<IValidator<IPAPolicyEx>>().To<PolicyValidator>().InSingletonScope();
             Bind<IValidator<Insured>>().To<InsuredValidator>().InSingletonScope();
             // Named by nameof, so the names follow the type names.
