@@ -1,4 +1,3 @@
-using System.Data.Entity;
 using System.Linq;
 using System.Web;
 using FendeVan.Clients.Quanedor.Web.App_Start;
@@ -18,9 +17,9 @@ namespace Web.Tests
         public void Site_context_seeds_the_guest_role_in_a_new_database()
         {
             HttpContext.Current = null;
-            Database.Delete("IPAFendeVanDbContext");
-
             var context = (FendeVanDbContext)NinjectWebCommon.GetKernel().Get<ICommonDbContext>();
+            context.Database.Connection.ConnectionString = "Data Source=127.0.0.1,14330;Initial Catalog=FendeVanSeedTest;User ID=sa;Password=standin";
+            context.Database.Delete();
 
             Assert.True(context.Roles.Any(r => r.Name == "Guest"));
         }
