@@ -12,6 +12,8 @@ namespace VALVIVIO.IPA.Service.Utilitaire.Injection
         /// </summary>
         public override void Load()
         {
+            // Le composant d'affaires (UtilitaireIllustration) est lié par le module du service Protection.
+            Bind<Interface.Assembleur.IUtilitaireIllustration>().To<Assembleur.UtilitaireIllustration>().InSingletonScope();
         }
     }
 }

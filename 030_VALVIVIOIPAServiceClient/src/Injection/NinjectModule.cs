@@ -25,6 +25,7 @@ namespace VALVIVIO.IPA.Service.Client.Injection
             Bind<BusinessComponent.IClientRefacto>().To<BusinessComponent.ClientRefacto>();
             Bind<Interface.BusinessWorkflow.IClient>().To<BusinessWorkflow.Client>();
             Bind<BusinessWorkflow.IAge>().To<BusinessWorkflow.Age>();
+            Bind<Interface.BusinessWorkflow.IPreneurs>().To<BusinessWorkflow.Preneurs>();
             Bind<Interface.BusinessWorkflow.IClientRefacto>().To<BusinessWorkflow.ClientRefacto>();
             Bind<Interface.Services.IAge>().To<Services.Age>();
             Bind<Interface.Services.IClientRefacto>().To<Services.ClientRefacto>();

@@ -9,8 +9,11 @@ using FendeVan.Core.Engines.Illustration.Requests.Helpers;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Tools.Interfaces;
 using Ninject.Modules;
+using FendeVan.Clients.Quanedor.Core.Assembleurs.Interface;
+using FendeVan.Clients.Quanedor.Core.Interfaces;
 using VALVIVIO.IPA.Core.TEMP.Engines.Persistence.Helpers;
 using FendeVan.Core.Tools;
+using FendeVan.Clients.Quanedor.Core.Tools;
 using FendeVan.Clients.Quanedor.Core.Engines.Validation.Helpers;
 using FendeVan.Clients.Quanedor.Web.BusinessComponents;
 using FendeVan.Clients.Quanedor.Web.Helper;
@@ -25,24 +28,25 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
     {
         public override void Load()
         {
+            // Rebind where the core's [Bind] on the class binds the interface too: this binding stands.
             Bind<IValidateCaseHelper>().To<ValidateCaseHelper>().InSingletonScope();
             Bind<IIPAValidationHelper>().To<IPAValidationHelper>().InSingletonScope();
             // Fully qualified because more than one imported namespace offers a
             // ValidationResultHelper; this picks the client-specific one.
-            Bind<IValidationResultHelper>().To<Clients.Quanedor.Core.Engines.Validation.Helpers.ValidationResultHelper>().InSingletonScope();
+            Rebind<IValidationResultHelper>().To<Clients.Quanedor.Core.Engines.Validation.Helpers.ValidationResultHelper>().InSingletonScope();
             Bind<IIPAValidationResultHelper>().To<IPAValidationResultHelper>().InSingletonScope();
             Bind<IValidationsCommunes>().To<ValidationsCommunes>().InSingletonScope();
-            Bind<IValidationHelper>().To<ValidationHelper>().InSingletonScope();
+            Rebind<IValidationHelper>().To<ValidationHelper>().InSingletonScope();
 
             // The client and core namespaces each define IAdjustmentHelper and AdjustmentHelper;
             // this line binds the client pair and the next line binds the core pair, so each
             // interface resolves to its own implementation.
             Bind<Clients.Quanedor.Core.Engines.Adjustment.Helpers.IAdjustmentHelper>().To<Clients.Quanedor.Core.Engines.Adjustment.Helpers.AdjustmentHelper>().InSingletonScope();
-            Bind<IAdjustmentHelper>().To<AdjustmentHelper>().InSingletonScope();
+            Rebind<IAdjustmentHelper>().To<AdjustmentHelper>().InSingletonScope();
             Bind<IPortfolioAuthorizeHelper>().To<PortfolioAuthorizeHelper>().InSingletonScope();
             Bind<IGenerateReportHelper>().To<GenerateReportHelper>().InSingletonScope();
             Bind<IReportFileHelper>().To<ReportFileHelper>().InSingletonScope();
-            Bind<IPersistenceHelper>().To<PersistenceHelper>().InSingletonScope();
+            Rebind<IPersistenceHelper>().To<PersistenceHelper>().InSingletonScope();
             Bind<IPersistenceMappingHelper>().To<PersistenceMappingHelper>().InSingletonScope();
             Bind<ICaseTransactionHelper>().To<CaseTransactionHelper>().InSingletonScope();
             Bind<IReportDataDocumentHelper>().To<ReportDataDocumentHelper>().InSingletonScope();
@@ -57,6 +61,9 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IMimeType>().To<MimeType>().InSingletonScope();
             Bind<ISommaireHelper>().To<SommaireHelper>().InSingletonScope();
             Bind<ITriGaranties>().To<TriGaranties>().InSingletonScope();
+            Bind<IOutilsEstObsolete>().To<OutilsEstObsolete>().InSingletonScope();
+            Bind<IBinarySerializationHelper>().To<BinarySerializationHelper>().InSingletonScope();
+            Bind<IAssembleurRequeteServiceProtection>().To<Assembleurs.AssembleurRequeteServiceProtection>().InSingletonScope();
         }
     }
 }

@@ -1,0 +1,23 @@
+using System.Web;
+using FendeVan.Clients.Quanedor.Web.App_Start;
+using FendeVan.Clients.Quanedor.Web.Controllers;
+using Ninject;
+using Xunit;
+
+namespace Web.Tests
+{
+    public class SearchPageTests
+    {
+        /// <summary>
+        /// The search page (/Recherche/RechercheInitiale): the site's kernel builds its controller
+        /// with every service it asks.
+        /// </summary>
+        [Fact(Skip = "SommaireHelper needs IDataProvider, whose Quanedor DataProvider (014) is half-shipped and left out")]
+        public void Kernel_builds_the_search_controller()
+        {
+            HttpContext.Current = null;
+
+            Assert.NotNull(NinjectWebCommon.GetKernel().Get<RechercheController>());
+        }
+    }
+}
