@@ -20,6 +20,7 @@ using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using Microsoft.AspNet.SignalR;
 using Ninject;
+using Ninject.Modules;
 using Ninject.Extensions.Conventions.BindingGenerators;
 using Ninject.Web.Mvc;
 using ShortBus;
@@ -69,7 +70,15 @@ namespace FendeVan.Clients.Quanedor.Web.App_Start
             var kernel = new StandardKernel();
             // FendeVan.Core's convention bindings ask for this generator while its modules load.
             kernel.Bind<IBindingGenerator>().To<SharedBindingGenerator>().Named("SharedBindingGenerator");
-            kernel.Load(typeof(AttributeBindingModule).Assembly);
+            // The [Bind] attribute bindings first, then the core assembly's modules: where a module
+            // binds a service the attributes also bind (under the same name), the module's stands.
+            var coreAssembly = typeof(AttributeBindingModule).Assembly;
+            kernel.Load(new AttributeBindingModule());
+            var attributeBindings = coreAssembly.GetTypes().Where(t => t.GetCustomAttributes(typeof(FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions.BindAttribute), true).Any())
+                .SelectMany(t => t.GetInterfaces().Select(i => i.IsGenericType ? i.GetGenericTypeDefinition() : i).Concat(t.GetInterfaces()).Concat(new[] { t }))
+                .Distinct().SelectMany(kernel.GetBindings).ToList();
+            kernel.Load(coreAssembly.GetTypes().Where(t => typeof(INinjectModule).IsAssignableFrom(t) && !t.IsAbstract && t != typeof(AttributeBindingModule) && t.GetConstructor(Type.EmptyTypes) != null)
+                .Select(t => (INinjectModule)Activator.CreateInstance(t)));
             // 034's IPA policy product extension, built into the core's assembly, inherits the core's
             // [Bind] name "PolicyProduct", which AcordFactory asks when it reads a product: the
             // Quanedor site reads its products with it alone, one per product.
@@ -82,8 +91,11 @@ namespace FendeVan.Clients.Quanedor.Web.App_Start
             // The web's own HttpContextCurrentInformationService (CoreModuleWeb) stands for the core's.
             kernel.Unbind(typeof(FendeVan.Core.Repositories.Services.ICurrentInformationService));
             kernel.Load(Assembly.GetExecutingAssembly());
+            foreach (var binding in attributeBindings.Where(b => kernel.GetBindings(b.Service).Any(m => m != b && !attributeBindings.Contains(m) && m.Metadata.Name == b.Metadata.Name)))
+            {
+                kernel.RemoveBinding(binding);
+            }
             BindDefaultInterfaces(kernel);
-            BindCoreQueryHelpers(kernel);
             FendeVantaticKernel.Kernel = kernel;
             return kernel;
         }
@@ -103,39 +115,6 @@ namespace FendeVan.Clients.Quanedor.Web.App_Start
                     kernel.Bind(service).To(type).InSingletonScope();
                 }
             }
-        }
-
-        /// <summary>
-        /// The core's query helpers as 014's QueryHelperModule binds them, and the agent query the
-        /// global filter sends as 014's QueryHandlerModule binds it, while those modules are not in
-        /// the build (they await their client helpers and handlers); once in, they bind them. So too the
-        /// guest agent that the guest sign-in creates, as the web's CommandHandlerModule binds it.
-        /// </summary>
-        private static void BindCoreQueryHelpers(IKernel kernel)
-        {
-            if (!kernel.GetBindings(typeof(IAsyncRequestHandler<CreateGuestAgentCommand, CreateAgentCommandResponse>)).Any())
-            {
-                kernel.Bind<IAsyncRequestHandler<CreateGuestAgentCommand, CreateAgentCommandResponse>>().To<CreateGuestAgentCommandHandler>().InSingletonScope().WithConstructorArgument("defaultRole", "Guest");
-            }
-            if (!kernel.GetBindings(typeof(IRequestHandler<AgentQuery, AgentQueryResponse>)).Any())
-            {
-                kernel.Bind<IAsyncRequestHandler<AgentQuery, AgentQueryResponse>, IRequestHandler<AgentQuery, AgentQueryResponse>>().To<AgentQueryHandler>().InSingletonScope();
-            }
-            if (kernel.GetBindings(typeof(IAgentQueryHelper)).Any())
-            {
-                return;
-            }
-            kernel.Bind<IRolePermissionsQueryHelper>().To<RolePermissionsQueryHelper>().InSingletonScope();
-            kernel.Bind<IRolesQueryHelper>().To<RolesQueryHelper>().InSingletonScope();
-            kernel.Bind<IAgentRolesQueryHelper>().To<AgentRolesQueryHelper>().InSingletonScope();
-            kernel.Bind<IAgentQueryHelper>().To<AgentQueryHelper>().InSingletonScope();
-            kernel.Bind<IRolesCachingHelper>().To<RolesCachingHelper>().InSingletonScope();
-            kernel.Bind<IPermissionsQueryHelper>().To<PermissionsQueryHelper>().InSingletonScope();
-            kernel.Bind<IPermissionsCachingHelper>().To<PermissionsCachingHelper>().InSingletonScope();
-            kernel.Bind<IProductPermissionsCachingHelper>().To<ProductPermissionsCachingHelper>().InSingletonScope();
-            kernel.Bind<IProductPermissionsQueryHelper>().To<ProductPermissionsQueryHelper>().InSingletonScope();
-            kernel.Bind<IDesktopTokenQueryHelper>().To<DesktopTokenQueryHelpers>().InSingletonScope();
-            kernel.Bind<IPortfolioQueryHelper>().To<PortfolioQueryHelper>().InSingletonScope();
         }
 
         /// <summary>
