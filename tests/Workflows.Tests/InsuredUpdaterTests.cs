@@ -9,9 +9,6 @@ using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using Ninject;
 using Ninject.Extensions.Conventions.BindingGenerators;
-using FendeVan.Core.Workflows.AgentRoles.Queries.Helpers;
-using FendeVan.Core.Workflows.Agents.Queries.Helpers;
-using FendeVan.Core.Workflows.Roles.Queries.Helpers;
 using Xunit;
 
 namespace Workflows.Tests
@@ -29,11 +26,6 @@ namespace Workflows.Tests
             var kernel = new StandardKernel();
             kernel.Bind<IBindingGenerator>().To<SharedBindingGenerator>().Named("SharedBindingGenerator");
             kernel.Load(typeof(AttributeBindingModule).Assembly);
-            // The agent helpers the kernel's current information needs, as the hosts' QueryHelperModule binds them.
-            kernel.Bind<IAgentQueryHelper>().To<AgentQueryHelper>().InSingletonScope();
-            kernel.Bind<IAgentRolesQueryHelper>().To<AgentRolesQueryHelper>().InSingletonScope();
-            kernel.Bind<IRolesQueryHelper>().To<RolesQueryHelper>().InSingletonScope();
-            kernel.Bind<IRolesCachingHelper>().To<RolesCachingHelper>().InSingletonScope();
             FendeVantaticKernel.Kernel = kernel;
             var updater = kernel.Get<IFendeVanKernel>().TryGet<IInsuredFieldUpdater>("UnderwritingRiskClass");
             var insured = new Insured { UwClass = (UnderwritingClassType)1, Policy = new Policy { CalcResultsAreUpToDate = true } };

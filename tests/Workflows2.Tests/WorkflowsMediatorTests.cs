@@ -2,18 +2,12 @@ using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Infrastructure.Ninject.Modules;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Workflows.AgentRoles.Queries.Helpers;
-using FendeVan.Core.Workflows.Agents.Queries.Helpers;
-using FendeVan.Core.Workflows.Permissions.Helpers;
 using FendeVan.Core.Workflows.ProductPermissions.Queries.Helpers;
-using FendeVan.Core.Workflows.RolePermissions.Queries.Helpers;
-using FendeVan.Core.Workflows.Roles.Queries.Helpers;
 using FendeVan.Core.Workflows.Tools.Queries;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using Ninject;
 using Ninject.Extensions.Conventions.BindingGenerators;
-using Ninject.Modules;
 using ShortBus;
 using Xunit;
 
@@ -21,26 +15,6 @@ namespace Workflows2.Tests
 {
     public class WorkflowsMediatorTests
     {
-        /// <summary>
-        /// The agent, role and permission helper bindings of 014's QueryHelperModule, which hosts
-        /// load and which comes into FendeVan.Core with part 014.
-        /// </summary>
-        private class QueryHelperBindings : NinjectModule
-        {
-            public override void Load()
-            {
-                Bind<IRolePermissionsQueryHelper>().To<RolePermissionsQueryHelper>().InSingletonScope();
-                Bind<IRolesQueryHelper>().To<RolesQueryHelper>().InSingletonScope();
-                Bind<IAgentRolesQueryHelper>().To<AgentRolesQueryHelper>().InSingletonScope();
-                Bind<IAgentQueryHelper>().To<AgentQueryHelper>().InSingletonScope();
-                Bind<IRolesCachingHelper>().To<RolesCachingHelper>().InSingletonScope();
-                Bind<IPermissionsQueryHelper>().To<PermissionsQueryHelper>().InSingletonScope();
-                Bind<IPermissionsCachingHelper>().To<PermissionsCachingHelper>().InSingletonScope();
-                Bind<IProductPermissionsCachingHelper>().To<ProductPermissionsCachingHelper>().InSingletonScope();
-                Bind<IProductPermissionsQueryHelper>().To<ProductPermissionsQueryHelper>().InSingletonScope();
-            }
-        }
-
         /// <summary>
         /// Loads FendeVan.Core's modules as a host does and binds the mediator as the desktop's
         /// CoreModule does; it resolves handlers through the core's [Bind] dependency resolver.
@@ -50,7 +24,6 @@ namespace Workflows2.Tests
             var kernel = new StandardKernel();
             kernel.Bind<IBindingGenerator>().To<SharedBindingGenerator>().Named("SharedBindingGenerator");
             kernel.Load(typeof(AttributeBindingModule).Assembly);
-            kernel.Load(new QueryHelperBindings());
             kernel.Bind<IMediator>().To<Mediator>().InSingletonScope();
             // As the desktop's DbContextModule binds it, pointed at a port of this machine where no
             // database answers.
