@@ -62,9 +62,8 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
         /// </summary>
         public override void Load()
         {
-            // UpdateCaseTransactionsFromLastYearCommand is also bound further down. Rebind is used
-            // below for CreateReportCommand and GenerateReportCommand, but plain Bind is used for
-            // this command both times.
+            // UpdateCaseTransactionsFromLastYearCommand is bound again further down, with Rebind (as
+            // for CreateReportCommand and GenerateReportCommand), so one binding stands.
             Bind<IAsyncRequestHandler<UpdateCaseTransactionsFromLastYearCommand, UpdateCaseTransactionsFromLastYearCommandResponse>>().To<UpdateCaseTransactionsFromLastYearCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<CreateAgentCommand, CreateAgentCommandResponse>>().To<CreateAgentCommandHandler>().InSingletonScope();
             // The "defaultRole" argument is matched by name against a constructor parameter of
@@ -160,7 +159,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IAsyncRequestHandler<CleanDocumentsCommand, CommandResponse>>().To<CleanDocumentsCommandHandler>().InSingletonScope();
             Bind<IRequestHandler<CleanReportFileCommand, CommandResponse>>().To<CleanReportFileCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<CreateDesktopTokenCommand, CreateDesktopTokenCommandResponse>>().To<CreateDesktopTokenCommandHandler>().InSingletonScope();
-            // SaveCaseTransactionCommand is also bound further down with the same handler type.
+            // SaveCaseTransactionCommand is bound again further down (Rebind) with the same handler type.
             Bind<IAsyncRequestHandler<SaveCaseTransactionCommand, SaveCaseTransactionCommandResponse>>().To<SaveCaseTransactionCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<UpdateFundClassAssetAllocationCommand, UpdateFundClassAssetAllocationResponse>>().To<UpdateFundClassAssetAllocationCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<DeleteInsuredCommand, CommandResponse>>().To<DeleteInsuredCommandHandler>().InSingletonScope();
@@ -192,8 +191,9 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IAsyncRequestHandler<RemoveCaseAuthorityCommand, CommandResponse>, IRequestHandler<RemoveCaseAuthorityCommand, CommandResponse>>().To<RemoveCaseAuthorityCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<IPARunCalcAndValidatePolicyCommand, IPARunCalcAndValidatePolicyCommandResponse>>().To<IPARunCalcAndValidatePolicyCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<DeleteAllCaseTransactionsCommand, CommandResponse>>().To<DeleteAllCaseTransactionsCommandHandler>().InSingletonScope();
-            // This repeats the SaveCaseTransactionCommand binding made earlier in this method.
-            Bind<IAsyncRequestHandler<SaveCaseTransactionCommand, SaveCaseTransactionCommandResponse>>().To<SaveCaseTransactionCommandHandler>().InSingletonScope();
+            // This repeats the SaveCaseTransactionCommand binding made earlier in this method; Rebind
+            // keeps one, as two unnamed bindings of one handler cannot be resolved.
+            Rebind<IAsyncRequestHandler<SaveCaseTransactionCommand, SaveCaseTransactionCommandResponse>>().To<SaveCaseTransactionCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<CreateCaseTransactionCommand, CreateCaseTransactionCommandResponse>>().To<CreateCaseTransactionCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<DeleteCaseTransactionCommand, CommandResponse>>().To<DeleteCaseTransactionCommandHandler>().InSingletonScope();
             // UpdateCaseTransactionCommandHandler is also the target of the multi-service binding
@@ -203,8 +203,8 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IAsyncRequestHandler<DeleteCaseTransactionsCommand, CommandResponse>>().To<DeleteCaseTransactionsCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<UpdateCaseTransactionFromLastYearCommand, CommandResponse>>().To<UpdateCaseTransactionFromLastYearCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<SaveElectIncomeCommand, SaveCaseTransactionCommandResponse>>().To<SaveElectIncomeCommandHandler>().InSingletonScope();
-            // This repeats the binding made at the top of this method.
-            Bind<IAsyncRequestHandler<UpdateCaseTransactionsFromLastYearCommand, UpdateCaseTransactionsFromLastYearCommandResponse>>().To<UpdateCaseTransactionsFromLastYearCommandHandler>().InSingletonScope();
+            // This repeats the binding made at the top of this method; Rebind keeps one.
+            Rebind<IAsyncRequestHandler<UpdateCaseTransactionsFromLastYearCommand, UpdateCaseTransactionsFromLastYearCommandResponse>>().To<UpdateCaseTransactionsFromLastYearCommandHandler>().InSingletonScope();
 			Bind<IAsyncRequestHandler<IPARunIllustrationAndValidateCommand, IPARunIllustrationAndValidateCommandResponse>>().To<IPARunIllustrationAndValidateCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<ReportDesignNavigationCommand, ReportDesignNavigationCommandResponse>>().To<ReportDesignNavigationCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<ReportSaveAndRunCalcOnValidCaseCommand, ReportSaveAndRunCalcOnValidCaseCommandResponse>>().To<ReportSaveAndRunCalcOnValidCaseCommandHandler>().InSingletonScope();
