@@ -12,6 +12,8 @@ namespace VALVIVIO.IPA.Service.Utilitaire.Injection
         /// </summary>
         public override void Load()
         {
+            // L'assembleur de la requête EstObsolete (le composant d'affaires est lié par le module de Protection).
+            Bind<Interface.Assembleur.IUtilitaireIllustration>().To<Assembleur.UtilitaireIllustration>().InSingletonScope();
         }
     }
 }

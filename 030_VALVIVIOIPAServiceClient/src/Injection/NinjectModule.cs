@@ -24,6 +24,7 @@ namespace VALVIVIO.IPA.Service.Client.Injection
             Bind<BusinessComponent.IAge>().To<BusinessComponent.Age>();
             Bind<BusinessComponent.IClientRefacto>().To<BusinessComponent.ClientRefacto>();
             Bind<Interface.BusinessWorkflow.IClient>().To<BusinessWorkflow.Client>();
+            Bind<Interface.BusinessWorkflow.IPreneurs>().To<BusinessWorkflow.Preneurs>();
             Bind<BusinessWorkflow.IAge>().To<BusinessWorkflow.Age>();
             Bind<Interface.BusinessWorkflow.IClientRefacto>().To<BusinessWorkflow.ClientRefacto>();
             Bind<Interface.Services.IAge>().To<Services.Age>();

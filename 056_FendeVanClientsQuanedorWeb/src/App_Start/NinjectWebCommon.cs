@@ -3,6 +3,11 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Web.Mvc;
+using FendeVan.Core.Engines.Adjustment.Helpers;
+using FendeVan.Core.Engines.Illustration.Requests.Helpers;
+using FendeVan.Core.Engines.Limitation.Limitators;
+using FendeVan.Core.Engines.Persistence.Helpers;
+using FendeVan.Core.Engines.Validation.Helpers;
 using FendeVan.Core.Infrastructure.Ninject.Modules;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Workflows.AgentRoles.Queries.Helpers;
@@ -11,10 +16,13 @@ using FendeVan.Core.Workflows.Agents.Queries;
 using FendeVan.Core.Workflows.Agents.Queries.Helpers;
 using FendeVan.Core.Workflows.DesktopTokens.Queries.Helpers;
 using FendeVan.Core.Workflows.Permissions.Helpers;
+using FendeVan.Core.Workflows.Portfolios.Helpers;
 using FendeVan.Core.Workflows.Portfolios.Queries.Helpers;
 using FendeVan.Core.Workflows.ProductPermissions.Queries.Helpers;
+using FendeVan.Core.Workflows.Reports.Helpers;
 using FendeVan.Core.Workflows.RolePermissions.Queries.Helpers;
 using FendeVan.Core.Workflows.Roles.Queries.Helpers;
+using FendeVan.Core.Workflows.Validation.Helpers;
 using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
@@ -78,9 +86,22 @@ namespace FendeVan.Clients.Quanedor.Web.App_Start
                 kernel.RemoveBinding(binding);
             }
             kernel.Bind<IOLifEExtension>().To<IPAPolicyProductOLifEExtension>().Named("PolicyProduct");
+            // So too 014's IPAPolicyProductLimitator inherits the core's [Bind] name "PolicyProductLimitator"
+            // (LimitatorFactory fails on two limitators of one type): the web's ValidationModule binds the one it uses.
+            foreach (var binding in kernel.GetBindings(typeof(ILimitator)).Where(b => b.Metadata.Name == "PolicyProductLimitator").ToList())
+            {
+                kernel.RemoveBinding(binding);
+            }
             RegisterServices(kernel);
             // The web's own HttpContextCurrentInformationService (CoreModuleWeb) stands for the core's.
             kernel.Unbind(typeof(FendeVan.Core.Repositories.Services.ICurrentInformationService));
+            // The web's HelperModule binds helpers that the core's [Bind]s bind too: the web's stand.
+            foreach (var helper in new[] { typeof(IValidationHelper), typeof(IValidationResultHelper), typeof(IValidateCaseHelper), typeof(IAdjustmentHelper),
+                typeof(IPortfolioAuthorizeHelper), typeof(IGenerateReportHelper), typeof(IReportFileHelper), typeof(IReportDataDocumentHelper),
+                typeof(IPersistenceHelper), typeof(IPersistenceMappingHelper), typeof(IGuidHelper) })
+            {
+                kernel.Unbind(helper);
+            }
             kernel.Load(Assembly.GetExecutingAssembly());
             BindDefaultInterfaces(kernel);
             BindCoreQueryHelpers(kernel);
@@ -91,13 +112,14 @@ namespace FendeVan.Clients.Quanedor.Web.App_Start
         /// <summary>
         /// The web's own assemblers, workflows and components that no module binds (IRepresentant,
         /// IAssembleurRequete, the search assemblers, ...) take the interface of their name (IName for
-        /// Name), one instance each, as the modules bind their neighbours.
+        /// Name, the web's or the client layer's, as 014's IAssembleurRequeteServiceProtection), one
+        /// instance each, as the modules bind their neighbours.
         /// </summary>
         private static void BindDefaultInterfaces(IKernel kernel)
         {
             foreach (var type in Assembly.GetExecutingAssembly().GetTypes().Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition))
             {
-                var service = type.GetInterfaces().FirstOrDefault(i => i.Name == "I" + type.Name && i.Assembly == type.Assembly);
+                var service = type.GetInterfaces().FirstOrDefault(i => i.Name == "I" + type.Name);
                 if (service != null && !kernel.GetBindings(service).Any())
                 {
                     kernel.Bind(service).To(type).InSingletonScope();

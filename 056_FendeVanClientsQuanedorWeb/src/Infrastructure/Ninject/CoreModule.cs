@@ -1,5 +1,9 @@
 using Ninject.Modules;
 using FendeVan.Clients.Quanedor.Core.BusinessComponent;
+using FendeVan.Clients.Quanedor.Core.Engines.Rapports;
+using FendeVan.Clients.Quanedor.Core.Interfaces;
+using FendeVan.Clients.Quanedor.Core.Tools;
+using FendeVan.Clients.Quanedor.Core.Tools.Transformation;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
@@ -20,6 +24,12 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             // IEntiteAutorisation is also bound in IllustrationModule; loading both modules gives
             // two bindings for the same interface.
             Bind<IEntiteAutorisation>().To<EntiteAutorisation>().InSingletonScope();
+            // The client layer's (014) tools that the IPA services and the comparison report take;
+            // no other module binds them.
+            Bind<IOutilsEstObsolete>().To<OutilsEstObsolete>().InSingletonScope();
+            Bind<IEnginRendu>().To<EnginRendu>().InSingletonScope();
+            Bind<IXsl2Processor>().To<Xsl2Processor>().InSingletonScope();
+            Bind<IBinarySerializationHelper>().To<BinarySerializationHelper>().InSingletonScope();
         }
     }
 }
