@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Web.Mvc;
+using FendeVan.Core.Engines.Limitation.Limitators;
 using FendeVan.Core.Infrastructure.Ninject.Modules;
 using FendeVan.Core.Models.ACORD2;
 using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
@@ -77,6 +78,12 @@ namespace FendeVan.Clients.Quanedor.Web.App_Start
                 kernel.RemoveBinding(binding);
             }
             kernel.Bind<IOLifEExtension>().To<IPAPolicyProductOLifEExtension>().Named("PolicyProduct");
+            // So too 014's IPAPolicyProductLimitator inherits the core's [Bind] name "PolicyProductLimitator"
+            // (LimitatorFactory fails on two limitators of one type): the web's ValidationModule binds the one it uses.
+            foreach (var binding in kernel.GetBindings(typeof(ILimitator)).Where(b => b.Metadata.Name == "PolicyProductLimitator").ToList())
+            {
+                kernel.RemoveBinding(binding);
+            }
             RegisterServices(kernel);
             // The web's own HttpContextCurrentInformationService (CoreModuleWeb) stands for the core's.
             kernel.Unbind(typeof(FendeVan.Core.Repositories.Services.ICurrentInformationService));

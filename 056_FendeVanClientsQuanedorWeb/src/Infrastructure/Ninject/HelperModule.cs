@@ -61,8 +61,6 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IMimeType>().To<MimeType>().InSingletonScope();
             Bind<ISommaireHelper>().To<SommaireHelper>().InSingletonScope();
             Bind<ITriGaranties>().To<TriGaranties>().InSingletonScope();
-            Bind<IOutilsEstObsolete>().To<OutilsEstObsolete>().InSingletonScope();
-            Bind<IBinarySerializationHelper>().To<BinarySerializationHelper>().InSingletonScope();
             Bind<IAssembleurRequeteServiceProtection>().To<Assembleurs.AssembleurRequeteServiceProtection>().InSingletonScope();
         }
     }
