@@ -249,7 +249,8 @@ namespace Ninject
                 }
                 return new[] { Activate(request, (Binding)bindings[0]) };
             }
-            return bindings.Select(b => Activate(request, (Binding)b)).ToList();
+            // As Ninject's, GetAll's instances are activated as the sequence is enumerated.
+            return bindings.Select(b => Activate(request, (Binding)b));
         }
 
         private object Activate(IRequest request, Binding binding)

@@ -22,11 +22,12 @@ namespace FendeVan.Core.Engines.Validation
         }
 
         /// <summary>
-        /// Every validator bound for the type, named or not.
+        /// Every validator bound for the type, named or not, built as the sequence is enumerated
+        /// (the IPA components take it in their constructors, which the validators' own services take).
         /// </summary>
         public IEnumerable<IValidator<T>> GetValidators<T>()
         {
-            return _kernel.GetAll<IValidator<T>>().ToList();
+            return _kernel.GetAll<IValidator<T>>();
         }
 
         /// <summary>
