@@ -30,6 +30,11 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IEnginRendu>().To<EnginRendu>().InSingletonScope();
             Bind<IXsl2Processor>().To<Xsl2Processor>().InSingletonScope();
             Bind<IBinarySerializationHelper>().To<BinarySerializationHelper>().InSingletonScope();
+            Bind<IGenerateurXMLConcept>().To<GenerateurXMLConcept>().InSingletonScope();
+            Bind<IGenerateurXMLIllustration>().To<GenerateurXMLIllustration>().InSingletonScope();
+            Bind<IGenerateurXMLCommission>().To<GenerateurXMLCommission>().InSingletonScope();
+            Bind<IAppelREST>().To<AppelREST>().InSingletonScope();
+            Bind<ITokenGen>().To<TokenGen>().InSingletonScope();
         }
     }
 }

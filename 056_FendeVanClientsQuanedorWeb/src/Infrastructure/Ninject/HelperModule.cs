@@ -51,6 +51,8 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<ICaseTransactionHelper>().To<CaseTransactionHelper>().InSingletonScope();
             Bind<IReportDataDocumentHelper>().To<ReportDataDocumentHelper>().InSingletonScope();
             Rebind<IGuidHelper>().To<GuidHelper>().InSingletonScope();  // the core's [Bind] binds it too
+            // The core's [Bind] binds the core's generator and, inherited, the client's: the client's stands.
+            Rebind<FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators.Interfaces.IBusinessCardXmlGenerator>().To<Clients.Quanedor.Core.Engines.Illustration.Responses.Helpers.Generators.BusinessCardXmlGeneratorEx>().InSingletonScope();
 
             Bind<IMergePdfTool>().To<MergePdfTool>().InSingletonScope();
 

@@ -54,6 +54,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IDataProviderFactory>().To<DataProviderFactory>().InSingletonScope();
             Rebind<IDataProviderHelper>().To<DataProviderHelper>().InSingletonScope();
             Bind<IIllustrationServer>().To<CalculIllustrationServer>().InSingletonScope();
+            Bind<VALVIVIO.IPA.Service.Calcul.Interfaces.Engines.IIllustrationServer.ICommissionIllustrationServer>().To<CalculCommissionIllustrationServer>().InSingletonScope();
             Bind<IDataProvider>().To<Clients.Quanedor.Core.Engines.Illustration.Responses.DataProviders.DataProvider>().InSingletonScope();
             Bind<IRequest>().To<TermGroupRequest>().InSingletonScope();
             Bind<IRequeteStatistiques>().To<RequeteStatistiques>().InSingletonScope();
@@ -66,8 +67,10 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IStatistiquesExcel>().To<StatistiquesExcel>().InSingletonScope();
             Bind<IListeStatutFumeur>().To<ListeStatutFumeur>().InSingletonScope();
             Bind<BusinessWorkflow.Interface.IStatistiques>().To<BusinessWorkflow.Statistiques>().InSingletonScope();
+            Bind<BusinessWorkflow.Interface.IConcept>().To<BusinessWorkflow.Concepts>().InSingletonScope();
             Bind<ITableauResultat>().To<TableauResultat>().InSingletonScope();
             Bind<IAssembleurTableauResultat>().To<AssembleurTableauResultat>().InSingletonScope();
+            Bind<ISaisirCristeresExternesModel>().To<SaisirCriteresExternesModel>().InSingletonScope();
             Bind<IAjouterGarantieBC>().To<AjouterGarantieBC>().InSingletonScope();
             Bind<ISupprimerGarantieBC>().To<SupprimerGarantieBC>().InSingletonScope();
             Bind<IModifierGarantieBC>().To<ModifierGarantieBC>().InSingletonScope();
