@@ -21,7 +21,7 @@ namespace Web.Tests
             return NinjectWebCommon.GetKernel().Get<T>();
         }
 
-        [Fact(Skip = "the kernel meets a cycle: 049's IProtection workflow and the IPACoverageEx validator take each other")]
+        [Fact]
         public void Illustration_close_without_saving_shows_its_popup_for_the_policy()
         {
             var result = Assert.IsType<PartialViewResult>(Build<IllustrationController>().AfficherFermerSansSauvegarder(42));
@@ -30,7 +30,7 @@ namespace Web.Tests
             Assert.Equal(42, Assert.IsType<FermerSansSauvegarderViewModel>(result.Model).PolicyId);
         }
 
-        [Fact(Skip = "the kernel meets a cycle: 049's IProtection workflow and the IPACoverageEx validator take each other")]
+        [Fact]
         public void Resultat_export_options_show_their_popup()
         {
             var result = Build<ResultatController>().AfficherOptionsExportExcel().Result;
@@ -38,13 +38,13 @@ namespace Web.Tests
             Assert.Equal("_optionsExportExcelPartial", Assert.IsType<PartialViewResult>(result).ViewName);
         }
 
-        [Fact(Skip = "the kernel meets a cycle: 049's IProtection workflow and the IPACoverageEx validator take each other")]
+        [Fact]
         public void Rapport_controller_is_built()
         {
             Assert.NotNull(Build<RapportController>());
         }
 
-        [Fact(Skip = "the kernel meets a cycle: 049's IProtection workflow and the IPACoverageEx validator take each other")]
+        [Fact]
         public void Test_page_forces_the_date_then_removes_it()
         {
             var controller = Build<TestController>();

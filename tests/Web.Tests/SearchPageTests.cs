@@ -12,7 +12,7 @@ namespace Web.Tests
         /// The search page (/Recherche/RechercheInitiale): the site's kernel builds its controller
         /// with every service it asks.
         /// </summary>
-        [Fact(Skip = "the kernel meets a cycle: 049's IProtection workflow and the IPACoverageEx validator take each other")]
+        [Fact]
         public void Kernel_builds_the_search_controller()
         {
             HttpContext.Current = null;

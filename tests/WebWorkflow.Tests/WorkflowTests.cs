@@ -26,7 +26,7 @@ namespace WebWorkflow.Tests
         /// The product and quote workflows the controllers take, built by the site's kernel (each
         /// bound to the interface of its name) with 049's protection services under them.
         /// </summary>
-        [Fact(Skip = "the kernel meets a cycle: 049's IProtection workflow and the IPACoverageEx validator take each other")]
+        [Fact]
         public void Kernel_builds_the_product_and_quote_workflows()
         {
             HttpContext.Current = null;
