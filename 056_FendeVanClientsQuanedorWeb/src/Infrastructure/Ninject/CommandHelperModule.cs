@@ -18,10 +18,11 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             // Every binding is a singleton, so one instance serves all requests and must not keep
             // per-request state.
             Bind<IDesktopTokenCommandHelper>().To<DesktopTokenCommandHelper>().InSingletonScope();
-            // The agent's role and delegate links, which the agents' command helper writes (as the
+            // The agent's role and delegate links and business cards, which the agents' command helper writes (as the
             // desktop's CommandHelperModule binds them).
             Bind<IAgentRolesCommandHelper>().To<AgentRolesCommandHelper>().InSingletonScope();
             Bind<IAgentDelegatesCommandHelper>().To<AgentDelegatesCommandHelper>().InSingletonScope();
+            Bind<FendeVan.Core.Workflows.BusinessCards.Commands.Helpers.IBusinessCardCommandHelper>().To<FendeVan.Core.Workflows.BusinessCards.Commands.Helpers.BusinessCardCommandHelper>().InSingletonScope();
             Bind<ICreateInsuredCommandHandlerHelper>().To<CreateInsuredCommandHandlerHelper>().InSingletonScope();
             Bind<IDeleteInsuredCommandHandlerHelper>().To<DeleteInsuredCommandHandlerHelper>().InSingletonScope();
             Bind<IPersistenceWorkflowHelper>().To<PersistenceWorkflowHelper>().InSingletonScope();

@@ -35,6 +35,10 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IGenerateurXMLCommission>().To<GenerateurXMLCommission>().InSingletonScope();
             Bind<IAppelREST>().To<AppelREST>().InSingletonScope();
             Bind<ITokenGen>().To<TokenGen>().InSingletonScope();
+            // The core's tools, as the desktop's ToolModule binds the hasher.
+            Bind<FendeVan.Core.Tools.Interfaces.IHasherTool>().To<FendeVan.Core.Tools.SHA512HasherTool>().InSingletonScope();
+            Bind<FendeVan.Core.Tools.Interfaces.ISerializationTool>().To<FendeVan.Core.Tools.SerializationTool>().InSingletonScope();
+            Bind<FendeVan.Core.Tools.Transformation.ITransformationTool>().To<FendeVan.Core.Tools.Transformation.TransformationTool>().InSingletonScope();
         }
     }
 }

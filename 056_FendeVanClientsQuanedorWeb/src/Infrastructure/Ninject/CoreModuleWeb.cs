@@ -75,12 +75,16 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
         }
 
         /// <summary>
-        /// The product managers' factory (as the desktop's CoreModule binds it) and the policy
+        /// The product managers' factory (as the desktop's CoreModule binds it), the managers, and the policy
         /// products they and the services read: the ACORD 201 files of App_Data\PolicyProducts.
         /// </summary>
         private void SetupPolicyProductManagerCoreBindings()
         {
             Bind<IPolicyProductManagerFactory>().To<PolicyProductManagerFactory>().InSingletonScope();
+            Bind<FendeVan.Core.Workflows.PolicyProducts.Managers.Transactions.ITransactionProductManager>().To<FendeVan.Core.Workflows.PolicyProducts.Managers.Transactions.TransactionProductManager>().InSingletonScope();
+            Bind<FendeVan.Core.Workflows.PolicyProducts.Managers.CovOptionProducts.ICovOptionProductManager>().To<FendeVan.Core.Workflows.PolicyProducts.Managers.CovOptionProducts.CovOptionProductManager>().InSingletonScope();
+            Bind<FendeVan.Core.Workflows.PolicyProducts.Managers.CoverageProducts.ICoverageProductManager>().To<FendeVan.Core.Workflows.PolicyProducts.Managers.CoverageProducts.CoverageProductManager>().InSingletonScope();
+            Bind<FendeVan.Core.Workflows.PolicyProducts.Managers.CostOfInsurance.ICostOfInsuranceManager>().To<FendeVan.Core.Workflows.PolicyProducts.Managers.CostOfInsurance.CostOfInsuranceManager>().InSingletonScope();
             Bind<IPolicyProductsRepository>().To<PolicyProductsFromXmlFilesRepository>().InSingletonScope().WithConstructorArgument("filesPath", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data", "PolicyProducts"));
         }
 
