@@ -106,9 +106,8 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Ninject
 
             // This binds the Quanedor CaseSummaryQuery, which is a different type from any core
             // CaseSummaryQuery. Callers must send the Quanedor type to reach this handler.
-            // Left out: no handler of the Quanedor CaseSummaryQuery (its CaseSummaryQueryHandler) was shipped.
-            // Bind<IAsyncRequestHandler<FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries.CaseSummaryQuery, FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries.CaseSummaryQueryResponse>>()
-            //     .To<FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries.CaseSummaryQueryHandler>().InSingletonScope();
+            Bind<IAsyncRequestHandler<FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries.CaseSummaryQuery, FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries.CaseSummaryQueryResponse>>()
+                .To<FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries.CaseSummaryQueryHandler>().InSingletonScope();
 
             Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.Portfolios.Queries.CaseSummaryPlanSummaryQuery, FendeVan.Core.Workflows.Portfolios.Queries.CaseSummaryPlanSummaryQueryResponse>>()
                 .To<FendeVan.Core.Workflows.Portfolios.Queries.CaseSummaryPlanSummaryQueryHandler>().InSingletonScope();
