@@ -6,10 +6,9 @@ using System.Threading.Tasks;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete.Participation;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
-using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
-using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 using FendeVan.Clients.Quanedor.Core.Engines.Illustration;
 using FendeVan.Clients.Quanedor.Core.Models;
+using FendeVan.Clients.Quanedor.Core.Workflows.CovOptions.Queries;
 using FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Common;
 using FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries.Helpers;
 using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
@@ -35,7 +34,6 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries
         private readonly IDataProviderHelper _dataProviderHelper;
         private readonly IIPACaseSummaryQueryHelper _caseSummaryQueryHelper;
         private readonly IProduitProtection _serviceProduitProtection;
-        private readonly IOption _serviceOption;
         private readonly IParticipation _serviceParticipation;
 
         public CaseSummaryQueryHandler(IFendeVanDbContextFactory dbContextFactory,
@@ -43,7 +41,6 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries
             IDataProviderHelper dataProviderHelper,
             IIPACaseSummaryQueryHelper caseSummaryQueryHelper,
             IProduitProtection serviceProduitProtection,
-            IOption serviceOption,
             IParticipation serviceParticipation)
         {
             _dbContextFactory = dbContextFactory;
@@ -51,7 +48,6 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries
             _dataProviderHelper = dataProviderHelper;
             _caseSummaryQueryHelper = caseSummaryQueryHelper;
             _serviceProduitProtection = serviceProduitProtection;
-            _serviceOption = serviceOption;
             _serviceParticipation = serviceParticipation;
         }
 
@@ -68,6 +64,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries
             var policy = await dbContext.Policies
                 .Where(p => p.PolicyId == query.PolicyId || p.PortfolioId == query.PortfolioId)
                 .Include(p => p.Coverages.Select(c => c.InsuredCoverages.Select(ic => ic.Insured.Participant)))
+                .Include(p => p.Coverages.Select(c => c.CaseTransactions))
                 .FirstOrDefaultAsync() as IPAPolicyEx;
 
             // A missing policy is reported as an error message on an otherwise empty response.
@@ -90,7 +87,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries
 
             response.Coverages = await GetCoverageSummaries(policy, CoverageType.Coverage, calcResultsAreAvailable);
             response.OptionalBenefits = await GetCoverageSummaries(policy, CoverageType.CovOption, calcResultsAreAvailable);
-            response.CoveragesOptions = await GetCoverageOptionSummaries(response.Coverages, policy.PolicyId);
+            response.CoveragesOptions = GetCoverageOptionSummaries(policy, response.Coverages);
 
             // Only a participating policy has participation details.
             if (policy.IdParticipation.HasValue)
@@ -155,32 +152,31 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries
         }
 
         /// <summary>
-        /// The options chosen on each main coverage (those the option service returns with a
-        /// coverage id), with their calculated premiums.
+        /// The options chosen on the main coverages, each with its insured and amount (its first
+        /// case transaction), the amount of the main coverage it hangs on, and its calculated premiums.
         /// </summary>
-        private async Task<List<CoverageOptionSummaryInformation>> GetCoverageOptionSummaries(IEnumerable<CoverageSummaryInformation> coverages, int policyId)
+        private List<CoverageOptionSummaryInformation> GetCoverageOptionSummaries(IPAPolicyEx policy, List<CoverageSummaryInformation> coverages)
         {
-            var summaries = new List<CoverageOptionSummaryInformation>();
-            foreach (var coverage in coverages)
+            return policy.Coverages.Where(c => c.CoverageType == CoverageType.Option).Select(option => new CoverageOptionSummaryInformation
             {
-                var options = await _serviceOption.ObtenirOptions(new ObtenirOptionsRequete { ProtectionId = coverage.CoverageInfo.CoverageId });
-                if (!options.EstSucces)
+                CoverageInfo = new CovOptionsInfo
                 {
-                    continue;
-                }
-
-                summaries.AddRange(options.Donnees.Options.Where(o => o.CoverageId.HasValue).Select(option => new CoverageOptionSummaryInformation
-                {
-                    CoverageInfo = option,
-                    TypeMontantGarantie = option.TypeMontantGarantie,
-                    MontantsApplicables = option.MontantsApplicables,
-                    TypeProduit = option.TypeCovOption,
-                    Sequence = option.Sequence,
-                    PrimeAnnuelle = Premium(policyId, Constantes.PrimeAnnuelle, option.CoverageId.Value),
-                    PrimeModale = Premium(policyId, Constantes.PrimeModale, option.CoverageId.Value)
-                }));
-            }
-            return summaries;
+                    CoverageId = option.CoverageId,
+                    ParentCoverageId = option.ParentCoverageId,
+                    ProductCode = option.ProductCode,
+                    MontantCouvertureParent = coverages.FirstOrDefault(c => c.CoverageInfo.CoverageId == option.ParentCoverageId)?.CoverageInfo.SolvedAmount,
+                    InsuredCovOptions = option.InsuredCoverages.Select(ic => new InsuredCovOption
+                    {
+                        CoverageId = option.CoverageId,
+                        ProductCode = option.ProductCode,
+                        InsuredId = ic.InsuredId,
+                        Amount = option.CaseTransactions.FirstOrDefault()?.Amount
+                    }).ToList()
+                },
+                TypeProduit = CoverageType.Option,
+                PrimeAnnuelle = Premium(policy.PolicyId, Constantes.PrimeAnnuelle, option.CoverageId),
+                PrimeModale = Premium(policy.PolicyId, Constantes.PrimeModale, option.CoverageId)
+            }).ToList();
         }
 
         /// <summary>
