@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
-using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete.Participation;
-using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
+using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Reponse.Participation;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using FendeVan.Clients.Quanedor.Core.Engines.Illustration;
 using FendeVan.Clients.Quanedor.Core.Models;
+using ReponseService = FendeVan.Clients.Quanedor.Core.Types.Services.ReponseService<VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Reponse.Participation.ObtenirParticipationReponse>;
 using FendeVan.Clients.Quanedor.Core.Workflows.CovOptions.Queries;
 using FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Common;
 using FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries.Helpers;
@@ -34,21 +34,18 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries
         private readonly IDataProviderHelper _dataProviderHelper;
         private readonly IIPACaseSummaryQueryHelper _caseSummaryQueryHelper;
         private readonly IProduitProtection _serviceProduitProtection;
-        private readonly IParticipation _serviceParticipation;
 
         public CaseSummaryQueryHandler(IFendeVanDbContextFactory dbContextFactory,
             IDataProvider dataProvider,
             IDataProviderHelper dataProviderHelper,
             IIPACaseSummaryQueryHelper caseSummaryQueryHelper,
-            IProduitProtection serviceProduitProtection,
-            IParticipation serviceParticipation)
+            IProduitProtection serviceProduitProtection)
         {
             _dbContextFactory = dbContextFactory;
             _dataProvider = dataProvider;
             _dataProviderHelper = dataProviderHelper;
             _caseSummaryQueryHelper = caseSummaryQueryHelper;
             _serviceProduitProtection = serviceProduitProtection;
-            _serviceParticipation = serviceParticipation;
         }
 
         /// <summary>
@@ -83,16 +80,22 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries
             response.PaymentMode = (PaymentMode)policy.PaymentMode;
             response.CalcResultsAreAvailable = calcResultsAreAvailable;
             response.CalcResultsAreUpToDate = policy.CalcResultsAreUpToDate;
+            await dbContext.Entry(policy).Reference(p => p.ReferenceAppariement).LoadAsync();
             response.NoReferenceAppariement = policy.ReferenceAppariement?.NumeroReferenceAppariement;
 
             response.Coverages = await GetCoverageSummaries(policy, CoverageType.Coverage, calcResultsAreAvailable);
             response.OptionalBenefits = await GetCoverageSummaries(policy, CoverageType.CovOption, calcResultsAreAvailable);
             response.CoveragesOptions = GetCoverageOptionSummaries(policy, response.Coverages);
 
-            // Only a participating policy has participation details.
-            if (policy.IdParticipation.HasValue)
+            // Only a participating policy has participation details; they are its saved participation.
+            await dbContext.Entry(policy).Reference(p => p.IPAParticipation).LoadAsync();
+            if (policy.IPAParticipation != null)
             {
-                response.Participation = _serviceParticipation.ObtenirParticipation(new ObtenirParticipationRequete { IdPolice = policy.PolicyId });
+                response.Participation = new ReponseService
+                {
+                    EstSucces = true,
+                    Donnees = new ObtenirParticipationReponse { Participation = policy.IPAParticipation }
+                };
             }
 
             if (!calcResultsAreAvailable)
