@@ -28,6 +28,14 @@ namespace Web.Tests
             public void Set(int policyId, IllustrationResponseQueryResponse response) => Response = response;
         }
 
+        private class Factory : IFendeVanDbContextFactory
+        {
+            public IFendeVanDbContext Context;
+            public T Get<T>() => (T)Context;
+            public object Get(Type type) => Context;
+            public IFendeVanDbContext Get(SchemaName schema = SchemaName.Common) => Context;
+        }
+
         /// <summary>
         /// The site binds the web's summary query to its handler, which reads a policy saved in the
         /// database and its calculation results: the option chosen with its premiums, and the
@@ -39,7 +47,9 @@ namespace Web.Tests
         {
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();
+            // The connection is named here: once a test has run in a request, the configuration is read as the web's.
             var context = (FendeVanDbContext)kernel.Get<ICommonDbContext>();
+            context.Database.Connection.ConnectionString = "Data Source=127.0.0.1,14330;Initial Catalog=FendeVan;User ID=sa;Password=standin";
             var agent = new IPAAgentEx { IPAReseau = new IPAReseau(), Code = "A1", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
             var portfolio = new IPAPortfolioEx { Agent = agent };
             var coverage = new IPACoverageEx { CoverageType = CoverageType.Option, ProductCode = CoverageProductCode.OptionAutonomie, CoverageLivesType = CoverageLivesType.Individual, ShortName = "AUTONOMIE" };
@@ -56,7 +66,7 @@ namespace Web.Tests
             // The site keeps calculation responses in the request's cache; here a cache of the test's own holds it.
             var dataProviderHelper = new DataProviderHelper(null, new Cache { Response = new IllustrationResponseQueryResponse { CalcResponse = calcResponse } });
             Assert.IsType<CaseSummaryQueryHandler>(kernel.Get<IAsyncRequestHandler<CaseSummaryQuery, CaseSummaryQueryResponse>>());
-            var handler = new CaseSummaryQueryHandler(kernel.Get<IFendeVanDbContextFactory>(), new DataProvider(dataProviderHelper), dataProviderHelper,
+            var handler = new CaseSummaryQueryHandler(new Factory { Context = context }, new DataProvider(dataProviderHelper), dataProviderHelper,
                 kernel.Get<IIPACaseSummaryQueryHelper>(), kernel.Get<IProduitProtection>());
 
             var summary = await handler.HandleAsync(new CaseSummaryQuery { PolicyId = policy.PolicyId });

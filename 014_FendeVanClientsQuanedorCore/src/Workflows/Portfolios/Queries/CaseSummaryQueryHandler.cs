@@ -7,7 +7,6 @@ using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Reponse.Partici
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using FendeVan.Clients.Quanedor.Core.Engines.Illustration;
 using FendeVan.Clients.Quanedor.Core.Models;
-using ReponseService = FendeVan.Clients.Quanedor.Core.Types.Services.ReponseService<VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Reponse.Participation.ObtenirParticipationReponse>;
 using FendeVan.Clients.Quanedor.Core.Workflows.CovOptions.Queries;
 using FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Common;
 using FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries.Helpers;
@@ -20,6 +19,7 @@ using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Models.Messages;
 using ShortBus;
+using ReponseService = FendeVan.Clients.Quanedor.Core.Types.Services.ReponseService<VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Reponse.Participation.ObtenirParticipationReponse>;
 
 namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries
 {
