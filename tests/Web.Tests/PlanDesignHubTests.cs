@@ -21,6 +21,9 @@ namespace Web.Tests
         public void Client_call_on_the_kernel_hub_is_recorded_in_the_request_callbacks()
         {
             NinjectWebCommon.Start();  // before the request: the modules read the settings, which a bare HttpContext cannot give under Mono
+            // Once a request is made, Mono reads the configuration through the web's for the whole run:
+            // the statistics' connection string (read once, by the type) is read before, as the site's pages find it.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(FendeVan.Clients.Quanedor.Web.DataAccess.RequeteStatistiques).TypeHandle);
             HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()));
             IHub hub = NinjectWebCommon.GetKernel().Get<PlanDesignHub>();
 

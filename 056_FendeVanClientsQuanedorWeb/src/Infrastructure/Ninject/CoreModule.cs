@@ -35,6 +35,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IGenerateurXMLCommission>().To<GenerateurXMLCommission>().InSingletonScope();
             Bind<IAppelREST>().To<AppelREST>().InSingletonScope();
             Bind<ITokenGen>().To<TokenGen>().InSingletonScope();
+            Bind<FendeVan.Clients.Quanedor.Core.Assembleurs.Calcul.IAssembleurMessageCalcul>().To<FendeVan.Clients.Quanedor.Core.Assembleurs.Calcul.AssembleurMessageCalcul>().InSingletonScope();
             // The core's tools, as the desktop's ToolModule binds the hasher.
             Bind<FendeVan.Core.Tools.Interfaces.IHasherTool>().To<FendeVan.Core.Tools.SHA512HasherTool>().InSingletonScope();
             Bind<FendeVan.Core.Tools.Interfaces.ISerializationTool>().To<FendeVan.Core.Tools.SerializationTool>().InSingletonScope();
