@@ -103,7 +103,7 @@ namespace FendeVan.Core.Models.Constants
         Workspace,
         dbSnapshot,
         dbo,
-        // for 056 (web): the search controllers read Laferriere portfolios.
+        // for 056 (web): the search controllers read Laferriere portfolios, the saved (snapshot) ones.
         Laferriere,
         // for 056 (web): the external illustration controller reads the agents of this schema.
         ipspolicy

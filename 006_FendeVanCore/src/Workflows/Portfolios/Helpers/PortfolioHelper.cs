@@ -27,6 +27,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Helpers
 			switch (schema)
 			{
 				case Constants.SchemaName.Illustration:
+				case Constants.SchemaName.Laferriere:
 					return _dbContextFactory.Get<ISnapshotDbContext>();
 				case Constants.SchemaName.CaseTemplate:
 					return _dbContextFactory.Get<ICaseTemplateDbContext>();
