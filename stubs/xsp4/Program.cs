@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Remoting.Messaging;
 using System.Text;
 using System.Threading;
 using System.Web;
@@ -100,6 +101,7 @@ namespace Mono.WebServer.XSP
 
         public void Start(string address, int port)
         {
+            HttpApplication.RegisterModule(typeof(ContextFlowModule));
             _listener = new TcpListener(IPAddress.Parse(address), port);
             _listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             _listener.Start();
@@ -151,6 +153,23 @@ namespace Mono.WebServer.XSP
                 Console.Error.WriteLine(e);
                 client.Close();
             }
+        }
+    }
+
+    /// <summary>
+    /// IIS keeps a request's HttpContext.Current across the awaits of an async action (ASP.NET's
+    /// synchronization context); Mono's System.Web keeps it (call context slot "c") only on the
+    /// thread that began the request. Put in the logical call context too, it flows with each await.
+    /// </summary>
+    public class ContextFlowModule : IHttpModule
+    {
+        public void Init(HttpApplication application)
+        {
+            application.BeginRequest += (sender, e) => CallContext.LogicalSetData("c", HttpContext.Current);
+        }
+
+        public void Dispose()
+        {
         }
     }
 

@@ -10,18 +10,21 @@ namespace Web.Tests
     public class DatabaseSeedTests
     {
         /// <summary>
-        /// The site's context (as its kernel gives it) creates a missing database and seeds the role
-        /// "Guest" that the guest sign-in gives its agents.
+        /// The site's context (as its kernel gives it) creates a missing database, seeds the role
+        /// "Guest" that the guest sign-in gives its agents, and makes the Snapshot tables of the
+        /// saved copies that the search reads.
         /// </summary>
         [Fact]
-        public void Site_context_seeds_the_guest_role_in_a_new_database()
+        public void Site_context_seeds_the_guest_role_and_the_snapshot_tables_in_a_new_database()
         {
             HttpContext.Current = null;
-            var context = (FendeVanDbContext)NinjectWebCommon.GetKernel().Get<ICommonDbContext>();
-            context.Database.Connection.ConnectionString = "Data Source=127.0.0.1,14330;Initial Catalog=FendeVanSeedTest;User ID=sa;Password=standin";
+            var kernel = NinjectWebCommon.GetKernel();
+            var context = (FendeVanDbContext)kernel.Get<ICommonDbContext>();
             context.Database.Delete();
+            context.Database.Initialize(true);
 
             Assert.True(context.Roles.Any(r => r.Name == "Guest"));
+            Assert.Empty(((FendeVanSnapshotDbContext)kernel.Get<ISnapshotDbContext>()).Portfolios);
         }
     }
 }

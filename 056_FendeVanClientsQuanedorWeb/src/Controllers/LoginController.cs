@@ -152,11 +152,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             {
                 // Each guest gets its own guest agent, whose code ("Guest " and a new GUID) gives
                 // the guest session a distinct name and identity-provider value.
-                var contexteRequete = System.Web.HttpContext.Current;
                 var appSignature = (await _mediator.RequestThrowAsync(new CreateGuestAgentCommand())).Data.AgentCode;
-                // Mono's System.Web has no ASP.NET synchronization context: the request's context is
-                // set back on the thread that goes on after the await, for the session module below.
-                System.Web.HttpContext.Current = contexteRequete;
                 var claims = new List<Claim>
                                  {
                                      new Claim(ClaimTypes.Name, appSignature),

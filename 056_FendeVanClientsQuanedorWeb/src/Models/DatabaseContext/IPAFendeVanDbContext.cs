@@ -1,4 +1,6 @@
 using System.Data.Entity;
+using System.Data.Entity.Infrastructure;
+using System.Linq;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using IPAConfiguration = FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext.Configuration;
@@ -13,7 +15,8 @@ namespace FendeVan.Clients.Quanedor.Web.Models.DatabaseContext
     {
         /// <summary>
         /// The site creates a missing database from this context's model (EF's default) and seeds it
-        /// as the IPA migrations configuration does.
+        /// as the IPA migrations configuration does. The saved copies that the search reads (the
+        /// snapshot context, in the same catalog) get their Snapshot schema tables with it.
         /// </summary>
         static IPAFendeVanDbContext()
         {
@@ -30,6 +33,15 @@ namespace FendeVan.Clients.Quanedor.Web.Models.DatabaseContext
             protected override void Seed(IPAFendeVanDbContext context)
             {
                 IPAConfiguration.AddGuestRole(context);
+
+                using (var snapshot = new IPASnapshotDbContext())
+                {
+                    var script = ((IObjectContextAdapter)snapshot).ObjectContext.CreateDatabaseScript();
+                    foreach (var instruction in script.Split(';').Where(i => i.Contains("[Snapshot]")))
+                    {
+                        context.Database.ExecuteSqlCommand(instruction);
+                    }
+                }
             }
         }
     }
