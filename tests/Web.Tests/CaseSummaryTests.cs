@@ -49,7 +49,7 @@ namespace Web.Tests
             var kernel = NinjectWebCommon.GetKernel();
             // The connection is named here: once a test has run in a request, the configuration is read as the web's.
             var context = (FendeVanDbContext)kernel.Get<ICommonDbContext>();
-            context.Database.Connection.ConnectionString = "Data Source=127.0.0.1,14330;Initial Catalog=FendeVan;User ID=sa;Password=standin";
+            context.Database.Connection.ConnectionString = "Data Source=127.0.0.1,14330;Initial Catalog=FendeVanWebTests;User ID=sa;Password=standin";
             var agent = new IPAAgentEx { IPAReseau = new IPAReseau(), Code = "A1", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
             var portfolio = new IPAPortfolioEx { Agent = agent };
             var coverage = new IPACoverageEx { CoverageType = CoverageType.Option, ProductCode = CoverageProductCode.OptionAutonomie, CoverageLivesType = CoverageLivesType.Individual, ShortName = "AUTONOMIE" };

@@ -24,6 +24,11 @@ namespace Web.Tests
             // Once a request is made, Mono reads the configuration through the web's for the whole run:
             // the statistics' connection string (read once, by the type) is read before, as the site's pages find it.
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(FendeVan.Clients.Quanedor.Web.DataAccess.RequeteStatistiques).TypeHandle);
+            // Entity Framework keeps the connection strings it reads first: read them outside the request too.
+            using (var context = (System.Data.Entity.DbContext)NinjectWebCommon.GetKernel().Get<FendeVan.Core.Models.DatabaseContexts.IFendeVanDbContextFactory>().Get())
+            {
+                Assert.Contains("14330", context.Database.Connection.ConnectionString);
+            }
             HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()));
             IHub hub = NinjectWebCommon.GetKernel().Get<PlanDesignHub>();
 
