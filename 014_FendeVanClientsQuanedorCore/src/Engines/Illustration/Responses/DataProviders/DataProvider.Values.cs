@@ -86,20 +86,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Responses.DataProv
         {
             var calcResponse = await _dataProviderHelper.GetCalcResponse(policyId);
 
-            switch (entityType)
-            {
-                case EntityType.Insured:
-                    calcKey = $"{calcKey}_{nameof(Insured)}_{entityId}";
-                    break;
-                case EntityType.Coverage:
-                    calcKey = $"{calcKey}_{nameof(Coverage)}_{entityId}";
-                    break;
-                case EntityType.Projection:
-                    calcKey = $"{calcKey}_{entityId}";
-                    break;
-            }
-
-            return calcResponse != null ? GetScalarValueForCalcVariable(calcResponse, entityType, calcKey) : null;
+            return calcResponse != null ? GetScalarValueForCalcVariable(calcResponse, entityType, SuffixedCalcKey(calcKey, entityId, entityType)) : null;
         }
 
         public Task<DataItem> GetValueAsync(int policyId, string scenario, string calcKey, int entityid = 0, EntityType entityType = EntityType.Policy)

@@ -65,21 +65,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Responses.DataProv
         {
             DataItem returnValue = null;
 
-            switch (entityType)
-            {
-                case EntityType.Insured:
-                    // Insured and coverage results are stored under a suffixed key, e.g. "Premium"
-                    // for coverage 7 becomes "Premium_Coverage_7"; a projection key only gets the
-                    // number, as in "Premium_3".
-                    calcKey = $"{calcKey}_{nameof(Insured)}_{entityId}";
-                    break;
-                case EntityType.Coverage:
-                    calcKey = $"{calcKey}_{nameof(Coverage)}_{entityId}";
-                    break;
-                case EntityType.Projection:
-                    calcKey = $"{calcKey}_{entityId}";
-                    break;
-            }
+            calcKey = SuffixedCalcKey(calcKey, entityId, entityType);
 
             // The returned HeaderKey is the suffixed key, not the key the caller passed in.
             var calcResponse = _dataProviderHelper.GetCalcResponseSync(policyId);
@@ -101,6 +87,24 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Responses.DataProv
             }
 
             return returnValue;
+        }
+
+        private static string SuffixedCalcKey(string calcKey, int entityId, EntityType entityType)
+        {
+            switch (entityType)
+            {
+                case EntityType.Insured:
+                    // Insured and coverage results are stored under a suffixed key, e.g. "Premium"
+                    // for coverage 7 becomes "Premium_Coverage_7"; a projection key only gets the
+                    // number, as in "Premium_3".
+                    return $"{calcKey}_{nameof(Insured)}_{entityId}";
+                case EntityType.Coverage:
+                    return $"{calcKey}_{nameof(Coverage)}_{entityId}";
+                case EntityType.Projection:
+                    return $"{calcKey}_{entityId}";
+                default:
+                    return calcKey;
+            }
         }
 
         public async Task<bool> GetCalcFlag(int policyId, string calcKey, int entityId = 0, EntityType entityType = EntityType.Policy)
