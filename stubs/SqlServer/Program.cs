@@ -53,7 +53,9 @@ static class Program
     public static void Log(string line) { lock (_log) _log.WriteLine(line); }
 
     /// <summary>What every catalog holds so that T-SQL finds its own: schema dbo, SQL Server's catalog
-    /// views and functions, string '+', and bit compared with 1/0 (int to boolean made implicit).</summary>
+    /// views and functions, string '+', bit compared with 1/0 (int to boolean made implicit), bit + int
+    /// (an int, as SQL Server turns a bit flag into a count) and SUM keeping its argument's type
+    /// (PostgreSQL's sums an int as a bigint, which SqlClient's GetInt32 refuses).</summary>
     const string Setup = """
         CREATE EXTENSION IF NOT EXISTS citext;
         CREATE SCHEMA IF NOT EXISTS dbo;
@@ -67,6 +69,14 @@ static class Program
             CREATE OPERATOR public.+ (LEFTARG = text, RIGHTARG = text, FUNCTION = textcat);
           END IF;
         END $$;
+        CREATE OR REPLACE FUNCTION public.tds_bit_add(a boolean, b int) RETURNS int LANGUAGE sql IMMUTABLE AS $f$ SELECT a::int + b $f$;
+        DO $$ BEGIN
+          IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = '+' AND oprleft = 'bool'::regtype AND oprright = 'int4'::regtype) THEN
+            CREATE OPERATOR public.+ (LEFTARG = boolean, RIGHTARG = int, FUNCTION = public.tds_bit_add);
+          END IF;
+        END $$;
+        CREATE OR REPLACE FUNCTION public.tds_add(a anyelement, b anyelement) RETURNS anyelement LANGUAGE sql IMMUTABLE STRICT AS $f$ SELECT a + b $f$;
+        CREATE OR REPLACE AGGREGATE public.sum(anyelement) (SFUNC = public.tds_add, STYPE = anyelement);
         CREATE OR REPLACE FUNCTION public.tds_parts(n text) RETURNS text[] LANGUAGE sql IMMUTABLE AS
           $f$ SELECT ARRAY(SELECT coalesce(m[1], m[2]) FROM regexp_matches(lower(n), '\[([^\]]*)\]|([^.\[\]]+)', 'g') m) $f$;
         CREATE OR REPLACE FUNCTION public.object_id(n text, t text DEFAULT NULL) RETURNS int LANGUAGE plpgsql STABLE AS $f$

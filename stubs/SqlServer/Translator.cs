@@ -506,6 +506,8 @@ class Translator
                 r = $"CAST(count({Render(Range(ts, i + 2, close))}) AS int)";
                 break;
             case "COUNT_BIG": r = $"count({Render(Range(ts, i + 2, close))})"; break;
+            // SQL Server's SUM is of its argument's type (an int for ints): the catalog's public.sum.
+            case "SUM": r = $"public.sum({Render(Range(ts, i + 2, close))})"; break;
             case "DB_NAME" when args.Count == 0: r = "current_database()"; break;
             case "SERVERPROPERTY": r = args[0][0].T.Equals("EngineEdition", StringComparison.OrdinalIgnoreCase) ? "3" : "'13.0.4001.0'"; break;
             case "SUSER_SNAME" or "SUSER_NAME" or "USER_NAME": r = "current_user"; break;

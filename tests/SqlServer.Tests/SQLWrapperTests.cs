@@ -69,5 +69,30 @@ namespace SqlServer.Tests
             using (var sql = Ouvrir())
                 Assert.Equal("Roy", sql.ExecuterScalar(new SqlCommand("SELECT TOP (1) [Nom] FROM [dbo].[EssaiErreur]")));
         }
+
+        /// <summary>SUM is of its argument's type, as in SQL Server (an int sum is read with GetInt32),
+        /// and a bit plus 0 is an int: the statistics queries count their flags so.</summary>
+        [Fact]
+        public void Somme_d_entiers_et_de_bits_plus_zero_se_lit_en_int()
+        {
+            using (var sql = Ouvrir())
+            {
+                sql.ExecuterNonQuery(new SqlCommand("IF OBJECT_ID(N'dbo.EssaiSomme') IS NOT NULL DROP TABLE [dbo].[EssaiSomme]"));
+                sql.ExecuterNonQuery(new SqlCommand("CREATE TABLE [dbo].[EssaiSomme] ([Nombre] int NOT NULL, [Actif] bit NOT NULL)"));
+                foreach (var (nombre, actif) in new[] { (2, true), (3, false) })
+                {
+                    var insertion = new SqlCommand("INSERT INTO [dbo].[EssaiSomme] ([Nombre], [Actif]) VALUES (@nombre, @actif)");
+                    insertion.Parameters.AddWithValue("@nombre", nombre);
+                    insertion.Parameters.AddWithValue("@actif", actif);
+                    sql.ExecuterNonQuery(insertion);
+                }
+                using (var lecteur = sql.ExecuterSqlCommand(new SqlCommand("SELECT SUM([Nombre]), SUM([Actif] + 0) FROM [dbo].[EssaiSomme]")))
+                {
+                    Assert.True(lecteur.Read());
+                    Assert.Equal(5, lecteur.GetInt32(0));
+                    Assert.Equal(1, lecteur.GetInt32(1));
+                }
+            }
+        }
     }
 }
