@@ -110,7 +110,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessComponents
         workSheet.SetValue(ligneCourante, ++colonneCourante, nomReseaux[item.IdReseau]);
         workSheet.SetValue(ligneCourante, ++colonneCourante, item.EnregistreDSingP);
         workSheet.SetValue(ligneCourante, ++colonneCourante, item.EstCotationSpeciale);
-        workSheet.SetValue(ligneCourante, ++colonneCourante, item.EstCotationSpeciale);
+        workSheet.SetValue(ligneCourante, ++colonneCourante, item.EstTransformation);
         workSheet.SetValue(ligneCourante, ++colonneCourante, item.OffrePreferentielle);
         workSheet.SetValue(ligneCourante, ++colonneCourante, item.ParentProductCode);
       }
