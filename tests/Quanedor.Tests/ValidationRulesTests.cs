@@ -100,8 +100,8 @@ namespace Quanedor.Tests
         {
             var validator = new CoverageValidator(null, null, null, null, new VALVIVIO.IPA.Service.Utilitaire.BusinessComponent.UtilitaireIllustration(null, null), null, null, null, null, new FabriqueValidateursVide(), null, null, null, null, null);
             var police = new IPAPolicyEx { PolicyId = 41, PolicyProductCode = "1037400004" };
-            var protection = new IPACoverageEx { CoverageId = 12, CoverageType = FendeVan.Core.Models.Constants.CoverageType.Death, Policy = police };
-            police.Coverages.Add(new IPACoverageEx { CoverageId = 9, CoverageType = FendeVan.Core.Models.Constants.CoverageType.Death, PeriodeAttente = "30", Policy = police });
+            var protection = new IPACoverageEx { CoverageId = 12, CoverageType = FendeVan.Core.Models.Constants.CoverageType.Coverage, Policy = police };
+            police.Coverages.Add(new IPACoverageEx { CoverageId = 9, CoverageType = FendeVan.Core.Models.Constants.CoverageType.Coverage, PeriodeAttente = "30", Policy = police });
             police.Coverages.Add(protection);
             var selector = new RulesetValidatorSelector("ValiderIntegritePeriodeAttente");
 

@@ -34,7 +34,7 @@ namespace Services.Tests
             var assure = new Insured { Participant = new Participant { HasDateOfBirth = true, DateOfBirth = DateTime.Today.AddYears(-40).AddDays(-10) } };
             var option = new CovOptionProduct();
             option.UnderwritingClassProductList.Add(new UnderwritingClassProduct { MinIssueAge = 18, MaxIssueAge = ageMaximum });
-            var couverture = new InsuredCoverage { Insured = assure, Coverage = new Coverage { CoverageType = CoverageType.Base } };
+            var couverture = new InsuredCoverage { Insured = assure, Coverage = new Coverage { CoverageType = CoverageType.Coverage } };
 
             return new AdmissibiliteOptions(new DateTool(), methode.Object).ValiderAdmissibiliteAssureSurOption(option, couverture, new IPACoverageEx(), false);
         }

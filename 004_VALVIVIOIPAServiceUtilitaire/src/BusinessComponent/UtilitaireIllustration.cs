@@ -198,7 +198,7 @@ namespace VALVIVIO.IPA.Service.Utilitaire.BusinessComponent
 			return new ReponseService<int?>
 			{
 				EstSucces = true,
-				Donnees = police.Coverages.Where(x => x.CoverageType == CoverageType.Protection)
+				Donnees = police.Coverages.Where(x => x.CoverageType == CoverageType.Coverage)
 				                .Select((x, i) => new { CoverageId = x.CoverageId, Index = i })
 				                .FirstOrDefault(x => x.CoverageId == idProtection)?.Index
 			};

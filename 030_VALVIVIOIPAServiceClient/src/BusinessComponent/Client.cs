@@ -433,7 +433,7 @@ namespace VALVIVIO.IPA.Service.Client.BusinessComponent
             ReponseService reponse;
             switch (insuredCoverage.Coverage.CoverageType)
             {
-                case CoverageType.Protection:
+                case CoverageType.Coverage:
                     //Supprimer la protectiopn que l'assuré a si l'assuré est le seul
                     if (insuredCoverage.Coverage.CoverageLivesType == CoverageLivesType.Single || insuredCoverage.Coverage.InsuredCoverages.Count == 2)
                     {
@@ -472,15 +472,15 @@ namespace VALVIVIO.IPA.Service.Client.BusinessComponent
 
                     break;
 
-                case CoverageType.Insured:
-                case CoverageType.UniqueGarantie:
+                case CoverageType.Option:
+                case CoverageType.SousOption:
 
                     reponse = new ReponseService { EstSucces = true};
 
                     break;
 
-                case CoverageType.Garantie:
-                case CoverageType.Rider:
+                case CoverageType.CovOption:
+                case CoverageType.ChildCovOption:
 
                     // Cascade is set so the guarantee's dependent records are removed along with
                     // it.
@@ -509,7 +509,7 @@ namespace VALVIVIO.IPA.Service.Client.BusinessComponent
         {
             // Only protection coverages count here, and the client's insured type on each one
             // decides what is removed below.
-            var protectionDeLAssure = police.Coverages.Where(x => x.CoverageType == CoverageType.Protection).SelectMany(x => x.InsuredCoverages).Where(x => x.InsuredId == insuredId).ToList();
+            var protectionDeLAssure = police.Coverages.Where(x => x.CoverageType == CoverageType.Coverage).SelectMany(x => x.InsuredCoverages).Where(x => x.InsuredId == insuredId).ToList();
             InsuredCoverage protectionPrincipale = protectionDeLAssure.FirstOrDefault(x => x.InsuredType == InsuredType.Primary);
 
 

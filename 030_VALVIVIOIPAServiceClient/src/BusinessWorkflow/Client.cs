@@ -164,7 +164,7 @@ namespace VALVIVIO.IPA.Service.Client.BusinessWorkflow
             {
                 // Read before any deletion runs, so the later emptiness checks use the product
                 // coverages as they stood at the start, not after this insured's removal.
-                var protectionRestantes = await contexteBD.Coverages.Where(x => x.PolicyId == policeId && x.CoverageType == CoverageTypeEnum.Product).ToListAsync();
+                var protectionRestantes = await contexteBD.Coverages.Where(x => x.PolicyId == policeId && x.CoverageType == CoverageTypeEnum.Coverage).ToListAsync();
                 // Read without tracking, so changes to this object are never saved; a missing
                 // policy yields null and the next line would throw.
                 var police = await contexteBD.IPAPolicyEx.AsNoTracking().Where(x => x.PolicyId == policeId).FirstOrDefaultAsync();

@@ -278,7 +278,7 @@ namespace VALVIVIO.IPA.Service.Exigence.BusinessComponent
             try
             {
                 // Si c'est une couverture enfant
-                if (couvertureAssure.Coverage.CoverageType == CoverageType.OptionWithNoCost)
+                if (couvertureAssure.Coverage.CoverageType == CoverageType.ChildCovOption)
                 {
                     // An option with no cost has no amount of its own. The amount of the first
                     // transaction of its parent coverage is used instead.
@@ -294,7 +294,7 @@ namespace VALVIVIO.IPA.Service.Exigence.BusinessComponent
                 // from the participation service replaces the transaction amount. It does so only
                 // when that service returns a value, which happens only for participation type 3.
                 if (couvertureAssure.Coverage.Policy.PolicyProductCode == PolicyProductCodeVieParticipant &&
-                    couvertureAssure.Coverage.CoverageType == CoverageType.Base)
+                    couvertureAssure.Coverage.CoverageType == CoverageType.Coverage)
                 {
                     var montantAssuranceTotal = ObtenirMontantAssuranceTotal(couvertureAssure.Coverage.PolicyId);
                     if (montantAssuranceTotal != null)
@@ -360,7 +360,7 @@ namespace VALVIVIO.IPA.Service.Exigence.BusinessComponent
             var avalider = xmlConfig.PourcentageEquivalence != 0;
 
             //Si le plan appel possède un plan parent on l'ignore dans la transmission XPert. Il sera déjà grandchild de la cotation d'appel et transmis dans celle-ci à XPert.  
-            if (couvertureAssure.Coverage.Policy.Coverages.Any(c => c.ParentCoverageId == couvertureAssure.Coverage.CoverageId && c.CoverageType == CoverageType.OptionWithNoCost)) {
+            if (couvertureAssure.Coverage.Policy.Coverages.Any(c => c.ParentCoverageId == couvertureAssure.Coverage.CoverageId && c.CoverageType == CoverageType.ChildCovOption)) {
                 avalider = false;
             }
 
@@ -385,7 +385,7 @@ namespace VALVIVIO.IPA.Service.Exigence.BusinessComponent
             var xmlConfig = new Xml201ConfigCouverture();
             
             // si protection
-            if (couvertureAssure.Coverage.CoverageType == CoverageType.Base)
+            if (couvertureAssure.Coverage.CoverageType == CoverageType.Coverage)
             {
                 CoverageProduct produitPourNC = _serviceProduitProtection.ObtenirProduit(
                     couvertureAssure.Coverage.ProductCode,
@@ -465,7 +465,7 @@ namespace VALVIVIO.IPA.Service.Exigence.BusinessComponent
             if (policyEntity != null && policyEntity.Coverages.Any())
             {
                 //Match obtenu via xpertW sur le produit de base
-                var familleCouverture = _serviceProduitProtection.ObtenirFamille(policyEntity.Coverages.First(x => x.CoverageType == CoverageType.Base).ProductCode, policyEntity.EstCotationSpeciale).Donnees;
+                var familleCouverture = _serviceProduitProtection.ObtenirFamille(policyEntity.Coverages.First(x => x.CoverageType == CoverageType.Coverage).ProductCode, policyEntity.EstCotationSpeciale).Donnees;
 
                 //si Personne
                 if (familleCouverture == PolicyProductType.Investissement)

@@ -47,7 +47,7 @@ namespace VALVIVIO.IPA.Service.Illustration.Assembleur
                     RepresentantFirstName = portfolio.BusinessCard == null ? string.Empty : portfolio.BusinessCard.FirstName,
                     RepresentantLastName = portfolio.BusinessCard == null ? string.Empty : portfolio.BusinessCard.LastName,
                     EstCotationSpeciale = (portfolio.Policies.FirstOrDefault() as IPAPolicyEx).EstCotationSpeciale,
-                    ProductCodePremiereProtection = (portfolio.Policies.FirstOrDefault() as IPAPolicyEx).Coverages.Any(x => x.CoverageType == CoverageType.BaseCoverage) ? (portfolio.Policies.FirstOrDefault() as IPAPolicyEx).Coverages.FirstOrDefault(x => x.CoverageType == CoverageType.BaseCoverage).ProductCode : (CoverageProductCode?)null,
+                    ProductCodePremiereProtection = (portfolio.Policies.FirstOrDefault() as IPAPolicyEx).Coverages.Any(x => x.CoverageType == CoverageType.Coverage) ? (portfolio.Policies.FirstOrDefault() as IPAPolicyEx).Coverages.FirstOrDefault(x => x.CoverageType == CoverageType.Coverage).ProductCode : (CoverageProductCode?)null,
                     StatutIllustration = portfolio.StatutIllustration
                 });
             }

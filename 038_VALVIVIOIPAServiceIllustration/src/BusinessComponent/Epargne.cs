@@ -205,8 +205,8 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                     throw new ServiceException(Resources.journal_0007);
                 }
 
-                // Only TempOneA1E coverages set the default projection duration.
-                Coverage[] coverages = policyEF.Coverages.Where(w => w.CoverageType == CoverageType.TempOneA1E).ToArray();
+                // Only coverages (not options or guarantees) set the default projection duration.
+                Coverage[] coverages = policyEF.Coverages.Where(w => w.CoverageType == CoverageType.Coverage).ToArray();
 
                 int dureeProjectionParDefaut;
 

@@ -158,14 +158,14 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
         {
             // Counts main coverages plus sub-coverages with a parent; for example one main and one
             // attached sub gives 2, so the value becomes true.
-            var nbProjections = reportOption.Report.Policy.Coverages.Count(p => p.CoverageType == CoverageType.MainProtection || (p.CoverageType == CoverageType.SubProtection && p.ParentCoverageId != null));
+            var nbProjections = reportOption.Report.Policy.Coverages.Count(p => p.CoverageType == CoverageType.Coverage || (p.CoverageType == CoverageType.CovOption && p.ParentCoverageId != null));
             reportOption.Value = nbProjections < 2 ? bool.FalseString : bool.TrueString;
         }
 
         public void AppliquerRegleProjectionParProtection(ReportReportOption reportOption)
         {
             // True when at least one sub-coverage is attached to a parent.
-            var coverage = reportOption.Report.Policy.Coverages.Any(x => x.CoverageType == CoverageType.SubProtection && x.ParentCoverageId != null);
+            var coverage = reportOption.Report.Policy.Coverages.Any(x => x.CoverageType == CoverageType.CovOption && x.ParentCoverageId != null);
             reportOption.Value = coverage ? bool.TrueString : bool.FalseString;
         }
 
@@ -256,7 +256,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
         /// </summary>
         private void AppliquerRegleProjectionGlobale(ReportReportOption reportOption)
         {
-            var nbProjections = reportOption.Report.Policy.Coverages.Count(p => p.CoverageType == CoverageType.MainProtection || p.CoverageType == CoverageType.SubProtection);
+            var nbProjections = reportOption.Report.Policy.Coverages.Count(p => p.CoverageType == CoverageType.Coverage || p.CoverageType == CoverageType.CovOption);
             if (nbProjections < 2)
             {
                 reportOption.ReportOption.IsEditable = false;
@@ -285,7 +285,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
         private bool ContientProtectionCategorieAssuranceVie(Policy police)
         {
             var contientAssuranceVie = false;
-            foreach (var couverture in police.Coverages.Where(cov => cov.CoverageType == CoverageType.MainProtection))
+            foreach (var couverture in police.Coverages.Where(cov => cov.CoverageType == CoverageType.Coverage))
             {
                 // A failed product lookup is skipped rather than treated as life; the first life
                 // product ends the loop.

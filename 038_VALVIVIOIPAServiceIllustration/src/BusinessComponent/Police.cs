@@ -332,13 +332,13 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
         }
 
         /// <summary>
-        /// Keeps only riders of type CoverageDepDUnAssure linked to the principal insured;
+        /// Keeps only riders of type Option linked to the principal insured;
         /// Coverages must be loaded, and the result is enumerated lazily.
         /// </summary>
         private static IEnumerable<Coverage> ObtenirAvenantsAssurePrincipal(Policy police)
         {
             var ifFormuleI = police.Coverages.Where(x =>
-                x.CoverageType == CoverageType.CoverageDepDUnAssure &&
+                x.CoverageType == CoverageType.Option &&
                 x.InsuredCoverages.Any(ic => ic.InsuredType == InsuredType.Primary));
 
             return ifFormuleI;

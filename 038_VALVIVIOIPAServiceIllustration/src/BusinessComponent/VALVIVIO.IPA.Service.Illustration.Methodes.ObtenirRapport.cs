@@ -366,9 +366,9 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 
             var protections = await _serviceProtectionPrincipale.ObtenirProtections(requete);
 
-            // Products are looked up lazily, one call per Basic coverage. A failed or empty lookup
+            // Products are looked up lazily, one call per protection (Coverage). A failed or empty lookup
             // is skipped rather than raising an error.
-            var reponseProduits = protections.Donnees.Where(w => w.NiveauProtection == FendeVan.Core.Models.Constants.CoverageType.Basic)
+            var reponseProduits = protections.Donnees.Where(w => w.NiveauProtection == FendeVan.Core.Models.Constants.CoverageType.Coverage)
                 .Select(s => s.ProductCode)
                 .Select(x => _serviceProduitPolice.ObtenirProduitPourProductCode(x))
                 .Where(x => x.EstSucces && x.Donnees != null);

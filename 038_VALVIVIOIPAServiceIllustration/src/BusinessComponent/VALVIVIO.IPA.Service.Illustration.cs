@@ -307,9 +307,9 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 // The maximum annuity is computed from the family and the policy within the same
                 // Live context.
                 var obtenirMontantRenteMaximumReponse = _montantRenteMaximum.Obtenir(new ObtenirMontantRenteMaximumRequete { CodeFamille = famille, PolicyId = policyId }, contexteBD);
-                // Only the first Basic coverage of the policy is updated. First() throws when the
-                // policy has no Basic coverage.
-                var premiereProtection = contexteBD.IPACoverageEx.First(x => x.PolicyId == policyId && x.CoverageType == CoverageType.Basic);
+                // Only the first protection (Coverage) of the policy is updated. First() throws when the
+                // policy has no protection (Coverage).
+                var premiereProtection = contexteBD.IPACoverageEx.First(x => x.PolicyId == policyId && x.CoverageType == CoverageType.Coverage);
                 await _appliquerMontantRente.ModifierMontantRente(premiereProtection, obtenirMontantRenteMaximumReponse.RenteMaximale);
             }
         }

@@ -195,13 +195,13 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
         public virtual List<IPACoverageEx> ObtenirCouverturesPrincipales(IEnumerable<IPACoverageEx> coverageEx)
         {
             return coverageEx
-                .Where(x => x.CoverageType == CoverageType.Principal).ToList();
+                .Where(x => x.CoverageType == CoverageType.Coverage).ToList();
         }
 
         public virtual List<IPACoverageEx> ObtenirGaranties(IEnumerable<IPACoverageEx> coverageEx)
         {
             return coverageEx
-                .Where(x => x.CoverageType == CoverageType.Garantie).ToList();
+                .Where(x => x.CoverageType == CoverageType.CovOption).ToList();
         }
 
         public virtual List<IPAInsuredCoverageEx> ObtenirAssures(IEnumerable<IPACoverageEx> coverageEx)
@@ -210,9 +210,9 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
             foreach (var item in coverageEx)
             {
                 // Every coverage is scanned, but only insured links whose own coverage is
-                // Principal are kept. Insured people on riders are excluded from the minor check.
+                // Coverage are kept. Insured people on riders are excluded from the minor check.
                 var enfants = item.InsuredCoverages
-                    .Where(x => x.Coverage.CoverageType == CoverageType.Principal)
+                    .Where(x => x.Coverage.CoverageType == CoverageType.Coverage)
                     .OfType<IPAInsuredCoverageEx>();
                 assures.AddRange(enfants);
             }

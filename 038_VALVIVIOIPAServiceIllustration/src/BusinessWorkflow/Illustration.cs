@@ -792,7 +792,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
 
                     // First throws if the policy has no primary coverage. Its transactions receive
                     // the maximum annuity for the family.
-                    var premiereProtection = (IPACoverageEx)police.Coverages.First(x => x.CoverageType == CoverageType.Primary);
+                    var premiereProtection = (IPACoverageEx)police.Coverages.First(x => x.CoverageType == CoverageType.Coverage);
 
                     // Only the Temporaire and Vie families are capped at the maximum annuity.
                     // Other families keep their transaction amounts.

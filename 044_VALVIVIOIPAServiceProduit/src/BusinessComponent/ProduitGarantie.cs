@@ -177,11 +177,11 @@ namespace VALVIVIO.IPA.Service.Produit.BusinessComponent
                             && ((CoverageType)Int32.Parse(
                                     ((IPAGarantieComp)x.OLifEExtension.IPAGarantieComp)
                                         .IPANiveauProtection
-                                        .Attributes.tc) == CoverageType.LevelB
+                                        .Attributes.tc) == CoverageType.CovOption
                                 || (CoverageType)Int32.Parse(
                                     ((IPAGarantieComp)x.OLifEExtension.IPAGarantieComp)
                                         .IPANiveauProtection
-                                        .Attributes.tc) == CoverageType.LevelC))
+                                        .Attributes.tc) == CoverageType.ChildCovOption))
                 .Distinct();
 
             return resultat;
@@ -197,11 +197,11 @@ namespace VALVIVIO.IPA.Service.Produit.BusinessComponent
                 .Where(x => (CoverageType)Int32.Parse(
                                 ((IPAGarantieComp)x.OLifEExtension.IPAGarantieComp)
                                     .IPANiveauProtection
-                                    .Attributes.tc) == CoverageType.LevelB ||
+                                    .Attributes.tc) == CoverageType.CovOption ||
                             (CoverageType)Int32.Parse(
                                 ((IPAGarantieComp)x.OLifEExtension.IPAGarantieComp)
                                     .IPANiveauProtection
-                                    .Attributes.tc) == CoverageType.LevelC);
+                                    .Attributes.tc) == CoverageType.ChildCovOption);
 
 
             // As above, latest ExpDate per product code, so an open-ended option is chosen only
@@ -225,15 +225,15 @@ namespace VALVIVIO.IPA.Service.Produit.BusinessComponent
                 .Where(x => (CoverageType)Int32.Parse(
                                 ((IPAGarantieComp)x.OLifEExtension.IPAGarantieComp)
                                     .IPANiveauProtection
-                                    .Attributes.tc) == CoverageType.LevelB ||
+                                    .Attributes.tc) == CoverageType.CovOption ||
                             (CoverageType)Int32.Parse(
                                 ((IPAGarantieComp)x.OLifEExtension.IPAGarantieComp)
                                     .IPANiveauProtection
-                                    .Attributes.tc) == CoverageType.LevelC ||
+                                    .Attributes.tc) == CoverageType.ChildCovOption ||
                             (CoverageType)Int32.Parse(
                                 ((IPAGarantieComp)x.OLifEExtension.IPAGarantieComp)
                                     .IPANiveauProtection
-                                    .Attributes.tc) == CoverageType.LevelD);
+                                    .Attributes.tc) == CoverageType.Option);
 
             // Grouping by ProductCode across platforms means one option per code overall, not one
             // per platform.

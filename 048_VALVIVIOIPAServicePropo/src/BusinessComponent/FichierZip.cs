@@ -43,7 +43,7 @@ namespace VALVIVIO.IPA.Service.Propo.BusinessComponent
                 var protectionsEF = await contexteBD.IPACoverageEx.AsNoTracking()
                     .Include(c => c.InsuredCoverages.Select(ic => ic.Insured).Select(i => i.Participant))
                     .Include(c => c.Policy)
-                    .Where(c => c.PolicyId == policeId && c.CoverageType == CoverageType.Basic)
+                    .Where(c => c.PolicyId == policeId && c.CoverageType == CoverageType.Coverage)
                     .OrderBy(c => c.CoverageId)
                     .FirstOrDefaultAsync();
 

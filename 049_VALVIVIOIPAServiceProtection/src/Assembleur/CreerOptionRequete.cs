@@ -19,7 +19,7 @@ namespace VALVIVIO.IPA.Service.Protection.Assembleur
                 CodeProduit = CodeProduit,
                 EcheancePaiementPrime = echeancePaiementPrime,
                 ProtectionParentId = protectionParentId,
-                TypeProduit = CoverageType.HL,
+                TypeProduit = CoverageType.Option,
                 ExecuterNotification = executerNotification,
                 EstCotationSpeciale = estCotationSpeciale
             };

@@ -35,7 +35,7 @@ namespace VALVIVIO.IPA.Service.Protection.Assembleur
 
             // Entries are ordered as main coverage, then each of its options followed by that
             // option's sub-options.
-            foreach (var couverture in couverturesBD.Where(x => x.CoverageType == CoverageType.Benefit))
+            foreach (var couverture in couverturesBD.Where(x => x.CoverageType == CoverageType.Coverage))
             {
                 // The index starts at 1 and counts main coverages only; its options and their
                 // sub-options share the same index, e.g. the second main coverage and all its
@@ -47,11 +47,11 @@ namespace VALVIVIO.IPA.Service.Protection.Assembleur
                 resultat.Add(AssemblerCotationSpeciale(couverture, estCPP, index, covOptionProductsParProtection[couverture.CoverageId]));
 
                 // Ajouter les options
-                foreach (var option in couverturesBD.Where(x => x.CoverageType == CoverageType.RiderBenefit && x.ParentCoverageId == couverture.CoverageId))
+                foreach (var option in couverturesBD.Where(x => x.CoverageType == CoverageType.Option && x.ParentCoverageId == couverture.CoverageId))
                 {
                     resultat.Add(AssemblerCotationSpeciale(option, estCPP, index));
 
-                    foreach (var optionOption in couverturesBD.Where(x => x.CoverageType == CoverageType.RiderBenefitOption && x.ParentCoverageId == option.CoverageId))
+                    foreach (var optionOption in couverturesBD.Where(x => x.CoverageType == CoverageType.SousOption && x.ParentCoverageId == option.CoverageId))
                     {
                         resultat.Add(AssemblerCotationSpeciale(optionOption, estCPP, index));
                     }
@@ -59,7 +59,7 @@ namespace VALVIVIO.IPA.Service.Protection.Assembleur
             }
 
             // Riders and rider options come after every main coverage and carry no index.
-            foreach (var autreProtection in couverturesBD.Where(x => x.CoverageType == CoverageType.Rider || x.CoverageType == CoverageType.RiderOption))
+            foreach (var autreProtection in couverturesBD.Where(x => x.CoverageType == CoverageType.CovOption || x.CoverageType == CoverageType.ChildCovOption))
             {
                 resultat.Add(AssemblerCotationSpeciale(autreProtection, estCPP, null));
             }
@@ -109,14 +109,14 @@ namespace VALVIVIO.IPA.Service.Protection.Assembleur
 
             // Only main coverages get a product family; the policy must be an IPAPolicyEx or the
             // cast throws.
-            if (couvertureBD.CoverageType == CoverageType.Benefit)
+            if (couvertureBD.CoverageType == CoverageType.Coverage)
             {
                 reponse.FamilleSelectionnee = _serviceProduitProtection.ObtenirFamille(
                     couvertureBD.ProductCode,
                     ((IPAPolicyEx)couvertureBD.Policy).EstCotationSpeciale).Donnees;
             }
 
-            if (couvertureBD.CoverageType == CoverageType.RiderOption)
+            if (couvertureBD.CoverageType == CoverageType.ChildCovOption)
             {
                 // For a rider option the insured coverages are the children, and the insured
                 // persons come from the parent coverage, so ParentCoverage must be loaded.

@@ -48,7 +48,7 @@ namespace VALVIVIO.IPA.Service.Protection.Assembleur
             // Only base protections carry a product family, category and stand-alone flag; other
             // coverage types keep Aucun, an empty category and false, and take their protection
             // code from the guarantee catalogue instead.
-            if (protection.CoverageType == CoverageType.Protection)
+            if (protection.CoverageType == CoverageType.Coverage)
             {
                 categorieProduit =
                     _serviceProduitProtection.ObtenirFamille(protection.ProductCode, ((IPAPolicyEx)protection.Policy).EstCotationSpeciale).Donnees;

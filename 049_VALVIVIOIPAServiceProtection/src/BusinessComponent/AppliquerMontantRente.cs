@@ -105,7 +105,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                         PoliceId = premiereProtectionPrincipale.PolicyId,
                         ProtectionParentId = resultat.Donnees.CoverageId,
                         CodeProduit = CoverageProductCode.APPI_SSPPPH,
-                        TypeProduit = CoverageType.SubOption,
+                        TypeProduit = CoverageType.SousOption,
                         AssureId = avenant.InsuredCoverages.First().InsuredId,
                         SurprimePerm = avenant.PermTableRating
                     });

@@ -123,7 +123,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                             .ToListAsync();
 
                     //  Les PPPH s'appliquent si une protection d'invalidité a une période d'indemnisation autre que 2
-                    bool estApplicable = protections.Any(x => x.CoverageType == CoverageType.Disability && x.PeriodeIndemnisation != "2");
+                    bool estApplicable = protections.Any(x => x.CoverageType == CoverageType.Coverage && x.PeriodeIndemnisation != "2");
 
                     IPACoverageEx premierPPPH =
                         protections.FirstOrDefault(x => FendeVan.Clients.Quanedor.Core.Constants.CoverageProductCode.AvenantsPPPH.Contains(x.ProductCode) && !String.IsNullOrEmpty(x.PeriodeProlongation));

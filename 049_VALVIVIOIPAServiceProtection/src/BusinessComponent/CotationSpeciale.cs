@@ -168,15 +168,15 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             using (IPAFendeVanDbContext contexteBD = (IPAFendeVanDbContext)_dbContextFactory.Get(SchemaName.IPA))
             {
                 var policeId = requete.PoliceId;
-                // Protections and riders are always included. IPA, IPARider and Option coverages
+                // Protections and sub-options are always included. Guarantees, their lines on a child and options
                 // are included only for product 1037400004 or when they are attached to a parent
                 // coverage. Rows are read without tracking because this method only reads.
                 List<IPACoverageEx> protectionsEF = await contexteBD.IPACoverageEx.AsNoTracking()
                                                                                 .Where(c => c.PolicyId == policeId
-                                                                                        && ((c.CoverageType == CoverageType.Protection)
-                                                                                            || (c.CoverageType == CoverageType.Rider)
-                                                                                            || ((((c.CoverageType == CoverageType.IPARider)
-                                                                                                || (c.CoverageType == CoverageType.IPA)
+                                                                                        && ((c.CoverageType == CoverageType.Coverage)
+                                                                                            || (c.CoverageType == CoverageType.SousOption)
+                                                                                            || ((((c.CoverageType == CoverageType.ChildCovOption)
+                                                                                                || (c.CoverageType == CoverageType.CovOption)
                                                                                                 || (c.CoverageType == CoverageType.Option))
                                                                                                 && ((c.Policy.PolicyProductCode == "1037400004") || (c.ParentCoverageId != null) ))))
                                                                                         ).ToListAsync();
@@ -199,7 +199,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 // Options are gathered for base protections only, keyed by CoverageId. Other
                 // coverage types get no entry in the dictionary.
                 foreach (var protection in protectionsEF
-                                                .Where(x => x.CoverageType == CoverageType.Protection))
+                                                .Where(x => x.CoverageType == CoverageType.Coverage))
                 {
                     // ChildCoverages and Policy are read here, but the query does not Include
                     // them. Their contents therefore depend on what the context has already loaded
@@ -210,7 +210,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                     // options list below.
                     var optionsSelectionnees = new HashSet<CoverageProductCode>(
                         protection.ChildCoverages
-                                      .Where(x => x.CoverageType == CoverageType.Rider
+                                      .Where(x => x.CoverageType == CoverageType.SousOption
                                                 || x.CoverageType == CoverageType.Option)
                                       .Select(x => x.ProductCode));
 
@@ -249,8 +249,8 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             /// </summary>
             public int Compare(IPACoverageEx x, IPACoverageEx y)
             {
-                if (x.CoverageType == CoverageType.Protection
-                    || y.CoverageType == CoverageType.Protection)
+                if (x.CoverageType == CoverageType.Coverage
+                    || y.CoverageType == CoverageType.Coverage)
                 {
                     return x.CoverageId.CompareTo(y.CoverageId);
                 }

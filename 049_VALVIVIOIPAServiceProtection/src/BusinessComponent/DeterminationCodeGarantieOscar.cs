@@ -65,7 +65,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         public virtual FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions.IPAPolicyProductOLifEExtension ObtenirExtensionProduit(FendeVan.Clients.Quanedor.Core.Models.IPACoverageEx protection, FendeVan.Clients.Quanedor.Core.Models.IPAPolicyEx police)
         {
             //Si c'est une protection on donne la famille dans le service
-            if (protection.CoverageType == FendeVan.Core.Models.Constants.CoverageType.Protection)
+            if (protection.CoverageType == FendeVan.Core.Models.Constants.CoverageType.Coverage)
             {
                 // The special-quote flag is passed so the family matches the catalogue variant
                 // used for this policy.

@@ -490,7 +490,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         {
             // A base rider with no insured coverages gets an empty plan code and still reports
             // success.
-            if (requete.Protection.CoverageType == CoverageType.RiderBase && requete.Protection.InsuredCoverages == null)
+            if (requete.Protection.CoverageType == CoverageType.CovOption && requete.Protection.InsuredCoverages == null)
             {
                 return new ReponseService<DeterminerCodePlanReponse>()
                 {
@@ -610,10 +610,10 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         /// </summary>
         private int DeterminerPoidHierarchiquePlusEleve(DeterminerCodePlanRequete requete)
         {
-            // Only the first insured of the coverage is considered. All of that insured's Plan
+            // Only the first insured of the coverage is considered. All of that insured's Coverage
             // coverages are scanned, not only those on this policy.
             var protections = requete.Protection.InsuredCoverages.First().Insured.InsuredCoverages.Where(w =>
-                w.Coverage.CoverageType == CoverageType.Plan).Select(s => (IPACoverageEx)s.Coverage).ToList();
+                w.Coverage.CoverageType == CoverageType.Coverage).Select(s => (IPACoverageEx)s.Coverage).ToList();
 
             var produitsProtections = _serviceProduitProtection.ObtenirProduitsPourPlateforme(((IPAPolicyEx)requete.Protection.Policy).PolicyProductCode, ((IPAPolicyEx)requete.Protection.Policy).EstCotationSpeciale).Donnees;
             // Ordering by weight and taking Last yields the highest weight among the insured's
@@ -660,7 +660,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 // The HashSet is built inside the using block, so the query runs and duplicate
                 // product codes collapse before the context is disposed.
                 return new HashSet<CoverageProductCode>(dbContext.Coverages
-                    .Where(i => i.PolicyId == policyId && i.CoverageType == CoverageType.Plan)
+                    .Where(i => i.PolicyId == policyId && i.CoverageType == CoverageType.Coverage)
                     .Select(s => s.ProductCode));
             }
         }

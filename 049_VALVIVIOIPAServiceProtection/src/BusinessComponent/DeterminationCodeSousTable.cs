@@ -92,7 +92,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             // Main coverages take their codes from the CIA definitions. Riders are handled only on
             // product 1037400004 and never for Student or Fps. Every other coverage returns blank
             // codes.
-            if (couvertureEnCourDeTraitement.CoverageType == CoverageType.Primary)
+            if (couvertureEnCourDeTraitement.CoverageType == CoverageType.Coverage)
             {
                 DeterminerCodesSousTableProtectionPrincipale(couvertureEnCourDeTraitement, renseignementProfessionnel, listeIpaDefinitionCia, codesSousTable);
             }

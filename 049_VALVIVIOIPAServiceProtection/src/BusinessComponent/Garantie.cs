@@ -178,7 +178,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         {
             // Each protection's family is looked up and duplicates dropped, so several protections
             // in the same family query the offered riders only once.
-            var codesProduitProtection = policyEntity.Coverages.Where(x => x.CoverageType == CoverageType.Protection).Select(x => x.ProductCode).ToList();
+            var codesProduitProtection = policyEntity.Coverages.Where(x => x.CoverageType == CoverageType.Coverage).Select(x => x.ProductCode).ToList();
 
             // The request flag, when given, overrides the policy's own special-quote flag.
             var famillesDeProtectionSelectionnees = codesProduitProtection.Select(x => _serviceProduitProtection.ObtenirFamille(x, estCotationSpeciale ?? policyEntity.EstCotationSpeciale).Donnees).Distinct().ToList();
@@ -252,7 +252,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 if (policyEntity.PolicyProductCode == "1037400004")
                 {
                     // First throws if that policy has no protection coverage.
-                    famille = _serviceProduitProtection.ObtenirFamille(policyEntity.Coverages.First(x => x.CoverageType == CoverageType.Protection).ProductCode, policyEntity.EstCotationSpeciale).Donnees;
+                    famille = _serviceProduitProtection.ObtenirFamille(policyEntity.Coverages.First(x => x.CoverageType == CoverageType.Coverage).ProductCode, policyEntity.EstCotationSpeciale).Donnees;
                 }
 
                 var covOptions = new CovOptionsInfo
@@ -291,7 +291,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         {
             if (covOptions.ProductCode == CoverageProductCode.MonBonusCreditFracture && estApplicable)
             {
-                var garantiesEnfant = policyEntity.Coverages.Where(c => c.CoverageType == CoverageType.CovOptionEnfant).ToList();
+                var garantiesEnfant = policyEntity.Coverages.Where(c => c.CoverageType == CoverageType.ChildCovOption).ToList();
 
                 var assuresSurCetteGarantie = (from w in enfantsSurLaPolice.OrderBy(i => i.InsuredId) select new IPAInsuredMiniInformation { InsuredId = w.InsuredId, FirstName = w.Participant.FirstName, LastName = w.Participant.LastName, Initiale = w.Participant.MiddleName }).ToList();
 
@@ -332,7 +332,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             {
                 // The age method comes from the first protection coverage and applies to every
                 // insured.
-                var ageCalculationMethod = _methodeCalculAge.ObtenirMethode((IPACoverageEx) police.Coverages.First(x => x.CoverageType == CoverageType.Protection));
+                var ageCalculationMethod = _methodeCalculAge.ObtenirMethode((IPACoverageEx) police.Coverages.First(x => x.CoverageType == CoverageType.Coverage));
 
                 var dicoGaranties = new Dictionary<int, List<CoreCovOptionProduct>>();
 
@@ -358,7 +358,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 
             // Only insureds holding a protection get an entry here; policy holders without a
             // protection are added separately by ObtenirGarantiesPourPreneur.
-            var assures = policyEntity.Insureds.Where(i => i.InsuredCoverages.Any(ic => ic.Coverage.CoverageType == CoverageType.Protection)).ToList();
+            var assures = policyEntity.Insureds.Where(i => i.InsuredCoverages.Any(ic => ic.Coverage.CoverageType == CoverageType.Coverage)).ToList();
 
             // The holder entries are added first; the loop below only covers insureds with
             // protections, so the two sets never share a key and Add cannot hit a duplicate.
@@ -379,7 +379,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             // The holder-only case applies when either of the two rente products is offered.
             var isIPR = garantiesApplicablesAuxFamilles.Any(a => (int)a.ProductCode == (int)CoverageProductCode.RenteJumelierMax1037419005) || garantiesApplicablesAuxFamilles.Any(a => (int)a.ProductCode == (int)CoverageProductCode.RenteJumelierMax1037429012);
 
-            if (isIPR && policyEntity.Coverages.Any(x => x.CoverageType == CoverageType.Protection))
+            if (isIPR && policyEntity.Coverages.Any(x => x.CoverageType == CoverageType.Coverage))
             {
                 var preneurs = policyEntity.Insureds.Where(p => ((IPAParticipantEx)p.Participant).IPA_EstPreneur);
 
@@ -402,7 +402,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         public List<CoreCovOptionProduct> ObtenirGarantiesApplicablesPourProtectionsDeAssure(IPAPolicyEx policyEntity, Insured insuredEntity)
         {
             // Riders are offered according to this insured's own protections only.
-            var productCodesAuxProtectionsDeCeClient = policyEntity.Coverages.Where(w => w.CoverageType == CoverageType.Protection && w.InsuredCoverages.Any(a => a.InsuredId == insuredEntity.InsuredId)).Select(s => s.ProductCode).ToList();
+            var productCodesAuxProtectionsDeCeClient = policyEntity.Coverages.Where(w => w.CoverageType == CoverageType.Coverage && w.InsuredCoverages.Any(a => a.InsuredId == insuredEntity.InsuredId)).Select(s => s.ProductCode).ToList();
 
             var dicoGaranties = new List<CoreCovOptionProduct>();
 
@@ -790,7 +790,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             {
                 Coverage garantieEnfantFractureParent;
 
-                if (garantie.CoverageType != CoverageType.CovOptionEnfant)
+                if (garantie.CoverageType != CoverageType.ChildCovOption)
                 {
                     garantieEnfantFractureParent = police.Coverages.FirstOrDefault(a => a.ProductCode == CoverageProductCode.RenteMensuelleCreditMBCr && a.ParentCoverageId == null);
                 }
@@ -863,7 +863,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 
         private IPACoverageEx AjouterNouvelleCouvertureEnfant(int clientId, IPAFendeVanDbContext contexteBD, IPAPolicyEx police, CoverageProductCode productCode, Coverage parentCoverage)
         {
-            var produitGarantie = CreerGarantie(police, productCode, CoverageType.CovOptionEnfant, parentCoverage);
+            var produitGarantie = CreerGarantie(police, productCode, CoverageType.ChildCovOption, parentCoverage);
 
             var produitGarantieCouvert = CreerInsuredCoverage(clientId, produitGarantie, null);
 

@@ -124,11 +124,11 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 						return definitionCodePlan.IPASupplementGaranti == "NA";
 					}
 				case "6":
-					// Method "6": the OPTION_MG type values of this coverage's child options are
+					// Method "6": the MG type values of this coverage's child options are
 					// summed and must equal the plan code's combination. Sum over nullable ints
 					// skips nulls, and no children gives 0.
 					var optionsMG = couverture.Policy.Coverages
-						.Where(x => x.ParentCoverageId == couverture.CoverageId && x.CoverageType == CoverageType.OPTION_MG)
+						.Where(x => x.ParentCoverageId == couverture.CoverageId && x.CoverageType == CoverageType.Option)
 						.Select(x => _serviceProduitGarantie.ObtenirIPAGarantieComp(((IPAPolicyEx)couverture.Policy).PolicyProductCode, x.ProductCode, DateTimeIPA.Today, true).Donnees?.IPATypeOptionMG)
 						.Sum();
 					return definitionCodePlan.IPACombinaisonOptionMG == optionsMG;
@@ -187,14 +187,14 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 					return definitionCodePlan.IPADiscriminantGRP == poidsTotal;
 				case "9":
 					// Method "9" requires a GRP option child; First throws when none exists.
-					var couvertureGRP = couverture.Policy.Coverages.First(x => x.CoverageType == CoverageType.OPTION_MG
+					var couvertureGRP = couverture.Policy.Coverages.First(x => x.CoverageType == CoverageType.Option
 						&& x.ParentCoverageId == couverture.CoverageId
 						&& FendeVan.Clients.Quanedor.Core.Constants.CoverageProductCode.ProductCodesGRP.Contains(x.ProductCode));
 					return definitionCodePlan.IPAProductCodeGRP == couvertureGRP.ProductCode;
 				case "10":
-					// Method "10" compares against the first coverage of type Product on the
+					// Method "10" compares against the first coverage of type Coverage on the
 					// policy, and throws if there is none.
-					var couvertureProtection = couverture.Policy.Coverages.First(x => x.CoverageType == CoverageType.Product);
+					var couvertureProtection = couverture.Policy.Coverages.First(x => x.CoverageType == CoverageType.Coverage);
 					return definitionCodePlan.ProductCode == couvertureProtection.ProductCode;
 				// An unknown or unlisted method keeps the plan code.
 				default:

@@ -52,15 +52,15 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         public AgeCalculationMethod ObtenirPourGarantie(IPACoverageEx garantie)
         {
             // The database is read only when Policy or its Coverages are null; if the loaded
-            // coverages hold no Protection coverage, First throws instead.
-            var protection = (IPACoverageEx)garantie.Policy?.Coverages?.First(x => x.CoverageType == CoverageType.Protection);
+            // coverages hold no protection (Coverage), First throws instead.
+            var protection = (IPACoverageEx)garantie.Policy?.Coverages?.First(x => x.CoverageType == CoverageType.Coverage);
             if (protection == null)
             {
                 using (var context = (IIPAFendeVanDbContext)_dbContextFactory.Get(SchemaName.V300P))
                 {
                     // The coverage is read without tracking, so it stays detached once the context
-                    // is disposed; First throws if the policy has no Protection coverage.
-                    protection = context.IPACoverageEx.AsNoTracking().First(x => x.PolicyId == garantie.PolicyId && x.CoverageType == CoverageType.Protection);
+                    // is disposed; First throws if the policy has no protection (Coverage).
+                    protection = context.IPACoverageEx.AsNoTracking().First(x => x.PolicyId == garantie.PolicyId && x.CoverageType == CoverageType.Coverage);
                 }
             }
 

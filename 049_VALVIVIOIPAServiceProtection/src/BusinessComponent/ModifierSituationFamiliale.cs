@@ -137,7 +137,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             {
                 // Only primary child coverages are removed; children's other coverage types stay
                 // on the policy.
-                foreach (var assure in assures.Where(x => x.InsuredType == InsuredType.Child && x.Coverage.CoverageType == CoverageType.Primaire))
+                foreach (var assure in assures.Where(x => x.InsuredType == InsuredType.Child && x.Coverage.CoverageType == CoverageType.Coverage))
                 {
                     await Protection.SupprimerProtection(new SupprimerProtectionRequete
                                                          {

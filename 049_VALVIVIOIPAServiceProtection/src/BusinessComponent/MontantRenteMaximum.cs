@@ -50,7 +50,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             // The family is derived from the primary coverage only. It is read without tracking,
             // so changes to this entity are never saved. First throws when the policy has no
             // primary coverage.
-            IPACoverageEx couvertureTitulaire = contexteBD.IPACoverageEx.AsNoTracking().First(x => x.PolicyId == policyId && x.CoverageType == CoverageType.Primaire);
+            IPACoverageEx couvertureTitulaire = contexteBD.IPACoverageEx.AsNoTracking().First(x => x.PolicyId == policyId && x.CoverageType == CoverageType.Coverage);
             return this._produitProtection.ObtenirFamille(couvertureTitulaire.ProductCode, couvertureTitulaire.EstCotationSpeciale).Donnees;
         }
 

@@ -57,11 +57,11 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 .Include(p => p.CaseTransactions)
                 .Include(p => p.InsuredCoverages.Select(ic => ic.Insured.Participant))
                 .Include(p => p.InsuredCoverages.Select(ic => ic.Coverage.ParentCoverage.CaseTransactions))
-                .Include(i => i.Policy).FirstAsync(p => p.CoverageId == requete.ProtectionId && p.CoverageType == CoverageType.Orginal);
+                .Include(i => i.Policy).FirstAsync(p => p.CoverageId == requete.ProtectionId && p.CoverageType == CoverageType.Coverage);
 
-            // Loads the child coverages of type Rider that exist now. A rider is matched to an
+            // Loads the child coverages of type Option that exist now. A rider is matched to an
             // allowed product by ProductCode, and with duplicates the first one found wins.
-            var options = contexteBD.Coverages.Include(i => i.InsuredCoverages).Include(i => i.CaseTransactions).Where(p => p.ParentCoverageId == requete.ProtectionId && p.CoverageType == CoverageType.Rider).ToList();
+            var options = contexteBD.Coverages.Include(i => i.InsuredCoverages).Include(i => i.CaseTransactions).Where(p => p.ParentCoverageId == requete.ProtectionId && p.CoverageType == CoverageType.Option).ToList();
 
             // The policy is cast to IPAPolicyEx here and again below; any other policy type throws
             // InvalidCastException.

@@ -151,7 +151,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 
                 // One notification per protection coverage, all sharing the same validation
                 // message list collected while changing the product.
-                foreach (var protection in police.Coverages.Where(x => x.CoverageType == CoverageType.Protection))
+                foreach (var protection in police.Coverages.Where(x => x.CoverageType == CoverageType.Coverage))
                     await _mediateur.NotifyAsync(new CoverageFieldChangedNotification
                     {
                         ActionType = CommandActionType.Update,
@@ -172,7 +172,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             // Only the first protection coverage is flagged as first to the option update; the
             // flag is cleared after each iteration.
             var estPremiereProtection = true;
-            foreach (var protection in police.Coverages.Where(w => w.CoverageType == CoverageType.Protection).Cast<IPACoverageEx>().ToList())
+            foreach (var protection in police.Coverages.Where(w => w.CoverageType == CoverageType.Coverage).Cast<IPACoverageEx>().ToList())
             {
                 protection.ProductCode = requete.ProductCode;
                 // For special quotes the plan code is cleared, and recomputed only when the
@@ -205,7 +205,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             // the previous product.
             if (police.EstCotationSpeciale)
             {
-                foreach (var avenant in police.Coverages.Where(x => x.CoverageType != CoverageType.Protection))
+                foreach (var avenant in police.Coverages.Where(x => x.CoverageType != CoverageType.Coverage))
                 {
                     avenant.ShortName = null;
                 }
@@ -228,7 +228,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 ActionType = CommandActionType.Update,
                 EntityId = police.PolicyId,
                 FieldName = "Surprime",
-                FieldValue = ((IPAInsuredCoverageEx)police.Coverages.First(x => x.CoverageType == CoverageType.Protection).InsuredCoverages.First()).IPA_PermTableRating,
+                FieldValue = ((IPAInsuredCoverageEx)police.Coverages.First(x => x.CoverageType == CoverageType.Coverage).InsuredCoverages.First()).IPA_PermTableRating,
                 ModelFieldName = "Surprime",
                 ConnectionId = null,
                 Policy = police,
@@ -240,7 +240,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         public async Task ModifierSurprimeSoloEssentiel(ModifierSurprimePrestationRequete requete, IPAPolicyEx police)
         {
             var selectionLifeCovTypeCodes = ObtenirLifeCovTypeCodes(
-                                            police.Coverages.Where(x => x.CoverageType == CoverageType.Protection).Select(x => (int)x.ProductCode));
+                                            police.Coverages.Where(x => x.CoverageType == CoverageType.Coverage).Select(x => (int)x.ProductCode));
 
             // Products whose code maps to type 115 are the sickness coverage; FirstOrDefault on
             // KeyValuePair gives Key 0 when none exists, so 0 means the policy has no sickness

@@ -367,7 +367,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             var optionsAdmissiblesParProtection = new
                 Dictionary<int, IEnumerable<FendeVan.Core.Models.Constants.CoverageProductCode>>();
             foreach (var protection in requete.Police.Coverages.Where(x =>
-                x.CoverageType == FendeVan.Core.Models.Constants.CoverageType.Garantie))
+                x.CoverageType == FendeVan.Core.Models.Constants.CoverageType.Coverage))
             {
                 var options = (await _optionWF.ObtenirOptions(new ObtenirOptionsRequete
                 {
@@ -380,12 +380,12 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             }
 
             var listeMessages = new List<CommonValidationMessage>();
-            // Base guarantees are excluded because they are only used to build the admissible
-            // option sets. A guarantee rider (AvenantGarantie) is checked only when it has a
+            // Protections are excluded because they are only used to build the admissible
+            // option sets. A guarantee (CovOption) is checked only when it has a
             // parent coverage. Policy riders and options are always checked.
             var couverturesAValider = requete.Police.Coverages
-                .Where(w => w.CoverageType != CoverageType.Garantie &&
-                            (w.CoverageType != CoverageType.AvenantGarantie || w.ParentCoverageId != null))
+                .Where(w => w.CoverageType != CoverageType.Coverage &&
+                            (w.CoverageType != CoverageType.CovOption || w.ParentCoverageId != null))
                 .OrderByDescending(o => o.CoverageType).ToList();
 
             // Walks the list from last to first. The list is sorted by descending CoverageType, so
@@ -440,8 +440,8 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                     MettreAJourDateEtablissement(requete, retour);
                     switch (protection.CoverageType)
                     {
-                        case CoverageType.AvenantGarantie:
-                        case CoverageType.AvenantPolice:
+                        case CoverageType.CovOption:
+                        case CoverageType.ChildCovOption:
                             await _serviceGarantie.SupprimerGarantieAsync(new SupprimerGarantieRequete
                             {
                                 PoliceId = protection.PolicyId,
@@ -536,7 +536,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 
             // Only main coverages are checked, and the list is copied first so the loop is not
             // affected by the deletions made inside it.
-            var couverturesPrincipalesAValider = requete.Police.Coverages.Where(w => w.CoverageType == CoverageType.ProductCoverage).ToList();
+            var couverturesPrincipalesAValider = requete.Police.Coverages.Where(w => w.CoverageType == CoverageType.Coverage).ToList();
             
             foreach (var protection in couverturesPrincipalesAValider)
             {
@@ -594,13 +594,13 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         {
             switch (protection.CoverageType)
             {                
-                case CoverageType.ProductCoverage:
+                case CoverageType.Coverage:
                     var produitProtection = _serviceProduitProtection.ObtenirProduit(protection.ProductCode, true).Donnees;
                     return _ressourceTool.GetValue($"produit.{((IPACoverageProductOLifEExtension)produitProtection.OLifEExtension).IPACodeProtection}");
-                case CoverageType.Rider:
-                case CoverageType.FormRider:
+                case CoverageType.CovOption:
+                case CoverageType.ChildCovOption:
                     return _ressourceTool.GetValue($"garantie.{(int)protection.ProductCode}.ss");
-                case CoverageType.Benefit:
+                case CoverageType.Option:
                     // These two product codes name their benefits with the "avenant" resource
                     // prefix, while every other product uses "option".
                     string nomRessource = (protection.Policy.PolicyProductCode == "1037400004" || protection.Policy.PolicyProductCode == "1037400005") ? "avenant" : "option";
@@ -807,7 +807,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             var garantiesAdmissibles = await _serviceGarantie.ObtenirGaranties(new Interface.BusinessEntity.Requete.ObtenirGarantiesRequete { PoliceId = assure.PolicyId });
             // Only option coverages (riders) on which this insured appears are candidates; basic
             // coverages are never removed here.
-            var garantiesAssure = assure.Policy.Coverages.Where(c => c.InsuredCoverages.Any(ic => ic.InsuredId == assure.InsuredId) && c.CoverageType == CoverageType.Option).ToList();
+            var garantiesAssure = assure.Policy.Coverages.Where(c => c.InsuredCoverages.Any(ic => ic.InsuredId == assure.InsuredId) && c.CoverageType == CoverageType.CovOption).ToList();
             // Product codes of the options already held by this insured, as reported by the
             // coverage service.
             var productCodesInsured = garantiesAdmissibles.Donnees.CovOptions.Where(w => w.Insureds.Any(a => a.InsuredId == assure.InsuredId)).Select(s => s.ProductCode).ToList();
@@ -921,7 +921,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 return new ReponseService<int>
                 {
                     EstSucces = true,
-                    Donnees = contextDB.Coverages.Count(c => c.PolicyId == policeId && c.CoverageType == CoverageType.Basic)
+                    Donnees = contextDB.Coverages.Count(c => c.PolicyId == policeId && c.CoverageType == CoverageType.Coverage)
                 };
             }
         }
@@ -1549,13 +1549,13 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                     .Include(i => i.Insured.Participant)
                     .Where(w =>
                         w.Coverage.PolicyId == requete.PoliceId &&
-                        w.Coverage.CoverageType == CoverageType.Protection)
+                        w.Coverage.CoverageType == CoverageType.Coverage)
                     .OrderBy(x => x.InsuredId)
                     .ToListAsync();
 
                 // All insureds share the age-calculation method of the policy's first protection
                 // coverage; First throws when the policy has none.
-                var premiereProtection = contexteBD.IPACoverageEx.First(x => x.PolicyId == requete.PoliceId && x.CoverageType == CoverageType.Protection);
+                var premiereProtection = contexteBD.IPACoverageEx.First(x => x.PolicyId == requete.PoliceId && x.CoverageType == CoverageType.Coverage);
                 var methodeCalculAge = _methodeCalculAge.ObtenirMethode(premiereProtection);
                 // An empty coverage list still reaches the assembler; only a null result is
                 // treated as an error.
@@ -1580,7 +1580,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             var requeteEF = contexteBD.IPACoverageEx.AsNoTracking()
                 .Where(w =>
                     w.PolicyId == policeId &&
-                    w.CoverageType == CoverageType.Protection);
+                    w.CoverageType == CoverageType.Coverage);
 
             if (requete.TypeAssure.HasValue)
             {
@@ -1649,8 +1649,8 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 if (policy != null && policy.Coverages.Any())
                 {
                     // First throws when the policy has coverages but none of them is a
-                    // MainProtection.
-                    var premiereProtection = policy.Coverages.First(x => x.CoverageType == CoverageType.MainProtection);
+                    // Coverage.
+                    var premiereProtection = policy.Coverages.First(x => x.CoverageType == CoverageType.Coverage);
                     // With a single insured, the age is that person's age at the policy's
                     // effective date. With several insured, an equivalent age is computed from the
                     // coverage instead.
@@ -1738,9 +1738,9 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             var listeProtection = new List<int>();
             using (var contexteBD = (IIPAFendeVanDbContext)_dbContextFactory.Get(SchemaName.IPA))
             {
-                // Only MainProtection coverages are listed, and no tracking is needed because only
+                // Only protections (Coverage) are listed, and no tracking is needed because only
                 // the ids are read.
-                var protections = contexteBD.Coverages.AsNoTracking().Where(protection => protection.PolicyId == policeId && protection.CoverageType == CoverageType.MainProtection).Select(protection => protection.CoverageId);
+                var protections = contexteBD.Coverages.AsNoTracking().Where(protection => protection.PolicyId == policeId && protection.CoverageType == CoverageType.Coverage).Select(protection => protection.CoverageId);
                 listeProtection.AddRange(protections);
             }
 
@@ -2298,7 +2298,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 																 .Include(p => p.Coverages.Select(co => co.InsuredCoverages))
 																 .FirstOrDefaultAsync();
 
-				foreach (var protection in ipaPolice.Coverages.Where(x => x.CoverageType == CoverageType.Protection))
+				foreach (var protection in ipaPolice.Coverages.Where(x => x.CoverageType == CoverageType.Coverage))
 				{
 					await VerifierAdmissibilite((IPACoverageEx)protection);
 				}

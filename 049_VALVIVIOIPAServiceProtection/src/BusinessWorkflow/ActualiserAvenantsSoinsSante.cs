@@ -56,7 +56,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                 var avenantsAssurePrincipal =
                     police.Coverages.Where(
                         x =>
-                            x.CoverageType == CoverageType.Additional &&
+                            x.CoverageType == CoverageType.Option &&
                             x.InsuredCoverages.Any(ic => ic.InsuredType == InsuredType.Primary));
 
                 foreach (var avenant in avenantsAssurePrincipal)

@@ -59,9 +59,9 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                 await _appliquerMontantRente.SupprimerProtectionsSaufPremiere(couvertures);
 
                 // Reloaded because the two previous steps change the set of coverages; First
-                // throws if no IP coverage remains.
+                // throws if no protection (Coverage) remains.
                 couvertures = await _appliquerMontantRente.ObtenirCouvertures(requete.PoliceId, contexteBD);
-                var premiereProtection = couvertures.First(x => x.CoverageType == CoverageType.IP);
+                var premiereProtection = couvertures.First(x => x.CoverageType == CoverageType.Coverage);
 
                 await _appliquerMontantRente.ModifierPeriodeAttente(premiereProtection, periodeAttente1);
                 await _periodeIndemnisation.Modifier(premiereProtection, periodeIndemnisation);
@@ -97,7 +97,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
             }
             else if (requete.CodeFamille == PolicyProductType.Chomage )
             {
-                foreach (var protection in couvertures.Where(x => x.CoverageType == CoverageType.IP))
+                foreach (var protection in couvertures.Where(x => x.CoverageType == CoverageType.Coverage))
                 {
                     await _appliquerMontantRente.ModifierMontantRente(protection, renteMaximaleEtMontantAssuranceEmploi.RenteMaximale);
                 }
@@ -106,7 +106,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                 // stay as they are.
                 if (requete.CouvertAssuranceEmploi.HasValue && requete.CouvertAssuranceEmploi.GetValueOrDefault())
                 {
-                    foreach (var protection in couvertures.Where(x => x.CoverageType == CoverageType.IP))
+                    foreach (var protection in couvertures.Where(x => x.CoverageType == CoverageType.Coverage))
                     {
                         await _appliquerMontantRente.ModifierPeriodeAttente(protection, periodeAttente2);
                     }

@@ -88,15 +88,15 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                 // unknown values fall through to the default case below.
                 var ipaNiveauProtection = (CoverageType)int.Parse(reponseIPAGarantieComp.Donnees.IPANiveauProtection.Attributes.tc);
 
-                // Individual and Family codes are added once as a guarantee; Addin codes are added
+                // Guarantee levels (CovOption, ChildCovOption) are added once as a guarantee; Option codes are added
                 // to every coverage of the policy; any other level is rejected.
                 switch (ipaNiveauProtection)
                 {
-                    case CoverageType.Individual:
-                    case CoverageType.Family:
+                    case CoverageType.CovOption:
+                    case CoverageType.ChildCovOption:
                         reponse = await CreerAvenantGarantie(requete);
                         break;
-                    case CoverageType.Addin:
+                    case CoverageType.Option:
                         reponse = await CreerAvenantOption(requete, police, contexteBD);
                         break;
                     default:
@@ -187,7 +187,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                 var codeProduitSupplementaire = this._avenantBC.ObtenirCodeProduitsSupplementaire(prestation, police, codeProduit);
 
                 var reponseAjoutOption = await CreerOption(reponse, prestation, prestation.Id, requete.PolicyId, codeProduit,
-                    periodeProlongationPPPHDefaut, CoverageType.Addin, codeProduitSupplementaire);
+                    periodeProlongationPPPHDefaut, CoverageType.Option, codeProduitSupplementaire);
                 // Options added for earlier coverages stay in place when a later one fails; only
                 // the failure messages are returned and the collected CoverageIds are dropped.
                 if (!reponseAjoutOption.EstSucces)
@@ -211,11 +211,11 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                         ProtectionId = prestation.Id
                     }, contexteBD);
                     // Every option already under the coverage that is not itself ECRP receives a
-                    // Special ECRP sub-option attached to that option's own coverage id. Options
+                    // SousOption ECRP sub-option attached to that option's own coverage id. Options
                     // with no CoverageId are left out because there is nothing to attach to.
                     foreach (var ecrp in optionsECRP.Options.Where(x => x.CoverageId != null && (int)x.ProductCode != (int)CoverageProductCode.ECRP))
                     {
-                        reponseAjoutOption = await CreerOption(reponse, prestation, ecrp.CoverageId.Value, requete.PolicyId, codeProduit, null, CoverageType.Special);
+                        reponseAjoutOption = await CreerOption(reponse, prestation, ecrp.CoverageId.Value, requete.PolicyId, codeProduit, null, CoverageType.SousOption);
                         if (!reponseAjoutOption.EstSucces)
                         {
                             return new ReponseService<CreerAvenantReponse>()
@@ -229,11 +229,11 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                 // Runs for every coverage whenever the policy already holds any ECRP coverage,
                 // including when the requested code is ECRP itself; the parent passed is the
                 // coverage id from the last CreerOption call, which after the ECRP branch is the
-                // last linked sub-option rather than the new Addin option.
+                // last linked sub-option rather than the new option.
                 if (police.Coverages.Any(x => (int)x.ProductCode == (int)CoverageProductCode.ECRP))
                 {
                     // On a deja une option ECRP, mais dans un autre solo. Il faut donc quand meme en ajouter une.
-                    reponseAjoutOption = await CreerOption(reponse, prestation, reponseAjoutOption.Donnees.CoverageId, requete.PolicyId, CoverageProductCode.ECRP, null, CoverageType.Special);
+                    reponseAjoutOption = await CreerOption(reponse, prestation, reponseAjoutOption.Donnees.CoverageId, requete.PolicyId, CoverageProductCode.ECRP, null, CoverageType.SousOption);
                     if (!reponseAjoutOption.EstSucces)
                     {
                         return new ReponseService<CreerAvenantReponse>()
@@ -283,11 +283,11 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
             // The type of the returned coverage decides between the guarantee path and the option
             // path; for any other type nothing is changed, yet success is still returned.
             var coverage = _avenantBC.ObtenirPremiereProtectionComplementaire(requete.CoverageId);
-            if (coverage.CoverageType == CoverageType.Individual || coverage.CoverageType == CoverageType.Family)
+            if (coverage.CoverageType == CoverageType.CovOption || coverage.CoverageType == CoverageType.ChildCovOption)
             {
                 await _garantieBC.ModifierGarantie(new ModifierGarantieRequete() { ProtectionId = requete.CoverageId, Valeur = requete.Valeur, PoliceId = coverage.PolicyId });
             }
-            else if (coverage.CoverageType == CoverageType.Addin)
+            else if (coverage.CoverageType == CoverageType.Option)
             {
                 await ModifierOptions(requete, coverage);
             }
@@ -296,9 +296,9 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
 
         private async Task ModifierOptions(Requete.ModifierAvenantRequete requete, FendeVan.Core.Models.Coverage coverage)
         {
-            // Every Addin coverage of the policy with the same product code is changed, not just
+            // Every Option coverage of the policy with the same product code is changed, not just
             // the requested one, so an endorsement stays consistent across all coverages.
-            var options = coverage.Policy.Coverages.Where(c => c.ProductCode == coverage.ProductCode && c.CoverageType == CoverageType.Addin);
+            var options = coverage.Policy.Coverages.Where(c => c.ProductCode == coverage.ProductCode && c.CoverageType == CoverageType.Option);
             // A single Option instance is reused for every coverage; only ProtectionId and the
             // field being changed are set on each pass.
             var option = new BusinessEntity.Option();
@@ -329,16 +329,16 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         public async Task<ReponseService> SupprimerAvenant(Requete.SupprimerAvenantRequete requete)
         {
             var coverage = _avenantBC.ObtenirPremiereProtectionComplementaire(requete.CoverageId);
-            if (coverage.CoverageType == CoverageType.Individual || coverage.CoverageType == CoverageType.Family)
+            if (coverage.CoverageType == CoverageType.CovOption || coverage.CoverageType == CoverageType.ChildCovOption)
             {
                 await _garantieBC.SupprimerGarantieAsync(new SupprimerGarantieRequete() { ProtectionId = requete.CoverageId, PoliceId = coverage.PolicyId });
             }
-            else if (coverage.CoverageType == CoverageType.Addin)
+            else if (coverage.CoverageType == CoverageType.Option)
             {
-                // Deletion covers both the Addin options and the Special sub-options that share
+                // Deletion covers both the options and the sub-options that share
                 // the product code, so linked sub-options are removed together with the
                 // endorsement.
-                var options = coverage.Policy.Coverages.Where(c => c.ProductCode == coverage.ProductCode && (c.CoverageType == CoverageType.Addin || c.CoverageType == CoverageType.Special)).Select(x => x.CoverageId);
+                var options = coverage.Policy.Coverages.Where(c => c.ProductCode == coverage.ProductCode && (c.CoverageType == CoverageType.Option || c.CoverageType == CoverageType.SousOption)).Select(x => x.CoverageId);
 
                 foreach (var option in options)
                 {

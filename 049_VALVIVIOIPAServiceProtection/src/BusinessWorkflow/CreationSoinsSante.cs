@@ -68,9 +68,9 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         /// </returns>
         public async Task<ReponseService<string>> Creer(CreationSoinsSanteRequete requete, IIPAFendeVanDbContext contexteBD)
         {
-            // FirstAsync throws when the policy has no Death coverage, so a health care coverage
+            // FirstAsync throws when the policy has no protection (Coverage), so a health care coverage
             // can only be created on a policy that already has one.
-            var productCode = await contexteBD.IPACoverageEx.Where(x => x.PolicyId == requete.PoliceId && x.CoverageType == CoverageType.Death)
+            var productCode = await contexteBD.IPACoverageEx.Where(x => x.PolicyId == requete.PoliceId && x.CoverageType == CoverageType.Coverage)
                                                             .Select(x => x.ProductCode)
                                                             .FirstAsync();
 
@@ -111,12 +111,12 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         /// <param name="idNouvelleProtection">L'identifiant de la nouvelle protection de soins de santé.</param>
         private async Task CreerAvenants(CreationSoinsSanteRequete requete, IIPAFendeVanDbContext contexteBD, int idNouvelleProtection)
         {
-            // Only PowerOfAttorney coverages held by the main insured on this policy are copied;
+            // Only Option coverages held by the main insured on this policy are copied;
             // if there are none, no option is added.
             var optionsAssurePrincipal = contexteBD.InsuredCoverages.Where(x =>
                                            x.Coverage.PolicyId == requete.PoliceId &&
                                            x.InsuredType == InsuredType.Primary &&
-                                           x.Coverage.CoverageType == CoverageType.PowerOfAttorney)
+                                           x.Coverage.CoverageType == CoverageType.Option)
                                            .Select(x => x.Coverage)
                                            .AsEnumerable();
 

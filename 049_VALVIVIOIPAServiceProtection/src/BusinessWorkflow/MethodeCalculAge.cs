@@ -29,21 +29,22 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         /// <returns>La méthode de calcul d'âge de la couverture.</returns>
         public AgeCalculationMethod ObtenirMethode(IPACoverageEx couverture)
         {
-            // Each coverage type is sent to its own business component method; a new type needs
-            // its own case here or it throws.
+            // Each coverage level is sent to its own business component method: a protection reads
+            // its own product family, an option its protection's, a guarantee (and a sub-option, whose
+            // parent is an option) the policy's first protection's.
             switch (couverture.CoverageType)
             {
-                case CoverageType.Death:
+                case CoverageType.Coverage:
                     return _methodeCalculAgeBC.ObtenirPourProtectionPrincipale(couverture);
-                case CoverageType.PowerOfAttorney:
+                case CoverageType.Option:
                     return _methodeCalculAgeBC.ObtenirPourOption(couverture);
-                // Both sum-insured guarantee types use the same method.
-                case CoverageType.SumInsuredUpTo100k:
-                case CoverageType.SumInsuredUpTo25k:
+                case CoverageType.CovOption:
+                case CoverageType.ChildCovOption:
+                case CoverageType.SousOption:
                     return _methodeCalculAgeBC.ObtenirPourGarantie(couverture);
                 default:
-                    // Any other coverage type has no age method and throws instead of falling back
-                    // to a default.
+                    // A coverage without a level (NonApplicable) has no age method and throws
+                    // instead of falling back to a default.
                     throw new NotSupportedException();
             }
         }

@@ -64,8 +64,8 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         /// <param name="contexteBD">Contexte de la base de données.</param>
         private static async Task ModifierProtections(IPAPolicyEx police, CoverageProductCode productCode, IIPAFendeVanDbContext contexteBD)
         {
-            // Only Death coverages take the new product code; options and riders keep theirs.
-            var protections = police.Coverages.Where(x => x.CoverageType == CoverageType.Death);
+            // Only protections (Coverage) take the new product code; options and riders keep theirs.
+            var protections = police.Coverages.Where(x => x.CoverageType == CoverageType.Coverage);
 
             foreach (var protection in protections)
             {

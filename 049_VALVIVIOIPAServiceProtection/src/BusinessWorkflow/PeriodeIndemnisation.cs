@@ -60,7 +60,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                     // The basic rider is attached under the newly added rider, not under this
                     // coverage, and carries the group-rated coverage's permanent table rating as
                     // its surcharge.
-                    var avenantGRP = protection.Policy.Coverages.FirstOrDefault(x => x.ProductCode == CoverageProductCode.PPPHAvec2Ans_AvecIndemnitesVariables && x.CoverageType == CoverageType.GroupRating);
+                    var avenantGRP = protection.Policy.Coverages.FirstOrDefault(x => x.ProductCode == CoverageProductCode.PPPHAvec2Ans_AvecIndemnitesVariables && x.CoverageType == CoverageType.SousOption);
                     if (avenantGRP != null)
                     {
                         await _serviceOption.AjouterOption(new AjouterOptionRequete()
@@ -68,7 +68,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                             PoliceId = avenantGRP.PolicyId,
                             ProtectionParentId = avenantPPPH.CoverageId,
                             CodeProduit = FendeVan.Clients.Quanedor.Core.Constants.CoverageProductCode.PPPHAvec2Ans_AvecIndemnitesVariables,
-                            TypeProduit = CoverageType.Basic,
+                            TypeProduit = CoverageType.SousOption,
                             AssureId = protection.InsuredCoverages.First().InsuredId,
                             PeriodeProlongation = premierAvenant.PeriodeProlongation, 
                             SurprimePerm = avenantGRP.PermTableRating

@@ -226,7 +226,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                     // This query is enumerated several times (First, Count, Last). It must run
                     // before SupprimerTouteCouvertures, because the codes it reads are lost once
                     // the coverages are deleted.
-                    var protections = police.Coverages.Where(x => x.CoverageType == CoverageType.Protection);
+                    var protections = police.Coverages.Where(x => x.CoverageType == CoverageType.Coverage);
                     // Throws when the policy has no Protection coverage and no FamilleId was
                     // supplied.
                     productCodePremiereProtection = protections.First().ProductCode;
@@ -467,7 +467,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                             CodeProduit = CoverageProductCode.AvenantProtectionIncapaciteTotaleRapproche,
                             AssureId = assure.InsuredId,
                             SurprimePerm = assure.IPA_PermTableRating,
-                            TypeProduit = CoverageType.Avenant
+                            TypeProduit = CoverageType.SousOption
                         });
                     }
                 }
@@ -524,7 +524,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                                 .Include(i => i.Coverages.Select(s => s.CaseTransactions))
                                 .Include(i => i.Coverages.Select(s => s.InsuredCoverages))
                                 .FirstOrDefaultAsync(f => f.PolicyId == requete.IdPolice);
-                var protectionPrincipale = police.Coverages.First(x => x.CoverageType == CoverageType.Protection);
+                var protectionPrincipale = police.Coverages.First(x => x.CoverageType == CoverageType.Coverage);
 
                 var coverageProduct = _serviceProduitProtection.ObtenirProduit(protectionPrincipale.ProductCode, police.EstCotationSpeciale);
 
@@ -572,7 +572,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                 var protections = dbContext.Coverages.OfType<IPACoverageEx>()
                                         .Include(c => c.Policy)
                                         .Include(c => c.InsuredCoverages)
-                                        .Where(c => c.CoverageType == CoverageType.Protection && c.PolicyId == requete.PoliceId);
+                                        .Where(c => c.CoverageType == CoverageType.Coverage && c.PolicyId == requete.PoliceId);
 
                 var bdLifeCovTypeCodes = _prestationService.ObtenirLifeCovTypeCodes(protections.Select(x => (int)x.ProductCode));
                 var protectionPrincipale = protections.First();

@@ -205,9 +205,9 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
 
         public async Task<ReponseService<VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Reponse.ValiderBesoinsCPPReponse>> ValiderBesoinsCPP(VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete.ValiderBesoinsCPPRequete requete)
         {
-            // Takes the first Life coverage. First() throws if the policy has none, so a life
+            // Takes the first protection (Coverage). First() throws if the policy has none, so a life
             // coverage is a precondition here.
-            var protection = (IPACoverageEx)requete.police.Coverages.First(f => f.CoverageType == CoverageType.Life);
+            var protection = (IPACoverageEx)requete.police.Coverages.First(f => f.CoverageType == CoverageType.Coverage);
 
             var ageAssure = ObtenirAgeAssure(protection);
 
@@ -450,8 +450,8 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
             {
                 if (policeEntite.Coverages.Any())
                 {
-                    // If coverages exist but none is Life, First() throws.
-                    surprimePerm = ((IPAInsuredCoverageEx)policeEntite.Coverages.First(f => f.CoverageType == CoverageType.Life).InsuredCoverages.First()).IPA_PermTableRating;
+                    // If coverages exist but none is Coverage, First() throws.
+                    surprimePerm = ((IPAInsuredCoverageEx)policeEntite.Coverages.First(f => f.CoverageType == CoverageType.Coverage).InsuredCoverages.First()).IPA_PermTableRating;
                 }
             }
 
@@ -631,9 +631,9 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                     ContexteBD = requete.ContexteBD
                 });
 
-                // Only Life coverages are counted in the counter, so removing a rider does not
+                // Only protections (Coverage) are counted in the counter, so removing a rider does not
                 // lower it.
-                if (protection.CoverageType == CoverageType.Life)
+                if (protection.CoverageType == CoverageType.Coverage)
                 {
                     requete.Police.CoveragesCounter = requete.Police.CoveragesCounter - 1;
                 }
@@ -685,7 +685,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                 // policy graph loaded above.
                 await SupprimerGarantiesRootNonAdmissibleSansAssures(police.PolicyId);
 
-                foreach (var protection in police.Coverages.Where(x => x.CoverageType == CoverageType.Life
+                foreach (var protection in police.Coverages.Where(x => x.CoverageType == CoverageType.Coverage
                                                               && (assure == null || x.InsuredCoverages.Any(a => a.InsuredId == assure.InsuredId))
                                                               && (requete.ProtectionId == null || x.CoverageId == requete.ProtectionId)))
                 {
@@ -744,7 +744,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
 
                 var garantiesRootSansAssures =
                     police.Coverages.Where(w => w.PolicyId == policeValue
-                                            && w.CoverageType == CoverageType.Rider
+                                            && w.CoverageType == CoverageType.CovOption
                                             && w.ParentCoverageId == null
                                             && (w.InsuredCoverages == null || !w.InsuredCoverages.Any())
                                             && !w.ChildCoverages.Any()).ToList();

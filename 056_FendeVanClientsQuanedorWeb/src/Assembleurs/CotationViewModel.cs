@@ -156,7 +156,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
             // coverages resolve it through the current product code and the quote's ProductCode.
             // Either cast throws when the service returns data of a different type.
             string produitSelectionne;
-            if (cotationSpecialeObtenue.TypeProtection == CoverageType.BaseCoverage)
+            if (cotationSpecialeObtenue.TypeProtection == CoverageType.Coverage)
             {
                 produitSelectionne = ((CoverageProduct)_produitProtection.ObtenirProduit(cotationSpecialeObtenue.ProduitSelectionne, true).Donnees).OLifEExtension.IPACodeProtection;
             }
@@ -168,7 +168,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
             var codeRegime = string.Empty;
             // The regime code is filled only for basic coverages on this platform. Every other
             // case gets an empty string, not null.
-            if (plateforme == "1037400005" && cotationSpecialeObtenue.TypeProtection == CoverageType.BaseCoverage)
+            if (plateforme == "1037400005" && cotationSpecialeObtenue.TypeProtection == CoverageType.Coverage)
             {
                 // This lookup uses ProductCode, whereas the lookup above uses ProduitSelectionne.
                 codeRegime = ((CoverageProduct)_produitProtection.ObtenirProduit(cotationSpecialeObtenue.ProductCode, true).Donnees).OLifEExtension.IPARegime;

@@ -293,14 +293,14 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
 
         public OptionalBenefitsViewModel AssemblerGaranties(IObtenirGarantiesReponse garantiesAdmissibles)
         {
-            List<OptionalBenefit> optionalBenefits = ObtenirListeGaranties(garantiesAdmissibles.CovOptions.Where(w => w.TypeCovOption == CoverageType.Benefit).ToList());
+            List<OptionalBenefit> optionalBenefits = ObtenirListeGaranties(garantiesAdmissibles.CovOptions.Where(w => w.TypeCovOption == CoverageType.CovOption).ToList());
             var ordreDeTri = _triGaranties.OrdreGaranties;
             // Benefits are sorted by the order table from the sort service, keyed by product code.
             // Every benefit product code must have an entry there, because the dictionary indexer
             // throws KeyNotFoundException for a missing key.
             optionalBenefits = optionalBenefits.OrderBy(o => ordreDeTri[(CoverageProductCode)o.ProductCode]).ToList();
 
-            foreach (var garantieAdmissible in garantiesAdmissibles.CovOptions.Where(w => w.TypeCovOption == CoverageType.Benefit))
+            foreach (var garantieAdmissible in garantiesAdmissibles.CovOptions.Where(w => w.TypeCovOption == CoverageType.CovOption))
             {
                 // Each benefit row was built from this same filtered list of cov options, so First
                 // finds the benefit that has the matching unique identifier. Two cov options

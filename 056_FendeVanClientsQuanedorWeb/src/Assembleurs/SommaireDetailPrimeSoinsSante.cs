@@ -84,7 +84,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                 {
                     Nom = ResourceHelper.GetLabel(string.Format("produit.{0}.abrg", premiereProtection.CoverageInfo.CodeProtection)),
                     CoverageId = premiereProtection.CoverageInfo.CoverageId,
-                    TypeCouverture = CoverageType.Protection,
+                    TypeCouverture = CoverageType.Coverage,
                     Prime = paymentMode == PaymentMode.Monthly ? dataCoverages.Sum(x => x.PrimeModale) : dataCoverages.Sum(x => x.PrimeAnnuelle),
                     Detail = ObtenirRegime(premiereProtection),
                     Assures = dataCoverages.SelectMany(x => x.CoverageInfo.Clients).Select(x =>

@@ -65,7 +65,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                     Nom = Labels.ResourceManager.GetString(string.Format("{0}.{1}.abrg", nomRessource, (int)covOption.CoverageInfo.ProductCode)) ?? covOption.CoverageInfo.ProductCode.ToString(),
                     ProductCode = ((int)covOption.CoverageInfo.ProductCode).ToString(),
                     Assures = Mapper.Map<List<IPAInsuredMiniInformation>, List<SommaireAssureViewModel>>(covOption.CoverageInfo.Clients),
-                    TypeCouverture = CoverageType.Garantie,
+                    TypeCouverture = CoverageType.CovOption,
                     Prime = paymentMode == PaymentMode.Monthly ? covOption.PrimeModale : covOption.PrimeAnnuelle
                 };
 

@@ -449,10 +449,10 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessComponents
                         AjouterBlocCouvertureGAE(xBloc.Element("Couvertures"), sommaireBlocViewModel.Protections[compteurCouvertures].Montant.Value * 3);
                     }
 
-                    // The cast to SommairePrestationViewModel assumes every Prestations coverage
+                    // The cast to SommairePrestationViewModel assumes every protection (Coverage)
                     // on platform 1037400004 is that subtype. Any other type throws
                     // InvalidCastException.
-                    if (sommaireBlocViewModel.Protections[compteurCouvertures].TypeCouverture == CoverageType.Prestations && plateforme == "1037400004")
+                    if (sommaireBlocViewModel.Protections[compteurCouvertures].TypeCouverture == CoverageType.Coverage && plateforme == "1037400004")
                     {
                         var prestation = (SommairePrestationViewModel)sommaireBlocViewModel.Protections[compteurCouvertures];
                         AjouterBlocCouvertureSoloProprio(xBloc.Element("Couvertures"), prestation.Attente, prestation.Indemnisation);

@@ -1479,7 +1479,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
 
                 var result =
                     police.Coverages
-                        .Where(x => x.CoverageType == CoverageType.Benefit)
+                        .Where(x => x.CoverageType == CoverageType.CovOption)
                         .OfType<IPACoverageEx>()
                         .Select(c => new { c.CoverageId, c.ParentCoverageId, c.CoverageType, c.ProductCode, c.PolicyId });
 

@@ -398,7 +398,7 @@ namespace FendeVan.Clients.Quanedor.Web.Helper
                 SommaireProtectionViewModel protection =
                     Mapper.Map<IPACoverageMiniInformation, SommaireProtectionViewModel>(coverage.CoverageInfo);
 
-                protection.TypeCouverture = CoverageType.Base;
+                protection.TypeCouverture = CoverageType.Coverage;
                 protection.Prime = paymentMode == PaymentMode.Monthly
                                                     ? coverage.PrimeModale
                                                     : coverage.PrimeAnnuelle;
@@ -535,7 +535,7 @@ namespace FendeVan.Clients.Quanedor.Web.Helper
                 protection.Assures =
                     Mapper.Map<List<IPAInsuredMiniInformation>,
                                List<SommaireAssureViewModel>>(covOption.CoverageInfo.Clients);
-                protection.TypeCouverture = CoverageType.Additional;
+                protection.TypeCouverture = CoverageType.CovOption;
 
                 // A constant-amount benefit shows an amount of 0.
                 if (covOption.TypeMontantGarantie == TypeDetail.Constant)
@@ -614,7 +614,7 @@ namespace FendeVan.Clients.Quanedor.Web.Helper
                     Montant = prestation.CoverageInfo.SolvedAmount ?? decimal.Zero,
                     Nom = string.Format("produit.{0}.abrg", prestation.CoverageInfo.CodeProtection).GetLabel(),
                     ProductCode = ((int)prestation.CoverageInfo.ProductCode).ToString(),
-                    TypeCouverture = CoverageType.Base,
+                    TypeCouverture = CoverageType.Coverage,
                     Prime = paymentMode == PaymentMode.Monthly ? prestation.PrimeModale : prestation.PrimeAnnuelle,
                     Assures = Mapper.Map<List<IPAInsuredMiniInformation>, List<SommaireAssureViewModel>>(prestation.CoverageInfo.Clients),
                     Attente = string.Format("CodeCIA.A.{0}", reponseServiceProtection.PeriodeAttente).GetLabel(),
@@ -675,7 +675,7 @@ namespace FendeVan.Clients.Quanedor.Web.Helper
                         EstConjointe = false,
                         Nom = Labels.ResourceManager.GetString(string.Format("avenant.{0}.abrg", avenantSelectionne.ProductCode)) ?? string.Format("avenant.{0}.abrg", avenantSelectionne.ProductCode),
                         ProductCode = avenantSelectionne.ProductCode.ToString(),
-                        TypeCouverture = CoverageType.Additional,
+                        TypeCouverture = CoverageType.Option,
                         PeriodeProlongation = avenantSelectionne.PeriodeProlongation != null ? descriptionParPeriodeProlongation[avenantSelectionne.PeriodeProlongation] : null,
                     };
 

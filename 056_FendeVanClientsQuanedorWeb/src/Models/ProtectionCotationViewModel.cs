@@ -141,7 +141,7 @@ namespace FendeVan.Clients.Quanedor.Web.Models
                 const string labelPrefix = "option.{0}{1}.abrg";
 
                 // Produit principal
-                if (TypeProtection == CoverageType.MainProtection)
+                if (TypeProtection == CoverageType.Coverage)
                 {
                     // ProductCodeProtectionsEnfant must not be null on this path, because
                     // Intersect throws on a null source.
@@ -167,7 +167,7 @@ namespace FendeVan.Clients.Quanedor.Web.Models
                 }
 
                 //Avenant
-                if (TypeProtection == CoverageType.Rider)
+                if (TypeProtection == CoverageType.Option)
                 {
                     // PAE
                     if (Plateforme == "1037400004" ||
@@ -195,7 +195,7 @@ namespace FendeVan.Clients.Quanedor.Web.Models
                 }
 
                 //Garanties
-                if (TypeProtection == CoverageType.Waiver || TypeProtection == CoverageType.Cyclist)
+                if (TypeProtection == CoverageType.CovOption || TypeProtection == CoverageType.ChildCovOption)
                 {
                     // PAE
                     if (Plateforme == "1037400004" ||
@@ -212,7 +212,7 @@ namespace FendeVan.Clients.Quanedor.Web.Models
                 }
 
                 //AP Survenance seulement (sinon est catch par if precedent)
-                if (TypeProtection == CoverageType.RiderParentWaiverOfDeductiblesOptions)
+                if (TypeProtection == CoverageType.SousOption)
                 {
                     // The parent label uses ProductCodeProtectionsParent. When that is null, the
                     // key becomes "avenant..abrg" and the lookup most likely finds nothing.

@@ -158,7 +158,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 
         private static int ObtenirMontantProtectionPrincipale(IPAPolicyEx police)
         {
-            var protectionPrincipale = police.Coverages.FirstOrDefault(f => f.CoverageType == CoverageType.BasePlan);
+            var protectionPrincipale = police.Coverages.FirstOrDefault(f => f.CoverageType == CoverageType.Coverage);
             // No base plan, or no transaction, gives a base amount of 0. The decimal is truncated
             // to int.
             return (int)(protectionPrincipale?.CaseTransactions?.FirstOrDefault()?.Amount ?? 0.0m);
@@ -238,7 +238,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 
         public async Task RecalculerMontants(IPAPolicyEx police, MettreAJourParticipationRequete requete)
         {
-            var montantProtectionPrincipale = (int)police.Coverages.First(f => f.CoverageType == CoverageType.BasePlan).CaseTransactions.First().Amount;
+            var montantProtectionPrincipale = (int)police.Coverages.First(f => f.CoverageType == CoverageType.Coverage).CaseTransactions.First().Amount;
             // Recomputes through the total path so the current total, base plus supplement, is
             // kept while the base and supplement are split again at the new rate. Needs
             // MontantSupplement to be non-null.
@@ -283,7 +283,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 
         private async Task<List<ValidationMessage>> MettreAjourMontantAssuranceProtection(IPAPolicyEx police, MettreAJourParticipationRequete requete)
         {
-            var protection = (IPACoverageEx)police.Coverages.First(f => f.CoverageType == CoverageType.BasePlan);
+            var protection = (IPACoverageEx)police.Coverages.First(f => f.CoverageType == CoverageType.Coverage);
 
             var montantOriginal = protection.CaseTransactions.First().Amount;
 
@@ -315,7 +315,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             }
             else
             {
-                await CalculerMontantsSupplementAssurance(new CalculerMontantsSupplementAssuranceRequete { Police = police, Valeur = police.Coverages.First(f => f.CoverageType == CoverageType.BasePlan).CaseTransactions.First().Amount, NomChamps = ChampMiseAJourParticipation.MontantAssuranceProtection });
+                await CalculerMontantsSupplementAssurance(new CalculerMontantsSupplementAssuranceRequete { Police = police, Valeur = police.Coverages.First(f => f.CoverageType == CoverageType.Coverage).CaseTransactions.First().Amount, NomChamps = ChampMiseAJourParticipation.MontantAssuranceProtection });
             }
 
             return messagesValidation;
@@ -434,7 +434,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 await CalculerMontantsSupplementAssurance(new CalculerMontantsSupplementAssuranceRequete
                 {
                     Police = participation.IPAPolicyEx.First(),
-                    Valeur = (int)participation.IPAPolicyEx.First().Coverages.First(f => f.CoverageType == CoverageType.BasePlan).CaseTransactions.First().Amount,
+                    Valeur = (int)participation.IPAPolicyEx.First().Coverages.First(f => f.CoverageType == CoverageType.Coverage).CaseTransactions.First().Amount,
                     NomChamps = ChampMiseAJourParticipation.MontantAssuranceProtection
                 });
             }
@@ -536,7 +536,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             var reponseTauxENH = await DeterminerTauxENH(new DeterminerTauxENHRequete { Police = requete.Police });
             // Requires a base-plan coverage with at least one case transaction that has an amount.
             // Otherwise First or Value throws.
-            var montantDeBase = (int)requete.Police.Coverages.First(f => f.CoverageType == CoverageType.BasePlan).CaseTransactions.First().Amount.Value;
+            var montantDeBase = (int)requete.Police.Coverages.First(f => f.CoverageType == CoverageType.Coverage).CaseTransactions.First().Amount.Value;
             // Throws when MontantSupplement is null, so every path that reaches here must have set
             // a supplement first. The Multiple option sets the configured minimum before calling
             // this method.
@@ -555,7 +555,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             requete.Police.IPAParticipation.MontantSupplement = retour.MontantSupplementAssurance;
             // Overwrites the base-plan amount even when it was the field entered, so rounding in
             // CalculerMontants becomes the stored value.
-            requete.Police.Coverages.First(f => f.CoverageType == CoverageType.BasePlan).CaseTransactions.FirstOrDefault().Amount = retour.MontantAssuranceProtection;
+            requete.Police.Coverages.First(f => f.CoverageType == CoverageType.Coverage).CaseTransactions.FirstOrDefault().Amount = retour.MontantAssuranceProtection;
         }
 
         /// <summary>
@@ -668,7 +668,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
         private async Task<TauxAmeliorerSupplementAssuranceRequete> ObtenirParametreTarification(IPAPolicyEx police)
         {
             var retour = new TauxAmeliorerSupplementAssuranceRequete();
-            var protection = (IPACoverageEx)police.Coverages.FirstOrDefault(f => f.CoverageType == CoverageType.BasePlan);
+            var protection = (IPACoverageEx)police.Coverages.FirstOrDefault(f => f.CoverageType == CoverageType.Coverage);
             // A single life uses the insured's own data: sex 1 for "M" and 2 otherwise, smoker 2
             // and non-smoker 1. Joint coverages use the equivalent values from the protection
             // service.

@@ -63,7 +63,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent.Helper
             var result = fitList.Any(uw => !uw.MinIssueAge.HasValue || uw.MinIssueAge.Value <= age && (!uw.MaxIssueAge.HasValue || !(uw.MaxIssueAge.Value < age)));
             // The minimum amount applies only to IPARPPP face-amount coverage that is not a
             // special quote; otherwise the age result stands.
-            if (covOptionProduct.ProductCode == CoverageProductCode.IPARPPP && !estCotationSpeciale && assureCouverture.Coverage.CoverageType == CoverageType.Face)
+            if (covOptionProduct.ProductCode == CoverageProductCode.IPARPPP && !estCotationSpeciale && assureCouverture.Coverage.CoverageType == CoverageType.Coverage)
             {
                 // First() throws when the coverage has no case transaction.
                 var montant = assureCouverture.Coverage.CaseTransactions.First().Amount;

@@ -88,12 +88,12 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
 
             foreach (var conflictObject in conflictObjectInfoList)
             {
-                // ObjectType tc "117" marks a subsequent coverage (an option); a null or any other tc is
-                // treated as a core coverage, so the match below also requires the same CoverageType.
+                // ObjectType tc "117" (AcordObjectType.CoverageProduct) marks a conflict with a coverage; a
+                // null or any other tc with a cov option, so the match below also requires that CoverageType.
                 var isCoverage = conflictObject.ObjectType.Attributes.tc != null &&
                                  conflictObject.ObjectType.Attributes.tc == 117.ToString();
 
-                var coverageType = isCoverage ? CoverageType.CovOption : CoverageType.Coverage;
+                var coverageType = isCoverage ? CoverageType.Coverage : CoverageType.CovOption;
 
                 // If the conflictObject is itself, than it will be conflicting if it was in conflict with itself while in order and is also same as the coverageProduct
                 if (conflictObject.ProductCode == CoverageProductCode.Base)

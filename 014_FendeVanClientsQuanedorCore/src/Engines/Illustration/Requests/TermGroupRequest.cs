@@ -73,10 +73,10 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
             DateTime policyIssueDate = VALVIVIO.IPA.Service.Core.Models.Tools.DateTimeIPA.Now;
             if (policyEntity.EffectiveDate.HasValue)
                 policyIssueDate = policyEntity.EffectiveDate.Value;
-            // When coverages exist, First throws if none is of type Base; the age method is read
+            // When coverages exist, First throws if none is of type Coverage; the age method is read
             // from that base coverage, otherwise anniversary dates are used.
             AgeCalculationMethod ageCalculationMethod = policyEntity.Coverages.Any() == true
-                ? _methodeCalculAge.ObtenirMethode((IPACoverageEx)(object)policyEntity.Coverages.First(x => x.CoverageType == CoverageType.Base)) : AgeCalculationMethod.AgeLastBirthday;
+                ? _methodeCalculAge.ObtenirMethode((IPACoverageEx)(object)policyEntity.Coverages.First(x => x.CoverageType == CoverageType.Coverage)) : AgeCalculationMethod.AgeLastBirthday;
 
             PolicyProductGroupCode productGroup = policyProduct.GetPolicyProductGroupCode();
             IllustrationRequestTemplate requestTemplate = _illustrationRequestTemplatesFactory.GetIllustrationRequestTemplate(policyEntity.PolicyProductCode, productGroup);
@@ -123,7 +123,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
         private void FillQuickCompare(XDocument request, Policy policyEntity, PolicyProduct policyProduct, AgeCalculationMethod ageCalculationMethod, bool isQuickCompareReportRequest)
         {
             // get base coverages product groupped by product ids
-            List<IGrouping<string, Coverage>> groupedBaseCoverages = policyEntity.Coverages.Where(c => c.CoverageType == CoverageType.Base
+            List<IGrouping<string, Coverage>> groupedBaseCoverages = policyEntity.Coverages.Where(c => c.CoverageType == CoverageType.Coverage
             && c.ProductCode != CoverageProductCode.AP_BASE).GroupBy(coverage => coverage.CoverageProductIdentifier()).ToList();
             // Zero or several distinct base products means there is nothing single to compare, so
             // no element is added.

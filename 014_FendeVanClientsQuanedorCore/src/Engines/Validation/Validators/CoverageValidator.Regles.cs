@@ -221,9 +221,9 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
         private bool ValiderSommeRenteSoloEssentiel(IPACoverageEx protection) =>
             ObtenirRenseignementProfessionnel(protection)?.Revenu == null || Montant(protection) <= ObtenirRenseignementProfessionnel(protection).Revenu.Value / 12m;
 
-        private bool ValiderIntegritePeriodeIndemnisation(IPACoverageEx protection) => protection.CoverageType != CoverageType.Death || !string.IsNullOrEmpty(protection.PeriodeIndemnisation);
+        private bool ValiderIntegritePeriodeIndemnisation(IPACoverageEx protection) => protection.CoverageType != CoverageType.Coverage || !string.IsNullOrEmpty(protection.PeriodeIndemnisation);
 
-        private bool ValiderIntegritePeriodeAttente(IPACoverageEx protection) => protection.CoverageType != CoverageType.Death || !string.IsNullOrEmpty(protection.PeriodeAttente);
+        private bool ValiderIntegritePeriodeAttente(IPACoverageEx protection) => protection.CoverageType != CoverageType.Coverage || !string.IsNullOrEmpty(protection.PeriodeAttente);
 
         private bool CoverageDuration(IPACoverageEx protection) => protection.CoverageDuration == null || protection.CoverageDuration > 0;
 

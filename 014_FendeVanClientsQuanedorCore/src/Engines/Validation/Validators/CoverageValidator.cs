@@ -259,7 +259,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
                         // Applies only to death coverages with the preferential-offer flag set.
                         // PreferentialOfferIsValid below uses the same gate for a separate check,
                         // and each set runs only when its own name is requested.
-                        When(c => c.CoverageType == CoverageType.Death && c.IPA_OffrePreferentielle,
+                        When(c => c.CoverageType == CoverageType.Coverage && c.IPA_OffrePreferentielle,
                             () =>
                             {
                                 RuleFor(c => c)
@@ -273,7 +273,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             RuleSet("PreferentialOfferIsValid",
                     () =>
                     {
-                        When(c => c.CoverageType == CoverageType.Death && c.IPA_OffrePreferentielle,
+                        When(c => c.CoverageType == CoverageType.Coverage && c.IPA_OffrePreferentielle,
                             () =>
                             {
                                 RuleFor(c => c)
@@ -300,7 +300,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             RuleSet("InsuredCoverageHasValidGenderForCovProducts",
                 () =>
                 {
-                    When(c => c.CoverageType == CoverageType.Death && IsApplicable(c),
+                    When(c => c.CoverageType == CoverageType.Coverage && IsApplicable(c),
                         () =>
                             RuleFor(c => c)
                                 .Cascade(CascadeMode.Continue)
@@ -313,7 +313,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             RuleSet("InsuredCoverageHasValidTobaccoForCovProducts",
                 () =>
                 {
-                    When(c => c.CoverageType == CoverageType.Death && IsApplicable(c),
+                    When(c => c.CoverageType == CoverageType.Coverage && IsApplicable(c),
                         () =>
                             RuleFor(c => c)
                                 .Cascade(CascadeMode.Continue)
@@ -342,7 +342,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 						// The gate casts c.Policy to IPAPolicyEx. A policy of another type throws
 						// InvalidCastException instead of skipping the rule. The family lookup
 						// uses the policy's EstCotationSpeciale, not the coverage's.
-						When(c => c.CoverageType == CoverageType.Death && 
+						When(c => c.CoverageType == CoverageType.Coverage && 
 						          _wholeLifePolicyProductTypes.Contains(_serviceProduitProtection.ObtenirFamille(c.ProductCode ,((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees),
 								() =>
 								{
@@ -358,7 +358,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             RuleSet("TypeProtectionCoherence",
                     () =>
                         {
-                            When(c => c.CoverageType == CoverageType.Death,
+                            When(c => c.CoverageType == CoverageType.Coverage,
                                 () =>
                                 {
                                     RuleFor(c => c)
@@ -375,7 +375,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 			        {
 				        // Only death coverages of the Term family get this check. Whole-life
 				        // families go through the surcharge sets around this one.
-				        When(c => c.CoverageType == CoverageType.Death && _serviceProduitProtection.ObtenirFamille(c.ProductCode, ((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees == PolicyProductType.Term
+				        When(c => c.CoverageType == CoverageType.Coverage && _serviceProduitProtection.ObtenirFamille(c.ProductCode, ((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees == PolicyProductType.Term
 				             ,
 					        () =>
 					        {
@@ -394,7 +394,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 						// Same whole-life death gate as the percentage check above. Amount,
 						// duration and duration-amount coherence are separate sets, each run only
 						// when named.
-						When(c => c.CoverageType == CoverageType.Death && 
+						When(c => c.CoverageType == CoverageType.Coverage && 
 						          _wholeLifePolicyProductTypes.Contains(_serviceProduitProtection.ObtenirFamille(c.ProductCode, ((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees),
 								() =>
 								{
@@ -410,7 +410,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             RuleSet("CoverageSurprimeDureeMinEtMaxIsEligible",
 					() =>
 					{
-						When(c => c.CoverageType == CoverageType.Death && 
+						When(c => c.CoverageType == CoverageType.Coverage && 
 						          _wholeLifePolicyProductTypes.Contains(_serviceProduitProtection.ObtenirFamille(c.ProductCode, ((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees),
 								() =>
 								{
@@ -427,7 +427,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             RuleSet("CoverageSurprimeCoherenceDureeMontantIsEligible",
 					() =>
 					{
-						When(c => c.CoverageType == CoverageType.Death && 
+						When(c => c.CoverageType == CoverageType.Coverage && 
 						          _wholeLifePolicyProductTypes.Contains(_serviceProduitProtection.ObtenirFamille(c.ProductCode, ((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees),
 								() =>
 								{
@@ -444,7 +444,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
                 () =>
                 {
                     // Applies to every death coverage, with no IsApplicable or family test.
-                    When(c => c.CoverageType == CoverageType.Death,
+                    When(c => c.CoverageType == CoverageType.Coverage,
                         () =>
                         {
                             RuleFor(c => c)
@@ -462,7 +462,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             RuleSet("InsuredCoverageIsEligibleForCovProducts",
                 () =>
                 {
-                    When(c => c.CoverageType == CoverageType.Death && IsApplicable(c) &&
+                    When(c => c.CoverageType == CoverageType.Coverage && IsApplicable(c) &&
                     ValidationPoliceMontantMaximal(c) &&
                     _termPolicyProductTypes.Contains(_serviceProduitProtection.ObtenirFamille(c.ProductCode, ((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees),
                         () =>
@@ -520,7 +520,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
                     // The whole-life chain has the same gate as the term chain above but fewer
                     // steps. It has no GRP age-limit, preferred-class, class-coherence or
                     // general-eligibility steps.
-                    When(c => c.CoverageType == CoverageType.Death && IsApplicable(c) &&
+                    When(c => c.CoverageType == CoverageType.Coverage && IsApplicable(c) &&
                     ValidationPoliceMontantMaximal(c) &&
                     _wholeLifePolicyProductTypes.Contains(_serviceProduitProtection.ObtenirFamille(c.ProductCode, ((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees),
 					    () =>
@@ -551,12 +551,12 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 							    .OverridePropertyName("Coverage")
 							    .WithState(GetCoverageValidatorStateAmountMinMaxVariationMontantParAge));
                     
-                    // The parentheses tie the Death, IsApplicable and maximum-amount tests only to
+                    // The parentheses tie the Coverage, IsApplicable and maximum-amount tests only to
                     // the invalidité branch. A coverage whose family is in
                     // _maladiesGravesAffairesPolicyProductTypes enters this block on that test
                     // alone, whatever its coverage type. Product code 1037413500 enters through
                     // the first group whatever its family.
-                    When(c => (c.CoverageType == CoverageType.Death
+                    When(c => (c.CoverageType == CoverageType.Coverage
                              && IsApplicable(c)
                              && ValidationPoliceMontantMaximal(c)
                              && ((Int32)c.ProductCode == 1037413500 || _invaliditePolicyProductTypes.Contains(_serviceProduitProtection.ObtenirFamille(c.ProductCode, ((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees)))
@@ -603,9 +603,9 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
                         // this gate has no ValidationPoliceMontantMaximal test. Term and
                         // whole-life families share one chain here. It includes the GRP age limits
                         // and preferred class but not class coherence or general eligibility. In
-                        // the business critical-illness and invalidité block that follows, Death
+                        // the business critical-illness and invalidité block that follows, Coverage
                         // and IsApplicable are required for both families.
-                        When(c => c.CoverageType == CoverageType.Death &&
+                        When(c => c.CoverageType == CoverageType.Coverage &&
                                   IsApplicable(c) &&
                                   ((_termPolicyProductTypes.Contains(_serviceProduitProtection.ObtenirFamille(c.ProductCode, ((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees)) ||
                                    _wholeLifePolicyProductTypes.Contains(_serviceProduitProtection.ObtenirFamille(c.ProductCode, ((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees)),
@@ -654,7 +654,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
                                         .WithState(GetCoverageValidatorStateAmountMinMaxVariationMontantParAge));
 
                         //Protection PA (MG et Invalidité)
-                        When(c => c.CoverageType == CoverageType.Death && IsApplicable(c) &&
+                        When(c => c.CoverageType == CoverageType.Coverage && IsApplicable(c) &&
                                   (_maladiesGravesAffairesPolicyProductTypes.Contains(_serviceProduitProtection.ObtenirFamille(c.ProductCode, ((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees) || _invaliditePolicyProductTypes.Contains(_serviceProduitProtection.ObtenirFamille(c.ProductCode, ((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees)),
                             () =>
                                 RuleFor(i => i)
@@ -695,7 +695,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             RuleSet("IllustrationValidePourPropo",
                     () =>
                         {
-                            When(c => c.CoverageType == CoverageType.Death,
+                            When(c => c.CoverageType == CoverageType.Coverage,
                                 () =>
                                     RuleFor(c => c)
                                         .Cascade(CascadeMode.Continue)
@@ -720,12 +720,12 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
                                         .WithState(ValidationMessageOptionAutonomieMontantDoitEtreDuBonMultiple));
 					});
 
-            // This set and the next share the same Death gate and state builder but are separate
+            // This set and the next share the same Coverage gate and state builder but are separate
             // sets. Each runs only when requested by name.
             RuleSet("MaladieGraveUneSeuleOptionGAVouGRPD",
                     () =>
 					{
-                        When(c => c.CoverageType == CoverageType.Death,
+                        When(c => c.CoverageType == CoverageType.Coverage,
                                 () =>
                                     RuleFor(c => c)
                                         .Cascade(CascadeMode.Continue)
@@ -738,7 +738,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             RuleSet("MaladieGraveUneSeuleOptionAutonomieOuSante",
                     () =>
                     {
-                        When(c => c.CoverageType == CoverageType.Death,
+                        When(c => c.CoverageType == CoverageType.Coverage,
                                 () =>
                                     RuleFor(c => c)
                                         .Cascade(CascadeMode.Continue)
@@ -794,7 +794,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
                         {
                             // Of the special-quote sets, only the plan-code check also requires a
                             // death coverage.
-                            When(c => c.CoverageType == CoverageType.Death
+                            When(c => c.CoverageType == CoverageType.Coverage
                                 && c.EstCotationSpeciale,
                                   () =>
                                   RuleFor(c => c)
@@ -812,7 +812,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
                         // class must be outside X and CI, and EstChoixHeureSemaine(c, 0) must be
                         // false.
                         When(c => c.Policy.PolicyProductCode == "1037400004" &&
-                                  c.CoverageType == CoverageType.Death &&
+                                  c.CoverageType == CoverageType.Coverage &&
                                   _serviceProduitProtection.ObtenirFamille(c.ProductCode, ((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees == PolicyProductType.OLI_PRODTYPE_SOLO_PROPRIO &&
                                   !EstClasseProfessionXouCI(c) &&
                                   !EstChoixHeureSemaine(c, 0)
@@ -830,7 +830,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
                     {
                         // Same gate as the parental-leave set above, but for the Pregnant family.
                         When(c => c.Policy.PolicyProductCode == "1037400004" &&
-                                  c.CoverageType == CoverageType.Death &&
+                                  c.CoverageType == CoverageType.Coverage &&
                                   _serviceProduitProtection.ObtenirFamille(c.ProductCode, ((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees == PolicyProductType.Pregnant &&
                                   !EstClasseProfessionXouCI(c) &&
                                   !EstChoixHeureSemaine(c, 0)
@@ -848,7 +848,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 					{
                         // The monthly-benefit multiple check applies to every death coverage of
                         // product 1037400004, whatever its family.
-                        When(c => c.Policy.PolicyProductCode == "1037400004" && c.CoverageType == CoverageType.Death,
+                        When(c => c.Policy.PolicyProductCode == "1037400004" && c.CoverageType == CoverageType.Coverage,
 							    () =>
 								    RuleFor(c => c)
 									    .Cascade(CascadeMode.Continue)
@@ -917,9 +917,9 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             RuleSet("PeriodeIndemnisationAssureEnceinte",
                     () =>
                     {
-                        // Adds the Death type, a profession class outside X and CI, and
+                        // Adds the Coverage type, a profession class outside X and CI, and
                         // EstChoixHeureSemaine(c, 0) false on top of the solo gate.
-                        When(c => c.CoverageType == CoverageType.Death && EstSoloProprioOuAssuranceSalaire(c) && !EstClasseProfessionXouCI(c) && !EstChoixHeureSemaine(c, 0),
+                        When(c => c.CoverageType == CoverageType.Coverage && EstSoloProprioOuAssuranceSalaire(c) && !EstClasseProfessionXouCI(c) && !EstChoixHeureSemaine(c, 0),
                     () =>
                         RuleFor(i => i)
                             .Must(PeriodeIndemnisationAssureEnceinte)

@@ -55,7 +55,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Queries
 			var policy = ipaCoverage.Policy;
 			// Counts only primary coverages the caller owns on this policy, unlike the joint check
 			// below, which looks at every coverage.
-			var nbcoverages = dbContext.Coverages.FilterByIsOwner().Where(c => c.CoverageType == CoverageType.Primary).Count(c => c.PolicyId == policy.PolicyId);
+			var nbcoverages = dbContext.Coverages.FilterByIsOwner().Where(c => c.CoverageType == CoverageType.Coverage).Count(c => c.PolicyId == policy.PolicyId);
 
 			var coveragesQuery = await _coverageProductsQueryHelper.CoverageProductsQuery(policy.PolicyId, query.CoverageId);
 			// The service index is zero-based and falls back to 0 when absent; it is shown

@@ -13,7 +13,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Extensions
 	    {
 			// When coverageId has a value, policyId is ignored and the match is on that id alone.
 			// When it is null, the filter returns the base coverages of the policy.
-			return list.Where(c => coverageId != null ? c.CoverageId == coverageId : c.PolicyId == policyId && c.CoverageType == CoverageType.Base);
+			return list.Where(c => coverageId != null ? c.CoverageId == coverageId : c.PolicyId == policyId && c.CoverageType == CoverageType.Coverage);
 		}
 
 		public static string CoverageProductIdentifier(CoverageProduct coverageProduct)

@@ -79,8 +79,8 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Synchronization.Queries
                 , ServerCaseId = p.PortfolioServerId
                 , SynchronizationDate = p.SynchronizationDate
                 , IsOwner = (p.AgentId == agent.Data.Agent.AgentId)
-                , ProductCodePremiereProtection = (p.Policies.First() as IPAPolicyEx).Coverages.Any(x => x.CoverageType == FendeVan.Core.Models.Constants.CoverageType.Protection) == false ? null :
-                                                  ((int)((p.Policies.FirstOrDefault() as IPAPolicyEx)?.Coverages.FirstOrDefault(x => x.CoverageType == FendeVan.Core.Models.Constants.CoverageType.Protection)?.ProductCode)).ToString()
+                , ProductCodePremiereProtection = (p.Policies.First() as IPAPolicyEx).Coverages.Any(x => x.CoverageType == FendeVan.Core.Models.Constants.CoverageType.Coverage) == false ? null :
+                                                  ((int)((p.Policies.FirstOrDefault() as IPAPolicyEx)?.Coverages.FirstOrDefault(x => x.CoverageType == FendeVan.Core.Models.Constants.CoverageType.Coverage)?.ProductCode)).ToString()
                 , IdParcours = (p.Policies.First() as IPAPolicyEx).IdParcours
             });
             

@@ -98,7 +98,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Validation.Queries
             queryResponse.PolicyProductCode = policyEntity.PolicyProductCode;
             queryResponse.Limitator = limitator;
             // Only base coverages are counted; riders never count toward coverage limits.
-            queryResponse.NumberOfCoverages = policyEntity.Coverages.Count(c => c.CoverageType == FendeVan.Core.Models.Constants.CoverageType.Base);
+            queryResponse.NumberOfCoverages = policyEntity.Coverages.Count(c => c.CoverageType == FendeVan.Core.Models.Constants.CoverageType.Coverage);
 
             // Depuis 2022, avec l'ajout des entreprises, on souhaite indiquer true seulement si ces limites sont atteintes. 
             // car on doit s'assurer de pouvoir ajouter un client personnes physiques ou entreprises
@@ -119,7 +119,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Validation.Queries
                 policyEntity.Insureds.Count >= limitator.MaxNbOfInsureds;
 
                 queryResponse.CoverageMaxReached =
-                    policyEntity.Coverages.Count(c => c.CoverageType == FendeVan.Core.Models.Constants.CoverageType.Base) >= limitator.MaxNbOfCoverages;
+                    policyEntity.Coverages.Count(c => c.CoverageType == FendeVan.Core.Models.Constants.CoverageType.Coverage) >= limitator.MaxNbOfCoverages;
 
                 // Persons and companies share one total, so 2 insureds plus 1 company against a
                 // total of 3 is reached.
@@ -137,7 +137,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Validation.Queries
             queryResponse.InsuredMinReached =
                 policyEntity.Insureds.Count <= limitator.MinNbOfInsureds;
             queryResponse.CoverageMinReached =
-                policyEntity.Coverages.Count(c => c.CoverageType == FendeVan.Core.Models.Constants.CoverageType.Base) <= limitator.MinNbOfCoverages;
+                policyEntity.Coverages.Count(c => c.CoverageType == FendeVan.Core.Models.Constants.CoverageType.Coverage) <= limitator.MinNbOfCoverages;
 
             queryResponse.MinNbPreneurs = limitator.MinNbPreneur;
 
@@ -150,7 +150,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Validation.Queries
             {
                 // The first base coverage is taken as the CAPS coverage, so its product decides
                 // the policyholder maximum.
-                var coverageCaps = policyEntity.Coverages.FirstOrDefault(x => x.CoverageType == FendeVan.Core.Models.Constants.CoverageType.Base);
+                var coverageCaps = policyEntity.Coverages.FirstOrDefault(x => x.CoverageType == FendeVan.Core.Models.Constants.CoverageType.Coverage);
                 if (coverageCaps != null)
                 {
                     // The service result is used without checking EstSucces, so a failed lookup

@@ -53,7 +53,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.Common
                 .GetHubNotification<Coverage>(notification.ModelFieldName);
             // Every refresh pushed to the browser in this block applies only to insured coverages;
             // other coverage types go straight to the field-specific handler.
-            if (notification.Coverage.CoverageType == CoverageType.Insured)
+            if (notification.Coverage.CoverageType == CoverageType.Coverage)
             {
                 var reponseObtenirFamilleProduit = _serviceProduitProtection.ObtenirFamille(notification.Coverage.ProductCode, true);
                 // A failed family lookup skips the preferential-offer refresh, and a change to

@@ -54,7 +54,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.Common
             {
                 // The entity is cast twice here, so a non-coverage entity tagged OptionalBenefit2
                 // throws an invalid cast.
-                if (((Coverage)((IPACoverageEx)notification.Entity)).CoverageType == CoverageType.Benefit)
+                if (((Coverage)((IPACoverageEx)notification.Entity)).CoverageType == CoverageType.Option)
                 {
                     // Stays empty for any add/remove type other than Added or Removed, which falls
                     // through to the generic "Option" handler.

@@ -85,7 +85,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.HubNotifications
                     }
 
                     var nbPrestaitons =
-                        policyEntity.Coverages.Count(w => w.CoverageType == CoverageType.PensionOrUnemployment);
+                        policyEntity.Coverages.Count(w => w.CoverageType == CoverageType.Coverage);
                     if (nbPrestaitons > 0)
                     {
                         if (notification.EntityAddRemoveType == EntityAddRemoveType.Added)
@@ -93,7 +93,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.HubNotifications
                             // On an add, the client is told which coverage heads the rider block,
                             // and the first matching coverage in load order is picked.
                             hub.Clients.Client(notification.ConnectionId).AvenantRemplacerProtectionIdBlocTete(
-                                policyEntity.Coverages.First(w => w.CoverageType == CoverageType.PensionOrUnemployment)
+                                policyEntity.Coverages.First(w => w.CoverageType == CoverageType.Coverage)
                                     .CoverageId);
                         }
 
@@ -101,7 +101,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.HubNotifications
                         // coverage only; any others of that type are assumed to share its product.
                         var produitProduct =
                             _serviceProduitProtection.ObtenirProduit(
-                                policyEntity.Coverages.First(w => w.CoverageType == CoverageType.PensionOrUnemployment)
+                                policyEntity.Coverages.First(w => w.CoverageType == CoverageType.Coverage)
                                     .ProductCode, policyEntity.EstCotationSpeciale)
                                 .Donnees;
                         // The add button is blocked once the pension or unemployment coverage

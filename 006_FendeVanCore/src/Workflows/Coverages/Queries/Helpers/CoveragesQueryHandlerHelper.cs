@@ -154,10 +154,10 @@ namespace FendeVan.Core.Workflows.Coverages.Queries.Helpers
 
         public async Task<bool> ContainsCoverageBasedOnProductCode(int policyId, string productCode, IFendeVanDbContext inputDbContext = null)
         {
-            // Only coverages of type Additional are searched; base coverages never make this
-            // return true. With no such coverages the result is false.
+            // Only coverages (not cov options) are searched, by their coverage identifier. With no
+            // coverages the result is false.
             var availableProductCodes = await (inputDbContext ?? _dbContextFactory.Get()).Coverages
-                .Where(x => x.PolicyId == policyId && x.CoverageType == CoverageType.Additional)
+                .Where(x => x.PolicyId == policyId && x.CoverageType == CoverageType.Coverage)
                 .Select(x => new { x.ProductCode, x.ShortName, x.LevelTermPeriod, x.InitialGuaranteedPremiumPeriod })
                 .ToListAsync();
 

@@ -94,10 +94,10 @@ namespace  FendeVan.Core.Workflows.V2.PolicyProducts.Extensions
 
             foreach (var conflictObject in conflictObjectList)
             {
-                // Object type code "117" marks the conflict as aimed at the base coverage; any
-                // other code, or none, is matched against additional coverages.
+                // Object type code "117" (AcordObjectType.CoverageProduct) marks the conflict as aimed at a
+                // coverage; any other code, or none, is matched against cov options.
                 var isBaseProduct = conflictObject.ObjectType.Attributes.tc != null && conflictObject.ObjectType.Attributes.tc == "117";
-                var coverageType = isBaseProduct ? CoverageType.Base : CoverageType.Additional;
+                var coverageType = isBaseProduct ? CoverageType.Coverage : CoverageType.CovOption;
 
                 if (conflictObject.ProductCode == CoverageProductCode.Base)
                 {

@@ -124,7 +124,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries.Helpers
                         CoverageId = coverage.CoverageId,
                         Index = indexOfCoverage + 1,
                         CoverageLivesType = coverage.CoverageLivesType,
-                        SolvedAmount = coverage.CoverageType == CoverageType.Base
+                        SolvedAmount = coverage.CoverageType == CoverageType.Coverage
                             ? _caseTransactionHelper.GetSolvedAmount(coverage.CoverageId)
                             : optionalBenefitAmount,
                         Clients = summaryCoverageInsured,
