@@ -1,0 +1,67 @@
+-- SAMPLE VALUES, for trying the site: two representatives of network 2, each with a business card,
+-- and the role their token gives them (DSIGN_IREPRESENTANT) holding the REP profile's features.
+-- On the web, representatives and their cards come from outside the program (the identity
+-- provider and the data behind it); stubs/IdentityProvider signs in these same codes. Loaded into
+-- the site's FendeVan catalog once its migrations made it (README, Start); run again, it adds
+-- nothing. The network, its financial centres and designations are the reference rows of the
+-- migrations; each card takes the network's default financial centre and designation.
+DECLARE @IdReseau int;
+DECLARE @IdCentreFinancier int;
+DECLARE @IdDesignationPro int;
+DECLARE @IdRole int;
+DECLARE @IdCategorie int;
+DECLARE @IdAgent int;
+
+SELECT @IdReseau = IdReseau FROM dbo.IEBT1006_Reseau WHERE CodeReseau = 2;
+SELECT @IdCentreFinancier = MIN(IdCentreFinancier) FROM dbo.IEBT1002_CentreFinancier WHERE IdReseau = @IdReseau AND EstDefaut = 1;
+SELECT @IdDesignationPro = MIN(IdDesignationPro) FROM dbo.IEBT1004_DesignationPro WHERE IdReseau = @IdReseau AND EstDefaut = 1;
+
+-- The role of the representatives' token, with one permission per feature of the REP profile (as
+-- the desktop stores the profile it receives: AgentController.ObtenirClaimsDesktop).
+IF NOT EXISTS (SELECT 1 FROM dbo.tblPermissionCategory WHERE Name = 'Illustration')
+    INSERT INTO dbo.tblPermissionCategory (Name) VALUES ('Illustration');
+SELECT @IdCategorie = PermissionCategoryId FROM dbo.tblPermissionCategory WHERE Name = 'Illustration';
+
+INSERT INTO dbo.tblPermission (Name, Description, PermissionCategoryId)
+SELECT f.Name, f.Name, @IdCategorie
+FROM (SELECT 'DSIGN_IACCCOORD' AS Name UNION ALL SELECT 'DSIGN_IACCESSITE' UNION ALL SELECT 'DSIGN_ISAUVILLUSTR'
+      UNION ALL SELECT 'DSIGN_IREATRIBILLUSTR' UNION ALL SELECT 'DSIGN_IACCILLUSTRRESEAU' UNION ALL SELECT 'DSIGN_IRECHILLUSTR'
+      UNION ALL SELECT 'DSIGN_IRENOMMILLUSTR' UNION ALL SELECT 'DSIGN_ISAUVPROP' UNION ALL SELECT 'DSIGN_ISUPPRILLUSTR'
+      UNION ALL SELECT 'DSIGN_ISUPPTI') f
+WHERE NOT EXISTS (SELECT 1 FROM dbo.tblPermission p WHERE p.Name = f.Name);
+
+IF NOT EXISTS (SELECT 1 FROM dbo.tblRole WHERE Name = 'DSIGN_IREPRESENTANT')
+    INSERT INTO dbo.tblRole (Name) VALUES ('DSIGN_IREPRESENTANT');
+SELECT @IdRole = RoleId FROM dbo.tblRole WHERE Name = 'DSIGN_IREPRESENTANT';
+
+INSERT INTO dbo.tblRolePermission (RoleId, PermissionId)
+SELECT @IdRole, p.PermissionId
+FROM dbo.tblPermission p
+WHERE p.PermissionCategoryId = @IdCategorie
+  AND NOT EXISTS (SELECT 1 FROM dbo.tblRolePermission rp WHERE rp.RoleId = @IdRole AND rp.PermissionId = p.PermissionId);
+
+-- REP0001, Marie Tremblay.
+IF NOT EXISTS (SELECT 1 FROM dbo.tblAgent WHERE Code = 'REP0001')
+BEGIN
+    INSERT INTO dbo.tblAgent (Code, FirstName, LastName, CompanyName, Email, IsGuest, UserGroup, CreatedDate, ModifiedDate, IdReseau, NomRecherche, PrenomRecherche, Discriminator)
+    VALUES ('REP0001', 'Marie', 'Tremblay', 'Cabinet Tremblay', 'marie.tremblay@exemple.ca', 0, 'A', GETDATE(), GETDATE(), @IdReseau, 'TREMBLAY', 'MARIE', 'IPAAgentEx');
+    SELECT @IdAgent = AgentId FROM dbo.tblAgent WHERE Code = 'REP0001';
+    INSERT INTO dbo.tblAgentRole (AgentId, RoleId) VALUES (@IdAgent, @IdRole);
+    INSERT INTO dbo.tblBusinessCard (AgentId, FirstName, LastName, Title, Company, BusinessPhone, BusinessPhoneExt, CellPhone, Fax, Email, DefaultCard,
+                                     AdresseLigne1, AdresseLigne2, Ville, CodePostal, CodeProvince, IdDesignationPro, IdCentreFinancier, IdReseau, Discriminator)
+    VALUES (@IdAgent, 'Marie', 'Tremblay', 'Conseillère', 'Cabinet Tremblay', '514 555-0101', '12', '514 555-0102', '514 555-0103', 'marie.tremblay@exemple.ca', 1,
+            '100, rue de l''Exemple', 'Bureau 200', 'Montréal', 'H2X 1Y4', 110, @IdDesignationPro, @IdCentreFinancier, @IdReseau, 'IPABusinessCardEx');
+END;
+
+-- REP0002, Jean Gagnon.
+IF NOT EXISTS (SELECT 1 FROM dbo.tblAgent WHERE Code = 'REP0002')
+BEGIN
+    INSERT INTO dbo.tblAgent (Code, FirstName, LastName, CompanyName, Email, IsGuest, UserGroup, CreatedDate, ModifiedDate, IdReseau, NomRecherche, PrenomRecherche, Discriminator)
+    VALUES ('REP0002', 'Jean', 'Gagnon', 'Services financiers Gagnon', 'jean.gagnon@exemple.ca', 0, 'A', GETDATE(), GETDATE(), @IdReseau, 'GAGNON', 'JEAN', 'IPAAgentEx');
+    SELECT @IdAgent = AgentId FROM dbo.tblAgent WHERE Code = 'REP0002';
+    INSERT INTO dbo.tblAgentRole (AgentId, RoleId) VALUES (@IdAgent, @IdRole);
+    INSERT INTO dbo.tblBusinessCard (AgentId, FirstName, LastName, Title, Company, BusinessPhone, BusinessPhoneExt, CellPhone, Fax, Email, DefaultCard,
+                                     AdresseLigne1, AdresseLigne2, Ville, CodePostal, CodeProvince, IdDesignationPro, IdCentreFinancier, IdReseau, Discriminator)
+    VALUES (@IdAgent, 'Jean', 'Gagnon', 'Représentant', 'Services financiers Gagnon', '418 555-0201', NULL, NULL, NULL, 'jean.gagnon@exemple.ca', 1,
+            '200, boulevard de l''Exemple', NULL, 'Québec', 'G1R 2B5', 110, @IdDesignationPro, @IdCentreFinancier, @IdReseau, 'IPABusinessCardEx');
+END;
