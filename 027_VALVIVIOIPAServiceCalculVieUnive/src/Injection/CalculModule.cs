@@ -14,7 +14,8 @@ using VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow.Projections;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessComponent;
 using VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessComponent.Taux;
 using static VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Produits;
-using ICouvertures = VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.BusinessWorkflow.ICouvertures;
+// The coverages are bound under the interface 018's servers resolve (the universal-life one extends it).
+using ICouvertures = VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessWorkflow.ICouvertures;
 
 namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Injection
 {
