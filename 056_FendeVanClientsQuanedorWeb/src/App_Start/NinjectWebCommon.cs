@@ -116,13 +116,16 @@ namespace FendeVan.Clients.Quanedor.Web.App_Start
 
         /// <summary>
         /// The mediator (its resolver is FendeVan.Core's), and the IPA services beside the web's assembly (the modules
-        /// of each VALVIVIO.IPA.Service assembly).
+        /// of each VALVIVIO.IPA.Service assembly); the calculation services' own kernel.
         /// </summary>
         private static void RegisterServices(IKernel kernel)
         {
             kernel.Bind<IMediator>().To<Mediator>().InSingletonScope();
             var bin = Path.GetDirectoryName(new Uri(typeof(NinjectWebCommon).Assembly.CodeBase).LocalPath);
             kernel.Load(Directory.GetFiles(bin, "VALVIVIO.IPA.Service.*.dll").Select(Assembly.LoadFrom));
+            // The calculation services resolve their components from a kernel of their own
+            // (InjectionKernel), which CalculIllustrationServer's factory reads: filled once here.
+            VALVIVIO.IPA.Service.Calcul.Infrastructure.InjectionDependences.Initialiser();
         }
     }
 }
