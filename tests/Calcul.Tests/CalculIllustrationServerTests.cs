@@ -1,0 +1,140 @@
+using System;
+using System.Configuration;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Web;
+using System.Xml.Linq;
+using FendeVan.Clients.Quanedor.Web.App_Start;
+using Ninject;
+using VALVIVIO.IPA.Service.Calcul.AccessLayer.DataAccess;
+using VALVIVIO.IPA.Service.Calcul.Infrastructure;
+using Xunit;
+using IIllustrationServer = FendeVan.Engine.Library.Interface.IIllustrationServer;
+
+namespace Calcul.Tests
+{
+    /// <summary>
+    /// A policy's request sent to the calculation server the site binds (its kernel fills the
+    /// calculation kernel), priced from the rows of 018's Calcul.sql loaded in the tests' catalog.
+    /// </summary>
+    [Collection("Calcul")]
+    public class CalculIllustrationServerTests
+    {
+        /// <summary>Reads the tests' connection string (App.config) outside a request.</summary>
+        private class Lecteur : CalculDataReader
+        {
+            private readonly string _chaine;
+            public Lecteur(string chaine) { _chaine = chaine; }
+            public override string ObtenirConnectionString() => _chaine;
+        }
+
+        private static readonly Lazy<IIllustrationServer> Serveur = new Lazy<IIllustrationServer>(() =>
+        {
+            HttpContext.Current = null;
+            string chaine = ConfigurationManager.ConnectionStrings["Calcul"].ConnectionString;
+            var maitre = new SqlConnectionStringBuilder(chaine);
+            string catalogue = maitre.InitialCatalog;
+            maitre.InitialCatalog = "master";
+            Executer(maitre.ConnectionString, "IF DB_ID(N'" + catalogue + "') IS NULL CREATE DATABASE [" + catalogue + "]");
+            Executer(chaine, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Calcul.sql")));
+            var serveur = NinjectWebCommon.GetKernel().Get<IIllustrationServer>();
+            // Once a request has an HttpContext, Mono's configuration no longer reads App.config's
+            // connection strings: the reader is handed the one read here.
+            InjectionKernel.Instance.Rebind<ICalculDataReader>().ToConstant(new Lecteur(chaine));
+            Common.Logging.LogManager.GetLogger<CalculIllustrationServerTests>();
+            return serveur;
+        });
+
+        private static void Executer(string chaine, string sql)
+        {
+            using (var connexion = new SqlConnection(chaine))
+            {
+                connexion.Open();
+                new SqlCommand(sql, connexion).ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>
+        /// A request in the shape 024's and 027's extractors read: one coverage (ShortName
+        /// CODE_VERSION, family in ProductTypeCode) on one 40-year-old man, non-smoker.
+        /// </summary>
+        private static XDocument Requete(int plateforme, string produit, int famille, decimal montant, string couverture = "", string police = "", string transactions = "")
+        {
+            string code = produit.Split('_')[0];
+            return XDocument.Parse($@"<TXLife><TXLifeRequest><IllustrationRequest>{transactions}</IllustrationRequest><OLifE><Holding><Policy>
+  <ProductCode>{plateforme}</ProductCode><IssueDate>2024-01-15</IssueDate><PaymentMode tc=""1""/><Jurisdiction tc=""1""/>
+  <Life><DivType tc=""2""/><Coverage id=""Coverage_1""><ShortName>{produit}</ShortName><ProductCode>1037419001</ProductCode><LivesType tc=""1""/><EffDate>2024-01-15</EffDate><InitCovAmt>{montant}</InitCovAmt>{couverture}
+    <LifeParticipant PartyID=""Party_1""><IssueAge>40</IssueAge><IssueGender tc=""1""/><TobaccoPremiumBasis tc=""1""/><UnderwritingClass tc=""1""/>
+      <PermTableRating>0</PermTableRating><TempFlatExtraAmt>0</TempFlatExtraAmt><TempFlatExtraDuration>0</TempFlatExtraDuration><EmploymentClass tc=""1""/></LifeParticipant>
+    <OLifEExtension><SequenceCalcul>1</SequenceCalcul><ExclusionCalcul tc=""0""/><ParentCoverageID/><ProductTypeCode>{famille}</ProductTypeCode>
+      <DateTarification>2024-01-15</DateTarification><ExclusionExoInv tc=""0""/><DureeAjustementPrime>0</DureeAjustementPrime>
+      <PourcentageAjustementCommission>0</PourcentageAjustementCommission><IndicateurRMCPotentiel tc=""0""/><CoverageDuration>10</CoverageDuration>
+      <CodePlanSupp><Type tc=""0""/><CodePlan>{code}</CodePlan><Bareme>1</Bareme><DureeRenouvellementPrimes>0</DureeRenouvellementPrimes></CodePlanSupp>
+      <CodePlanSupp><CodePlan/><Bareme/></CodePlanSupp></OLifEExtension></Coverage></Life>
+  <OLifEExtension>{police}<DateTarification>2024-01-15</DateTarification><TauxCapitalisation>0</TauxCapitalisation><PourcentageBoni>0</PourcentageBoni>
+    <EchelleCommission tc=""1""/><IndicateurFraisBaseSurCouverture tc=""0""/><IndicateurFraisSupplementaire tc=""0""/><CalculTriRachat>false</CalculTriRachat>
+    <CalculTriDeces>false</CalculTriDeces><MontantSupplementAssurance>0</MontantSupplementAssurance><CodePaiementAbrege>0</CodePaiementAbrege>
+    <DureePaiementAbrege>0</DureePaiementAbrege><IndProdCPP>0</IndProdCPP><CodeNbreEnfants>0</CodeNbreEnfants></OLifEExtension>
+</Policy></Holding></OLifE></TXLifeRequest></TXLife>");
+        }
+
+        private static XElement Calculer(XDocument requete, bool projection)
+        {
+            var serveur = Serveur.Value;
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(TextWriter.Null));
+            try
+            {
+                HttpContext.Current.Items["CalculProjection"] = projection;
+                var reponse = serveur.ProcessIllustrationRequest(requete).Result;
+                Assert.True(reponse.IsProcessSuccessful, reponse.ProcessException?.ToString());
+                return XElement.Parse(reponse.Response);
+            }
+            finally
+            {
+                HttpContext.Current = null;
+            }
+        }
+
+        /// <summary>
+        /// Term LT10I_1 (platform 1037400001, family 2), 250,000: the COI rate of age 40 in the
+        /// script, 0.60 + 0.004 x 40 x 40 = 7.00 per 1000, times 250 units = 1,750, plus the base
+        /// policy fee of 60 = 1,810 a year; monthly, 1,810 x 0.0875 = 158.38. The projection runs
+        /// the 10 years of the term, tax projection included.
+        /// </summary>
+        [Fact]
+        public void Traditional_term_premium_comes_from_the_rates_of_the_catalog()
+        {
+            var requete = Requete(1037400001, "LT10I_1", 2, 250000m);
+
+            var sommaire = Calculer(requete, false).Element("Couvertures").Element("Couverture");
+            Assert.Equal(1810m, (decimal)sommaire.Element("PrimeAnnuelle"));
+            Assert.Equal(158.38m, (decimal)sommaire.Element("PrimeModale"));
+
+            var projection = Calculer(requete, true);
+            var ages = projection.Descendants("Colonne").First(c => (string)c.Attribute("NomColonne") == "Age").Descendants("Valeur");
+            Assert.Equal(Enumerable.Range(41, 10), ages.Select(a => (int)a));
+        }
+
+        /// <summary>
+        /// The other four platforms each price their coverage from the script's rows: universal life
+        /// (027, its own coverages and cost of insurance), participating whole life (a projection
+        /// in any case), disability and health care (a summary in any case).
+        /// </summary>
+        [Theory]
+        [InlineData(1037400002, "VT10I_1", 2, 250000, "CoutAssuranceAnnuel")]
+        [InlineData(1037400003, "PAR20_1", 1, 250000, "PrimeAnnuelle")]
+        [InlineData(1037400004, "MGTemporaireM1_1", 1037441000, 3000, "PrimeAnnuelle")]
+        [InlineData(1037400005, "GRPSanteM_1", 1037451000, 1, "PrimeAnnuelle")]
+        public void Each_platform_prices_its_coverage_from_the_catalog(int plateforme, string produit, int famille, int montant, string prime)
+        {
+            string transactions = @"<IllustrationTxn><IllusTxnPrimaryType tc=""3""/><IllusTxnSecondaryType tc=""34""/><IllusTxnAmt>0</IllusTxnAmt></IllustrationTxn>
+                <IllustrationTxn><IllusTxnPrimaryType tc=""8""/><IllusTxnSecondaryType tc=""82""/><IllusTxnAmt>4</IllusTxnAmt><OLifEExtension><StartDuration>1</StartDuration><EndDuration>100</EndDuration></OLifEExtension></IllustrationTxn>";
+            string periodes = @"<BenefitPeriod tc=""2""/><EliminationPeriod tc=""90""/><ElimPeriodAcc tc=""90""/>";
+
+            var reponse = Calculer(Requete(plateforme, produit, famille, montant, periodes, transactions: transactions), true);
+
+            Assert.True((decimal)reponse.Element("Couvertures").Element("Couverture").Element(prime) > 0m, reponse.ToString());
+        }
+    }
+}
