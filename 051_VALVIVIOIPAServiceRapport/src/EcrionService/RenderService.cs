@@ -1,6 +1,10 @@
 // The part of the Ecrion XF rendering service proxy that was not shipped beside IDataSource.cs and
 // Reference.cs: the data sources, rendering parameters and SOAP client RemoteReportService calls,
-// written from that caller. The client talks to the endpoint configured as "ecrionService".
+// written from that caller. The client talks to the endpoint configured as "ecrionService"; the
+// Render messages are wrapped (Render holds inputDataSource and renderingParameters, the answer
+// RenderResponse holds RenderResult), as the caller's RenderAsync(...).RenderResult reads them.
+// The operation is declared in the Begin/End form, which RenderAsync wraps in a task: Mono's WCF
+// client runs it, where a task-returning operation gets no call (its channel returns null).
 namespace VALVIVIO.IPA.Service.Rapport.EcrionService {
     using System.Threading.Tasks;
     using System.Xml.Serialization;
@@ -49,20 +53,48 @@ namespace VALVIVIO.IPA.Service.Rapport.EcrionService {
         public PDFOutputSettings PDFOutputSettings { get; set; }
     }
     
-    /// <remarks/>
-    [XmlType(Namespace="http://www.ecrion.com/xfws/2.0")]
+    /// <summary>The Render request: its two parts inside the Render element.</summary>
+    [System.ServiceModel.MessageContractAttribute(WrapperName="Render", WrapperNamespace="http://www.ecrion.com/xfws/2.0", IsWrapped=true)]
+    public partial class RenderRequest {
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.ecrion.com/xfws/2.0", Order=0)]
+        public IDataSource inputDataSource;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.ecrion.com/xfws/2.0", Order=1)]
+        public RenderingParameters renderingParameters;
+        
+        public RenderRequest() {
+        }
+        
+        public RenderRequest(IDataSource inputDataSource, RenderingParameters renderingParameters) {
+            this.inputDataSource = inputDataSource;
+            this.renderingParameters = renderingParameters;
+        }
+    }
+    
+    /// <summary>The Render answer: the rendered document in RenderResponse/RenderResult.</summary>
+    [System.ServiceModel.MessageContractAttribute(WrapperName="RenderResponse", WrapperNamespace="http://www.ecrion.com/xfws/2.0", IsWrapped=true)]
     public partial class RenderResponse {
         
         /// <summary>The rendered document.</summary>
-        public byte[] RenderResult { get; set; }
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.ecrion.com/xfws/2.0", Order=0)]
+        [XmlElement(DataType="base64Binary")]
+        public byte[] RenderResult;
     }
     
-    [System.ServiceModel.ServiceContractAttribute(Namespace="http://www.ecrion.com/xfws/2.0", ConfigurationName="EcrionService.xfwsSoap")]
+    /// <summary>
+    /// The configuration names the contract by its assembly-qualified name: Mono's WCF resolves the
+    /// configured contract name as a type, and a name that is none makes it read the types of every
+    /// loaded assembly, which fails on one whose references are missing (the site's SignalR).
+    /// </summary>
+    [System.ServiceModel.ServiceContractAttribute(Namespace="http://www.ecrion.com/xfws/2.0", ConfigurationName="VALVIVIO.IPA.Service.Rapport.EcrionService.xfwsSoap, VALVIVIO.IPA.Service.Rapport")]
     public interface xfwsSoap {
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://www.ecrion.com/xfws/2.0/Render", ReplyAction="*")]
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://www.ecrion.com/xfws/2.0/Render", ReplyAction="*")]
         [System.ServiceModel.XmlSerializerFormatAttribute()]
-        Task<RenderResponse> RenderAsync(IDataSource inputDataSource, RenderingParameters renderingParameters);
+        System.IAsyncResult BeginRender(RenderRequest request, System.AsyncCallback callback, object asyncState);
+        
+        RenderResponse EndRender(System.IAsyncResult result);
     }
     
     public partial class xfwsSoapClient : System.ServiceModel.ClientBase<xfwsSoap>, xfwsSoap {
@@ -71,8 +103,16 @@ namespace VALVIVIO.IPA.Service.Rapport.EcrionService {
                 base(endpointConfigurationName) {
         }
         
+        System.IAsyncResult xfwsSoap.BeginRender(RenderRequest request, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginRender(request, callback, asyncState);
+        }
+        
+        RenderResponse xfwsSoap.EndRender(System.IAsyncResult result) {
+            return base.Channel.EndRender(result);
+        }
+        
         public Task<RenderResponse> RenderAsync(IDataSource inputDataSource, RenderingParameters renderingParameters) {
-            return base.Channel.RenderAsync(inputDataSource, renderingParameters);
+            return Task<RenderResponse>.Factory.FromAsync(((xfwsSoap)this).BeginRender, ((xfwsSoap)this).EndRender, new RenderRequest(inputDataSource, renderingParameters), null);
         }
     }
 }
