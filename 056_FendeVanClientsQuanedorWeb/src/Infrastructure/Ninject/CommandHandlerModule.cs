@@ -138,6 +138,9 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IAsyncRequestHandler<GenerateReportDataCommand, GenerateReportDataCommandResponse>>().To<GenerateReportDataCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<UpdateReportCommand, UpdateReportCommandResponse>>().To<UpdateReportCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<UpdateReportFileCommand, UpdateReportFileCommandResponse>>().To<UpdateReportFileCommandHandler>().InSingletonScope();
+            // The illustration and commission PDFs of RapportController.
+            Bind<IAsyncRequestHandler<CreerRapportIllustrationCommand, CreerRapportIllustrationCommandResponse>>().To<CreerRapportIllustrationCommandHandler>().InSingletonScope();
+            Bind<IAsyncRequestHandler<CreerRapportCommissionCommand, CreerRapportCommissionCommandResponse>>().To<CreerRapportCommissionCommandHandler>().InSingletonScope();
             // This binding is replaced by the Rebind at the end of Load.
             Bind<IAsyncRequestHandler<CreateReportCommand, CreateReportCommandResponse>>().To<CreateReportCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<InitializePolicyCommand, InitializePolicyCommandResponse>>().To<InitializePolicyCommandHandler>().InSingletonScope();

@@ -53,6 +53,9 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Rebind<IGuidHelper>().To<GuidHelper>().InSingletonScope();  // the core's [Bind] binds it too
             // The core's [Bind] binds the core's generator and, inherited, the client's: the client's stands.
             Rebind<FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators.Interfaces.IBusinessCardXmlGenerator>().To<Clients.Quanedor.Core.Engines.Illustration.Responses.Helpers.Generators.BusinessCardXmlGeneratorEx>().InSingletonScope();
+            // The reports' options are the client's (IPAReportInformation's options, the flags the report
+            // stylesheets and the proposal PDFs read): the client's generator stands over the core's [Bind].
+            Rebind<FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators.Interfaces.IReportOptionsXmlGenerator>().To<Clients.Quanedor.Core.Engines.Illustration.Responses.Helpers.Generators.ReportOptionsXmlGenerator>().InSingletonScope();
 
             Bind<IMergePdfTool>().To<MergePdfTool>().InSingletonScope();
 
