@@ -146,7 +146,9 @@ namespace EcrionXF
                     process.WaitForExit();
                     if (process.ExitCode != 0 || !File.Exists(output))
                     {
-                        throw new InvalidOperationException("FOP failed: " + errors.Result.Trim());
+                        // FOP's own error lines tell the fault (around them: the launcher's warnings, Java's stack).
+                        var erreurs = errors.Result.Split('\n').Where(l => l.StartsWith("[ERROR]")).ToArray();
+                        throw new InvalidOperationException("FOP failed: " + (erreurs.Any() ? string.Join("\n", erreurs) : errors.Result.Trim()));
                     }
                 }
                 return File.ReadAllBytes(output);
