@@ -7,6 +7,7 @@ using FendeVan.Core.Repositories;
 using FendeVan.Core.Repositories.Factory;
 using FendeVan.Core.Repositories.Mappers;
 using Ninject.Modules;
+using System;
 using System.IO;
 using System.Reflection;
 using FendeVan.Core.Engines.Illustration.Helpers;
@@ -43,7 +44,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             // Rebind where the core's [Bind] attributes bind the service too, so that one binding stands.
             Rebind<IAgeFromInsuredHelper>().To<AgeFromInsuredHelper>().InSingletonScope();
             Rebind<ITemplateDocumentMapper>().To<TemplateDocumentMapper>().InSingletonScope();
-            Bind<IIllustrationRequestTemplatesRepository>().To<IllustrationRequestTemplatesFromXmlFilesRepository>().InSingletonScope().WithConstructorArgument("filesPath", Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.Replace("file:///", "")) + "\\..\\App_Data\\ProductGroups\\RequestTemplates");
+            Bind<IIllustrationRequestTemplatesRepository>().To<IllustrationRequestTemplatesFromXmlFilesRepository>().InSingletonScope().WithConstructorArgument("filesPath", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data", "ProductGroups", "RequestTemplates"));
             Rebind<IIllustrationRequestTemplatesFactory>().To<IllustrationRequestTemplatesFactory>().InSingletonScope();
             
             // The request, response and data provider types are singletons too, so a single
