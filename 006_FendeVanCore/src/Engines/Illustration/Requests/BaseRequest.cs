@@ -100,7 +100,7 @@ namespace FendeVan.Core.Engines.Illustration.Requests
             _illustrationXmlHelper.FillOrCreateChild(illustrationRequestElement, "EndDate", _txLifeHelper.FormatDate(policyIssueDate.AddYears(maxCoverageIssueAge - maxInsuredIssueAge)));
         }
 
-        public void FillPolicy(XDocument request, Portfolio portfolioEntity, Policy policyEntity, DateTime policyIssueDate, PolicyProduct policyProduct, AgeCalculationMethod ageCalculationMethod)
+        public virtual void FillPolicy(XDocument request, Portfolio portfolioEntity, Policy policyEntity, DateTime policyIssueDate, PolicyProduct policyProduct, AgeCalculationMethod ageCalculationMethod)
         {
             var policyElement = request.XPathSelectElement("/TXLife/TXLifeRequest/OLifE/Holding/Policy");
             _illustrationXmlHelper.FillOrCreateChild(policyElement, "ProductCode", policyEntity.PolicyProductCode);
@@ -417,7 +417,7 @@ namespace FendeVan.Core.Engines.Illustration.Requests
             .SetAttributeValue("tc", ((int)agentRelationRole).ToString(CultureInfo.InvariantCulture));
         }
 
-        public void FillCoverages(XDocument request, Policy policyEntity, PolicyProduct policyProduct, DateTime policyIssueDate, AgeCalculationMethod ageCalculationMethod)
+        public virtual void FillCoverages(XDocument request, Policy policyEntity, PolicyProduct policyProduct, DateTime policyIssueDate, AgeCalculationMethod ageCalculationMethod)
         {
             var lifeElement = request.XPathSelectElement("/TXLife/TXLifeRequest/OLifE/Holding/Policy/Life");
             if (lifeElement == null)
@@ -677,7 +677,7 @@ namespace FendeVan.Core.Engines.Illustration.Requests
             holdingElement.SetAttributeValue("id", _illustrationXmlHelper.FormatIdentifier("Holding", policyEntity.PolicyId.ToString(CultureInfo.InvariantCulture)));
         }
 
-        public void FillCovOptions(XDocument request, Policy policyEntity, PolicyProduct policyProduct, DateTime policyIssueDate, AgeCalculationMethod ageCalculationMethod)
+        public virtual void FillCovOptions(XDocument request, Policy policyEntity, PolicyProduct policyProduct, DateTime policyIssueDate, AgeCalculationMethod ageCalculationMethod)
         {
             var lifeElement = request.XPathSelectElement("/TXLife/TXLifeRequest/OLifE/Holding/Policy/Life");
 

@@ -1,6 +1,11 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Xml.Linq;
+using System.Xml.XPath;
+using FendeVan.Clients.Quanedor.Core.Models;
+using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Engines.DefaultValues;
 using FendeVan.Core.Engines.Illustration.Helpers;
 using FendeVan.Core.Engines.Illustration.Requests.Helpers;
@@ -8,22 +13,27 @@ using FendeVan.Core.Engines.Illustration.Requests.IllustrationTransactions;
 using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
+using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Tools.Interfaces;
+using VALVIVIO.IPA.Service.Core.Models.Tools;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
+using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 
 namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
 {
     /// <summary>
     /// The Quanedor request builder: the core's, with the IPA services that give the plan codes
-    /// of the coverages and the discounted protections.
+    /// of the coverages, their products and the discounted protections.
     /// </summary>
     public partial class BaseRequest
     {
         private readonly IXmlHelper _xmlHelper;
+        private readonly ITxLifeHelper _txLifeHelper;
         private readonly IDeterminationCodePlan _serviceDeterminationCodePlan;
         private readonly IProduitProtection _serviceProduitProtection;
+        private readonly IProduitGarantie _serviceProduitGarantie;
         private readonly IProtection _serviceProtection;
 
         public BaseRequest(
@@ -39,18 +49,194 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
             IDateTimeHelper dateTimeHelper,
             IDeterminationCodePlan serviceDeterminationCodePlan,
             IProduitProtection serviceProduitProtection,
+            IProduitGarantie serviceProduitGarantie,
             IProtection serviceProtection)
             : base(txLifeHelper, illustrationXmlHelper, dateTool, defaultValuesFactory, requestHelper, guidHelper, ageFromInsuredHelper, illustrationTransactionRequest, illustrationResourceTool, dateTimeHelper)
         {
             _xmlHelper = illustrationXmlHelper;
+            _txLifeHelper = txLifeHelper;
             _serviceDeterminationCodePlan = serviceDeterminationCodePlan;
             _serviceProduitProtection = serviceProduitProtection;
+            _serviceProduitGarantie = serviceProduitGarantie;
             _serviceProtection = serviceProtection;
         }
 
         /// <summary>
+        /// The Quanedor policy as the calculation reads it: the platform, its dates, payment mode and
+        /// province, the participation option and, in its extension, the rating date (the day the
+        /// request is built), the CPP indicator, the family situation, the secondary policy fee, the
+        /// platform's capitalisation rate and the participation's insurance supplement, shortened
+        /// payment and tax rate. What the policy does not hold (commission scale, bonus, the rate of
+        /// return flags, number of children) is sent as none, so each element the calculation reads
+        /// stands.
+        /// </summary>
+        public override void FillPolicy(XDocument request, Portfolio portfolioEntity, Policy policyEntity, DateTime policyIssueDate, PolicyProduct policyProduct, AgeCalculationMethod ageCalculationMethod)
+        {
+            var police = (IPAPolicyEx)policyEntity;
+            var participation = police.IPAParticipation;
+            var policyElement = request.XPathSelectElement("/TXLife/TXLifeRequest/OLifE/Holding/Policy");
+
+            _xmlHelper.FillOrCreateChild(policyElement, "ProductCode", police.PolicyProductCode);
+            _xmlHelper.FillOrCreateChild(policyElement, "PlanName", policyProduct.PlanName);
+            _xmlHelper.FillOrCreateChild(policyElement, "ShortName", policyProduct.ShortName);
+            _xmlHelper.FillOrCreateChild(policyElement, "EffDate", _txLifeHelper.FormatDate(policyIssueDate));
+            _xmlHelper.FillOrCreateChild(policyElement, "IssueDate", _txLifeHelper.FormatDate(policyIssueDate));
+            _xmlHelper.FillOrCreateChild(policyElement, "PaymentMode", police.PaymentMode.ToString(CultureInfo.InvariantCulture)).SetAttributeValue("tc", police.PaymentMode);
+            _xmlHelper.FillOrCreateChild(policyElement, "Jurisdiction", string.Empty).SetAttributeValue("tc", police.IPA_CodeProvince);
+            _xmlHelper.FillOrCreateChild(_xmlHelper.GetOrCreateChild(policyElement, "Life"), "DivType", string.Empty)
+                .SetAttributeValue("tc", participation != null ? (int)participation.CodeOptionParticipation : 0);
+
+            var olifeExtensionElement = _xmlHelper.GetOrCreateChild(policyElement, "OLifEExtension");
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "FendeVanIllustrationID", police.PolicyId.ToString(CultureInfo.InvariantCulture));
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "DateTarification", _txLifeHelper.FormatDate(DateTimeIPA.Today));
+            // A protection carries a supplementary product code only on a CPP product.
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "IndProdCPP", police.Coverages.OfType<IPACoverageEx>().Any(c => c.CodeProduitSupplementaire != null) ? "1" : "0");
+            if (police.SituationFamiliale.HasValue)
+            {
+                _xmlHelper.FillOrCreateChild(olifeExtensionElement, "SituationFamiliale", police.SituationFamiliale.Value.ToString(CultureInfo.InvariantCulture));
+            }
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "CodeNbreEnfants", "0");
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "EchelleCommission", string.Empty).SetAttributeValue("tc", 0);
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "PourcentageBoni", "0");
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "CalculTriRachat", "false");
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "CalculTriDeces", "false");
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "IndicateurFraisBaseSurCouverture", string.Empty).SetAttributeValue("tc", 0);
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "IndicateurFraisSupplementaire", string.Empty).SetAttributeValue("tc", police.AppliquerFraisPoliceSecondaire ? 1 : 0);
+            var configuration = (policyProduct.OLifEExtension as PolicyProductOLifEExtension)?.PolicyProductConfiguration as IPAPolicyProductConfiguration;
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "TauxCapitalisation", _txLifeHelper.FormatAmount(configuration?.IPAConfiguration?.IPAParticipation?.IPATauxCapitalisation ?? 0m));
+
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "MontantSupplementAssurance", _txLifeHelper.FormatAmount(participation?.MontantSupplement ?? 0m));
+            if (participation?.CodeDureeSupplement != null)
+            {
+                _xmlHelper.FillOrCreateChild(olifeExtensionElement, "TypeGarantieSupplement", participation.CodeDureeSupplement);
+            }
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "CodePaiementAbrege", participation != null ? ((int)participation.CodePaiementAbrege).ToString(CultureInfo.InvariantCulture) : "0");
+            if (participation?.TypeDureePaiementAbrege != null)
+            {
+                _xmlHelper.FillOrCreateChild(olifeExtensionElement, "TypePaiementAbrege", ((int)participation.TypeDureePaiementAbrege.Value).ToString(CultureInfo.InvariantCulture));
+            }
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "DureePaiementAbrege", (participation?.DureePaiementAbrege ?? 0).ToString(CultureInfo.InvariantCulture));
+
+            if (participation != null)
+            {
+                // The tax rate goes as the illustration transaction of a specified tax bracket.
+                request.XPathSelectElement("/TXLife/TXLifeRequest/IllustrationRequest")?.Add(new XElement("IllustrationTxn",
+                    new XElement("IllusTxnPrimaryType", new XAttribute("tc", 2)),
+                    new XElement("IllusTxnSecondaryType", new XAttribute("tc", 20)),
+                    new XElement("IllusTxnAmt", participation.TauxImpot.ToString(CultureInfo.InvariantCulture))));
+            }
+        }
+
+        /// <summary>
+        /// Every coverage of the policy, in the order of their ids (protections, their options and
+        /// guarantees alike: the calculation prices each Coverage of the request it does not exclude).
+        /// </summary>
+        public override void FillCoverages(XDocument request, Policy policyEntity, PolicyProduct policyProduct, DateTime policyIssueDate, AgeCalculationMethod ageCalculationMethod)
+        {
+            var lifeElement = request.XPathSelectElement("/TXLife/TXLifeRequest/OLifE/Holding/Policy/Life");
+            if (lifeElement == null)
+            {
+                return;
+            }
+
+            var police = (IPAPolicyEx)policyEntity;
+            // The service is asynchronous; it runs on the thread pool so that the wait does not
+            // depend on the caller's synchronization context.
+            var protectionsRabais = Task.Run(() => ObtenirProtectionsRabais(police.PolicyId, police.PolicyProductCode, police.EstCotationSpeciale)).Result.ToList();
+
+            foreach (var couverture in police.Coverages.OfType<IPACoverageEx>().OrderBy(c => c.CoverageId))
+            {
+                var coverageElement = new XElement("Coverage");
+                FillCouverture(coverageElement, couverture, police, policyIssueDate, ageCalculationMethod, protectionsRabais.Contains(couverture.CoverageId));
+                lifeElement.Add(coverageElement);
+            }
+        }
+
+        /// <summary>
+        /// Nothing: FillCoverages writes every coverage of the policy, the guarantees and options too.
+        /// </summary>
+        public override void FillCovOptions(XDocument request, Policy policyEntity, PolicyProduct policyProduct, DateTime policyIssueDate, AgeCalculationMethod ageCalculationMethod)
+        {
+        }
+
+        /// <summary>
+        /// One coverage: its id, product code, plan code (as ShortName, "PLAN_BAREME"), lives type,
+        /// dates, amount (its first case transaction) and insureds, and in its extension what the
+        /// calculation reads of it: calculation sequence, exclusions, rating date, product family
+        /// (ProductTypeCode), parent coverage, discount eligibility, premium and commission
+        /// adjustments and its supplementary plan codes. A protection (level Coverage) reads them
+        /// from its product; the other levels from their guarantee, and take the family of their
+        /// protection (the top of their parents, else the policy's first protection).
+        /// </summary>
+        private void FillCouverture(XElement coverageElement, IPACoverageEx couverture, IPAPolicyEx police, DateTime policyIssueDate, AgeCalculationMethod ageCalculationMethod, bool estRabais)
+        {
+            var dateTarification = couverture.IPA_DateTarification ?? DateTimeIPA.Today;
+            var codePlan = _serviceDeterminationCodePlan.DeterminerCodePlan(new DeterminerCodePlanRequete { Protection = couverture, Date = dateTarification }).Donnees?.CodePlan;
+            var produit = couverture.CoverageType == CoverageType.Coverage ? _serviceProduitProtection.ObtenirProduit(couverture.ProductCode, dateTarification, police.EstCotationSpeciale).Donnees : null;
+            var extensionProduit = produit?.OLifEExtension as IPACoverageProductOLifEExtension;
+            var garantie = couverture.CoverageType != CoverageType.Coverage
+                ? (_serviceProduitGarantie.ObtenirGarantie(police.PolicyProductCode, couverture.ProductCode, dateTarification, police.EstCotationSpeciale).Donnees?.OLifEExtension as IPACovOptionOLifEExtension)?.IPAGarantieComp
+                : null;
+            Coverage protection = couverture;
+            while (protection.ParentCoverage != null)
+            {
+                protection = protection.ParentCoverage;
+            }
+            if (protection.CoverageType != CoverageType.Coverage)
+            {
+                protection = police.Coverages.FirstOrDefault(c => c.CoverageType == CoverageType.Coverage);
+            }
+            var extensionFamille = protection == couverture ? extensionProduit
+                : protection != null ? _serviceProduitProtection.ObtenirProduit(protection.ProductCode, dateTarification, police.EstCotationSpeciale).Donnees?.OLifEExtension as IPACoverageProductOLifEExtension
+                : null;
+            var definitionCodePlan = (extensionProduit?.IPAGestionCodePlan ?? garantie?.IPAGestionCodePlan)?.IPAListeCodePlan
+                .FirstOrDefault(d => d.IPACodePlan + "_" + d.IPABareme == codePlan);
+
+            coverageElement.SetAttributeValue("id", _xmlHelper.FormatIdentifier(typeof(Coverage), couverture.CoverageId.ToString(CultureInfo.InvariantCulture)));
+            _xmlHelper.FillOrCreateChild(coverageElement, "ProductCode", ((int)couverture.ProductCode).ToString(CultureInfo.InvariantCulture));
+            _xmlHelper.FillOrCreateChild(coverageElement, "ShortName", codePlan ?? string.Empty);
+            _xmlHelper.FillOrCreateChild(coverageElement, "LivesType", couverture.CoverageLivesType.ToString()).SetAttributeValue("tc", (int)couverture.CoverageLivesType);
+            _xmlHelper.FillOrCreateChild(coverageElement, "EffDate", _txLifeHelper.FormatDate(policyIssueDate));
+            _xmlHelper.FillOrCreateChild(coverageElement, "InitCovAmt", _txLifeHelper.FormatAmount(couverture.CaseTransactions.FirstOrDefault()?.Amount ?? 0m));
+            if (couverture.AgeEquivalent.HasValue)
+            {
+                // A coverage priced at an equivalent age carries it, with its gender and smoker status.
+                _xmlHelper.FillOrCreateChild(coverageElement, "EquivalentAge", couverture.AgeEquivalent.Value.ToString(CultureInfo.InvariantCulture));
+                _xmlHelper.FillOrCreateChild(coverageElement, "IssueGender", couverture.SexeEquivalent ?? string.Empty).SetAttributeValue("tc", couverture.SexeEquivalent == "F" ? 2 : 1);
+                _xmlHelper.FillOrCreateChild(coverageElement, "TobaccoPremiumBasis", couverture.StatutEquivalent == true ? "Smoker" : "NonSmoker").SetAttributeValue("tc", couverture.StatutEquivalent == true ? 2 : 1);
+            }
+            FillLifeParticipantsEx(coverageElement, couverture, ageCalculationMethod, policyIssueDate, produit, null);
+
+            var olifeExtensionElement = _xmlHelper.GetOrCreateChild(coverageElement, "OLifEExtension");
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "FendeVanCoverageID", couverture.CoverageId.ToString(CultureInfo.InvariantCulture));
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "DateTarification", _txLifeHelper.FormatDate(dateTarification));
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, Constantes.SequenceCalcul, (extensionProduit?.IPAPrioriteCalcul ?? garantie?.IPAPrioriteCalcul ?? 0).ToString(CultureInfo.InvariantCulture));
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "ExclusionCalcul", string.Empty).SetAttributeValue("tc", (string)definitionCodePlan?.IPAExclusionCalcul?.Attributes.tc ?? "0");
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "ExclusionExoInv", string.Empty).SetAttributeValue("tc", (string)definitionCodePlan?.IPAExclusionExoInv?.Attributes.tc ?? (string)garantie?.IPAExclusionExoInv?.Attributes.tc ?? "0");
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "ProductTypeCode", (string)extensionFamille?.IPAFamilleProduit?.PolicyProductTypeCode?.Attributes.tc ?? "0");
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, Constantes.ParentCoverageId, couverture.ParentCoverageId.HasValue
+                ? _xmlHelper.FormatIdentifier(typeof(Coverage), couverture.ParentCoverageId.Value.ToString(CultureInfo.InvariantCulture))
+                : string.Empty);
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "IndicateurRMCPotentiel", string.Empty).SetAttributeValue("tc", estRabais ? 1 : 0);
+            if (couverture.PourcentageAjustementPrime.HasValue)
+            {
+                _xmlHelper.FillOrCreateChild(olifeExtensionElement, "PourcentageAjustementPrime", couverture.PourcentageAjustementPrime.Value.ToString(CultureInfo.InvariantCulture));
+            }
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "PourcentageAjustementCommission", (couverture.PoucentageAjustementCommission ?? 0m).ToString(CultureInfo.InvariantCulture));
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "DureeAjustementPrime", (couverture.DureeAjustementPrime ?? 0).ToString(CultureInfo.InvariantCulture));
+
+            // The coverage is not yet in the request: the main protection's plan code reads its
+            // rating date from the coverage's own extension.
+            if (couverture.CodeProduitSupplementaire != null)
+            {
+                AjouterCodePlanSuppProtectionPrincipale(coverageElement, couverture);
+            }
+            CompleterCodesPlanSupp(olifeExtensionElement, couverture);
+        }
+
+        /// <summary>
         /// Appends a CodePlanSupp to the coverage's extension, as the calculation reads it: the
-        /// mode as its Type (1, annual, is the plan of the main protection), the plan code and
+        /// mode as its Type (0, annual, is the plan of the main protection), the plan code and
         /// its scale ("PLAN_BAREME"), and the premium renewal years when there are any.
         /// </summary>
         private void RemplirCodePlanSupp(string codePlan, ModeFractionnement modeFractionnement, int? dureeRenouvellementPrimes, XElement olifeExtensionElement)
@@ -69,12 +255,42 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
         }
 
         /// <summary>
+        /// Completes the coverage's extension to the two supplementary plans the calculation reads
+        /// (CodePlanSupp[1] and [2]): the missing ones have no type (read as none) and no plan, and
+        /// carry the coverage's own premium renewal years.
+        /// </summary>
+        private void CompleterCodesPlanSupp(XElement olifeExtensionElement, IPACoverageEx couverture)
+        {
+            while (olifeExtensionElement.Elements(Constantes.CodePlanSupp).Count() < 2)
+            {
+                _xmlHelper.AppendChild(olifeExtensionElement, new XElement(Constantes.CodePlanSupp,
+                    new XElement(Constantes.CodePlan),
+                    new XElement(Constantes.Bareme),
+                    new XElement(Constantes.DureeRenouvellementPrimes, couverture.LevelTermPeriod ?? 0)));
+            }
+        }
+
+        /// <summary>
         /// Fills the participant of an insured coverage as the core fills the insured of a
-        /// coverage (party, names, issue age, gender, tobacco and underwriting class).
+        /// coverage (party, names, issue age, gender), then with the rating the IPA services keep
+        /// on the insured coverage: smoker status, underwriting class, permanent surcharge and
+        /// temporary flat extra (none is sent as 0).
         /// </summary>
         private void FillLifeParticipantEx(XElement lifeParticipantElement, InsuredCoverage insuredCoverage, AgeCalculationMethod ageCalculationMethod, DateTime policyIssueDate, CoverageProduct coverageProduct, CovOptionProduct covOptionProduct)
         {
             FillLifeParticipant(lifeParticipantElement, insuredCoverage.Insured, ageCalculationMethod);
+
+            var insuredCoverageEx = insuredCoverage as IPAInsuredCoverageEx;
+            if (insuredCoverageEx == null)
+            {
+                return;
+            }
+
+            _xmlHelper.FillOrCreateChild(lifeParticipantElement, "TobaccoPremiumBasis", insuredCoverageEx.IPA_TobaccoUse ? "Smoker" : "NonSmoker").SetAttributeValue("tc", insuredCoverageEx.IPA_TobaccoUse ? 2 : 1);
+            _xmlHelper.FillOrCreateChild(lifeParticipantElement, "UnderwritingClass", string.Empty).SetAttributeValue("tc", insuredCoverageEx.IPA_UWClass ?? 0);
+            _xmlHelper.FillOrCreateChild(lifeParticipantElement, "PermTableRating", (insuredCoverageEx.IPA_PermTableRating ?? 0).ToString(CultureInfo.InvariantCulture));
+            _xmlHelper.FillOrCreateChild(lifeParticipantElement, "TempFlatExtraAmt", _txLifeHelper.FormatAmount(insuredCoverageEx.IPA_TempFlatExtra ?? 0m));
+            _xmlHelper.FillOrCreateChild(lifeParticipantElement, "TempFlatExtraDuration", (insuredCoverageEx.IPA_TempFlatExtraDuration ?? 0).ToString(CultureInfo.InvariantCulture));
         }
     }
 }
