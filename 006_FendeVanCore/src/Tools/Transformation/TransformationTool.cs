@@ -36,6 +36,7 @@ namespace FendeVan.Core.Tools.Transformation
                     {
                         if (assembly.GetManifestResourceStream(xslResource) == null)
                         {
+                            this._log.Error($"Stylesheet {xslResource} not found in {assembly.GetName().Name}: the input is returned untransformed.");
                             return inputDocument;
                         }
 

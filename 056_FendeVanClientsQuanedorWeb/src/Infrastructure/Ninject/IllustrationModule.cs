@@ -51,7 +51,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             // instance is shared by every concurrent illustration call.
             Rebind<IIllustrationTransactionRequest>().To<IllustrationTransactionRequest>().InSingletonScope();
             Rebind<IBaseRequest>().To<Clients.Quanedor.Core.Engines.Illustration.Requests.BaseRequest>().InSingletonScope();
-            Rebind<IResponse>().To<BaseResponse>().InSingletonScope();
+            Rebind<IResponse>().To<Clients.Quanedor.Core.Engines.Illustration.Responses.BaseResponse>().InSingletonScope();
             Bind<IDataProviderFactory>().To<DataProviderFactory>().InSingletonScope();
             Rebind<IDataProviderHelper>().To<DataProviderHelper>().InSingletonScope();
             Bind<IIllustrationServer>().To<CalculIllustrationServer>().InSingletonScope();
