@@ -59,12 +59,6 @@ namespace VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities
             GestionAutonomieFamilleUnique = 1008,
             INP = 1009,
             INVAvenir = 1010,
-            /// <summary>
-            /// The family whose tax projection ends at the coverage's expiry (Couverture's Omega):
-            /// the term family, so the same value as Temporaires (declared first, whose name
-            /// ToString gives).
-            /// </summary>
-            Invalidité = Temporaires,
             Jeunes = 1012,
             MGCPP = 1013,
             MGCPPTI = 1014,
@@ -90,11 +84,6 @@ namespace VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities
             TemporaireInvaliditéMGINVModulé = 1034,
             ViagereInvalidité = 1035,
             ViagereInvaliditéSansDID = 1036,
-            /// <summary>
-            /// The family whose tax projection ends at age 106 (Couverture's Omega): the permanent
-            /// family, so the same value as Permanentes (declared first, whose name ToString gives).
-            /// </summary>
-            VieEntiere = Permanentes,
             Sante_Frais_Medicaux = 1038,
             ObsèquesComplètes = 1039
         }

@@ -494,13 +494,13 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow
 
             InitialisationProjsSiIndicateurCPP(donneeBdProduitCie, donneesCouvs);
 
-            // Omega is set only for disability (to the expiry value) and whole life (to 106).
+            // Omega is set only for term (to the expiry value) and permanent coverages (to 106).
             // Other families keep their previous Omega.
-            if (DonneesCouvCourante.FamilleProtection == FamilleProtection.Invalidité)
+            if (DonneesCouvCourante.FamilleProtection == FamilleProtection.Temporaires)
             {
                 DonneesCouvCourante.Omega = DonneesCouvCourante.ValeurTypeExpiration;
             }
-            else if (DonneesCouvCourante.FamilleProtection == FamilleProtection.VieEntiere)
+            else if (DonneesCouvCourante.FamilleProtection == FamilleProtection.Permanentes)
             {
                 DonneesCouvCourante.Omega = 106;
             }
