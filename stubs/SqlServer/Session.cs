@@ -778,7 +778,8 @@ static class Tds
             if (sample != null) clr = sample.GetType();
             w.Int(0); w.UShort(schema?[c].IsIdentity == true ? 0x11 : 1);
             if ((Type)clr == typeof(bool)) { w.Byte(0x68); w.Byte(1); }
-            else if ((Type)clr == typeof(short) || (Type)clr == typeof(int) || (Type)clr == typeof(long)) { w.Byte(0x26); w.Byte((Type)clr == typeof(short) ? 2 : (Type)clr == typeof(int) ? 4 : 8); }
+            // A smallint column is SQL Server's tinyint (the only type translated to it), sent as one.
+            else if ((Type)clr == typeof(short) || (Type)clr == typeof(int) || (Type)clr == typeof(long)) { w.Byte(0x26); w.Byte((Type)clr == typeof(short) ? 1 : (Type)clr == typeof(int) ? 4 : 8); }
             else if ((Type)clr == typeof(float) || (Type)clr == typeof(double)) { w.Byte(0x6D); w.Byte((Type)clr == typeof(float) ? 4 : 8); }
             else if ((Type)clr == typeof(decimal))
             {
@@ -830,7 +831,7 @@ static class Tds
         byte[] b = v switch
         {
             bool o => new[] { (byte)(o ? 1 : 0) },
-            short o => BitConverter.GetBytes(o),
+            short o => new[] { (byte)o },
             int o => BitConverter.GetBytes(o),
             long o => BitConverter.GetBytes(o),
             float o => BitConverter.GetBytes(o),
