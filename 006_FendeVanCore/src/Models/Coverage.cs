@@ -20,6 +20,7 @@ namespace FendeVan.Core.Models
             InsuredCoverages = new List<InsuredCoverage>();
             ChildCoverages = new List<Coverage>();
             Transactions = new List<Transaction>();
+            CaseTransactions = new List<CaseTransaction>();
             Graphs = new List<Graph>();
             DividendOptions = new List<DividendOption>();
         }
@@ -55,8 +56,11 @@ namespace FendeVan.Core.Models
         [DataMap("ParentCoverageProductCode")]
         public CoverageProductCode? ParentCoverageProductProductCode { get; set; }
 
+        /// <summary>
+        /// Optional, as CoverageMap maps it: the IPA services keep it null (the plan code) outside a
+        /// special quotation.
+        /// </summary>
         [DataMap("CoverageName")]
-        [Required]
         public string ShortName { get; set; }
 
         /// <summary>
