@@ -798,8 +798,8 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
                     // Other families keep their transaction amounts.
                     switch (familleInvalidite)
                     {
-                        case PolicyProductType.OLI_PRODTYPE_TERM:
-                        case PolicyProductType.OLI_PRODTYPE_WL:
+                        case PolicyProductType.Temporaire:
+                        case PolicyProductType.Vie:
 
                             var obtenirMontantRenteMaximumReponse = _montantRenteMaximum.Obtenir(new ObtenirMontantRenteMaximumRequete
                             {
@@ -916,7 +916,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
 
             // The annuity amount is set only for the Temporaire and Vie families, even when the
             // policy was created empty.
-            if (requete.Famille == PolicyProductType.OLI_PRODTYPE_TERM || requete.Famille == PolicyProductType.OLI_PRODTYPE_WL)
+            if (requete.Famille == PolicyProductType.Temporaire || requete.Famille == PolicyProductType.Vie)
             {
                 await _illustration.MettreAJourMontantRente(reponseCreerIllustration.Donnees.PolicyId, requete.Famille);
             }

@@ -293,6 +293,11 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             GarantiesComplementaires = 1037409000,
             // Universal life: a family of its own, value chosen (nothing tells it).
             Universelle = 1037499033,
+            // The disability families whose first annuity 038 sets at the maximum (its disability
+            // switch and its creation): not the life families 1 and 2 of the other platforms, which
+            // have no professional information; values chosen.
+            Temporaire = 1037499034,
+            Vie = 1037499035,
             // A family of its own that no product code above carries.
             Pregnant = 1037499000,
             // The retail accident and SIRET families of 014's coverage queries: codes chosen here.
