@@ -141,14 +141,16 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries
         /// </summary>
         private async Task<List<CoverageSummaryInformation>> GetCoverageSummaries(IPAPolicyEx policy, CoverageType coverageType, bool calcResultsAreAvailable)
         {
-            var coverages = policy.Coverages.Where(c => c.CoverageType == coverageType).ToList();
+            // A guarantee's root holds no insured (its lines do), so only coverages with an insured are listed.
+            var coverages = policy.Coverages.Where(c => c.CoverageType == coverageType && c.InsuredCoverages.Any()).ToList();
             var miniInformations = await _caseSummaryQueryHelper.GetCoverageMiniInformationList(coverages, calcResultsAreAvailable, _dataProvider, policy);
 
             return miniInformations.Select(info => new CoverageSummaryInformation
             {
                 CoverageInfo = info,
                 TypeProduit = coverageType,
-                Famille = _serviceProduitProtection.ObtenirFamille(info.ProductCode, policy.EstCotationSpeciale).Donnees,
+                // Only a protection has a product family; a guarantee is no coverage product.
+                Famille = coverageType == CoverageType.Coverage ? _serviceProduitProtection.ObtenirFamille(info.ProductCode, policy.EstCotationSpeciale).Donnees : null,
                 PrimeAnnuelle = Premium(policy.PolicyId, Constantes.PrimeAnnuelle, info.CoverageId),
                 PrimeModale = Premium(policy.PolicyId, Constantes.PrimeModale, info.CoverageId)
             }).ToList();
