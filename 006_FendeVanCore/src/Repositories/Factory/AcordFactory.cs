@@ -104,8 +104,13 @@ namespace FendeVan.Core.Repositories.Factory
 
 		private object CreateObjectFromList(object parentObject)
 		{
-			// Assumes the list is a generic type with a parameterless-constructible element type.
-			return Activator.CreateInstance(parentObject.GetType().GetGenericArguments()[0]);
+			// Assumes the list is a generic type with a parameterless-constructible element type. A
+			// type of the element's name in an earlier namespace of the list that derives from it (a
+			// client's model) is created in its place.
+			var itemType = parentObject.GetType().GetGenericArguments()[0];
+			var type = namespaceList.Select(item => Type.GetType(string.Format(item, itemType.Name)))
+				.FirstOrDefault(t => t != null && itemType.IsAssignableFrom(t)) ?? itemType;
+			return Activator.CreateInstance(type);
 		}
 	}
 }

@@ -86,6 +86,13 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<FendeVan.Core.Workflows.PolicyProducts.Managers.CoverageProducts.ICoverageProductManager>().To<FendeVan.Core.Workflows.PolicyProducts.Managers.CoverageProducts.CoverageProductManager>().InSingletonScope();
             Bind<FendeVan.Core.Workflows.PolicyProducts.Managers.CostOfInsurance.ICostOfInsuranceManager>().To<FendeVan.Core.Workflows.PolicyProducts.Managers.CostOfInsurance.CostOfInsuranceManager>().InSingletonScope();
             Bind<IPolicyProductsRepository>().To<PolicyProductsFromXmlFilesRepository>().InSingletonScope().WithConstructorArgument("filesPath", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data", "PolicyProducts"));
+            // The files are read as the Quanedor products they are: the web's factory finds the IPA
+            // models, and the coverage, cov option and underwriting class products take the IPA
+            // extensions (under the names AcordFactory asks; the policy product's is NinjectWebCommon's).
+            Bind<FendeVan.Core.Repositories.Factory.IAcordFactory>().To<Repositories.Factory.AcordFactory>();
+            Bind<FendeVan.Core.Models.ACORD2.IOLifEExtension>().To<FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions.IPACoverageProductOLifEExtension>().Named("CoverageProduct");
+            Bind<FendeVan.Core.Models.ACORD2.IOLifEExtension>().To<FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions.IPACovOptionOLifEExtension>().Named("CovOptionProduct");
+            Bind<FendeVan.Core.Models.ACORD2.IOLifEExtension>().To<VALVIVIO.IPA.Service.Core.Models.Models.ACORD2.Extensions.IPAUnderwritingClassProductOLifEExtension>().Named("UnderwritingClassProduct");
         }
 
         private void SetupPolicyProductConfigurationCoreBindings()
