@@ -36,6 +36,29 @@ namespace Services.Tests
             Assert.Equal(AgeCalculationMethod.AgeNearestInDays, MethodePour("3"));
         }
 
+        /// <summary>
+        /// Each coverage level reaches its own method: a protection its family's, an option its
+        /// protection's, a guarantee (its line on a child, and a sub-option) the policy's first
+        /// protection's; a coverage without a level has none.
+        /// </summary>
+        [Fact]
+        public void EachCoverageLevel_ReachesItsMethod()
+        {
+            var composant = new Mock<VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IMethodeCalculAge>();
+            composant.Setup(m => m.ObtenirPourProtectionPrincipale(It.IsAny<IPACoverageEx>())).Returns(AgeCalculationMethod.AgeLastBirthday);
+            composant.Setup(m => m.ObtenirPourOption(It.IsAny<IPACoverageEx>())).Returns(AgeCalculationMethod.AgeNextBirthday);
+            composant.Setup(m => m.ObtenirPourGarantie(It.IsAny<IPACoverageEx>())).Returns(AgeCalculationMethod.AgeNearestInDays);
+            var methode = new VALVIVIO.IPA.Service.Protection.BusinessWorkflow.MethodeCalculAge(composant.Object);
+            AgeCalculationMethod Pour(CoverageType niveau) => methode.ObtenirMethode(new IPACoverageEx { CoverageType = niveau });
+
+            Assert.Equal(AgeCalculationMethod.AgeLastBirthday, Pour(CoverageType.Coverage));
+            Assert.Equal(AgeCalculationMethod.AgeNextBirthday, Pour(CoverageType.Option));
+            Assert.Equal(AgeCalculationMethod.AgeNearestInDays, Pour(CoverageType.CovOption));
+            Assert.Equal(AgeCalculationMethod.AgeNearestInDays, Pour(CoverageType.ChildCovOption));
+            Assert.Equal(AgeCalculationMethod.AgeNearestInDays, Pour(CoverageType.SousOption));
+            Assert.Throws<System.NotSupportedException>(() => Pour(CoverageType.NonApplicable));
+        }
+
         [Fact]
         public void FamilyWithoutCode_GivesUnknown()
         {

@@ -39,8 +39,7 @@ namespace Web.Tests
         /// <summary>
         /// The site binds the web's summary query to its handler, which reads a policy saved in the
         /// database and its calculation results: the option chosen with its premiums, and the
-        /// policy premiums. (A main coverage cannot stand here: 049's MethodeCalculAge, which the
-        /// summary helper asks for each main coverage, throws on 014's coverage type.)
+        /// policy premiums.
         /// </summary>
         [Fact]
         public async Task Case_summary_lists_the_option_and_premiums_of_a_saved_policy()
