@@ -49,10 +49,10 @@ namespace Web.Tests
             context.SaveChanges();
 
             Assert.Equal(CoverageType.Coverage, protection.CoverageType);
-            Assert.Equal((CoverageProductCode)1037413020, protection.ProductCode);
+            Assert.Equal((CoverageProductCode)1037411010, protection.ProductCode);
             Assert.Equal((int)UnderwritingClassType.RegularIndividualNonSmoker, ((IPAInsuredCoverageEx)protection.InsuredCoverages.Single()).IPA_UWClass);
             var resume = Assert.Single(await kernel.Get<IIPACaseSummaryQueryHelper>().GetCoverageMiniInformationList(policy.Coverages, false, null, policy));
-            Assert.Equal("MGT20", resume.CodeProtection);
+            Assert.Equal("LT10", resume.CodeProtection);
             Assert.Equal(100000m, resume.SolvedAmount);
             Assert.Equal(insured.InsuredId, Assert.Single(resume.Clients).InsuredId);
             var protectionDeBase = (IPACoverageEx)policy.Coverages.First(c => c.CoverageType == CoverageType.Coverage);
