@@ -632,7 +632,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 }
             }
             //sinon c'est la date de modification de la police pour la date du snapshot
-            using (var contexteBD = (IPASnapshotDbContext)_dbContextFactory.Get(SchemaName.FendeVanSnapshot))
+            using (var contexteBD = (IPASnapshotDbContext)_dbContextFactory.Get(SchemaName.Snapshot))
             {
                 contexteBD.Configuration.ProxyCreationEnabled = false;
                 contexteBD.Configuration.LazyLoadingEnabled = false;
