@@ -3,6 +3,7 @@ using FendeVan.Clients.Quanedor.Core.Engines.Adjustment.Adjustors;
 using FendeVan.Clients.Quanedor.Core.Engines.Adjustment.Rules;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Engines.Limitation.Limitators;
+using FendeVan.Clients.Quanedor.Core.Engines.Validation.Helpers;
 using FendeVan.Clients.Quanedor.Core.Engines.Validation.Rules;
 using FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators;
 using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Commands;
@@ -97,6 +98,8 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             // request finds two matches.
             Bind<IValidator<IPACoverageEx>>().To<CoverageValidator>().InSingletonScope().Named(nameof(IPACoverageEx));
             Bind<IValidator<IPACoverageEx>>().To<OptionalBenefitValidator>().InSingletonScope().Named(nameof(OptionalBenefit));
+            // The coverage validator's preferential offer rules.
+            Bind<IOffrePreferentielleHelper>().To<OffrePreferentielleHelper>().InSingletonScope();
         }
     }
 }

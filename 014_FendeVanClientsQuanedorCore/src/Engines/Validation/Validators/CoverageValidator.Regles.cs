@@ -96,7 +96,11 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 
         private bool ValidInsuredPreferentialOfferIsEligible(IPACoverageEx protection) => _offrePreferentielleHelper.EstAdmissible(protection);
 
-        private bool ValidPreferentialOfferIsValid(IPACoverageEx protection) => !Assures(protection).Any(a => a.InsuredHasRating) || _offrePreferentielleHelper.EstDisponibleAvecSurprime(protection);
+        /// <summary>
+        /// L'offre préférentielle d'un assuré avec surprime : la surprime est sur la couverture de
+        /// l'assuré (IPA_InsuredHasRating), où le service de protection la met.
+        /// </summary>
+        private bool ValidPreferentialOfferIsValid(IPACoverageEx protection) => _offrePreferentielleHelper.EstDisponibleAvecSurprime(protection);
 
         private bool ValidCoverageProductsIsValid(IPACoverageEx protection) => Produit(protection) != null;
 
