@@ -115,12 +115,16 @@ namespace FendeVan.Clients.Quanedor.Web.App_Start
         }
 
         /// <summary>
-        /// The mediator (its resolver is FendeVan.Core's), and the IPA services beside the web's assembly (the modules
+        /// The mediators (their resolver is FendeVan.Core's), and the IPA services beside the web's assembly (the modules
         /// of each VALVIVIO.IPA.Service assembly).
         /// </summary>
         private static void RegisterServices(IKernel kernel)
         {
             kernel.Bind<IMediator>().To<Mediator>().InSingletonScope();
+            // The core's mediator, which the core's handlers take (UpdateInsuredCommandHandler...); the
+            // notifications it holds when asked are those of the request.
+            kernel.Bind<FendeVan.Core.Infrastructure.ShortBus.IFendeVanMediator>().To<FendeVan.Core.Infrastructure.ShortBus.FendeVanMediator>().InSingletonScope();
+            kernel.Bind<FendeVan.Core.Infrastructure.ShortBus.INotificationRepository>().To<FendeVan.Core.Infrastructure.ShortBus.InMemoryNotificationRepository>().InScope(context => System.Web.HttpContext.Current);
             var bin = Path.GetDirectoryName(new Uri(typeof(NinjectWebCommon).Assembly.CodeBase).LocalPath);
             kernel.Load(Directory.GetFiles(bin, "VALVIVIO.IPA.Service.*.dll").Select(Assembly.LoadFrom));
         }

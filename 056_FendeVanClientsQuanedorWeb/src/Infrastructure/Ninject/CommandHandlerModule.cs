@@ -44,6 +44,9 @@ using UpdateReportCommand = FendeVan.Clients.Quanedor.Core.Workflows.Reports.Com
 using UpdateReportCommandHandler = FendeVan.Clients.Quanedor.Core.Workflows.Reports.Commands.UpdateReportCommandHandler;
 using CreateReportCommandHandler = FendeVan.Clients.Quanedor.Core.Workflows.Reports.Commands.CreateReportCommandHandler;
 using VersionHelper = FendeVan.Desktop.CoreNew.Helpers.VersionHelper;
+using UpdateParticipantCommand = FendeVan.Clients.Quanedor.Core.Workflows.Participants.Commands.UpdateParticipantCommand;
+using UpdateParticipantCommandResponse = FendeVan.Clients.Quanedor.Core.Workflows.Participants.Commands.UpdateParticipantCommandResponse;
+using UpdateParticipantCommandHandler = FendeVan.Clients.Quanedor.Core.Workflows.Participants.Commands.UpdateParticipantCommandHandler;
 
 namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
 {
@@ -104,6 +107,8 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IAsyncRequestHandler<DeletePortfolioEAppCommand, DeletePortfolioEAppCommandResponse>>().To<DeletePortfolioEAppCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<DeleteIPAEntrepriseCommand, CommandResponse>>().To<DeleteIPAEntrepriseCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<UpdateIPAEntrepriseCommand, UpdateIPAEntrepriseCommandResponse>>().To<UpdateIPAEntrepriseCommandHandler>().InSingletonScope();
+            Bind<IAsyncRequestHandler<CreateIPAEntrepriseCommand, CreateIPAEntrepriseCommandResponse>>().To<CreateIPAEntrepriseCommandHandler>().InSingletonScope();
+            Bind<IAsyncRequestHandler<UpdateParticipantCommand, UpdateParticipantCommandResponse>>().To<UpdateParticipantCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<ChangePolicyProductCommand, ChangePolicyProductCommandResponse>>().To<ChangePolicyProductCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<DeleteCoverageCommand, CommandResponse>>().To<DeleteCoverageCommandHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<DeleteAnnuityCommand, CommandResponse>>().To<DeleteAnnuityCommandHandler>().InSingletonScope();
