@@ -27,6 +27,8 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
             .ForMember(dest => dest.ModelFieldName, opt => opt.Ignore())
             .ForMember(dest => dest.Insured, opt => opt.Ignore())
             .ForMember(dest => dest.EntityId, opt => opt.MapFrom(src => src.EntityId))
+            // The handler finds the insured by InsuredId (the edited entity).
+            .ForMember(dest => dest.InsuredId, opt => opt.MapFrom(src => src.EntityId))
             .AfterMap((src, dest) =>
             {
                 if (src.FieldName.IndexOf("__", StringComparison.Ordinal) > -1)
