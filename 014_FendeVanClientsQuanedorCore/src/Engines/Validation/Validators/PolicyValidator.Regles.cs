@@ -392,12 +392,17 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 
         #region États
 
+        /// <summary>
+        /// Un message de la police (sans lien vers une autre entité) est au nom de la police : le
+        /// sommaire du site n'affiche que les entités qu'il connaît, et ses notifications retirent
+        /// les messages de la police par le préfixe « Policy_ ».
+        /// </summary>
         private ValidationMessage Etat(IPAPolicyEx police, ValidationMessageType type, EntityType entityType = EntityType.Policy, List<object> limites = null) =>
             new ValidationMessage { EntityId = police.PolicyId, EntityType = entityType, Type = type, Limits = limites ?? new List<object>() };
 
-        private ValidationMessage ObtenirMessageValidationSansLien(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.None);
+        private ValidationMessage ObtenirMessageValidationSansLien(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error);
 
-        private ValidationMessage ObtenirMessageInformatifSansLien(IPAPolicyEx police) => Etat(police, ValidationMessageType.Information, EntityType.None);
+        private ValidationMessage ObtenirMessageInformatifSansLien(IPAPolicyEx police) => Etat(police, ValidationMessageType.Information);
 
         private ValidationMessage ObtenirMessageValidationLienVersAvenants(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.OptionalBenefit);
 
@@ -411,9 +416,9 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 
         private ValidationMessage GetPolicyValidatorWarnStateForOptionalBenefit(IPAPolicyEx police, List<object> limites) => Etat(police, ValidationMessageType.Warning, EntityType.OptionalBenefit, limites);
 
-        private ValidationMessage GetPolicyValidatorErrorStateForEffectiveDate(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.PlanDetails, new List<object> { DateTimeIPA.Now.Date.AddMonths(-6) });
+        private ValidationMessage GetPolicyValidatorErrorStateForEffectiveDate(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.Policy, new List<object> { DateTimeIPA.Now.Date.AddMonths(-6) });
 
-        private ValidationMessage GetPolicyValidatorErrorStateForEffectiveDateVU(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.PlanDetails, new List<object> { ConfigurationPlateforme(police).IPADateEtablissementMin });
+        private ValidationMessage GetPolicyValidatorErrorStateForEffectiveDateVU(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.Policy, new List<object> { ConfigurationPlateforme(police).IPADateEtablissementMin });
 
         private ValidationMessage GetPolicyValidatorStateMinYearlyAmount(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.Policy, new List<object> { Limites(police).MinPrimeAnnuelle });
 
@@ -426,9 +431,9 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             return etat;
         }
 
-        private ValidationMessage GetMontantMaxErrorState(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.Case, new List<object> { Limites(police).IPAMaxSommeMntProtections });
+        private ValidationMessage GetMontantMaxErrorState(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.Policy, new List<object> { Limites(police).IPAMaxSommeMntProtections });
 
-        private ValidationMessage ValidationMessageOptionAutonomieMontantTotal(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.Case, new List<object> { MontantOptionAutonomie(police) });
+        private ValidationMessage ValidationMessageOptionAutonomieMontantTotal(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.Policy, new List<object> { MontantOptionAutonomie(police) });
 
         private ValidationMessage ObtenirMessageErreurMauvaisMontantEXO(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error);
 
@@ -436,15 +441,15 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 
         private ValidationMessage InvaliditeGrpRegroupementContratState(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.OptionalBenefit);
 
-        private ValidationMessage ObtenirMessageErreurPlacement(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.None);
+        private ValidationMessage ObtenirMessageErreurPlacement(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error);
 
-        private ValidationMessage ObtenirMessageErreurPlacementHyperlienVide(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.None);
+        private ValidationMessage ObtenirMessageErreurPlacementHyperlienVide(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error);
 
-        private ValidationMessage ObtenirMessageErreurPlacementHyperlienVideMaxPlacement(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.None, new List<object> { ConfigurationPlateforme(police).IPAEpargne.IPANbMaxPlacement });
+        private ValidationMessage ObtenirMessageErreurPlacementHyperlienVideMaxPlacement(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.Policy, new List<object> { ConfigurationPlateforme(police).IPAEpargne.IPANbMaxPlacement });
 
-        private ValidationMessage ObtenirMessageInformatifPlacement(IPAPolicyEx police) => Etat(police, ValidationMessageType.Information, EntityType.None);
+        private ValidationMessage ObtenirMessageInformatifPlacement(IPAPolicyEx police) => Etat(police, ValidationMessageType.Information);
 
-        private ValidationMessage ObtenirMessageInformatifFondIndiciel(IPAPolicyEx police) => Etat(police, ValidationMessageType.Information, EntityType.None, new List<object> { ConfigurationPlateforme(police).IPAEpargne.IPAMntMinFondsIndice });
+        private ValidationMessage ObtenirMessageInformatifFondIndiciel(IPAPolicyEx police) => Etat(police, ValidationMessageType.Information, EntityType.Policy, new List<object> { ConfigurationPlateforme(police).IPAEpargne.IPAMntMinFondsIndice });
 
         private ValidationMessage ObtenirMessageErreurStandalone(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.Coverage);
 
@@ -458,7 +463,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 
         private ValidationMessage ObtenirMessageValidationMontantOAF(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.OptionalBenefit, new List<object> { SommeRentes(police) });
 
-        private ValidationMessage ObtenirMessageValidationRevenuMinMax(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.None);
+        private ValidationMessage ObtenirMessageValidationRevenuMinMax(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error);
 
         private ValidationMessage ObtenirMessageValidationSommeRenteMaximaleSelonClasseProfession(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.Coverage, new List<object> { RenteMaximale(police) });
 

@@ -49,10 +49,12 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Helpers.Mappin
                 return MessageType.ValidationError;
             }
 
-            // Only Notification and Invalide are mapped; any other value throws, so a new
-            // ValidationMessageType needs a case here.
+            // Only Information, Notification and Invalide are mapped; any other value throws, so a
+            // new ValidationMessageType needs a case here.
             switch (source)
             {
+                // An informative message (the validators', the calculation's warnings) is shown as a notification.
+                case ValidationMessageType.Information:
                 case ValidationMessageType.Notification:
                     return MessageType.Notification;
                 case ValidationMessageType.Error:
@@ -144,10 +146,12 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Helpers.Mappin
                 return MessageSeverity.Error;
             }
 
-            // Notification is shown as a warning and Invalide as an error; any other value throws.
+            // Information and Notification are shown as a warning and Invalide as an error; any other
+            // value throws.
             // Keep these cases in line with GetMessageTypeFromValidationMessageType.
             switch (source)
             {
+                case ValidationMessageType.Information:
                 case ValidationMessageType.Notification:
                     return MessageSeverity.Warning;
                 case ValidationMessageType.Error:
