@@ -73,7 +73,7 @@ namespace Quanedor.Tests
 
         /// <summary>
         /// The policy validator refuses an effective date on the 29th, 30th or 31st of a month;
-        /// a date set to the 30th breaks that rule alone and is reported without a link.
+        /// a date set to the 30th breaks that rule alone and is reported as the policy's (without a link).
         /// </summary>
         [Fact]
         public void Policy_effective_on_the_30th_breaks_the_prohibited_days_rule()
@@ -88,7 +88,7 @@ namespace Quanedor.Tests
             Assert.Equal("PolicyHasEffectiveDateNotProhibitedDays", failure.ErrorMessage);
             var state = Assert.IsType<FendeVan.Core.Workflows.Validation.Common.ValidationMessage>(failure.CustomState);
             Assert.Equal(41, state.EntityId);
-            Assert.Equal(FendeVan.Core.Infrastructure.Types.Enums.EntityType.None, state.EntityType);
+            Assert.Equal(FendeVan.Core.Infrastructure.Types.Enums.EntityType.Policy, state.EntityType);
         }
 
         /// <summary>
