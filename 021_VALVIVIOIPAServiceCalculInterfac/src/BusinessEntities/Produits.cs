@@ -59,7 +59,6 @@ namespace VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities
             GestionAutonomieFamilleUnique = 1008,
             INP = 1009,
             INVAvenir = 1010,
-            Invalidité = 1011,
             Jeunes = 1012,
             MGCPP = 1013,
             MGCPPTI = 1014,
@@ -85,7 +84,6 @@ namespace VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities
             TemporaireInvaliditéMGINVModulé = 1034,
             ViagereInvalidité = 1035,
             ViagereInvaliditéSansDID = 1036,
-            VieEntiere = 1037,
             Sante_Frais_Medicaux = 1038,
             ObsèquesComplètes = 1039
         }

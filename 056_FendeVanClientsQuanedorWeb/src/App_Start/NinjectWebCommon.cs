@@ -116,7 +116,7 @@ namespace FendeVan.Clients.Quanedor.Web.App_Start
 
         /// <summary>
         /// The mediators (their resolver is FendeVan.Core's), and the IPA services beside the web's assembly (the modules
-        /// of each VALVIVIO.IPA.Service assembly).
+        /// of each VALVIVIO.IPA.Service assembly); the calculation services' own kernel.
         /// </summary>
         private static void RegisterServices(IKernel kernel)
         {
@@ -127,6 +127,9 @@ namespace FendeVan.Clients.Quanedor.Web.App_Start
             kernel.Bind<FendeVan.Core.Infrastructure.ShortBus.INotificationRepository>().To<FendeVan.Core.Infrastructure.ShortBus.InMemoryNotificationRepository>().InScope(context => System.Web.HttpContext.Current);
             var bin = Path.GetDirectoryName(new Uri(typeof(NinjectWebCommon).Assembly.CodeBase).LocalPath);
             kernel.Load(Directory.GetFiles(bin, "VALVIVIO.IPA.Service.*.dll").Select(Assembly.LoadFrom));
+            // The calculation services resolve their components from a kernel of their own
+            // (InjectionKernel), which CalculIllustrationServer's factory reads: filled once here.
+            VALVIVIO.IPA.Service.Calcul.Infrastructure.InjectionDependences.Initialiser();
         }
     }
 }

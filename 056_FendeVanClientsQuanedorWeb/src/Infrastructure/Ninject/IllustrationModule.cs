@@ -7,6 +7,7 @@ using FendeVan.Core.Repositories;
 using FendeVan.Core.Repositories.Factory;
 using FendeVan.Core.Repositories.Mappers;
 using Ninject.Modules;
+using System;
 using System.IO;
 using System.Reflection;
 using FendeVan.Core.Engines.Illustration.Helpers;
@@ -43,14 +44,14 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             // Rebind where the core's [Bind] attributes bind the service too, so that one binding stands.
             Rebind<IAgeFromInsuredHelper>().To<AgeFromInsuredHelper>().InSingletonScope();
             Rebind<ITemplateDocumentMapper>().To<TemplateDocumentMapper>().InSingletonScope();
-            Bind<IIllustrationRequestTemplatesRepository>().To<IllustrationRequestTemplatesFromXmlFilesRepository>().InSingletonScope().WithConstructorArgument("filesPath", Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.Replace("file:///", "")) + "\\..\\App_Data\\ProductGroups\\RequestTemplates");
+            Bind<IIllustrationRequestTemplatesRepository>().To<IllustrationRequestTemplatesFromXmlFilesRepository>().InSingletonScope().WithConstructorArgument("filesPath", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data", "ProductGroups", "RequestTemplates"));
             Rebind<IIllustrationRequestTemplatesFactory>().To<IllustrationRequestTemplatesFactory>().InSingletonScope();
             
             // The request, response and data provider types are singletons too, so a single
             // instance is shared by every concurrent illustration call.
             Rebind<IIllustrationTransactionRequest>().To<IllustrationTransactionRequest>().InSingletonScope();
             Rebind<IBaseRequest>().To<Clients.Quanedor.Core.Engines.Illustration.Requests.BaseRequest>().InSingletonScope();
-            Rebind<IResponse>().To<BaseResponse>().InSingletonScope();
+            Rebind<IResponse>().To<Clients.Quanedor.Core.Engines.Illustration.Responses.BaseResponse>().InSingletonScope();
             Bind<IDataProviderFactory>().To<DataProviderFactory>().InSingletonScope();
             Rebind<IDataProviderHelper>().To<DataProviderHelper>().InSingletonScope();
             Bind<IIllustrationServer>().To<CalculIllustrationServer>().InSingletonScope();
