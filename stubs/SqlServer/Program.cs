@@ -70,13 +70,13 @@ static class Program
         CREATE OR REPLACE FUNCTION public.tds_parts(n text) RETURNS text[] LANGUAGE sql IMMUTABLE AS
           $f$ SELECT ARRAY(SELECT coalesce(m[1], m[2]) FROM regexp_matches(lower(n), '\[([^\]]*)\]|([^.\[\]]+)', 'g') m) $f$;
         CREATE OR REPLACE FUNCTION public.object_id(n text, t text DEFAULT NULL) RETURNS int LANGUAGE plpgsql STABLE AS $f$
-        DECLARE s text := btrim(lower(n), '[]'); p text[] := public.tds_parts(n); r oid;
+        DECLARE s name := btrim(lower(n), '[]'); p text[] := public.tds_parts(n); r oid; -- name: cut to 63 bytes, as PostgreSQL cuts the names it stores
         BEGIN
           SELECT c.oid INTO r FROM pg_class c WHERE c.relname = s AND pg_table_is_visible(c.oid);
           IF r IS NULL THEN SELECT c.oid INTO r FROM pg_constraint c JOIN pg_namespace ns ON ns.oid = c.connamespace WHERE c.conname = s AND ns.nspname = ANY(current_schemas(false)) LIMIT 1; END IF;
           IF r IS NULL AND array_length(p, 1) > 1 THEN
-            SELECT c.oid INTO r FROM pg_class c JOIN pg_namespace ns ON ns.oid = c.relnamespace WHERE ns.nspname = p[1] AND c.relname = array_to_string(p[2:], '.');
-            IF r IS NULL THEN SELECT c.oid INTO r FROM pg_constraint c JOIN pg_namespace ns ON ns.oid = c.connamespace WHERE ns.nspname = p[1] AND c.conname = array_to_string(p[2:], '.') LIMIT 1; END IF;
+            SELECT c.oid INTO r FROM pg_class c JOIN pg_namespace ns ON ns.oid = c.relnamespace WHERE ns.nspname = p[1] AND c.relname = array_to_string(p[2:], '.')::name;
+            IF r IS NULL THEN SELECT c.oid INTO r FROM pg_constraint c JOIN pg_namespace ns ON ns.oid = c.connamespace WHERE ns.nspname = p[1] AND c.conname = array_to_string(p[2:], '.')::name LIMIT 1; END IF;
           END IF;
           IF r IS NULL THEN RETURN (SELECT abs(hashtext(name)) FROM public.tds_procedures WHERE name = p[array_length(p, 1)]); END IF;
           RETURN r::int;
