@@ -38,6 +38,8 @@ namespace FendeVan.Core.Migrations.Common
                         Email = c.String(maxLength: 300),
                         Title = c.String(maxLength: 200),
                         IsActive = c.Boolean(),
+                        // Set by Init's UpdateIsGuestDefaultValueAgent.sql.
+                        IsGuest = c.Boolean(),
                     })
                 .PrimaryKey(t => t.AgentId);
             
@@ -142,6 +144,7 @@ namespace FendeVan.Core.Migrations.Common
                         BusinessCardId = c.Int(),
                         ImportedCaseNo = c.String(maxLength: 30),
                         CaseName = c.String(maxLength: 50),
+                        CaseServerId = c.Int(),
                     })
                 .PrimaryKey(t => t.CaseId)
                 .ForeignKey("dbo.tblAgent", t => t.AgentId)
@@ -176,6 +179,8 @@ namespace FendeVan.Core.Migrations.Common
                         CaseId = c.Int(nullable: false),
                         Title = c.String(maxLength: 100),
                         Notes = c.String(maxLength: 300),
+                        // Read by AddPolicyProductGroupCodeAndTypeToPolicyEntity's scripts.
+                        PolicyProductCode = c.String(nullable: false, maxLength: 50),
                     })
                 .PrimaryKey(t => t.PolicyId)
                 .ForeignKey("Common.tblCase", t => t.CaseId, cascadeDelete: true)
@@ -307,6 +312,22 @@ namespace FendeVan.Core.Migrations.Common
                         DateOfBirth = c.DateTime(),
                         SSN = c.String(maxLength: 11),
                         PolicyId = c.Int(nullable: false),
+                        // Read by InsuredToParticipant, which moves them to tblParticipant.
+                        HasDateOfBirth = c.Boolean(),
+                        Age = c.Int(),
+                        Prefix = c.String(maxLength: 10),
+                        PrefixId = c.Int(),
+                        SuffixId = c.Int(),
+                        UwClass = c.Int(),
+                        TobaccoUse = c.Boolean(nullable: false),
+                        InsuredHasRating = c.Boolean(nullable: false),
+                        PermTableRating = c.Int(),
+                        PermFlatExtra = c.Decimal(precision: 18, scale: 2),
+                        TempFlatExtra = c.Decimal(precision: 18, scale: 2),
+                        TempFlatExtraDuration = c.Int(),
+                        InsuredType = c.Short(nullable: false),
+                        IsOwner = c.Boolean(),
+                        IsJointOwner = c.Boolean(),
                     })
                 .PrimaryKey(t => t.InsuredId)
                 .ForeignKey("Common.tblPolicy", t => t.PolicyId, cascadeDelete: true)
@@ -342,6 +363,7 @@ namespace FendeVan.Core.Migrations.Common
                         Response = c.String(maxLength: 500),
                         UtcResponded = c.DateTime(),
                         Error = c.String(maxLength: 150),
+                        Mode = c.Byte(),
                     })
                 .PrimaryKey(t => t.CaseTransactionId)
                 .ForeignKey("Common.tblCoverage", t => t.CoverageId, cascadeDelete: true)
@@ -382,9 +404,14 @@ namespace FendeVan.Core.Migrations.Common
                 "dbo.tblDesktopToken",
                 c => new
                     {
-                        Token = c.String(nullable: false, maxLength: 128),
+                        DesktopTokenId = c.Int(nullable: false, identity: true),
+                        AgentCode = c.String(nullable: false),
+                        Hash = c.String(nullable: false),
+                        ExpirationDateHardLimit = c.DateTime(nullable: false),
+                        ExpirationDateSoftLimit = c.DateTime(nullable: false),
+                        ExpirationDateHash = c.String(nullable: false),
                     })
-                .PrimaryKey(t => t.Token);
+                .PrimaryKey(t => t.DesktopTokenId);
             
             CreateTable(
                 "Common.tblCaseStatusHistory",
@@ -569,6 +596,8 @@ namespace FendeVan.Core.Migrations.Common
                         Url = c.String(),
                         ReferrerUrl = c.String(),
                         Properties = c.String(),
+                        CaseId = c.Int(),
+                        AgentRole = c.String(maxLength: 100),
                     })
                 .PrimaryKey(t => t.UsageMetricId);
             
@@ -581,6 +610,8 @@ namespace FendeVan.Core.Migrations.Common
                     })
                 .PrimaryKey(t => t.UserAdminId);
             
+            // The label's section: the first row of the new table takes the identity 1.
+            Sql("INSERT INTO ProductSelector.Section (ReportName, Code, Title, TitleVisibility, DescriptionVisibility, BodyVisibility, SelectionMinimum, SelectionMaximum) VALUES ('Default', 'Default', 'Default Section', 0, 0, 0, 0, 0)");
             Sql("INSERT INTO ProductSelector.SectionLabel VALUES (1, 'Default Section')");
             Sql("INSERT INTO dbo.tblUserAdmin (LoginId) VALUES ('EXAMPLEHOST\\appadmin')");
         }

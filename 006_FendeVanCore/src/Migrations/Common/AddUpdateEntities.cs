@@ -15,8 +15,8 @@ namespace FendeVan.Core.Migrations.Common
                 c => new
                     {
                         UpdateId = c.Int(nullable: false),
-                        UpdateName = c.String(),
-                        UpdateContent = c.Binary(),
+                        ExternalContentUri = c.String(),
+                        Content = c.Binary(),
                     })
                 .PrimaryKey(t => t.UpdateId)
                 .ForeignKey("dbo.tblUpdate", t => t.UpdateId)
@@ -27,12 +27,12 @@ namespace FendeVan.Core.Migrations.Common
                 c => new
                     {
                         UpdateId = c.Int(nullable: false, identity: true),
-                        VersionNumber = c.Int(nullable: false),
-                        Name = c.String(nullable: false),
-                        CommandToExecute = c.String(),
-                        ContentLocation = c.String(),
-                        UploadDate = c.DateTime(),
-                        UpdateAutomatically = c.Boolean(),
+                        Version = c.Int(nullable: false),
+                        ApplicationTag = c.String(nullable: false),
+                        Creator = c.String(),
+                        Comment = c.String(),
+                        CreatedOn = c.DateTime(),
+                        IsMandatory = c.Boolean(),
                     })
                 .PrimaryKey(t => t.UpdateId);
             
@@ -45,16 +45,18 @@ namespace FendeVan.Core.Migrations.Common
                         UpdateTrackingId = c.Int(nullable: false, identity: true),
                         UpdateId = c.Int(),
                         DesktopTokenId = c.Int(),
-                        UserInitiated = c.Int(),
-                        UpdateStatus = c.String(),
-                        Error = c.String(),
-                        Notes = c.String(),
+                        ApplicationTag = c.String(),
+                        Version = c.Int(),
+                        IpAddress = c.String(),
+                        Operation = c.String(),
                     })
                 .PrimaryKey(t => t.UpdateTrackingId)
-                .ForeignKey("dbo.tblDesktopToken", t => t.DesktopTokenId)
                 .ForeignKey("dbo.tblUpdate", t => t.UpdateId)
                 .Index(t => t.UpdateId)
                 .Index(t => t.DesktopTokenId);
+            // Named in full: the context's model, which EF reads for the principal key, no longer
+            // holds tblDesktopToken.
+            AddForeignKey("dbo.tblUpdateTracking", "DesktopTokenId", "dbo.tblDesktopToken", "DesktopTokenId");
             
         }
         

@@ -6,15 +6,16 @@ namespace FendeVan.Core.Migrations.Common
     {
         public override void Up()
         {
-            // Both tables start with only an identity key; participant links are added by a later
-            // migration.
+            // Both tables start with an identity key that is the participant's (the keys that
+            // OwnerPortfolioHolderFK drops when it gives them a ParticipantId of their own).
             CreateTable(
                 "Common.tblOwner",
                 c => new
                     {
                         OwnerId = c.Int(nullable: false, identity: true),
                     })
-                .PrimaryKey(t => t.OwnerId);
+                .PrimaryKey(t => t.OwnerId)
+                .ForeignKey("Common.tblParticipant", t => t.OwnerId, name: "FK_Common.tblOwner_Common.tblParticipant_ParticipantId");
             
             CreateTable(
                 "Common.tblPortfolioHolder",
@@ -22,7 +23,8 @@ namespace FendeVan.Core.Migrations.Common
                     {
                         PortfolioHolderId = c.Int(nullable: false, identity: true),
                     })
-                .PrimaryKey(t => t.PortfolioHolderId);
+                .PrimaryKey(t => t.PortfolioHolderId)
+                .ForeignKey("Common.tblParticipant", t => t.PortfolioHolderId, name: "FK_Common.tblPortfolioHolder_Common.tblParticipant_ParticipantId");
 
         }
         

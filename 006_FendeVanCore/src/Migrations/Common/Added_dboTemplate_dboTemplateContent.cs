@@ -21,9 +21,11 @@ namespace FendeVan.Core.Migrations.Common
                     })
                 .PrimaryKey(t => t.TemplateId)
                 .ForeignKey("dbo.tblTemplateContent", t => t.TemplateContents_TemplateContentId)
-                .ForeignKey("dbo.tblAgent", t => t.AgentId)
                 .Index(t => t.AgentId)
                 .Index(t => t.TemplateContents_TemplateContentId);
+            // Named in full: the context's model, which EF reads for the principal key, does not
+            // hold tblAgent.
+            this.AddForeignKey("dbo.tblTemplate", "AgentId", "dbo.tblAgent", "AgentId");
             
             // TemplateName is limited to 200 characters, while Label and Description are the only
             // optional fields.

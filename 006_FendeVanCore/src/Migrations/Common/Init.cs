@@ -20,6 +20,98 @@ namespace FendeVan.Core.Migrations.Common
         /// </summary>
         public override void Up()
         {
+            // The 2015 migrations' leftovers go first, on the tables they made (the tables below
+            // are made anew); RefactorGraph already dropped tblGraphGraphOption's AnnuityId.
+            // Every foreign key between the product-selector tables is dropped before any of those
+            // tables is dropped, so no constraint blocks a DropTable below.
+            this.DropForeignKey("ProductSelector.LinkRole", "LinkId", "ProductSelector.Link");
+            this.DropForeignKey("ProductSelector.Link", "SectionId", "ProductSelector.Section");
+            this.DropForeignKey("ProductSelector.SectionRole", "SectionId", "ProductSelector.Section");
+            this.DropForeignKey("ProductSelector.SectionLabel", "SectionId", "ProductSelector.Section");
+            // Section refers to itself through ParentSectionId, so this key has to go before
+            // Section can be dropped.
+            this.DropForeignKey("ProductSelector.Section", "ParentSectionId", "ProductSelector.Section");
+            // Only the key from tblTemplate to tblPolicy and its index are removed; the
+            // tblTemplate table and its PolicyId column are kept.
+            this.DropForeignKey("dbo.tblTemplate", "PolicyId", "Common.tblPolicy");
+            // Indexes are named by their table and columns here, so the column list must match the
+            // one used when the index was created.
+            this.DropIndex("dbo.tblTemplate", new[] { "PolicyId" });
+            this.DropIndex("ProductSelector.SectionRole", new[] { "SectionId" });
+            this.DropIndex("ProductSelector.SectionLabel", new[] { "SectionId" });
+            this.DropIndex("ProductSelector.Section", new[] { "ParentSectionId" });
+            this.DropIndex("ProductSelector.Link", new[] { "SectionId" });
+            this.DropIndex("ProductSelector.LinkRole", new[] { "LinkId" });
+            // Tables are dropped only after every key and index that refers to them has been
+            // removed above.
+            this.DropTable("ProductSelector.SectionRole");
+            this.DropTable("ProductSelector.SectionLabel");
+            this.DropTable("ProductSelector.Section");
+            this.DropTable("ProductSelector.Link");
+            this.DropTable("ProductSelector.LinkRole");
+            // The 2015 migrations made the tables below in an older form; this base schema makes them
+            // anew, so their copies go first, with the keys that refer to them.
+            foreach (var key in new[]
+            {
+                new[] { "Common.tblXmlDocumentDef", "FK_Common.tblXmlDocumentDef_Common.tblPolicy_PolicyId" },
+                new[] { "Common.tblXmlDocumentData", "FK_Common.tblXmlDocumentData_Common.tblXmlDocumentDef_DocumentId" },
+                new[] { "Common.tblReport", "FK_Common.tblReport_Common.tblPolicy_PolicyId" },
+                new[] { "Common.tblReportReportOption", "FK_Common.tblReportReportOption_dbo.tblReportOption_ReportOptionId" },
+                new[] { "Common.tblReportReportOption", "FK_Common.tblReportReportOption_Common.tblReport_ReportId" },
+                new[] { "Common.tblReportFile", "FK_Common.tblReportFile_Common.tblReport_ReportId" },
+                new[] { "Common.tblCoverage", "FK_Common.tblCoverage_Common.tblPolicy_PolicyId" },
+                new[] { "Common.tblCoverage", "FK_Common.tblCoverage_Common.tblCoverage_ParentCoverageId" },
+                new[] { "Common.tblInsured", "FK_Common.tblInsured_Common.tblPolicy_PolicyId" },
+                new[] { "Common.tblInsuredCoverage", "FK_Common.tblInsuredCoverage_Common.tblCoverage_CoverageId" },
+                new[] { "Common.tblInsuredCoverage", "FK_Common.tblInsuredCoverage_Common.tblInsured_InsuredId" },
+                new[] { "Common.tblCaseTransaction", "FK_Common.tblCaseTransaction_Common.tblCoverage_CoverageId" },
+                new[] { "Common.tblBinaryDocumentDef", "FK_Common.tblBinaryDocumentDef_Common.tblPolicy_PolicyId" },
+                new[] { "Common.tblBinaryDocumentData", "FK_Common.tblBinaryDocumentData_Common.tblBinaryDocumentDef_DocumentId" },
+                new[] { "dbo.tblUnderwritingRequirement", "FK_dbo.tblUnderwritingRequirement_dbo.tblUnderwritingRequirementCondition_UnderwritingRequirementConditionId" },
+                new[] { "Common.tblCaseTransaction", "FK_Common.tblCaseTransaction_Common.tblAnnuity_AnnuityId" },
+                new[] { "Common.tblAnnuity", "FK_Common.tblAnnuity_Common.tblPolicy_PolicyId" },
+                new[] { "Common.tblInsuredAnnuity", "FK_Common.tblInsuredAnnuity_Common.tblAnnuity_AnnuityId" },
+                new[] { "Common.tblInsuredAnnuity", "FK_Common.tblInsuredAnnuity_Common.tblInsured_InsuredId" },
+                new[] { "Common.tblFundClass", "FK_Common.tblFundClass_Common.tblAnnuity_AnnuityId" },
+                new[] { "Common.tblFundClassAssetAllocation", "FK_Common.tblFundClassAssetAllocation_Common.tblFundClass_FundClassId" },
+                new[] { "Common.tblGraphGraphOption", "FK_Common.tblGraphGraphOption_dbo.tblGraphOption_GraphOptionId" },
+                new[] { "Common.tblOwner", "FK_Common.tblOwner_Common.tblParticipant_ParticipantId" },
+                new[] { "Common.tblPortfolioHolder", "FK_Common.tblPortfolioHolder_Common.tblParticipant_ParticipantId" },
+                new[] { "Common.tblPortfolio", "FK_Common.tblPortfolio_dbo.tblAgent_AgentId" },
+                new[] { "Common.tblPolicy", "FK_Common.tblPolicy_Common.tblPortfolio_PortfolioId" },
+                new[] { "Common.tblPortfolioStatusHistory", "FK_Common.tblPortfolioStatusHistory_Common.tblPortfolio_PortfolioId" },
+                new[] { "dbo.tblCaseAuthority", "FK_dbo.tblCaseAuthority_Common.tblPortfolio_PortfolioId" },
+                new[] { "Common.tblPortfolio", "FK_Common.tblPortfolio_dbo.tblBusinessCard_BusinessCardId" },
+                new[] { "Common.tblInsured", "FK_Common.tblInsured_Common.tblParticipant_ParticipantId" },
+                new[] { "Common.tblParticipant", "FK_Common.tblParticipant_Common.tblPortfolio_PortfolioId" },
+                new[] { "dbo.tblTemplate", "FK_dbo.tblTemplate_dbo.tblAgent_AgentId" },
+                new[] { "dbo.tblTemplateContent", "FK_dbo.tblTemplateContent_dbo.tblTemplate_TemplateId" },
+                new[] { "Common.tblPortfolioEApp", "FK_Common.tblPortfolioEApp_Common.tblPortfolio_PortfolioId" },
+                new[] { "Common.tblPortfolioEApp", "FK_Common.tblPortfolioEApp_Common.tblPolicy_PolicyId" },
+                new[] { "Common.tblCaseTransaction", "FK_Common.tblCaseTransaction_Common.tblPolicy_PolicyId" },
+                new[] { "Common.tblGraphGraphOption", "FK_Common.tblGraphGraphOption_Common.tblGraph_GraphId" },
+                new[] { "Common.tblGraph", "FK_Common.tblGraph_Common.tblPolicy_PolicyId" },
+                new[] { "Common.tblGraph", "FK_Common.tblGraph_Common.tblCoverage_CoverageId" },
+                new[] { "Common.tblGraph", "FK_Common.tblGraph_Common.tblAnnuity_AnnuityId" },
+            })
+            {
+                this.DropForeignKey(key[0], key[1]);
+            }
+            foreach (var table in new[]
+            {
+                "Common.tblAnnuity", "Common.tblFundClass", "Common.tblFundClassAssetAllocation",
+                "Common.tblGraph", "Common.tblCoverage", "Common.tblInsuredCoverage", "Common.tblInsured",
+                "Common.tblInsuredAnnuity", "Common.tblParticipant", "Common.tblPolicy",
+                "Common.tblBinaryDocumentDef", "Common.tblBinaryDocumentData", "Common.tblPortfolio",
+                "Common.tblPortfolioEApp", "Common.tblPortfolioStatusHistory", "Common.tblReport",
+                "Common.tblReportFile", "Common.tblReportReportOption", "dbo.tblReportOption",
+                "Common.tblXmlDocumentDef", "Common.tblXmlDocumentData", "Common.tblGraphGraphOption",
+                "dbo.tblGraphOption", "Common.tblOwner", "Common.tblPortfolioHolder", "dbo.tblTemplateContent",
+                "dbo.tblTemplate", "dbo.tblUnderwritingRequirementCondition", "dbo.tblUnderwritingRequirement",
+            })
+            {
+                this.DropTable(table);
+            }
             // Annuities belong to a policy, and tblFundClass, tblGraph, tblTransaction, tblRider
             // and tblInsuredAnnuity all refer to this table. tblPolicy is created later in this
             // method, yet the key to it is declared here, because the migration builds the whole
@@ -42,6 +134,9 @@ namespace FendeVan.Core.Migrations.Common
                         AnnuityPersonId = c.Int(nullable: false),
                         IsDualCurrency = c.Boolean(nullable: false),
                         GUID = c.Guid(nullable: false),
+                        // Read by the data scripts below; the 2015 migrations had added them.
+                        MappingIdentifier = c.Guid(),
+                        EconomicScenarioType = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => t.AnnuityId)
                 .ForeignKey("Common.tblPolicy", t => t.PolicyId)
@@ -119,6 +214,8 @@ namespace FendeVan.Core.Migrations.Common
                         RequiredComponentTypeCodeId = c.Int(nullable: false),
                         CoverageStatus = c.Int(nullable: false),
                         ParentId = c.Guid(nullable: false),
+                        // Read by the data scripts below; the 2015 migrations had added it.
+                        MappingIdentifier = c.Guid(),
                     })
                 .PrimaryKey(t => t.CoverageId)
                 .ForeignKey("Common.tblCoverage", t => t.ParentCoverageId)
@@ -179,6 +276,8 @@ namespace FendeVan.Core.Migrations.Common
                     IsDualCurrency = c.Boolean(nullable: false),
                     ParticipantId = c.Int(nullable: false),
                     GUID = c.Guid(nullable: false),
+                    // Read by the data scripts below; the 2015 migrations had added it.
+                    MappingIdentifier = c.Guid(),
                 })
                 .PrimaryKey(t => t.InsuredId)
                 .ForeignKey("Common.tblParticipant", t => t.ParticipantId)
@@ -293,6 +392,10 @@ namespace FendeVan.Core.Migrations.Common
                         IsPolicyTradable = c.Boolean(nullable: false),
                         UlAutomaticIncreasePremiumOption = c.Int(nullable: false),
                         PolicyPurpose = c.String(maxLength: 255),
+                        // Read by the data scripts below; the 2015 migrations had added them.
+                        PolicyProductCode = c.String(nullable: false, maxLength: 50),
+                        PolicyProductType = c.Int(nullable: false),
+                        PolicyProductGroupCode = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => t.PolicyId)
                 .ForeignKey("Common.tblPortfolio", t => t.PortfolioId)
@@ -547,11 +650,14 @@ namespace FendeVan.Core.Migrations.Common
                 c => new
                     {
                         ReportOptionId = c.Int(nullable: false, identity: true),
-                        Code = c.String(nullable: false),
-                        DataType = c.Int(nullable: false),
-                        IsObligatory = c.Boolean(nullable: false),
-                        Category = c.String(),
-                        SystemTag = c.String(),
+                        ReportOptionKey = c.String(nullable: false),
+                        ReportOptionType = c.Int(nullable: false),
+                        IsEditable = c.Boolean(nullable: false),
+                        DefaultValue = c.String(),
+                        PolicyProductCode = c.String(nullable: false),
+                        // Made optional by UpdateReportForCompare.
+                        PolicyProductGroupCode = c.Int(nullable: false),
+                        SortOrder = c.Int(),
                     })
                 .PrimaryKey(t => t.ReportOptionId);
             
@@ -649,6 +755,8 @@ namespace FendeVan.Core.Migrations.Common
                         IsObligatory = c.Boolean(nullable: false),
                         Category = c.String(),
                         SystemTag = c.String(),
+                        // Read by the data scripts below; the 2015 migrations had added it.
+                        DefaultValue = c.String(),
                     })
                 .PrimaryKey(t => t.GraphOptionId);
             
@@ -894,43 +1002,6 @@ namespace FendeVan.Core.Migrations.Common
                 // migration pass as the tables created above and can read and write them.
                 this.Sql(sql);
             }
-
-            // Everything from here on runs after the data scripts have been queued, so those
-            // scripts can still use the product-selector tables that are removed below.
-            this.DropIndex("Common.tblGraphGraphOption", "IX_AnnuityId");
-            // The key is named by its dependent table, column and principal table, so all three
-            // must match what exists in the database when this runs.
-            this.DropForeignKey("Common.tblGraphGraphOption", "AnnuityId", "Common.tblAnnuity");
-            // The index and foreign key on this column are dropped first, because a column cannot
-            // be dropped while an index or constraint still refers to it.
-            this.DropColumn("Common.tblGraphGraphOption", "AnnuityId");
-            // Every foreign key between the product-selector tables is dropped before any of those
-            // tables is dropped, so no constraint blocks a DropTable below.
-            this.DropForeignKey("ProductSelector.LinkRole", "LinkId", "ProductSelector.Link");
-            this.DropForeignKey("ProductSelector.Link", "SectionId", "ProductSelector.Section");
-            this.DropForeignKey("ProductSelector.SectionRole", "SectionId", "ProductSelector.Section");
-            this.DropForeignKey("ProductSelector.SectionLabel", "SectionId", "ProductSelector.Section");
-            // Section refers to itself through ParentSectionId, so this key has to go before
-            // Section can be dropped.
-            this.DropForeignKey("ProductSelector.Section", "ParentSectionId", "ProductSelector.Section");
-            // Only the key from tblTemplate to tblPolicy and its index are removed; the
-            // tblTemplate table and its PolicyId column are kept.
-            this.DropForeignKey("dbo.tblTemplate", "PolicyId", "Common.tblPolicy");
-            // Indexes are named by their table and columns here, so the column list must match the
-            // one used when the index was created.
-            this.DropIndex("dbo.tblTemplate", new[] { "PolicyId" });
-            this.DropIndex("ProductSelector.SectionRole", new[] { "SectionId" });
-            this.DropIndex("ProductSelector.SectionLabel", new[] { "SectionId" });
-            this.DropIndex("ProductSelector.Section", new[] { "ParentSectionId" });
-            this.DropIndex("ProductSelector.Link", new[] { "SectionId" });
-            this.DropIndex("ProductSelector.LinkRole", new[] { "LinkId" });
-            // Tables are dropped only after every key and index that refers to them has been
-            // removed above.
-            this.DropTable("ProductSelector.SectionRole");
-            this.DropTable("ProductSelector.SectionLabel");
-            this.DropTable("ProductSelector.Section");
-            this.DropTable("ProductSelector.Link");
-            this.DropTable("ProductSelector.LinkRole");
         }
 
         /// <summary>

@@ -19,8 +19,10 @@ namespace FendeVan.Core.Migrations.Common
                         InsurerName = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => t.TemplateId)
-                .ForeignKey("dbo.tblAgent", t => t.AgentId)
                 .Index(t => t.AgentId);
+            // Named in full: the context's model, which EF reads for the principal key, does not
+            // hold tblAgent.
+            AddForeignKey("dbo.tblTemplate", "AgentId", "dbo.tblAgent", "AgentId");
             
             // Every content row must point at an existing template; TemplateId is required and
             // indexed for lookups by template.

@@ -30,12 +30,15 @@ namespace FendeVan.Core.Migrations.Snapshot
                         CreateDate = c.DateTime(),
                         CreateUser = c.DateTime(nullable: false),
                         UpdateUser = c.DateTime(nullable: false),
+                        CaseServerId = c.Int(),
                     })
                 .PrimaryKey(t => t.CaseId)
-                .ForeignKey("dbo.tblBusinessCard", t => t.BusinessCardId)
-                .ForeignKey("dbo.tblAgent", t => t.AgentId)
                 .Index(t => t.AgentId)
                 .Index(t => t.BusinessCardId);
+            // Named in full: the context's model, which EF reads for the principal keys, does not
+            // hold these tables of the Common migrations.
+            AddForeignKey("Snapshot.tblCase", "BusinessCardId", "dbo.tblBusinessCard", "BusinessCardId");
+            AddForeignKey("Snapshot.tblCase", "AgentId", "dbo.tblAgent", "AgentId");
             
             // Each status history row must point at an existing case copy through CaseId.
             CreateTable(
@@ -72,6 +75,8 @@ namespace FendeVan.Core.Migrations.Snapshot
                         OriginalNumberOfPolicy = c.Int(nullable: false),
                         ReferenceDateForData = c.Int(),
                         PolicyPaused = c.Boolean(nullable: false),
+                        // Read by AddPolicyProductGroupCodeAndTypeToPolicyEntity's scripts.
+                        PolicyProductCode = c.String(nullable: false, maxLength: 50),
                     })
                 .PrimaryKey(t => t.PolicyId)
                 .ForeignKey("Snapshot.tblCase", t => t.CaseId)
@@ -159,6 +164,7 @@ namespace FendeVan.Core.Migrations.Snapshot
                         PolicySection = c.Int(),
                         UPolicyYear = c.Int(),
                         RelevantCaseTransaction = c.Byte(),
+                        Mode = c.Byte(),
                     })
                 .PrimaryKey(t => t.CaseTransactionId)
                 .ForeignKey("Snapshot.tblCoverage", t => t.CoverageId)
@@ -210,6 +216,28 @@ namespace FendeVan.Core.Migrations.Snapshot
                         BirthdayType = c.Int(),
                         AlienResident = c.Boolean(),
                         Pensioner = c.Boolean(),
+                        // Read by InsuredToParticipant, which moves them to tblParticipant.
+                        FirstName = c.String(maxLength: 50),
+                        MiddleName = c.String(maxLength: 50),
+                        LastName = c.String(maxLength: 50),
+                        Prefix = c.String(maxLength: 10),
+                        Suffix = c.String(maxLength: 10),
+                        PrefixId = c.Int(),
+                        SuffixId = c.Int(),
+                        Gender = c.Boolean(),
+                        HasDateOfBirth = c.Boolean(),
+                        Age = c.Int(),
+                        DateOfBirth = c.DateTime(),
+                        UwClass = c.Int(),
+                        TobaccoUse = c.Boolean(nullable: false),
+                        InsuredHasRating = c.Boolean(nullable: false),
+                        PermTableRating = c.Int(),
+                        PermFlatExtra = c.Decimal(precision: 18, scale: 2),
+                        TempFlatExtra = c.Decimal(precision: 18, scale: 2),
+                        TempFlatExtraDuration = c.Int(),
+                        InsuredType = c.Short(nullable: false),
+                        IsOwner = c.Boolean(),
+                        IsJointOwner = c.Boolean(),
                     })
                 .PrimaryKey(t => t.InsuredId)
                 .ForeignKey("Snapshot.tblPolicy", t => t.PolicyId)

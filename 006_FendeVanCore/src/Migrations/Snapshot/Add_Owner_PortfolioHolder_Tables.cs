@@ -33,7 +33,10 @@ namespace FendeVan.Core.Migrations.Snapshot
                     {
                         OwnerId = c.Int(nullable: false),
                     })
-                .PrimaryKey(t => t.OwnerId);
+                .PrimaryKey(t => t.OwnerId)
+                // The participant's key, which OwnerPortfolioHolderFK drops when it gives the
+                // table a ParticipantId of its own.
+                .ForeignKey("Snapshot.tblParticipant", t => t.OwnerId, name: "FK_Snapshot.tblOwner_Snapshot.tblParticipant_ParticipantId");
             
             CreateTable(
                 "Snapshot.tblPortfolioHolder",
@@ -41,7 +44,8 @@ namespace FendeVan.Core.Migrations.Snapshot
                     {
                         PortfolioHolderId = c.Int(nullable: false),
                     })
-                .PrimaryKey(t => t.PortfolioHolderId);
+                .PrimaryKey(t => t.PortfolioHolderId)
+                .ForeignKey("Snapshot.tblParticipant", t => t.PortfolioHolderId, name: "FK_Snapshot.tblPortfolioHolder_Snapshot.tblParticipant_ParticipantId");
             
         }
         

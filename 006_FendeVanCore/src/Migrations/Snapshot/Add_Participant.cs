@@ -56,6 +56,23 @@ namespace FendeVan.Core.Migrations.Snapshot
                         IsBeingRolled = c.Boolean(),
                         IsChanged = c.Boolean(),
                         IsUsedInCalculations = c.Boolean(),
+                        // The insured's own columns, which InsuredToParticipant copies and then drops.
+                        InsuredId = c.Int(),
+                        LastName = c.String(maxLength: 50),
+                        PrefixId = c.Int(),
+                        SuffixId = c.Int(),
+                        HasDateOfBirth = c.Boolean(),
+                        UwClass = c.Int(),
+                        TobaccoUse = c.Boolean(),
+                        InsuredHasRating = c.Boolean(),
+                        PermTableRating = c.Int(),
+                        PermFlatExtra = c.Decimal(precision: 18, scale: 2),
+                        TempFlatExtra = c.Decimal(precision: 18, scale: 2),
+                        TempFlatExtraDuration = c.Int(),
+                        InsuredType = c.Short(),
+                        IsOwner = c.Boolean(),
+                        IsJointOwner = c.Boolean(),
+                        BasedOnSpouseAge = c.Boolean(),
                     })
                 .PrimaryKey(t => t.ParticipantId);
             

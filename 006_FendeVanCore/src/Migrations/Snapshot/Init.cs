@@ -11,6 +11,67 @@ namespace FendeVan.Core.Migrations.Snapshot
     {
         public override void Up()
         {
+            // The 2015 migrations' leftovers go first, on the tables they made (the tables below
+            // are made anew); RefactorGraph already dropped tblGraphGraphOption's AnnuityId.
+            DropForeignKey("dbo.tblTemplate", "PolicyId", "Snapshot.tblPolicy");
+            // The 2015 migrations made the tables below in an older form; this base schema makes them
+            // anew, so their copies go first, with the keys that refer to them.
+            foreach (var key in new[]
+            {
+                new[] { "Snapshot.tblBinaryDocumentDef", "FK_Snapshot.tblBinaryDocumentDef_Snapshot.tblPolicy_PolicyId" },
+                new[] { "Snapshot.tblBinaryDocumentData", "FK_Snapshot.tblBinaryDocumentData_Snapshot.tblBinaryDocumentDef_DocumentId" },
+                new[] { "Snapshot.tblCoverage", "FK_Snapshot.tblCoverage_Snapshot.tblCoverage_ParentCoverageId" },
+                new[] { "Snapshot.tblCoverage", "FK_Snapshot.tblCoverage_Snapshot.tblPolicy_PolicyId" },
+                new[] { "Snapshot.tblCaseTransaction", "FK_Snapshot.tblCaseTransaction_Snapshot.tblCoverage_CoverageId" },
+                new[] { "Snapshot.tblInsuredCoverage", "FK_Snapshot.tblInsuredCoverage_Snapshot.tblCoverage_CoverageId" },
+                new[] { "Snapshot.tblInsuredCoverage", "FK_Snapshot.tblInsuredCoverage_Snapshot.tblInsured_InsuredId" },
+                new[] { "Snapshot.tblInsured", "FK_Snapshot.tblInsured_Snapshot.tblPolicy_PolicyId" },
+                new[] { "Snapshot.tblReport", "FK_Snapshot.tblReport_Snapshot.tblPolicy_PolicyId" },
+                new[] { "Snapshot.tblReportFile", "FK_Snapshot.tblReportFile_Snapshot.tblReport_ReportId" },
+                new[] { "Snapshot.tblReportReportOption", "FK_Snapshot.tblReportReportOption_Snapshot.tblReport_ReportId" },
+                new[] { "Snapshot.tblReportReportOption", "FK_Snapshot.tblReportReportOption_dbo.tblReportOption_ReportOptionId" },
+                new[] { "Snapshot.tblXmlDocumentDef", "FK_Snapshot.tblXmlDocumentDef_Snapshot.tblPolicy_PolicyId" },
+                new[] { "Snapshot.tblXmlDocumentData", "FK_Snapshot.tblXmlDocumentData_Snapshot.tblXmlDocumentDef_DocumentId" },
+                new[] { "Snapshot.tblCaseTransaction", "FK_Snapshot.tblCaseTransaction_Snapshot.tblAnnuity_AnnuityId" },
+                new[] { "Snapshot.tblAnnuity", "FK_Snapshot.tblAnnuity_Snapshot.tblPolicy_PolicyId" },
+                new[] { "Snapshot.tblInsuredAnnuity", "FK_Snapshot.tblInsuredAnnuity_Snapshot.tblAnnuity_AnnuityId" },
+                new[] { "Snapshot.tblInsuredAnnuity", "FK_Snapshot.tblInsuredAnnuity_Snapshot.tblInsured_InsuredId" },
+                new[] { "Snapshot.tblFundClass", "FK_Snapshot.tblFundClass_Snapshot.tblAnnuity_AnnuityId" },
+                new[] { "Snapshot.tblFundClassAssetAllocation", "FK_Snapshot.tblFundClassAssetAllocation_Snapshot.tblFundClass_FundClassId" },
+                new[] { "Snapshot.tblGraphGraphOption", "FK_Snapshot.tblGraphGraphOption_dbo.tblGraphOption_GraphOptionId" },
+                new[] { "Snapshot.tblOwner", "FK_Snapshot.tblOwner_Snapshot.tblParticipant_ParticipantId" },
+                new[] { "Snapshot.tblPortfolioHolder", "FK_Snapshot.tblPortfolioHolder_Snapshot.tblParticipant_ParticipantId" },
+                new[] { "Snapshot.tblPortfolio", "FK_Snapshot.tblPortfolio_dbo.tblAgent_AgentId" },
+                new[] { "Snapshot.tblPolicy", "FK_Snapshot.tblPolicy_Snapshot.tblPortfolio_PortfolioId" },
+                new[] { "Snapshot.tblPortfolioStatusHistory", "FK_Snapshot.tblPortfolioStatusHistory_Snapshot.tblPortfolio_PortfolioId" },
+                new[] { "Snapshot.tblPortfolio", "FK_Snapshot.tblPortfolio_dbo.tblBusinessCard_BusinessCardId" },
+                new[] { "Snapshot.tblInsured", "FK_Snapshot.tblInsured_Snapshot.tblParticipant_ParticipantId" },
+                new[] { "Snapshot.tblParticipant", "FK_Snapshot.tblParticipant_Snapshot.tblPortfolio_PortfolioId" },
+                new[] { "Snapshot.tblPortfolioEApp", "FK_Snapshot.tblPortfolioEApp_Snapshot.tblPortfolio_PortfolioId" },
+                new[] { "Snapshot.tblPortfolioEApp", "FK_Snapshot.tblPortfolioEApp_Snapshot.tblPolicy_PolicyId" },
+                new[] { "Snapshot.tblCaseTransaction", "FK_Snapshot.tblCaseTransaction_Snapshot.tblPolicy_PolicyId" },
+                new[] { "Snapshot.tblGraphGraphOption", "FK_Snapshot.tblGraphGraphOption_Snapshot.tblGraph_GraphId" },
+                new[] { "Snapshot.tblGraph", "FK_Snapshot.tblGraph_Snapshot.tblPolicy_PolicyId" },
+                new[] { "Snapshot.tblGraph", "FK_Snapshot.tblGraph_Snapshot.tblCoverage_CoverageId" },
+                new[] { "Snapshot.tblGraph", "FK_Snapshot.tblGraph_Snapshot.tblAnnuity_AnnuityId" },
+            })
+            {
+                DropForeignKey(key[0], key[1]);
+            }
+            foreach (var table in new[]
+            {
+                "Snapshot.tblAnnuity", "Snapshot.tblFundClass", "Snapshot.tblFundClassAssetAllocation",
+                "Snapshot.tblGraph", "Snapshot.tblCoverage", "Snapshot.tblInsuredCoverage",
+                "Snapshot.tblInsured", "Snapshot.tblInsuredAnnuity", "Snapshot.tblParticipant",
+                "Snapshot.tblPolicy", "Snapshot.tblBinaryDocumentDef", "Snapshot.tblBinaryDocumentData",
+                "Snapshot.tblPortfolio", "Snapshot.tblPortfolioEApp", "Snapshot.tblPortfolioStatusHistory",
+                "Snapshot.tblReport", "Snapshot.tblReportFile", "Snapshot.tblReportReportOption",
+                "Snapshot.tblXmlDocumentDef", "Snapshot.tblXmlDocumentData", "Snapshot.tblGraphGraphOption",
+                "Snapshot.tblOwner", "Snapshot.tblPortfolioHolder",
+            })
+            {
+                DropTable(table);
+            }
             CreateTable(
                 "Snapshot.tblAnnuity",
                 c => new
@@ -30,6 +91,9 @@ namespace FendeVan.Core.Migrations.Snapshot
                         Load = c.Int(nullable: false),
                         IsRetrenchment = c.Boolean(nullable: false),
                         RetrenchmentId = c.Guid(),
+                        // Read by the data scripts below; the 2015 migrations had added them.
+                        MappingIdentifier = c.Guid(),
+                        EconomicScenarioType = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => t.AnnuityId)
                 .ForeignKey("Snapshot.tblPolicy", t => t.PolicyId)
@@ -107,6 +171,8 @@ namespace FendeVan.Core.Migrations.Snapshot
                         RetrenchmentId = c.Guid(),
                         EstimatedTerminationDate = c.Int(),
                         ActualTerminationDate = c.Int(),
+                        // Read by the data scripts below; the 2015 migrations had added it.
+                        MappingIdentifier = c.Guid(),
                     })
                 .PrimaryKey(t => t.CoverageId)
                 .ForeignKey("Snapshot.tblCoverage", t => t.ParentCoverageId)
@@ -168,8 +234,10 @@ namespace FendeVan.Core.Migrations.Snapshot
                         CessationDate = c.Int(nullable: false),
                         RetireAge = c.Int(nullable: false),
                         Functionary = c.Guid(nullable: false),
+                        // Read by the data scripts below; the 2015 migrations had added it.
+                        MappingIdentifier = c.Guid(),
                     })
-                .PrimaryKey(t => new { t.InsuredId, t.ParticipantId, t.PolicyId })
+                .PrimaryKey(t => t.InsuredId)
                 .ForeignKey("Snapshot.tblParticipant", t => t.ParticipantId)
                 .ForeignKey("Snapshot.tblPolicy", t => t.PolicyId)
                 .Index(t => t.PolicyId)
@@ -261,6 +329,10 @@ namespace FendeVan.Core.Migrations.Snapshot
                         LastBonusPremiumReceipt = c.Int(nullable: false),
                         PolicyId1 = c.Int(),
                         PortfolioId1 = c.Int(),
+                        // Read by the data scripts below; the 2015 migrations had added them.
+                        PolicyProductCode = c.String(nullable: false, maxLength: 50),
+                        PolicyProductType = c.Int(nullable: false),
+                        PolicyProductGroupCode = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => t.PolicyId)
                 .ForeignKey("Snapshot.tblPortfolio", t => t.PortfolioId)
@@ -379,7 +451,7 @@ namespace FendeVan.Core.Migrations.Snapshot
                 "Snapshot.tblRate",
                 c => new
                     {
-                        InterestRateId = c.Int(nullable: false, identity: true),
+                        InterestRateId = c.Int(nullable: false),
                         InvestmentOptionId = c.Int(nullable: false),
                         PolicyId = c.Int(nullable: false),
                         Year = c.Int(nullable: false),
@@ -530,6 +602,8 @@ namespace FendeVan.Core.Migrations.Snapshot
                         GraphGraphOptionId = c.Int(nullable: false),
                         GraphId = c.Int(nullable: false),
                         GraphOptionId = c.Int(nullable: false),
+                        // Read by the data scripts below; the 2015 migrations had added it.
+                        Value = c.String(),
                     })
                 .PrimaryKey(t => t.GraphGraphOptionId)
                 .ForeignKey("Snapshot.tblGraph", t => t.GraphId)
@@ -607,11 +681,6 @@ namespace FendeVan.Core.Migrations.Snapshot
                 scripts.TryGetValue(sqlScript, out var script);
                 Sql(script);
             }
-
-            DropIndex("Snapshot.tblGraphGraphOption", "IX_AnnuityId");
-            DropForeignKey("Snapshot.tblGraphGraphOption", "AnnuityId", "Snapshot.tblAnnuity");
-            DropColumn("Snapshot.tblGraphGraphOption", "AnnuityId");
-            DropForeignKey("dbo.tblTemplate", "PolicyId", "Snapshot.tblPolicy");
         }
 
         /// <summary>

@@ -8,12 +8,17 @@ namespace FendeVan.Core.Migrations.Snapshot
     [GeneratedCode("EntityFramework.Migrations", "6.1.1-30610")]
     public sealed class addForeignKeyFromTemplateToPolicy : DbMigration, IMigrationMetadata
     {
+        /// <summary>
+        /// The template's key to its saved policy, which Init (2017) drops.
+        /// </summary>
         public override void Up()
         {
+            AddForeignKey("dbo.tblTemplate", "PolicyId", "Snapshot.tblPolicy", "PolicyId");
         }
         
         public override void Down()
         {
+            DropForeignKey("dbo.tblTemplate", "PolicyId", "Snapshot.tblPolicy");
         }
         
         string IMigrationMetadata.Id
