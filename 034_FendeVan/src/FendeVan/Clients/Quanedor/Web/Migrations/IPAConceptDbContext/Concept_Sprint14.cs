@@ -32,10 +32,10 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAConceptDbContext
                 c => new
                     {
                         IdCoquilleComparaison = c.Int(nullable: false, identity: true),
-                        CodeParcours = c.String(nullable: false, maxLength: 2),
-                        Version = c.String(nullable: false, maxLength: 100),
-                        XmlCoquille = c.Binary(nullable: false),
-                        DateTimeCreation = c.DateTime(nullable: false),
+                        CodeLangue = c.String(nullable: false, maxLength: 2),
+                        Nom = c.String(nullable: false, maxLength: 100),
+                        Fichier = c.Binary(nullable: false),
+                        DateDerniereMAJ = c.DateTime(nullable: false),
                     })
                 .PrimaryKey(t => t.IdCoquilleComparaison);
             
@@ -44,13 +44,13 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAConceptDbContext
                 c => new
                     {
                         IdCoquilleConcept = c.Int(nullable: false, identity: true),
-                        CodeParcours = c.String(nullable: false, maxLength: 2),
-                        Version = c.String(maxLength: 100),
-                        IsActive = c.Boolean(nullable: false),
+                        CodeLangue = c.String(nullable: false, maxLength: 2),
+                        Marche = c.String(maxLength: 100),
+                        CalculsRequis = c.Boolean(nullable: false),
                         Nom = c.String(nullable: false, maxLength: 100),
-                        XmlCoquille = c.String(maxLength: 2000),
-                        CoquilleFile = c.Binary(nullable: false),
-                        DateTimeCreation = c.DateTime(nullable: false),
+                        Description = c.String(maxLength: 2000),
+                        Fichier = c.Binary(nullable: false),
+                        DateDerniereMAJ = c.DateTime(nullable: false),
                     })
                 .PrimaryKey(t => t.IdCoquilleConcept);
             
@@ -60,8 +60,8 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAConceptDbContext
                     {
                         IdFichierConcept = c.Int(nullable: false, identity: true),
                         Nom = c.String(nullable: false, maxLength: 100),
-                        File = c.Binary(nullable: false),
-                        DateTimeCreation = c.DateTime(nullable: false),
+                        Fichier = c.Binary(nullable: false),
+                        DateAjout = c.DateTime(nullable: false),
                     })
                 .PrimaryKey(t => t.IdFichierConcept);
         }

@@ -90,12 +90,12 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
                 c => new
                     {
                         IdFonds = c.Int(nullable: false),
-                        CodeInvestiaPlus = c.String(nullable: false, maxLength: 5),
-                        CodeInvestiaPlan = c.String(nullable: false, maxLength: 1),
-                        DateDebut = c.DateTime(nullable: false),
-                        DateFin = c.DateTime(),
-                        IdMorningStarISR = c.Int(nullable: false),
-                        IdMorningStarNational = c.Int(nullable: false),
+                        CodePlan = c.String(nullable: false, maxLength: 5),
+                        Bareme = c.String(nullable: false, maxLength: 1),
+                        DateEffective = c.DateTime(nullable: false),
+                        DateExpiration = c.DateTime(),
+                        CodeCategorie = c.Int(nullable: false),
+                        Ordre = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => t.IdFonds);
             
@@ -107,8 +107,8 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
                     {
                         IdFondsNom = c.Int(nullable: false, identity: true),
                         IdFonds = c.Int(nullable: false),
-                        Langage = c.String(nullable: false, maxLength: 2),
-                        NomFonds = c.String(nullable: false, maxLength: 100),
+                        CodeLangue = c.String(nullable: false, maxLength: 2),
+                        Nom = c.String(nullable: false, maxLength: 100),
                     })
                 .PrimaryKey(t => t.IdFondsNom)
                 .ForeignKey("dbo.IEBT1011_Fonds", t => t.IdFonds)
@@ -122,10 +122,10 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
                     {
                         IdFondsPortefeuille = c.Int(nullable: false, identity: true),
                         IdFonds = c.Int(nullable: false),
-                        FF_FundCode = c.Int(nullable: false),
-                        Pourcentage = c.Decimal(nullable: false, precision: 5, scale: 2),
-                        DateDebutRapport = c.DateTime(nullable: false),
-                        DateFinRapport = c.DateTime(),
+                        CodePortefeuille = c.Int(nullable: false),
+                        Repartition = c.Decimal(nullable: false, precision: 5, scale: 2),
+                        DateEffective = c.DateTime(nullable: false),
+                        DateExpiration = c.DateTime(),
                     })
                 .PrimaryKey(t => t.IdFondsPortefeuille)
                 .ForeignKey("dbo.IEBT1011_Fonds", t => t.IdFonds)

@@ -16,9 +16,9 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
                     {
                         IdRenseignementProfessionnel = c.Int(nullable: false, identity: true),
                         IdProfession = c.Int(),
-                        Code_IA = c.String(maxLength: 2),
-                        RenonciationDroitsConnexesImplicite = c.Boolean(nullable: false),
-                        FacteurAjustementPrime = c.Decimal(precision: 7, scale: 2),
+                        Classe = c.String(maxLength: 2),
+                        EstClasseRelevee = c.Boolean(nullable: false),
+                        Revenu = c.Decimal(precision: 7, scale: 2),
                     })
                 .PrimaryKey(t => t.IdRenseignementProfessionnel)
                 .ForeignKey("dbo.IEBT1020_Profession", t => t.IdProfession)
@@ -31,14 +31,14 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
                 c => new
                     {
                         IdProfession = c.Int(nullable: false, identity: true),
-                        Code_Profession = c.String(nullable: false, maxLength: 5),
+                        CodeProfession = c.String(nullable: false, maxLength: 5),
                         IdIndustrie = c.Int(nullable: false),
-                        Genre = c.String(nullable: false, maxLength: 2),
-                        EstPrincipal = c.Boolean(nullable: false),
-                        DefinitionProfession = c.Decimal(precision: 5, scale: 2),
-                        DateDebut = c.DateTime(nullable: false),
-                        DateFin = c.DateTime(),
-                        CreePar = c.Int(),
+                        Classe = c.String(maxLength: 2),
+                        EstRelevable = c.Boolean(nullable: false),
+                        Rente = c.Decimal(precision: 5, scale: 2),
+                        DateEffective = c.DateTime(nullable: false),
+                        DateExpiration = c.DateTime(),
+                        RegleIndemnisation = c.Int(),
                     })
                 .PrimaryKey(t => t.IdProfession)
                 .ForeignKey("dbo.IEBT1018_Industrie", t => t.IdIndustrie)
@@ -49,7 +49,7 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
                 c => new
                     {
                         IdIndustrie = c.Int(nullable: false, identity: true),
-                        Code_Industrie = c.String(nullable: false, maxLength: 5),
+                        CodeIndustrie = c.String(nullable: false, maxLength: 5),
                     })
                 .PrimaryKey(t => t.IdIndustrie);
             
@@ -61,8 +61,8 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
                     {
                         IdIndustrieNom = c.Int(nullable: false, identity: true),
                         IdIndustrie = c.Int(nullable: false),
-                        IdLang = c.Int(nullable: false),
-                        Nom_Industrie = c.String(nullable: false, maxLength: 2),
+                        CodeLangue = c.String(nullable: false, maxLength: 2),
+                        Nom = c.String(nullable: false),
                         Description = c.String(nullable: false),
                     })
                 .PrimaryKey(t => t.IdIndustrieNom)
@@ -77,9 +77,9 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
                     {
                         IdProfessionNom = c.Int(nullable: false, identity: true),
                         IdProfession = c.Int(nullable: false),
-                        IdLang = c.Int(nullable: false),
-                        Nom_Profession = c.String(nullable: false, maxLength: 2),
-                        NomProfessionReference = c.String(nullable: false),
+                        CodeLangue = c.String(nullable: false, maxLength: 2),
+                        Nom = c.String(nullable: false),
+                        MotsCles = c.String(),
                         NomProfessionPrincipal = c.String(),
                     })
                 .PrimaryKey(t => t.IdProfessionNom)

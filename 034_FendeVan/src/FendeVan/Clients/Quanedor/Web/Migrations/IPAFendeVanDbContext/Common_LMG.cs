@@ -13,13 +13,13 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
                 c => new
                     {
                         IdColonneProjection = c.Int(nullable: false, identity: true),
-                        CodeOffrePrestation = c.Int(nullable: false),
-                        NomColonne = c.String(maxLength: 100),
-                        NomDLL = c.Int(nullable: false),
-                        GenereRemarque = c.Int(nullable: false),
-                        AfficheRemarqueToujours = c.Boolean(nullable: false),
-                        IdTypeValeur = c.Int(),
-                        IdPrestation = c.Int(),
+                        CodePlateforme = c.Int(nullable: false),
+                        Nom = c.String(maxLength: 100),
+                        Ordre = c.Int(nullable: false),
+                        Format = c.Int(nullable: false),
+                        AvecScenario = c.Boolean(nullable: false),
+                        RegleAffichage = c.Int(),
+                        RegleNote = c.Int(),
                     })
                 .PrimaryKey(t => t.IdColonneProjection);
             

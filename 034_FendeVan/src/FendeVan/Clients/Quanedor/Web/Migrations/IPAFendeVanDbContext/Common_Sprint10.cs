@@ -23,8 +23,8 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
                 c => new
                     {
                         IdVersionProduitActive = c.Int(nullable: false, identity: true),
-                        CodeVersionProduit = c.String(nullable: false, maxLength: 5),
-                        IdNomenclatureProduitPeriode = c.Int(nullable: false),
+                        CodePlan = c.String(maxLength: 5),
+                        NoVersion = c.Int(nullable: false),
                         DateDebut = c.DateTime(nullable: false),
                     })
                 .PrimaryKey(t => t.IdVersionProduitActive);

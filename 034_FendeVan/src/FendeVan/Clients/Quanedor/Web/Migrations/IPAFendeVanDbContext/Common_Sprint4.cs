@@ -16,8 +16,8 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
                         IPA_PersonneMoraleId = c.Int(nullable: false, identity: true),
                         IPA_PolicyId = c.Int(nullable: false),
                         IPA_RaisonSocialeNom = c.String(nullable: false, maxLength: 100),
-                        IPA_SexeId = c.Int(nullable: false),
-                        IPA_CourtierCadreExterne = c.Boolean(nullable: false),
+                        IPA_TypeRaisonSociale = c.Int(nullable: false),
+                        IPA_EstPreneur = c.Boolean(nullable: false),
                     })
                 .PrimaryKey(t => t.IPA_PersonneMoraleId)
                 .ForeignKey("Common.tblPolicy", t => t.IPA_PolicyId)

@@ -7,12 +7,10 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
     {
         public override void Up()
         {
-            // The agent's foreign keys and index on IdCentreFinancier must go before that column
+            // The agent's foreign key and index on IdCentreFinancier must go before that column
             // can be dropped at the end of Up; SQL Server refuses to drop a column still
-            // referenced by a constraint or index.
-            DropForeignKey("dbo.tblAgent", "IdCentreFinancier", "dbo.IEBT1002_CentreFinancier");
-            // Only the constraint is dropped here; the IPA_CentreFinancierId column itself stays
-            // on tblAgent.
+            // referenced by a constraint or index. The key keeps the name IPA_Rectification gave
+            // it (Common_Sprint8Initial renamed the table and column, not the constraint).
             DropForeignKey("dbo.tblAgent", "IPA_CentreFinancierId", "dbo.IPACentreFinancier");
             DropIndex("dbo.tblAgent", new[] { "IdCentreFinancier" });
             // Each row links one agent to one report option with a free-text value; nothing here
@@ -24,7 +22,7 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
                         IdPreferenceUtilisateur = c.Int(nullable: false, identity: true),
                         IdAgent = c.Int(nullable: false),
                         IdOptionRapport = c.Int(nullable: false),
-                        Value = c.String(),
+                        Valeur = c.String(),
                     })
                 .PrimaryKey(t => t.IdPreferenceUtilisateur)
                 .ForeignKey("dbo.tblAgent", t => t.IdAgent)

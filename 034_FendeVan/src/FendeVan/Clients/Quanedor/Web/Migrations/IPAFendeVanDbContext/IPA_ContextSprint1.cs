@@ -11,38 +11,37 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
         /// </summary>
         public override void Up()
         {
-            // ExpirationDate is free text of up to 100 characters, so the database does not check
-            // that it holds a date.
+            // Columns carry the IPA_ prefix that Common_Sprint8Initial removes.
             CreateTable(
                 "dbo.IPAAgentAssureur",
                 c => new
                     {
                         IPA_AgentAssureurId = c.Int(nullable: false, identity: true),
-                        ExpirationDate = c.String(maxLength: 100),
+                        IPA_Nom = c.String(maxLength: 100),
                         AgentId = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => t.IPA_AgentAssureurId)
                 .ForeignKey("dbo.tblAgent", t => t.AgentId)
                 .Index(t => t.AgentId);
             
-            // NoResponsable, CodeProvince and StatusCode are required integers, so every insert
-            // must supply them.
+            // IPA_CodeSiteAdmin and IPA_CodeProvince are required integers, so every insert must
+            // supply them.
             CreateTable(
                 "dbo.IPACentreFinancier",
                 c => new
                     {
                         IPA_CentreFinancierId = c.Int(nullable: false, identity: true),
                         IPA_ReseauId = c.Int(nullable: false),
-                        NoResponsable = c.Int(nullable: false),
-                        Nom = c.String(maxLength: 100),
-                        Titre = c.String(maxLength: 100),
-                        Ville = c.String(maxLength: 50),
-                        CodePostal = c.String(maxLength: 7),
-                        CodeProvince = c.Int(nullable: false),
-                        Telephone = c.String(maxLength: 15),
-                        Telecopieur = c.String(maxLength: 15),
-                        Courriel = c.String(maxLength: 150),
-                        StatusCode = c.Int(nullable: false),
+                        IPA_CodeSiteAdmin = c.Int(nullable: false),
+                        IPA_AdresseLigne1 = c.String(maxLength: 100),
+                        IPA_AdresseLigne2 = c.String(maxLength: 100),
+                        IPA_Ville = c.String(maxLength: 50),
+                        IPA_CodePostal = c.String(maxLength: 7),
+                        IPA_CodeProvince = c.Int(nullable: false),
+                        IPA_Telephone = c.String(maxLength: 15),
+                        IPA_Telecopieur = c.String(maxLength: 15),
+                        IPA_Courriel = c.String(maxLength: 150),
+                        IPA_CodeCentreFinancier = c.String(maxLength: 5),
                     })
                 .PrimaryKey(t => t.IPA_CentreFinancierId)
                 .ForeignKey("dbo.IPAReseau", t => t.IPA_ReseauId)
@@ -55,19 +54,19 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
                 c => new
                     {
                         IPA_ReseauId = c.Int(nullable: false, identity: true),
-                        RegionCode = c.Int(nullable: false),
+                        IPA_CodeReseau = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => t.IPA_ReseauId);
             
             // One row per centre and language. No unique index on (IPA_CentreFinancierId,
-            // LanguageCode) exists, so duplicate languages for one centre are accepted.
+            // IPA_CodeLangue) exists, so duplicate languages for one centre are accepted.
             CreateTable(
                 "dbo.IPACentreFinancierNom",
                 c => new
                     {
                         IPA_CentreFinancierNomId = c.Int(nullable: false, identity: true),
-                        LanguageCode = c.String(maxLength: 2),
-                        Nom = c.String(maxLength: 50),
+                        IPA_CodeLangue = c.String(maxLength: 2),
+                        IPA_Nom = c.String(maxLength: 50),
                         IPA_CentreFinancierId = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => t.IPA_CentreFinancierNomId)
@@ -79,7 +78,7 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
                 c => new
                     {
                         IPA_DesignationProId = c.Int(nullable: false, identity: true),
-                        IsBonneFoi = c.Boolean(nullable: false),
+                        IPA_EstDefaut = c.Boolean(nullable: false),
                         IPA_ReseauId = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => t.IPA_DesignationProId)
@@ -91,8 +90,8 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
                 c => new
                     {
                         IPA_DesignationProNomId = c.Int(nullable: false, identity: true),
-                        LanguageCode = c.String(maxLength: 2),
-                        Nom = c.String(maxLength: 100),
+                        IPA_CodeLangue = c.String(maxLength: 2),
+                        IPA_Nom = c.String(maxLength: 100),
                         IPA_DesignationProId = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => t.IPA_DesignationProNomId)
@@ -104,8 +103,8 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
                 c => new
                     {
                         IPA_ReseauNomId = c.Int(nullable: false, identity: true),
-                        LanguageCode = c.String(maxLength: 2),
-                        Nom = c.String(maxLength: 100),
+                        IPA_CodeLangue = c.String(maxLength: 2),
+                        IPA_Nom = c.String(maxLength: 100),
                         IPA_ReseauId = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => t.IPA_ReseauNomId)
@@ -119,7 +118,7 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
                 c => new
                     {
                         IPA_RoleReseauId = c.Int(nullable: false, identity: true),
-                        EchelonCode = c.String(maxLength: 25),
+                        IPA_CodeRoleIXRARIX = c.String(maxLength: 25),
                         RoleId = c.Int(nullable: false),
                         IPA_ReseauId = c.Int(nullable: false),
                     })

@@ -17,11 +17,11 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPASnapshotDbContext
                 "Snapshot.IEBT2008_RenseignementProfessionnel",
                 c => new
                     {
-                        IdRenseignementProfessionnel = c.Int(nullable: false, identity: true),
+                        IdRenseignementProfessionnel = c.Int(nullable: false),
                         IdProfession = c.Int(),
-                        AvecSupport = c.String(maxLength: 2),
+                        Classe = c.String(maxLength: 2),
                         EstClasseRelevee = c.Boolean(nullable: false),
-                        HeuresParSemaine = c.Decimal(precision: 7, scale: 2),
+                        Revenu = c.Decimal(precision: 7, scale: 2),
                     })
                 .PrimaryKey(t => t.IdRenseignementProfessionnel)
                 .ForeignKey("dbo.IEBT1020_Profession", t => t.IdProfession)

@@ -31,7 +31,7 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPASnapshotDbContext
                 "Snapshot.IEBT2010_DocumentProposition",
                 c => new
                     {
-                        IdDocumentProposition = c.Int(nullable: false, identity: true),
+                        IdDocumentProposition = c.Int(nullable: false),
                         IdPolice = c.Int(nullable: false),
                         TypeDocumentProposition = c.String(nullable: false, maxLength: 255),
                         Document = c.Binary(nullable: false),

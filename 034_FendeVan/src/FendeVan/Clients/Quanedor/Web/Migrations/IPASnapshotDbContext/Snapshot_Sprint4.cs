@@ -20,8 +20,8 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPASnapshotDbContext
                         IPA_PersonneMoraleId = c.Int(nullable: false),
                         IPA_PolicyId = c.Int(nullable: false),
                         IPA_RaisonSocialeNom = c.String(nullable: false, maxLength: 100),
-                        IPA_SeqCovIllustration = c.Int(nullable: false),
-                        IPA_Repart = c.Boolean(nullable: false),
+                        IPA_TypeRaisonSociale = c.Int(nullable: false),
+                        IPA_EstPreneur = c.Boolean(nullable: false),
                     })
                 .PrimaryKey(t => t.IPA_PersonneMoraleId)
                 .ForeignKey("Snapshot.tblPolicy", t => t.IPA_PolicyId)
