@@ -77,6 +77,9 @@ namespace VALVIVIO.IPA.Desktop
             // The resolver is taken from the kernel only after all three module assemblies are
             // loaded.
             DependencyResolver.SetResolver(_kernel.Get<IDependencyResolver>());
+            // The core's contexts take their services from the static kernel when they save (the
+            // migrations' seeds among them), as the site sets it.
+            FendeVan.Shared.Infrastructure.Ninject.FendeVantaticKernel.Kernel = _kernel;
 
         }
 

@@ -28,6 +28,9 @@ namespace VALVIVIO.IPA.Desktop.Ninject
             Bind<ICurrentInformationService>().To<DesktopContextCurrentInformationService>().InSingletonScope();
             // The persistence factory (PersistenceModule) resolves through it; the web binds it by the Core's [Bind].
             Bind<FendeVan.Shared.Infrastructure.Ninject.IFendeVanKernel>().To<FendeVan.Core.Infrastructure.Ninject.FendeVanKernel>().InSingletonScope();
+            // The core's contexts stamp the dates of what they save with it (the migrations' seeds
+            // among them); the web binds it by the Core's [Bind].
+            Bind<IDateTimeHelper>().To<DateTimeHelper>().InSingletonScope();
             Bind<IPolicyProductManagerFactory>().To<PolicyProductManagerFactory>().InSingletonScope();
             Bind<IMediatorRepository>().To<MediatorRepository>().InSingletonScope();
             Bind<IWebServer>().To<WebServerIisExpress>().InSingletonScope();

@@ -17,7 +17,7 @@ namespace FendeVan.Core.Repositories.Services
 {
 	/// <summary>
 	/// Desktop session variant: only the current agent lookups are answered, from the stored
-	/// desktop token; every other member throws.
+	/// desktop token, and it has no request's information; every other member throws.
 	/// </summary>
 	public class DesktopContextCurrentInformationService : ICurrentInformationService
 	{
@@ -30,7 +30,11 @@ namespace FendeVan.Core.Repositories.Services
 			_mediator = mediator;
 		}
 
-		public bool HasCurrentInformation() => throw new System.NotImplementedException();
+		/// <summary>
+		/// The desktop process serves no request, so it holds no portfolio or product of one: the
+		/// contexts' saves (the migrations' seeds among them) skip the portfolio stamp.
+		/// </summary>
+		public bool HasCurrentInformation() => false;
 		public PolicyProduct GetPolicyProduct() => throw new System.NotImplementedException();
 		public PolicyProductGroupCode? GetPolicyProductGroupCode() => throw new System.NotImplementedException();
 		public PolicyProductConfiguration GetPolicyProductConfiguration() => throw new System.NotImplementedException();
