@@ -12,6 +12,7 @@ using FendeVan.Desktop.CoreNew.Providers.Databases;
 using FendeVan.Desktop.CoreNew.Providers.Settings;
 using FendeVan.Desktop.CoreNew.Providers.WebServer;
 using FendeVan.Engine.Library.Interface;
+using FendeVan.Shared.Infrastructure.Ninject;
 using Ninject;
 using Ninject.Modules;
 using ShortBus;
@@ -32,15 +33,7 @@ namespace Desktop.Tests
         [Fact]
         public void The_modules_of_the_desktop_load_together_and_resolve_what_the_start_takes()
         {
-            var kernel = new StandardKernel();
-            kernel.Load(new INinjectModule[]
-            {
-                new AutoMapperConfigurationModule(), new CommandHelperModule(), new CommandModule(), new CommandPersistenceHandlerModule(),
-                new CoreModule(), new DbContextModule(), new HandlerModule(), new HelperModule(), new NotificationModule(),
-                new PersistenceModule(), new ProviderModule(), new QueryHelperModule(), new QueryModule(), new ToolModule(), new ValidationModule(), new ViewModelModule()
-            });
-            kernel.Load(typeof(VALVIVIO.IPA.UpdateConcept.Injection.NinjectModule).Assembly);
-            kernel.Load(typeof(FendeVan.Desktop.CoreNew.Infrastructure.Ninject.CoreModule).Assembly);
+            var kernel = DesktopKernel();
 
             // What AppHelper takes but the WPF classes (ComponentHelper's NotificationHelper, CommandLineProvider).
             Assert.IsType<UpdateHelper>(kernel.Get<IUpdateHelper>());
@@ -72,6 +65,21 @@ namespace Desktop.Tests
                 persistenceFactory.GetInstance<IPolicyPersistence>("1037400017", PolicyProductGroupCode.IPA));
             Assert.IsType<FendeVan.Core.Engines.Persistence.TalbeRio.PolicyPersistence>(
                 persistenceFactory.GetInstance<IPolicyPersistence>("1037400017", PolicyProductGroupCode.TalbeRio));
+        }
+
+        internal static IKernel DesktopKernel()
+        {
+            var kernel = new StandardKernel();
+            kernel.Load(new INinjectModule[]
+            {
+                new AutoMapperConfigurationModule(), new CommandHelperModule(), new CommandModule(), new CommandPersistenceHandlerModule(),
+                new CoreModule(), new DbContextModule(), new HandlerModule(), new HelperModule(), new NotificationModule(),
+                new PersistenceModule(), new ProviderModule(), new QueryHelperModule(), new QueryModule(), new ToolModule(), new ValidationModule(), new ViewModelModule()
+            });
+            kernel.Load(typeof(VALVIVIO.IPA.UpdateConcept.Injection.NinjectModule).Assembly);
+            kernel.Load(typeof(FendeVan.Desktop.CoreNew.Infrastructure.Ninject.CoreModule).Assembly);
+            FendeVantaticKernel.Kernel = kernel;
+            return kernel;
         }
     }
 }

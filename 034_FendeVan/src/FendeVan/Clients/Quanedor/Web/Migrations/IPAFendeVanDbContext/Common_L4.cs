@@ -63,7 +63,6 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
                         IdIndustrie = c.Int(nullable: false),
                         CodeLangue = c.String(nullable: false, maxLength: 2),
                         Nom = c.String(nullable: false),
-                        Description = c.String(nullable: false),
                     })
                 .PrimaryKey(t => t.IdIndustrieNom)
                 .ForeignKey("dbo.IEBT1018_Industrie", t => t.IdIndustrie)
@@ -80,7 +79,6 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
                         CodeLangue = c.String(nullable: false, maxLength: 2),
                         Nom = c.String(nullable: false),
                         MotsCles = c.String(),
-                        NomProfessionPrincipal = c.String(),
                     })
                 .PrimaryKey(t => t.IdProfessionNom)
                 .ForeignKey("dbo.IEBT1020_Profession", t => t.IdProfession)

@@ -633,10 +633,6 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
 
             AlterColumn("dbo.IEBT1017_ColonneProjection", "LargeurColonneRapport", c => c.Decimal(precision: 18, scale: 2));
 
-            DropColumn("dbo.IEBT1019_IndustrieNom", "Description");
-
-            DropColumn("dbo.IEBT1021_ProfessionNom", "NomProfessionPrincipal");
-
             DropColumn("dbo.tblAgent", "LoginId");
             DropColumn("dbo.tblAgent", "Title");
             DropColumn("dbo.tblAgent", "IsActive");

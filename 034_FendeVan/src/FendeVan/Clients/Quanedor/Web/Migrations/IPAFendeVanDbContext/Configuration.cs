@@ -2,8 +2,10 @@ using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.DatabaseContexts;
 using System.Data.Entity;
+using System.Collections.Generic;
 using System.Data.Entity.Migrations;
 using System.Linq;
+using FendeVan.Clients.Quanedor.Core.Models;
 
 namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
 {
@@ -24,6 +26,29 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
         protected override void Seed(Core.Models.DatabaseContext.IPAFendeVanDbContext context)
         {
             AddGuestRole(context);
+            AddGuestAgent(context);
+        }
+
+        /// <summary>
+        /// Adds the agent coded "Guest", whom the desktop signs in while no token is stored and the
+        /// local user context reads, when missing: a representative of the head office network
+        /// (code 0), with the role "Guest".
+        /// </summary>
+        public static void AddGuestAgent(Core.Models.DatabaseContext.IPAFendeVanDbContext context)
+        {
+            var code = "Guest";
+            if (!context.Agents.Any(a => a.Code == code))
+            {
+                var role = context.Roles.Local.FirstOrDefault(r => r.Name == code) ?? context.Roles.First(r => r.Name == code);
+                context.IPAAgentEx.Add(new IPAAgentEx
+                {
+                    Code = code,
+                    LastName = code,
+                    IsGuest = true,
+                    IPA_ReseauId = context.IPAReseau.First(r => r.IPA_CodeReseau == 0).IPA_ReseauId,
+                    AgentRoles = new List<AgentRole> { new AgentRole { Role = role } }
+                });
+            }
         }
 
         /// <summary>

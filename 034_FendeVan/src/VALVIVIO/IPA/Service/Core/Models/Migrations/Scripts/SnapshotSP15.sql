@@ -1,0 +1,3 @@
+-- The saved copies' procedures and functions of sprint 15. The saved copies are read and written
+-- through the snapshot context alone, and no code calls a procedure or function on them: a new
+-- catalog gets none.
