@@ -45,6 +45,7 @@ namespace Web.Tests
         [Fact]
         public async Task Case_summary_lists_the_option_and_premiums_of_a_saved_policy()
         {
+            SiteCatalog.Make();
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();
             // The connection is named here: once a test has run in a request, the configuration is read as the web's.

@@ -16,6 +16,7 @@ namespace Web.Tests
         [Fact]
         public void Kernel_builds_every_controller()
         {
+            SiteCatalog.Make();
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();
             var controllers = typeof(NinjectWebCommon).Assembly.GetTypes().Where(t => typeof(Controller).IsAssignableFrom(t) && !t.IsAbstract).ToList();

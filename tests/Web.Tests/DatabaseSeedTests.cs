@@ -10,20 +10,20 @@ namespace Web.Tests
     public class DatabaseSeedTests
     {
         /// <summary>
-        /// The site's context (as its kernel gives it) creates a missing database, seeds the role
-        /// "Guest" that the guest sign-in gives its agents, and makes the Snapshot tables of the
-        /// saved copies that the search reads.
+        /// The site's start (MvcApplication: the kernel, then MigrationsConfiguration.Start) makes a
+        /// new catalog by the migrations: the role "Guest" that the guest sign-in gives its agents,
+        /// the agent "Guest", and the Snapshot tables of the saved copies that the search reads.
         /// </summary>
         [Fact]
-        public void Site_context_seeds_the_guest_role_and_the_snapshot_tables_in_a_new_database()
+        public void Site_start_makes_a_new_catalog_by_the_migrations_with_its_guest()
         {
+            SiteCatalog.Make();
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();
             var context = (FendeVanDbContext)kernel.Get<ICommonDbContext>();
-            context.Database.Delete();
-            context.Database.Initialize(true);
 
             Assert.True(context.Roles.Any(r => r.Name == "Guest"));
+            Assert.True(context.Agents.Any(a => a.Code == "Guest"));
             Assert.Empty(((FendeVanSnapshotDbContext)kernel.Get<ISnapshotDbContext>()).Portfolios);
         }
     }

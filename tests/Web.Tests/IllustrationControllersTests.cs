@@ -17,6 +17,7 @@ namespace Web.Tests
     {
         private static T Build<T>()
         {
+            SiteCatalog.Make();
             HttpContext.Current = null;
             return NinjectWebCommon.GetKernel().Get<T>();
         }

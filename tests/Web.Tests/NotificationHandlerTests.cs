@@ -22,6 +22,7 @@ namespace Web.Tests
         [Fact]
         public void Custom_deposit_notification_records_the_flag_and_monthly_amount_callbacks()
         {
+            SiteCatalog.Make();  // the site's start makes the catalog before any request
             // The kernel is built outside a request (with a request set, the configuration would be
             // read through the web's, which has no host here); the notification runs in one.
             Common.Logging.LogManager.Adapter = new Common.Logging.Simple.NoOpLoggerFactoryAdapter();

@@ -20,6 +20,7 @@ namespace Web.Tests
         [Fact]
         public void Client_call_on_the_kernel_hub_is_recorded_in_the_request_callbacks()
         {
+            SiteCatalog.Make();  // the site's start makes the catalog before any request
             NinjectWebCommon.Start();  // before the request: the modules read the settings, which a bare HttpContext cannot give under Mono
             // Once a request is made, Mono reads the configuration through the web's for the whole run:
             // the statistics' connection string (read once, by the type) is read before, as the site's pages find it.

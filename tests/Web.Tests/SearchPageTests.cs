@@ -15,6 +15,7 @@ namespace Web.Tests
         [Fact]
         public void Kernel_builds_the_search_controller()
         {
+            SiteCatalog.Make();
             HttpContext.Current = null;
 
             Assert.NotNull(NinjectWebCommon.GetKernel().Get<RechercheController>());

@@ -30,6 +30,8 @@ namespace WebWorkflow.Tests
         {
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();
+            // The catalog as the site's start makes it.
+            FendeVan.Clients.Quanedor.Core.Infrastructure.Configuration.MigrationsConfiguration.Start();
             var tag = "Essai-" + System.Guid.NewGuid().ToString("N");
 
             var model = new MiseAJourViewModel { ApplicationTag = tag, Creator = "admin", Comment = "Correctifs", Content = new Fichier() };

@@ -15,7 +15,8 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Configuration
     #endregion
 
     /// <summary>
-    /// Brings the main and snapshot schemas up to date at startup, only for SQL Server connections.
+    /// Brings the main and snapshot schemas, then the Quanedor contexts', up to date at startup,
+    /// only for SQL Server connections.
     /// </summary>
     public class MigrationsConfiguration
     {
@@ -55,6 +56,18 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Configuration
 
                     var snapshotMigrator = new DbMigrator(snapshotConfiguration);
                     snapshotMigrator.Update();
+
+                    // Then the Quanedor contexts', in the desktop's order (its DatabaseMigrationProvider).
+                    foreach (var clientConfiguration in new DbMigrationsConfiguration[]
+                    {
+                        new FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext.Configuration(),
+                        new FendeVan.Clients.Quanedor.Web.Migrations.IPASnapshotDbContext.Configuration(),
+                        new FendeVan.Clients.Quanedor.Web.Migrations.IPAConceptDbContext.Configuration()
+                    })
+                    {
+                        clientConfiguration.TargetDatabase = dbConnectionInfo;
+                        new DbMigrator(clientConfiguration).Update();
+                    }
                 }
             }
             catch (SqlException ex)

@@ -1,9 +1,6 @@
 using System.Data.Entity;
-using System.Data.Entity.Infrastructure;
-using System.Linq;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
-using IPAConfiguration = FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext.Configuration;
 
 namespace FendeVan.Clients.Quanedor.Web.Models.DatabaseContext
 {
@@ -14,35 +11,17 @@ namespace FendeVan.Clients.Quanedor.Web.Models.DatabaseContext
     public class IPAFendeVanDbContext : FendeVan.Clients.Quanedor.Core.Models.DatabaseContext.IPAFendeVanDbContext
     {
         /// <summary>
-        /// The site creates a missing database from this context's model (EF's default) and seeds it
-        /// as the IPA migrations configuration does. The saved copies that the search reads (the
-        /// snapshot context, in the same catalog) get their Snapshot schema tables with it.
+        /// The catalog is made and updated by the migrations alone (MigrationsConfiguration.Start, at
+        /// the site's start), never from this context's model.
         /// </summary>
         static IPAFendeVanDbContext()
         {
-            Database.SetInitializer(new SeedingInitializer());
+            Database.SetInitializer<IPAFendeVanDbContext>(null);
         }
 
         public IPAFendeVanDbContext()
         {
 
-        }
-
-        private class SeedingInitializer : CreateDatabaseIfNotExists<IPAFendeVanDbContext>
-        {
-            protected override void Seed(IPAFendeVanDbContext context)
-            {
-                IPAConfiguration.AddGuestRole(context);
-
-                using (var snapshot = new IPASnapshotDbContext())
-                {
-                    var script = ((IObjectContextAdapter)snapshot).ObjectContext.CreateDatabaseScript();
-                    foreach (var instruction in script.Split(';').Where(i => i.Contains("[Snapshot]")))
-                    {
-                        context.Database.ExecuteSqlCommand(instruction);
-                    }
-                }
-            }
         }
     }
 }

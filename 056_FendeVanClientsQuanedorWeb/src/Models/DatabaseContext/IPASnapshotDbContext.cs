@@ -9,6 +9,14 @@ namespace FendeVan.Clients.Quanedor.Web.Models.DatabaseContext
     /// </summary>
     public class IPASnapshotDbContext : FendeVan.Clients.Quanedor.Core.Models.DatabaseContext.IPASnapshotDbContext
     {
+        /// <summary>
+        /// The catalog is made and updated by the migrations alone (MigrationsConfiguration.Start).
+        /// </summary>
+        static IPASnapshotDbContext()
+        {
+            Database.SetInitializer<IPASnapshotDbContext>(null);
+        }
+
         public IPASnapshotDbContext()
         {
 

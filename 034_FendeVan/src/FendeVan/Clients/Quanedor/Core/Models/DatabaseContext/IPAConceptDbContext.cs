@@ -11,6 +11,8 @@ namespace FendeVan.Clients.Quanedor.Core.Models.DatabaseContext
     {
         public IPAConceptDbContext()
         {
+            // The migrations alone make and change the catalog, never this context's model.
+            Database.SetInitializer<IPAConceptDbContext>(null);
         }
 
         public IDbSet<IPACoquilleConcept> IPACoquilleConcept { get; set; }

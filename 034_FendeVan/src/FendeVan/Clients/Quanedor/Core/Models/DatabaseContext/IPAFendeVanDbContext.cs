@@ -15,6 +15,8 @@ namespace FendeVan.Clients.Quanedor.Core.Models.DatabaseContext
     {
         public IPAFendeVanDbContext()
         {
+            // The migrations alone make and change the catalog, never this context's model.
+            Database.SetInitializer<IPAFendeVanDbContext>(null);
         }
         #region Propriétés IDbSet
 

@@ -17,6 +17,8 @@ using FendeVan.Clients.Quanedor.Core.Models.Mappings;
     {
         public IPASnapshotDbContext()
         {
+            // The migrations alone make and change the catalog, never this context's model.
+            Database.SetInitializer<IPASnapshotDbContext>(null);
         }
         #region Propriétés IDbSet
 
