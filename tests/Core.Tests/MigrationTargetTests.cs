@@ -24,6 +24,9 @@ namespace Core.Tests
         [InlineData(typeof(FendeVan.Core.Migrations.Common.Configuration))]
         [InlineData(typeof(FendeVan.Core.Migrations.Snapshot.Configuration))]
         [InlineData(typeof(FendeVan.Core.Migrations.CaseTemplate.Configuration))]
+        [InlineData(typeof(FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext.Configuration))]
+        [InlineData(typeof(FendeVan.Clients.Quanedor.Web.Migrations.IPASnapshotDbContext.Configuration))]
+        [InlineData(typeof(FendeVan.Clients.Quanedor.Web.Migrations.IPAConceptDbContext.Configuration))]
         public void Last_migration_target_is_the_context_model(Type configurationType)
         {
             var lastMigration = typeof(ScriptMigrationHelper).Assembly.GetTypes()
@@ -64,7 +67,7 @@ namespace Core.Tests
         public void Every_migration_finds_its_scripts()
         {
             foreach (var migrationType in typeof(ScriptMigrationHelper).Assembly.GetTypes()
-                .Where(t => t.Namespace != null && t.Namespace.StartsWith("FendeVan.Core.Migrations") && typeof(DbMigration).IsAssignableFrom(t)))
+                .Where(t => t.Namespace != null && (t.Namespace.StartsWith("FendeVan.Core.Migrations") || t.Namespace.StartsWith("FendeVan.Clients.Quanedor.Web.Migrations")) && typeof(DbMigration).IsAssignableFrom(t)))
             {
                 ((DbMigration)Activator.CreateInstance(migrationType)).Up();
             }
