@@ -88,7 +88,8 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
             // The tables the model no longer has.
             DropTable("ProductSelector.SectionRole");
 
-            // The columns: those the model does not have go, those it has anew are added, the others take its type.
+            // The columns: those the model does not have go, those it has anew are added, the others
+            // take its type.
             DropColumn("Common.IEBT2002_ModificationFuture", "Age");
             DropColumn("Common.IEBT2002_ModificationFuture", "MoisAntecedent");
             DropColumn("Common.IEBT2002_ModificationFuture", "Changement");

@@ -55,7 +55,8 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPASnapshotDbContext
             DropIndex("Snapshot.tblTransaction", "IX_PolicyId");
             DropIndex("Snapshot.tblXmlDocumentDef", "IX_PolicyId");
 
-            // The columns: those the model does not have go, those it has anew are added, the others take its type.
+            // The columns: those the model does not have go, those it has anew are added, the others
+            // take its type.
             DropColumn("Snapshot.IEBT2002_ModificationFuture", "Identification");
             AddColumn("Snapshot.IEBT2002_ModificationFuture", "Duree", c => c.Int(nullable: false));
 
