@@ -54,6 +54,7 @@ namespace Web.Tests
         [Fact]
         public void Request_of_a_saved_policy_carries_what_the_calculation_reads()
         {
+            SiteCatalog.Make();
             HttpContext.Current = null;
             NinjectWebCommon.Start();
             var kernel = NinjectWebCommon.GetKernel();
@@ -64,7 +65,7 @@ namespace Web.Tests
             }
             var context = (FendeVanDbContext)kernel.Get<ICommonDbContext>();
             context.Database.Connection.ConnectionString = "Data Source=127.0.0.1,14330;Initial Catalog=FendeVanWebTests;User ID=sa;Password=standin";
-            var agent = new IPAAgentEx { IPAReseau = new IPAReseau(), Code = "A2", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
+            var agent = new IPAAgentEx { IPA_ReseauId = 1, Code = "A2", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
             var portfolio = new IPAPortfolioEx { Agent = agent };
             var policy = new IPAPolicyEx { Portfolio = portfolio, PolicyProductCode = "1037400001", PaymentMode = (int)PaymentMode.Monthly, IPA_CodeProvince = 4, DesactiverCalculRabais = true };
             var insured = new Insured { Policy = policy, Participant = new Participant { Portfolio = portfolio, FirstName = "Anne", LastName = "Roy", Gender = "F", Age = 40 } };

@@ -50,7 +50,7 @@ namespace Web.Tests
             // The connection is named here: once a test has run in a request, the configuration is read as the web's.
             var context = (FendeVanDbContext)kernel.Get<ICommonDbContext>();
             context.Database.Connection.ConnectionString = "Data Source=127.0.0.1,14330;Initial Catalog=FendeVanWebTests;User ID=sa;Password=standin";
-            var agent = new IPAAgentEx { IPAReseau = new IPAReseau(), Code = "A1", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
+            var agent = new IPAAgentEx { IPA_ReseauId = 1, Code = "A1", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
             var portfolio = new IPAPortfolioEx { Agent = agent };
             var coverage = new IPACoverageEx { CoverageType = CoverageType.Option, ProductCode = CoverageProductCode.OptionAutonomie, CoverageLivesType = CoverageLivesType.Individual, ShortName = "AUTONOMIE" };
             var policy = new IPAPolicyEx { Portfolio = portfolio, PolicyProductCode = "1037400001", PaymentMode = (int)PaymentMode.Monthly };

@@ -51,6 +51,7 @@ namespace Web.Tests
         [Fact]
         public void Preferential_offer_is_kept_when_eligible_and_refused_when_not()
         {
+            SiteCatalog.Make();
             Common.Logging.LogManager.Adapter = new Common.Logging.Simple.NoOpLoggerFactoryAdapter();
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();

@@ -30,10 +30,11 @@ namespace Web.Tests
         [Fact]
         public async Task Protection_created_from_the_product_file_is_found_by_the_summary_and_the_request()
         {
+            SiteCatalog.Make();
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();
             var context = (IIPAFendeVanDbContext)kernel.Get<IFendeVanDbContextFactory>().Get(SchemaName.IPA);
-            var agent = new IPAAgentEx { IPAReseau = new IPAReseau(), Code = "P" + Guid.NewGuid().ToString("N").Substring(0, 8), CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
+            var agent = new IPAAgentEx { IPA_ReseauId = 1, Code = "P" + Guid.NewGuid().ToString("N").Substring(0, 8), CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
             var portfolio = new IPAPortfolioEx { Agent = agent };
             var insured = new Insured { Participant = new IPAParticipantEx { Portfolio = portfolio, FirstName = "Luc", LastName = "Roy", HasDateOfBirth = true, DateOfBirth = DateTime.Today.AddYears(-40).AddDays(-10) } };
             var policy = new IPAPolicyEx { Portfolio = portfolio, PolicyProductCode = "1037400001", EffectiveDate = DateTime.Today, PaymentMode = (int)PaymentMode.Monthly };

@@ -28,6 +28,7 @@ namespace Web.Tests
         [Fact]
         public void Illustration_report_renders_the_insured_and_the_premiums_to_pdf()
         {
+            SiteCatalog.Make();
             Common.Logging.LogManager.Adapter = new Common.Logging.Simple.NoOpLoggerFactoryAdapter();
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();

@@ -42,6 +42,7 @@ namespace Web.Tests
         [Fact]
         public void Kernel_produces_the_statistics_workbook_with_the_saved_illustrations_per_platform_and_network()
         {
+            SiteCatalog.Make();
             HttpContext.Current = null;
             var (culture, cultureUI) = (Thread.CurrentThread.CurrentCulture, Thread.CurrentThread.CurrentUICulture);
             Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo("fr-CA");
@@ -49,8 +50,6 @@ namespace Web.Tests
             {
                 var kernel = NinjectWebCommon.GetKernel();
                 var context = (FendeVanDbContext)kernel.Get<ICommonDbContext>();
-                context.Database.Delete();
-                context.Database.Initialize(true);
 
                 // Test data: networks 1 to 8 (the summary's columns) with their French names, then
                 // representative A of network 1 with two saved illustrations, B of network 2 with one.
@@ -68,7 +67,7 @@ namespace Web.Tests
                     {
                         id++;
                         context.Database.ExecuteSqlCommand("INSERT INTO [Snapshot].[tblPortfolio] ([PortfolioId], [AgentId], [Status], [CreatedDate], [ModifiedDate], [StatutIllustration], [Discriminator]) SELECT @p0, [AgentId], @p1, @p2, @p2, @p1, @p3 FROM [dbo].[tblAgent] WHERE [Code] = @p4", id, 0, Creation, "IPAPortfolioEx", code);
-                        context.Database.ExecuteSqlCommand("INSERT INTO [Snapshot].[tblPolicy] ([PolicyId], [PortfolioId], [PolicyProductCode], [PolicyProductType], [PolicyProductGroupCode], [CalcResultsAreUpToDate], [IsPremiumDiscountApproved], [QuickCompareEnabled], [OverridePolicyFee], [PolicyFeeAmount], [AllowBackdating], [InsuredsCounter], [CreatedDate], [ModifiedDate], [EstCotationSpeciale], [Discriminator]) VALUES (@p0, @p0, @p1, @p2, @p2, @p3, @p3, @p3, @p3, @p2, @p3, @p2, @p4, @p4, @p3, @p5)", id, "1037400001", 0, false, Creation, "IPAPolicyEx");
+                        context.Database.ExecuteSqlCommand("INSERT INTO [Snapshot].[tblPolicy] ([PolicyId], [PortfolioId], [PolicyProductCode], [PolicyProductType], [PolicyProductGroupCode], [CalcResultsAreUpToDate], [IsPremiumDiscountApproved], [QuickCompareEnabled], [OverridePolicyFee], [PolicyFeeAmount], [AllowBackdating], [InsuredsCounter], [CreatedDate], [ModifiedDate], [EstCotationSpeciale], [Discriminator], [IdReferenceAppariement]) VALUES (@p0, @p0, @p1, @p2, @p2, @p3, @p3, @p3, @p3, @p2, @p3, @p2, @p4, @p4, @p3, @p5, NULL)", id, "1037400001", 0, false, Creation, "IPAPolicyEx");
                     }
                 }
 

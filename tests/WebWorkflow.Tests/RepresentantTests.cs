@@ -31,19 +31,12 @@ namespace WebWorkflow.Tests
         [Fact]
         public async Task Signed_in_representative_gets_the_profile_of_the_claims_and_saves_the_sample_card()
         {
+            Web.Tests.SiteCatalog.Make();
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();
-            ((DbContext)kernel.Get<ICommonDbContext>()).Database.Initialize(false);
             using (var connexion = new SqlConnection(ConfigurationManager.ConnectionStrings["FendeVan"].ConnectionString))
             {
                 connexion.Open();
-                // The sample network, as the migrations' reference rows give it.
-                var reseau = new SqlCommand("IF NOT EXISTS (SELECT 1 FROM dbo.IEBT1006_Reseau WHERE CodeReseau = @code) BEGIN " +
-                    "INSERT INTO dbo.IEBT1006_Reseau (CodeReseau) VALUES (@code); " +
-                    "INSERT INTO dbo.IEBT1007_ReseauNom (CodeLangue, Nom, IdReseau) SELECT 'fr', @nom, IdReseau FROM dbo.IEBT1006_Reseau WHERE CodeReseau = @code; END", connexion);
-                reseau.Parameters.AddWithValue("@code", 2);
-                reseau.Parameters.AddWithValue("@nom", "Réseau 2");
-                reseau.ExecuteNonQuery();
                 new SqlCommand(File.ReadAllText(Path.Combine("App_Data", "Representants.sql")), connexion).ExecuteNonQuery();
             }
             Thread.CurrentPrincipal = new ClaimsPrincipal(new ClaimsIdentity(new[]

@@ -28,6 +28,7 @@ namespace WebWorkflow.Tests
         [Fact]
         public void Posted_update_is_published_with_its_file()
         {
+            Web.Tests.SiteCatalog.Make();
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();
             // The catalog as the site's start makes it.

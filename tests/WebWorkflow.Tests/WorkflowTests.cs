@@ -29,6 +29,7 @@ namespace WebWorkflow.Tests
         [Fact]
         public void Kernel_builds_the_product_and_quote_workflows()
         {
+            Web.Tests.SiteCatalog.Make();
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();
 
@@ -44,6 +45,7 @@ namespace WebWorkflow.Tests
         [Fact]
         public void Comparison_xml_writes_the_invalid_message_and_the_gae_cumulative_line()
         {
+            Web.Tests.SiteCatalog.Make();
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();
             var generateur = new XMLRapportComparaisonGenerateur(kernel.Get<IFendeVanDbContextFactory>(), kernel.Get<IResourceTool>());
