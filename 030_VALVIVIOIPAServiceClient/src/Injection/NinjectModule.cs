@@ -29,6 +29,11 @@ namespace VALVIVIO.IPA.Service.Client.Injection
             Bind<Interface.BusinessWorkflow.IClientRefacto>().To<BusinessWorkflow.ClientRefacto>();
             Bind<Interface.Services.IAge>().To<Services.Age>();
             Bind<Interface.Services.IClientRefacto>().To<Services.ClientRefacto>();
+            // Un assuré ajouté par la commande du noyau (onglet Clients) est un client IPA.
+            Bind<FendeVan.Core.Workflows.Insureds.Commands.Helpers.ICreateInsuredHelper>().To<BusinessComponent.CreationAssure>();
+            // La date de naissance et le statut fumeur d'un client, mis à jour par le noyau, gardent une classe IPA.
+            Bind<FendeVan.Core.Workflows.Insureds.Commands.Updaters.IInsuredFieldUpdater>().To<BusinessComponent.MiseAJourDateNaissance>().Named("BirthDate");
+            Bind<FendeVan.Core.Workflows.Insureds.Commands.Updaters.IInsuredFieldUpdater>().To<BusinessComponent.MiseAJourStatutFumeur>().Named("Smoker");
         }
     }
 }

@@ -67,6 +67,8 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
                     case "item_Statut":
                         dest.FieldName = "Smoker";
                         dest.Insured.Smoker = src.FieldValue.ToLower() == "2";
+                        // The core's SmokerUpdater reads the field value as a boolean.
+                        dest.FieldValue = dest.Insured.Smoker.ToString();
                         break;
                     case "item_DateNaissance":
                         dest.FieldName = "BirthDate";

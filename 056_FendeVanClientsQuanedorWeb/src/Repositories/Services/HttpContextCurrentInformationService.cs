@@ -14,6 +14,7 @@ using FendeVan.Core.Workflows.Illustration.Queries;
 using FendeVan.Core.Workflows.PolicyProducts.Managers;
 using FendeVan.Shared.Infrastructure.Ninject;
 using System;
+using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web;
@@ -170,10 +171,23 @@ namespace FendeVan.Clients.Quanedor.Web.Repositories.Services
             return policyProductManagerFactory.Get<T>(GetPolicyProduct());
         }
 
+        /// <summary>
+        /// The core's insured code (its insured mapper, the birth date updater) asks the policy's age
+        /// method; an IPA age is a coverage's (049's IMethodeCalculAge): that of the current policy's
+        /// first protection, as a guarantee takes it, else the last birthday, the age the client
+        /// service gives a client (030's ObtenirClients).
+        /// </summary>
         [Obsolete("Utiliser VALVIVIO.IPA.Service.Protection.Interface.Services.IProtection.ObtenirMethodeCalculAge(IPACoverageEx)")]
         public AgeCalculationMethod GetAgeCalculationMethod()
         {
-            throw new NotImplementedException("Ne pas utiliser HttpContextCurrentInformationService.GetAgeCalculationMethod()");
+            var policyId = GetPolicyId();
+            using (var db = (IIPAFendeVanDbContext)_dbContextFactory.Get(SchemaName.IPA))
+            {
+                var protection = db.IPACoverageEx.AsNoTracking().FirstOrDefault(c => c.PolicyId == policyId && c.CoverageType == CoverageType.Coverage);
+                return protection != null
+                    ? FendeVantaticKernel.GetInstance<VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IMethodeCalculAge>().ObtenirMethode(protection)
+                    : AgeCalculationMethod.AgeLastBirthday;
+            }
         }
 
         public string GetAgentCode()
