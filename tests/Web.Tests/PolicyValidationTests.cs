@@ -100,5 +100,42 @@ namespace Web.Tests
             Assert.Empty(Erreurs(Protection(montant, surprimeMaximale)));
             Assert.Equal(new[] { "PreferentialOfferIsValid" }, Erreurs(Protection(montant, surprimeMaximale + 25)));
         }
+        /// <summary>
+        /// The policy validation's coverage validator on the product tab's protection (platform 1's
+        /// term protection): its amount within the product's limits, its insured's age (from his date
+        /// of birth, as an IPA client has no stated age) within the classes' issue ages.
+        /// </summary>
+        [Fact]
+        public void Protection_amount_and_insured_age_out_of_the_product_limits_are_refused()
+        {
+            Common.Logging.LogManager.Adapter = new Common.Logging.Simple.NoOpLoggerFactoryAdapter();
+            HttpContext.Current = null;
+            var kernel = NinjectWebCommon.GetKernel();
+            var validateur = kernel.Get<IFendeVanValidatorFactory>().GetValidators<IPACoverageEx>(nameof(IPACoverageEx)).Single();
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(FendeVan.Clients.Quanedor.Web.DataAccess.RequeteStatistiques).TypeHandle);
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()));
+            HttpContext.Current.Items["ProductCode"] = "1037400001";
+            ((HttpContextCurrentInformationService)kernel.Get<ICurrentInformationService>()).SetPolicyProduct("1037400001");
+
+            IEnumerable<string> Erreurs(decimal montant, int age)
+            {
+                var police = new IPAPolicyEx { PolicyProductCode = "1037400001", EffectiveDate = DateTime.Today };
+                var assure = new Insured { Policy = police, Participant = new IPAParticipantEx { HasDateOfBirth = true, DateOfBirth = DateTime.Today.AddYears(-age).AddDays(-10) } };
+                var protection = new IPACoverageEx
+                {
+                    Policy = police, CoverageType = CoverageType.Coverage, ProductCode = (CoverageProductCode)1037411010, CoverageLivesType = CoverageLivesType.Single,
+                    CaseTransactions = new List<CaseTransaction> { new CaseTransaction { Amount = montant } }
+                };
+                protection.InsuredCoverages.Add(new IPAInsuredCoverageEx { Insured = assure, Coverage = protection });
+                police.Insureds.Add(assure);
+                police.Coverages.Add(protection);
+                return validateur.Validate(new ValidationContext<IPACoverageEx>(protection, new PropertyChain(),
+                    new RulesetValidatorSelector("CoverageHasFaceAmount", "InsuredCoverageIsEligibleForCovProducts"))).Errors.Select(e => e.ErrorMessage);
+            }
+
+            Assert.Empty(Erreurs(100000, 40));
+            Assert.Contains("CoverageHasAmountMinMax", Erreurs(5000, 40));
+            Assert.Equal(new[] { "InsuredCoverageHasValidAgeForCovProducts" }, Erreurs(100000, 96));
+        }
     }
 }

@@ -33,14 +33,15 @@ IPA.placer = function (cible, html) {
     if (element && typeof html === "string") element.innerHTML = html;
 };
 
-// The JSON answers carry their callbacks under callbacks, notifications, Notifications or
-// ListeCallback (see the controllers), and their html under content, html, vueModel or Data.
+// The JSON answers carry their callbacks under callbacks, Callbacks, notifications, Notifications,
+// ListeCallback or DataList (see the controllers and their workflows), and their html under
+// content, html, vueModel or Data.
 IPA.traiterJson = function (texte, cible) {
     var reponse;
     try { reponse = JSON.parse(texte); } catch (e) { IPA.placer(cible, texte); return; }
     if (reponse && reponse.Data && reponse.Data.html !== undefined) reponse = reponse.Data;
     IPA.placer(cible, reponse.content || reponse.html || reponse.vueModel);
-    IPA.hub.rejouer(reponse.callbacks || reponse.notifications || reponse.Notifications || reponse.ListeCallback || []);
+    IPA.hub.rejouer(reponse.callbacks || reponse.Callbacks || reponse.notifications || reponse.Notifications || reponse.ListeCallback || reponse.DataList || []);
 };
 
 document.addEventListener("click", function (evenement) {

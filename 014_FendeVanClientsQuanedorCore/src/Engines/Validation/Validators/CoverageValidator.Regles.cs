@@ -48,7 +48,14 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 
         private static IEnumerable<Insured> Assures(Coverage protection) => protection.InsuredCoverages.Select(ic => ic.Insured).Where(i => i != null);
 
-        private static int? Age(Insured assure) => assure.Participant?.Age;
+        /// <summary>
+        /// L'âge de l'assuré pour la protection : à sa date de naissance, celui de la date d'effet de
+        /// la police selon la méthode de la protection ; l'âge saisi sans date de naissance (un client
+        /// IPA a une date de naissance, son âge saisi est vide).
+        /// </summary>
+        private int? Age(IPACoverageEx protection, Insured assure) => assure.Participant?.HasDateOfBirth == true && assure.Participant.DateOfBirth.HasValue
+            ? _dateTool.GetAge(_methodeCalculAge.ObtenirMethode(protection), assure.Participant.DateOfBirth.Value, protection.Policy.EffectiveDate ?? DateTime.Today)
+            : assure.Participant?.Age;
 
         private static decimal Montant(Coverage protection) => protection.CaseTransactions?.FirstOrDefault()?.Amount ?? 0m;
 
@@ -66,7 +73,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
         /// Chaque assuré a un âge admis par une classe de tarification du produit.
         /// </summary>
         private bool HasValidAgeForCoverageProducts(IPACoverageEx protection) =>
-            !Classes(protection).Any() || Assures(protection).All(a => Age(a) == null || Classes(protection).Any(u => u.IsEnabled(Age(a).Value)));
+            !Classes(protection).Any() || Assures(protection).All(a => Age(protection, a) == null || Classes(protection).Any(u => u.IsEnabled(Age(protection, a).Value)));
 
         private bool HasValidGenderForCoverageProducts(IPACoverageEx protection) =>
             Produit(protection)?.IssueGenderCC == null || !Produit(protection).IssueGenderCC.Any()
@@ -82,7 +89,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
         /// Une classe préférentielle est offerte seulement aux assurés dont l'âge l'admet.
         /// </summary>
         private bool InsuredCoverageClassPrefIsValid(IPACoverageEx protection) =>
-            Assures(protection).All(a => a.UwClass == null || a.UwClass == UnderwritingClassType.Standard || Age(a) == null || Classes(protection).Any(u => u.IsEnabled(Age(a).Value)));
+            Assures(protection).All(a => a.UwClass == null || a.UwClass == UnderwritingClassType.Standard || Age(protection, a) == null || Classes(protection).Any(u => u.IsEnabled(Age(protection, a).Value)));
 
         /// <summary>
         /// La classe préférentielle et la surprime ne vont pas ensemble.
@@ -106,7 +113,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 
         private bool ValidFamilleValueIsValid(IPACoverageEx protection) => _serviceProduitProtection.ObtenirFamille(protection.ProductCode, EstCotationSpeciale(protection)).EstSucces;
 
-        private bool ValiderAgeAssure(IPACoverageEx protection, int ageMinimum, int ageMaximum) => Assures(protection).All(a => Age(a) == null || (Age(a) >= ageMinimum && Age(a) <= ageMaximum));
+        private bool ValiderAgeAssure(IPACoverageEx protection, int ageMinimum, int ageMaximum) => Assures(protection).All(a => Age(protection, a) == null || (Age(protection, a) >= ageMinimum && Age(protection, a) <= ageMaximum));
 
         #endregion
 

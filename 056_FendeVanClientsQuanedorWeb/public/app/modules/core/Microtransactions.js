@@ -1,7 +1,8 @@
 // Field changes (bundle ~/bundles/core): a changed input of a fieldset carrying data-url (see
 // Views/Shared/_ChampsModifiables.cshtml) is posted alone to that field-change action, as its
-// FieldChangeInputModel (PolicyId, EntityId, FieldName, FieldValue), and the callbacks of the
-// answer are replayed (Hub.js).
+// FieldChangeInputModel (PolicyId, EntityId, FieldName, FieldValue, and the other members the
+// action reads, held by the fieldset's data-valeurs), and the callbacks of the answer are replayed
+// (Hub.js).
 document.addEventListener("change", function (evenement) {
     var champ = evenement.target;
     var bloc = champ.closest && champ.closest("fieldset[data-url]");
@@ -15,5 +16,6 @@ document.addEventListener("change", function (evenement) {
         OngletCourant: (document.getElementById("onglets") || document.body).getAttribute("data-onglet") || ""
     };
     var corps = Object.keys(donnees).map(function (cle) { return encodeURIComponent(cle) + "=" + encodeURIComponent(donnees[cle]); }).join("&");
+    if (bloc.getAttribute("data-valeurs")) corps += "&" + bloc.getAttribute("data-valeurs");
     IPA.envoyer("POST", bloc.getAttribute("data-url"), corps, function (texte) { IPA.traiterJson(texte, null); });
 });
