@@ -1,5 +1,6 @@
 -- SAMPLE VALUES, for trying the site: two representatives of network 2, each with a business card,
--- and the role their token gives them (DSIGN_IREPRESENTANT) holding the REP profile's features.
+-- and the role their token gives them (DSIGN_IREPRESENTANT) holding the REP profile's features; an
+-- actuary of the same network (ACT0001, at the end), who may make special quotations.
 -- On the web, representatives and their cards come from outside the program (the identity
 -- provider and the data behind it); stubs/IdentityProvider signs in these same codes. Loaded into
 -- the site's FendeVan catalog once its migrations made it (README, Start); run again, it adds
@@ -64,4 +65,44 @@ BEGIN
                                      AdresseLigne1, AdresseLigne2, Ville, CodePostal, CodeProvince, IdDesignationPro, IdCentreFinancier, IdReseau, Discriminator)
     VALUES (@IdAgent, 'Jean', 'Gagnon', 'Représentant', 'Services financiers Gagnon', '418 555-0201', NULL, NULL, NULL, 'jean.gagnon@exemple.ca', 1,
             '200, boulevard de l''Exemple', NULL, 'Québec', 'G1R 2B5', 110, @IdDesignationPro, @IdCentreFinancier, @IdReseau, 'IPABusinessCardEx');
+END;
+
+-- ACT0001, Luc Bouchard: an actuary of network 2, whose token's role (DSIGN_IACTUAIRE) holds the
+-- ACTUAIRE profile's features (ContexteUtilisateurDev.ProfilActuraire), among them the special
+-- quotation's DSIGN_IPERMCOTSPEC. The features the REP profile lacks stand in a category of their
+-- own, so that the representatives' role above does not take them.
+IF NOT EXISTS (SELECT 1 FROM dbo.tblPermissionCategory WHERE Name = 'Actuariat')
+    INSERT INTO dbo.tblPermissionCategory (Name) VALUES ('Actuariat');
+SELECT @IdCategorie = PermissionCategoryId FROM dbo.tblPermissionCategory WHERE Name = 'Actuariat';
+
+INSERT INTO dbo.tblPermission (Name, Description, PermissionCategoryId)
+SELECT f.Name, f.Name, @IdCategorie
+FROM (SELECT 'DSIGN_IACCILLUSTRTOUSRES' AS Name UNION ALL SELECT 'DSIGN_IACCMODELOCAL' UNION ALL SELECT 'DSIGN_IAJOUTILLUSTR'
+      UNION ALL SELECT 'DSIGN_ICHANGRESEAU' UNION ALL SELECT 'DSIGN_IGERERENVIG' UNION ALL SELECT 'DSIGN_IMODIFILLUSTR'
+      UNION ALL SELECT 'DSIGN_IOUTREGLANTIDAT' UNION ALL SELECT 'DSIGN_IStartEApp' UNION ALL SELECT 'DSIGN_IPERMCOTSPEC'
+      UNION ALL SELECT 'DSIGN_IREATRIBILLUSTRSS' UNION ALL SELECT 'DSIGN_IREATRIBILLUSTRRES' UNION ALL SELECT 'DSIGN_ISTATISTIQUES') f
+WHERE NOT EXISTS (SELECT 1 FROM dbo.tblPermission p WHERE p.Name = f.Name);
+
+IF NOT EXISTS (SELECT 1 FROM dbo.tblRole WHERE Name = 'DSIGN_IACTUAIRE')
+    INSERT INTO dbo.tblRole (Name) VALUES ('DSIGN_IACTUAIRE');
+SELECT @IdRole = RoleId FROM dbo.tblRole WHERE Name = 'DSIGN_IACTUAIRE';
+
+INSERT INTO dbo.tblRolePermission (RoleId, PermissionId)
+SELECT @IdRole, p.PermissionId
+FROM dbo.tblPermission p
+WHERE (p.PermissionCategoryId = @IdCategorie OR p.Name IN ('DSIGN_IACCCOORD', 'DSIGN_IACCESSITE', 'DSIGN_ISAUVILLUSTR', 'DSIGN_IREATRIBILLUSTR',
+                                                           'DSIGN_IACCILLUSTRRESEAU', 'DSIGN_IRECHILLUSTR', 'DSIGN_IRENOMMILLUSTR',
+                                                           'DSIGN_ISUPPRILLUSTR', 'DSIGN_ISUPPTI'))
+  AND NOT EXISTS (SELECT 1 FROM dbo.tblRolePermission rp WHERE rp.RoleId = @IdRole AND rp.PermissionId = p.PermissionId);
+
+IF NOT EXISTS (SELECT 1 FROM dbo.tblAgent WHERE Code = 'ACT0001')
+BEGIN
+    INSERT INTO dbo.tblAgent (Code, FirstName, LastName, CompanyName, Email, IsGuest, UserGroup, CreatedDate, ModifiedDate, IdReseau, NomRecherche, PrenomRecherche, Discriminator)
+    VALUES ('ACT0001', 'Luc', 'Bouchard', 'Actuariat', 'luc.bouchard@exemple.ca', 0, 'A', GETDATE(), GETDATE(), @IdReseau, 'BOUCHARD', 'LUC', 'IPAAgentEx');
+    SELECT @IdAgent = AgentId FROM dbo.tblAgent WHERE Code = 'ACT0001';
+    INSERT INTO dbo.tblAgentRole (AgentId, RoleId) VALUES (@IdAgent, @IdRole);
+    INSERT INTO dbo.tblBusinessCard (AgentId, FirstName, LastName, Title, Company, BusinessPhone, BusinessPhoneExt, CellPhone, Fax, Email, DefaultCard,
+                                     AdresseLigne1, AdresseLigne2, Ville, CodePostal, CodeProvince, IdDesignationPro, IdCentreFinancier, IdReseau, Discriminator)
+    VALUES (@IdAgent, 'Luc', 'Bouchard', 'Actuaire', 'Actuariat', '514 555-0301', NULL, NULL, NULL, 'luc.bouchard@exemple.ca', 1,
+            '300, rue de l''Exemple', NULL, 'Montréal', 'H3B 1A1', 110, @IdDesignationPro, @IdCentreFinancier, @IdReseau, 'IPABusinessCardEx');
 END;
