@@ -1,8 +1,23 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Web;
 using AutoMapper;
+using FendeVan.Clients.Quanedor.Core.Models;
+using FendeVan.Clients.Quanedor.Web.App_Start;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper;
 using FendeVan.Clients.Quanedor.Web.Models;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Workflows.Insureds.Commands;
+using FendeVan.Core.Workflows.Insureds.Commands.Helpers;
+using FendeVan.Core.Workflows.Insureds.Commands.Information;
+using FendeVan.Core.Workflows.Insureds.Commands.Updaters;
 using FendeVan.Core.Workflows.Insureds.Common;
+using Ninject;
 using Xunit;
+using IClient = VALVIVIO.IPA.Service.Client.Interface.BusinessWorkflow.IClient;
 
 namespace Web.Tests
 {
@@ -22,6 +37,43 @@ namespace Web.Tests
             Assert.Equal(12, client.ClientId);
             Assert.Equal("Roy", client.Nom);
             Assert.Equal(FendeVan.Clients.Quanedor.Web.Types.UIEnums.Sexe.F, client.Sexe);
+        }
+
+        /// <summary>
+        /// The clients tab's insured, as the site's kernel adds and changes it (the core's
+        /// CreateInsuredCommand and UpdateInsuredCommand take these): a new insured is a client of
+        /// the platform's defaults numbered after the policy's, not an owner; made a smoker by his
+        /// status (the page's field and value, through the site's mapper) he takes the IPA smokers'
+        /// class, so the client service still lists the policy's clients.
+        /// </summary>
+        [Fact]
+        public async Task Insured_added_on_the_clients_tab_is_an_ipa_client_and_keeps_an_ipa_class()
+        {
+            Common.Logging.LogManager.Adapter = new Common.Logging.Simple.NoOpLoggerFactoryAdapter();
+            HttpContext.Current = null;
+            AutoMapperConfiguration.Configure();
+            var kernel = NinjectWebCommon.GetKernel();
+            var policy = new IPAPolicyEx
+            {
+                Portfolio = new IPAPortfolioEx { Agent = new IPAAgentEx { IPAReseau = new IPAReseau(), Code = "C" + Guid.NewGuid().ToString("N").Substring(0, 8), CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } },
+                PolicyProductCode = "1037400001", EffectiveDate = DateTime.Today, PaymentMode = (int)PaymentMode.Monthly, InsuredsCounter = 1
+            };
+            policy.Insureds.Add(new Insured { InsuredType = InsuredType.Amprunteur, UwClass = UnderwritingClassType.RegularIndividualNonSmoker,
+                Participant = new IPAParticipantEx { Portfolio = policy.Portfolio, FirstName = "Luc", LastName = "Roy", HasDateOfBirth = true, DateOfBirth = DateTime.Today.AddYears(-40) } });
+            var context = kernel.Get<IFendeVanDbContextFactory>().Get();
+            context.Policies.Add(policy);
+            context.SaveChanges();
+
+            var assure = await kernel.Get<ICreateInsuredHelper>().Create(policy, context, null);
+            var statut = Mapper.Map<FieldChangeInputModel, UpdateInsuredCommand>(new FieldChangeInputModel { PolicyId = policy.PolicyId, EntityId = assure.InsuredId, FieldName = "item_Statut", FieldValue = "2" });
+            await kernel.Get<FendeVan.Shared.Infrastructure.Ninject.IFendeVanKernel>().Get<IInsuredFieldUpdater>(statut.FieldName).Update(statut, assure, context, new InsuredUpdaterInformation());
+            context.SaveChanges();
+
+            Assert.Equal("Client2", assure.Participant.LastName);
+            Assert.False(((IPAParticipantEx)assure.Participant).IPA_EstPreneur);
+            var client = kernel.Get<IClient>().ObtenirClients(policy.PolicyId).Single(c => c.InsuredId == assure.InsuredId);
+            Assert.True(client.EstFumeur);
+            Assert.Equal(FendeVan.Clients.Quanedor.Core.Types.Enums.IPAUnderwritingClassType.FumeurReguliers, client.classePreferentiel);
         }
     }
 }

@@ -16,6 +16,9 @@ using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 using Xunit;
 using IProtection = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IProtection;
+using IOption = VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IOption;
+using IGarantie = VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IGarantie;
+using IRegroupementProduit = VALVIVIO.IPA.Service.Produit.Interface.Service.IRegroupementProduit;
 
 namespace Web.Tests
 {
@@ -57,6 +60,88 @@ namespace Web.Tests
             Assert.Equal(insured.InsuredId, Assert.Single(resume.Clients).InsuredId);
             var protectionDeBase = (IPACoverageEx)policy.Coverages.First(c => c.CoverageType == CoverageType.Coverage);
             Assert.Equal(AgeCalculationMethod.AgeLastBirthday, kernel.Get<IMethodeCalculAge>().ObtenirMethode(protectionDeBase));
+        }
+        /// <summary>
+        /// The product tab's items, as 049 adds them for the site: the traditional platform's
+        /// protection takes both options of its product file, and both guarantees, each a root and
+        /// its insured's line; the concepts tab compares the products of the platform's two
+        /// groupings (single life, one insured).
+        /// </summary>
+        [Fact]
+        public async Task Product_tab_adds_both_options_and_guarantees_and_concepts_compare_both_groupings()
+        {
+            var kernel = NinjectWebCommon.GetKernel();
+            var policy = NouvellePolice(out var insured, out var protection);
+
+            // A request of the policy, as the site's filter sets it (Requete).
+            using (Requete(policy))
+            {
+                foreach (var option in new[] { 1037418200, 1037418400 })
+                {
+                    await kernel.Get<IOption>().AjouterOption(new AjouterOptionRequete { PoliceId = policy.PolicyId, ProtectionParentId = protection.CoverageId, AssureId = insured.InsuredId, CodeProduit = (CoverageProductCode)option, TypeProduit = CoverageType.Option });
+                }
+                foreach (var garantie in new[] { "1037419001", "1037419002" })
+                {
+                    await kernel.Get<IGarantie>().AjouterGarantie(new AjouterGarantieRequete { PoliceId = policy.PolicyId, ProductCode = garantie });
+                }
+            }
+
+            var couvertures = ((IIPAFendeVanDbContext)kernel.Get<IFendeVanDbContextFactory>().Get(SchemaName.IPA)).IPACoverageEx.Where(c => c.PolicyId == policy.PolicyId).ToList();
+            Assert.Equal(new[] { 1037418200, 1037418400 }, couvertures.Where(c => c.CoverageType == CoverageType.Option && c.ParentCoverageId == protection.CoverageId).Select(c => (int)c.ProductCode).OrderBy(c => c));
+            Assert.Equal(new[] { 1037419001, 1037419001, 1037419002, 1037419002 }, couvertures.Where(c => c.CoverageType == CoverageType.CovOption).Select(c => (int)c.ProductCode).OrderBy(c => c));
+            var regroupements = kernel.Get<IRegroupementProduit>().ObtenirRegroupementProduits(policy.PolicyProductCode, false).Donnees.ToList();
+            Assert.Equal(new[] { 1, 2 }, regroupements.Select(r => r.CodeRegroupement));
+            Assert.All(regroupements, r => Assert.Equal(1, Assert.Single(r.ListeInfoTypeProtection).NbreMaximumAssur));
+        }
+        /// <summary>
+        /// A new illustration of the traditional platform: an insured and the protection 049 makes
+        /// for him from the product file.
+        /// </summary>
+        internal static IPAPolicyEx NouvellePolice(out Insured insured, out IPACoverageEx protection)
+        {
+            HttpContext.Current = null;
+            var kernel = NinjectWebCommon.GetKernel();
+            var context = (IIPAFendeVanDbContext)kernel.Get<IFendeVanDbContextFactory>().Get(SchemaName.IPA);
+            var portfolio = new IPAPortfolioEx { Agent = new IPAAgentEx { IPAReseau = new IPAReseau(), Code = "P" + Guid.NewGuid().ToString("N").Substring(0, 8), CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+            insured = new Insured { Participant = new IPAParticipantEx { Portfolio = portfolio, FirstName = "Luc", LastName = "Roy", HasDateOfBirth = true, DateOfBirth = DateTime.Today.AddYears(-40).AddDays(-10) } };
+            var policy = new IPAPolicyEx { Portfolio = portfolio, PolicyProductCode = "1037400001", EffectiveDate = DateTime.Today, PaymentMode = (int)PaymentMode.Monthly };
+            policy.Insureds.Add(insured);
+            context.Policies.Add(policy);
+            context.SaveChanges();
+            var protections = kernel.Get<IProtection>();
+            var famille = protections.ObtenirFamille(new CreerProtetionRequete(), policy.PolicyProductCode);
+            protection = protections.CreerProtection(new CreerProtectionRequete { PoliceEntite = policy, TypeProduit = famille });
+            protections.AjouterTransactionProtection(protection, policy.PolicyProductCode, famille, null);
+            protections.AjouterNouvelAssure(new AjouterNouvelAssureRequete { Protection = protection, ContexteBD = context, AssureId = insured.InsuredId });
+            context.SaveChanges();
+            return policy;
+        }
+
+        /// <summary>
+        /// A request of the policy, as the site's filter and host make it: its policy and product in
+        /// the request's items, kept across the awaits (the host's logical call context); the
+        /// configuration read through the web's, from the test's Web.config (its App.config).
+        /// </summary>
+        internal static IDisposable Requete(IPAPolicyEx policy)
+        {
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+            AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new System.IO.StringWriter()));
+            System.Runtime.Remoting.Messaging.CallContext.LogicalSetData("c", HttpContext.Current);
+            HttpContext.Current.Items["PolicyId"] = policy.PolicyId;
+            ((FendeVan.Clients.Quanedor.Web.Repositories.Services.HttpContextCurrentInformationService)NinjectWebCommon.GetKernel().Get<FendeVan.Core.Repositories.Services.ICurrentInformationService>()).SetProductCode(policy.PolicyProductCode);
+            return new FinRequete();
+        }
+
+        private class FinRequete : IDisposable
+        {
+            public void Dispose()
+            {
+                System.Runtime.Remoting.Messaging.CallContext.LogicalSetData("c", null);
+                HttpContext.Current = null;
+                AppDomain.CurrentDomain.SetData(".appVPath", null);
+                AppDomain.CurrentDomain.SetData(".appPath", null);
+            }
         }
     }
 }
