@@ -55,7 +55,7 @@ namespace Web.Tests
             var kernel = NinjectWebCommon.GetKernel();
             var policy = new IPAPolicyEx
             {
-                Portfolio = new IPAPortfolioEx { Agent = new IPAAgentEx { IPAReseau = new IPAReseau(), Code = "C" + Guid.NewGuid().ToString("N").Substring(0, 8), CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } },
+                Portfolio = new IPAPortfolioEx { Agent = new IPAAgentEx { IPA_ReseauId = 1, Code = "C" + Guid.NewGuid().ToString("N").Substring(0, 8), CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } },
                 PolicyProductCode = "1037400001", EffectiveDate = DateTime.Today, PaymentMode = (int)PaymentMode.Monthly, InsuredsCounter = 1
             };
             policy.Insureds.Add(new Insured { InsuredType = InsuredType.Amprunteur, UwClass = UnderwritingClassType.RegularIndividualNonSmoker,

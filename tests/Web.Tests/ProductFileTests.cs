@@ -103,7 +103,7 @@ namespace Web.Tests
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();
             var context = (IIPAFendeVanDbContext)kernel.Get<IFendeVanDbContextFactory>().Get(SchemaName.IPA);
-            var portfolio = new IPAPortfolioEx { Agent = new IPAAgentEx { IPAReseau = new IPAReseau(), Code = "P" + Guid.NewGuid().ToString("N").Substring(0, 8), CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+            var portfolio = new IPAPortfolioEx { Agent = new IPAAgentEx { IPA_ReseauId = 1, Code = "P" + Guid.NewGuid().ToString("N").Substring(0, 8), CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
             insured = new Insured { Participant = new IPAParticipantEx { Portfolio = portfolio, FirstName = "Luc", LastName = "Roy", HasDateOfBirth = true, DateOfBirth = DateTime.Today.AddYears(-40).AddDays(-10) } };
             var policy = new IPAPolicyEx { Portfolio = portfolio, PolicyProductCode = "1037400001", EffectiveDate = DateTime.Today, PaymentMode = (int)PaymentMode.Monthly };
             policy.Insureds.Add(insured);
