@@ -80,8 +80,9 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands
                     }
 
                     // Quick compare responses go under a separate document type, so they never
-                    // overwrite the regular calc response for the same policy.
-                    BinaryDocumentType binaryDocumentType = command.IsQuickCompareReportResponse ? BinaryDocumentType.QuickCompareCalcResponse : BinaryDocumentType.CalcResponse;
+                    // overwrite the regular calc response for the same policy; the regular one is
+                    // stored under the type the response helpers read (IllustrationResponse).
+                    BinaryDocumentType binaryDocumentType = command.IsQuickCompareReportResponse ? BinaryDocumentType.QuickCompareCalcResponse : BinaryDocumentType.IllustrationResponse;
                     await SaveIllustrationCalcResponse(dbContext, policy.PolicyId, calcResponse, binaryDocumentType);
                     // Nothing is persisted until this call; the helper only updates tracked
                     // entities or adds new ones.
