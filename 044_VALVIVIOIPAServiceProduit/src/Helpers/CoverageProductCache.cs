@@ -42,6 +42,16 @@ namespace VALVIVIO.IPA.Service.Produit.Helpers
 
         public CoverageProductCache(IPolicyProductsRepository policyProductsRepository, IInternalPolicyProductCache policyProductCache)
         {
+            // Each coverage takes its family's settings (type, age method, disability settings,
+            // categories) from the policy product of the family that holds it.
+            foreach (var produitPolice in policyProductCache.DictPlateformeEtType.SelectMany(x => x.Value.Values))
+            {
+                foreach (var coverageProduct in produitPolice.LifeProduct.CoverageProductList.OfType<CoverageProduct>().Where(c => !_codesTemplatesGaranties.Contains(c.ProductCode)))
+                {
+                    coverageProduct.OLifEExtension.IPAFamilleProduit.Assigner(produitPolice);
+                }
+            }
+
             _coverageProducts = policyProductsRepository.PolicyProducts
                 .SelectMany(x => x.LifeProduct.CoverageProductList)
                 .OfType<CoverageProduct>()
