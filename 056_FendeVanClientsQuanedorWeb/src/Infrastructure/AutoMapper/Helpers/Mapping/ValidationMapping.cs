@@ -109,6 +109,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Helpers.Mappin
                 case IPAEntityType.OptionalBenefit:
                 case IPAEntityType.Placement:
                 case IPAEntityType.Participation:
+                case IPAEntityType.RenseignementProfessionnel:
                 case IPAEntityType.Payor:
                 case IPAEntityType.Lapp:
                     return string.Empty;
