@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
@@ -6,6 +7,7 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.ACORD2.Extensions;
+using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Core.Engines.DefaultValues;
 using FendeVan.Core.Engines.Illustration.Helpers;
 using FendeVan.Core.Engines.Illustration.Requests.Helpers;
@@ -20,6 +22,7 @@ using VALVIVIO.IPA.Service.Core.Models.Tools;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
+using ConfigurationEpargne = VALVIVIO.IPA.Service.Core.Models.Models.ACORD2.Extensions.IPAEpargne;
 
 namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
 {
@@ -35,6 +38,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
         private readonly IProduitProtection _serviceProduitProtection;
         private readonly IProduitGarantie _serviceProduitGarantie;
         private readonly IProtection _serviceProtection;
+        private readonly IConfigurationProduit _serviceConfigurationProduit;
 
         public BaseRequest(
             ITxLifeHelper txLifeHelper,
@@ -50,7 +54,8 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
             IDeterminationCodePlan serviceDeterminationCodePlan,
             IProduitProtection serviceProduitProtection,
             IProduitGarantie serviceProduitGarantie,
-            IProtection serviceProtection)
+            IProtection serviceProtection,
+            IConfigurationProduit serviceConfigurationProduit)
             : base(txLifeHelper, illustrationXmlHelper, dateTool, defaultValuesFactory, requestHelper, guidHelper, ageFromInsuredHelper, illustrationTransactionRequest, illustrationResourceTool, dateTimeHelper)
         {
             _xmlHelper = illustrationXmlHelper;
@@ -59,6 +64,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
             _serviceProduitProtection = serviceProduitProtection;
             _serviceProduitGarantie = serviceProduitGarantie;
             _serviceProtection = serviceProtection;
+            _serviceConfigurationProduit = serviceConfigurationProduit;
         }
 
         /// <summary>
@@ -66,7 +72,8 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
         /// province, the participation option and, in its extension, the rating date (the day the
         /// request is built), the CPP indicator, the family situation, the secondary policy fee, the
         /// platform's capitalisation rate and the participation's insurance supplement, shortened
-        /// payment and tax rate. What the policy does not hold (commission scale, bonus, the rate of
+        /// payment and tax rate, and the universal life savings (RemplirEpargne). The platform's
+        /// values are those of its configuration (the CAT product). What the policy does not hold (commission scale, bonus, the rate of
         /// return flags, number of children) is sent as none, so each element the calculation reads
         /// stands.
         /// </summary>
@@ -102,7 +109,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "CalculTriDeces", "false");
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "IndicateurFraisBaseSurCouverture", string.Empty).SetAttributeValue("tc", 0);
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "IndicateurFraisSupplementaire", string.Empty).SetAttributeValue("tc", police.AppliquerFraisPoliceSecondaire ? 1 : 0);
-            var configuration = (policyProduct.OLifEExtension as PolicyProductOLifEExtension)?.PolicyProductConfiguration as IPAPolicyProductConfiguration;
+            var configuration = _serviceConfigurationProduit.ObtenirConfigurationPlateforme(police.PolicyProductCode).Donnees;
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "TauxCapitalisation", _txLifeHelper.FormatAmount(configuration?.IPAConfiguration?.IPAParticipation?.IPATauxCapitalisation ?? 0m));
 
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "MontantSupplementAssurance", _txLifeHelper.FormatAmount(participation?.MontantSupplement ?? 0m));
@@ -125,7 +132,80 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
                     new XElement("IllusTxnSecondaryType", new XAttribute("tc", 20)),
                     new XElement("IllusTxnAmt", participation.TauxImpot.ToString(CultureInfo.InvariantCulture))));
             }
+
+            if (police.IPAEpargne != null)
+            {
+                RemplirEpargne(request, olifeExtensionElement, police.IPAEpargne, configuration?.IPAConfiguration?.IPAEpargne ?? new ConfigurationEpargne());
+            }
         }
+
+        /// <summary>
+        /// The universal life savings as 027 reads them: the deposit as a payment schedule
+        /// transaction (3; 34, the minimum annual deposit, else 30, the specified deposit with its
+        /// amount, then each personalised deposit with its year), the end of the deposits
+        /// (DureeFinDepot), the initial rate of return up to its duration then the final one, the
+        /// platform's scenario and maximum premium rates, the tax rate, the lump sums and
+        /// withdrawals when included (3501 when the withdrawal is net of the tax rate, else 3502),
+        /// the transit account's rate (sub-account type 3) and the deposit commission rate.
+        /// </summary>
+        private void RemplirEpargne(XDocument request, XElement policyExtensionElement, IPAEpargne epargne, ConfigurationEpargne configuration)
+        {
+            var illustrationRequestElement = request.XPathSelectElement("/TXLife/TXLifeRequest/IllustrationRequest");
+            var versementsRetraits = epargne.IPAVersementRetraits ?? new List<IPAVersementRetrait>();
+            var minimumAnnuel = epargne.ModeDepot == ModeDepot.MinimumAnnuel;
+
+            illustrationRequestElement.Add(Transaction(3, minimumAnnuel ? 34 : 30, minimumAnnuel ? (decimal?)null : epargne.MontantSpecifie ?? 0m));
+            foreach (var depot in versementsRetraits.Where(v => v.TypeInfoDepot == TypeInfoDepot.DepotSpecifie).OrderBy(v => v.Duree))
+            {
+                illustrationRequestElement.Add(Transaction(3, 30, depot.Montant, new XElement("OLifEExtension", new XElement("Duration", depot.Duree))));
+            }
+            _xmlHelper.FillOrCreateChild(_xmlHelper.GetOrCreateChild(illustrationRequestElement, "OLifEExtension"), "DureeFinDepot", (epargne.DureeDepot ?? 0).ToString(CultureInfo.InvariantCulture));
+
+            illustrationRequestElement.Add(Transaction(8, 82, epargne.TauxRendementInitial, Durees(1, epargne.TauxRendementDuree)));
+            if (epargne.TauxRendementFinal.HasValue)
+            {
+                illustrationRequestElement.Add(Transaction(8, 82, epargne.TauxRendementFinal.Value, Durees(epargne.TauxRendementDuree + 1, 100)));
+            }
+            illustrationRequestElement.Add(Transaction(8, 1037400001, configuration.IPATauxScenario1));
+            illustrationRequestElement.Add(Transaction(8, 1037400002, configuration.IPATauxScenario2));
+            illustrationRequestElement.Add(Transaction(8, 1037400003, configuration.IPATauxPrimeMaxPTE));
+            illustrationRequestElement.Add(Transaction(2, 20, epargne.TauxImpot));
+
+            foreach (var versement in versementsRetraits.Where(v => (epargne.InclureVersements && v.TypeInfoDepot == TypeInfoDepot.VersementForfaitaire)
+                || (epargne.InclureRetraits && v.TypeInfoDepot == TypeInfoDepot.Retrait)))
+            {
+                var transaction = versement.TypeInfoDepot == TypeInfoDepot.Retrait
+                    ? Transaction(5, 52, versement.Montant, new XElement("IllusTxnTertiaryType", new XAttribute("tc", epargne.CalculerRetraitNet ? 3501 : 3502)))
+                    : Transaction(4, 41, versement.Montant);
+                transaction.Add(new XElement("OLifEExtension", new XElement("Duration", versement.Duree)));
+                illustrationRequestElement.Add(transaction);
+            }
+
+            request.XPathSelectElement("/TXLife/TXLifeRequest/OLifE/Holding")?.Add(new XElement("Investment",
+                new XElement("SubAccount", new XElement("SubAccountType", new XAttribute("tc", 3)), new XElement("CurrRate", Montant(epargne.TauxCompteTransitoire)))));
+            _xmlHelper.FillOrCreateChild(policyExtensionElement, "TauxCommissionDepot", Montant(configuration.IPATauxCommissionDepot));
+        }
+
+        /// <summary>
+        /// An illustration transaction of the given primary and secondary types and amount (none
+        /// when null), with the other elements given.
+        /// </summary>
+        private static XElement Transaction(int typePrimaire, int typeSecondaire, decimal? montant, params XElement[] elements)
+        {
+            var transaction = new XElement("IllustrationTxn",
+                new XElement("IllusTxnPrimaryType", new XAttribute("tc", typePrimaire)),
+                new XElement("IllusTxnSecondaryType", new XAttribute("tc", typeSecondaire)));
+            if (montant.HasValue)
+            {
+                transaction.Add(new XElement("IllusTxnAmt", Montant(montant.Value)));
+            }
+            transaction.Add(elements);
+            return transaction;
+        }
+
+        private static XElement Durees(int debut, int fin) => new XElement("OLifEExtension", new XElement("StartDuration", debut), new XElement("EndDuration", fin));
+
+        private static string Montant(decimal montant) => montant.ToString(CultureInfo.InvariantCulture);
 
         /// <summary>
         /// Every coverage of the policy, in the order of their ids (protections, their options and
@@ -164,7 +244,8 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
         /// dates, amount (its first case transaction) and insureds, and in its extension what the
         /// calculation reads of it: calculation sequence, exclusions, rating date, product family
         /// (ProductTypeCode), parent coverage, discount eligibility, premium and commission
-        /// adjustments and its supplementary plan codes. A protection (level Coverage) reads them
+        /// adjustments, its duration and its supplementary plan codes, and a disability coverage's
+        /// periods and class (RemplirInvalidite). A protection (level Coverage) reads them
         /// from its product; the other levels from their guarantee, and take the family of their
         /// protection (the top of their parents, else the policy's first protection).
         /// </summary>
@@ -206,6 +287,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
                 _xmlHelper.FillOrCreateChild(coverageElement, "TobaccoPremiumBasis", couverture.StatutEquivalent == true ? "Smoker" : "NonSmoker").SetAttributeValue("tc", couverture.StatutEquivalent == true ? 2 : 1);
             }
             FillLifeParticipantsEx(coverageElement, couverture, ageCalculationMethod, policyIssueDate, produit, null);
+            RemplirInvalidite(coverageElement, couverture, police, extensionFamille?.IPAFamilleProduit?.IPAInvalidite);
 
             var olifeExtensionElement = _xmlHelper.GetOrCreateChild(coverageElement, "OLifEExtension");
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "FendeVanCoverageID", couverture.CoverageId.ToString(CultureInfo.InvariantCulture));
@@ -224,6 +306,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
             }
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "PourcentageAjustementCommission", (couverture.PoucentageAjustementCommission ?? 0m).ToString(CultureInfo.InvariantCulture));
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "DureeAjustementPrime", (couverture.DureeAjustementPrime ?? 0).ToString(CultureInfo.InvariantCulture));
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "CoverageDuration", (couverture.CoverageDuration ?? 0).ToString(CultureInfo.InvariantCulture));
 
             // The coverage is not yet in the request: the main protection's plan code reads its
             // rating date from the coverage's own extension.
@@ -233,6 +316,38 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
             }
             CompleterCodesPlanSupp(olifeExtensionElement, couverture);
         }
+
+        /// <summary>
+        /// A disability coverage (one with periods) as 024 reads it: its benefit period, waiting
+        /// period and accident waiting period (the IPA keeps one waiting period) and its insureds'
+        /// occupational class (the professional information's raised class, else its class), each
+        /// as the ACORD code its family gives the IPA code (definitions I, A and C).
+        /// </summary>
+        private void RemplirInvalidite(XElement coverageElement, IPACoverageEx couverture, IPAPolicyEx police, IPAInvalidite invalidite)
+        {
+            if (couverture.PeriodeIndemnisation == null && couverture.PeriodeAttente == null)
+            {
+                return;
+            }
+            _xmlHelper.FillOrCreateChild(coverageElement, "BenefitPeriod", couverture.PeriodeIndemnisation ?? string.Empty).SetAttributeValue("tc", CodeAcord(invalidite, "I", couverture.PeriodeIndemnisation));
+            _xmlHelper.FillOrCreateChild(coverageElement, "EliminationPeriod", couverture.PeriodeAttente ?? string.Empty).SetAttributeValue("tc", CodeAcord(invalidite, "A", couverture.PeriodeAttente));
+            _xmlHelper.FillOrCreateChild(coverageElement, "ElimPeriodAcc", couverture.PeriodeAttente ?? string.Empty).SetAttributeValue("tc", CodeAcord(invalidite, "A", couverture.PeriodeAttente));
+
+            var renseignement = police.RenseignementProfessionnel;
+            var classe = CodeAcord(invalidite, "C", renseignement?.ClasseRelevee ?? renseignement?.Classe);
+            if (classe == null)
+            {
+                return;
+            }
+            foreach (var participant in coverageElement.Elements("LifeParticipant"))
+            {
+                _xmlHelper.FillOrCreateChild(participant, "EmploymentClass", renseignement.ClasseRelevee ?? renseignement.Classe).SetAttributeValue("tc", classe);
+            }
+        }
+
+        private static string CodeAcord(IPAInvalidite invalidite, string typeCia, string codeCapsil) =>
+            invalidite?.IPAListeIPADefinitionCIA.FirstOrDefault(d => d.Attributes.IPATypeCIA == typeCia)?.IPAListeIPACodeCIA
+                .FirstOrDefault(c => c.Attributes.IPACodeCapsil == codeCapsil)?.Attributes.IPACodeACORD;
 
         /// <summary>
         /// Appends a CodePlanSupp to the coverage's extension, as the calculation reads it: the

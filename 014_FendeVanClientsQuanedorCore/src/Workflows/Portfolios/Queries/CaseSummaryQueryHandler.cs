@@ -194,11 +194,17 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries
         }
 
         /// <summary>
-        /// A policy-level value of the calculation; no value counts as zero.
+        /// A policy-level value of the calculation; no value counts as zero. A value the
+        /// calculation gives only by year (the lump sum, a column of the global projection) is
+        /// its first year's.
         /// </summary>
         private async Task<decimal> Scalar(int policyId, string calcKey)
         {
             var value = (await _dataProvider.GetScalarValue(policyId, calcKey))?.Value;
+            if (value is System.Collections.IList annees)
+            {
+                value = annees.Count > 0 ? annees[0] : null;
+            }
             return value == null ? 0m : Convert.ToDecimal(value);
         }
     }
