@@ -57,15 +57,16 @@ namespace Calcul.Tests
 
         /// <summary>
         /// A request in the shape 024's and 027's extractors read: one coverage (ShortName
-        /// CODE_VERSION, family in ProductTypeCode) on one 40-year-old man, non-smoker.
+        /// CODE_VERSION, family in ProductTypeCode) on one 40-year-old man, non-smoker (class 21),
+        /// in province 110, as the site sends them.
         /// </summary>
         private static XDocument Requete(int plateforme, string produit, int famille, decimal montant, string couverture = "", string police = "", string transactions = "")
         {
             string code = produit.Split('_')[0];
             return XDocument.Parse($@"<TXLife><TXLifeRequest><IllustrationRequest>{transactions}</IllustrationRequest><OLifE><Holding><Policy>
-  <ProductCode>{plateforme}</ProductCode><IssueDate>2024-01-15</IssueDate><PaymentMode tc=""1""/><Jurisdiction tc=""1""/>
+  <ProductCode>{plateforme}</ProductCode><IssueDate>2024-01-15</IssueDate><PaymentMode tc=""1""/><Jurisdiction tc=""110""/>
   <Life><DivType tc=""2""/><Coverage id=""Coverage_1""><ShortName>{produit}</ShortName><ProductCode>1037419001</ProductCode><LivesType tc=""1""/><EffDate>2024-01-15</EffDate><InitCovAmt>{montant}</InitCovAmt>{couverture}
-    <LifeParticipant PartyID=""Party_1""><IssueAge>40</IssueAge><IssueGender tc=""1""/><TobaccoPremiumBasis tc=""1""/><UnderwritingClass tc=""1""/>
+    <LifeParticipant PartyID=""Party_1""><IssueAge>40</IssueAge><IssueGender tc=""1""/><TobaccoPremiumBasis tc=""1""/><UnderwritingClass tc=""21""/>
       <PermTableRating>0</PermTableRating><TempFlatExtraAmt>0</TempFlatExtraAmt><TempFlatExtraDuration>0</TempFlatExtraDuration><EmploymentClass tc=""1""/></LifeParticipant>
     <OLifEExtension><SequenceCalcul>1</SequenceCalcul><ExclusionCalcul tc=""0""/><ParentCoverageID/><ProductTypeCode>{famille}</ProductTypeCode>
       <DateTarification>2024-01-15</DateTarification><ExclusionExoInv tc=""0""/><DureeAjustementPrime>0</DureeAjustementPrime>
