@@ -313,8 +313,12 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 
         private static bool ValiderNombreHeureTravaillees(IPAPolicyEx police) => police.RenseignementProfessionnel?.ChoixHeureSemaine != null && !EstChoixHeureSemaine(police, 0);
 
+        /// <summary>
+        /// Les périodes d'une prestation sont celles que les services IPA gardent sur la protection
+        /// (PeriodeIndemnisation, PeriodeAttente).
+        /// </summary>
         private static bool ValiderDuplicatsPeriodes(IPAPolicyEx police) =>
-            Protections(police).GroupBy(c => new { c.BenefitPeriod, c.CoverageDuration }).All(g => g.Count() == 1);
+            Protections(police).OfType<IPACoverageEx>().GroupBy(c => new { c.PeriodeIndemnisation, c.PeriodeAttente }).All(g => g.Count() == 1);
 
         /// <summary>
         /// L'avenant d'invalidité partielle demande un choix d'heures travaillées par semaine.
@@ -323,7 +327,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 
         private static bool SoloAssSalaireAvenantIPHeuresTravaillees(IPAPolicyEx police) => police.RenseignementProfessionnel?.ChoixHeureSemaine > 0;
 
-        private static bool ValiderPeriodePPPH(IPAPolicyEx police) => Protections(police).All(c => c.BenefitPeriod != null);
+        private static bool ValiderPeriodePPPH(IPAPolicyEx police) => Protections(police).OfType<IPACoverageEx>().All(c => c.PeriodeIndemnisation != null);
 
         private bool ValiderClasseProfesionnellePPPH(IPAPolicyEx police) => !EstClasseProfessionXouCI(police);
 
@@ -358,9 +362,9 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
         private static bool InvaliditeGrpRegroupementContrat(IPAPolicyEx police) =>
             police.RenseignementProfessionnel?.RegroupeContrat != true || ProtectionEstPresente(police, Constantes.CoverageProductCode.INVALIDITE_GRP);
 
-        private static bool PeriodeAttenteSoloEssentiel(IPAPolicyEx police) => Protections(police).All(c => c.CoverageDuration != null);
+        private static bool PeriodeAttenteSoloEssentiel(IPAPolicyEx police) => Protections(police).OfType<IPACoverageEx>().All(c => c.PeriodeAttente != null);
 
-        private static bool PeriodeIndemnisationSoloEssentiel(IPAPolicyEx police) => Protections(police).All(c => c.BenefitPeriod != null);
+        private static bool PeriodeIndemnisationSoloEssentiel(IPAPolicyEx police) => Protections(police).OfType<IPACoverageEx>().All(c => c.PeriodeIndemnisation != null);
 
         private bool RenteMensuelleSoloEssentiel(IPAPolicyEx police) => SommeRentes(police) <= RenteMaximale(police);
 
@@ -408,7 +412,11 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 
         private ValidationMessage ObtenirMessageInformation(IPAPolicyEx police) => Etat(police, ValidationMessageType.Information);
 
-        private ValidationMessage ObtenirMessageAvertissement(IPAPolicyEx police) => Etat(police, ValidationMessageType.Warning);
+        /// <summary>
+        /// Un avertissement permanent (les critères d'admissibilité des soins de santé) n'arrête pas
+        /// le calcul : il est informatif (Warning vaut ici l'erreur de cotation spéciale, qui bloque).
+        /// </summary>
+        private ValidationMessage ObtenirMessageAvertissement(IPAPolicyEx police) => Etat(police, ValidationMessageType.Information);
 
         private ValidationMessage GetPolicyValidatorWarnState(IPAPolicyEx police) => Etat(police, ValidationMessageType.Warning);
 
