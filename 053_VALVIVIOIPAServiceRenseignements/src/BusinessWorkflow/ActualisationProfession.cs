@@ -42,13 +42,14 @@ namespace VALVIVIO.IPA.Service.RenseignementsProfessionnels.BusinessWorkflow
             // Déterminer la liste à utiliser selon la famille
             switch (famille)
             {
-                // Both families use list 0; list 2 applies to every family, so it is accepted
-                // alongside either list below.
-                case PolicyProductType.S_MORTeS:
-                case PolicyProductType.E_COMPTE:
+                // Both families (salary and owner disability) use list 0; list 2 applies to every
+                // family, so it is accepted alongside either list below. The essential disability
+                // family uses list 1.
+                case PolicyProductType.OLI_PRODTYPE_SOLO_ASSURANCE_SALAIRE:
+                case PolicyProductType.OLI_PRODTYPE_SOLO_PROPRIO:
                     listeApplicable = 0;
                     break;
-                case PolicyProductType.F_PROTEC:
+                case PolicyProductType.OLI_PRODTYPE_INVALIDITE_ASSURANCE_ESSENTIEL:
                     listeApplicable = 1;
                     break;
                 default:

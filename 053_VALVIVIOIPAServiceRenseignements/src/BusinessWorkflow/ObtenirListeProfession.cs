@@ -26,9 +26,9 @@ namespace VALVIVIO.IPA.Service.RenseignementsProfessionnels.BusinessWorkflow
         public IEnumerable<ReponseObtenirInfoProfessionIndustrie> GenererListe(int policeId, PolicyProductType famille, string codeLangue, IIPAFendeVanDbContext contexteBD)
         {
             var listeProfession = _bcListeProfession.ObtenirProfessions();
-            // The family picks the disability filter: one for F_PROTEC, another for every other
-            // family.
-            if (famille == PolicyProductType.F_PROTEC)
+            // The family picks the disability filter: one for the essential disability family,
+            // another for every other family.
+            if (famille == PolicyProductType.OLI_PRODTYPE_INVALIDITE_ASSURANCE_ESSENTIEL)
             {
                 listeProfession = _bcListeProfession.AppliquerFiltreInvaliditeEssentiel(listeProfession);
             }
