@@ -1,12 +1,32 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
+using System.Globalization;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Web;
 using System.Xml.Linq;
+using FendeVan.Clients.Quanedor.Core.Models;
+using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
+using FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands;
+using FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries;
 using FendeVan.Clients.Quanedor.Web.App_Start;
+using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
+using FendeVan.Core.Infrastructure.Extensions;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Workflows.Agents.Common;
 using Ninject;
+using ShortBus;
+using VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete;
+using VALVIVIO.IPA.Service.Core.Models.Models;
+using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.AccessLayer.DataAccess;
 using VALVIVIO.IPA.Service.Calcul.Infrastructure;
 using Xunit;
@@ -115,6 +135,91 @@ namespace Calcul.Tests
             var projection = Calculer(requete, true);
             var ages = projection.Descendants("Colonne").First(c => (string)c.Attribute("NomColonne") == "Age").Descendants("Valeur");
             Assert.Equal(Enumerable.Range(41, 10), ages.Select(a => (int)a));
+        }
+
+        /// <summary>
+        /// A new illustration as the site creates it (InitContexte: the platform's default family and
+        /// protection of 100,000 on a new insured, a man of 40, non-smoker, monthly, in Québec), with
+        /// what a user enters on the other pages, and its summary refreshed as the Sommaire page does
+        /// (the request 014 builds, the calculation, the reply read back): the case summary.
+        /// </summary>
+        private static async Task<CaseSummaryQueryResponse> SommaireNouvelleIllustration(string plateforme, PolicyProductType famille, Action<IIPAFendeVanDbContext, int> saisie)
+        {
+            _ = Serveur.Value;
+            var kernel = NinjectWebCommon.GetKernel();
+            // Once a request's context has been made, Mono reads the configuration as a web
+            // application's (here without a host): the process's own configuration is put back.
+            typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static)
+                .SetValue(null, Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
+            var agent = new IPAAgentEx { IPAReseau = new IPAReseau(), Code = "C" + Guid.NewGuid().ToString("N").Substring(0, 8), CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
+            using (var contexte = kernel.Get<IFendeVanDbContextFactory>().Get(SchemaName.IPA))
+            {
+                contexte.BusinessCards.Add(new IPABusinessCardEx { Agent = agent, FirstName = "Marie", LastName = "Tremblay", IPA_CodeProvince = 110 });
+                await contexte.SaveChangesAsync();
+            }
+            // As the site's host makes it, the request's context flows with the awaits.
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/fr", ""), new HttpResponse(TextWriter.Null));
+            CallContext.LogicalSetData("c", HttpContext.Current);
+            var culture = Thread.CurrentThread.CurrentUICulture;
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("fr-CA");
+            try
+            {
+                HttpContext.Current.Items["CurrentAgent"] = new AgentInformation { AgentId = agent.AgentId, Code = agent.Code };
+                var police = (await kernel.Get<IIllustration>().CreerIllustration(new CreerIllustrationRequete { CodePlateforme = plateforme, Famille = famille })).Donnees;
+                using (var contexte = (IIPAFendeVanDbContext)kernel.Get<IFendeVanDbContextFactory>().Get(SchemaName.IPA))
+                {
+                    saisie(contexte, police.PolicyId);
+                    contexte.SaveChanges();
+                }
+                kernel.Get<ISetCurrentInformationHelper>().SetCurrentUserContext(police.PolicyId);
+                var mediator = kernel.Get<IMediator>();
+                Assert.Equal(0, (await mediator.RequestThrowAsync(new IPAActualiserPrimesCommand { PolicyId = police.PolicyId, ConnectionId = "" })).Data.CodeRetour);
+                return (await mediator.RequestThrowAsync(new CaseSummaryQuery { PolicyId = police.PolicyId })).Data;
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = culture;
+                CallContext.LogicalSetData("c", null);
+                HttpContext.Current = null;
+            }
+        }
+
+        /// <summary>
+        /// A new traditional illustration (024): LT10I_1 at 40, 7.00 per 1000 times 100 units plus
+        /// the policy fee of 60 = 760 a year; 760 x 0.0875 = 66.50 a month.
+        /// </summary>
+        [Fact]
+        public async Task New_illustration_premium_comes_from_the_rates_of_the_catalog()
+        {
+            var sommaire = await SommaireNouvelleIllustration("1037400001", PolicyProductType.OLI_PRODTYPE_TERM, (contexte, policeId) => { });
+
+            var protection = Assert.Single(sommaire.Coverages);
+            Assert.Equal("LT10", protection.CoverageInfo.CodeProtection);
+            Assert.Equal(760m, protection.PrimeAnnuelle);
+            Assert.Equal(66.50m, protection.PrimeModale);
+        }
+
+        /// <summary>
+        /// A new universal life illustration (027), its deposit in the default mode (the minimum
+        /// annual deposit) and its savings placed in a fund as on the Depot page: VT10I_1's cost of
+        /// insurance at 40 is 60.38 a month, the deposit covers it and the premium tax of Québec
+        /// (3.48 %: 60.38 x 0.0348 / 0.9652 = 2.17).
+        /// </summary>
+        [Fact]
+        public async Task New_universal_life_illustration_deposit_covers_the_cost_of_insurance_and_its_tax()
+        {
+            var sommaire = await SommaireNouvelleIllustration("1037400002", PolicyProductType.OLI_PRODTYPE_TERM, (contexte, policeId) =>
+            {
+                if (contexte.IPAFonds.Find(9001) == null)
+                {
+                    contexte.IPAFonds.Add(new IPAFonds { IdFonds = 9001, CodePlan = "FGAR", Bareme = "1", DateEffective = new DateTime(2000, 1, 1), CodeCategorie = 1, Ordre = 1,
+                        IPAFondsNoms = new List<IPAFondsNom> { new IPAFondsNom { CodeLangue = "fr", Nom = "Fonds garanti" } } });
+                }
+                contexte.IPAPlacement.Add(new IPAPlacement { IdPolice = policeId, IdFonds = 9001, Repartition = 100, Ordre = 1 });
+            });
+
+            Assert.Equal(60.38m, sommaire.DonneesSommaireVU.CoutAssuranceMensuel);
+            Assert.Equal(62.55m, sommaire.DonneesSommaireVU.DepotMensuel);
         }
 
         /// <summary>

@@ -1,14 +1,15 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Web;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using FendeVan.Clients.Quanedor.Core.Engines.Illustration.Responses.DataProviders;
 using FendeVan.Clients.Quanedor.Core.Models;
+using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
+using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Web.App_Start;
-using FendeVan.Core.Engines.Illustration.Requests;
 using FendeVan.Core.Engines.Illustration.Responses;
 using FendeVan.Core.Engines.Illustration.Responses.Caches;
 using FendeVan.Core.Engines.Illustration.Responses.Helpers;
@@ -16,12 +17,11 @@ using FendeVan.Core.Infrastructure.Types.Enums;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
-using FendeVan.Core.Repositories.Factory;
-using FendeVan.Core.Repositories;
 using FendeVan.Core.Tools.Transformation;
+using FendeVan.Core.Workflows.Illustration.Commands;
 using FendeVan.Core.Workflows.Illustration.Queries;
-using FendeVan.Core.Workflows.PolicyProducts.Extensions;
 using Ninject;
+using ShortBus;
 using VALVIVIO.IPA.Service.Core.Models.Models.Calcul;
 using Xunit;
 
@@ -43,46 +43,56 @@ namespace Web.Tests
         private static string Valeur(XNode noeud, string chemin) => (string)noeud.XPathEvaluate("string(" + chemin + ")");
 
         /// <summary>
-        /// The site's request template filled by its Quanedor request builder, as the term group
-        /// builder calls it, for a policy saved with a protection (no CPP, 10-year renewal, discounts
-        /// turned off): the coverage carries, as the calculation's extractors read them, its id,
-        /// plan code, amount, insured with the rating, and in its extension the rating date,
-        /// sequence, exclusions, family, parent, discount flag, adjustments and two supplementary
-        /// plans; the policy carries its platform, province and rating extension. (The platform file
-        /// holds no coverage product yet: the product's values are sent as none.)
+        /// The request of a saved policy as the site sends it (CreateIllustrationRequestCommand, with
+        /// the policy's product in the request's context as the site's filter puts it), for a
+        /// traditional policy with the product file's protection (10-year renewal, discounts turned
+        /// off): the coverage carries, as the calculation's extractors read them, its id, plan code
+        /// (the product's), amount, insured with the rating, and in its extension the rating date,
+        /// sequence, exclusions, family, duration, parent, discount flag, adjustments and two
+        /// supplementary plans; the policy carries its platform, province and rating extension.
         /// </summary>
         [Fact]
-        public void Request_of_a_saved_policy_carries_what_the_calculation_reads()
+        public async Task Request_of_a_saved_policy_carries_what_the_calculation_reads()
         {
             HttpContext.Current = null;
             NinjectWebCommon.Start();
             var kernel = NinjectWebCommon.GetKernel();
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(FendeVan.Clients.Quanedor.Web.DataAccess.RequeteStatistiques).TypeHandle);
-            using (var lecture = (System.Data.Entity.DbContext)kernel.Get<IFendeVanDbContextFactory>().Get())
-            {
-                Assert.Contains("14330", lecture.Database.Connection.ConnectionString);
-            }
-            var context = (FendeVanDbContext)kernel.Get<ICommonDbContext>();
-            context.Database.Connection.ConnectionString = "Data Source=127.0.0.1,14330;Initial Catalog=FendeVanWebTests;User ID=sa;Password=standin";
-            var agent = new IPAAgentEx { IPAReseau = new IPAReseau(), Code = "A2", CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
+            var context = (IIPAFendeVanDbContext)kernel.Get<IFendeVanDbContextFactory>().Get(SchemaName.IPA);
+            Assert.Contains("14330", ((System.Data.Entity.DbContext)context).Database.Connection.ConnectionString);
+            var agent = new IPAAgentEx { IPAReseau = new IPAReseau(), Code = "R" + Guid.NewGuid().ToString("N").Substring(0, 8), CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
             var portfolio = new IPAPortfolioEx { Agent = agent };
             var policy = new IPAPolicyEx { Portfolio = portfolio, PolicyProductCode = "1037400001", PaymentMode = (int)PaymentMode.Monthly, IPA_CodeProvince = 4, DesactiverCalculRabais = true };
-            var insured = new Insured { Policy = policy, Participant = new Participant { Portfolio = portfolio, FirstName = "Anne", LastName = "Roy", Gender = "F", Age = 40 } };
-            var protection = new IPACoverageEx { CoverageType = CoverageType.Coverage, ProductCode = (CoverageProductCode)1037411110, CoverageLivesType = CoverageLivesType.Individual,
-                ShortName = "T10_V1", LevelTermPeriod = 10, IPA_DateTarification = new DateTime(2024, 3, 1), DureeAjustementPrime = 5, PoucentageAjustementCommission = -0.5m };
-            protection.CaseTransactions = new List<CaseTransaction> { new CaseTransaction { TransactionType = CaseTransactionType.PremiumAmount, Amount = 100000m } };
+            var insured = new Insured { Policy = policy, Participant = new IPAParticipantEx { Portfolio = portfolio, FirstName = "Anne", LastName = "Roy", Gender = "F", Age = 40 } };
+            var protection = new IPACoverageEx { CoverageType = CoverageType.Coverage, ProductCode = (CoverageProductCode)1037411010, CoverageLivesType = CoverageLivesType.Individual,
+                LevelTermPeriod = 10, CoverageDuration = 40, IPA_DateTarification = new DateTime(2024, 3, 1), DureeAjustementPrime = 5, PoucentageAjustementCommission = -0.5m };
+            protection.CaseTransactions.Add(new CaseTransaction { TransactionType = CaseTransactionType.PremiumAmount, Amount = 100000m });
             protection.InsuredCoverages.Add(new IPAInsuredCoverageEx { Insured = insured, IPA_UWClass = 3, IPA_TobaccoUse = true, IPA_PermTableRating = 150 });
             policy.Insureds.Add(insured);
             policy.Coverages.Add(protection);
-            context.Set<Policy>().Add(policy);
+            context.Policies.Add(policy);
             context.SaveChanges();
 
-            // The platform's product, as the site's current information takes it for the request.
-            var product = kernel.Get<IPolicyProductsRepository>().PolicyProducts.First(p => p.ProductCode == policy.PolicyProductCode);
-            var request = new XDocument(kernel.Get<IIllustrationRequestTemplatesFactory>().GetIllustrationRequestTemplate(policy.PolicyProductCode, product.GetPolicyProductGroupCode()).Template);
-            var builder = kernel.Get<IBaseRequest>();
-            builder.FillPolicy(request, portfolio, policy, new DateTime(2024, 3, 1), product, AgeCalculationMethod.AgeLastBirthday);
-            builder.FillCoverages(request, policy, product, new DateTime(2024, 3, 1), AgeCalculationMethod.AgeLastBirthday);
+            XDocument request;
+            // As ReportTests: once a request's context is made, Mono reads the configuration as a web
+            // application's, which has no host here; the test's own configuration system stands in.
+            // The context flows with the handlers' awaits as the site's host makes it (stubs/xsp4).
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(TextWriter.Null));
+            System.Runtime.Remoting.Messaging.CallContext.LogicalSetData("c", HttpContext.Current);
+            var systeme = typeof(System.Configuration.ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem");
+            typeof(System.Configuration.ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, Activator.CreateInstance(systeme, true));
+            try
+            {
+                kernel.Get<ISetCurrentInformationHelper>().SetCurrentUserContext(policy.PolicyId);
+                var response = await kernel.Get<IMediator>().RequestAsync(new CreateIllustrationRequestCommand { PolicyId = policy.PolicyId, CalcRequestKey = "IllustrationRequest" });
+                Assert.Null(response.Exception);
+                request = response.Data.RequestDocument;
+            }
+            finally
+            {
+                System.Runtime.Remoting.Messaging.CallContext.LogicalSetData("c", null);
+                HttpContext.Current = null;
+            }
 
             var policyElement = request.XPathSelectElement("/TXLife/TXLifeRequest/OLifE/Holding/Policy");
             Assert.Equal("1037400001", (string)policyElement.Element("ProductCode"));
@@ -92,16 +102,17 @@ namespace Web.Tests
             Assert.NotNull(policyElement.XPathSelectElement("OLifEExtension/DateTarification"));
             var main = Assert.Single(policyElement.XPathSelectElements("Life/Coverage"));
             Assert.Equal($"Coverage_{protection.CoverageId}", (string)main.Attribute("id"));
-            Assert.Equal("T10_V1", (string)main.Element("ShortName"));
-            Assert.Equal("100000", (string)main.Element("InitCovAmt"));
+            Assert.Equal("LT10I_1", (string)main.Element("ShortName"));
+            Assert.Equal("100000.00", (string)main.Element("InitCovAmt"));
             Assert.Equal("2024-03-01", Valeur(main, "OLifEExtension/DateTarification"));
             Assert.Equal("0", Valeur(main, "OLifEExtension/SequenceCalcul"));
             Assert.Equal("0", Valeur(main, "OLifEExtension/ExclusionCalcul/@tc"));
             Assert.Equal("0", Valeur(main, "OLifEExtension/ExclusionExoInv/@tc"));
-            Assert.Equal("0", Valeur(main, "OLifEExtension/ProductTypeCode"));
+            Assert.Equal("2", Valeur(main, "OLifEExtension/ProductTypeCode"));
+            Assert.Equal("40", Valeur(main, "OLifEExtension/CoverageDuration"));
             Assert.Equal("", main.XPathSelectElement("OLifEExtension/ParentCoverageID").Value);
             Assert.Equal("0", Valeur(main, "OLifEExtension/IndicateurRMCPotentiel/@tc"));
-            Assert.Equal("-0.5", Valeur(main, "OLifEExtension/PourcentageAjustementCommission"));
+            Assert.Equal("-0.500", Valeur(main, "OLifEExtension/PourcentageAjustementCommission"));
             Assert.Equal("5", Valeur(main, "OLifEExtension/DureeAjustementPrime"));
             Assert.Equal(new[] { "10", "10" }, main.XPathSelectElements("OLifEExtension/CodePlanSupp/DureeRenouvellementPrimes").Select(e => e.Value));
             Assert.Equal(2, main.XPathSelectElements("OLifEExtension/CodePlanSupp[CodePlan and Bareme]").Count());
