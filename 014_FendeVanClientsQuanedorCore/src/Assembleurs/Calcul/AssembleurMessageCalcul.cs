@@ -49,6 +49,13 @@ namespace FendeVan.Clients.Quanedor.Core.Assembleurs.Calcul
                     validationMessage.EntityInfo = _utilitaireIllustration.ObtenirNoCouverture(police, validationMessage.EntityId.Value).Donnees.GetValueOrDefault() + 1;
                     validationMessage.EntityType = IPAEntityType.Couverture;
                 }
+                else
+                {
+                    // A message of no coverage is the policy's, as the policy validator's messages
+                    // without a link (the summary knows no None entity).
+                    validationMessage.EntityId = police.PolicyId;
+                    validationMessage.EntityType = IPAEntityType.Policy;
+                }
 
                 validationMessages.Add(validationMessage);
             }
