@@ -146,12 +146,13 @@ namespace Calcul.Tests
         private static async Task<CaseSummaryQueryResponse> SommaireNouvelleIllustration(string plateforme, PolicyProductType famille, Action<IIPAFendeVanDbContext, int> saisie)
         {
             _ = Serveur.Value;
+            Web.Tests.SiteCatalog.Make();
             var kernel = NinjectWebCommon.GetKernel();
             // Once a request's context has been made, Mono reads the configuration as a web
             // application's (here without a host): the process's own configuration is put back.
             typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static)
                 .SetValue(null, Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
-            var agent = new IPAAgentEx { IPAReseau = new IPAReseau(), Code = "C" + Guid.NewGuid().ToString("N").Substring(0, 8), CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
+            var agent = new IPAAgentEx { IPA_ReseauId = 1, Code = "C" + Guid.NewGuid().ToString("N").Substring(0, 8), CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
             using (var contexte = kernel.Get<IFendeVanDbContextFactory>().Get(SchemaName.IPA))
             {
                 contexte.BusinessCards.Add(new IPABusinessCardEx { Agent = agent, FirstName = "Marie", LastName = "Tremblay", IPA_CodeProvince = 110 });
@@ -201,22 +202,14 @@ namespace Calcul.Tests
 
         /// <summary>
         /// A new universal life illustration (027), its deposit in the default mode (the minimum
-        /// annual deposit) and its savings placed in a fund as on the Depot page: VT10I_1's cost of
+        /// annual deposit) and its savings in the default portfolio's fund: VT10I_1's cost of
         /// insurance at 40 is 60.38 a month, the deposit covers it and the premium tax of Québec
         /// (3.48 %: 60.38 x 0.0348 / 0.9652 = 2.17).
         /// </summary>
         [Fact]
         public async Task New_universal_life_illustration_deposit_covers_the_cost_of_insurance_and_its_tax()
         {
-            var sommaire = await SommaireNouvelleIllustration("1037400002", PolicyProductType.OLI_PRODTYPE_TERM, (contexte, policeId) =>
-            {
-                if (contexte.IPAFonds.Find(9001) == null)
-                {
-                    contexte.IPAFonds.Add(new IPAFonds { IdFonds = 9001, CodePlan = "FGAR", Bareme = "1", DateEffective = new DateTime(2000, 1, 1), CodeCategorie = 1, Ordre = 1,
-                        IPAFondsNoms = new List<IPAFondsNom> { new IPAFondsNom { CodeLangue = "fr", Nom = "Fonds garanti" } } });
-                }
-                contexte.IPAPlacement.Add(new IPAPlacement { IdPolice = policeId, IdFonds = 9001, Repartition = 100, Ordre = 1 });
-            });
+            var sommaire = await SommaireNouvelleIllustration("1037400002", PolicyProductType.OLI_PRODTYPE_TERM, (contexte, policeId) => { });
 
             Assert.Equal(60.38m, sommaire.DonneesSommaireVU.CoutAssuranceMensuel);
             Assert.Equal(62.55m, sommaire.DonneesSommaireVU.DepotMensuel);
