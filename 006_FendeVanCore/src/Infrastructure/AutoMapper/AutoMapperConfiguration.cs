@@ -149,6 +149,13 @@ namespace FendeVan.Core.Infrastructure.AutoMapper
                 .ForMember(dest => dest.Coverage, opt => opt.Ignore())
                 .ForMember(dest => dest.Annuity, opt => opt.Ignore());
 
+            // A saved case transaction (a coverage's face amount) is copied without its parents,
+            // as the transactions are.
+            Mapper.CreateMap<CaseTransaction, CaseTransaction>()
+                .ForMember(dest => dest.Policy, opt => opt.Ignore())
+                .ForMember(dest => dest.Coverage, opt => opt.Ignore())
+                .ForMember(dest => dest.Annuity, opt => opt.Ignore());
+
             Mapper.CreateMap<BinaryDocumentDef, BinaryDocumentDef>()
                 .ForMember(dest => dest.BinaryDocumentData, opt => opt.Ignore())
                 .ForMember(dest => dest.Policy, opt => opt.Ignore());

@@ -63,10 +63,12 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Persistence
                 .FirstOrDefaultAsync();
 
             persistPortfolioResponse.SourcePortfolio = sourcePortfolio;
+            // The portfolio's owner, whom the save's notification names.
+            persistPortfolioResponse.AgentId = sourcePortfolio.AgentId;
 
-            // The rename applies only when copying into Folio or Dossier, and it is saved in the
-            // source schema before the copy, so both schemas end up with the new description.
-            if (persistPortfolioRequest.DestinationSchema == SchemaName.Folio || persistPortfolioRequest.DestinationSchema == SchemaName.Dossier)
+            // The rename applies only when copying into the saved copy (Snapshot), and it is saved
+            // in the source schema before the copy, so both schemas end up with the new description.
+            if (persistPortfolioRequest.DestinationSchema == SchemaName.Snapshot)
             {
                 if (persistPortfolioRequest.CaseName != sourcePortfolio.Name && !persistPortfolioRequest.ForceSameCaseName)
                 {

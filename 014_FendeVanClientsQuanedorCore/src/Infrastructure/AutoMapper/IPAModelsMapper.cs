@@ -73,7 +73,17 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.AutoMapper
                 .ForMember(dest => dest.Insureds, opt => opt.Ignore())
                 .ForMember(dest => dest.Coverages, opt => opt.Ignore())
                 .ForMember(dest => dest.BinaryDocumentDefs, opt => opt.Ignore())
-                .ForMember(dest => dest.XmlDocumentDefs, opt => opt.Ignore());
+                .ForMember(dest => dest.XmlDocumentDefs, opt => opt.Ignore())
+                // The IPA parents (savings, participation, professional information, matching
+                // reference) and children are copied on their own by the policy persistence.
+                .ForMember(dest => dest.IPAEpargne, opt => opt.Ignore())
+                .ForMember(dest => dest.IPAParticipation, opt => opt.Ignore())
+                .ForMember(dest => dest.RenseignementProfessionnel, opt => opt.Ignore())
+                .ForMember(dest => dest.ReferenceAppariement, opt => opt.Ignore())
+                .ForMember(dest => dest.IPA_PersonnesMorales, opt => opt.Ignore())
+                .ForMember(dest => dest.IPAPlacements, opt => opt.Ignore())
+                .ForMember(dest => dest.ProjectionsPersonnalisees, opt => opt.Ignore())
+                .ForMember(dest => dest.IPA_DocumentProposition, opt => opt.Ignore());
         }
 
         /// <summary>

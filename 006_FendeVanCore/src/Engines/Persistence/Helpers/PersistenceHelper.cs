@@ -43,10 +43,9 @@ namespace FendeVan.Core.Engines.Persistence.Helpers
         public async Task SaveChangesAsync<T>(IFendeVanDbContext dbContext, IEnumerable<T> source, IEnumerable<T> dest,
             Expression<System.Func<T, object>> identifierExpression, bool preserveDates = false) where T : class
         {
-            // The check uses the exact runtime type, so a subclass of either context takes the
-            // common-schema path.
-            if (dbContext.GetType() == typeof(FendeVanSnapshotDbContext) ||
-                dbContext.GetType() == typeof(FendeVanCaseTemplateDbContext))
+            // A subclass of either context (the web's IPASnapshotDbContext) is that schema too.
+            if (dbContext is FendeVanSnapshotDbContext ||
+                dbContext is FendeVanCaseTemplateDbContext)
             {
                 await CopyEntitiesToNoneIdentityInsertSchema(dbContext, source, identifierExpression, preserveDates);
             }

@@ -103,13 +103,13 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
             commandResponse.PortfolioId = newPortfolioEntity.PortfolioId;
 
             // RequestThrowAsync is used here, so a failing save throws rather than returning an
-            // error.
+            // error. The copy is saved as the save does: into the saved copies (Snapshot).
             var response = await _mediator.RequestThrowAsync(new SavePortfolioCommand
             {
                 AgentId = newPortfolioEntity.AgentId,
                 PortfolioId = newPortfolioEntity.PortfolioId,
                 CaseName = newPortfolioEntity.Name,
-                DestinationSchema = SchemaName.Web,
+                DestinationSchema = SchemaName.Snapshot,
                 SourceSchema = SchemaName.Apos
             });
 

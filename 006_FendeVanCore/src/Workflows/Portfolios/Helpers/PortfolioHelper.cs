@@ -28,6 +28,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Helpers
 			{
 				case Constants.SchemaName.Illustration:
 				case Constants.SchemaName.Laferriere:
+				case Constants.SchemaName.Snapshot:
 					return _dbContextFactory.Get<ISnapshotDbContext>();
 				case Constants.SchemaName.CaseTemplate:
 					return _dbContextFactory.Get<ICaseTemplateDbContext>();

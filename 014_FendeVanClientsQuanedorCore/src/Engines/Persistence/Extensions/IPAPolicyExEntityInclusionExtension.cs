@@ -10,11 +10,14 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Persistence.Extensions
         {
             // Eager-loads the policy graph in one query: reports with each option's ReportOption,
             // linked companies, projections and proposal documents. Projection columns and
-            // occupation data are not loaded here.
+            // occupation data are not loaded here. The case transactions of the policy and of its
+            // coverages (the face amounts) are, as the policy persistence copies them.
             return query.Include(p => p.Reports.Select(x => x.ReportOptions.Select(y => y.ReportOption)))
                 .Include(p => p.IPA_PersonnesMorales)
                 .Include(p => p.ProjectionsPersonnalisees)
-                .Include(p => p.IPA_DocumentProposition);
+                .Include(p => p.IPA_DocumentProposition)
+                .Include(p => p.CaseTransactions)
+                .Include(p => p.Coverages.Select(c => c.CaseTransactions));
         }
 
         /// <summary>

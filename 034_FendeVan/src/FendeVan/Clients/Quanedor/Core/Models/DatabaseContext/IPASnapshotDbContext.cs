@@ -74,10 +74,10 @@ using FendeVan.Clients.Quanedor.Core.Models.Mappings;
         }
 
         /// <summary>
-        /// Only the no-argument async overload refreshes search fields; the synchronous SaveChanges
-        /// and the overload taking a cancellation token do not.
+        /// Every save (SaveChanges, SaveChangesAsync, and the persistence's forms that keep the
+        /// dates) refreshes the search fields first.
         /// </summary>
-        public override System.Threading.Tasks.Task<int> SaveChangesAsync()
+        protected override void UpdateEntityDates(bool preserveDates)
         {
             // Only added or modified entities that implement IRecherche are refreshed; deleted and
             // unchanged ones are skipped.
@@ -91,8 +91,7 @@ using FendeVan.Clients.Quanedor.Core.Models.Mappings;
                 ((IRecherche)entry.Entity).Update();
             }
 
-            var result = base.SaveChangesAsync();
-            return result;
+            base.UpdateEntityDates(preserveDates);
         }
     }
 }
