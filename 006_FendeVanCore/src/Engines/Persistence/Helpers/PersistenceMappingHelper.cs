@@ -18,6 +18,17 @@ namespace FendeVan.Core.Engines.Persistence.Helpers
         /// </summary>
         public void PopulateEntityMapping(Policy policyEntity, Dictionary<Guid, EntityMapping> entityMappings, bool setOriginalId)
         {
+            // Insureds and coverages created since the migrations filled the identifiers in
+            // (PopulateMappingIdentifierColumn*.sql) have none: the source's get one here, which
+            // their copies carry, so that each copy is matched to its original.
+            if (setOriginalId)
+            {
+                foreach (var insured in policyEntity.Insureds.Where(i => !i.MappingIdentifier.HasValue))
+                    insured.MappingIdentifier = Guid.NewGuid();
+                foreach (var coverage in policyEntity.Coverages.Where(c => !c.MappingIdentifier.HasValue))
+                    coverage.MappingIdentifier = Guid.NewGuid();
+            }
+
             PopulateInsuredEntityMapping(policyEntity.Insureds, entityMappings, setOriginalId);
             PopulateCoverageEntityMapping(policyEntity.Coverages, entityMappings, setOriginalId);
             PopulateAnnuityEntityMapping(policyEntity.Annuities, entityMappings, setOriginalId);

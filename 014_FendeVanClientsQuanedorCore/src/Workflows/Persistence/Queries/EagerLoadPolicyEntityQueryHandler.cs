@@ -52,6 +52,8 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Persistence.Queries
                   .Include(i => i.IPAEpargne.IPAVersementRetraits)
                   .Include(i => i.IPAPlacements)
                   .Include(i => i.IPAParticipation)
+                  // The coverages' face amounts, which a copy of the policy carries.
+                  .Include(i => i.Coverages.Select(c => c.CaseTransactions))
                  .LifeProductPolicyIncludes();
 
             // Optional includes
