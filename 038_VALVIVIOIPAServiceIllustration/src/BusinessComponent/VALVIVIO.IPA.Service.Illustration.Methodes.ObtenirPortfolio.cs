@@ -20,18 +20,19 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
     {
         public ReponseService<IEnumerable<IObtenirPortfolioReponse>> ObtenirPortfolioSnapshotParID(IObtenirPortfolioRequete requete)
         {
-            // The snapshot variants read the Common schema and the common variants read Live. Only
-            // the first snapshot variant, PourToutAgent, skips the agent filter.
-            return ObtenirPortfolioParID(SchemaName.Common, false, requete, false);
+            // The snapshot variants read the saved copies (Snapshot, the context they are read
+            // with) and the common variants read Live. Only the snapshot variant PourToutAgent
+            // skips the agent filter.
+            return ObtenirPortfolioParID(SchemaName.Snapshot, false, requete, false);
         }
         public ReponseService<IEnumerable<IObtenirPortfolioReponse>> ObtenirPortfolioSnapshotParIDPourToutAgent(IObtenirPortfolioRequete requete)
         {
-            return ObtenirPortfolioParID(SchemaName.Common, false, requete, true);
+            return ObtenirPortfolioParID(SchemaName.Snapshot, false, requete, true);
         }
 
         public ReponseService<IEnumerable<IObtenirPortfolioReponse>> ObtenirPortfolioSnapshotNonProposeParID(IObtenirPortfolioRequete requete)
         {
-            return ObtenirPortfolioParID(SchemaName.Common, true, requete, false);
+            return ObtenirPortfolioParID(SchemaName.Snapshot, true, requete, false);
         }
 
         public ReponseService<IEnumerable<IObtenirPortfolioReponse>> ObtenirPortfolioCommonParID(IObtenirPortfolioRequete requete)

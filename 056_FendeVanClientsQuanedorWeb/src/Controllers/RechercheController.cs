@@ -219,7 +219,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             {
                 PortfolioIds = portfolioIds.ToList(),
                 ConnectionId = connectionId,
-                SourceSchema = FendeVan.Core.Models.Constants.SchemaName.Laferriere
+                SourceSchema = FendeVan.Core.Models.Constants.SchemaName.Snapshot
             });
 
             var portfolioId = _currentInformationService.GetPortfolioId();

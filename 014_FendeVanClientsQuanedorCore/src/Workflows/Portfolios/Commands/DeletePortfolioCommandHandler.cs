@@ -77,12 +77,12 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Commands
                 }
 
                 var deleteSuccessful = true;
-                // The snapshot copy is deleted before the working copy. A file counts as deleted
-                // only if every schema it was attempted in succeeds, so a failure in Auth still
-                // lets Main run but reports false.
-                if (command.SourceSchema == SchemaName.Auth)
+                // The snapshot copy (the saved one the search lists) is deleted before the working
+                // copy. A file counts as deleted only if every schema it was attempted in succeeds,
+                // so a failure in Snapshot still lets Main run but reports false.
+                if (command.SourceSchema == SchemaName.Snapshot)
                 {
-                    deleteSuccessful &= await DeletePortfolio(SchemaName.Auth, portfolioId);
+                    deleteSuccessful &= await DeletePortfolio(SchemaName.Snapshot, portfolioId);
                 }
 
                 deleteSuccessful &= await DeletePortfolio(SchemaName.Main, portfolioId);
@@ -155,7 +155,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Commands
         private async Task<bool> CanDeletePortfolio(int portfolioId, AgentInformation currentAgent)
         {
             var dbContext = _dbContextFactory.Get(SchemaName.Main);
-            var dbContextSnapshot = _dbContextFactory.Get(SchemaName.Auth);
+            var dbContextSnapshot = _dbContextFactory.Get(SchemaName.Snapshot);
 
             // Id 0 is never deletable and is refused before any lookup.
             if (portfolioId == 0)
@@ -168,8 +168,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Commands
                 return false;
             }
 
-            // The processing status is read from the Auth snapshot, while the lock is read from
-            // Main.
+            // The processing status is read from the snapshot, while the lock is read from Main.
             var portfolioEX = dbContextSnapshot.Portfolios.Where(w => w.PortfolioId == portfolioId).FirstOrDefault() as IPAPortfolioEx;
             if(portfolioEX != null && portfolioEX.StatutIllustration == 1)
             {
