@@ -22,7 +22,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers
     /// Puts the current policy product, its configuration, portfolio and agent access into
     /// HttpContext.Items for the rest of the request.
     /// </summary>
-    public class SetCurrentInformationHelper : ISetCurrentInformationHelper
+    public class SetCurrentInformationHelper : ISetCurrentInformationHelper, FendeVan.Core.Infrastructure.Helpers.ISetCurrentInformationHelper
     {
         private readonly VALVIVIO.IPA.Service.Produit.Interface.Service.IProduitPolice _serviceProduitPolice;
         private readonly VALVIVIO.IPA.Service.Produit.Interface.Service.IConfigurationProduit _serviceConfigurationProduit;
@@ -63,6 +63,23 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers
         public void SetCurrentUserContext(string policyProductCode)
         {
             InnerSetCurrentUserContext(policyProductCode);
+        }
+
+        /// <summary>
+        /// The core's form, which the opening of a saved illustration sends (its policies'
+        /// adjustments): a policy's context when a policy is given, else the product's.
+        /// </summary>
+        public void SetCurrentInformation(FendeVan.Core.Models.Context.CurrentInformationInitParameter currentInformationInitParameter)
+        {
+            if (currentInformationInitParameter.PolicyId.HasValue)
+            {
+                SetCurrentUserContext(currentInformationInitParameter.PolicyId.Value);
+            }
+            else if (!string.IsNullOrEmpty(currentInformationInitParameter.ProductCode))
+            {
+                HttpContext.Current.Items["ProductCode"] = currentInformationInitParameter.ProductCode;
+                InnerSetCurrentUserContext(currentInformationInitParameter.ProductCode);
+            }
         }
 
         public async void SetCurrentContextForEApp(int eAppId, IMediator mediator)

@@ -21,6 +21,8 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<System.Resources.ResourceManager>().ToMethod(ctx => Properties.Settings.ResourceManager).InSingletonScope();
             Bind<System.Resources.ResourceManager>().ToMethod(ctx => Properties.Labels.ResourceManager).InSingletonScope();
             Bind<ISetCurrentInformationHelper>().To<SetCurrentInformationHelper>().InSingletonScope();
+            // The core's form of it (the opening of a saved illustration adjusts each policy).
+            Bind<FendeVan.Core.Infrastructure.Helpers.ISetCurrentInformationHelper>().To<SetCurrentInformationHelper>().InSingletonScope();
             // IEntiteAutorisation is also bound in IllustrationModule; loading both modules gives
             // two bindings for the same interface.
             Bind<IEntiteAutorisation>().To<EntiteAutorisation>().InSingletonScope();
