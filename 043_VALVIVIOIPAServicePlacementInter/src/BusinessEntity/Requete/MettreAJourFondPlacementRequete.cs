@@ -27,7 +27,8 @@ namespace VALVIVIO.IPA.Service.Placement.Interface.BusinessEntity.Requete
         Vide = 0,
         Fond,
         Repartition,
-        IdFond,
+        // The placement service's name of the fund field, which the web sends as Fond: one value.
+        IdFond = Fond,
         NonTouche,
     }
 }

@@ -1,7 +1,8 @@
 // Field changes (bundle ~/bundles/core): a changed input of a fieldset carrying data-url (see
 // Views/Shared/_ChampsModifiables.cshtml) is posted alone to that field-change action, as its
-// FieldChangeInputModel (PolicyId, EntityId, FieldName, FieldValue), and the callbacks of the
-// answer are replayed (Hub.js).
+// FieldChangeInputModel (PolicyId, EntityId, FieldName, FieldValue; the id also under the name of
+// the fieldset's data-entity-name, a fund's PlacementId), and the callbacks of the answer are
+// replayed (Hub.js).
 document.addEventListener("change", function (evenement) {
     var champ = evenement.target;
     var bloc = champ.closest && champ.closest("fieldset[data-url]");
@@ -14,6 +15,7 @@ document.addEventListener("change", function (evenement) {
         ConnectionId: "",
         OngletCourant: (document.getElementById("onglets") || document.body).getAttribute("data-onglet") || ""
     };
+    if (bloc.getAttribute("data-entity-name")) donnees[bloc.getAttribute("data-entity-name")] = donnees.EntityId;
     var corps = Object.keys(donnees).map(function (cle) { return encodeURIComponent(cle) + "=" + encodeURIComponent(donnees[cle]); }).join("&");
     IPA.envoyer("POST", bloc.getAttribute("data-url"), corps, function (texte) { IPA.traiterJson(texte, null); });
 });

@@ -182,7 +182,9 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             /// </summary>
             VersementForfaitaire,
             Retrait,
-            Forfaitaire = 4,
+            // The IPA services' name of the lump-sum payment, which the web reads back and sends
+            // again as VersementForfaitaire: one value.
+            Forfaitaire = VersementForfaitaire,
             InformationRempliedepot = 5,
             Periode = 6
         }
