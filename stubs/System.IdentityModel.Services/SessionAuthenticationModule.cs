@@ -2,7 +2,8 @@
 // (WIF), which Mono lacks: the session cookie ("FedAuth") that holds the signed-in user's claims,
 // written by the sign-in and read back on every request to set the request's user.
 // The cookie holds the claims themselves (not a reference to a server-side cache), protected by
-// the application's machine key.
+// the application's machine key; as WIF's chunked cookie handler, a long one is cut into cookies of
+// 2000 characters ("FedAuth", "FedAuth1", ...), since a browser keeps no cookie over 4096 bytes.
 using System.Collections.Generic;
 using System.Configuration;
 using System.IdentityModel.Services.Configuration;
@@ -21,6 +22,7 @@ namespace System.IdentityModel.Services
     public class SessionAuthenticationModule : IHttpModule
     {
         private const string CookieName = "FedAuth";
+        private const int ChunkSize = 2000;
         private const string Purpose = "System.IdentityModel.Services.SessionAuthenticationModule";
 
         /// <summary>
@@ -70,13 +72,22 @@ namespace System.IdentityModel.Services
             lines.AddRange(identity.Claims.Select(c => Uri.EscapeDataString(c.Type) + "\t" + Uri.EscapeDataString(c.Value)));
             var value = Convert.ToBase64String(MachineKey.Protect(Encoding.UTF8.GetBytes(string.Join("\n", lines)), Purpose));
 
-            var cookie = new HttpCookie(CookieName, value) { HttpOnly = true, Path = HttpRuntime.AppDomainAppVirtualPath ?? "/", Secure = RequireSsl() };
-            if (sessionToken.IsPersistent)
-            {
-                cookie.Expires = validTo.ToLocalTime();
-            }
             var context = HttpContext.Current;
-            context.Response.Cookies.Set(cookie);
+            var i = 0;
+            for (; i * ChunkSize < value.Length; i++)
+            {
+                var cookie = new HttpCookie(ChunkName(i), value.Substring(i * ChunkSize, Math.Min(ChunkSize, value.Length - i * ChunkSize))) { HttpOnly = true, Path = HttpRuntime.AppDomainAppVirtualPath ?? "/", Secure = RequireSsl() };
+                if (sessionToken.IsPersistent)
+                {
+                    cookie.Expires = validTo.ToLocalTime();
+                }
+                context.Response.Cookies.Set(cookie);
+            }
+            // The chunks of a longer earlier session go.
+            for (; context.Request.Cookies[ChunkName(i)] != null; i++)
+            {
+                context.Response.Cookies.Set(new HttpCookie(ChunkName(i), string.Empty) { Expires = DateTime.UtcNow.AddDays(-1), Path = HttpRuntime.AppDomainAppVirtualPath ?? "/" });
+            }
             SetPrincipal(context, sessionToken.ClaimsPrincipal);
         }
 
@@ -84,19 +95,28 @@ namespace System.IdentityModel.Services
         public void SignOut()
         {
             var context = HttpContext.Current;
-            context.Response.Cookies.Set(new HttpCookie(CookieName, string.Empty) { Expires = DateTime.UtcNow.AddDays(-1), Path = HttpRuntime.AppDomainAppVirtualPath ?? "/" });
+            for (var i = 0; i == 0 || context.Request.Cookies[ChunkName(i)] != null; i++)
+            {
+                context.Response.Cookies.Set(new HttpCookie(ChunkName(i), string.Empty) { Expires = DateTime.UtcNow.AddDays(-1), Path = HttpRuntime.AppDomainAppVirtualPath ?? "/" });
+            }
         }
+
+        private static string ChunkName(int index) => index == 0 ? CookieName : CookieName + index;
 
         /// <summary>The user of the session cookie, when it is there, readable with this application's key and not expired.</summary>
         private static void ReadSessionTokenFromCookie(HttpContext context)
         {
-            var cookie = context.Request.Cookies[CookieName];
-            if (cookie == null || string.IsNullOrEmpty(cookie.Value)) return;
+            var value = new StringBuilder();
+            for (var i = 0; context.Request.Cookies[ChunkName(i)] != null; i++)
+            {
+                value.Append(context.Request.Cookies[ChunkName(i)].Value);
+            }
+            if (value.Length == 0) return;
 
             string[] lines;
             try
             {
-                lines = Encoding.UTF8.GetString(MachineKey.Unprotect(Convert.FromBase64String(cookie.Value), Purpose)).Split('\n');
+                lines = Encoding.UTF8.GetString(MachineKey.Unprotect(Convert.FromBase64String(value.ToString()), Purpose)).Split('\n');
             }
             catch (Exception)
             {
