@@ -1,5 +1,7 @@
 -- SAMPLE VALUES, for trying the site: two representatives of network 2, each with a business card,
--- and the role their token gives them (DSIGN_IREPRESENTANT) holding the REP profile's features.
+-- and the role their token gives them (DSIGN_IREPRESENTANT) holding the REP profile's features; an
+-- actuary (role DSIGN_IACTUAIRE, the ACTUAIRE profile's features, among them the local mode's
+-- DSIGN_IACCMODELOCAL and the statistics').
 -- On the web, representatives and their cards come from outside the program (the identity
 -- provider and the data behind it); stubs/IdentityProvider signs in these same codes. Loaded into
 -- the site's FendeVan catalog once its migrations made it (README, Start); run again, it adds
@@ -16,7 +18,7 @@ SELECT @IdReseau = IdReseau FROM dbo.IEBT1006_Reseau WHERE CodeReseau = 2;
 SELECT @IdCentreFinancier = MIN(IdCentreFinancier) FROM dbo.IEBT1002_CentreFinancier WHERE IdReseau = @IdReseau AND EstDefaut = 1;
 SELECT @IdDesignationPro = MIN(IdDesignationPro) FROM dbo.IEBT1004_DesignationPro WHERE IdReseau = @IdReseau AND EstDefaut = 1;
 
--- The role of the representatives' token, with one permission per feature of the REP profile (as
+-- The roles of the tokens, with one permission per feature of the REP and ACTUAIRE profiles (as
 -- the desktop stores the profile it receives: AgentController.ObtenirClaimsDesktop).
 IF NOT EXISTS (SELECT 1 FROM dbo.tblPermissionCategory WHERE Name = 'Illustration')
     INSERT INTO dbo.tblPermissionCategory (Name) VALUES ('Illustration');
@@ -27,7 +29,11 @@ SELECT f.Name, f.Name, @IdCategorie
 FROM (SELECT 'DSIGN_IACCCOORD' AS Name UNION ALL SELECT 'DSIGN_IACCESSITE' UNION ALL SELECT 'DSIGN_ISAUVILLUSTR'
       UNION ALL SELECT 'DSIGN_IREATRIBILLUSTR' UNION ALL SELECT 'DSIGN_IACCILLUSTRRESEAU' UNION ALL SELECT 'DSIGN_IRECHILLUSTR'
       UNION ALL SELECT 'DSIGN_IRENOMMILLUSTR' UNION ALL SELECT 'DSIGN_ISAUVPROP' UNION ALL SELECT 'DSIGN_ISUPPRILLUSTR'
-      UNION ALL SELECT 'DSIGN_ISUPPTI') f
+      UNION ALL SELECT 'DSIGN_ISUPPTI' UNION ALL SELECT 'DSIGN_IACCILLUSTRTOUSRES' UNION ALL SELECT 'DSIGN_IACCMODELOCAL'
+      UNION ALL SELECT 'DSIGN_IAJOUTILLUSTR' UNION ALL SELECT 'DSIGN_ICHANGRESEAU' UNION ALL SELECT 'DSIGN_IGERERENVIG'
+      UNION ALL SELECT 'DSIGN_IMODIFILLUSTR' UNION ALL SELECT 'DSIGN_IOUTREGLANTIDAT' UNION ALL SELECT 'DSIGN_IStartEApp'
+      UNION ALL SELECT 'DSIGN_IPERMCOTSPEC' UNION ALL SELECT 'DSIGN_IREATRIBILLUSTRSS' UNION ALL SELECT 'DSIGN_IREATRIBILLUSTRRES'
+      UNION ALL SELECT 'DSIGN_ISTATISTIQUES') f
 WHERE NOT EXISTS (SELECT 1 FROM dbo.tblPermission p WHERE p.Name = f.Name);
 
 IF NOT EXISTS (SELECT 1 FROM dbo.tblRole WHERE Name = 'DSIGN_IREPRESENTANT')
@@ -38,6 +44,8 @@ INSERT INTO dbo.tblRolePermission (RoleId, PermissionId)
 SELECT @IdRole, p.PermissionId
 FROM dbo.tblPermission p
 WHERE p.PermissionCategoryId = @IdCategorie
+  AND p.Name IN ('DSIGN_IACCCOORD', 'DSIGN_IACCESSITE', 'DSIGN_ISAUVILLUSTR', 'DSIGN_IREATRIBILLUSTR', 'DSIGN_IACCILLUSTRRESEAU',
+                 'DSIGN_IRECHILLUSTR', 'DSIGN_IRENOMMILLUSTR', 'DSIGN_ISAUVPROP', 'DSIGN_ISUPPRILLUSTR', 'DSIGN_ISUPPTI')
   AND NOT EXISTS (SELECT 1 FROM dbo.tblRolePermission rp WHERE rp.RoleId = @IdRole AND rp.PermissionId = p.PermissionId);
 
 -- REP0001, Marie Tremblay.
@@ -64,4 +72,30 @@ BEGIN
                                      AdresseLigne1, AdresseLigne2, Ville, CodePostal, CodeProvince, IdDesignationPro, IdCentreFinancier, IdReseau, Discriminator)
     VALUES (@IdAgent, 'Jean', 'Gagnon', 'Représentant', 'Services financiers Gagnon', '418 555-0201', NULL, NULL, NULL, 'jean.gagnon@exemple.ca', 1,
             '200, boulevard de l''Exemple', NULL, 'Québec', 'G1R 2B5', 110, @IdDesignationPro, @IdCentreFinancier, @IdReseau, 'IPABusinessCardEx');
+END;
+
+-- The actuary's role: every feature above but the proposal's save (DSIGN_ISAUVPROP).
+DECLARE @IdRoleActuaire int;
+IF NOT EXISTS (SELECT 1 FROM dbo.tblRole WHERE Name = 'DSIGN_IACTUAIRE')
+    INSERT INTO dbo.tblRole (Name) VALUES ('DSIGN_IACTUAIRE');
+SELECT @IdRoleActuaire = RoleId FROM dbo.tblRole WHERE Name = 'DSIGN_IACTUAIRE';
+
+INSERT INTO dbo.tblRolePermission (RoleId, PermissionId)
+SELECT @IdRoleActuaire, p.PermissionId
+FROM dbo.tblPermission p
+WHERE p.PermissionCategoryId = @IdCategorie
+  AND p.Name <> 'DSIGN_ISAUVPROP'
+  AND NOT EXISTS (SELECT 1 FROM dbo.tblRolePermission rp WHERE rp.RoleId = @IdRoleActuaire AND rp.PermissionId = p.PermissionId);
+
+-- ACT0001, Sophie Lavoie.
+IF NOT EXISTS (SELECT 1 FROM dbo.tblAgent WHERE Code = 'ACT0001')
+BEGIN
+    INSERT INTO dbo.tblAgent (Code, FirstName, LastName, CompanyName, Email, IsGuest, UserGroup, CreatedDate, ModifiedDate, IdReseau, NomRecherche, PrenomRecherche, Discriminator)
+    VALUES ('ACT0001', 'Sophie', 'Lavoie', 'Actuariat', 'sophie.lavoie@exemple.ca', 0, 'A', GETDATE(), GETDATE(), @IdReseau, 'LAVOIE', 'SOPHIE', 'IPAAgentEx');
+    SELECT @IdAgent = AgentId FROM dbo.tblAgent WHERE Code = 'ACT0001';
+    INSERT INTO dbo.tblAgentRole (AgentId, RoleId) VALUES (@IdAgent, @IdRoleActuaire);
+    INSERT INTO dbo.tblBusinessCard (AgentId, FirstName, LastName, Title, Company, BusinessPhone, BusinessPhoneExt, CellPhone, Fax, Email, DefaultCard,
+                                     AdresseLigne1, AdresseLigne2, Ville, CodePostal, CodeProvince, IdDesignationPro, IdCentreFinancier, IdReseau, Discriminator)
+    VALUES (@IdAgent, 'Sophie', 'Lavoie', 'Actuaire', 'Actuariat', '514 555-0301', NULL, NULL, NULL, 'sophie.lavoie@exemple.ca', 1,
+            '300, avenue de l''Exemple', NULL, 'Montréal', 'H3B 2Y5', 110, @IdDesignationPro, @IdCentreFinancier, @IdReseau, 'IPABusinessCardEx');
 END;
