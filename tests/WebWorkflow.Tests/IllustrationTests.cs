@@ -1,0 +1,322 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Configuration;
+using System.Data.Entity;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security.Principal;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
+using FendeVan.Clients.Quanedor.Core.Models;
+using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
+using FendeVan.Clients.Quanedor.Core.Workflows.Recherche.Queries;
+using SaveAsPortfolioCommand = FendeVan.Core.Workflows.Portfolios.Commands.SaveAsPortfolioCommand;
+using SavePortfolioCommand = FendeVan.Core.Workflows.Portfolios.Commands.SavePortfolioCommand;
+using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
+using FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Commands;
+using FendeVan.Clients.Quanedor.Web.App_Start;
+using FendeVan.Clients.Quanedor.Web.Assembleurs;
+using FendeVan.Clients.Quanedor.Web.Controllers;
+using FendeVan.Core.Infrastructure.Extensions;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Repositories.Services;
+using Ninject;
+using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
+using ShortBus;
+using Xunit;
+
+namespace WebWorkflow.Tests
+{
+    /// <summary>
+    /// The illustration's screens, through the site's kernel: the external creation
+    /// (IllustrationExt), the save and rename into the saved copies that the search reads, and the
+    /// duplicate.
+    /// </summary>
+    public class IllustrationTests
+    {
+        private const string Cle = "cle-validation-locale";
+
+        private class Requete : HttpRequestBase
+        {
+            public Stream Corps;
+            public NameValueCollection Variables = new NameValueCollection();
+            public override Stream InputStream => Corps;
+            public override NameValueCollection ServerVariables => Variables;
+        }
+
+        private class Contexte : HttpContextBase
+        {
+            public Requete Demande = new Requete();
+            public override HttpRequestBase Request => Demande;
+        }
+
+        /// <summary>
+        /// Posts the JSON to IllustrationExtController.CreerIllustrationExt with the key, as the
+        /// external creator does; answers its Success and Transaction.
+        /// </summary>
+        private static (string Succes, int Transaction) CreerIllustrationExt(IKernel kernel, string json, string cle)
+        {
+            var contexte = new Contexte();
+            contexte.Demande.Corps = new MemoryStream(Encoding.UTF8.GetBytes(json));
+            contexte.Demande.Variables["HTTP_API_KEY"] = cle;
+            var controleur = kernel.Get<IllustrationExtController>();
+            controleur.ControllerContext = new ControllerContext(contexte, new RouteData(), controleur);
+            var donnees = ((JsonResult)controleur.CreerIllustrationExt().Result).Data;
+            var transaction = donnees.GetType().GetProperty("Transaction")?.GetValue(donnees);
+            return ((string)donnees.GetType().GetProperty("Success").GetValue(donnees), transaction == null ? 0 : (int)transaction);
+        }
+
+        /// <summary>The AutoMapper maps, as the site's start (Global.asax) makes them, once.</summary>
+        private static readonly Lazy<bool> Cartes = new Lazy<bool>(() =>
+        {
+            FendeVan.Core.Infrastructure.AutoMapper.AutoMapperConfiguration.Configure();
+            FendeVan.Clients.Quanedor.Core.Infrastructure.AutoMapper.AutoMapperConfiguration.Configure();
+            FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.AutoMapperConfiguration.Configure();
+            return true;
+        });
+
+        internal static IKernel Kernel()
+        {
+            HttpContext.Current = null;
+            var kernel = NinjectWebCommon.GetKernel();
+            Assert.True(Cartes.Value);
+            ((DbContext)kernel.Get<ICommonDbContext>()).Database.Initialize(false);
+            using (var connexion = new SqlConnection(ConfigurationManager.ConnectionStrings["FendeVan"].ConnectionString))
+            {
+                connexion.Open();
+                // The sample network and representatives (App_Data/Representants.sql), and the stored
+                // procedures the copy of a policy reads (the migrations' CreateGetEntitiesRelatedTo*SP).
+                var reseau = new SqlCommand("IF NOT EXISTS (SELECT 1 FROM dbo.IEBT1006_Reseau WHERE CodeReseau = 2) INSERT INTO dbo.IEBT1006_Reseau (CodeReseau) VALUES (2)", connexion);
+                reseau.ExecuteNonQuery();
+                new SqlCommand(File.ReadAllText(Path.Combine("App_Data", "Representants.sql")), connexion).ExecuteNonQuery();
+                foreach (var procedure in new[] { "Policy", "Portfolio" })
+                {
+                    using (var script = new StreamReader(typeof(ICommonDbContext).Assembly.GetManifestResourceStream($"FendeVan.Core.Migrations.Scripts.CoreMigrations.CreateGetEntitiesRelatedTo{procedure}SP.sql")))
+                    {
+                        foreach (var lot in Regex.Split(script.ReadToEnd(), @"^\s*GO\s*$", RegexOptions.Multiline).Where(l => l.Trim().Length > 0))
+                        {
+                            new SqlCommand(lot, connexion).ExecuteNonQuery();
+                        }
+                    }
+                }
+            }
+            return kernel;
+        }
+
+        /// <summary>
+        /// A request's context (the IPA services keep the current illustration in its items), kept
+        /// across the awaits as stubs/xsp4 keeps it; once one is made, Mono's System.Web reads the
+        /// configuration as a web application's, which has no host here: the test's own (App.config)
+        /// is put in its place, as in Web.Tests' ReportTests.
+        /// </summary>
+        internal static void OuvrirRequete()
+        {
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()))
+            {
+                User = new GenericPrincipal(new GenericIdentity("REP0001"), new string[0])
+            };
+            System.Runtime.Remoting.Messaging.CallContext.LogicalSetData("c", HttpContext.Current);
+            var systeme = typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem");
+            typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Activator.CreateInstance(systeme, true));
+        }
+
+        internal static void FermerRequete()
+        {
+            System.Runtime.Remoting.Messaging.CallContext.FreeNamedDataSlot("c");
+            HttpContext.Current = null;
+        }
+
+        internal static IIPAFendeVanDbContext Commun(IKernel kernel) => (IIPAFendeVanDbContext)kernel.Get<IFendeVanDbContextFactory>().Get(SchemaName.Common);
+
+        private static IPASnapshotDbContext Sauvegardes(IKernel kernel) => (IPASnapshotDbContext)kernel.Get<IFendeVanDbContextFactory>().Get(SchemaName.Snapshot);
+
+        /// <summary>
+        /// A new illustration of the platform and family, as InitContexte creates it, made the
+        /// request's current one (as the site's filter does for the page of an illustration).
+        /// </summary>
+        internal static async Task<IPAPolicyEx> NouvelleIllustration(IKernel kernel, string plateforme, PolicyProductType famille)
+        {
+            var requete = kernel.Get<IAssembleurRequete>().AssemblerCreerIllustrationRequete(plateforme, null, famille, string.Empty, string.Empty, null, false);
+            var police = (await kernel.Get<IIllustration>().CreerIllustration(requete)).Donnees;
+            HttpContext.Current.Items["PolicyId"] = police.PolicyId;
+            HttpContext.Current.Items["PortfolioId"] = police.PortfolioId;
+            return police;
+        }
+
+        private static decimal? Montant(IFendeVanDbContext contexte, int policeId) =>
+            contexte.CaseTransactions.Where(t => t.Coverage.PolicyId == policeId).Select(t => t.Amount).Single();
+
+        /// <summary>
+        /// IllustrationExt creates, for the representative of the agent code, an illustration of the
+        /// default platform with the client and the matching reference sent; a wrong key is refused.
+        /// </summary>
+        [Fact]
+        public void External_creation_makes_the_illustration_of_the_agent_with_its_client_and_reference()
+        {
+            var kernel = Kernel();
+            const string json = "{\"NumeroReferenceAppariement\":\"REF-0001\",\"NumeroABF\":12345,\"CodeAgent\":\"REP0001\",\"TransitSource\":\"00001\",\"TransitRemunere\":\"00002\",\"CodeOrigineCapsil\":\"QC\"," +
+                                "\"Clients\":[{\"Prenom\":\"Luc\",\"Nom\":\"Bouchard\",\"Sexe\":\"M\",\"DateNaissance\":\"1980-05-01T00:00:00\",\"EstFumeur\":false,\"EstPreneur\":true}]}";
+
+            Assert.Equal("401", CreerIllustrationExt(kernel, json, "mauvaise-cle").Succes);
+            OuvrirRequete();
+            (string, int) creation;
+            try
+            {
+                creation = CreerIllustrationExt(kernel, json, Cle);
+            }
+            finally
+            {
+                FermerRequete();
+            }
+            var (succes, policeId) = creation;
+
+            Assert.Equal("0", succes);
+            using (var contexte = Commun(kernel))
+            {
+                var police = contexte.IPAPolicyEx.Include(p => p.Portfolio.Agent).Include(p => p.Insureds.Select(i => i.Participant)).Include(p => p.ReferenceAppariement).Single(p => p.PolicyId == policeId);
+                Assert.Equal("1037400001", police.PolicyProductCode);
+                Assert.Equal("REP0001", police.Portfolio.Agent.Code);
+                Assert.Equal(12345, police.NumeroAbf);
+                Assert.Equal("REF-0001", police.ReferenceAppariement.NumeroReferenceAppariement);
+                Assert.Equal("Bouchard", police.Insureds.Single().Participant.LastName);
+            }
+        }
+        /// <summary>
+        /// A universal life illustration saved (SauvegarderPortefolio) then renamed
+        /// (RenommerIllustration) is copied to the saved copies with its savings and its coverage's
+        /// amount under its new name, where the search (RechercheSimple) finds it by that name.
+        /// </summary>
+        [Fact]
+        public async Task Saved_illustration_keeps_its_savings_and_amount_and_is_found_under_its_new_name()
+        {
+            var kernel = Kernel();
+            OuvrirRequete();
+            try
+            {
+                var police = await NouvelleIllustration(kernel, "1037400002", (PolicyProductType)2);
+                var agentId = kernel.Get<ICurrentInformationService>().GetCurrentAgentSync().AgentId;
+                var mediator = kernel.Get<IMediator>();
+
+                await mediator.RequestThrowAsync(new SavePortfolioCommand { AgentId = agentId, PortfolioId = police.PortfolioId, CaseName = "Épargne Roy", ConnectionId = "1", SourceSchema = SchemaName.Common, DestinationSchema = SchemaName.Snapshot });
+                Assert.True((await kernel.Get<IIllustration>().ModifierIllustration(kernel.Get<IAssembleurRequete>().AssemblerRenommerIllustrationRequete(police.PortfolioId, "Épargne Roy 2"))).EstSucces);
+
+                using (var commun = Commun(kernel))
+                using (var sauvegardes = Sauvegardes(kernel))
+                {
+                    var epargne = commun.IPAPolicyEx.Single(p => p.PolicyId == police.PolicyId).IdEpargne;
+                    Assert.NotNull(epargne);
+                    Assert.Equal(epargne, sauvegardes.IPAPolicyEx.Include(p => p.IPAEpargne).Single(p => p.PolicyId == police.PolicyId).IPAEpargne.IdEpargne);
+                    Assert.Equal(Montant(commun, police.PolicyId), Montant(sauvegardes, police.PolicyId));
+                    Assert.Equal("EPARGNEROY2", sauvegardes.IPAPortfolioEx.Single(p => p.PortfolioId == police.PortfolioId).IPA_NomIllustrationRecherche);
+                }
+                var recherche = await mediator.RequestThrowAsync(new RechercherIllustrationsQuery { ItemsPerPage = 50, AgentConnecte = agentId, SourceSchema = SchemaName.Laferriere, NomIllustration = "roy 2" });
+                Assert.Contains(recherche.Data.Resultats, r => r.PortfolioId == police.PortfolioId);
+            }
+            finally
+            {
+                FermerRequete();
+            }
+        }
+
+        /// <summary>
+        /// Save as (SauvegarderSousPortefolio) makes a new illustration under the name given, saved
+        /// too.
+        /// </summary>
+        [Fact]
+        public async Task Save_as_makes_a_new_saved_illustration_under_the_name_given()
+        {
+            var kernel = Kernel();
+            OuvrirRequete();
+            try
+            {
+                var police = await NouvelleIllustration(kernel, "1037400001", (PolicyProductType)2);
+                var agentId = kernel.Get<ICurrentInformationService>().GetCurrentAgentSync().AgentId;
+
+                var reponse = await kernel.Get<IMediator>().RequestThrowAsync(new SaveAsPortfolioCommand { AgentId = agentId, PortfolioId = police.PortfolioId, CaseName = "Copie Roy", ConnectionId = "1" });
+
+                Assert.NotEqual(police.PortfolioId, reponse.Data.PortfolioId);
+                using (var sauvegardes = Sauvegardes(kernel))
+                {
+                    Assert.Equal("Copie Roy", sauvegardes.IPAPortfolioEx.Single(p => p.PortfolioId == reponse.Data.PortfolioId).Name);
+                    Assert.True(sauvegardes.IPAPolicyEx.Any(p => p.PortfolioId == reponse.Data.PortfolioId));
+                }
+            }
+            finally
+            {
+                FermerRequete();
+            }
+        }
+
+        /// <summary>
+        /// The duplicate (DupliquerIllustration) of a universal life illustration is a new one with
+        /// savings of its own, its insured on its coverage and the coverage's amount.
+        /// </summary>
+        [Fact]
+        public async Task Duplicate_has_savings_of_its_own_and_the_insured_and_amount_of_the_coverage()
+        {
+            var kernel = Kernel();
+            OuvrirRequete();
+            try
+            {
+                var police = await NouvelleIllustration(kernel, "1037400002", (PolicyProductType)2);
+
+                var reponse = await kernel.Get<IIllustration>().DupliquerIllustration(kernel.Get<IAssembleurRequete>().AssemblerDupliquerIllustrationRequete(police.PortfolioId, "Nom defaut 2"));
+
+                using (var commun = Commun(kernel))
+                {
+                    var copie = commun.IPAPolicyEx.Include(p => p.Coverages.Select(c => c.InsuredCoverages)).Single(p => p.PortfolioId == reponse.Donnees.PortfolioId);
+                    Assert.NotNull(copie.IdEpargne);
+                    Assert.NotEqual(commun.IPAPolicyEx.Single(p => p.PolicyId == police.PolicyId).IdEpargne, copie.IdEpargne);
+                    Assert.Single(Assert.Single(copie.Coverages).InsuredCoverages);
+                    Assert.Equal(Montant(commun, police.PolicyId), Montant(commun, copie.PolicyId));
+                }
+            }
+            finally
+            {
+                FermerRequete();
+            }
+        }
+
+        /// <summary>
+        /// The delete of the search: its confirmation (AfficherSupprimerConfirm) shows the saved
+        /// illustration chosen, and SupprimerIllustrations removes it from the saved copies and the
+        /// working ones.
+        /// </summary>
+        [Fact]
+        public async Task Delete_removes_the_saved_and_the_working_copies()
+        {
+            var kernel = Kernel();
+            OuvrirRequete();
+            try
+            {
+                var police = await NouvelleIllustration(kernel, "1037400001", (PolicyProductType)2);
+                var mediator = kernel.Get<IMediator>();
+                await mediator.RequestThrowAsync(new SavePortfolioCommand { PortfolioId = police.PortfolioId, CaseName = "A supprimer", SourceSchema = SchemaName.Common, DestinationSchema = SchemaName.Snapshot });
+                var agentId = kernel.Get<ICurrentInformationService>().GetCurrentAgentSync().AgentId;
+                var confirmation = kernel.Get<FendeVan.Clients.Quanedor.Web.BusinessWorkflow.Illustration>().ObtenirPortfolioSnapshotParIDPourToutAgent(new List<int> { police.PortfolioId }, agentId);
+                Assert.Equal("A supprimer", Assert.Single(confirmation).NomIllustration);
+
+                await mediator.RequestThrowAsync(new DeletePortfolioCommand { PortfolioIds = new List<int> { police.PortfolioId }, SourceSchema = SchemaName.Snapshot });
+
+                using (var commun = Commun(kernel))
+                using (var sauvegardes = Sauvegardes(kernel))
+                {
+                    Assert.False(sauvegardes.IPAPortfolioEx.Any(p => p.PortfolioId == police.PortfolioId));
+                    Assert.False(commun.Policies.Any(p => p.PortfolioId == police.PortfolioId));
+                }
+            }
+            finally
+            {
+                FermerRequete();
+            }
+        }
+    }
+}

@@ -1,0 +1,103 @@
+using System.Configuration;
+using System.Data.SqlClient;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Web.Mvc;
+using FendeVan.Clients.Quanedor.Core.Types.Enums;
+using FendeVan.Clients.Quanedor.Web.BusinessWorkflow.Interface;
+using FendeVan.Clients.Quanedor.Web.Controllers;
+using FendeVan.Clients.Quanedor.Web.Models;
+using Ninject;
+using Xunit;
+
+namespace WebWorkflow.Tests
+{
+    /// <summary>
+    /// The screens of one platform: the deposits of universal life (Depot, 1037400002) and the
+    /// professional information of disability (RenseignementProfessionnel, 1037400004).
+    /// </summary>
+    public class PlateformesTests
+    {
+        /// <summary>Reference rows the screen reads (SAMPLE VALUES, this test's own).</summary>
+        private static void Inserer(string sql)
+        {
+            using (var connexion = new SqlConnection(ConfigurationManager.ConnectionStrings["FendeVan"].ConnectionString))
+            {
+                connexion.Open();
+                new SqlCommand(sql, connexion).ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>
+        /// The deposit screen's lump sums (EnregistrerVersementsForfaitaires) read back by its dialog
+        /// (AfficherModaleVersementsForfaitaires) and saved again stay; a fund added to the
+        /// investments is changed for another by the screen's field (PlacementFieldChange, Fond).
+        /// </summary>
+        [Fact]
+        public async Task Deposit_keeps_its_lump_sum_saved_again_and_changes_a_fund()
+        {
+            var kernel = IllustrationTests.Kernel();
+            Inserer("IF NOT EXISTS (SELECT 1 FROM dbo.IEBT1011_Fonds WHERE IdFonds = 901) BEGIN " +
+                    "INSERT INTO dbo.IEBT1011_Fonds (IdFonds, CodePlan, Bareme, DateEffective, CodeCategorie, Ordre) VALUES (901, 'FT901', 'A', '2000-01-01', 1, 1), (902, 'FT902', 'A', '2000-01-01', 1, 2); " +
+                    "INSERT INTO dbo.IEBT1012_FondsNom (IdFonds, CodeLangue, Nom) VALUES (901, 'fr', 'Fonds 901'), (901, 'en', 'Fund 901'), (902, 'fr', 'Fonds 902'), (902, 'en', 'Fund 902'); END");
+            IllustrationTests.OuvrirRequete();
+            try
+            {
+                var police = await IllustrationTests.NouvelleIllustration(kernel, "1037400002", (PolicyProductType)2);
+                var idEpargne = IllustrationTests.Commun(kernel).IPAPolicyEx.Single(p => p.PolicyId == police.PolicyId).IdEpargne.Value;
+                var depot = kernel.Get<DepotController>();
+
+                await depot.EnregistrerVersementsForfaitaires(new VersementsForfaitairesViewModel
+                {
+                    InclureVersementsForfaitaires = true,
+                    VersementsForfaitaires = new[] { new VersementForfaitaireViewModel { IdEpargne = idEpargne, TypeInfoDepot = TypeInfoDepot.VersementForfaitaire, Duree = 5, Montant = 10000m } }.ToList()
+                });
+                var relu = (VersementsForfaitairesViewModel)((PartialViewResult)await depot.AfficherModaleVersementsForfaitaires(idEpargne)).Model;
+                await depot.EnregistrerVersementsForfaitaires(relu);
+                var versement = Assert.Single(((VersementsForfaitairesViewModel)((PartialViewResult)await depot.AfficherModaleVersementsForfaitaires(idEpargne)).Model).VersementsForfaitaires);
+                Assert.Equal(10000m, versement.Montant);
+
+                var fonds = await kernel.Get<IDepotEtPlacement>().AjouterFondViewModel(police.PolicyId);
+                var autre = IllustrationTests.Commun(kernel).IPAPlacement.Single(p => p.IdPlacement == fonds.IdPlacement).IdFonds == 901 ? 902 : 901;
+                await depot.PlacementFieldChange(new FieldChangeInputModel { PolicyId = police.PolicyId, PlacementId = fonds.IdPlacement, FieldName = "Fond", FieldValue = autre.ToString() });
+                Assert.Equal(autre, IllustrationTests.Commun(kernel).IPAPlacement.Single(p => p.IdPlacement == fonds.IdPlacement).IdFonds);
+            }
+            finally
+            {
+                IllustrationTests.FermerRequete();
+            }
+        }
+
+        /// <summary>
+        /// The professional information dialog (AfficherRenseignementsProfessionnels) of a disability
+        /// illustration lists the professions of the reference rows, in the page's language.
+        /// </summary>
+        [Fact]
+        public async Task Professional_information_lists_the_professions_of_the_reference_rows()
+        {
+            var kernel = IllustrationTests.Kernel();
+            Inserer("IF NOT EXISTS (SELECT 1 FROM dbo.IEBT1018_Industrie WHERE CodeIndustrie = 'TI01') BEGIN " +
+                    "INSERT INTO dbo.IEBT1018_Industrie (CodeIndustrie) VALUES ('TI01'); " +
+                    "INSERT INTO dbo.IEBT1019_IndustrieNom (IdIndustrie, CodeLangue, Nom) SELECT IdIndustrie, 'fr', 'Construction' FROM dbo.IEBT1018_Industrie WHERE CodeIndustrie = 'TI01'; " +
+                    "INSERT INTO dbo.IEBT1020_Profession (CodeProfession, IdIndustrie, EstRelevable, Rente, DateEffective, RegleIndemnisation, ClasseProfession, ClasseEssentiel, ListeApplicable) " +
+                    "SELECT 'TP01', IdIndustrie, 1, 3000, '2000-01-01', 1, 'B', 'B', 2 FROM dbo.IEBT1018_Industrie WHERE CodeIndustrie = 'TI01'; " +
+                    "INSERT INTO dbo.IEBT1021_ProfessionNom (IdProfession, CodeLangue, Nom, MotsCles) SELECT IdProfession, 'fr', 'Charpentier', 'bois' FROM dbo.IEBT1020_Profession WHERE CodeProfession = 'TP01'; END");
+            Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-CA");
+            IllustrationTests.OuvrirRequete();
+            try
+            {
+                var police = await IllustrationTests.NouvelleIllustration(kernel, "1037400004", (PolicyProductType)1037443000);
+
+                var modele = await kernel.Get<IRenseignementsProfessionnels>().ObtenirViewModel(police.PolicyId, (PolicyProductType)1037443000, "1037400004");
+
+                Assert.Contains(modele.ListeProfessions, p => p.Nom == "Charpentier");
+            }
+            finally
+            {
+                IllustrationTests.FermerRequete();
+            }
+        }
+    }
+}
