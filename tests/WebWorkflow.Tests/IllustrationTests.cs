@@ -9,7 +9,6 @@ using System.Linq;
 using System.Reflection;
 using System.Security.Principal;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Web;
 using System.Web.Mvc;
@@ -83,30 +82,21 @@ namespace WebWorkflow.Tests
             return true;
         });
 
+        /// <summary>
+        /// The site's kernel and catalog (made by the migrations at the site's start: the reference
+        /// rows, the stored procedures the copy of a policy reads), with the sample representatives
+        /// (App_Data/Representants.sql).
+        /// </summary>
         internal static IKernel Kernel()
         {
+            Web.Tests.SiteCatalog.Make();
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();
             Assert.True(Cartes.Value);
-            ((DbContext)kernel.Get<ICommonDbContext>()).Database.Initialize(false);
             using (var connexion = new SqlConnection(ConfigurationManager.ConnectionStrings["FendeVan"].ConnectionString))
             {
                 connexion.Open();
-                // The sample network and representatives (App_Data/Representants.sql), and the stored
-                // procedures the copy of a policy reads (the migrations' CreateGetEntitiesRelatedTo*SP).
-                var reseau = new SqlCommand("IF NOT EXISTS (SELECT 1 FROM dbo.IEBT1006_Reseau WHERE CodeReseau = 2) INSERT INTO dbo.IEBT1006_Reseau (CodeReseau) VALUES (2)", connexion);
-                reseau.ExecuteNonQuery();
                 new SqlCommand(File.ReadAllText(Path.Combine("App_Data", "Representants.sql")), connexion).ExecuteNonQuery();
-                foreach (var procedure in new[] { "Policy", "Portfolio" })
-                {
-                    using (var script = new StreamReader(typeof(ICommonDbContext).Assembly.GetManifestResourceStream($"FendeVan.Core.Migrations.Scripts.CoreMigrations.CreateGetEntitiesRelatedTo{procedure}SP.sql")))
-                    {
-                        foreach (var lot in Regex.Split(script.ReadToEnd(), @"^\s*GO\s*$", RegexOptions.Multiline).Where(l => l.Trim().Length > 0))
-                        {
-                            new SqlCommand(lot, connexion).ExecuteNonQuery();
-                        }
-                    }
-                }
             }
             return kernel;
         }

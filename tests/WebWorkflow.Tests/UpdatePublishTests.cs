@@ -28,8 +28,11 @@ namespace WebWorkflow.Tests
         [Fact]
         public void Posted_update_is_published_with_its_file()
         {
+            Web.Tests.SiteCatalog.Make();
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();
+            // The catalog as the site's start makes it.
+            FendeVan.Clients.Quanedor.Core.Infrastructure.Configuration.MigrationsConfiguration.Start();
             var tag = "Essai-" + System.Guid.NewGuid().ToString("N");
 
             var model = new MiseAJourViewModel { ApplicationTag = tag, Creator = "admin", Comment = "Correctifs", Content = new Fichier() };
