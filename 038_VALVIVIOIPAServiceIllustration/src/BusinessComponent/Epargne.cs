@@ -257,7 +257,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 }
 
                 //Obtenir tous les versements forfaitaires et les retraits
-                IEnumerable<IPAVersementRetrait> versementsRetraitsASupprimer = policeExt.IPAEpargne.IPAVersementRetraits.Where(w => w.TypeInfoDepot == TypeInfoDepot.Retrait || w.TypeInfoDepot == TypeInfoDepot.Forfaitaire);
+                IEnumerable<IPAVersementRetrait> versementsRetraitsASupprimer = policeExt.IPAEpargne.IPAVersementRetraits.Where(w => w.TypeInfoDepot == TypeInfoDepot.Retrait || w.TypeInfoDepot == TypeInfoDepot.VersementForfaitaire);
 
                 if (requete.Duree != null)
                 {
@@ -423,7 +423,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
         {
             reponse.Donnees = new ObtenirEpargneReponse()
             {
-                ContientVersementForfaitaireOuRetrait = epargneEF.IPAVersementRetraits.Any(a => a.TypeInfoDepot == TypeInfoDepot.Forfaitaire || a.TypeInfoDepot == TypeInfoDepot.Retrait),
+                ContientVersementForfaitaireOuRetrait = epargneEF.IPAVersementRetraits.Any(a => a.TypeInfoDepot == TypeInfoDepot.VersementForfaitaire || a.TypeInfoDepot == TypeInfoDepot.Retrait),
                 ContientDepotParPeriode = epargneEF.IPAVersementRetraits.Any(a => a.TypeInfoDepot == TypeInfoDepot.Periode),
                 EpargneId = epargneEF.IdEpargne,
                 ModeDepot = epargneEF.ModeDepot,
@@ -1147,7 +1147,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
 
                 //Supprimer tous les vers. et retraits forfaitaires
                 //Du même coup, je supprime les retraits pour respecter la contraintes 2C IPA-CP-01, 2D pour les retraits, soit une seule liste à la fois peut contenir des valeurs
-                IEnumerable<IPAVersementRetrait> versementsRetraitsASupprimer = policyEF.IPAEpargne.IPAVersementRetraits.Where(r => r.TypeInfoDepot == TypeInfoDepot.Retrait || r.TypeInfoDepot == TypeInfoDepot.Forfaitaire);
+                IEnumerable<IPAVersementRetrait> versementsRetraitsASupprimer = policyEF.IPAEpargne.IPAVersementRetraits.Where(r => r.TypeInfoDepot == TypeInfoDepot.Retrait || r.TypeInfoDepot == TypeInfoDepot.VersementForfaitaire);
 
                 for (int i = versementsRetraitsASupprimer.Count() - 1; i >= 0; i--)
                 {
@@ -1202,7 +1202,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 {
                     AdjustmentMessages = adjustmentMessages,
                     PolicyId = policyEF.PolicyId,
-                    PossedeVersement = policyEF.IPAEpargne.IPAVersementRetraits.Any(r => r.TypeInfoDepot == TypeInfoDepot.Retrait || r.TypeInfoDepot == TypeInfoDepot.Forfaitaire)
+                    PossedeVersement = policyEF.IPAEpargne.IPAVersementRetraits.Any(r => r.TypeInfoDepot == TypeInfoDepot.Retrait || r.TypeInfoDepot == TypeInfoDepot.VersementForfaitaire)
                 });
                 List<Task> notificationTasks = new List<Task>() { enregistrerVersForfaitaireRetraitNotification };
                 await Task.WhenAll(notificationTasks);
@@ -1225,7 +1225,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
         /// <param name="policyEF">La police</param>
         private void EnregistrerVersementForfaitaire(VersementForfaitaireRetrait versementRetrait, IPAPolicyEx policyEF)
         {
-            EnregistrerVersementForfaitaireRetrait(versementRetrait, policyEF, TypeInfoDepot.Forfaitaire);
+            EnregistrerVersementForfaitaireRetrait(versementRetrait, policyEF, TypeInfoDepot.VersementForfaitaire);
         }
         /// <summary>
         /// Enregistrer les Retrais.

@@ -377,7 +377,7 @@ namespace VALVIVIO.IPA.Service.Placement.BusinessComponent
 
                 switch (requete.NomChamps)
                 {
-                    case ChampMiseAJourPlacement.IdFond:
+                    case ChampMiseAJourPlacement.Fond:
                         MettreAJourFond(requete, contexteBD, placement, ajustementRuleSet);
                         break;
                     case ChampMiseAJourPlacement.Repartition:

@@ -27,8 +27,6 @@ namespace VALVIVIO.IPA.Service.Placement.Interface.BusinessEntity.Requete
         Vide = 0,
         Fond,
         Repartition,
-        // The placement service's name of the fund field, which the web sends as Fond: one value.
-        IdFond = Fond,
         NonTouche,
     }
 }

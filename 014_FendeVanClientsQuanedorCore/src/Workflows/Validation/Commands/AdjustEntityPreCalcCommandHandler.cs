@@ -221,7 +221,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Validation.Commands
 
 							await _servicePlacement.MettreAJourFondPlacement(new MettreAJourFondPlacementRequete()
 							{
-								NomChamps = ChampMiseAJourPlacement.IdFond,
+								NomChamps = ChampMiseAJourPlacement.Fond,
 								IdPolice = policyEntity.PolicyId,
 								IdPlacement = placement.IdPlacement,
 								Valeur = reponseFondsDisponibles.Donnees.ListeFondsDisponibles.First(a => a.CodePlan == placement.IPAFonds.CodePlan).IdFonds

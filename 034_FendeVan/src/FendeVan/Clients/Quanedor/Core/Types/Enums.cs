@@ -182,9 +182,6 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             /// </summary>
             VersementForfaitaire,
             Retrait,
-            // The IPA services' name of the lump-sum payment, which the web reads back and sends
-            // again as VersementForfaitaire: one value.
-            Forfaitaire = VersementForfaitaire,
             InformationRempliedepot = 5,
             Periode = 6
         }
