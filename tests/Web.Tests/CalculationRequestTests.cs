@@ -44,7 +44,8 @@ namespace Web.Tests
 
         /// <summary>
         /// The request of a saved policy as the site sends it (CreateIllustrationRequestCommand, with
-        /// the policy's product in the request's context as the site's filter puts it), for a
+        /// the policy's product in the request's context as the site's filter puts it, and no key, as
+        /// the reports and the proposal ask for it: it is stored as the illustration request), for a
         /// traditional policy with the product file's protection (10-year renewal, discounts turned
         /// off): the coverage carries, as the calculation's extractors read them, its id, plan code
         /// (the product's), amount, insured with the rating, and in its extension the rating date,
@@ -85,7 +86,7 @@ namespace Web.Tests
             try
             {
                 kernel.Get<ISetCurrentInformationHelper>().SetCurrentUserContext(policy.PolicyId);
-                var response = await kernel.Get<IMediator>().RequestAsync(new CreateIllustrationRequestCommand { PolicyId = policy.PolicyId, CalcRequestKey = "IllustrationRequest" });
+                var response = await kernel.Get<IMediator>().RequestAsync(new CreateIllustrationRequestCommand { PolicyId = policy.PolicyId });
                 Assert.Null(response.Exception);
                 request = response.Data.RequestDocument;
             }

@@ -126,7 +126,8 @@ namespace VALVIVIO.IPA.Service.Illustration.Assembleur
         /// <returns></returns>
         private FendeVan.Clients.Quanedor.Core.Types.Enums.FieldType Convertir(FendeVan.Core.Infrastructure.Types.Enums.FieldType element)
         {
-            // Number and Boolean map to the Nombre and Booleen names of the target enum. Any
+            // Number maps to the Nombre name of the target enum and Boolean to Boolean, the type
+            // the report screen reads. Any
             // source type not listed here becomes ShortString, so a new source type is read as
             // text until it gets its own case.
             switch (element)
@@ -140,7 +141,7 @@ namespace VALVIVIO.IPA.Service.Illustration.Assembleur
                 case FendeVan.Core.Infrastructure.Types.Enums.FieldType.Number:
                     return FendeVan.Clients.Quanedor.Core.Types.Enums.FieldType.Nombre;
                 case FendeVan.Core.Infrastructure.Types.Enums.FieldType.Boolean:
-                    return FendeVan.Clients.Quanedor.Core.Types.Enums.FieldType.Booleen;
+                    return FendeVan.Clients.Quanedor.Core.Types.Enums.FieldType.Boolean;
                 case FendeVan.Core.Infrastructure.Types.Enums.FieldType.Date:
                     return FendeVan.Clients.Quanedor.Core.Types.Enums.FieldType.Date;
                 case FendeVan.Core.Infrastructure.Types.Enums.FieldType.Decimal:

@@ -73,8 +73,9 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
         /// request is built), the CPP indicator, the family situation, the secondary policy fee, the
         /// platform's capitalisation rate and the participation's insurance supplement, shortened
         /// payment and tax rate, and the universal life savings (RemplirEpargne). The platform's
-        /// values are those of its configuration (the CAT product). What the policy does not hold (commission scale, bonus, the rate of
-        /// return flags, number of children) is sent as none, so each element the calculation reads
+        /// values are those of its configuration (the CAT product). The commission scale and bonus are the
+        /// report's on a commission report. What the policy does not hold (the rate of return flags,
+        /// number of children) is sent as none, so each element the calculation reads
         /// stands.
         /// </summary>
         public override void FillPolicy(XDocument request, Portfolio portfolioEntity, Policy policyEntity, DateTime policyIssueDate, PolicyProduct policyProduct, AgeCalculationMethod ageCalculationMethod)
@@ -103,8 +104,15 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
                 _xmlHelper.FillOrCreateChild(olifeExtensionElement, "SituationFamiliale", police.SituationFamiliale.Value.ToString(CultureInfo.InvariantCulture));
             }
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "CodeNbreEnfants", "0");
-            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "EchelleCommission", string.Empty).SetAttributeValue("tc", 0);
-            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "PourcentageBoni", "0");
+            // A commission report (RapportController.GenererRapportCommission sets AppelRapportcommission)
+            // sends the scale and bonus of its report's options: career 1, accelerated 2, as the
+            // calculation's commission rates read them; any other request sends none.
+            var optionsCommission = System.Web.HttpContext.Current?.Items["AppelRapportcommission"] as bool? == true
+                ? police.Reports.SelectMany(r => r.ReportOptions).ToList() : new List<ReportReportOption>();
+            bool OptionCommission(string cle) => optionsCommission.Any(o => o.ReportOption.ReportOptionKey == cle && Convert.ToBoolean(o.Value));
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "EchelleCommission", string.Empty)
+                .SetAttributeValue("tc", OptionCommission("CommissionCarriere") ? 1 : OptionCommission("CommissionAcceleree") ? 2 : 0);
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "PourcentageBoni", optionsCommission.FirstOrDefault(o => o.ReportOption.ReportOptionKey == "CommissionBoni")?.Value ?? "0");
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "CalculTriRachat", "false");
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "CalculTriDeces", "false");
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "IndicateurFraisBaseSurCouverture", string.Empty).SetAttributeValue("tc", 0);

@@ -43,12 +43,16 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers
       // Parses a calc value stored as one string of key=value pairs. For "{1=2.5, 2=3.0}" the
       // braces and spaces are stripped, and the rest splits on commas into "1=2.5" and "2=3.0".
       // That gives keys 1 and 2 with values 2.5 and 3.0. A null header returns an empty dictionary
-      // without calling the provider.
+      // without calling the provider, and so does a calculation whose response holds no such
+      // value (the Quanedor calculation's response has no calc variables).
       var returnValue = new Dictionary<TKey, TValue>();
       if (calcKey == null)
         return returnValue;
 
-      var response = _baseDataProvider.GetValue(policyId, calcKey).GetValue<string>();
+      var dataItem = _baseDataProvider.GetValue(policyId, calcKey);
+      if (dataItem == null)
+        return returnValue;
+      var response = dataItem.GetValue<string>();
 
       var splitArray = SingleStringToArray(response);
       foreach (var keyValue in splitArray)
@@ -82,7 +86,10 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers
         return returnValue;
 
       // Must parse exactly as GetDictionaryForArray does; keep the two in step.
-      var response = (await _baseDataProvider.GetValueAsync(policyId, calcKey)).GetValue<string>();
+      var dataItem = await _baseDataProvider.GetValueAsync(policyId, calcKey);
+      if (dataItem == null)
+        return returnValue;
+      var response = dataItem.GetValue<string>();
 
       var splitArray = SingleStringToArray(response);
       foreach (var keyValue in splitArray)

@@ -237,7 +237,6 @@ namespace FendeVan.Clients.Quanedor.Core.Types
             LongString = 8,
             ListSource = 9,
             Nombre = 10,
-            Booleen = 11,
             Date = 12,
             // Named by the web's RapportViewModel; values chosen where nothing tells.
             Byte = 13,

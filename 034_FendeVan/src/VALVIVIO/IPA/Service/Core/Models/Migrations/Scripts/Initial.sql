@@ -51,16 +51,23 @@ CROSS JOIN (VALUES (N'fr', N'Conseiller en sécurité financière'), (N'en', N'F
 INSERT INTO [dbo].[IEBT1010_VersionProduitActive] ([CodePlan], [NoVersion], [DateDebut])
 VALUES (N'TRAD', 1, '2016-01-01'), (N'VU', 1, '2016-01-01'), (N'PAR', 1, '2016-01-01'), (N'INV', 1, '2016-01-01'), (N'SANTE', 1, '2016-01-01');
 
--- Report options of each platform (FieldType Boolean, 1), the keys the report generators read;
--- display rule 0 shows them always, 1 by network.
+-- Report options of each platform, under the keys the report screen (the web's RapportViewModel) and
+-- 014's report generators read: the illustration's (FieldType Boolean, 1) and the commission report's
+-- (TypesRapport's names; the career scale by default, the accelerated one, and the bonus in %, a
+-- Decimal, 5); display rule 0 shows them always.
 INSERT INTO [dbo].[tblReportOption] ([ReportOptionKey], [ReportOptionType], [IsEditable], [DefaultValue], [PolicyProductCode], [PolicyProductGroupCode], [SortOrder],
     [Discriminator], [Groupe], [Rapport], [RegleAffichage], [EnregistreeDansPreferenceUtilisateur])
-SELECT o.[Cle], 1, 1, o.[Defaut], p.[Code], 8, o.[Ordre], N'IPAReportOptionEx', o.[Groupe], N'Illustration', o.[Regle], 1
+SELECT o.[Cle], o.[Type], 1, o.[Defaut], p.[Code], 8, o.[Ordre], N'IPAReportOptionEx', o.[Groupe], o.[Rapport], 0, 1
 FROM (VALUES (N'1037400001'), (N'1037400002'), (N'1037400003'), (N'1037400004'), (N'1037400005')) AS p ([Code])
 CROSS JOIN (VALUES
-    (N'CoverPage', N'True', 1, N'Presentation', 0),
-    (N'BusinessCardInformation', N'True', 2, N'Presentation', 1),
-    (N'CoverageAndPremiumSummary', N'True', 3, N'Sommaire', 0),
-    (N'InternalRateOfReturn', N'False', 4, N'Sommaire', 0),
-    (N'IncludeReportNotes', N'False', 5, N'Notes', 0)
-) AS o ([Cle], [Defaut], [Ordre], [Groupe], [Regle]);
+    (N'CoverPage', 1, N'True', 1, N'Presentation', N'RapportIllustration'),
+    (N'CoverageSummary', 1, N'True', 2, N'Sommaire', N'RapportIllustration'),
+    (N'CoverageDetails', 1, N'True', 3, N'Sommaire', N'RapportIllustration'),
+    (N'ProjectionsGlobales', 1, N'True', 4, N'Projections', N'RapportIllustration'),
+    (N'AvisDivulgation', 1, N'True', 5, N'Notes', N'RapportIllustration'),
+    (N'RequisSiegeSocial', 1, N'False', 6, N'Notes', N'RapportIllustration'),
+    (N'Glossaire', 1, N'False', 7, N'Notes', N'RapportIllustration'),
+    (N'CommissionCarriere', 1, N'True', 8, N'Commission', N'RapportCommission'),
+    (N'CommissionAcceleree', 1, N'False', 9, N'Commission', N'RapportCommission'),
+    (N'CommissionBoni', 5, N'0', 10, N'Commission', N'RapportCommission')
+) AS o ([Cle], [Type], [Defaut], [Ordre], [Groupe], [Rapport]);
