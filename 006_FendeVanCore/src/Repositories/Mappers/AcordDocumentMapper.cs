@@ -138,7 +138,8 @@ namespace FendeVan.Core.Repositories.Mappers
                 {
                     this.RecursiveParsingOfXDocument(xElementChild, currentObject);
                 }
-                else if (xElement.Elements(xElementChild.Name).Count() > 1 )
+                // A list's items are its list's however many they are (one product grouping too).
+                else if (xElement.Elements(xElementChild.Name).Count() > 1 || currentObject is IList)
                 {
                     if (currentObject is IList)
                     {
