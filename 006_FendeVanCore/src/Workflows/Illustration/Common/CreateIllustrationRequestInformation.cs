@@ -8,6 +8,10 @@ namespace FendeVan.Core.Workflows.Illustration.Common
         public int PolicyId { get; set; }
         public int? IllustrationStopYears { get; set; }
         public bool GenerateMultipleScenarios { get; set; }
-        public string CalcRequestKey { get; set; }
+        /// <summary>
+        /// The key the request is stored under (its document key, which is required): the
+        /// illustration's request unless the caller names another (the quick compare report's).
+        /// </summary>
+        public string CalcRequestKey { get; set; } = "IllustrationRequest";
     }
 }
