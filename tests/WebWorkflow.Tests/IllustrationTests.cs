@@ -36,8 +36,8 @@ namespace WebWorkflow.Tests
 {
     /// <summary>
     /// The illustration's screens, through the site's kernel: the external creation
-    /// (IllustrationExt), the save and rename into the saved copies that the search reads, and the
-    /// duplicate.
+    /// (IllustrationExt), the save and rename into the saved copies that the search reads, their
+    /// opening, and the duplicate.
     /// </summary>
     public class IllustrationTests
     {
@@ -209,6 +209,32 @@ namespace WebWorkflow.Tests
                 }
                 var recherche = await mediator.RequestThrowAsync(new RechercherIllustrationsQuery { ItemsPerPage = 50, AgentConnecte = agentId, SourceSchema = SchemaName.Laferriere, NomIllustration = "roy 2" });
                 Assert.Contains(recherche.Data.Resultats, r => r.PortfolioId == police.PortfolioId);
+            }
+            finally
+            {
+                FermerRequete();
+            }
+        }
+
+        /// <summary>
+        /// A saved illustration opened from the search (Ouvrir) is copied back to the working
+        /// copies, run through the core's RunIllustrationHelper (it was never calculated), and goes
+        /// to its clients tab.
+        /// </summary>
+        [Fact]
+        public async Task Opened_saved_illustration_goes_to_its_clients()
+        {
+            var kernel = Kernel();
+            OuvrirRequete();
+            try
+            {
+                var police = await NouvelleIllustration(kernel, "1037400001", (PolicyProductType)2);
+                await kernel.Get<IMediator>().RequestThrowAsync(new SavePortfolioCommand { PortfolioId = police.PortfolioId, CaseName = "A ouvrir", SourceSchema = SchemaName.Common, DestinationSchema = SchemaName.Snapshot });
+
+                var redirection = (RedirectToRouteResult)await kernel.Get<IllustrationController>().Ouvrir(police.PortfolioId);
+
+                Assert.Equal("AfficherClients", redirection.RouteValues["action"]);
+                Assert.Equal(police.PolicyId, redirection.RouteValues["policyId"]);
             }
             finally
             {

@@ -14,7 +14,7 @@ using VALVIVIO.IPA.Service.Calcul.Interfaces.Engines.IIllustrationServer;
 
 namespace VALVIVIO.IPA.Service.Calcul.Engines.IIllustrationServer
 {
-    public class CalculIllustrationServer : global::FendeVan.Engine.Library.Interface.IIllustrationServer
+    public class CalculIllustrationServer : global::FendeVan.Engine.Library.Interface.IIllustrationServer, global::FendeVan.Engine.Library.Engines.Illustration.IllustrationServer.IIllustrationServer
     {
         public CalculIllustrationServer()
         {
@@ -64,6 +64,16 @@ namespace VALVIVIO.IPA.Service.Calcul.Engines.IIllustrationServer
             }
 
             return iRet;
+        }
+
+        /// <summary>
+        /// The core's request (RunIllustrationHelper, when an illustration is opened) is calculated
+        /// as ProcessIllustrationRequest calculates it; the server file id names no engine here.
+        /// </summary>
+        public async Task<global::FendeVan.Engine.Library.Engines.Illustration.IllustrationServer.IllustrationResponse> Process(global::FendeVan.Engine.Library.Engines.Illustration.IllustrationServer.IllustrationServerRequest illustrationServerRequest)
+        {
+            var reponse = await ProcessIllustrationRequest(illustrationServerRequest.Request);
+            return new global::FendeVan.Engine.Library.Engines.Illustration.IllustrationServer.IllustrationResponse { IsProcessSuccessful = reponse.IsProcessSuccessful, ProcessException = reponse.ProcessException, Response = reponse.Response };
         }
 
         private string BindingCalculCouvertures(IDonneesPolicyBase donneesPoliceBase)

@@ -55,6 +55,8 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<IDataProviderFactory>().To<DataProviderFactory>().InSingletonScope();
             Rebind<IDataProviderHelper>().To<DataProviderHelper>().InSingletonScope();
             Bind<IIllustrationServer>().To<CalculIllustrationServer>().InSingletonScope();
+            // The core's illustration server (RunIllustrationHelper: opening a saved illustration) is the same calculation.
+            Bind<FendeVan.Engine.Library.Engines.Illustration.IllustrationServer.IIllustrationServer>().To<CalculIllustrationServer>().InSingletonScope();
             Bind<VALVIVIO.IPA.Service.Calcul.Interfaces.Engines.IIllustrationServer.ICommissionIllustrationServer>().To<CalculCommissionIllustrationServer>().InSingletonScope();
             Bind<IDataProvider>().To<Clients.Quanedor.Core.Engines.Illustration.Responses.DataProviders.DataProvider>().InSingletonScope();
             Bind<IRequest>().To<TermGroupRequest>().InSingletonScope();
