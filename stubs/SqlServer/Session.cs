@@ -742,7 +742,7 @@ static class Tds
         0x7A => BitConverter.ToInt32(m, p) / 10000m,
         0x3C => ((long)BitConverter.ToInt32(m, p) << 32 | BitConverter.ToUInt32(m, p + 4)) / 10000m,
         0x3A => new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(m, p)).AddMinutes(BitConverter.ToUInt16(m, p + 2)),
-        0x3D => new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(m, p)).AddTicks((long)Math.Round(BitConverter.ToUInt32(m, p + 4) * 100000 / 3.0)),
+        0x3D => new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(m, p)).AddTicks((long)Math.Round(BitConverter.ToUInt32(m, p + 4) * 100000L / 3.0)),
         _ => new Guid(m.AsSpan(p, 16))
     };
 

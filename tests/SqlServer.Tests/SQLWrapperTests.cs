@@ -1,3 +1,4 @@
+using System;
 using System.Configuration;
 using System.Data.SqlClient;
 using VALVIVIO.LORREVEX.Fwk.IOWrappers;
@@ -92,6 +93,19 @@ namespace SqlServer.Tests
                     Assert.Equal(5, lecteur.GetInt32(0));
                     Assert.Equal(1, lecteur.GetInt32(1));
                 }
+            }
+        }
+
+        /// <summary>A datetime parameter keeps its time of day (sent in 300ths of a second): the statistics'
+        /// period ends at 23:59:59 and takes the illustrations saved that day.</summary>
+        [Fact]
+        public void Date_et_heure_en_parametre_garde_son_heure()
+        {
+            using (var sql = Ouvrir())
+            {
+                var lecture = new SqlCommand("SELECT @fin");
+                lecture.Parameters.AddWithValue("@fin", new DateTime(2001, 3, 31, 23, 59, 59));
+                Assert.Equal(new DateTime(2001, 3, 31, 23, 59, 59), sql.ExecuterScalar(lecture));
             }
         }
     }
