@@ -181,8 +181,9 @@ namespace WebWorkflow.Tests
         }
         /// <summary>
         /// A universal life illustration saved (SauvegarderPortefolio) then renamed
-        /// (RenommerIllustration) is copied to the saved copies with its savings and its coverage's
-        /// amount under its new name, where the search (RechercheSimple) finds it by that name.
+        /// (RenommerIllustration) is copied to the saved copies with its savings and its coverage (an
+        /// IPA coverage) with its amount under its new name, where the search (RechercheSimple) finds
+        /// it by that name.
         /// </summary>
         [Fact]
         public async Task Saved_illustration_keeps_its_savings_and_amount_and_is_found_under_its_new_name()
@@ -205,6 +206,8 @@ namespace WebWorkflow.Tests
                     Assert.NotNull(epargne);
                     Assert.Equal(epargne, sauvegardes.IPAPolicyEx.Include(p => p.IPAEpargne).Single(p => p.PolicyId == police.PolicyId).IPAEpargne.IdEpargne);
                     Assert.Equal(Montant(commun, police.PolicyId), Montant(sauvegardes, police.PolicyId));
+                    // The coverage is saved as an IPA coverage, with its own columns (the statistics read them).
+                    Assert.False(sauvegardes.Set<IPACoverageEx>().Single(c => c.PolicyId == police.PolicyId).EstCotationSpeciale);
                     Assert.Equal("EPARGNEROY2", sauvegardes.IPAPortfolioEx.Single(p => p.PortfolioId == police.PortfolioId).IPA_NomIllustrationRecherche);
                 }
                 var recherche = await mediator.RequestThrowAsync(new RechercherIllustrationsQuery { ItemsPerPage = 50, AgentConnecte = agentId, SourceSchema = SchemaName.Laferriere, NomIllustration = "roy 2" });

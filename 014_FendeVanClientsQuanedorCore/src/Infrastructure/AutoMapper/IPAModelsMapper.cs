@@ -89,11 +89,13 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.AutoMapper
         /// <summary>
         /// This copies a coverage's own values only. The policy, the parent and child coverages,
         /// the insured links, the transactions and the graphs are left out, which avoids walking
-        /// the coverage tree.
+        /// the coverage tree. IncludeBase makes the Coverage-to-Coverage map, which the persistence
+        /// uses, copy an IPA coverage as one (its own columns too), as for policies and portfolios.
         /// </summary>
         private static void CreateMapIPACoverageExIPACoverageEx()
         {
             Mapper.CreateMap<IPACoverageEx, IPACoverageEx>()
+                .IncludeBase<Coverage, Coverage>()
                 .ForMember(dest => dest.InsuredCoverages, opt => opt.Ignore())
                 .ForMember(dest => dest.CaseTransactions, opt => opt.Ignore())
                 .ForMember(dest => dest.Policy, opt => opt.Ignore())
