@@ -50,6 +50,7 @@ namespace Web.Tests
         public async Task Insured_added_on_the_clients_tab_is_an_ipa_client_and_keeps_an_ipa_class()
         {
             Common.Logging.LogManager.Adapter = new Common.Logging.Simple.NoOpLoggerFactoryAdapter();
+            SiteCatalog.Make();
             HttpContext.Current = null;
             AutoMapperConfiguration.Configure();
             var kernel = NinjectWebCommon.GetKernel();
