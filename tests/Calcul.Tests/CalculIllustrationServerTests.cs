@@ -138,6 +138,28 @@ namespace Calcul.Tests
         }
 
         /// <summary>
+        /// The results tab's columns of the term platform (the migrations' Script_LMG) are named as
+        /// the calculation names the columns of its projection, so the tab shows their values: the
+        /// premium paid each year (1,810) and the insured amount.
+        /// </summary>
+        [Fact]
+        public void Results_tab_columns_are_those_of_the_calculation()
+        {
+            _ = Serveur.Value;
+            Web.Tests.SiteCatalog.Make();
+            List<string> colonnes;
+            using (var contexte = (IIPAFendeVanDbContext)NinjectWebCommon.GetKernel().Get<IFendeVanDbContextFactory>().Get(SchemaName.IPA))
+            {
+                colonnes = contexte.IPAColonneProjection.Where(c => c.CodePlateforme == 1037400001).Select(c => c.Nom).ToList();
+            }
+
+            var calcul = Calculer(Requete(1037400001, "LT10I_1", 2, 250000m), true).Descendants("ProjectionGlobale").Elements("Colonnes").Elements("Colonne").ToDictionary(c => (string)c.Attribute("NomColonne"));
+
+            Assert.All(colonnes, nom => Assert.True(calcul.ContainsKey(nom), nom));
+            Assert.Equal(1810m, (decimal)calcul["PrimeAnnuelleVersee"].Descendants("Valeur").First());
+        }
+
+        /// <summary>
         /// A new illustration as the site creates it (InitContexte: the platform's default family and
         /// protection of 100,000 on a new insured, a man of 40, non-smoker, monthly, in Québec), with
         /// what a user enters on the other pages, and its summary refreshed as the Sommaire page does
