@@ -160,6 +160,25 @@ namespace Calcul.Tests
         }
 
         /// <summary>
+        /// The option GRPD of the term protection (platform 1037400001) has its plan code in the
+        /// product file, which the catalog prices (the term's fee, 60 a year, alone in the request).
+        /// Without one, an option chosen on the products tab stopped the calculation of the whole
+        /// illustration (product "_" not found).
+        /// </summary>
+        [Fact]
+        public void Option_of_the_term_protection_is_priced_by_its_plan_code()
+        {
+            _ = Serveur.Value;
+            Web.Tests.SiteCatalog.Make();
+            var codePlan = NinjectWebCommon.GetKernel().Get<VALVIVIO.IPA.Service.Produit.Interface.Service.IGestionCodeDePlan>()
+                .ObtenirDefinition((CoverageProductCode)1037418200, DateTime.Today, "1037400001").Donnees.IPAListeCodePlan.Single();
+
+            var option = Calculer(Requete(1037400001, codePlan.IPACodePlan + "_" + codePlan.IPABareme, 2, 50000m), false).Element("Couvertures").Element("Couverture");
+
+            Assert.Equal(60m, (decimal)option.Element("PrimeAnnuelle"));
+        }
+
+        /// <summary>
         /// A new illustration as the site creates it (InitContexte: the platform's default family and
         /// protection of 100,000 on a new insured, a man of 40, non-smoker, monthly, in Québec), with
         /// what a user enters on the other pages, and its summary refreshed as the Sommaire page does

@@ -611,6 +611,12 @@ INSERT INTO [dbo].[IPAT1001_PRODT] ([ID_PRODT], [CO_PRODT], [VERSN], [DA_DEBUT_E
     (3, 'PAR20', '1', '2000-01-01', 0.0875, 1000, '0', 0, 'A', 20),
     (4, 'MGTemporaireM1', '1', '2000-01-01', 0.0875, 100, 'B', 65, '0', 0),
     (5, 'GRPSanteM', '1', '2000-01-01', 0.0875, 1, 'B', 100, '0', 0);
+-- The options GRPD and GAV of the term life protection (platform 1037400001), plan codes GRPDT and
+-- GAVT, on the term's rate and fee details (11 and 12); the calculation prices them at their policy
+-- fee (30 beside the protection), no premium rate being read for them.
+INSERT INTO [dbo].[IPAT1001_PRODT] ([ID_PRODT], [CO_PRODT], [VERSN], [DA_DEBUT_EFCTI], [VA_FACT_MODAL], [VA_UNITE_ASURN], [CO_TYP_EXPIR], [VA_TYP_EXPIR], [CO_TYP_LIBRT], [VA_TYP_LIBRT]) VALUES
+    (6, 'GRPDT', '1', '2000-01-01', 0.0875, 1000, 'A', 10, '0', 0),
+    (8, 'GAVT', '1', '2000-01-01', 0.0875, 1000, 'A', 10, '0', 0);
 INSERT INTO [dbo].[IPAT1002_DETL_VARTN_TA] ([ID_DETL_VARTN_TA], [DA_DEBUT_EFCTI]) VALUES
     (11, '2000-01-01'),
     (12, '2000-01-01'),
@@ -626,7 +632,11 @@ INSERT INTO [dbo].[IPAT1003_DETL_VARTN_PRODT] ([ID_PRODT], [ID_DETL_VARTN_TA], [
     (3, 31, 'CA'),
     (3, 32, 'FRAIS'),
     (4, 41, 'CA'),
-    (5, 51, 'CA');
+    (5, 51, 'CA'),
+    (6, 11, 'CA'),
+    (6, 12, 'FRAIS'),
+    (8, 11, 'CA'),
+    (8, 12, 'FRAIS');
 INSERT INTO [dbo].[IPAT1006_TA_PRODT] ([ID_TA_PRODT], [DA_DEBUT_EFCTI], [VA_AGE], [VA_ELMNT_VARTN_1], [VA_ELMNT_VARTN_2], [VA_ELMNT_VARTN_3], [VA_ELMNT_VARTN_4], [VA_ELMNT_VARTN_5], [VA_ELMNT_VARTN_6]) VALUES
     (101, '2000-01-01', 0, NULL, NULL, NULL, NULL, NULL, NULL),
     (102, '2000-01-01', 0, NULL, NULL, NULL, NULL, NULL, NULL),
