@@ -138,6 +138,47 @@ namespace Calcul.Tests
         }
 
         /// <summary>
+        /// The results tab's columns of the term platform (the migrations' Script_LMG) are named as
+        /// the calculation names the columns of its projection, so the tab shows their values: the
+        /// premium paid each year (1,810) and the insured amount.
+        /// </summary>
+        [Fact]
+        public void Results_tab_columns_are_those_of_the_calculation()
+        {
+            _ = Serveur.Value;
+            Web.Tests.SiteCatalog.Make();
+            List<string> colonnes;
+            using (var contexte = (IIPAFendeVanDbContext)NinjectWebCommon.GetKernel().Get<IFendeVanDbContextFactory>().Get(SchemaName.IPA))
+            {
+                colonnes = contexte.IPAColonneProjection.Where(c => c.CodePlateforme == 1037400001).Select(c => c.Nom).ToList();
+            }
+
+            var calcul = Calculer(Requete(1037400001, "LT10I_1", 2, 250000m), true).Descendants("ProjectionGlobale").Elements("Colonnes").Elements("Colonne").ToDictionary(c => (string)c.Attribute("NomColonne"));
+
+            Assert.All(colonnes, nom => Assert.True(calcul.ContainsKey(nom), nom));
+            Assert.Equal(1810m, (decimal)calcul["PrimeAnnuelleVersee"].Descendants("Valeur").First());
+        }
+
+        /// <summary>
+        /// The option GRPD of the term protection (platform 1037400001) has its plan code in the
+        /// product file, which the catalog prices (the term's fee, 60 a year, alone in the request).
+        /// Without one, an option chosen on the products tab stopped the calculation of the whole
+        /// illustration (product "_" not found).
+        /// </summary>
+        [Fact]
+        public void Option_of_the_term_protection_is_priced_by_its_plan_code()
+        {
+            _ = Serveur.Value;
+            Web.Tests.SiteCatalog.Make();
+            var codePlan = NinjectWebCommon.GetKernel().Get<VALVIVIO.IPA.Service.Produit.Interface.Service.IGestionCodeDePlan>()
+                .ObtenirDefinition((CoverageProductCode)1037418200, DateTime.Today, "1037400001").Donnees.IPAListeCodePlan.Single();
+
+            var option = Calculer(Requete(1037400001, codePlan.IPACodePlan + "_" + codePlan.IPABareme, 2, 50000m), false).Element("Couvertures").Element("Couverture");
+
+            Assert.Equal(60m, (decimal)option.Element("PrimeAnnuelle"));
+        }
+
+        /// <summary>
         /// A new illustration as the site creates it (InitContexte: the platform's default family and
         /// protection of 100,000 on a new insured, a man of 40, non-smoker, monthly, in Québec), with
         /// what a user enters on the other pages, and its summary refreshed as the Sommaire page does
