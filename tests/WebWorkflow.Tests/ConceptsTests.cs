@@ -1,6 +1,10 @@
+using System.Linq;
+using System.Text;
 using System.Threading.Tasks;
+using System.Web;
 using FendeVan.Core.Repositories.Services;
 using Ninject;
+using VALVIVIO.IPA.Service.Concept.DatabaseContext;
 using Xunit;
 using PolicyProductType = FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType;
 using IConcept = FendeVan.Clients.Quanedor.Web.BusinessWorkflow.Interface.IConcept;
@@ -33,6 +37,39 @@ namespace WebWorkflow.Tests
 
                 Assert.Contains(regroupement, modele.ListeRegroupement.Keys);
                 Assert.Equal(100000, modele.Montant);
+            }
+            finally
+            {
+                IllustrationTests.FermerRequete();
+            }
+        }
+
+        /// <summary>
+        /// The comparison (CreerXmlComparaison) of the traditional platform's grouping computes its
+        /// temporary illustration (the request names the carrier of the platform's product) and
+        /// stores the comparison XML, with the calculated premium, under the token it answers.
+        /// </summary>
+        [Fact]
+        public async Task Comparison_stores_the_XML_with_the_groupings_premium()
+        {
+            var kernel = IllustrationTests.Kernel();
+            IllustrationTests.ChargerCalcul();
+            IllustrationTests.OuvrirRequete();
+            try
+            {
+                var police = await IllustrationTests.NouvelleIllustration(kernel, "1037400001", (PolicyProductType)2);
+                HttpContext.Current.Items["CalculProjection"] = true;
+                var assures = IllustrationTests.Commun(kernel).IPAPolicyEx.Where(p => p.PolicyId == police.PolicyId).SelectMany(p => p.Insureds).Select(i => i.InsuredId).ToList();
+
+                var reponse = await kernel.Get<IConcept>().CreerXmlComparaison(1, 1, 100000, assures, "1037400001", police.PolicyId);
+
+                var guid = (string)reponse.GetType().GetProperty("GuidFichierXml")?.GetValue(reponse);
+                using (var concepts = kernel.Get<IConceptDbContextFactory>().Get())
+                {
+                    var xml = Encoding.UTF8.GetString(concepts.IPAFichierConcept.Single(f => f.Nom == guid).Fichier);
+                    Assert.Contains("<CarrierName>Quanedor</CarrierName>", xml);
+                    Assert.Contains("<PrimeAnnuelle>760</PrimeAnnuelle>", xml);
+                }
             }
             finally
             {

@@ -102,6 +102,31 @@ namespace WebWorkflow.Tests
         }
 
         /// <summary>
+        /// The calculation catalog (connection "Calcul", the tests' own), loaded once a run with
+        /// 018's Calcul.sql (sample rates), as the README's start loads the site's.
+        /// </summary>
+        private static readonly Lazy<bool> Calcul = new Lazy<bool>(() =>
+        {
+            var chaine = new SqlConnectionStringBuilder(ConfigurationManager.ConnectionStrings["Calcul"].ConnectionString);
+            var catalogue = chaine.InitialCatalog;
+            chaine.InitialCatalog = "master";
+            using (var connexion = new SqlConnection(chaine.ConnectionString))
+            {
+                connexion.Open();
+                new SqlCommand("IF DB_ID(N'" + catalogue + "') IS NULL CREATE DATABASE [" + catalogue + "]", connexion).ExecuteNonQuery();
+            }
+            chaine.InitialCatalog = catalogue;
+            using (var connexion = new SqlConnection(chaine.ConnectionString))
+            {
+                connexion.Open();
+                new SqlCommand(File.ReadAllText("Calcul.sql"), connexion).ExecuteNonQuery();
+            }
+            return true;
+        });
+
+        internal static void ChargerCalcul() => Assert.True(Calcul.Value);
+
+        /// <summary>
         /// A request's context (the IPA services keep the current illustration in its items), kept
         /// across the awaits as stubs/xsp4 keeps it; once one is made, Mono's System.Web reads the
         /// configuration as a web application's, which has no host here: the test's own (App.config)

@@ -147,11 +147,11 @@ namespace FendeVan.Clients.Quanedor.Web.Repositories.Services
         }
         public void SetPolicyProduct(string productCode)
         {
-            // Temporaire and Universelle product types are excluded, so a code that only matches
-            // those types stores null here and a later GetPolicyProduct call throws.
+            // The platform's product is its DEFAULT product, the one SetCurrentInformationHelper
+            // puts under the same item (044's ObtenirProduitPourCodePateforme), not its families,
+            // configuration or catalogue (the repository's order is none); type codes are numbers.
             HttpContext.Current.Items["PolicyProduct"] = policyProductsRepository.PolicyProducts.FirstOrDefault(f => f.ProductCode == productCode
-                && f.PolicyProductTypeCode.Attributes.tc != PolicyProductType.OLI_PRODTYPE_TERM.ToString()
-                && f.PolicyProductTypeCode.Attributes.tc != PolicyProductType.Universelle.ToString());
+                && f.PolicyProductTypeCode.Attributes.tc == ((int)PolicyProductType.DEFAULT).ToString());
         }
 
         public PolicyProductGroupCode? GetPolicyProductGroupCode()
