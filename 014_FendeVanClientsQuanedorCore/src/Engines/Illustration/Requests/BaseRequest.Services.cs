@@ -18,6 +18,7 @@ using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.ACORD2.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Tools.Interfaces;
+using VALVIVIO.IPA.Service.Core.Models.Models.Extensions;
 using VALVIVIO.IPA.Service.Core.Models.Tools;
 using VALVIVIO.IPA.Service.Produit.Interface.Service;
 using VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete;
@@ -328,8 +329,9 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
         /// <summary>
         /// A disability coverage (one with periods) as 024 reads it: its benefit period, waiting
         /// period and accident waiting period (the IPA keeps one waiting period) and its insureds'
-        /// occupational class (the professional information's raised class, else its class), each
-        /// as the ACORD code its family gives the IPA code (definitions I, A and C).
+        /// occupational class (the professional information's raised class, else its profession's
+        /// class, else its class: 034's ClasseFinale), each as the ACORD code its family gives the
+        /// IPA code (definitions I, A and C).
         /// </summary>
         private void RemplirInvalidite(XElement coverageElement, IPACoverageEx couverture, IPAPolicyEx police, IPAInvalidite invalidite)
         {
@@ -341,15 +343,15 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
             _xmlHelper.FillOrCreateChild(coverageElement, "EliminationPeriod", couverture.PeriodeAttente ?? string.Empty).SetAttributeValue("tc", CodeAcord(invalidite, "A", couverture.PeriodeAttente));
             _xmlHelper.FillOrCreateChild(coverageElement, "ElimPeriodAcc", couverture.PeriodeAttente ?? string.Empty).SetAttributeValue("tc", CodeAcord(invalidite, "A", couverture.PeriodeAttente));
 
-            var renseignement = police.RenseignementProfessionnel;
-            var classe = CodeAcord(invalidite, "C", renseignement?.ClasseRelevee ?? renseignement?.Classe);
+            var classeFinale = police.RenseignementProfessionnel?.ClasseFinale();
+            var classe = CodeAcord(invalidite, "C", classeFinale);
             if (classe == null)
             {
                 return;
             }
             foreach (var participant in coverageElement.Elements("LifeParticipant"))
             {
-                _xmlHelper.FillOrCreateChild(participant, "EmploymentClass", renseignement.ClasseRelevee ?? renseignement.Classe).SetAttributeValue("tc", classe);
+                _xmlHelper.FillOrCreateChild(participant, "EmploymentClass", classeFinale).SetAttributeValue("tc", classe);
             }
         }
 
