@@ -4,17 +4,23 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Web.Mvc;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
+using FendeVan.Clients.Quanedor.Web.Assembleurs;
 using FendeVan.Clients.Quanedor.Web.BusinessWorkflow.Interface;
 using FendeVan.Clients.Quanedor.Web.Controllers;
 using FendeVan.Clients.Quanedor.Web.Models;
+using FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands;
+using FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries;
+using FendeVan.Core.Infrastructure.Extensions;
 using Ninject;
+using ShortBus;
 using Xunit;
 
 namespace WebWorkflow.Tests
 {
     /// <summary>
     /// The screens of one platform: the deposits of universal life (Depot, 1037400002) and the
-    /// professional information of disability (RenseignementProfessionnel, 1037400004).
+    /// professional information of disability (RenseignementProfessionnel, 1037400004) and the
+    /// premium it prices.
     /// </summary>
     public class PlateformesTests
     {
@@ -74,6 +80,66 @@ namespace WebWorkflow.Tests
                 var modele = await kernel.Get<IRenseignementsProfessionnels>().ObtenirViewModel(police.PolicyId, (PolicyProductType)1037443000, "1037400004");
 
                 Assert.Contains(modele.ListeProfessions, p => p.Nom == "Charpentier");
+            }
+            finally
+            {
+                IllustrationTests.FermerRequete();
+            }
+        }
+
+        /// <summary>
+        /// The professional information as RenseignementProfessionnel/Sauvegarder saves it (before
+        /// the summary it then shows, which needs the site's views): class A, employment 1, income
+        /// 60,000, owner family.
+        /// </summary>
+        private static Task<FendeVan.Clients.Quanedor.Core.Types.Services.ReponseService> Sauvegarder(IKernel kernel, int policeId, int? professionId, bool? couvertAssuranceEmploi, bool indicateurMajRentes) =>
+            kernel.Get<VALVIVIO.IPA.Service.RenseignementsProfessionnels.Interface.Service.IRenseignementsProfessionnels>().Modifier(
+                kernel.Get<IAssembleurRenseignementsProfessionnels>().AssemblerRenseignementsProfessionnelsRequete(policeId, professionId, "A", null, null, null, 1, 60000, null, null, null, null, couvertAssuranceEmploi, null, indicateurMajRentes, 1037443000, null));
+
+        /// <summary>
+        /// A saved profession (RenseignementProfessionnel/Sauvegarder) prices the disability
+        /// coverage with the profession's class, the record's class being cleared: the carpenter's
+        /// 2A, 42 per 100 of the 2,000 annuity = 840 a year.
+        /// </summary>
+        [Fact]
+        public async Task Saved_profession_prices_the_disability_premium_with_its_class()
+        {
+            var kernel = IllustrationTests.Kernel();
+            IllustrationTests.ChargerCalcul();
+            IllustrationTests.OuvrirRequete();
+            try
+            {
+                var police = await IllustrationTests.NouvelleIllustration(kernel, "1037400004", (PolicyProductType)1037443000);
+                var charpentier = IllustrationTests.Commun(kernel).IEBT1020_Profession.Single(p => p.CodeProfession == "CHARP").IdProfession;
+
+                await Sauvegarder(kernel, police.PolicyId, charpentier, null, false);
+
+                var mediator = kernel.Get<IMediator>();
+                Assert.Equal(0, (await mediator.RequestThrowAsync(new IPAActualiserPrimesCommand { PolicyId = police.PolicyId, ConnectionId = "" })).Data.CodeRetour);
+                Assert.Equal(840m, Assert.Single((await mediator.RequestThrowAsync(new CaseSummaryQuery { PolicyId = police.PolicyId })).Data.Coverages).PrimeAnnuelle);
+            }
+            finally
+            {
+                IllustrationTests.FermerRequete();
+            }
+        }
+
+        /// <summary>
+        /// A save that updates the annuities (indicateurMajRentes) reads the employment insurance
+        /// product's default periods (049's AppliquerMontantRente) and answers the summary.
+        /// </summary>
+        [Fact]
+        public async Task Save_updating_the_annuities_answers()
+        {
+            var kernel = IllustrationTests.Kernel();
+            IllustrationTests.OuvrirRequete();
+            try
+            {
+                var police = await IllustrationTests.NouvelleIllustration(kernel, "1037400004", (PolicyProductType)1037443000);
+
+                var reponse = await Sauvegarder(kernel, police.PolicyId, null, true, true);
+
+                Assert.True(reponse.EstSucces);
             }
             finally
             {
