@@ -93,6 +93,8 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
             _xmlHelper.FillOrCreateChild(policyElement, "Jurisdiction", string.Empty).SetAttributeValue("tc", police.IPA_CodeProvince);
             _xmlHelper.FillOrCreateChild(_xmlHelper.GetOrCreateChild(policyElement, "Life"), "DivType", string.Empty)
                 .SetAttributeValue("tc", participation != null ? (int)participation.CodeOptionParticipation : 0);
+            // The life extension 048's proposal reads (its per-insured grid amounts): none here.
+            _xmlHelper.GetOrCreateChild(_xmlHelper.GetOrCreateChild(policyElement, "Life"), "OLifEExtension");
 
             var olifeExtensionElement = _xmlHelper.GetOrCreateChild(policyElement, "OLifEExtension");
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "FendeVanIllustrationID", police.PolicyId.ToString(CultureInfo.InvariantCulture));
@@ -253,9 +255,11 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
         /// calculation reads of it: calculation sequence, exclusions, rating date, product family
         /// (ProductTypeCode), parent coverage, discount eligibility, premium and commission
         /// adjustments, its duration and its supplementary plan codes, and a disability coverage's
-        /// periods and class (RemplirInvalidite). A protection (level Coverage) reads them
-        /// from its product; the other levels from their guarantee, and take the family of their
-        /// protection (the top of their parents, else the policy's first protection).
+        /// periods and class (RemplirInvalidite); for the reports and 048's proposal, its level
+        /// (CoverageType) and sort order (a guarantee's, 0 for a protection). A protection (level
+        /// Coverage) reads them from its product; the other levels from their guarantee, and take
+        /// the family of their protection (the top of their parents, else the policy's first
+        /// protection).
         /// </summary>
         private void FillCouverture(XElement coverageElement, IPACoverageEx couverture, IPAPolicyEx police, DateTime policyIssueDate, AgeCalculationMethod ageCalculationMethod, bool estRabais)
         {
@@ -303,6 +307,8 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, Constantes.SequenceCalcul, (extensionProduit?.IPAPrioriteCalcul ?? garantie?.IPAPrioriteCalcul ?? 0).ToString(CultureInfo.InvariantCulture));
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "ExclusionCalcul", string.Empty).SetAttributeValue("tc", (string)definitionCodePlan?.IPAExclusionCalcul?.Attributes.tc ?? "0");
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "ExclusionExoInv", string.Empty).SetAttributeValue("tc", (string)definitionCodePlan?.IPAExclusionExoInv?.Attributes.tc ?? (string)garantie?.IPAExclusionExoInv?.Attributes.tc ?? "0");
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "CoverageType", string.Empty).SetAttributeValue("tc", (int)couverture.CoverageType);
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, Constantes.OrdreTriProtection, (garantie?.IPAOrdreTriProtection ?? 0).ToString(CultureInfo.InvariantCulture));
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "ProductTypeCode", (string)extensionFamille?.IPAFamilleProduit?.PolicyProductTypeCode?.Attributes.tc ?? "0");
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, Constantes.ParentCoverageId, couverture.ParentCoverageId.HasValue
                 ? _xmlHelper.FormatIdentifier(typeof(Coverage), couverture.ParentCoverageId.Value.ToString(CultureInfo.InvariantCulture))
