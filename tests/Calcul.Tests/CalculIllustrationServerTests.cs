@@ -242,6 +242,24 @@ namespace Calcul.Tests
         }
 
         /// <summary>
+        /// A guarantee chosen on a new term illustration, as the products tab adds it (its root, and
+        /// its line on the insured at the minimum amount, 10,000): the line is priced under its plan
+        /// code GAC10, 7.00 per 1000 times 10 units plus the secondary policy fee of 30 = 100, beside
+        /// the protection's 760. The root, which covers no insured, stopped the whole calculation.
+        /// </summary>
+        [Fact]
+        public async Task Guarantee_chosen_on_the_products_tab_is_priced_with_the_protection()
+        {
+            var sommaire = await SommaireNouvelleIllustration("1037400001", PolicyProductType.OLI_PRODTYPE_TERM, (contexte, policeId) =>
+                NinjectWebCommon.GetKernel().Get<VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IGarantie>()
+                    .AjouterGarantie(new VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete.AjouterGarantieRequete { PoliceId = policeId, ProductCode = "1037419001" }).Wait());
+
+            Assert.True(sommaire.CalcResultsAreUpToDate);
+            Assert.Equal(100m, Assert.Single(sommaire.OptionalBenefits).PrimeAnnuelle);
+            Assert.Equal(860m, sommaire.YearlyPremium);
+        }
+
+        /// <summary>
         /// A new universal life illustration (027), its deposit in the default mode (the minimum
         /// annual deposit) and its savings in the default portfolio's fund: VT10I_1's cost of
         /// insurance at 40 is 60.38 a month, the deposit covers it and the premium tax of Québec

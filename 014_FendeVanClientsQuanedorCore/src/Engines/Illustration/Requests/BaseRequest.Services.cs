@@ -301,10 +301,14 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "FendeVanCoverageID", couverture.CoverageId.ToString(CultureInfo.InvariantCulture));
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "DateTarification", _txLifeHelper.FormatDate(dateTarification));
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, Constantes.SequenceCalcul, (extensionProduit?.IPAPrioriteCalcul ?? garantie?.IPAPrioriteCalcul ?? 0).ToString(CultureInfo.InvariantCulture));
-            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "ExclusionCalcul", string.Empty).SetAttributeValue("tc", (string)definitionCodePlan?.IPAExclusionCalcul?.Attributes.tc ?? "0");
+            // A coverage that covers no insured (a guarantee's root, whose lines cover them) is not
+            // calculated: the calculation prices each insured.
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, "ExclusionCalcul", string.Empty).SetAttributeValue("tc", !couverture.InsuredCoverages.Any() ? "1" : (string)definitionCodePlan?.IPAExclusionCalcul?.Attributes.tc ?? "0");
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "ExclusionExoInv", string.Empty).SetAttributeValue("tc", (string)definitionCodePlan?.IPAExclusionExoInv?.Attributes.tc ?? (string)garantie?.IPAExclusionExoInv?.Attributes.tc ?? "0");
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "ProductTypeCode", (string)extensionFamille?.IPAFamilleProduit?.PolicyProductTypeCode?.Attributes.tc ?? "0");
-            _xmlHelper.FillOrCreateChild(olifeExtensionElement, Constantes.ParentCoverageId, couverture.ParentCoverageId.HasValue
+            // The calculation links a coverage to a calculated parent only (a guarantee's line to
+            // none: its root is not calculated).
+            _xmlHelper.FillOrCreateChild(olifeExtensionElement, Constantes.ParentCoverageId, couverture.ParentCoverage?.InsuredCoverages.Any() == true
                 ? _xmlHelper.FormatIdentifier(typeof(Coverage), couverture.ParentCoverageId.Value.ToString(CultureInfo.InvariantCulture))
                 : string.Empty);
             _xmlHelper.FillOrCreateChild(olifeExtensionElement, "IndicateurRMCPotentiel", string.Empty).SetAttributeValue("tc", estRabais ? 1 : 0);
