@@ -53,7 +53,6 @@ namespace WebWorkflow.Tests
         public async Task Comparison_stores_the_XML_with_the_groupings_premium()
         {
             var kernel = IllustrationTests.Kernel();
-            IllustrationTests.ChargerCalcul();
             IllustrationTests.OuvrirRequete();
             try
             {

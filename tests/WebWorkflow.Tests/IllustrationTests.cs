@@ -93,6 +93,8 @@ namespace WebWorkflow.Tests
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();
             Assert.True(Cartes.Value);
+            // Before any calculation opens the catalog: a failed open would be kept by the pool.
+            Assert.True(Calcul.Value);
             using (var connexion = new SqlConnection(ConfigurationManager.ConnectionStrings["FendeVan"].ConnectionString))
             {
                 connexion.Open();
@@ -123,8 +125,6 @@ namespace WebWorkflow.Tests
             }
             return true;
         });
-
-        internal static void ChargerCalcul() => Assert.True(Calcul.Value);
 
         /// <summary>
         /// A request's context (the IPA services keep the current illustration in its items), kept

@@ -105,7 +105,6 @@ namespace WebWorkflow.Tests
         public async Task Saved_profession_prices_the_disability_premium_with_its_class()
         {
             var kernel = IllustrationTests.Kernel();
-            IllustrationTests.ChargerCalcul();
             IllustrationTests.OuvrirRequete();
             try
             {

@@ -31,7 +31,6 @@ namespace WebWorkflow.Tests
         [Fact]
         public async Task Proposal_zip_holds_the_illustration_pdf_with_the_insured_and_the_premiums()
         {
-            IllustrationTests.ChargerCalcul();
             var kernel = IllustrationTests.Kernel();
             IllustrationTests.OuvrirRequete();
             XDocument xml;
