@@ -245,7 +245,7 @@ namespace Calcul.Tests
         /// A guarantee chosen on a new term illustration, as the products tab adds it (its root, and
         /// its line on the insured at the minimum amount, 10,000): the line is priced under its plan
         /// code GAC10, 7.00 per 1000 times 10 units plus the secondary policy fee of 30 = 100, beside
-        /// the protection's 760. The root, which covers no insured, stopped the whole calculation.
+        /// the protection's 760; the summary shows the line's amount (its face amount transaction). The root, which covers no insured, stopped the whole calculation.
         /// </summary>
         [Fact]
         public async Task Guarantee_chosen_on_the_products_tab_is_priced_with_the_protection()
@@ -255,7 +255,9 @@ namespace Calcul.Tests
                     .AjouterGarantie(new VALVIVIO.IPA.Service.Protection.Interface.BusinessEntity.Requete.AjouterGarantieRequete { PoliceId = policeId, ProductCode = "1037419001" }).Wait());
 
             Assert.True(sommaire.CalcResultsAreUpToDate);
-            Assert.Equal(100m, Assert.Single(sommaire.OptionalBenefits).PrimeAnnuelle);
+            var garantie = Assert.Single(sommaire.OptionalBenefits);
+            Assert.Equal(100m, garantie.PrimeAnnuelle);
+            Assert.Equal(10000m, garantie.CoverageInfo.SolvedAmount);
             Assert.Equal(860m, sommaire.YearlyPremium);
         }
 

@@ -838,7 +838,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             var coverageProduit = new CaseTransaction
             {
                 Coverage = produitGarantie,
-                TransactionType = CaseTransactionType.UnitCreation,
+                TransactionType = CaseTransactionType.FaceAmount,
                 Amount = montant
             };
 

@@ -43,7 +43,6 @@ namespace FendeVan.Core.Models.Constants
 
         Other = int.MaxValue,
         Indemnity = 1000001,
-        UnitCreation = 1000002,
         Authorization = 1000003
     }
 }
