@@ -100,6 +100,7 @@ namespace Web.Tests
         /// </summary>
         internal static IPAPolicyEx NouvellePolice(out Insured insured, out IPACoverageEx protection)
         {
+            SiteCatalog.Make();
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();
             var context = (IIPAFendeVanDbContext)kernel.Get<IFendeVanDbContextFactory>().Get(SchemaName.IPA);
