@@ -53,7 +53,7 @@ static class Program
     public static void Log(string line) { lock (_log) _log.WriteLine(line); }
 
     /// <summary>What every catalog holds so that T-SQL finds its own: schema dbo, SQL Server's catalog
-    /// views and functions, string '+', bit compared with 1/0 (int to boolean made implicit), bit + int
+    /// views and functions, tinyint (a smallint of 0 to 255, answered as a tinyint), string '+', bit compared with 1/0 (int to boolean made implicit), bit + int
     /// (an int, as SQL Server turns a bit flag into a count) and SUM keeping its argument's type
     /// (PostgreSQL's sums an int as a bigint, which SqlClient's GetInt32 refuses).</summary>
     const string Setup = """
@@ -63,6 +63,9 @@ static class Program
         CREATE TABLE IF NOT EXISTS public.tds_procedures (name text PRIMARY KEY, definition text NOT NULL);
         DROP SCHEMA IF EXISTS sys CASCADE;
         CREATE SCHEMA sys;
+        DO $$ BEGIN
+          IF to_regtype('public.tinyint') IS NULL THEN CREATE DOMAIN public.tinyint AS smallint CHECK (VALUE BETWEEN 0 AND 255); END IF;
+        END $$;
         UPDATE pg_cast SET castcontext = 'i' WHERE castsource = 'int4'::regtype AND casttarget = 'bool'::regtype;
         DO $$ BEGIN
           IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = '+' AND oprleft = 'text'::regtype AND oprright = 'text'::regtype) THEN

@@ -625,7 +625,7 @@ class Session
             }
             if (t.Quiet) continue;
             if (_formatOnly) rows.Clear();
-            Tds.WriteResult(_w, r, rows, t);
+            Tds.WriteResult(_w, r, rows, t, _pg.ConnectionString);
             RowCount = rows.Count;
             Done(0xC1, rows.Count);
             command = null;
@@ -764,11 +764,13 @@ static class Tds
         catch (InvalidCastException) { return r.GetString(c); }
     }
 
-    public static void WriteResult(TdsWriter w, NpgsqlDataReader r, List<object[]> rows, Translator t)
+    public static void WriteResult(TdsWriter w, NpgsqlDataReader r, List<object[]> rows, Translator t, string pg)
     {
         int n = r.FieldCount;
         var types = new object[n];
-        var schema = rows.Count == 0 ? r.GetColumnSchema() : null;
+        var small = Enumerable.Range(0, n).Where(c => r.GetDataTypeName(c) == "smallint").ToList();
+        var schema = rows.Count == 0 || small.Count > 0 ? r.GetColumnSchema() : null;
+        var tinyint = Tinyints(small, schema, rows, pg);
         w.Byte(0x81); w.UShort(n);
         for (int c = 0; c < n; c++)
         {
@@ -776,10 +778,10 @@ static class Tds
             var pgType = r.GetDataTypeName(c);
             var sample = rows.Select(x => x[c]).FirstOrDefault(x => x != null);
             if (sample != null) clr = sample.GetType();
+            if (tinyint.Contains(c)) { clr = typeof(byte); foreach (var row in rows) if (row[c] is short v) row[c] = (byte)v; }
             w.Int(0); w.UShort(schema?[c].IsIdentity == true ? 0x11 : 1);
             if ((Type)clr == typeof(bool)) { w.Byte(0x68); w.Byte(1); }
-            // A smallint column is SQL Server's tinyint (the only type translated to it), sent as one.
-            else if ((Type)clr == typeof(short) || (Type)clr == typeof(int) || (Type)clr == typeof(long)) { w.Byte(0x26); w.Byte((Type)clr == typeof(short) ? 1 : (Type)clr == typeof(int) ? 4 : 8); }
+            else if ((Type)clr == typeof(byte) || (Type)clr == typeof(short) || (Type)clr == typeof(int) || (Type)clr == typeof(long)) { w.Byte(0x26); w.Byte((Type)clr == typeof(byte) ? 1 : (Type)clr == typeof(short) ? 2 : (Type)clr == typeof(int) ? 4 : 8); }
             else if ((Type)clr == typeof(float) || (Type)clr == typeof(double)) { w.Byte(0x6D); w.Byte((Type)clr == typeof(float) ? 4 : 8); }
             else if ((Type)clr == typeof(decimal))
             {
@@ -800,6 +802,25 @@ static class Tds
             w.Byte(0xD1);
             for (int c = 0; c < n; c++) WriteValue(w, types[c], row[c]);
         }
+    }
+
+    /// <summary>The smallint columns that are SQL Server's tinyint (the catalog's domain, which PostgreSQL answers
+    /// as its base type): a table's column declared tinyint (read on a connection of its own, the reader being
+    /// open); a computed one (a cast, a union), whose type PostgreSQL does not tell, when its values fit one.</summary>
+    static HashSet<int> Tinyints(List<int> small, IReadOnlyList<Npgsql.Schema.NpgsqlDbColumn> schema, List<object[]> rows, string pg)
+    {
+        var tables = small.Select(c => (long)schema[c].TableOID).Where(x => x != 0).Distinct().ToArray();
+        var declared = new HashSet<(long, int)>();
+        if (tables.Length > 0)
+        {
+            using var connection = new NpgsqlConnection(pg);
+            connection.Open();
+            using var command = new NpgsqlCommand("SELECT attrelid::int8, attnum FROM pg_attribute WHERE attrelid::int8 = ANY($1) AND atttypid = 'public.tinyint'::regtype", connection) { Parameters = { new() { Value = tables } } };
+            using var r = command.ExecuteReader();
+            while (r.Read()) declared.Add((r.GetInt64(0), r.GetInt16(1)));
+        }
+        return small.Where(c => schema[c].TableOID != 0 ? declared.Contains((schema[c].TableOID, schema[c].ColumnAttributeNumber ?? 0))
+            : rows.All(x => x[c] is not short v || v is >= 0 and <= 255)).ToHashSet();
     }
 
     static void WriteValue(TdsWriter w, object type, object v)
@@ -831,7 +852,8 @@ static class Tds
         byte[] b = v switch
         {
             bool o => new[] { (byte)(o ? 1 : 0) },
-            short o => new[] { (byte)o },
+            byte o => new[] { o },
+            short o => BitConverter.GetBytes(o),
             int o => BitConverter.GetBytes(o),
             long o => BitConverter.GetBytes(o),
             float o => BitConverter.GetBytes(o),

@@ -342,7 +342,7 @@ class Translator
             "ntext" or "text" or "xml" or "sql_variant" or "hierarchyid" => "text",
             "varbinary" or "binary" or "image" or "rowversion" or "timestamp" => "bytea",
             "bit" => "boolean",
-            "tinyint" => "smallint",
+            "tinyint" => "public.tinyint", // the catalog's domain (Program.Setup)
             "datetime" or "smalldatetime" => "timestamp(3)",
             "datetime2" => max ? "timestamp" : $"timestamp({Math.Min(6, int.Parse(args))})",
             "datetimeoffset" => "timestamptz",
@@ -541,6 +541,7 @@ class Translator
                 $"Violation of PRIMARY KEY or UNIQUE KEY constraint '{constraint}'. Cannot insert duplicate key in object '{e.TableName}'. {e.Detail}"),
             "23503" => (547, $"The statement conflicted with the FOREIGN KEY constraint \"{constraint}\". {e.Detail}"),
             "23502" => (515, $"Cannot insert the value NULL into column '{e.ColumnName}', table '{e.TableName}'; column does not allow nulls."),
+            "23514" when e.DataTypeName == "tinyint" => (220, "Arithmetic overflow error for data type tinyint."),
             "23514" => (547, $"The statement conflicted with the CHECK constraint \"{constraint}\"."),
             "42P07" => (2714, $"There is already an object named '{name}' in the database."),
             "42701" => (2705, $"Column names in each table must be unique. Column name '{name}' is specified more than once."),

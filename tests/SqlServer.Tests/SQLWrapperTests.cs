@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Data;
 using System.Data.SqlClient;
 using VALVIVIO.LORREVEX.Fwk.IOWrappers;
 using Xunit;
@@ -106,6 +107,29 @@ namespace SqlServer.Tests
                 var lecture = new SqlCommand("SELECT @fin");
                 lecture.Parameters.AddWithValue("@fin", new DateTime(2001, 3, 31, 23, 59, 59));
                 Assert.Equal(new DateTime(2001, 3, 31, 23, 59, 59), sql.ExecuterScalar(lecture));
+            }
+        }
+
+        /// <summary>A tinyint column holds 0 to 255 and is read with GetByte (EF reads a byte enum so), a
+        /// smallint beside it with GetInt16, a CAST to tinyint with GetByte; 256 overflows (error 220).</summary>
+        [Fact]
+        public void Tinyint_se_lit_en_octet_de_0_a_255()
+        {
+            using (var sql = Ouvrir())
+            {
+                sql.ExecuterNonQuery(new SqlCommand("IF OBJECT_ID(N'dbo.EssaiOctet') IS NOT NULL DROP TABLE [dbo].[EssaiOctet]"));
+                sql.ExecuterNonQuery(new SqlCommand("CREATE TABLE [dbo].[EssaiOctet] ([Octet] tinyint NOT NULL, [Court] smallint NOT NULL)"));
+                var insertion = new SqlCommand("INSERT INTO [dbo].[EssaiOctet] ([Octet], [Court]) VALUES (@octet, 300)");
+                insertion.Parameters.Add("@octet", SqlDbType.TinyInt).Value = (byte)255;
+                sql.ExecuterNonQuery(insertion);
+                using (var lecteur = sql.ExecuterSqlCommand(new SqlCommand("SELECT [Octet], [Court], CAST(7 AS tinyint) FROM [dbo].[EssaiOctet]")))
+                {
+                    Assert.True(lecteur.Read());
+                    Assert.Equal(255, lecteur.GetByte(0));
+                    Assert.Equal(300, lecteur.GetInt16(1));
+                    Assert.Equal(7, lecteur.GetByte(2));
+                }
+                Assert.Equal(220, Assert.Throws<SqlException>(() => sql.ExecuterNonQuery(new SqlCommand("INSERT INTO [dbo].[EssaiOctet] ([Octet], [Court]) VALUES (256, 0)"))).Number);
             }
         }
     }
