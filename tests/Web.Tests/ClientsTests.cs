@@ -1,9 +1,11 @@
 using System;
+using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web;
 using AutoMapper;
 using FendeVan.Clients.Quanedor.Core.Models;
+using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Web.App_Start;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper;
 using FendeVan.Clients.Quanedor.Web.Models;
@@ -75,6 +77,25 @@ namespace Web.Tests
             var client = kernel.Get<IClient>().ObtenirClients(policy.PolicyId).Single(c => c.InsuredId == assure.InsuredId);
             Assert.True(client.EstFumeur);
             Assert.Equal(FendeVan.Clients.Quanedor.Core.Types.Enums.IPAUnderwritingClassType.FumeurReguliers, client.classePreferentiel);
+        }
+
+        /// <summary>
+        /// An insured's type (a byte enum, a tinyint column) is saved and read back through the IPA
+        /// context, as the clients tab and the summary read it.
+        /// </summary>
+        [Fact]
+        public void Insured_type_is_saved_and_read_back_through_the_ipa_context()
+        {
+            SiteCatalog.Make();
+            HttpContext.Current = null;
+            var context = (IIPAFendeVanDbContext)NinjectWebCommon.GetKernel().Get<IFendeVanDbContextFactory>().Get(SchemaName.IPA);
+            var portfolio = new IPAPortfolioEx { Agent = new IPAAgentEx { IPA_ReseauId = 1, Code = "T" + Guid.NewGuid().ToString("N").Substring(0, 8), CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+            var policy = new IPAPolicyEx { Portfolio = portfolio, PolicyProductCode = "1037400001", EffectiveDate = DateTime.Today, PaymentMode = (int)PaymentMode.Monthly };
+            policy.Insureds.Add(new Insured { InsuredType = InsuredType.TitulaireOption, Participant = new IPAParticipantEx { Portfolio = portfolio, FirstName = "Anne", LastName = "Roy" } });
+            context.Policies.Add(policy);
+            context.SaveChanges();
+
+            Assert.Equal(InsuredType.TitulaireOption, context.Insureds.AsNoTracking().Single(i => i.PolicyId == policy.PolicyId).InsuredType);
         }
     }
 }
