@@ -805,22 +805,22 @@ static class Tds
     }
 
     /// <summary>The smallint columns that are SQL Server's tinyint (the catalog's domain, which PostgreSQL answers
-    /// as its base type): a table's column declared tinyint (read on a connection of its own, the reader being
-    /// open); a computed one (a cast, a union), whose type PostgreSQL does not tell, when its values fit one.</summary>
+    /// as its base type): all but a table's column declared smallint (read on a connection of its own, the reader
+    /// being open) and a computed one (a cast, a union: PostgreSQL does not tell its type) holding a value out of
+    /// 0 to 255.</summary>
     static HashSet<int> Tinyints(List<int> small, IReadOnlyList<Npgsql.Schema.NpgsqlDbColumn> schema, List<object[]> rows, string pg)
     {
         var tables = small.Select(c => (long)schema[c].TableOID).Where(x => x != 0).Distinct().ToArray();
-        var declared = new HashSet<(long, int)>();
+        var smallints = new HashSet<(long, int)>();
         if (tables.Length > 0)
         {
             using var connection = new NpgsqlConnection(pg);
             connection.Open();
-            using var command = new NpgsqlCommand("SELECT attrelid::int8, attnum FROM pg_attribute WHERE attrelid::int8 = ANY($1) AND atttypid = 'public.tinyint'::regtype", connection) { Parameters = { new() { Value = tables } } };
+            using var command = new NpgsqlCommand("SELECT attrelid::int8, attnum FROM pg_attribute WHERE attrelid::int8 = ANY($1) AND atttypid = 'smallint'::regtype", connection) { Parameters = { new() { Value = tables } } };
             using var r = command.ExecuteReader();
-            while (r.Read()) declared.Add((r.GetInt64(0), r.GetInt16(1)));
+            while (r.Read()) smallints.Add((r.GetInt64(0), r.GetInt16(1)));
         }
-        return small.Where(c => schema[c].TableOID != 0 ? declared.Contains((schema[c].TableOID, schema[c].ColumnAttributeNumber ?? 0))
-            : rows.All(x => x[c] is not short v || v is >= 0 and <= 255)).ToHashSet();
+        return small.Where(c => !smallints.Contains((schema[c].TableOID, schema[c].ColumnAttributeNumber ?? 0)) && rows.All(x => x[c] is not short v || v is >= 0 and <= 255)).ToHashSet();
     }
 
     static void WriteValue(TdsWriter w, object type, object v)
