@@ -33,6 +33,7 @@ namespace Web.Tests
         [Fact]
         public void Language_link_leads_from_each_home_page_to_the_other_language()
         {
+            SiteCatalog.Make();  // before the host's paths are set, which make Mono read the web's configuration
             lock (RouteTable.Routes)
             {
                 if (RouteTable.Routes.Count == 0)

@@ -22,6 +22,7 @@ namespace Web.Tests
         [Fact]
         public void Local_mode_names_the_family_of_a_protection_of_each_platform()
         {
+            SiteCatalog.Make();
             HttpContext.Current = null;
             Thread.CurrentThread.CurrentUICulture = new CultureInfo("fr-CA");
             var controleur = NinjectWebCommon.GetKernel().Get<LocalController>();

@@ -22,6 +22,8 @@ namespace Web.Tests
             typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static)
                 .SetValue(null, Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
             NinjectWebCommon.GetKernel();
+            // The statistics' queries read their connection string once, while it can be read.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(FendeVan.Clients.Quanedor.Web.DataAccess.RequeteStatistiques).TypeHandle);
             Database.Delete(ConfigurationManager.ConnectionStrings["FendeVan"].ConnectionString);
             MigrationsConfiguration.Start();
             return true;
