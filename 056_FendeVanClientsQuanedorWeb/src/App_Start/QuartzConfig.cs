@@ -17,23 +17,23 @@ namespace FendeVan.Clients.Quanedor.Web.App_Start
     /// </summary>
     public static class QuartzConfig
     {
-        public static IScheduler Scheduler { get; private set; }
+        private static IScheduler _scheduler;
 
         /// <summary>
         /// Creates the scheduler, schedules the jobs and starts it.
         /// </summary>
         public static void Start(IKernel kernel)
         {
-            Scheduler = new StdSchedulerFactory().GetScheduler().Result;
-            Scheduler.JobFactory = new NinjectJobFactory(kernel);
+            _scheduler = new StdSchedulerFactory().GetScheduler().Result;
+            _scheduler.JobFactory = new NinjectJobFactory(kernel);
             var jobs = new[] { typeof(ReportFileCleanUpJob), typeof(BusinessCardsCleanUpJob), typeof(DocumentsCleanupJob), typeof(InactivityJob) }
                 .Where(job => job != typeof(ReportFileCleanUpJob) || Convert.ToBoolean(ConfigurationManager.AppSettings["Quartz:ReportFileCleanUpEnabled"]));
             foreach (var job in jobs.Where(job => !string.IsNullOrEmpty(ConfigurationManager.AppSettings["Quartz:" + job.Name])))
             {
-                Scheduler.ScheduleJob(JobBuilder.Create(job).WithIdentity(job.Name).Build(),
+                _scheduler.ScheduleJob(JobBuilder.Create(job).WithIdentity(job.Name).Build(),
                     TriggerBuilder.Create().WithCronSchedule(ConfigurationManager.AppSettings["Quartz:" + job.Name]).Build()).Wait();
             }
-            Scheduler.Start().Wait();
+            _scheduler.Start().Wait();
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace FendeVan.Clients.Quanedor.Web.App_Start
         /// </summary>
         public static void Stop()
         {
-            Scheduler?.Shutdown(true).Wait();
+            _scheduler?.Shutdown(true).Wait();
         }
 
         /// <summary>
