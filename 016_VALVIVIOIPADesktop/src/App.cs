@@ -74,6 +74,8 @@ namespace VALVIVIO.IPA.Desktop
             _kernel.Load(typeof(VALVIVIO.IPA.Desktop.Ninject.CoreModule).Assembly);
             _kernel.Load(typeof(VALVIVIO.IPA.UpdateConcept.Injection.NinjectModule).Assembly);
             _kernel.Load(typeof(FendeVan.Desktop.CoreNew.Infrastructure.Ninject.CoreModule).Assembly);
+            // The core's [Bind] attribute bindings, under the modules' own.
+            VALVIVIO.IPA.Desktop.Ninject.CoreModule.LoadAttributeBindings(_kernel);
             // The resolver is taken from the kernel only after all three module assemblies are
             // loaded.
             DependencyResolver.SetResolver(_kernel.Get<IDependencyResolver>());

@@ -47,6 +47,9 @@ namespace Desktop.Tests
             Assert.NotNull(kernel.Get<IDatabaseProvider>());
             Assert.NotNull(kernel.Get<IIllustrationServer>());
             Assert.NotNull(kernel.Get<IConciergeConcept>());
+            // The synchronisation handlers, whose helpers the core's [Bind] attributes bind.
+            Assert.NotNull(kernel.Get<IAsyncRequestHandler<FendeVan.Core.Workflows.Synchronization.Commands.SyncSetPortfolioCommand, FendeVan.Core.Workflows.Synchronization.Commands.SyncSetPortfolioCommandResponse>>());
+            Assert.NotNull(kernel.Get<IAsyncRequestHandler<FendeVan.Core.Workflows.Synchronization.Commands.SyncValidatePortfolioCommand, FendeVan.Core.Workflows.Synchronization.Commands.SyncValidatePortfolioCommandResponse>>());
 
             Assert.IsType<FendeVan.Core.Engines.Validation.ValidatorFactory>(kernel.Get<FendeVan.Core.Engines.Validation.IFendeVanValidatorFactory>());
             Assert.IsType<FendeVan.Clients.Quanedor.Core.Infrastructure.AutoMapper.PersistenceWorkflowAutoMapperConfiguration>(
@@ -78,6 +81,7 @@ namespace Desktop.Tests
             });
             kernel.Load(typeof(VALVIVIO.IPA.UpdateConcept.Injection.NinjectModule).Assembly);
             kernel.Load(typeof(FendeVan.Desktop.CoreNew.Infrastructure.Ninject.CoreModule).Assembly);
+            CoreModule.LoadAttributeBindings(kernel);
             FendeVantaticKernel.Kernel = kernel;
             return kernel;
         }

@@ -72,12 +72,12 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                 role.Permissions.Add(new PermissionInformation() { Name = fonc });
             }
             // AllowGet is required because this GET action returns JSON, which MVC otherwise
-            // refuses.
+            // refuses. The names are those of 034's IPAAgentClaims, which the desktop reads.
             return Json(
                 new
                 {
-                    Prenom = profil.Prenom,
-                    Nom = profil.Nom,
+                    FirstName = profil.Prenom,
+                    LastName = profil.Nom,
                     DesktopToken = createDesktopTokenResponse.Data.DesktopToken,
                     AgentCode = profil.CodeUtilisateur,
                     Roles = new List<RoleInformation>
@@ -85,7 +85,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                             role
                         }
                     ,
-                    NetworkId = profil.CodeReseau
+                    CodeReseau = profil.CodeReseau
                 },
                 JsonRequestBehavior.AllowGet
             );

@@ -35,11 +35,11 @@ namespace FendeVan.Desktop.CoreNew.Helpers
             // over Updater.
             if (Directory.Exists(Path.Combine(sPath, "UpdaterNouveau")))
             {
-                updaterPath = Path.Combine(updaterPath, @"UpdaterNouveau\VALVIVIO.IPA.Desktop.Updater.exe");
+                updaterPath = Path.Combine(sPath, @"UpdaterNouveau\VALVIVIO.IPA.Desktop.Updater.exe");
             }
             else
             {
-                updaterPath = Path.Combine(updaterPath, @"Updater\VALVIVIO.IPA.Desktop.Updater.exe");
+                updaterPath = Path.Combine(sPath, @"Updater\VALVIVIO.IPA.Desktop.Updater.exe");
             }
 
             return updaterPath;

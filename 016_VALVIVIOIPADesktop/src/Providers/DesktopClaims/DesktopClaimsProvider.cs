@@ -157,16 +157,20 @@ namespace VALVIVIO.IPA.Desktop.Providers.DesktopClaims
         }
 
         /// <summary>
-        /// Deletes every local role and stores only the name of the first role in the claims.
+        /// Deletes every local role, with the agents' links to it (the guest's role, which the seed
+        /// gives it: the foreign key does not cascade), and stores only the name of the first role
+        /// in the claims.
         /// </summary>
         private async Task ExtraireRole(IPAAgentClaims agentClaims)
         {
             var dbContext = _dbContextFactory.Get(FendeVan.Core.Models.Constants.SchemaName.FendeVan) as IPAFendeVanDbContext;
             var dbRoles = dbContext.Roles;
-            // Remove inside the enumeration of the same DbSet relies on the set's enumeration not
-            // being affected by marking entities deleted.
-            foreach (var role in dbRoles)
+            foreach (var role in dbRoles.Include(r => r.AgentRoles).ToList())
             {
+                foreach (var agentRole in role.AgentRoles.ToList())
+                {
+                    dbContext.AgentRoles.Remove(agentRole);
+                }
                 dbRoles.Remove(role);
             }
             dbRoles.Add(new Role() { Name = agentClaims.Roles.First().Name });

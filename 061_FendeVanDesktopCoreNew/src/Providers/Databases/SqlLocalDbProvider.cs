@@ -177,9 +177,10 @@ namespace FendeVan.Desktop.CoreNew.Providers.Databases
                 return;
             }
 
-            // Make connection settings writable.
+            // Make connection settings writable (Mono's elements have no such field and are
+            // writable as loaded).
             FieldInfo fi = typeof(ConfigurationElement).GetField("_bReadOnly", BindingFlags.NonPublic | BindingFlags.Instance);
-            fi.SetValue(connectionStringSettings, false);
+            fi?.SetValue(connectionStringSettings, false);
 
             connectionStringSettings.ConnectionString = GetConnectionString(DbName);
             connectionStringSettings.ProviderName = "System.Data.SqlClient";

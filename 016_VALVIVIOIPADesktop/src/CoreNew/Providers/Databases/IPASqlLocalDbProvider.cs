@@ -14,7 +14,9 @@ namespace VALVIVIO.IPA.Desktop.CoreNew.Providers.Databases
 {
     /// <summary>
     /// Keeps a per-user LocalDB instance named Calcul running and attaches the newest bundled mdf
-    /// from the BD folder next to the assembly, copied into the data folder.
+    /// from the BD folder next to the assembly, copied into the data folder; with the
+    /// LocalDb:ServerConnectionString setting, makes the catalog on that server from the BD folder's
+    /// Calcul script instead.
     /// </summary>
     public class IPASqlLocalDbProvider : IDatabaseProvider
     {
@@ -27,6 +29,18 @@ namespace VALVIVIO.IPA.Desktop.CoreNew.Providers.Databases
         /// </summary>
         private readonly string _dbBasePath =
             $"{Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)}\\Quanedor\\Illustration\\Database\\";
+
+        /// <summary>
+        /// A non-empty LocalDb:ServerConnectionString app setting (server and login, no catalog)
+        /// points the Calcul connection at that server instead of the LocalDB file, as
+        /// SqlLocalDbProvider does for the FendeVan database.
+        /// </summary>
+        private readonly string _serverConnectionString = ConfigurationManager.AppSettings["LocalDb:ServerConnectionString"];
+
+        /// <summary>
+        /// The script that makes the calculation catalog's tables and rows, in the BD folder.
+        /// </summary>
+        private const string ScriptCalcul = "Calcul.sql";
 
         private const string DbName = "IPALocal";
 
@@ -139,6 +153,12 @@ namespace VALVIVIO.IPA.Desktop.CoreNew.Providers.Databases
 
         public void CreateUserDatabase()
         {
+            if (!string.IsNullOrEmpty(_serverConnectionString))
+            {
+                CreateServerDatabase();
+                return;
+            }
+
             try
             {
                 var latestDbPath = GetLatestDatabase();
@@ -167,6 +187,30 @@ namespace VALVIVIO.IPA.Desktop.CoreNew.Providers.Databases
             }
         }
 
+        /// <summary>
+        /// Creates the catalog on the server when it is missing, then runs the Calcul script in it
+        /// (the script drops and makes its tables again, so each start loads it whole).
+        /// </summary>
+        private void CreateServerDatabase()
+        {
+            using (var connection = new SqlConnection(string.Format("{0};Initial Catalog=master", _serverConnectionString)))
+            {
+                connection.Open();
+                var command = connection.CreateCommand();
+                command.CommandText = $"IF DB_ID(@nom) IS NULL CREATE DATABASE [{DbName}]";
+                command.Parameters.AddWithValue("@nom", DbName);
+                command.ExecuteNonQuery();
+            }
+
+            using (var connection = new SqlConnection(GetConnectionString(DbName)))
+            {
+                connection.Open();
+                var command = connection.CreateCommand();
+                command.CommandText = File.ReadAllText(Path.Combine(GetSourceDbPath(), ScriptCalcul));
+                command.ExecuteNonQuery();
+            }
+        }
+
         public void RunMigrations()
         {
             throw new NotSupportedException();
@@ -185,8 +229,9 @@ namespace VALVIVIO.IPA.Desktop.CoreNew.Providers.Databases
             var configProperty = typeof(ConfigurationElement).GetField("_bReadOnly",
                 BindingFlags.NonPublic | BindingFlags.Instance);
 
-            // Allow property changes in sections
-            configProperty.SetValue(connectionStringInConfig, false);
+            // Allow property changes in sections (Mono's elements have no such field and are
+            // writable as loaded)
+            configProperty?.SetValue(connectionStringInConfig, false);
 
             // Replace DB Name and path
             connectionStringInConfig.ConnectionString = GetConnectionString(DbName);
@@ -230,6 +275,9 @@ namespace VALVIVIO.IPA.Desktop.CoreNew.Providers.Databases
 
         public string GetConnectionString(string databaseFileName)
         {
+            if (!string.IsNullOrEmpty(_serverConnectionString))
+                return string.Format("{0};Initial Catalog={1}", _serverConnectionString, DbName);
+
             return string.Format(ConnectionStringIntegratedSecurity, DbInstanceName,
                 Path.Combine(_dbBasePath, databaseFileName), DbName);
         }

@@ -27,6 +27,19 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
         {
             AddGuestRole(context);
             AddGuestAgent(context);
+            AddPermissionCategory(context);
+        }
+
+        /// <summary>
+        /// Adds the permission category "Illustration" to a catalog that has none: the first (id 1),
+        /// under which the desktop's DesktopClaimsProvider stores the signed-in agent's permissions.
+        /// </summary>
+        public static void AddPermissionCategory(FendeVanDbContext context)
+        {
+            if (!context.PermissionCategories.Any())
+            {
+                context.PermissionCategories.Add(new PermissionCategory { Name = "Illustration" });
+            }
         }
 
         /// <summary>
