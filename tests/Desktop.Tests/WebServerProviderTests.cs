@@ -16,10 +16,11 @@ namespace Desktop.Tests
             var provider = new WebServerProvider(new WebServerIisExpress { Port = 8123 });
 
             Assert.Equal("http://localhost:8123/", provider.GetLocalBaseAddress);
-            Assert.Equal("https://illustration.test/ipa/", provider.GetBaseRemoteServerAddress);
+            Assert.Equal("https://illustration.test/ipa", provider.GetBaseRemoteServerAddress);
             Assert.Equal("https://illustration.test", provider.GetRemoteServerHost);
-            // The claims page hangs under the remote site's path, kept by its trailing slash.
-            Assert.Equal("https://illustration.test/ipa/agent/claimsdesktop", provider.GetBaseClaimsDesktopAddress);
+            // The claims page takes the place of the remote address's last segment, so it does not
+            // lie under it (the browser signs in again on a page under it).
+            Assert.Equal("https://illustration.test/agent/claimsdesktop", provider.GetBaseClaimsDesktopAddress);
         }
     }
 }

@@ -12,13 +12,14 @@ namespace FendeVan.Core.Tools
         /// Data to hash
         /// </param>
         /// <returns>
-        /// The hashed value of the data
+        /// The hashed value of the data, in base 64 (read as UTF-8, the hash's bytes lost those that
+        /// make no character and kept NUL characters, which the desktop token saved and sent on)
         /// </returns>
         public string Hash(string data)
         {
             var sha512 = SHA512.Create();
             var hashedValue = sha512.ComputeHash(Encoding.UTF8.GetBytes(data));
-            return Encoding.UTF8.GetString(hashedValue);
+            return System.Convert.ToBase64String(hashedValue);
         }
 
         public string HashWithSeed(string data, string seed)
@@ -30,7 +31,7 @@ namespace FendeVan.Core.Tools
         {
             var sha512 = SHA512.Create();
             var hashedValue = sha512.ComputeHash(Encoding.UTF8.GetBytes(data));
-            return Encoding.UTF8.GetString(hashedValue);
+            return System.Convert.ToBase64String(hashedValue);
         }
     }
 }
