@@ -12,8 +12,8 @@ namespace FendeVan.Core.Tools
         /// Data to hash
         /// </param>
         /// <returns>
-        /// The hashed value of the data, in base 64 (read as UTF-8, the hash's bytes lost those that
-        /// make no character and kept NUL characters, which the desktop token saved and sent on)
+        /// The hashed value of the data, in base 64 (the hash's bytes read as UTF-8 lost those that
+        /// make no character and kept NUL characters)
         /// </returns>
         public string Hash(string data)
         {
