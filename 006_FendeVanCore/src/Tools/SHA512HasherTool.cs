@@ -12,13 +12,14 @@ namespace FendeVan.Core.Tools
         /// Data to hash
         /// </param>
         /// <returns>
-        /// The hashed value of the data
+        /// The hashed value of the data, in base 64 (the hash's bytes read as UTF-8 lost those that
+        /// make no character and kept NUL characters)
         /// </returns>
         public string Hash(string data)
         {
             var sha512 = SHA512.Create();
             var hashedValue = sha512.ComputeHash(Encoding.UTF8.GetBytes(data));
-            return Encoding.UTF8.GetString(hashedValue);
+            return System.Convert.ToBase64String(hashedValue);
         }
 
         public string HashWithSeed(string data, string seed)
@@ -30,7 +31,7 @@ namespace FendeVan.Core.Tools
         {
             var sha512 = SHA512.Create();
             var hashedValue = sha512.ComputeHash(Encoding.UTF8.GetBytes(data));
-            return Encoding.UTF8.GetString(hashedValue);
+            return System.Convert.ToBase64String(hashedValue);
         }
     }
 }
