@@ -12,6 +12,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers
     /// Maps product codes to display names through the illustration resource tool. The code list
     /// depends on the caller's permission mode.
     /// </summary>
+    [Bind]
     public class ProductCodeHelper : IProductCodeHelper
     {
         private readonly IMediator _mediator;
