@@ -18,6 +18,8 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             // Every binding is a singleton, so one instance serves all requests and must not keep
             // per-request state.
             Bind<IDesktopTokenCommandHelper>().To<DesktopTokenCommandHelper>().InSingletonScope();
+            // The core's own, which the core's desktop-token commands and agent claims helper take.
+            Bind<FendeVan.Core.Workflows.DesktopTokens.Commands.Helpers.IDesktopTokenCommandHelper>().To<FendeVan.Core.Workflows.DesktopTokens.Commands.Helpers.DesktopTokenCommandHelper>().InSingletonScope();
             // The agent's role and delegate links and business cards, which the agents' command helper writes (as the
             // desktop's CommandHelperModule binds them).
             Bind<IAgentRolesCommandHelper>().To<AgentRolesCommandHelper>().InSingletonScope();

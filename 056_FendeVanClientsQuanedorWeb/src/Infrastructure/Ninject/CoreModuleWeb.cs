@@ -85,6 +85,8 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<FendeVan.Core.Workflows.PolicyProducts.Managers.CovOptionProducts.ICovOptionProductManager>().To<FendeVan.Core.Workflows.PolicyProducts.Managers.CovOptionProducts.CovOptionProductManager>().InSingletonScope();
             Bind<FendeVan.Core.Workflows.PolicyProducts.Managers.CoverageProducts.ICoverageProductManager>().To<FendeVan.Core.Workflows.PolicyProducts.Managers.CoverageProducts.CoverageProductManager>().InSingletonScope();
             Bind<FendeVan.Core.Workflows.PolicyProducts.Managers.CostOfInsurance.ICostOfInsuranceManager>().To<FendeVan.Core.Workflows.PolicyProducts.Managers.CostOfInsurance.CostOfInsuranceManager>().InSingletonScope();
+            // The annuity product manager (the graphs, the annuity transactions), the core's only one.
+            Bind<FendeVan.Core.Workflows.PolicyProducts.Managers.ProductGroups.IPolicyAnnuityProductManager>().To<FendeVan.Core.Workflows.PolicyProducts.Managers.ProductGroups.TalbeRioPolicyProductManager>().InSingletonScope();
             Bind<IPolicyProductsRepository>().To<PolicyProductsFromXmlFilesRepository>().InSingletonScope().WithConstructorArgument("filesPath", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data", "PolicyProducts"));
             // The files are read as the Quanedor products they are: the web's factory finds the IPA
             // models, and the coverage, cov option and underwriting class products take the IPA

@@ -45,6 +45,10 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Rebind<IAgeFromInsuredHelper>().To<AgeFromInsuredHelper>().InSingletonScope();
             Rebind<ITemplateDocumentMapper>().To<TemplateDocumentMapper>().InSingletonScope();
             Bind<IIllustrationRequestTemplatesRepository>().To<IllustrationRequestTemplatesFromXmlFilesRepository>().InSingletonScope().WithConstructorArgument("filesPath", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data", "ProductGroups", "RequestTemplates"));
+            // The new business submission's template and the jurisdictions, read from App_Data as the request templates
+            // (none is shipped: an empty template, no jurisdiction list).
+            Bind<IIllustrationNewBusinessRequestTemplateRepository>().To<IllustrationNewBusinessRequestTemplatesFromXmlFilesRepository>().InSingletonScope().WithConstructorArgument("filePath", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data", "ProductGroups", "NewBusinessTemplates"));
+            Bind<IJurisdictionsRepository>().To<JurisdictionsRepository>().InSingletonScope().WithConstructorArgument("jurisdictionsFilePath", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data", "Jurisdictions.xml"));
             Rebind<IIllustrationRequestTemplatesFactory>().To<IllustrationRequestTemplatesFactory>().InSingletonScope();
             
             // The request, response and data provider types are singletons too, so a single
