@@ -49,6 +49,8 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Rebind<IPersistenceHelper>().To<PersistenceHelper>().InSingletonScope();
             Bind<IPersistenceMappingHelper>().To<PersistenceMappingHelper>().InSingletonScope();
             Bind<ICaseTransactionHelper>().To<CaseTransactionHelper>().InSingletonScope();
+            // The annuity amounts (the TalbeRio GetExpectedAmountQuery, GetAvailableAmountQuery).
+            Bind<IAnnuityCaseTransactionHelper>().To<AnnuityCaseTransactionHelper>().InSingletonScope();
             Bind<IReportDataDocumentHelper>().To<ReportDataDocumentHelper>().InSingletonScope();
             Rebind<IGuidHelper>().To<GuidHelper>().InSingletonScope();  // the core's [Bind] binds it too
             // The core's [Bind] binds the core's generator and, inherited, the client's: the client's stands.

@@ -23,16 +23,19 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Helpers
         private readonly ICurrentInformationService currentInformationService;
 
         private readonly IDataProviderHelper dataProviderHelper;
+        private readonly IAnnuityDataProviderHelper annuityDataProviderHelper;
         private readonly IMediator mediator;
 
         public AnnuityCaseTransactionHelper(IDataProviderFactory dataProviderFactory,
                                                 ICurrentInformationService currentInformationService,
-                                                IDataProviderHelper dataProviderHelper,IMediator mediator
+                                                IDataProviderHelper dataProviderHelper,IMediator mediator,
+                                                IAnnuityDataProviderHelper annuityDataProviderHelper
                                             )
         {
             this.dataProviderFactory = dataProviderFactory;
             this.currentInformationService = currentInformationService;
             this.dataProviderHelper = dataProviderHelper;
+            this.annuityDataProviderHelper = annuityDataProviderHelper;
             this.mediator = mediator;
         }
 
@@ -66,7 +69,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Helpers
                 var age = caseTransactionEntity.GetStartAge();
                 var indexOfAge =
                     await
-                        dataProviderHelper.AnnuityIndexOfAgeFromAgeAsync(caseTransactionEntity.Annuity.PolicyId,
+                        annuityDataProviderHelper.AnnuityIndexOfAgeFromAgeAsync(caseTransactionEntity.Annuity.PolicyId,
                             age.GetValueOrDefault());
 
                 // A start age outside the calc range gives a negative index, which yields 0
@@ -100,7 +103,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Helpers
             {
                 var age = caseTransactionEntity.GetStartAge();
                 var indexOfAge =
-                    dataProviderHelper.AnnuityIndexOfAgeFromAge(caseTransactionEntity.Annuity.PolicyId,
+                    annuityDataProviderHelper.AnnuityIndexOfAgeFromAge(caseTransactionEntity.Annuity.PolicyId,
                         age.GetValueOrDefault());
 
                 if (indexOfAge < 0)
