@@ -45,6 +45,11 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Rebind<IAdjustmentHelper>().To<AdjustmentHelper>().InSingletonScope();
             Bind<IPortfolioAuthorizeHelper>().To<PortfolioAuthorizeHelper>().InSingletonScope();
             Bind<IGenerateReportHelper>().To<GenerateReportHelper>().InSingletonScope();
+            // The report graphs' renderer, PhantomJS with highcharts-convert.js: the stand-in stubs/PhantomJS, which the
+            // site's build puts beside the web's assembly.
+            var bin = System.IO.Path.GetDirectoryName(new System.Uri(typeof(HelperModule).Assembly.CodeBase).LocalPath);
+            Bind<FendeVan.Core.Engines.Charts.IHighchartsGenerator>().To<FendeVan.Core.Engines.Charts.HighchartsExecutable>().InSingletonScope()
+                .WithConstructorArgument("phantomJsPath", System.IO.Path.Combine(bin, "phantomjs.exe")).WithConstructorArgument("scriptsPath", bin);
             Bind<IReportFileHelper>().To<ReportFileHelper>().InSingletonScope();
             Rebind<IPersistenceHelper>().To<PersistenceHelper>().InSingletonScope();
             Bind<IPersistenceMappingHelper>().To<PersistenceMappingHelper>().InSingletonScope();

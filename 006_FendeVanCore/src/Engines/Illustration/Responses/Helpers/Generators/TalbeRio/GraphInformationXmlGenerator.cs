@@ -19,9 +19,9 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators.TalbeR
     public class GraphInformationXmlGenerator : IGraphInformationXmlGenerator
     {
         private readonly IMediator _mediator;
-        private readonly IHighchartsSvgGenerator _highchartsSvgGenerator;
+        private readonly IHighchartsGenerator _highchartsSvgGenerator;
 
-        public GraphInformationXmlGenerator(IMediator mediator, IHighchartsSvgGenerator highchartsSvgGenerator)
+        public GraphInformationXmlGenerator(IMediator mediator, IHighchartsGenerator highchartsSvgGenerator)
         {
             _mediator = mediator;
             _highchartsSvgGenerator = highchartsSvgGenerator;
