@@ -45,10 +45,17 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Rebind<IAdjustmentHelper>().To<AdjustmentHelper>().InSingletonScope();
             Bind<IPortfolioAuthorizeHelper>().To<PortfolioAuthorizeHelper>().InSingletonScope();
             Bind<IGenerateReportHelper>().To<GenerateReportHelper>().InSingletonScope();
+            // The report graphs' renderer, PhantomJS with highcharts-convert.js: the stand-in stubs/PhantomJS, which the
+            // site's build puts beside the web's assembly.
+            var bin = System.IO.Path.GetDirectoryName(new System.Uri(typeof(HelperModule).Assembly.CodeBase).LocalPath);
+            Bind<FendeVan.Core.Engines.Charts.IHighchartsGenerator>().To<FendeVan.Core.Engines.Charts.HighchartsExecutable>().InSingletonScope()
+                .WithConstructorArgument("phantomJsPath", System.IO.Path.Combine(bin, "phantomjs.exe")).WithConstructorArgument("scriptsPath", bin);
             Bind<IReportFileHelper>().To<ReportFileHelper>().InSingletonScope();
             Rebind<IPersistenceHelper>().To<PersistenceHelper>().InSingletonScope();
             Bind<IPersistenceMappingHelper>().To<PersistenceMappingHelper>().InSingletonScope();
             Bind<ICaseTransactionHelper>().To<CaseTransactionHelper>().InSingletonScope();
+            // The annuity amounts (the TalbeRio GetExpectedAmountQuery, GetAvailableAmountQuery).
+            Bind<IAnnuityCaseTransactionHelper>().To<AnnuityCaseTransactionHelper>().InSingletonScope();
             Bind<IReportDataDocumentHelper>().To<ReportDataDocumentHelper>().InSingletonScope();
             Rebind<IGuidHelper>().To<GuidHelper>().InSingletonScope();  // the core's [Bind] binds it too
             // The core's [Bind] binds the core's generator and, inherited, the client's: the client's stands.
