@@ -35,6 +35,16 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             // Both interfaces share one singleton instance.
             Bind<IAsyncRequestHandler<IPAPolicyExQuery, IPAPolicyExQueryResponse>, IRequestHandler<IPAPolicyExQuery, IPAPolicyExQueryResponse>>().To<IPAPolicyExQueryHandler>().InSingletonScope();
             Bind<IAsyncRequestHandler<IPAPolicyExMinQuery, IPAPolicyExMinQueryResponse>>().To<IPAPolicyExMinQueryHandler>().InSingletonScope();
+
+            // The desktop's services (ServicesDesktopController): 014's case list, the core's update
+            // list, 055's concept updates (on the concept context 032's module binds).
+            Bind<IAsyncRequestHandler<FendeVan.Clients.Quanedor.Core.Workflows.Synchronization.Queries.SyncPortfolioDisplayInfoQuery, FendeVan.Clients.Quanedor.Core.Workflows.Synchronization.Queries.SyncPortfolioDisplayInfoQueryResponse>>()
+                .To<FendeVan.Clients.Quanedor.Core.Workflows.Synchronization.Queries.SyncPortfolioDisplayInfoQueryHandler>().InSingletonScope();
+            Bind<IAsyncRequestHandler<FendeVan.Core.Workflows.UpdateService.Queries.GetUpdateListQuery, FendeVan.Core.Workflows.UpdateService.Queries.GetUpdateListQueryResponse>>()
+                .To<FendeVan.Core.Workflows.UpdateService.Queries.GetUpdateListQueryHandler>().InSingletonScope();
+            Bind<VALVIVIO.IPA.UpdateConcept.BusinessWorkflow.IUpdateConcept>().To<VALVIVIO.IPA.UpdateConcept.BusinessWorkflow.UpdateConcept>();
+            Bind<VALVIVIO.IPA.UpdateConcept.BusinessComponent.IUpdateConcept>().To<VALVIVIO.IPA.UpdateConcept.BusinessComponent.UpdateConcept>();
+            Bind<VALVIVIO.IPA.UpdateConcept.DatabaseContext.IConceptDbContextFactory>().To<VALVIVIO.IPA.UpdateConcept.DatabaseContext.ConceptDbContextFactory>();
         }
     }
 }

@@ -334,7 +334,8 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
         }
       }
 
-      // persist portfolio graph
+      // persist portfolio graph into the saved copies (Snapshot), where the case list, the
+      // download and the sync date read the synchronised case (Operation was the working copy)
       if (
         (await _portfolioPersistence.PersistPortfolio(new PersistPortfolioRequest
         {
@@ -342,7 +343,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
           CaseName = destPortfolioEntity.Name,
           ForceSameCaseName = true,
           SourceSchema = SchemaName.Common,
-          DestinationSchema = SchemaName.Operation,
+          DestinationSchema = SchemaName.Snapshot,
           IsSyncCase = true
         })).ValidationMessages.HasErrors())
       {
