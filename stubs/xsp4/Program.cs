@@ -201,7 +201,7 @@ namespace Mono.WebServer.XSP
             _query = mark < 0 ? string.Empty : rawUrl.Substring(mark + 1);
         }
 
-        /// <summary>Reads the request line, the headers and a body of Content-Length bytes; null on an empty connection.</summary>
+        /// <summary>Reads the request line, the headers and a body of Content-Length bytes or of chunks; null on an empty connection.</summary>
         public static Request Read(TcpClient client)
         {
             var stream = client.GetStream();
@@ -216,9 +216,29 @@ namespace Mono.WebServer.XSP
                 if (colon > 0) headers.Add(new KeyValuePair<string, string>(header.Substring(0, colon).Trim(), header.Substring(colon + 1).Trim()));
             }
             var length = headers.Where(h => h.Key.Equals("Content-Length", StringComparison.OrdinalIgnoreCase)).Select(h => int.Parse(h.Value)).FirstOrDefault();
-            var body = new byte[length];
-            for (int read = 0, n; read < length && (n = stream.Read(body, read, length - read)) > 0; read += n) { }
+            var body = ReadBytes(stream, length);
+            // A chunked body (HttpClient's JSON posts): each chunk's hexadecimal size, its bytes, until
+            // size 0; the request then carries its length as a Content-Length body would.
+            if (headers.Any(h => h.Key.Equals("Transfer-Encoding", StringComparison.OrdinalIgnoreCase) && h.Value.IndexOf("chunked", StringComparison.OrdinalIgnoreCase) >= 0))
+            {
+                var chunks = new MemoryStream();
+                for (int size; (size = Convert.ToInt32(ReadLine(stream).Split(';')[0].Trim(), 16)) > 0; ReadLine(stream))
+                {
+                    chunks.Write(ReadBytes(stream, size), 0, size);
+                }
+                while (!string.IsNullOrEmpty(ReadLine(stream))) { }
+                body = chunks.ToArray();
+                headers.RemoveAll(h => h.Key.Equals("Transfer-Encoding", StringComparison.OrdinalIgnoreCase) || h.Key.Equals("Content-Length", StringComparison.OrdinalIgnoreCase));
+                headers.Add(new KeyValuePair<string, string>("Content-Length", body.Length.ToString()));
+            }
             return new Request(client, stream, parts[0], parts.Length > 1 ? parts[1] : "/", parts.Length > 2 ? parts[2] : "HTTP/1.0", headers, body);
+        }
+
+        private static byte[] ReadBytes(Stream stream, int length)
+        {
+            var bytes = new byte[length];
+            for (int read = 0, n; read < length && (n = stream.Read(bytes, read, length - read)) > 0; read += n) { }
+            return bytes;
         }
 
         private static string ReadLine(Stream stream)

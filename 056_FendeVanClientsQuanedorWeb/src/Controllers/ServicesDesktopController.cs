@@ -72,7 +72,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         public async Task<ActionResult> Cases()
         {
             var requete = await Lire<SyncCaseDisplayInfoRequest>(r => r.AgentCode);
-            return requete == null ? JetonInvalide() : Repondre((await _mediator.RequestAsync(new SyncPortfolioDisplayInfoQuery { AgentCode = requete.AgentCode })).Data.DisplayInformations);
+            return requete == null ? JetonInvalide() : Repondre((await _mediator.RequestAsync(new SyncPortfolioDisplayInfoQuery { AgentCode = requete.AgentCode })).Data.DisplayInformations, Reglages);
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                 PortfolioId = requete.PortfolioId,
                 AgentCode = requete.AgentCode,
                 SynchronizationActionLocation = requete.SynchronizationActionLocation
-            })).Data);
+            })).Data, Reglages);
         }
 
         /// <summary>
@@ -104,7 +104,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                 AdditionalEntities = requete.AdditionalEntities,
                 AgentCode = requete.AgentCode,
                 SynchronizationActionLocation = requete.SynchronizationActionLocation
-            })).Data);
+            })).Data, Reglages);
 #pragma warning restore CS0618
         }
 
@@ -115,7 +115,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         public async Task<ActionResult> SetSyncDate()
         {
             var requete = await Lire<SyncCaseServerRequest>(r => r.AgentCode);
-            return requete == null ? JetonInvalide() : Repondre((await _mediator.RequestAsync(new SyncSetSyncDateCommand { PortfolioServerId = requete.CaseServerId })).Data);
+            return requete == null ? JetonInvalide() : Repondre((await _mediator.RequestAsync(new SyncSetSyncDateCommand { PortfolioServerId = requete.CaseServerId })).Data, Reglages);
         }
 
         #endregion
@@ -239,9 +239,12 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             return Content("Invalid token.");
         }
 
-        private ActionResult Repondre(object valeur)
+        /// <summary>
+        /// The value in JSON; the update and concept clients read plain JSON (no entity proxy types).
+        /// </summary>
+        private ActionResult Repondre(object valeur, JsonSerializerSettings reglages = null)
         {
-            return Content(JsonConvert.SerializeObject(valeur, Reglages), "application/json");
+            return Content(JsonConvert.SerializeObject(valeur, reglages ?? new JsonSerializerSettings()), "application/json");
         }
     }
 }
