@@ -56,9 +56,9 @@ namespace FendeVan.Desktop.Updater.Engines.UpdateService.UpdateActions
         public override void Execute()
         {
             var codeBase = (Assembly.GetEntryAssembly().GetName().CodeBase);
-            // CodeBase is a file URI, so the directory is turned back into a local path through
-            // Uri.
-            var localPath = new Uri(Path.GetDirectoryName(codeBase)).LocalPath;
+            // CodeBase is a file URI, so it is turned back into a local path through Uri before its
+            // directory is taken (the directory of the URI itself, "file:/..." on Mono, is no URI).
+            var localPath = Path.GetDirectoryName(new Uri(codeBase).LocalPath);
             localPath = $"{localPath}{Path.DirectorySeparatorChar}..";
             _log.DebugFormat("{0} rootFolder : {1}", MethodBase.GetCurrentMethod(), localPath);
             try
