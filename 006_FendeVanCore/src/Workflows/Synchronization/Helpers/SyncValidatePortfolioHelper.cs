@@ -100,7 +100,9 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
                 }
             }
             _log.Debug("Agent codes on both cases are valid.");
-            commandResponse.SyncStatus = SynchronizationStatus.Documents_Technical_Error;
+            // Every check passed: the case can be synchronised (SyncSetPortfolioHelper asks Valid;
+            // the technical error here refused every second upload of a case).
+            commandResponse.SyncStatus = SynchronizationStatus.Valid;
             return commandResponse;
         }
         #endregion
