@@ -21,7 +21,7 @@ namespace Web.Tests
             var kernel = NinjectWebCommon.GetKernel();
             var controllers = typeof(NinjectWebCommon).Assembly.GetTypes().Where(t => typeof(Controller).IsAssignableFrom(t) && !t.IsAbstract).ToList();
 
-            Assert.Equal(24, controllers.Count);
+            Assert.Equal(25, controllers.Count);
             var failures = controllers.Select(t => { try { kernel.Get(t); return null; } catch (System.Exception e) { return t.Name + ": " + e.GetBaseException().Message; } }).Where(m => m != null).ToList();
             Assert.True(failures.Count == 0, string.Join("\n\n", failures));
         }
