@@ -110,12 +110,13 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Responses.DataProv
         public async Task<bool> GetCalcFlag(int policyId, string calcKey, int entityId = 0, EntityType entityType = EntityType.Policy)
         {
             // Only policy-level flags can be read without an entity ID, so an ID of zero is
-            // refused for any other entity type.
-            if (entityId == 0 && entityType != EntityType.Policy)
+            // refused for any other entity type (None is the policy's, as IDataProvider's callers send it).
+            if (entityId == 0 && entityType != EntityType.Policy && entityType != EntityType.None)
                 throw new Exception("Entity ID is missing");
 
             switch (entityType)
             {
+                case EntityType.None:
                 case EntityType.Policy:
                     return await GetCaseCalcFlag(policyId, calcKey);
                 case EntityType.Insured:
