@@ -18,6 +18,7 @@ namespace Web.Tests
         [Fact]
         public void Kernel_builds_the_guest_sign_in_and_the_guest_agent_creation()
         {
+            SiteCatalog.Make();
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();
 

@@ -25,6 +25,7 @@ namespace Web.Tests
         [Fact]
         public void Kernel_builds_the_handlers_of_the_web_and_Quanedor_modules()
         {
+            SiteCatalog.Make();
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();
 

@@ -21,6 +21,7 @@ namespace Web.Tests
         [Fact]
         public void Kernel_gives_the_Quanedor_data_provider_and_the_insured_coverage_adjustor()
         {
+            SiteCatalog.Make();
             HttpContext.Current = null;
             var kernel = NinjectWebCommon.GetKernel();
 

@@ -16,11 +16,6 @@ namespace Web.Tests
     {
         private static readonly Lazy<bool> Made = new Lazy<bool>(() =>
         {
-            HttpContext.Current = null;
-            // A test that made a request before leaves Mono reading the configuration as a web
-            // application's (here without a host): the process's own configuration is put back.
-            typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static)
-                .SetValue(null, Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
             NinjectWebCommon.GetKernel();
             // The statistics' queries read their connection string once, while it can be read.
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(FendeVan.Clients.Quanedor.Web.DataAccess.RequeteStatistiques).TypeHandle);
@@ -29,8 +24,16 @@ namespace Web.Tests
             return true;
         });
 
+        /// <summary>
+        /// Makes the catalog once, outside a request; the test classes run in an order of their own,
+        /// so each call also puts back the process's configuration, which a test that made a
+        /// request before leaves Mono reading as a web application's (here without a host).
+        /// </summary>
         public static void Make()
         {
+            HttpContext.Current = null;
+            typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static)
+                .SetValue(null, Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
             _ = Made.Value;
         }
     }

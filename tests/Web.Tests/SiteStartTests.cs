@@ -17,6 +17,7 @@ namespace Web.Tests
         [Fact]
         public void Kernel_builds_the_global_filter_and_reads_the_default_platform_limits()
         {
+            SiteCatalog.Make();
             HttpContext.Current = null;  // outside a request, as when the site's first request builds them
             var kernel = NinjectWebCommon.GetKernel();
 
