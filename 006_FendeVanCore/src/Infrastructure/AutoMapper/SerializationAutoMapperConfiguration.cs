@@ -1,3 +1,4 @@
+using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Core.Models;
 using FendeVan.Core.Infrastructure.AutoMapper;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
@@ -31,6 +32,11 @@ namespace FendeVan.Core.Infrastructure.AutoMapper
                 .ForMember(dest => dest.Participants, opt => opt.Ignore())
                 .ForMember(dest => dest.Policies, opt => opt.Ignore())
                 .ForMember(dest => dest.PortfolioEApps, opt => opt.Ignore());
+            // A case of the IPA contexts stays one (its search name and status with it), as the
+            // static maps copy it (IPAModelsMapper); mapped as a Portfolio it was saved as a plain
+            // Portfolio, which the IPA queries (the desktop's upload among them) do not find.
+            Store.CreateMap<IPAPortfolioEx, IPAPortfolioEx>()
+                .IncludeBase<Portfolio, Portfolio>();
         }
     }
 }
