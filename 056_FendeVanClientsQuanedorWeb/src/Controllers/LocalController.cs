@@ -31,8 +31,11 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
 
         /// <summary>
         /// Requires the DSIGN_IACCMODELOCAL permission, and is posted at the base navigation tab
-        /// "not defined".
+        /// "not defined". The desktop's synchronisation asks it without the browser's sign-in (its
+        /// own HttpClient, 061's LocalWebsiteProviderHelper), so the controller's [Authorize] is
+        /// lifted here; the permission is the user context's (in desktop mode, the local agent's).
         /// </summary>
+        [AllowAnonymous]
         [Autorisation("DSIGN_IACCMODELOCAL")]
         [HttpPost]
         public ActionResult ObtenirNomFamilleProduit(Core.Engines.Synchronization.Requests.ObtenirNomFamilleProduitRequest requete)
