@@ -180,8 +180,6 @@ namespace Web.Tests
         private static IKernel Kernel()
         {
             SiteCatalog.Make();
-            HttpContext.Current = null;
-            ResetConfiguration();
             return NinjectWebCommon.GetKernel();
         }
 
