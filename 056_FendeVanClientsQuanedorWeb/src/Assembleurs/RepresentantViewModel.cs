@@ -20,8 +20,8 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         }
 
         /// <summary>
-        /// Both arguments must be non-null. The card's network must also appear in reseaux, because
-        /// resultatReseau is dereferenced without a check.
+        /// Both arguments must be non-null. A card without a network (a new card) gets no financial
+        /// centres or designations until a network is chosen (ModifierReseau).
         /// </summary>
         public Models.RepresentantViewModel AssemblerRepresentant(ICoordonneesRepresentant businessCardInformation, IEnumerable<IReseau> reseaux)
         {
@@ -57,10 +57,10 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
             // dictionary is built.
             model.ListeReseaux = reseaux.OrderBy(o => o.Nom).ToDictionary(d => d.Id.ToString(), d => d.Nom);
             
-            model.ListeCentresFinanciers = resultatReseau.CentresFinanciers.OrderBy(o => o.Nom)
+            model.ListeCentresFinanciers = (resultatReseau?.CentresFinanciers ?? Enumerable.Empty<ICentreFinancier>()).OrderBy(o => o.Nom)
                 .ToDictionary(d => d.Id.ToString(), d => d.Nom + " - " + d.CodeCentreFinancier);
 
-            model.ListeDesignationsProfessionnelles = resultatReseau.DesignationsProfessionnelles.OrderBy(o => o.Nom)
+            model.ListeDesignationsProfessionnelles = (resultatReseau?.DesignationsProfessionnelles ?? Enumerable.Empty<IDesignationProfessionnelle>()).OrderBy(o => o.Nom)
                 .ToDictionary(d => d.Id.ToString(), d => d.Nom);
                                                         
             return model;

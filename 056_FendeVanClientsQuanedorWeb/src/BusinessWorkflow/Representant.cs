@@ -1,8 +1,10 @@
 using System;
 using System.Threading.Tasks;
+using VALVIVIO.IPA.Service.Illustration.BusinessEntity;
 using VALVIVIO.IPA.Service.Illustration.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
 using FendeVan.Clients.Quanedor.Core.Interfaces;
+using FendeVan.Clients.Quanedor.Core.Types.Exceptions;
 using FendeVan.Clients.Quanedor.Web.Assembleurs;
 using FendeVan.Core.Repositories.Services;
 
@@ -41,7 +43,17 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
             var agentInformation = currentInformationService.GetCurrentAgentSync();
             // The card is looked up by the AgentId of the current agent, so the result always
             // belongs to the signed-in user.
-            var coordonneesRepresentant = await businessWorkflowCoordonneesRepresentant.ObtenirCoordonneesRepresentant(new ObtenirBusinessCardParAgentIdRequete { AgentId = agentInformation.AgentId });
+            VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.ICoordonneesRepresentant coordonneesRepresentant;
+            try
+            {
+                coordonneesRepresentant = await businessWorkflowCoordonneesRepresentant.ObtenirCoordonneesRepresentant(new ObtenirBusinessCardParAgentIdRequete { AgentId = agentInformation.AgentId });
+            }
+            catch (ServiceException)
+            {
+                // First connection: the agent has no card yet (Journal 0001). An empty one is
+                // offered; its id 0 makes the save add it (EstNouveau).
+                coordonneesRepresentant = new CoordonneesRepresentant { AgentId = agentInformation.AgentId };
+            }
             // The networks call is synchronous and runs only after the contact card has been
             // awaited, so the two fetches never overlap. Only Donnees is passed on.
             var reseaux = businessWorkflowIllustration.ObtenirReseaux(new ObtenirReseauxRequete()).Donnees;

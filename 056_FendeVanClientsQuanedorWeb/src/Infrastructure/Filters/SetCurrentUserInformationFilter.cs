@@ -11,6 +11,7 @@ using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using FendeVan.Clients.Quanedor.Web.Models;
 using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Models;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Agents.Queries;
 using Common.Logging;
@@ -25,9 +26,11 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Filters
         private readonly IConfigurationProduit _serviceConfigurationProduit;
         private readonly IMediator _mediator;
         private readonly ISetCurrentInformationHelper _setCurrentInformationHelper;
+        private readonly IFendeVanDbContextFactory _dbContextFactory;
 
-        public SetCurrentUserInformationFilter(IMediator mediator, ISetCurrentInformationHelper setCurrentInformationHelper, ICurrentInformationService currentInformationService, IConfigurationProduit serviceConfigurationProduit)
+        public SetCurrentUserInformationFilter(IMediator mediator, ISetCurrentInformationHelper setCurrentInformationHelper, ICurrentInformationService currentInformationService, IConfigurationProduit serviceConfigurationProduit, IFendeVanDbContextFactory dbContextFactory)
         {
+            _dbContextFactory = dbContextFactory;
             _mediator = mediator;
             _setCurrentInformationHelper = setCurrentInformationHelper;
             _currentInformationService = currentInformationService;
@@ -155,6 +158,15 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Filters
                                                 _mediator);
 
                         HttpContext.Current.Items["UserFullName"] = string.Format("{0} {1}", agent.AgentFirstName, agent.AgentLastName);
+
+                        // Première connexion : l'agent n'a pas encore de carte d'affaires (l'accueil l'invite à la créer).
+                        using (var contexte = _dbContextFactory.Get())
+                        {
+                            if (!contexte.BusinessCards.Any(c => c.AgentId == agent.AgentId))
+                            {
+                                HttpContext.Current.Items["firstconnect"] = true;
+                            }
+                        }
 
                         filterContext.Controller.ViewBag.UserGroup = agent.UserGroup;
                     }
