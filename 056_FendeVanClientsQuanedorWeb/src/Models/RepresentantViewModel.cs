@@ -1,10 +1,12 @@
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
 using FendeVan.Clients.Quanedor.Web.Types.UIEnums;
 
 namespace FendeVan.Clients.Quanedor.Web.Models
 {
     /// <summary>
-    /// Représente la carte d'affaire du représentant
+    /// Représente la carte d'affaire du représentant. La province, le centre financier, le réseau et
+    /// la désignation sont des choix de la page (_RepresentantPartial), pas des champs de l'éditeur.
     /// </summary>
     public class RepresentantViewModel
     {
@@ -76,6 +78,7 @@ namespace FendeVan.Clients.Quanedor.Web.Models
         /// <summary>
         /// Province
         /// </summary>
+        [ScaffoldColumn(false)]
         public Province? Province { get; set; }
 
         /// <summary>
@@ -86,16 +89,19 @@ namespace FendeVan.Clients.Quanedor.Web.Models
         /// <summary>
         /// L'identifiant du centre financier ou de la direction régionale
         /// </summary>
+        [ScaffoldColumn(false)]
         public int? CentreFinancierDirectionRegionaleId { get; set; }
 
         /// <summary>
         /// Code du réseau
         /// </summary>
+        [ScaffoldColumn(false)]
         public int? CodeReseau { get; set; }
 
         /// <summary>
         /// L'identifiant de la désignation professionnelle
         /// </summary>
+        [ScaffoldColumn(false)]
         public int? DesignationProfessionnelleId { get; set; }
 
         /// <summary>
