@@ -63,12 +63,13 @@ namespace VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities
     }
 
     /// <summary>
-    /// Plateformes des garanties complémentaires.
+    /// Plateformes des garanties complémentaires : celle de l'invalidité, dont les familles
+    /// d'invalidité reçoivent leurs flux de commission.
     /// </summary>
     public enum GarantiesComplementaires
     {
-        MGData = 1037400011,
-        MGINV = 1037400012
+        MGData = Produits.PlateformeProduit.Invalidite,
+        MGINV = Produits.PlateformeProduit.Invalidite
     }
 
     /// <summary>

@@ -78,7 +78,10 @@ namespace VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities
             Seniors = 1028,
             Sommaire120Pct = 1029,
             Sommaire120PctNonFiscal = 1030,
-            TemporaireInvalidité = 1031,
+            /// <summary>
+            /// The temporary disability family: that of the disability platform's owner protection.
+            /// </summary>
+            TemporaireInvalidité = SoloProprio,
             TemporaireInvaliditéMGINVConstant = 1032,
             TemporaireInvaliditéMGINVConstantDecrochable = 1033,
             TemporaireInvaliditéMGINVModulé = 1034,
