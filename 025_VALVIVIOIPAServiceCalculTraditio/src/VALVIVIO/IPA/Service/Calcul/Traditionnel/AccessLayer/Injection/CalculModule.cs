@@ -180,6 +180,8 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.AccessLayer.Injection
             // This name is built without a third code, unlike the "AJU" rate bindings for the same
             // platform and family. Commission lookups must build the name the same way.
             Bind<ICommissionBdCalcul>().To<CommissionBdCalculT100>().InSingletonScope().Named(CalculFactory.NomBindingPlateformeFamille(1037400005, FamilleProtection.GestionAutonomieFamilleUnique));
+            // The health care family's rates, which the platform's commission workflow reads.
+            Bind<ICommissionBdCalcul>().To<CommissionBdCalculT100>().InSingletonScope().Named(CalculFactory.NomBindingPlateformeFamille(1037400005, FamilleProtection.SoloSoinsSante));
 
             // Product names here use the two-argument NomBindingCodeProduit, so they cannot
             // collide with the rate bindings above, which add a third code. They are also bound to
