@@ -29,6 +29,7 @@ using VALVIVIO.IPA.Service.Core.Models.Models;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.AccessLayer.DataAccess;
 using VALVIVIO.IPA.Service.Calcul.Infrastructure;
+using VALVIVIO.IPA.Service.Calcul.Interfaces.Engines.IIllustrationServer;
 using Xunit;
 using IIllustrationServer = FendeVan.Engine.Library.Interface.IIllustrationServer;
 
@@ -135,6 +136,31 @@ namespace Calcul.Tests
             var projection = Calculer(requete, true);
             var ages = projection.Descendants("Colonne").First(c => (string)c.Attribute("NomColonne") == "Age").Descendants("Valeur");
             Assert.Equal(Enumerable.Range(41, 10), ages.Select(a => (int)a));
+        }
+
+        /// <summary>
+        /// The commission report's calculation (the site's commission server, as 014's
+        /// CreerRapportCommissionCommandHandler sends it the request) of the disability protection
+        /// (platform 1037400004, its family 1037443000: 024's temporary disability workflow) of
+        /// 2,000, whose premium is 840 (20 units at 42.00, the rate of age 40), and of the health
+        /// care plan (1037400005: the platform's workflow, its family's rates) of 920: the plans'
+        /// career rates of the catalog's first year, 30 % and 20 %, apply to the premiums.
+        /// </summary>
+        [Theory]
+        [InlineData(1037400004, "MGTemporaireM1_1", 1037443000, 2000, 840, 30, 252)]
+        [InlineData(1037400005, "GRPSanteM_1", 1037451000, 1, 920, 20, 184)]
+        public void Commission_is_calculated_on_the_premium_of_the_platform_coverage(int plateforme, string produit, int famille, int montant, int prime, int taux, int commission)
+        {
+            _ = Serveur.Value;
+            string periodes = @"<BenefitPeriod tc=""2""/><EliminationPeriod tc=""90""/><ElimPeriodAcc tc=""90""/>";
+
+            var reponse = NinjectWebCommon.GetKernel().Get<ICommissionIllustrationServer>().CalculerCommissions(Requete(plateforme, produit, famille, montant, periodes));
+
+            Assert.True(reponse.IsProcessSuccessful, reponse.ProcessException?.ToString());
+            var couverture = XElement.Parse(reponse.Response).Element("Couvertures").Element("Couverture");
+            Assert.Equal(prime, (decimal)couverture.Element("PrimeCommissionable"));
+            Assert.Equal(taux, (decimal)couverture.Element("TauxDeCommission"));
+            Assert.Equal(commission, (decimal)couverture.Element("MontantCommission"));
         }
 
         /// <summary>
