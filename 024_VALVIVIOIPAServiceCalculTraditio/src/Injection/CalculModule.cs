@@ -1217,6 +1217,10 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Injection
             Bind<IWorkflow>().To<WorkflowProjectionCouvLieeOptSanteAutres>().InSingletonScope().Named(CalculFactory.NomBindingCodeProduitLiee(ProduitsDisponible.ISC.ToString(), null, ProduitsDisponible.OptPrev.ToString(), null));
             Bind<IWorkflow>().To<WorkflowProjectionCouvLieeOptSanteAutres>().InSingletonScope().Named(CalculFactory.NomBindingCodeProduitLiee(ProduitsDisponible.CIC.ToString(), null, ProduitsDisponible.OptISC.ToString(), null));
             Bind<IWorkflow>().To<WorkflowProjectionCouvLieeOptSanteAutres>().InSingletonScope().Named(CalculFactory.NomBindingCodeProduitLiee(ProduitsDisponible.TempDeces.ToString(), null, ProduitsDisponible.OptTempDeces.ToString(), null));
+            // The options GRPD and GAV of the term LT10I, under their plan codes of the sample catalog
+            // (Calcul.sql), as the term death's option above.
+            Bind<IWorkflow>().To<WorkflowProjectionCouvLieeOptSanteAutres>().InSingletonScope().Named(CalculFactory.NomBindingCodeProduitLiee(ProduitsDisponible.LT10I.ToString(), null, "GRPDT", null));
+            Bind<IWorkflow>().To<WorkflowProjectionCouvLieeOptSanteAutres>().InSingletonScope().Named(CalculFactory.NomBindingCodeProduitLiee(ProduitsDisponible.LT10I.ToString(), null, "GAVT", null));
 
             // ISC appears twice in this method, with OptPrev and with OptGIPDAutonomie; the option
             // code is what routes it to the autonomy workflow instead.
