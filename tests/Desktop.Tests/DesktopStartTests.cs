@@ -41,8 +41,8 @@ namespace Desktop.Tests
         /// and the FendeVan catalog by its migrations, and the web server's IIS Express configuration,
         /// where the start stops here (no IIS Express); then the sign-in: the claims as the site's
         /// ClaimsDesktop writes them, read as BrowserEventsHandler reads them, handed to
-        /// DesktopClaimsProvider, which saves the agent and the token and writes the limits the tray
-        /// reminder (013) reads.
+        /// DesktopClaimsProvider, which saves the agent, his business card and the token and writes the
+        /// limits the tray reminder (013) reads.
         /// </summary>
         [Fact]
         public async Task Start_makes_the_catalogs_and_the_web_server_configuration_and_the_claims_save_the_token()
@@ -86,6 +86,7 @@ namespace Desktop.Tests
             var context = (FendeVan.Clients.Quanedor.Core.Models.DatabaseContext.IPAFendeVanDbContext)kernel.Get<IFendeVanDbContextFactory>().Get(FendeVan.Core.Models.Constants.SchemaName.FendeVan);
             var agent = context.IPAAgentEx.Single(a => a.Code == "REP0001");
             Assert.Equal(new[] { "Marie", "Tremblay", "2" }, new[] { agent.FirstName, agent.LastName, context.IPAReseau.Single(r => r.IPA_ReseauId == agent.IPA_ReseauId).IPA_CodeReseau.ToString() });
+            Assert.Equal("Tremblay", context.IPABusinessCardsEx.Single(c => c.AgentId == agent.AgentId && c.DefaultCard).LastName);
             Assert.Equal("01/12/2026 02:00:00 PM", RegistryTool.Read("DesktopTokenSoftLimit"));
             Assert.Equal("20/12/2026 02:00:00 PM", RegistryTool.Read("DesktopTokenHardLimit"));
         }

@@ -48,8 +48,8 @@ namespace VALVIVIO.IPA.Desktop.Providers.DesktopClaims
         }
 
         /// <summary>
-        /// Order matters: role, then agent, then permissions, then token, and only then the UI goes
-        /// to the default page; an exception at any step stops the steps after it.
+        /// Order matters: role, then agent and its business card, then permissions, then token, and
+        /// only then the UI goes to the default page; an exception at any step stops the steps after it.
         /// </summary>
         public async Task HandleAsync(ClaimsReturnedNotification notification)
         {
@@ -62,6 +62,7 @@ namespace VALVIVIO.IPA.Desktop.Providers.DesktopClaims
             var IdReseau = dbContext.IPAReseau
                 .FirstOrDefault(r => r.IPA_CodeReseau == agentClaims.CodeReseau).IPA_ReseauId;
             var idAgent = await CreerModifierAgent(agentClaims, dbContext, IdReseau);
+            await CreerModifierBusinessCard(agentClaims, dbContext, idAgent, IdReseau);
 
             await ExtrairePermission(agentClaims);
             await _applicationProvider.SetDesktopTokenAsync(agentClaims.DesktopToken);
