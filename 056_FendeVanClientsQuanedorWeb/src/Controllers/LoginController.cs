@@ -18,7 +18,9 @@ using VALVIVIO.Fwk.IXRARIX.IdentityModel.Claims;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers;
 using SessionAuthenticationModule = System.IdentityModel.Services.SessionAuthenticationModule;
 using FendeVan.Clients.Quanedor.Web.Properties;
+using FendeVan.Clients.Quanedor.Core.Interfaces;
 using FendeVan.Core.Infrastructure.Extensions;
+using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Agents.Commands;
 using ShortBus;
 
@@ -36,12 +38,16 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         private const string CODE_RESEAU_PUBLIQUE = "1";  // Représentation d'un réseau "Public"
 
         private readonly IMediator _mediator;
+        private readonly ICurrentInformationService _currentInformationService;
+        private readonly IContexteUtilisateur _contexteUtilisateur;
 
         #endregion
 
-        public LoginController(IMediator mediator)
+        public LoginController(IMediator mediator, ICurrentInformationService currentInformationService, IContexteUtilisateur contexteUtilisateur)
         {
             _mediator = mediator;
+            _currentInformationService = currentInformationService;
+            _contexteUtilisateur = contexteUtilisateur;
         }
 
         #region Overriden methods
@@ -151,8 +157,12 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             if (!Thread.CurrentPrincipal.Identity.IsAuthenticated)
             {
                 // Each guest gets its own guest agent, whose code ("Guest " and a new GUID) gives
-                // the guest session a distinct name and identity-provider value.
-                var appSignature = (await _mediator.RequestThrowAsync(new CreateGuestAgentCommand())).Data.AgentCode;
+                // the guest session a distinct name and identity-provider value. In desktop mode the
+                // session is the desktop's agent, the one the local user context reads (the agent of
+                // the latest desktop token, or "Guest").
+                var appSignature = _currentInformationService.IsDesktopMode
+                    ? _contexteUtilisateur.ObtenirProfilUtilisateur().CodeUtilisateur
+                    : (await _mediator.RequestThrowAsync(new CreateGuestAgentCommand())).Data.AgentCode;
                 var claims = new List<Claim>
                                  {
                                      new Claim(ClaimTypes.Name, appSignature),
