@@ -261,7 +261,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [Route("NouvelleIllustration")]
         public async Task<ActionResult> NouvelleIllustration(int index = 1)
         {
-            return RedirectToAction("InitContexte", "Initialisation", new { index });
+            return RedirectToAction("InitContexte", "Initialisation", new { indexe = index });
         }
                 
         [HttpGet]
