@@ -301,7 +301,8 @@ namespace WebWorkflow.Tests
 
         /// <summary>
         /// The duplicate (DupliquerIllustration) of a universal life illustration is a new one with
-        /// savings of its own, its insured on its coverage and the coverage's amount.
+        /// savings of its own, its insured on its coverage (with the underwriting class) and the
+        /// coverage's amount.
         /// </summary>
         [Fact]
         public async Task Duplicate_has_savings_of_its_own_and_the_insured_and_amount_of_the_coverage()
@@ -319,7 +320,9 @@ namespace WebWorkflow.Tests
                     var copie = commun.IPAPolicyEx.Include(p => p.Coverages.Select(c => c.InsuredCoverages)).Single(p => p.PortfolioId == reponse.Donnees.PortfolioId);
                     Assert.NotNull(copie.IdEpargne);
                     Assert.NotEqual(commun.IPAPolicyEx.Single(p => p.PolicyId == police.PolicyId).IdEpargne, copie.IdEpargne);
-                    Assert.Single(Assert.Single(copie.Coverages).InsuredCoverages);
+                    // An IPA link, with the source's underwriting class, which the calculation reads.
+                    var lien = Assert.IsAssignableFrom<IPAInsuredCoverageEx>(Assert.Single(Assert.Single(copie.Coverages).InsuredCoverages));
+                    Assert.Equal(commun.Set<IPAInsuredCoverageEx>().Single(l => l.Coverage.PolicyId == police.PolicyId).IPA_UWClass, lien.IPA_UWClass);
                     Assert.Equal(Montant(commun, police.PolicyId), Montant(commun, copie.PolicyId));
                 }
             }

@@ -66,9 +66,24 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Persistence.Commands
             _persistenceMappingHelper.RemapCoverageChildrenIdsWithNewlyCreatedCoverageIds(newPolicyEntity, originalCoverageChildrenList, entityMappings);
             _persistenceMappingHelper.ResetMappingIdentifierForEntitiesWithinTheGivenPolicy(newPolicyEntity, new List<EntityType> { EntityType.Insured, EntityType.Coverage });
 
-            foreach (var newInsuredCoverageEntity in _persistenceMappingHelper.RemapIdsWithNewlyCreatedInsuredAndCoverageIds(originalInsuredCoverageList, entityMappings))
+            var newInsuredCoverageList = _persistenceMappingHelper.RemapIdsWithNewlyCreatedInsuredAndCoverageIds(originalInsuredCoverageList, entityMappings);
+            for (var i = 0; i < newInsuredCoverageList.Count; i++)
             {
-                destinationDbContext.InsuredCoverages.Add(newInsuredCoverageEntity);
+                // The core's remap makes plain links; an IPA link keeps its underwriting (class,
+                // tobacco use, ratings), which the calculation reads.
+                var ipaInsuredCoverage = originalInsuredCoverageList[i] as IPAInsuredCoverageEx;
+                destinationDbContext.InsuredCoverages.Add(ipaInsuredCoverage == null ? newInsuredCoverageList[i] : new IPAInsuredCoverageEx
+                {
+                    InsuredId = newInsuredCoverageList[i].InsuredId,
+                    CoverageId = newInsuredCoverageList[i].CoverageId,
+                    InsuredType = newInsuredCoverageList[i].InsuredType,
+                    IPA_UWClass = ipaInsuredCoverage.IPA_UWClass,
+                    IPA_TobaccoUse = ipaInsuredCoverage.IPA_TobaccoUse,
+                    IPA_InsuredHasRating = ipaInsuredCoverage.IPA_InsuredHasRating,
+                    IPA_PermTableRating = ipaInsuredCoverage.IPA_PermTableRating,
+                    IPA_TempFlatExtra = ipaInsuredCoverage.IPA_TempFlatExtra,
+                    IPA_TempFlatExtraDuration = ipaInsuredCoverage.IPA_TempFlatExtraDuration
+                });
             }
 
             await destinationDbContext.SaveChangesAsync();

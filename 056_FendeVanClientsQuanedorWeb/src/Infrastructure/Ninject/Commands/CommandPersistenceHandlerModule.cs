@@ -13,9 +13,9 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.Commands
         public override void Load()
         {
             // Singleton scope means any database context must be obtained per call, not kept in a
-            // field.
-            Bind<IAsyncRequestHandler<NewPolicyFromExistingPolicyCommand, NewPolicyFromExistingPolicyCommandResponse>>().To<NewPolicyFromExistingPolicyCommandHandler>().InSingletonScope();
-            Bind<IAsyncRequestHandler<NewPortfolioFromExistingPortfolioCommand, NewPortfolioFromExistingPortfolioCommandResponse>>().To<NewPortfolioFromExistingPortfolioCommandHandler>().InSingletonScope();
+            // field. The Quanedor handlers (as the desktop binds them) copy the IPA parts.
+            Bind<IAsyncRequestHandler<NewPolicyFromExistingPolicyCommand, NewPolicyFromExistingPolicyCommandResponse>>().To<FendeVan.Clients.Quanedor.Core.Workflows.Persistence.Commands.NewPolicyFromExistingPolicyCommandHandler>().InSingletonScope();
+            Bind<IAsyncRequestHandler<NewPortfolioFromExistingPortfolioCommand, NewPortfolioFromExistingPortfolioCommandResponse>>().To<FendeVan.Clients.Quanedor.Core.Workflows.Persistence.Commands.NewPortfolioFromExistingPortfolioCommandHandler>().InSingletonScope();
         }
     }
 }
