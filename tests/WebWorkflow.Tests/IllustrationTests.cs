@@ -7,8 +7,10 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Security.Claims;
 using System.Security.Principal;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
 using System.Web.Mvc;
@@ -23,11 +25,14 @@ using FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Commands;
 using FendeVan.Clients.Quanedor.Web.App_Start;
 using FendeVan.Clients.Quanedor.Web.Assembleurs;
 using FendeVan.Clients.Quanedor.Web.Controllers;
+using RechercheRepresentantViewModel = FendeVan.Clients.Quanedor.Web.Models.RechercheRepresentantViewModel;
 using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
+using FendeVan.Core.Workflows.Agents.Queries;
 using Ninject;
+using VALVIVIO.Fwk.IXRARIX.IdentityModel.Claims;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
 using ShortBus;
 using Xunit;
@@ -328,6 +333,47 @@ namespace WebWorkflow.Tests
             }
             finally
             {
+                FermerRequete();
+            }
+        }
+
+        /// <summary>
+        /// The reassignment of the search, by the search's own addresses (no illustration in the
+        /// request): the representatives' dialog (AfficherRepresentantReattribution) shows the saved
+        /// illustration chosen, and ConfirmerReattribution gives it to REP0002, whose search finds it.
+        /// </summary>
+        [Fact]
+        public async Task Reassignment_from_the_search_gives_the_illustration_to_the_representative_chosen()
+        {
+            var kernel = Kernel();
+            OuvrirRequete();
+            Thread.CurrentPrincipal = new ClaimsPrincipal(new ClaimsIdentity(new[]
+            {
+                new Claim(ClaimTypes.Name, "REP0001"),
+                new Claim(VALVIVIOClaimTypes.ReseauDistribution, "2"),
+                new Claim(VALVIVIOClaimTypes.FonctionnalitesPermises, "DSIGN_IREATRIBILLUSTR")
+            }, "Federation"));
+            try
+            {
+                var police = await NouvelleIllustration(kernel, "1037400001", (PolicyProductType)2);
+                var mediator = kernel.Get<IMediator>();
+                await mediator.RequestThrowAsync(new SavePortfolioCommand { PortfolioId = police.PortfolioId, CaseName = "A reattribuer", SourceSchema = SchemaName.Common, DestinationSchema = SchemaName.Snapshot });
+                HttpContext.Current.Items.Remove("PolicyId");
+                HttpContext.Current.Items.Remove("PortfolioId");
+                var controleur = kernel.Get<RechercheController>();
+                controleur.Url = new UrlHelper(new RequestContext(new HttpContextWrapper(HttpContext.Current), new RouteData()));
+
+                var dialogue = (PartialViewResult)await controleur.AfficherRepresentantReattribution(new[] { police.PortfolioId });
+                Assert.Equal("A reattribuer", Assert.Single(((RechercheRepresentantViewModel)dialogue.Model).illustrations).NomIllustration);
+                var rep0002 = (await mediator.RequestThrowAsync(new AgentQuery { AgentCode = "REP0002" })).Data.Agent.AgentId;
+                await controleur.ConfirmerReattribution(new[] { police.PortfolioId }, rep0002);
+
+                var recherche = await mediator.RequestThrowAsync(new RechercherIllustrationsQuery { ItemsPerPage = 50, AgentConnecte = rep0002, SourceSchema = SchemaName.Laferriere, NomIllustration = "A reattribuer" });
+                Assert.Contains(recherche.Data.Resultats, r => r.PortfolioId == police.PortfolioId);
+            }
+            finally
+            {
+                Thread.CurrentPrincipal = null;
                 FermerRequete();
             }
         }

@@ -163,7 +163,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
         /// <returns>Liste d'illustrations</returns>
         public async Task<IEnumerable<Portfolio>> ObtenirIllustrations(IEnumerable<int> illustrationIds)
         {
-            // Reads from the Common schema. Reattribuer writes to both Common and Live, but this
+            // Reads from the Common schema. Reattribuer writes to both Common and Snapshot, but this
             // method reads only Common.
             using (IFendeVanDbContext contexteDB = _dbContextFactory.Get(SchemaName.Common))
             {
@@ -225,10 +225,11 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
         /// </summary>
         public async Task Reattribuer(IEnumerable<int> illustrationIds, Agent agent, BusinessCard carte)
         {
-            // Common is saved before Live, each in its own context. If the Live save fails, Common
-            // has already been reassigned, because the two saves share no transaction.
+            // The working copy (Common) is saved before the saved one (Snapshot, which the search
+            // reads), each in its own context. If the Snapshot save fails, Common has already been
+            // reassigned, because the two saves share no transaction.
             await Reattribuer(illustrationIds, agent, carte, SchemaName.Common);
-            await Reattribuer(illustrationIds, agent, carte, SchemaName.Live);
+            await Reattribuer(illustrationIds, agent, carte, SchemaName.Snapshot);
         }
 
         public async Task<int> ObtenirPlateforme(int policeId, IIPAFendeVanDbContext contexteBD)
@@ -275,7 +276,6 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             using (var contexteDB = _dbContextFactory.Get(schemaName))
             {
                 var porfolios = await contexteDB.Portfolios
-                    .Include(x => x.Agent)
                     .Where(x => illustrationIds.Contains(x.PortfolioId))
                     .ToArrayAsync();
 

@@ -237,7 +237,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [Autorisation("DSIGN_IREATRIBILLUSTR", "DSIGN_IREATRIBILLUSTRRES", "DSIGN_IREATRIBILLUSTRSS")]
         public async Task<ActionResult> AfficherRepresentantReattribution(int[] portfolioIds)
         {
-            int policyId = _currentInformationService.GetPolicyId().Value;
+            var policyId = _currentInformationService.GetPolicyId();
             await InitialiserContexte(_currentInformationService.GetPolicyId(), UIEnums.OngletNavigation.NonDefini);
 
             var agentProprietaire = _currentInformationService.GetCurrentAgentSync();
