@@ -25,8 +25,30 @@ IPA.encoder = function (formulaire) {
         if (!champ.name || champ.disabled || ((champ.type === "checkbox" || champ.type === "radio") && !champ.checked)) return;
         paires.push(encodeURIComponent(champ.name) + "=" + encodeURIComponent(champ.value));
     });
+    if (formulaire.hasAttribute("data-ouvertes")) IPA.ouvertes().forEach(function (illustration, i) {
+        paires.push("listeInfoPolicesOuverte[" + i + "].id=" + encodeURIComponent(illustration.id), "listeInfoPolicesOuverte[" + i + "].nom=" + encodeURIComponent(illustration.nom));
+    });
     return paires.join("&");
 };
+
+// The open illustrations ({ id, nom }, IllustrationSessionStorageViewModel), kept in the tab's
+// session storage: each page of an illustration adds its own, a link marked data-fermer (closing
+// without saving) takes it out, and a form marked data-ouvertes posts them (AfficherComparer).
+IPA.ouvertes = function (liste) {
+    if (liste) sessionStorage.setItem("illustrationsOuvertes", JSON.stringify(liste));
+    return JSON.parse(sessionStorage.getItem("illustrationsOuvertes") || "[]");
+};
+
+document.addEventListener("DOMContentLoaded", function () {
+    var id = document.body.getAttribute("data-policy-id"), nom = document.querySelector("#onglets span");
+    if (!id || id === "0") return;
+    IPA.ouvertes(IPA.ouvertes().filter(function (o) { return o.id !== id; }).concat([{ id: id, nom: nom ? nom.textContent : id }]));
+});
+
+document.addEventListener("click", function (evenement) {
+    var lien = evenement.target.closest && evenement.target.closest("a[data-fermer]");
+    if (lien) IPA.ouvertes(IPA.ouvertes().filter(function (o) { return o.id !== lien.getAttribute("data-fermer"); }));
+});
 
 IPA.placer = function (cible, html) {
     var element = cible && document.querySelector(cible);
