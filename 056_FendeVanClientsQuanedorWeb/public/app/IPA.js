@@ -1,7 +1,8 @@
 // The page's plain behaviour (bundle ~/bundles/core): links and forms marked data-cible load the
 // HTML their action returns into the element named; those marked data-json post (or get) and
 // replay the callbacks of the JSON answer (IPA.hub.rejouer, Hub.js), putting its html into the
-// element named, if any.
+// element named, if any (its value, for an input); a form's links marked data-adresse take the
+// answer's members into their address (IPA.remplirLiens).
 var IPA = window.IPA || {};
 
 IPA.envoyer = function (methode, url, donnees, suite) {
@@ -30,18 +31,31 @@ IPA.encoder = function (formulaire) {
 
 IPA.placer = function (cible, html) {
     var element = cible && document.querySelector(cible);
-    if (element && typeof html === "string") element.innerHTML = html;
+    if (element && element.tagName === "INPUT" && typeof html === "string") element.value = html;
+    else if (element && typeof html === "string") element.innerHTML = html;
 };
 
 // The JSON answers carry their callbacks under callbacks, Callbacks, notifications, Notifications,
 // ListeCallback or DataList (see the controllers and their workflows), and their html under
-// content, html, vueModel or Data.
+// content, html, vueModel or Data (a field's new value under nouvelleValeur). Returns the answer.
 IPA.traiterJson = function (texte, cible) {
     var reponse;
     try { reponse = JSON.parse(texte); } catch (e) { IPA.placer(cible, texte); return; }
     if (reponse && reponse.Data && reponse.Data.html !== undefined) reponse = reponse.Data;
-    IPA.placer(cible, reponse.content || reponse.html || reponse.vueModel);
+    IPA.placer(cible, reponse.content || reponse.html || reponse.vueModel || reponse.nouvelleValeur);
     IPA.hub.rejouer(reponse.callbacks || reponse.Callbacks || reponse.notifications || reponse.Notifications || reponse.ListeCallback || reponse.DataList || []);
+    return reponse;
+};
+
+// The links of a form marked data-adresse (e.g. "...?guid={GuidFichierXml}", "{fileUri}") get that
+// address with the members of the form's JSON answer in its braces, and are shown once they have
+// them all.
+IPA.remplirLiens = function (formulaire, reponse) {
+    Array.prototype.forEach.call(formulaire.querySelectorAll("a[data-adresse]"), function (lien) {
+        var adresse = lien.getAttribute("data-adresse").replace(/\{(\w+)\}/g, function (tout, nom) { return reponse && reponse[nom] ? reponse[nom] : tout; });
+        lien.hidden = /\{\w+\}/.test(adresse);
+        if (!lien.hidden) lien.href = adresse;
+    });
 };
 
 document.addEventListener("click", function (evenement) {
@@ -62,7 +76,7 @@ document.addEventListener("submit", function (evenement) {
     var url = (bouton && bouton.getAttribute("formaction")) || formulaire.action;
     var methode = ((bouton && bouton.getAttribute("formmethod")) || formulaire.method || "GET").toUpperCase();
     IPA.envoyer(methode, url, IPA.encoder(formulaire), function (texte) {
-        if (formulaire.hasAttribute("data-json")) IPA.traiterJson(texte, formulaire.getAttribute("data-json"));
+        if (formulaire.hasAttribute("data-json")) IPA.remplirLiens(formulaire, IPA.traiterJson(texte, formulaire.getAttribute("data-json")));
         else IPA.placer(formulaire.getAttribute("data-cible"), texte);
     });
 });
