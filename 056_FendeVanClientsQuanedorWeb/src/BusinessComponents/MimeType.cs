@@ -17,6 +17,8 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessComponents
                     valeur = MimeTypePdf;
                     break;
                 case TypeFichierTelechargement.Excel:
+                // The temporary files (ConceptsController) are the concept and comparison workbooks.
+                case TypeFichierTelechargement.Temporaire:
                     valeur = ObtenirTypeExcel(nomFichier);
                     break;
                 default:
