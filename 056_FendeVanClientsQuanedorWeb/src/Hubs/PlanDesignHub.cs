@@ -8,6 +8,16 @@ namespace FendeVan.Clients.Quanedor.Web.Hubs
         private readonly Infrastructure.Ninject.DummySignalR.HubCallerConnectionContext<dynamic> _Clients = new Infrastructure.Ninject.DummySignalR.HubCallerConnectionContext<dynamic>();
 
         /// <summary>
+        /// No SignalR call brings the hub here: its caller context has no connection, so the
+        /// handlers that answer the caller's connection (hub.Context.ConnectionId) reach the one
+        /// recording of the calls.
+        /// </summary>
+        public PlanDesignHub()
+        {
+            Context = new HubCallerContext(null, null);
+        }
+
+        /// <summary>
         /// The explicit interface implementation always returns the same fixed context, and
         /// assignments to it are ignored.
         /// </summary>

@@ -9,11 +9,10 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.Notifications
     {
         public static void Configure()
         {
-            // The entity is passed as a plain object, and its type is translated to IPAEntityType
-            // so consumers can tell which kind of entity was added or removed.
+            // The entity is passed as a plain object; its type (the same EntityType) as it is, so
+            // consumers can tell which kind of entity was added or removed.
             AutoMapperConfiguration.Store.CreateMap<EntityAddedOrRemovedNotification, NotificationParam>()
-                .ForMember(dest => dest.NotificationObject, opt => opt.MapFrom<object>(src => src.Entity))
-                .ForMember(dest => dest.EntityType, opt => opt.MapFrom<IPAEntityType>(src => GlobalMapping.GetnIllustrationEntityTypeFromEntityType(src.EntityType)));
+                .ForMember(dest => dest.NotificationObject, opt => opt.MapFrom<object>(src => src.Entity));
         }
     }
 }

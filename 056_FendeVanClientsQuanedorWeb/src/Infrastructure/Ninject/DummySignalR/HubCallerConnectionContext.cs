@@ -28,9 +28,10 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.DummySignalR
 
         /// <summary>
         /// The connectionId is ignored. The dynamic client is converted to T at runtime, so T must
-        /// be an interface or type it can be cast to, such as dynamic.
+        /// be an interface or type it can be cast to, such as dynamic. Public, as SignalR's own, so
+        /// that a handler may call it on the context cast to dynamic.
         /// </summary>
-        T IHubConnectionContext<T>.Client(string connectionId)
+        public T Client(string connectionId)
         {
             return _Client;
         }
