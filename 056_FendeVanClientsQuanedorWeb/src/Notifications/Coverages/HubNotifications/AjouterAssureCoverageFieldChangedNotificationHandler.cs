@@ -124,6 +124,8 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.HubNotifications
             var protectionViewModel = await assembleurProtection.AssemblerProtection(protection, clients, police.DateEffective, police.EstCotationSpeciale, police.Plateforme, police.SituationFamiliale, police.CodeProvince, police.AppliquerRabais);
             additionnalData.Add("PeutEtreRetire", protectionViewModel.PeutRetirerAssure);
             additionnalData.Add("Famille", protectionViewModel.FamilleSelectionnee);
+            additionnalData.Add("CoverageId", coverageEntity.CoverageId);
+            additionnalData.Add("Plateforme", police.Plateforme);
             // The row id puts the coverage id and the insured's position side by side as text,
             // e.g. coverage 42 and index 3 give 423; an insured that is not found gives index -1,
             // so "42-1" becomes -421, and long ids can exceed Int32 and make Convert throw.

@@ -105,6 +105,8 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.HubNotifications
                         { "PeutEtreRetire", model.PeutRetirerAssure },
                         { "PolicyId", notification.PolicyId },
                         { "protectionid", model.ProtectionId },
+                        { "CoverageId", model.ProtectionId },
+                        { "Plateforme", police.Plateforme },
                         { "surprime_temp_disabled", model.Categorie == TypeQuotite.CI.ToString() },
                         { "surprime_temp_dure_disabled", model.Categorie == TypeQuotite.CI.ToString() }
                     };

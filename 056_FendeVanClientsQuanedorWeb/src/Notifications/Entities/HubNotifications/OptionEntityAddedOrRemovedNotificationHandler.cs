@@ -75,7 +75,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.HubNotifications
 
             // Only a removal clears summary messages; an addition keeps them and lets the
             // follow-up validation produce new ones.
-            if (notification.EntityAddRemoveType == EntityAddRemoveType.Remove)
+            if (notification.EntityAddRemoveType == EntityAddRemoveType.Removed)
             {
                 var typeEntite = Mapper.Map<EntityType, IPAEntityType>(notification.EntityType);
                 // The prefix has the form "{entity type}_{entity id}_", so every summary message
@@ -100,14 +100,15 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.HubNotifications
                 var police = contexteBD.IPAPolicyEx.First(f => f.PolicyId == notification.PolicyId);
                 var additionnalData = new ViewDataDictionary
                 {
-                    { "EstCotationSpeciale", police.EstCotationSpeciale }
+                    { "EstCotationSpeciale", police.EstCotationSpeciale },
+                    { "ProtectionId", coverageEntity.ParentCoverageId }
                 };
 
                 var garantieComp = _serviceProduitGarantie.ObtenirIPAGarantieComp(police.PolicyProductCode, coverageEntity.ProductCode, coverageEntity.EstCotationSpeciale).Donnees;
                 // The removal flag and the action-type flag are passed separately because the
                 // entity change and the command action are tracked independently on the
                 // notification.
-                var optionViewModel = _assembleurOption.AssemblerOption(coverageEntity, garantieComp, notification.EntityAddRemoveType == EntityAddRemoveType.Remove, notification.ActionType != CommandActionType.Remove, "");
+                var optionViewModel = _assembleurOption.AssemblerOption(coverageEntity, garantieComp, notification.EntityAddRemoveType == EntityAddRemoveType.Removed, notification.ActionType != CommandActionType.Remove, "");
  
                 // Riders whose parent coverage belongs to category "CI" use a dedicated partial
                 // view; any other category falls back to the generic rider view.

@@ -76,7 +76,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.HubNotifications
 
                 // EstCotationSpeciale is passed through ViewData because the partial view reads it
                 // separately from the model.
-                string htmlVisibilitePlanAssurance = ViewHelper.RenderPartialView("PartialView", "~/Views/Produit/_Option_MaladieGrave.cshtml", optionViewModel, new ViewDataDictionary { { "EstCotationSpeciale", police.EstCotationSpeciale } });
+                string htmlVisibilitePlanAssurance = ViewHelper.RenderPartialView("PartialView", "~/Views/Produit/_Option_MaladieGrave.cshtml", optionViewModel, new ViewDataDictionary { { "EstCotationSpeciale", police.EstCotationSpeciale }, { "ProtectionId", coverageEntity.ParentCoverageId } });
                 hub.Clients.Client(string.Empty).GererAffichageOptionMG(notification.EntityId, optionViewModel.IdentifiantUnique, (notification.EntityAddRemoveType == EntityAddRemoveType.Added), true, htmlVisibilitePlanAssurance);
             }
 

@@ -62,6 +62,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.HubNotifications
                     // passed there as well as to the assembler.
                     var additionnalData = new System.Web.Mvc.ViewDataDictionary();
                     additionnalData.Add("EstCotationSpeciale", ((IPAPolicyEx)protection.Policy).EstCotationSpeciale);
+                    additionnalData.Add("ProtectionId", protection.CoverageId);
 
                     // The "CI" category selects the _Options_MaladieGrave view; every other
                     // category uses the generic options view.
