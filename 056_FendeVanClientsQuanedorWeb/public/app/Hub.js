@@ -44,7 +44,7 @@ IPA.hub = {
     },
 
     // The html argument (the first string starting with "<") goes into the element whose id is
-    // the section's name, or into the entity given by the argument before it.
+    // the section's name (its content), or in place of the entity given by the argument before it.
     remplacer: function (section, args) {
         var index = Array.prototype.findIndex.call(args, function (a) { return typeof a === "string" && a.trim().charAt(0) === "<"; });
         var element = index > 0 ? document.querySelector('[data-entity-id="' + args[index - 1] + '"]') : document.getElementById(section);
@@ -53,7 +53,8 @@ IPA.hub = {
             if (sommaire && /Sommaire/.test(section)) IPA.envoyer("GET", sommaire.getAttribute("data-url"), null, function (html) { sommaire.innerHTML = html; });
             return;
         }
-        if (element) element.outerHTML = args[index];
+        if (element && index > 0) element.outerHTML = args[index];
+        else if (element) element.innerHTML = args[index];
     }
 };
 
@@ -67,6 +68,11 @@ IPA.hub.client.AfficherMessageSommaire = function (id, html) {
     if (messages) messages.insertAdjacentHTML("beforeend", '<div id="' + id + '">' + html + "</div>");
 };
 IPA.hub.client.AfficherMessageModal = function (html) { IPA.placer("#MessageModal", html); };
+// The Produit tab's pushes that name what they replace after its html: a guarantee by its product
+// code (AjouterGarantieBC), the options of a coverage (OptionsHelper).
+IPA.hub.client.AjouterGarantie = function (html, code) { IPA.hub.remplacer("", [code, html]); };
+IPA.hub.client.AfficherOptions = function (id, html) { IPA.placer('[data-options="' + id + '"]', html); };
+IPA.hub.client.SupprimerOptions = function (id) { IPA.placer('[data-options="' + id + '"]', ""); };
 
 IPA.hub.retirer = function (selecteur) {
     var messages = document.getElementById("MessagesSommaire") || document;
