@@ -48,7 +48,9 @@ IPA.hub = {
     remplacer: function (section, args) {
         var index = Array.prototype.findIndex.call(args, function (a) { return typeof a === "string" && a.trim().charAt(0) === "<"; });
         var element = index > 0 ? document.querySelector('[data-entity-id="' + args[index - 1] + '"]') : document.getElementById(section);
-        if (index < 0) {
+        // The summary's pushes (RefreshSommaire, …Prime, …Detail), rendered outside the page's
+        // request, have no element of their own: the summary beside the page is asked again.
+        if (index < 0 || (!element && /^Sommaire/.test(section))) {
             var sommaire = document.getElementById("sommaire");
             if (sommaire && /Sommaire/.test(section)) IPA.envoyer("GET", sommaire.getAttribute("data-url"), null, function (html) { sommaire.innerHTML = html; });
             return;
