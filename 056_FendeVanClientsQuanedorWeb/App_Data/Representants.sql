@@ -1,6 +1,7 @@
 -- SAMPLE VALUES, for trying the site: two representatives of network 2, each with a business card,
 -- and the role their token gives them (DSIGN_IREPRESENTANT) holding the REP profile's features; an
--- actuary of the same network (ACT0001, at the end), who may make special quotations.
+-- actuary of the same network (ACT0001), who may make special quotations; a representative of the
+-- network coded 9 (REP0003, at the end), whose representatives pair a reference.
 -- On the web, representatives and their cards come from outside the program (the identity
 -- provider and the data behind it); stubs/IdentityProvider signs in these same codes. Loaded into
 -- the site's FendeVan catalog once its migrations made it (README, Start); run again, it adds
@@ -105,4 +106,23 @@ BEGIN
                                      AdresseLigne1, AdresseLigne2, Ville, CodePostal, CodeProvince, IdDesignationPro, IdCentreFinancier, IdReseau, Discriminator)
     VALUES (@IdAgent, 'Luc', 'Bouchard', 'Actuaire', 'Actuariat', '514 555-0301', NULL, NULL, NULL, 'luc.bouchard@exemple.ca', 1,
             '300, rue de l''Exemple', NULL, 'Montréal', 'H3B 1A1', 110, @IdDesignationPro, @IdCentreFinancier, @IdReseau, 'IPABusinessCardEx');
+END;
+
+-- REP0003, Sophie Lavoie: a representative (DSIGN_IREPRESENTANT) of the network coded 9, the one
+-- whose representatives pair an illustration with a reference (IllustrationController.ApparierReference).
+SELECT @IdReseau = IdReseau FROM dbo.IEBT1006_Reseau WHERE CodeReseau = 9;
+SELECT @IdCentreFinancier = MIN(IdCentreFinancier) FROM dbo.IEBT1002_CentreFinancier WHERE IdReseau = @IdReseau AND EstDefaut = 1;
+SELECT @IdDesignationPro = MIN(IdDesignationPro) FROM dbo.IEBT1004_DesignationPro WHERE IdReseau = @IdReseau AND EstDefaut = 1;
+SELECT @IdRole = RoleId FROM dbo.tblRole WHERE Name = 'DSIGN_IREPRESENTANT';
+
+IF NOT EXISTS (SELECT 1 FROM dbo.tblAgent WHERE Code = 'REP0003')
+BEGIN
+    INSERT INTO dbo.tblAgent (Code, FirstName, LastName, CompanyName, Email, IsGuest, UserGroup, CreatedDate, ModifiedDate, IdReseau, NomRecherche, PrenomRecherche, Discriminator)
+    VALUES ('REP0003', 'Sophie', 'Lavoie', 'Caisse Lavoie', 'sophie.lavoie@exemple.ca', 0, 'A', GETDATE(), GETDATE(), @IdReseau, 'LAVOIE', 'SOPHIE', 'IPAAgentEx');
+    SELECT @IdAgent = AgentId FROM dbo.tblAgent WHERE Code = 'REP0003';
+    INSERT INTO dbo.tblAgentRole (AgentId, RoleId) VALUES (@IdAgent, @IdRole);
+    INSERT INTO dbo.tblBusinessCard (AgentId, FirstName, LastName, Title, Company, BusinessPhone, BusinessPhoneExt, CellPhone, Fax, Email, DefaultCard,
+                                     AdresseLigne1, AdresseLigne2, Ville, CodePostal, CodeProvince, IdDesignationPro, IdCentreFinancier, IdReseau, Discriminator)
+    VALUES (@IdAgent, 'Sophie', 'Lavoie', 'Conseillère', 'Caisse Lavoie', '819 555-0401', NULL, NULL, NULL, 'sophie.lavoie@exemple.ca', 1,
+            '400, rue de l''Exemple', NULL, 'Sherbrooke', 'J1H 1A1', 110, @IdDesignationPro, @IdCentreFinancier, @IdReseau, 'IPABusinessCardEx');
 END;

@@ -1,6 +1,8 @@
 -- Sample reference values (chosen; a few rows each): the eight distribution networks, in the order of
 -- the network ids the statistics order (1 to 8; code 0 is the head office that the representative
--- searches read), their names in French and English, one default financial centre and one default
+-- searches read; network 8 has code 9, the network whose representatives pair a reference
+-- (IllustrationController.AppartientAuReseauCaissassurance, RepresentantViewModel's network 8)),
+-- their names in French and English, one default financial centre and one default
 -- professional designation each, the first active version of each platform's plan, and the report
 -- options of each platform.
 INSERT INTO [dbo].[IEBT1006_Reseau] ([CodeReseau]) VALUES (1);
@@ -10,7 +12,7 @@ INSERT INTO [dbo].[IEBT1006_Reseau] ([CodeReseau]) VALUES (4);
 INSERT INTO [dbo].[IEBT1006_Reseau] ([CodeReseau]) VALUES (5);
 INSERT INTO [dbo].[IEBT1006_Reseau] ([CodeReseau]) VALUES (6);
 INSERT INTO [dbo].[IEBT1006_Reseau] ([CodeReseau]) VALUES (7);
-INSERT INTO [dbo].[IEBT1006_Reseau] ([CodeReseau]) VALUES (8);
+INSERT INTO [dbo].[IEBT1006_Reseau] ([CodeReseau]) VALUES (9);
 
 INSERT INTO [dbo].[IEBT1007_ReseauNom] ([IdReseau], [CodeLangue], [Nom])
 SELECT r.[IdReseau], n.[CodeLangue], n.[Nom]
@@ -23,13 +25,13 @@ INNER JOIN (VALUES
     (5, N'fr', N'Planification financière'), (5, N'en', N'Financial planning'),
     (6, N'fr', N'Assurance collective'), (6, N'en', N'Group insurance'),
     (7, N'fr', N'Réseau partenaire A'), (7, N'en', N'Partner network A'),
-    (8, N'fr', N'Réseau partenaire B'), (8, N'en', N'Partner network B')
+    (9, N'fr', N'Réseau partenaire B'), (9, N'en', N'Partner network B')
 ) AS n ([CodeReseau], [CodeLangue], [Nom]) ON n.[CodeReseau] = r.[CodeReseau];
 
 INSERT INTO [dbo].[IEBT1002_CentreFinancier] ([CodeCentreFinancier], [CodeSiteAdmin], [AdresseLigne1], [Ville], [CodePostal], [CodeProvince], [Telephone], [IdReseau], [EstDefaut])
 SELECT c.[Code], 1, N'1000, rue Principale', N'Québec', N'G1A 1A1', 110, N'418 555-0100', r.[IdReseau], 1
 FROM [dbo].[IEBT1006_Reseau] r
-INNER JOIN (VALUES (1, N'CF01'), (2, N'CF02'), (0, N'CF00'), (4, N'CF04'), (5, N'CF05'), (6, N'CF06'), (7, N'CF07'), (8, N'CF08'))
+INNER JOIN (VALUES (1, N'CF01'), (2, N'CF02'), (0, N'CF00'), (4, N'CF04'), (5, N'CF05'), (6, N'CF06'), (7, N'CF07'), (9, N'CF08'))
     AS c ([CodeReseau], [Code]) ON c.[CodeReseau] = r.[CodeReseau];
 
 INSERT INTO [dbo].[IEBT1003_CentreFinancierNom] ([IdCentreFinancier], [CodeLangue], [Nom])
