@@ -4,6 +4,8 @@
 // The cookie holds the claims themselves (not a reference to a server-side cache), protected by
 // the application's machine key; as WIF's chunked cookie handler, a long one is cut into cookies of
 // 2000 characters ("FedAuth", "FedAuth1", ...), since a browser keeps no cookie over 4096 bytes.
+// The identity's bootstrap context (the sign-in's token, kept with saveBootstrapContext) is kept in
+// the cookie too, as WIF's session token does, and given back to the identity read from it.
 using System.Collections.Generic;
 using System.Configuration;
 using System.IdentityModel.Services.Configuration;
@@ -67,7 +69,8 @@ namespace System.IdentityModel.Services
             {
                 validTo.Ticks.ToString(),
                 Uri.EscapeDataString(sessionToken.Context ?? string.Empty),
-                Uri.EscapeDataString(identity.AuthenticationType ?? string.Empty)
+                Uri.EscapeDataString(identity.AuthenticationType ?? string.Empty),
+                Uri.EscapeDataString((identity.BootstrapContext as BootstrapContext)?.Token ?? string.Empty)
             };
             lines.AddRange(identity.Claims.Select(c => Uri.EscapeDataString(c.Type) + "\t" + Uri.EscapeDataString(c.Value)));
             var value = Convert.ToBase64String(MachineKey.Protect(Encoding.UTF8.GetBytes(string.Join("\n", lines)), Purpose));
@@ -125,9 +128,14 @@ namespace System.IdentityModel.Services
             }
             if (new DateTime(long.Parse(lines[0]), DateTimeKind.Utc) <= DateTime.UtcNow) return;
 
-            var claims = lines.Skip(3).Select(line => line.Split('\t'))
+            var claims = lines.Skip(4).Select(line => line.Split('\t'))
                 .Select(parts => new Claim(Uri.UnescapeDataString(parts[0]), Uri.UnescapeDataString(parts[1])));
-            SetPrincipal(context, new ClaimsPrincipal(new ClaimsIdentity(claims, Uri.UnescapeDataString(lines[2]))));
+            var identity = new ClaimsIdentity(claims, Uri.UnescapeDataString(lines[2]));
+            if (lines[3].Length > 0)
+            {
+                identity.BootstrapContext = new BootstrapContext(Uri.UnescapeDataString(lines[3]));
+            }
+            SetPrincipal(context, new ClaimsPrincipal(identity));
         }
 
         private static void SetPrincipal(HttpContext context, ClaimsPrincipal principal)

@@ -8,6 +8,8 @@
 // of Web.config's system.identityModel/identityConfiguration (Mono has no type for that section):
 // each issuerNameRegistry/trustedIssuers/add url names a federation metadata document whose token
 // service signing certificates are trusted under its entity id (as the site's issuer registry reads them).
+// With identityConfiguration's saveBootstrapContext, the identity keeps the token received (the
+// assertion's XML) as its BootstrapContext, which the session cookie then carries.
 using System.Collections.Generic;
 using System.Configuration;
 using System.IdentityModel.Services.Configuration;
@@ -171,7 +173,12 @@ namespace System.IdentityModel.Services
                 if (method != null) claims.Add(new Claim(ClaimTypes.AuthenticationMethod, method.InnerText, ClaimValueTypes.String, issuer));
                 claims.Add(new Claim(ClaimTypes.AuthenticationInstant, authentication.GetAttribute("AuthnInstant"), ClaimValueTypes.DateTime, issuer));
             }
-            return new ClaimsIdentity(claims, "Federation");
+            var identity = new ClaimsIdentity(claims, "Federation");
+            if (configuration != null && (bool?)configuration.Attribute("saveBootstrapContext") == true)
+            {
+                identity.BootstrapContext = new BootstrapContext(assertion.OuterXml);
+            }
+            return identity;
         }
 
         private static DateTime? Time(XmlElement element, string attribute)

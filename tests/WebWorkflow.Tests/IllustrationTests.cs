@@ -26,6 +26,7 @@ using FendeVan.Clients.Quanedor.Web.App_Start;
 using FendeVan.Clients.Quanedor.Web.Assembleurs;
 using FendeVan.Clients.Quanedor.Web.Controllers;
 using RechercheRepresentantViewModel = FendeVan.Clients.Quanedor.Web.Models.RechercheRepresentantViewModel;
+using ApparierReferenceViewModel = FendeVan.Clients.Quanedor.Web.Models.ApparierReferenceViewModel;
 using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
@@ -333,6 +334,59 @@ namespace WebWorkflow.Tests
             }
             finally
             {
+                FermerRequete();
+            }
+        }
+
+        /// <summary>
+        /// The pairing, as a representative of the network coded 9 signed in through the identity
+        /// provider stand-in (its token kept as the bootstrap context): RechercherReference exchanges
+        /// the token (stubs/IdentityProvider) and finds the sample reference (stubs/ApparierReferenceIPA,
+        /// both started by .ci/run), an unknown one answers IPA0283, and ApparierReference stores the
+        /// reference and its transits on the illustration.
+        /// </summary>
+        [Fact]
+        public async Task Pairing_stores_the_reference_found_with_its_transits()
+        {
+            var kernel = Kernel();
+            OuvrirRequete();
+            string wresult;
+            using (var client = new System.Net.Http.HttpClient())
+            {
+                var page = await (await client.PostAsync("http://127.0.0.1:8081/", new System.Net.Http.FormUrlEncodedContent(new Dictionary<string, string>
+                {
+                    ["wa"] = "wsignin1.0", ["wtrealm"] = "http://127.0.0.1:8080/", ["utilisateur"] = "REP0003"
+                }))).Content.ReadAsStringAsync();
+                wresult = System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(page, "name=\"wresult\" value=\"([^\"]*)\"").Groups[1].Value);
+            }
+            var reponse = new System.Xml.XmlDocument { PreserveWhitespace = true };
+            reponse.LoadXml(wresult);
+            var identite = new ClaimsIdentity(new[]
+            {
+                new Claim(ClaimTypes.Name, "REP0003"),
+                new Claim(VALVIVIOClaimTypes.ReseauDistribution, "9"),
+                new Claim(VALVIVIOClaimTypes.FonctionnalitesPermises, "DSIGN_ISAUVILLUSTR")
+            }, "Federation") { BootstrapContext = new System.IdentityModel.Tokens.BootstrapContext(reponse.GetElementsByTagName("Assertion", "urn:oasis:names:tc:SAML:2.0:assertion")[0].OuterXml) };
+            Thread.CurrentPrincipal = new ClaimsPrincipal(identite);
+            try
+            {
+                var police = await NouvelleIllustration(kernel, "1037400001", (PolicyProductType)2);
+                var controleur = kernel.Get<IllustrationController>();
+
+                var inconnue = (ApparierReferenceViewModel)((PartialViewResult)await controleur.RechercherReference("REF9999999")).Model;
+                Assert.Equal("IPA0283", Assert.Single(inconnue.Messages).NoMessage);
+                var trouvee = (ApparierReferenceViewModel)((PartialViewResult)await controleur.RechercherReference("REF0000001")).Model;
+                Assert.True(trouvee.NoReferenceEstValide);
+                Assert.Equal(("Roy, Sylvie", "81510 001 23"), (trouvee.ClientRefere, trouvee.TransitReference));
+
+                await controleur.ApparierReference(trouvee.NoReference, trouvee.TransitRemunere, trouvee.TransitSource, trouvee.CodeOrigineCapsil);
+
+                var reference = Commun(kernel).IPAPolicyEx.Include(p => p.ReferenceAppariement).Single(p => p.PolicyId == police.PolicyId).ReferenceAppariement;
+                Assert.Equal(("REF0000001", "81510", "8151000123", "QC"), (reference.NumeroReferenceAppariement, reference.TransitRemunere, reference.TransitSource, reference.CodeOrigineCapsil));
+            }
+            finally
+            {
+                Thread.CurrentPrincipal = null;
                 FermerRequete();
             }
         }

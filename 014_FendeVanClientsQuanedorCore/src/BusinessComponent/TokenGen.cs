@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics;
-using System.IdentityModel.Services;
 using System.IdentityModel.Tokens;
-using System.IO;
 using System.Linq;
 using System.Security.Claims;
 using System.Text;
@@ -30,31 +28,18 @@ namespace FendeVan.Clients.Quanedor.Core.BusinessComponent
         /// <returns>Une chaîne de caractères représentant le token.</returns>
         public string ObtenirJeton(ClaimsPrincipal user, string uri)
         {
-            // The token comes from the first identity's bootstrap context; when it holds only the
-            // raw XML, the configured handlers parse it.
-            SecurityToken securityToken = null;
+            // The token comes from the first identity's bootstrap context: the token's SAML XML as
+            // the session keeps it, sent as it is (read by the handlers and written out again, it
+            // gave that XML back), or a token object, written out as SAML XML. Mono has none of
+            // WIF's SAML handlers, so a method naming them fails as a whole there: the writing
+            // stands in a method of its own.
             var ev = new EventLog("AppsMvmt");
             ev.Source = $"DsignillustrationWeb";
             BootstrapContext context = (BootstrapContext)user.Identities.First().BootstrapContext;
-            securityToken = context.SecurityToken;
+            string str = context.SecurityToken == null ? context.Token : EcrireJeton(context.SecurityToken);
 
-            if (securityToken == null)
-            {
-                SecurityTokenHandlerCollection sthc = FederatedAuthentication.FederationConfiguration.IdentityConfiguration.SecurityTokenHandlers;
-                using (StringReader stringReader = new StringReader(context.Token))
-                    using (XmlTextReader xmlTextReader = new XmlTextReader(stringReader))
-                         securityToken = sthc.ReadToken(xmlTextReader);
-            }
-
-            // The token is written back out as SAML XML and then Base64-encoded over its UTF-8
-            // bytes, so it can travel as the JSON body of the exchange call.
-            SamlSecurityTokenRequirement ssr = new SamlSecurityTokenRequirement(); 
-            SamlSecurityTokenHandler samlHandler = new SamlSecurityTokenHandler(ssr);
-            StringBuilder sb = new StringBuilder();
-            using (XmlWriter xWriter = XmlWriter.Create(sb))
-               samlHandler.WriteToken(xWriter, securityToken);
-            string str = sb.ToString();
- 
+            // The SAML XML is Base64-encoded over its UTF-8 bytes, so it can travel as the JSON
+            // body of the exchange call.
             string securityTokenBase64 = Base64Encode(str);            
             ev.WriteEntry("****token encoded");
             // get information
@@ -71,6 +56,16 @@ namespace FendeVan.Clients.Quanedor.Core.BusinessComponent
             // Only the access token is returned; ObjetRetourRequete is used without a check, so a
             // failed call that left it unset stops here.
             return retour.ObjetRetourRequete.access_token;        
+        }
+
+        private static string EcrireJeton(SecurityToken securityToken)
+        {
+            SamlSecurityTokenRequirement ssr = new SamlSecurityTokenRequirement();
+            SamlSecurityTokenHandler samlHandler = new SamlSecurityTokenHandler(ssr);
+            StringBuilder sb = new StringBuilder();
+            using (XmlWriter xWriter = XmlWriter.Create(sb))
+               samlHandler.WriteToken(xWriter, securityToken);
+            return sb.ToString();
         }
 
         private string Base64Encode(string plainText)
