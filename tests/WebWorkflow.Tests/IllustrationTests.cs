@@ -34,6 +34,7 @@ using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Agents.Queries;
 using Ninject;
 using VALVIVIO.Fwk.IXRARIX.IdentityModel.Claims;
+using VALVIVIO.IPA.Service.Illustration.BusinessEntity.Requete;
 using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
 using ShortBus;
 using Xunit;
@@ -331,6 +332,35 @@ namespace WebWorkflow.Tests
                     Assert.Equal(commun.Set<IPAInsuredCoverageEx>().Single(l => l.Coverage.PolicyId == police.PolicyId).IPA_UWClass, lien.IPA_UWClass);
                     Assert.Equal(Montant(commun, police.PolicyId), Montant(commun, copie.PolicyId));
                 }
+            }
+            finally
+            {
+                FermerRequete();
+            }
+        }
+
+        /// <summary>
+        /// The duplicate's report (ObtenirRapport, which its Rapport tab and its proposal read) is its
+        /// source's, with the same options.
+        /// </summary>
+        [Fact]
+        public async Task Duplicate_has_the_report_of_its_source()
+        {
+            var kernel = Kernel();
+            OuvrirRequete();
+            try
+            {
+                var police = await NouvelleIllustration(kernel, "1037400001", (PolicyProductType)2);
+                var agentId = kernel.Get<ICurrentInformationService>().GetCurrentAgentSync().AgentId;
+                var illustration = kernel.Get<IIllustration>();
+                var source = (await illustration.ObtenirRapport(new ObtenirRapportRequete { PoliceId = police.PolicyId, CodeAgent = agentId })).Donnees;
+
+                var reponse = await illustration.DupliquerIllustration(kernel.Get<IAssembleurRequete>().AssemblerDupliquerIllustrationRequete(police.PortfolioId, "Nom defaut 2"));
+                var copie = Commun(kernel).Policies.Single(p => p.PortfolioId == reponse.Donnees.PortfolioId).PolicyId;
+
+                var rapport = (await illustration.ObtenirRapport(new ObtenirRapportRequete { PoliceId = copie, CodeAgent = agentId })).Donnees;
+                Assert.NotEmpty(rapport.ReportOptions);
+                Assert.Equal(source.ReportOptions.Select(o => o.ReportOptionKey + "=" + o.Value).OrderBy(o => o), rapport.ReportOptions.Select(o => o.ReportOptionKey + "=" + o.Value).OrderBy(o => o));
             }
             finally
             {

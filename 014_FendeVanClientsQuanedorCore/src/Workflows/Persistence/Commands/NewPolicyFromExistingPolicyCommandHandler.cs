@@ -15,9 +15,9 @@ using ShortBus;
 namespace FendeVan.Clients.Quanedor.Core.Workflows.Persistence.Commands
 {
     /// <summary>
-    /// Copies one IPA policy (IPAPolicyEx with its savings, participation, occupation, companies
-    /// and projections) under a new parent portfolio, then recreates the insured-coverage links
-    /// with the new ids, as the core handler does for a plain policy.
+    /// Copies one IPA policy (IPAPolicyEx with its savings, participation, occupation, companies,
+    /// projections and reports) under a new parent portfolio, then recreates the insured-coverage
+    /// links with the new ids, as the core handler does for a plain policy.
     /// </summary>
     public class NewPolicyFromExistingPolicyCommandHandler : IAsyncRequestHandler<NewPolicyFromExistingPolicyCommand, NewPolicyFromExistingPolicyCommandResponse>
     {
@@ -51,6 +51,15 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Persistence.Commands
                 : command.MappingEngine.Map<Policy>(policyEntity);
 
             newPolicyEntity.PortfolioId = command.ParentPortfolioId;
+            // The policy map leaves the reports out: the copy gets the source's, each option on the
+            // source's option (the option map leaves its key out), which the report screen and the
+            // proposal read.
+            foreach (var report in policyEntity.Reports)
+            {
+                var newReport = command.MappingEngine.Map<Report>(report);
+                newReport.ReportOptions = report.ReportOptions.Select(o => new ReportReportOption { ReportOptionId = o.ReportOptionId, Value = o.Value }).ToList();
+                newPolicyEntity.Reports.Add(newReport);
+            }
             foreach (var participantEntity in newPolicyEntity.Insureds.Select(i => i.Participant))
             {
                 participantEntity.PortfolioId = command.ParentPortfolioId;
