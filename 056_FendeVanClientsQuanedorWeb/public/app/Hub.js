@@ -50,9 +50,15 @@ IPA.hub = {
         var element = index > 0 ? document.querySelector('[data-entity-id="' + args[index - 1] + '"]') : document.getElementById(section);
         // The summary's pushes (RefreshSommaire, …Prime, …Detail), rendered outside the page's
         // request, have no element of their own: the summary beside the page is asked again.
+        // Asked once for all the pushes of one answer.
         if (index < 0 || (!element && /^Sommaire/.test(section))) {
             var sommaire = document.getElementById("sommaire");
-            if (sommaire && /Sommaire/.test(section)) IPA.envoyer("GET", sommaire.getAttribute("data-url"), null, function (html) { sommaire.innerHTML = html; });
+            if (sommaire && /Sommaire/.test(section) && !IPA.hub.sommaireDemande) {
+                IPA.hub.sommaireDemande = true;
+                setTimeout(function () {
+                    IPA.envoyer("GET", sommaire.getAttribute("data-url"), null, function (html) { sommaire.innerHTML = html; IPA.hub.sommaireDemande = false; });
+                }, 0);
+            }
             return;
         }
         if (element && index > 0) element.outerHTML = args[index];
