@@ -249,6 +249,8 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                 Duree = protection.Duree,
                 OffrePreferentielActif = _serviceOffrePreferentielle.EstAdmissible(protection),
                 PeutAjouterAssure = PeutAjouterAssure(protection, nombreAssureSurPolice),
+                // A joint coverage keeps two insureds (the service refuses a removal below them).
+                PeutRetirerAssure = protection.TypeProtection != CoverageLivesType.Single && protection.Assures.Count() > 2,
                 Categorie = protection.Categorie,
                 ProduitSelectionne = (plateforme == "1037400004" || plateforme == "1037400005") ? ((int)protection.ProductCode).ToString() : protection.CodeProtection,
                 ProtectionSelectionnee = ((int)protection.TypeProtection).ToString(),

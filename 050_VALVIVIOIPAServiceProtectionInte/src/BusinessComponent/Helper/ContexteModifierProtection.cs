@@ -84,7 +84,7 @@ namespace VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.Helper
                     return;
                 }
 
-                CoverageConfiguration = reponseServiceObtenirProduit.Donnees.OLifEExtension.CoverageConfiguration.PolicyProductConfiguration.CoverageConfiguration;
+                CoverageConfiguration = reponseServiceObtenirProduit.Donnees.OLifEExtension.PolicyProductConfiguration.CoverageConfiguration;
                 PolicyProduct = reponseServiceObtenirProduit.Donnees;
             }
 
@@ -141,7 +141,7 @@ namespace VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.Helper
 
                 // Relies on PolicyProduct from the block above, which always runs when
                 // CoverageLivesType changed.
-                CoverageConfiguration = PolicyProduct.OLifEExtension.CoverageConfiguration.PolicyProductConfiguration.CoverageConfiguration;
+                CoverageConfiguration = PolicyProduct.OLifEExtension.PolicyProductConfiguration.CoverageConfiguration;
             }
             #endregion
 
