@@ -25,11 +25,13 @@ namespace FendeVan.Core.Models.Constants
         BothJointsWithoutPaidFirstDeath = 11,
 
         JointLastToDiePaidFirstDeath = 20,
-        Individual = 21,
+        // Individual, OnePerson and SingleLife are the single life under the names the IPA code
+        // reads it by (the product files and the web carry Single).
+        Individual = Single,
         Insureds = 22,
-        OnePerson = 23,
+        OnePerson = Single,
         Principal = 24,
-        SingleLife = 25,
+        SingleLife = Single,
         TwoPeoples = 26,
         // Delegue and Tiers (a delegate's and a third party's coverage) are codes chosen here.
         Delegue = 41,
