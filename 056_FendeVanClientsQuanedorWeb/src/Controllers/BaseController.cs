@@ -242,6 +242,8 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                 // int.Parse throws otherwise.
                 ViewBag.Plateforme = (PlateFormeProduit)int.Parse(Contexte.Illustration.PolicyProductCode);
                 ViewBag.EstCotationSpeciale = reponse.EstCotationSpeciale;
+                // The concepts' tab needs the platform's product groupings (ConceptsViewModel.AssemblerConcepts reads the first).
+                ViewBag.AvecConcepts = App_Start.NinjectWebCommon.GetKernel().Get<IRegroupementProduit>().ObtenirRegroupementProduits(Contexte.Illustration.PolicyProductCode, reponse.EstCotationSpeciale).Donnees?.Any() == true;
             }
 
             // NonDefini (no tab) leaves the tab chosen by the constructor untouched.
