@@ -1,8 +1,11 @@
 // The page's plain behaviour (bundle ~/bundles/core): links and forms marked data-cible load the
 // HTML their action returns into the element named; those marked data-json post (or get) and
 // replay the callbacks of the JSON answer (IPA.hub.rejouer, Hub.js), putting its html into the
-// element named, if any (its value, for an input); a form's links marked data-adresse take the
-// answer's members into their address (IPA.remplirLiens).
+// element named, if any (its value, for an input; after its content, for a link marked data-ajout:
+// the action answers the new row only); a refusal's message is shown in #MessageModal; a form's
+// links marked data-adresse take the answer's members into their address (IPA.remplirLiens); a
+// link or form marked data-retirer takes out the elements of that selector once its answer
+// succeeded (IPA.retirer).
 var IPA = window.IPA || {};
 
 IPA.envoyer = function (methode, url, donnees, suite) {
@@ -51,33 +54,45 @@ document.addEventListener("click", function (evenement) {
     if (lien) IPA.ouvertes(IPA.ouvertes().filter(function (o) { return o.id !== lien.getAttribute("data-fermer"); }));
 });
 
-IPA.placer = function (cible, html) {
+IPA.placer = function (cible, html, ajout) {
     var element = cible && document.querySelector(cible);
     if (element && element.tagName === "INPUT" && typeof html === "string") element.value = html;
+    else if (element && ajout && typeof html === "string") element.insertAdjacentHTML("beforeend", html);
     else if (element && typeof html === "string") element.innerHTML = html;
 };
 
 // The JSON answers carry their callbacks under callbacks, Callbacks, notifications, Notifications,
 // ListeCallback or DataList (see the controllers and their workflows), and their html under
-// content, html, vueModel or Data (a field's new value under nouvelleValeur). Returns the answer.
-IPA.traiterJson = function (texte, cible) {
+// content, html, vueModel or Data (a field's new value under nouvelleValeur); a refusal
+// (success false: the controllers' and IPAHandleErrorAttribute's) its message. Returns the answer.
+IPA.traiterJson = function (texte, cible, ajout) {
     var reponse;
     try { reponse = JSON.parse(texte); } catch (e) { IPA.placer(cible, texte); return; }
     if (reponse && reponse.Data && reponse.Data.html !== undefined) reponse = reponse.Data;
-    IPA.placer(cible, reponse.content || reponse.html || reponse.vueModel || reponse.nouvelleValeur);
+    if (reponse.success === false && reponse.message) document.getElementById("MessageModal").textContent = reponse.message;
+    IPA.placer(cible, reponse.content || reponse.html || reponse.vueModel || reponse.nouvelleValeur, ajout);
     IPA.hub.rejouer(reponse.callbacks || reponse.Callbacks || reponse.notifications || reponse.Notifications || reponse.ListeCallback || reponse.DataList || []);
     return reponse;
 };
 
 // The links of a form marked data-adresse (e.g. "...?guid={GuidFichierXml}", "{fileUri}") get that
 // address with the members of the form's JSON answer in its braces, and are shown once they have
-// them all.
+// them all. Returns the answer.
 IPA.remplirLiens = function (formulaire, reponse) {
     Array.prototype.forEach.call(formulaire.querySelectorAll("a[data-adresse]"), function (lien) {
         var adresse = lien.getAttribute("data-adresse").replace(/\{(\w+)\}/g, function (tout, nom) { return reponse && reponse[nom] ? reponse[nom] : tout; });
         lien.hidden = /\{\w+\}/.test(adresse);
         if (!lien.hidden) lien.href = adresse;
     });
+    return reponse;
+};
+
+// The elements a deletion took out (data-retirer of its link or form: a selector, braces holding
+// members of the answer, e.g. {idFondSupprime}), once its answer says it succeeded.
+IPA.retirer = function (source, reponse) {
+    var selecteur = source.getAttribute("data-retirer");
+    if (!selecteur || !reponse || !(reponse.success || reponse.Resultat)) return;
+    Array.prototype.forEach.call(document.querySelectorAll(selecteur.replace(/\{(\w+)\}/g, function (tout, nom) { return reponse[nom]; })), function (element) { element.parentNode.removeChild(element); });
 };
 
 document.addEventListener("click", function (evenement) {
@@ -85,7 +100,7 @@ document.addEventListener("click", function (evenement) {
     if (!lien) return;
     evenement.preventDefault();
     IPA.envoyer("GET", lien.href, null, function (texte) {
-        if (lien.hasAttribute("data-json")) IPA.traiterJson(texte, lien.getAttribute("data-json"));
+        if (lien.hasAttribute("data-json")) IPA.retirer(lien, IPA.traiterJson(texte, lien.getAttribute("data-json"), lien.hasAttribute("data-ajout")));
         else IPA.placer(lien.getAttribute("data-cible") || "#MessageModal", texte);
     });
 });
@@ -98,7 +113,7 @@ document.addEventListener("submit", function (evenement) {
     var url = (bouton && bouton.getAttribute("formaction")) || formulaire.action;
     var methode = ((bouton && bouton.getAttribute("formmethod")) || formulaire.method || "GET").toUpperCase();
     IPA.envoyer(methode, url, IPA.encoder(formulaire), function (texte) {
-        if (formulaire.hasAttribute("data-json")) IPA.remplirLiens(formulaire, IPA.traiterJson(texte, formulaire.getAttribute("data-json")));
+        if (formulaire.hasAttribute("data-json")) IPA.retirer(formulaire, IPA.remplirLiens(formulaire, IPA.traiterJson(texte, formulaire.getAttribute("data-json"))));
         else IPA.placer(formulaire.getAttribute("data-cible"), texte);
     });
 });
