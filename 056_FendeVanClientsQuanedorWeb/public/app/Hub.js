@@ -81,6 +81,44 @@ IPA.hub.client.AfficherMessageModal = function (html) { IPA.placer("#MessageModa
 IPA.hub.client.AjouterGarantie = function (html, code) { IPA.hub.remplacer("", [code, html]); };
 IPA.hub.client.AfficherOptions = function (id, html) { IPA.placer('[data-options="' + id + '"]', html); };
 IPA.hub.client.SupprimerOptions = function (id) { IPA.placer('[data-options="' + id + '"]', ""); };
+// A guarantee's coverage removed (SupprimerGarantieBC: its id, and whether the guarantee itself went
+// with it): its box unticked, or the guarantee's and all its lines'.
+IPA.hub.client.DecocherGarantie = function (id, racine) {
+    var bloc = document.querySelector('.garantie fieldset[data-entity-id="' + id + '"]');
+    if (bloc && racine) bloc = bloc.closest(".garantie");
+    if (bloc) Array.prototype.forEach.call(bloc.querySelectorAll("[name=Selected]"), function (champ) { champ.checked = false; });
+};
+// A rider chosen (AvenantWorkflow: its product code, its detail's value, its coverage) or removed
+// (its product code): its box, its detail, and the coverage its next changes name (ProtectionId).
+IPA.hub.client.CocherAvenant = function (code, valeur, protectionId) {
+    var bloc = document.querySelector('fieldset.avenant[data-valeurs$="ProductCode=' + code + '"]');
+    if (!bloc) return;
+    bloc.setAttribute("data-entity-id", protectionId || "");
+    bloc.setAttribute("data-valeurs", "ProtectionId=" + (protectionId || "") + "&ProductCode=" + code);
+    var detail = bloc.querySelector("[name=PeriodeProlongation], [name=ProduitSupplementaire], [name=Amount]");
+    bloc.querySelector("[name=selectionne]").checked = !!protectionId;
+    if (detail && protectionId && valeur !== null) detail.value = valeur;
+};
+IPA.hub.client.DecocherAvenant = function (code) { IPA.hub.client.CocherAvenant(code); };
+// The participation's option (OptionParticipationNotificationHandler): its fields again with the
+// supplement's (their html), or without them; the abbreviated payment: disabled or not, its code
+// (by name), the specified payment's type and duration.
+IPA.hub.client.AfficherSupplementAssurance = function (html) { IPA.placer("#SectionParticipation", html); };
+IPA.hub.client.SupprimerSupplementAssurance = function () { IPA.placer("#SupplementAssurance", ""); };
+IPA.hub.client.AssignerVisibilitePaiementAbrege = function (desactive, code, specifieVisible, type, duree) {
+    var choix = document.querySelector("#SectionParticipation [name=CodePaiementAbrege]");
+    if (choix) choix.disabled = desactive;
+    IPA.hub.affecterChamp("CodePaiementAbrege", code);
+    IPA.hub.affecterChamp("TypeDureePaiementAbrege", type);
+    IPA.hub.affecterChamp("DureePaiementAbrege", duree);
+};
+// The final return rate is of use while the initial rate's period is shorter than the projection's
+// (DureeRendementInitialFieldChangedNotificationHandler: true when they are equal; DepotController's
+// RendementFinalActif).
+IPA.hub.client.GererDisponibiliteTauxRendementFinal = function (egales) {
+    Array.prototype.forEach.call(document.querySelectorAll("[name=TauxRendementFinal]"), function (champ) { champ.disabled = egales; });
+    IPA.hub.affecterChamp("RendementFinalActif", !egales);
+};
 
 IPA.hub.retirer = function (selecteur) {
     var messages = document.getElementById("MessagesSommaire") || document;
