@@ -518,7 +518,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                     PolicyId = requete.PoliceId,
                     ProductCode = requete.CodeProduit,
                     CoverageType = requete.TypeProduit,
-                    CoverageLivesType = CoverageLivesType.Individual,
+                    CoverageLivesType = CoverageLivesType.Single,
                     ParentCoverageId = requete.ProtectionParentId,
                     IPA_DateTarification = null,
                     IPA_EcheancePrime = requete.EcheancePaiementPrime,

@@ -1182,7 +1182,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
       // type at least two, so removal is refused when the count is already at that floor.
       switch (protectionEF.CoverageLivesType)
       {
-        case CoverageLivesType.SingleLife:
+        case CoverageLivesType.Single:
           // With exactly one insured left on a single-life coverage, removal would leave it empty;
           // the caller gets a failed response and nothing is saved.
           if (protectionEF.InsuredCoverages.Count == 1)
@@ -1873,7 +1873,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             var compteAssures = protection.InsuredCoverages.Count();
             switch (protection.CoverageLivesType)
             {
-                case CoverageLivesType.OnePerson:
+                case CoverageLivesType.Single:
                     // A one-person coverage keeps only its first insured, and the extra ones are
                     // removed.
                     if (compteAssures > 1)

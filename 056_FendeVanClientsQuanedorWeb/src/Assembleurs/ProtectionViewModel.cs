@@ -697,7 +697,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                 case PolicyProductType.OLI_PRODTYPE_WL:
                     switch (protection.TypeProtection)
                     {
-                        case CoverageLivesType.Individual:
+                        case CoverageLivesType.Single:
                             return false;
                         case CoverageLivesType.JointFirstToDie:
                             if (protection.Assures.Count() < nombreAssureSurPolice
@@ -713,7 +713,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                 case PolicyProductType.Assurance:
                     switch (protection.TypeProtection)
                     {
-                        case CoverageLivesType.Individual:
+                        case CoverageLivesType.Single:
                             return false;
                         case CoverageLivesType.JointFirstToDie:
                             if (protection.Assures.Count() < nombreAssureSurPolice
@@ -790,7 +790,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                 // throws FormatException.
                 if (nombreAssureSurPolice == 1)
                 {
-                    produits = produits.Where(w => (CoverageLivesType)int.Parse(((dynamic)w.LivesType.Attributes).tc) == CoverageLivesType.Individual).ToList();
+                    produits = produits.Where(w => (CoverageLivesType)int.Parse(((dynamic)w.LivesType.Attributes).tc) == CoverageLivesType.Single).ToList();
                 }
 
                 if (plateforme == "1037400004" || plateforme == "1037400005")
@@ -896,7 +896,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
             IEnumerable<CoverageProduct> produits = _serviceProduitProtection.ObtenirProduits(codeProtection, estCotationSpeciale).Donnees;
             if (nombreAssureSurPolice == 1)
             {
-                produits = produits.Where(w => ((CoverageLivesType)int.Parse(((dynamic)w.LivesType.Attributes).tc) == CoverageLivesType.Individual)).ToList();
+                produits = produits.Where(w => ((CoverageLivesType)int.Parse(((dynamic)w.LivesType.Attributes).tc) == CoverageLivesType.Single)).ToList();
             }
 
             // There is one entry per distinct lives type tc, keeping the first label met. The

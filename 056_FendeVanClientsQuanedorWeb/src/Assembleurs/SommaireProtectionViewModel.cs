@@ -61,7 +61,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                 {
                     CoverageId = covOption.CoverageInfo.CoverageId,
                     Montant = covOption.TypeMontantGarantie != Core.Types.Enums.TypeDetail.MontantPoliceElement ? covOption.CoverageInfo.SolvedAmount ?? 0 : 0,
-                    EstConjointe = covOption.CoverageInfo.CoverageLivesType != CoverageLivesType.Individual,
+                    EstConjointe = covOption.CoverageInfo.CoverageLivesType != CoverageLivesType.Single,
                     Nom = Labels.ResourceManager.GetString(string.Format("{0}.{1}.abrg", nomRessource, (int)covOption.CoverageInfo.ProductCode)) ?? covOption.CoverageInfo.ProductCode.ToString(),
                     ProductCode = ((int)covOption.CoverageInfo.ProductCode).ToString(),
                     Assures = Mapper.Map<List<IPAInsuredMiniInformation>, List<SommaireAssureViewModel>>(covOption.CoverageInfo.Clients),

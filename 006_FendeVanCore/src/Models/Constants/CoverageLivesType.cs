@@ -25,13 +25,11 @@ namespace FendeVan.Core.Models.Constants
         BothJointsWithoutPaidFirstDeath = 11,
 
         JointLastToDiePaidFirstDeath = 20,
-        // Individual, OnePerson and SingleLife are the single life under the names the IPA code
-        // reads it by (the product files and the web carry Single).
-        Individual = Single,
+        Individual = 21,
         Insureds = 22,
-        OnePerson = Single,
+        OnePerson = 23,
         Principal = 24,
-        SingleLife = Single,
+        SingleLife = 25,
         TwoPeoples = 26,
         // Delegue and Tiers (a delegate's and a third party's coverage) are codes chosen here.
         Delegue = 41,

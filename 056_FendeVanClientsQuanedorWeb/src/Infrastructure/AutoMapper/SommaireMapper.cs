@@ -59,7 +59,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper
                 .ForMember(dest => dest.Prime, opt => opt.Ignore())
                 .ForMember(dest => dest.TypeCouverture, opt => opt.Ignore())
                 .ForMember(dest => dest.Montant, opt => opt.MapFrom(src => src.SolvedAmount.HasValue? src.SolvedAmount.Value : 0))
-                .ForMember(dest => dest.EstConjointe, opt => opt.MapFrom(src => src.CoverageLivesType != CoverageLivesType.Individual))
+                .ForMember(dest => dest.EstConjointe, opt => opt.MapFrom(src => src.CoverageLivesType != CoverageLivesType.Single))
                 .ForMember(dest => dest.Nom, opt => opt.MapFrom(src => ResourceHelper.GetLabel($"produit.{src.CodeProtection}.abrg")))
                 .ForMember(dest => dest.ProductCode, opt => opt.MapFrom(src => ((int)src.ProductCode).ToString()));
         }

@@ -164,7 +164,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.HubNotifications
                 if (police.Plateforme != PlateformeType.SoinsSante.GetHashCode().ToString())
                 {
                     // The last argument is true only for single-life coverages.
-                    hub.Clients.Client(notification.ConnectionId).HandleAddInsuredButton(model.ProtectionId, model.PeutAjouterAssure, model.PeutRetirerAssure, coverageEntity.CoverageLivesType == CoverageLivesType.SingleLife);
+                    hub.Clients.Client(notification.ConnectionId).HandleAddInsuredButton(model.ProtectionId, model.PeutAjouterAssure, model.PeutRetirerAssure, coverageEntity.CoverageLivesType == CoverageLivesType.Single);
 
                     // Handle SurPrime (Permanent and Temporary)
                     int nouveauAssureId = Convert.ToInt32(notification.FieldValue);
