@@ -119,9 +119,28 @@ IPA.hub.client.GererDisponibiliteTauxRendementFinal = function (egales) {
     Array.prototype.forEach.call(document.querySelectorAll("[name=TauxRendementFinal]"), function (champ) { champ.disabled = egales; });
     IPA.hub.affecterChamp("RendementFinalActif", !egales);
 };
+// A coverage's insureds (rows .assure, "coverage-insured"): the row of an insured added, by "Ajouter
+// assuré" or the joint type (AjouterAssureCoverageFieldChangedNotificationHandler: { id, html }),
+// after the coverage's rows; an insured removed (SupprimerAssure…: the coverage, the insured); the
+// single type's (CoverageLivesType…: { coverageId, insuredId }) keeps its one insured. The add and
+// remove links shown as the coverage takes or may lose an insured (its id, then both flags).
+IPA.hub.client.SetCoverageTypeToJoint = function (data) {
+    var assures = document.querySelectorAll('.protection[data-entity-id="' + data.id + '"] .assure');
+    if (assures.length) assures[assures.length - 1].insertAdjacentHTML("afterend", data.html);
+};
+IPA.hub.client.DeleteInsured = function (id, assureId) { IPA.hub.retirer('.assure[data-entity-id="' + id + "-" + assureId + '"]', document); };
+IPA.hub.client.SetCoverageTypeToSingle = function (data) {
+    IPA.hub.retirer('.protection[data-entity-id="' + data.coverageId + '"] .assure:not([data-entity-id="' + data.coverageId + "-" + data.insuredId + '"])', document);
+};
+IPA.hub.client.HandleAddInsuredButton = function (id, peutAjouter, peutRetirer) {
+    var protection = document.querySelector('.protection[data-entity-id="' + id + '"]');
+    Array.prototype.forEach.call(protection ? protection.querySelectorAll("a[href*=AjouterAssure], a[href*=SupprimerAssure]") : [], function (lien) {
+        lien.hidden = !(/AjouterAssure/.test(lien.href) ? peutAjouter : peutRetirer);
+    });
+};
 
-IPA.hub.retirer = function (selecteur) {
-    var messages = document.getElementById("MessagesSommaire") || document;
+IPA.hub.retirer = function (selecteur, portee) {
+    var messages = portee || document.getElementById("MessagesSommaire") || document;
     Array.prototype.forEach.call(messages.querySelectorAll(selecteur), function (element) { element.parentNode.removeChild(element); });
 };
 
