@@ -64,7 +64,7 @@ namespace WebWorkflow.Tests
         }
 
         /// <summary>The PDF's text as poppler's pdftotext reads it, spaces of any kind made one.</summary>
-        private static string TextePdf(byte[] pdf)
+        internal static string TextePdf(byte[] pdf)
         {
             var fichier = Path.GetTempFileName();
             try

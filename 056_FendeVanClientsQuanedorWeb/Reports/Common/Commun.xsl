@@ -246,7 +246,7 @@
           <xsl:if test="translate($options/showCoverageDetails, 'TRUE', 'true') = 'true'">
             <xsl:call-template name="section-details" />
           </xsl:if>
-          <xsl:if test="translate($options/showProjectionsFinancieres, 'TRUE', 'true') = 'true' or translate($options/showProjectionsGlobales, 'TRUE', 'true') = 'true'">
+          <xsl:if test="translate($options/showProjectionsFinancieres, 'TRUE', 'true') = 'true' or translate($options/showProjectionsGlobales, 'TRUE', 'true') = 'true' or translate($options/showProjectionPersonnalisee, 'TRUE', 'true') = 'true'">
             <xsl:call-template name="section-projection" />
           </xsl:if>
           <xsl:if test="translate($options/showRequisSiegeSocial, 'TRUE', 'true') = 'true'">
@@ -290,10 +290,12 @@
     </xsl:for-each>
   </xsl:template>
 
-  <!-- The projection table: one column per Colonne of the reply's global projection, one row per
-       year (the values of the first column give the rows). -->
+  <!-- The projection table: one column per Colonne of the reply's global projection (with the custom
+       projection on, only the policy's chosen columns, in their order), one row per year (the values
+       of the first column give the rows). -->
   <xsl:template name="section-projection">
-    <xsl:variable name="colonnes" select="$reponse/ProjectionGlobale/Colonnes/Colonne" />
+    <xsl:variable name="choisies" select="$options/ColonnesProjectionPersonnalisee/Colonne" />
+    <xsl:variable name="colonnes" select="$reponse/ProjectionGlobale/Colonnes/Colonne[translate($options/showProjectionPersonnalisee, 'TRUE', 'true') != 'true' or @NomColonne = $choisies]" />
     <xsl:if test="$colonnes">
       <xsl:call-template name="titre-section"><xsl:with-param name="cle" select="'projection.titre'" /></xsl:call-template>
       <fo:table table-layout="fixed" width="100%" font-size="7pt">
@@ -301,6 +303,7 @@
         <fo:table-header>
           <fo:table-row font-weight="bold">
             <xsl:for-each select="$colonnes">
+              <xsl:sort select="count($choisies[. = current()/@NomColonne]/preceding-sibling::Colonne)" data-type="number" />
               <xsl:variable name="cle" select="concat('colonne.', @NomColonne)" />
               <xsl:call-template name="cellule">
                 <xsl:with-param name="texte">
@@ -319,6 +322,7 @@
             <xsl:variable name="rang" select="position()" />
             <fo:table-row>
               <xsl:for-each select="$colonnes">
+                <xsl:sort select="count($choisies[. = current()/@NomColonne]/preceding-sibling::Colonne)" data-type="number" />
                 <xsl:call-template name="cellule">
                   <xsl:with-param name="texte"><xsl:call-template name="nombre"><xsl:with-param name="valeur" select="Valeurs/Valeur[$rang]" /></xsl:call-template></xsl:with-param>
                   <xsl:with-param name="alignement" select="'end'" />

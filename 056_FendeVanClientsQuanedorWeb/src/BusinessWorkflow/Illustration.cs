@@ -239,13 +239,14 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
                                             .Include(i => i.Reports)
                                             .First(f => f.PolicyId == policyId).Reports.First().ReportId;
 
-                // The option counts as enabled only when its stored value is exactly "True".
+                // The option counts as enabled when its stored value is true, in any case (the
+                // report tab's checkbox stores "true", the option's default "True").
                 bool projectionPerso = contexteBD.ReportReportOptions
                                                  .AsNoTracking()
                                                  .Include(i => i.ReportOption)
                                                  .Any(a => a.ReportId == reportId &&
                                                            a.ReportOption.ReportOptionKey == "ProjectionPersonnalisee" && 
-                                                           a.Value == "True");
+                                                           a.Value.ToLower() == "true");
 
                 if (projectionPerso)
                 {

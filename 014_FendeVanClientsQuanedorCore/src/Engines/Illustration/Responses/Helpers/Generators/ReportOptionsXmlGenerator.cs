@@ -1,19 +1,28 @@
 using System.Linq;
 using System.Xml.Linq;
+using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
 using FendeVan.Clients.Quanedor.Core.Workflows.Reports.Common;
 using FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators.Interfaces;
 using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Workflows.Reports.Common;
 
 namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Responses.Helpers.Generators
 {
     public class ReportOptionsXmlGenerator : IReportOptionsXmlGenerator
     {
+        private readonly IFendeVanDbContextFactory dbContextFactory;
+
+        public ReportOptionsXmlGenerator(IFendeVanDbContextFactory dbContextFactory)
+        {
+            this.dbContextFactory = dbContextFactory;
+        }
+
         #region IReportOptionsXmlGenerator
 
         /// <summary>
         /// Writes the culture and, when report options exist, one true/false flag per section plus
-        /// the notes; policyId is not read here.
+        /// the notes; with the custom projection on, the policy's chosen projection columns.
         /// </summary>
         public XElement GenerateXml(ReportInformation reportInfo, int policyId, FendeVan.Core.Models.DatabaseContexts.IFendeVanDbContext dbContext = null)
         {
@@ -50,6 +59,18 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Responses.Helpers.
                 result.Add(new XElement("showScenariosEvolution", infoEx.ReportOptions.Any(o => o.ReportOptionKey == "ScenarioEvolution" && (bool)o.Value)));
                 result.Add(new XElement("showProjectionProtection", infoEx.ReportOptions.Any(o => o.ReportOptionKey == "ProjectionProtection" && (bool)o.Value)));
                 result.Add(new XElement("showProjectionPersonnalisee", infoEx.ReportOptions.Any(o => o.ReportOptionKey == "ProjectionPersonnalisee" && (bool)o.Value)));
+                // The columns the policy's custom projection shows, in their order, under the names
+                // of the calculation's projection columns; the caller's context, else a new one.
+                if (infoEx.ReportOptions.Any(o => o.ReportOptionKey == "ProjectionPersonnalisee" && (bool)o.Value))
+                {
+                    var ipaDbContext = (IIPAFendeVanDbContext)(dbContext ?? dbContextFactory.Get());
+                    result.Add(new XElement("ColonnesProjectionPersonnalisee", ipaDbContext.IPAProjectionPerso
+                        .Where(p => p.PoliceId == policyId)
+                        .OrderBy(p => p.Ordre)
+                        .Select(p => p.IPA_ColonneProjection.Nom)
+                        .ToList()
+                        .Select(nom => new XElement("Colonne", nom))));
+                }
                 result.Add(new XElement("showAvisDivulgation", infoEx.ReportOptions.Any(o => o.ReportOptionKey == "AvisDivulgation" && (bool)o.Value)));
                 result.Add(new XElement("showRequisSiegeSocial", infoEx.ReportOptions.Any(o => o.ReportOptionKey == "RequisSiegeSocial" && (bool)o.Value)));
                 result.Add(new XElement("showDeclarationSignature", infoEx.ReportOptions.Any(o => o.ReportOptionKey == "DeclarationSignature" && (bool)o.Value)));

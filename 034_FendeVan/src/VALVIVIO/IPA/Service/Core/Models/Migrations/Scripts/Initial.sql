@@ -56,7 +56,8 @@ VALUES (N'TRAD', 1, '2016-01-01'), (N'VU', 1, '2016-01-01'), (N'PAR', 1, '2016-0
 -- Report options of each platform, under the keys the report screen (the web's RapportViewModel) and
 -- 014's report generators read: the illustration's (FieldType Boolean, 1) and the commission report's
 -- (TypesRapport's names; the career scale by default, the accelerated one, and the bonus in %, a
--- Decimal, 5); display rule 0 shows them always.
+-- Decimal, 5); display rule 0 shows them always. ProjectionPersonnalisee (off by default) gives the
+-- illustration the policy's custom projection columns (the report tab's Projection personnalisee).
 INSERT INTO [dbo].[tblReportOption] ([ReportOptionKey], [ReportOptionType], [IsEditable], [DefaultValue], [PolicyProductCode], [PolicyProductGroupCode], [SortOrder],
     [Discriminator], [Groupe], [Rapport], [RegleAffichage], [EnregistreeDansPreferenceUtilisateur])
 SELECT o.[Cle], o.[Type], 1, o.[Defaut], p.[Code], 8, o.[Ordre], N'IPAReportOptionEx', o.[Groupe], o.[Rapport], 0, 1
@@ -66,6 +67,7 @@ CROSS JOIN (VALUES
     (N'CoverageSummary', 1, N'True', 2, N'Sommaire', N'RapportIllustration'),
     (N'CoverageDetails', 1, N'True', 3, N'Sommaire', N'RapportIllustration'),
     (N'ProjectionsGlobales', 1, N'True', 4, N'Projections', N'RapportIllustration'),
+    (N'ProjectionPersonnalisee', 1, N'False', 4, N'Projections', N'RapportIllustration'),
     (N'AvisDivulgation', 1, N'True', 5, N'Notes', N'RapportIllustration'),
     (N'RequisSiegeSocial', 1, N'False', 6, N'Notes', N'RapportIllustration'),
     (N'Glossaire', 1, N'False', 7, N'Notes', N'RapportIllustration'),
