@@ -239,14 +239,13 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
                                             .Include(i => i.Reports)
                                             .First(f => f.PolicyId == policyId).Reports.First().ReportId;
 
-                // The option counts as enabled when its stored value is true, in any case (the
-                // report tab's checkbox stores "true", the option's default "True").
+                // The option counts as enabled only when its stored value is exactly "True".
                 bool projectionPerso = contexteBD.ReportReportOptions
                                                  .AsNoTracking()
                                                  .Include(i => i.ReportOption)
                                                  .Any(a => a.ReportId == reportId &&
                                                            a.ReportOption.ReportOptionKey == "ProjectionPersonnalisee" && 
-                                                           a.Value.ToLower() == "true");
+                                                           a.Value == "True");
 
                 if (projectionPerso)
                 {
