@@ -159,7 +159,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Filters
 
                         HttpContext.Current.Items["UserFullName"] = string.Format("{0} {1}", agent.AgentFirstName, agent.AgentLastName);
 
-                        // Première connexion : l'agent n'a pas encore de carte d'affaires (l'accueil l'invite à la créer).
+                        // First connection: the agent has no business card yet (the home page asks for one).
                         using (var contexte = _dbContextFactory.Get())
                         {
                             if (!contexte.BusinessCards.Any(c => c.AgentId == agent.AgentId))
