@@ -4,6 +4,7 @@ using System.Data.Entity;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Security.Claims;
 using System.Security.Principal;
 using System.Threading;
@@ -149,6 +150,28 @@ namespace WebWorkflow.Tests
             finally
             {
                 IllustrationTests.FermerRequete();
+            }
+        }
+
+        /// <summary>
+        /// The card page as a browser has it (SiteXsp): its form is posted by the page's script
+        /// (data-json), so a card without a first name answers the refusal's message (Journal 0041)
+        /// for #MessageModal, and a card saved answers the card alone (no layout) to put in the page.
+        /// </summary>
+        [Fact]
+        public void Card_page_posts_its_form_and_gets_the_refusal_or_the_card_saved()
+        {
+            using (var site = new SiteXsp(8097))
+            {
+                var page = site.Connecter("fr/Representant", "REP0001").Content.ReadAsStringAsync().Result;
+                Assert.Matches("<form[^>]* data-json=\"#contenu\"", page);
+                var refus = new HttpRequestMessage(HttpMethod.Post, new System.Uri(site.Adresse, SiteXsp.Action(page))) { Content = new FormUrlEncodedContent(SiteXsp.Formulaire(page, ("Prenom", ""))) };
+                refus.Headers.Add("X-Requested-With", "XMLHttpRequest");
+                Assert.Contains("\"success\":false,\"message\":\"Journal 0041.\"", site.Http.SendAsync(refus).Result.Content.ReadAsStringAsync().Result);
+
+                var carte = site.Envoyer(SiteXsp.Action(page), SiteXsp.Formulaire(page));
+                Assert.Contains("name=\"Prenom\" type=\"text\" value=\"Marie\"", carte);
+                Assert.DoesNotContain("MessageModal", carte);
             }
         }
 
