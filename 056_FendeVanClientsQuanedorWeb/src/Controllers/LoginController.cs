@@ -23,6 +23,8 @@ using FendeVan.Core.Infrastructure.Extensions;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Agents.Commands;
 using ShortBus;
+using VALVIVIO.IPA.Service.Illustration.BusinessEntity;
+using VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow;
 
 #endregion
 
@@ -40,14 +42,16 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         private readonly IMediator _mediator;
         private readonly ICurrentInformationService _currentInformationService;
         private readonly IContexteUtilisateur _contexteUtilisateur;
+        private readonly ICoordonneesRepresentant _coordonneesRepresentant;
 
         #endregion
 
-        public LoginController(IMediator mediator, ICurrentInformationService currentInformationService, IContexteUtilisateur contexteUtilisateur)
+        public LoginController(IMediator mediator, ICurrentInformationService currentInformationService, IContexteUtilisateur contexteUtilisateur, ICoordonneesRepresentant coordonneesRepresentant)
         {
             _mediator = mediator;
             _currentInformationService = currentInformationService;
             _contexteUtilisateur = contexteUtilisateur;
+            _coordonneesRepresentant = coordonneesRepresentant;
         }
 
         #region Overriden methods
@@ -160,9 +164,26 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                 // the guest session a distinct name and identity-provider value. In desktop mode the
                 // session is the desktop's agent, the one the local user context reads (the agent of
                 // the latest desktop token, or "Guest").
-                var appSignature = _currentInformationService.IsDesktopMode
-                    ? _contexteUtilisateur.ObtenirProfilUtilisateur().CodeUtilisateur
-                    : (await _mediator.RequestThrowAsync(new CreateGuestAgentCommand())).Data.AgentCode;
+                string appSignature;
+                if (_currentInformationService.IsDesktopMode)
+                {
+                    appSignature = _contexteUtilisateur.ObtenirProfilUtilisateur().CodeUtilisateur;
+                }
+                else
+                {
+                    var agentInvite = (await _mediator.RequestThrowAsync(new CreateGuestAgentCommand())).Data;
+                    appSignature = agentInvite.AgentCode;
+                    // The guest agent's business card, with the sign-in's names, added as a first
+                    // connection adds one (a new illustration reads the agent's card); the business
+                    // cards' clean-up job deletes it once its time to live has passed.
+                    await _coordonneesRepresentant.ModifierCoordonneesRepresentant(new CoordonneesRepresentant
+                    {
+                        AgentId = agentInvite.AgentId,
+                        Prenom = Labels.authentification_prenom_invite,
+                        Nom = Labels.authentification_nom_invite,
+                        EstNouveau = true
+                    });
+                }
                 var claims = new List<Claim>
                                  {
                                      new Claim(ClaimTypes.Name, appSignature),
