@@ -16,7 +16,7 @@ namespace WebWorkflow.Tests
         [Fact]
         public void Guest_sign_in_gives_the_guest_its_card_then_a_new_illustration()
         {
-            using (var site = new SiteXsp(8097))
+            using (var site = new SiteXsp(8098))
             {
                 var accueil = site.Http.GetStringAsync(new Uri(site.Adresse, "fr/Login")).Result;
                 Assert.Contains("/fr/Login/Connexion", accueil);
