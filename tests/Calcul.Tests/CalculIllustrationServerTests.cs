@@ -268,6 +268,31 @@ namespace Calcul.Tests
         }
 
         /// <summary>
+        /// A special quotation's premium adjustment, as the Cotation tab saves it on the coverage
+        /// (90 %, for DureeAjustementPrime years), reaches the premium through 014's request and
+        /// 024's summary: 90 % of the 700 less the policy fee, plus the fee of 60 = 690 a year,
+        /// 60.38 a month. For 0 years (the sample platforms' default) it applies to no year: 760.
+        /// </summary>
+        [Theory]
+        [InlineData(5, 690, 60.38)]
+        [InlineData(0, 760, 66.50)]
+        public async Task Special_quotation_premium_adjustment_applies_for_its_years(int duree, int annuelle, double modale)
+        {
+            var sommaire = await SommaireNouvelleIllustration("1037400001", PolicyProductType.OLI_PRODTYPE_TERM, (contexte, policeId) =>
+            {
+                contexte.IPAPolicyEx.Single(p => p.PolicyId == policeId).EstCotationSpeciale = true;
+                var couverture = contexte.IPACoverageEx.Single(c => c.PolicyId == policeId);
+                couverture.EstCotationSpeciale = true;
+                couverture.PourcentageAjustementPrime = 90m;
+                couverture.DureeAjustementPrime = duree;
+            });
+
+            var protection = Assert.Single(sommaire.Coverages);
+            Assert.Equal((decimal)annuelle, protection.PrimeAnnuelle);
+            Assert.Equal((decimal)modale, protection.PrimeModale);
+        }
+
+        /// <summary>
         /// A guarantee chosen on a new term illustration, as the products tab adds it (its root, and
         /// its line on the insured at the minimum amount, 10,000): the line is priced under its plan
         /// code GAC10, 7.00 per 1000 times 10 units plus the secondary policy fee of 30 = 100, beside
