@@ -254,7 +254,8 @@ namespace WebWorkflow.Tests
         /// <summary>
         /// A saved illustration opened from the search (Ouvrir) is copied back to the working
         /// copies, run through the core's RunIllustrationHelper (it was never calculated), and goes
-        /// to its clients tab.
+        /// to its clients tab: an unsaved amount and a row that only the working copy holds (as
+        /// another session leaves them) give way to the saved ones.
         /// </summary>
         [Fact]
         public async Task Opened_saved_illustration_goes_to_its_clients()
@@ -265,11 +266,24 @@ namespace WebWorkflow.Tests
             {
                 var police = await NouvelleIllustration(kernel, "1037400001", (PolicyProductType)2);
                 await kernel.Get<IMediator>().RequestThrowAsync(new SavePortfolioCommand { PortfolioId = police.PortfolioId, CaseName = "A ouvrir", SourceSchema = SchemaName.Common, DestinationSchema = SchemaName.Snapshot });
+                using (var commun = Commun(kernel))
+                {
+                    var transaction = commun.CaseTransactions.Single(t => t.Coverage.PolicyId == police.PolicyId);
+                    transaction.Amount = 130000;
+                    commun.SaveChanges();
+                    commun.Entry(transaction).State = EntityState.Added;
+                    commun.SaveChanges();
+                }
 
                 var redirection = (RedirectToRouteResult)await kernel.Get<IllustrationController>().Ouvrir(police.PortfolioId);
 
                 Assert.Equal("AfficherClients", redirection.RouteValues["action"]);
                 Assert.Equal(police.PolicyId, redirection.RouteValues["policyId"]);
+                using (var commun = Commun(kernel))
+                using (var sauvegardes = Sauvegardes(kernel))
+                {
+                    Assert.Equal(Montant(sauvegardes, police.PolicyId), Montant(commun, police.PolicyId));
+                }
             }
             finally
             {

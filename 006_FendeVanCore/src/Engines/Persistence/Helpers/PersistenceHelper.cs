@@ -74,14 +74,18 @@ namespace FendeVan.Core.Engines.Persistence.Helpers
             if (dest != null)
             {
                 // Rows in dest whose identifier, compared as a string, appears nowhere in source
-                // are deleted. This path only removes rows and never inserts or updates from
-                // source. A null dest does nothing.
+                // are deleted, by their identifier (dest is often read untracked, and the entity's
+                // own persistence may have deleted them already); the source rows are then added or
+                // updated on their identifier, as in the snapshot (opening a saved case puts it back
+                // over the working copy).
                 dataToRemove = dest.Where(d => source.All(s => s.GetType().GetProperty(identifierExpression.GetPropertyNameFromExpression()).GetValue(s, null).ToString() !=
                                                                d.GetType().GetProperty(identifierExpression.GetPropertyNameFromExpression()).GetValue(d, null).ToString()))
                     .ToList();
-                dataToRemove.ForEach(d => dbContext.DbSet<T>().Remove(d));
+                dataToRemove.ForEach(d => RemoveEntites(dbContext, identifierExpression, (int)d.GetType().GetProperty(identifierExpression.GetPropertyNameFromExpression()).GetValue(d, null)));
                 await dbContext.SaveChangesAsync();
             }
+
+            await CopyEntitiesToNoneIdentityInsertSchema(dbContext, source, identifierExpression, preserveDates);
         }
 
         private async Task CopyEntitiesToNoneIdentityInsertSchema<T>(IFendeVanDbContext dbContext, IEnumerable<T> source,
