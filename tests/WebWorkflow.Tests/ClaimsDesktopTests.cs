@@ -4,11 +4,9 @@ using System.Security.Claims;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Web;
 using System.Web.Mvc;
 using System.Web.Script.Serialization;
 using FendeVan.Clients.Quanedor.Core.Models;
-using FendeVan.Clients.Quanedor.Web.App_Start;
 using FendeVan.Clients.Quanedor.Web.Controllers;
 using Ninject;
 using VALVIVIO.Fwk.IXRARIX.IdentityModel.Claims;
@@ -27,9 +25,7 @@ namespace WebWorkflow.Tests
         [Fact]
         public async Task Claims_desktop_answers_what_the_desktop_reads()
         {
-            Web.Tests.SiteCatalog.Make();
-            HttpContext.Current = null;
-            var controleur = NinjectWebCommon.GetKernel().Get<AgentController>();
+            var controleur = IllustrationTests.Kernel().Get<AgentController>();
             Thread.CurrentPrincipal = Principal("DSIGN_IACCMODELOCAL");
 
             var json = new JavaScriptSerializer().Serialize(((JsonResult)await controleur.ObtenirClaimsDesktop("CPU1")).Data);

@@ -105,9 +105,7 @@ namespace WebWorkflow.Tests
         [Fact]
         public void Case_list_answers_the_desktop_token_of_its_agent_only()
         {
-            Web.Tests.SiteCatalog.Make();
-            HttpContext.Current = null;
-            var kernel = NinjectWebCommon.GetKernel();
+            var kernel = IllustrationTests.Kernel();
             FendeVan.Clients.Quanedor.Core.Infrastructure.Configuration.MigrationsConfiguration.Start();
             var jeton = kernel.Get<IMediator>().RequestThrowAsync(new CreateDesktopTokenCommand { AgentCode = "Guest", CPUId = "CPU1" }).Result.Data.DesktopToken;
             var entete = System.Convert.ToBase64String(Encoding.UTF8.GetBytes(jeton.Hash));
