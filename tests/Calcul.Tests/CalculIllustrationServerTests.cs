@@ -269,14 +269,15 @@ namespace Calcul.Tests
 
         /// <summary>
         /// A special quotation's premium adjustment, as the Cotation tab saves it on the coverage
-        /// (90 %, for DureeAjustementPrime years), reaches the premium through 014's request and
-        /// 024's summary: 90 % of the 700 less the policy fee, plus the fee of 60 = 690 a year,
-        /// 60.38 a month. For 0 years (the sample platforms' default) it applies to no year: 760.
+        /// (90 %, for the platform's default DureeAjustementPrime of 10 years, as a new coverage
+        /// takes it), reaches the premium through 014's request and 024's summary: 90 % of the 700
+        /// less the policy fee, plus the fee of 60 = 690 a year, 60.38 a month. For 0 years it
+        /// applies to no year: 760.
         /// </summary>
         [Theory]
-        [InlineData(5, 690, 60.38)]
+        [InlineData(null, 690, 60.38)]
         [InlineData(0, 760, 66.50)]
-        public async Task Special_quotation_premium_adjustment_applies_for_its_years(int duree, int annuelle, double modale)
+        public async Task Special_quotation_premium_adjustment_applies_for_its_years(int? duree, int annuelle, double modale)
         {
             var sommaire = await SommaireNouvelleIllustration("1037400001", PolicyProductType.OLI_PRODTYPE_TERM, (contexte, policeId) =>
             {
@@ -284,7 +285,7 @@ namespace Calcul.Tests
                 var couverture = contexte.IPACoverageEx.Single(c => c.PolicyId == policeId);
                 couverture.EstCotationSpeciale = true;
                 couverture.PourcentageAjustementPrime = 90m;
-                couverture.DureeAjustementPrime = duree;
+                couverture.DureeAjustementPrime = duree ?? couverture.DureeAjustementPrime;
             });
 
             var protection = Assert.Single(sommaire.Coverages);
