@@ -36,14 +36,24 @@ namespace VALVIVIO.TPP.ReglesExigences
         /// </summary>
         private const string UniteTraitement = "TPP42";
 
+        private static readonly object verrouEnregistrement = new object();
+        private static bool typesEnregistres;
+
         /// <summary>
-        /// Every new instance registers all types again in the shared Injection.Container. Later
-        /// registrations replace earlier ones, and a new DonneesRegles instance and new fixed
-        /// lecteur dependencies are created each time.
+        /// The first instance registers all types in the shared Injection.Container, under a lock.
+        /// Later instances reuse those registrations, so a single DonneesRegles instance and a
+        /// single set of fixed lecteur dependencies are created.
         /// </summary>
         public GestionReglesExigences()
         {
-            EnregistrerTypesIoCDesAssemblies();
+            lock (verrouEnregistrement)
+            {
+                if (!typesEnregistres)
+                {
+                    EnregistrerTypesIoCDesAssemblies();
+                    typesEnregistres = true;
+                }
+            }
         }
 
         /// <summary>
