@@ -40,7 +40,7 @@ namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_Trad_ACME_Dev_Plan
 					}
 					if (genCtx.OverrideSegmentProductCode != Convert.ToString(""))
 					{
-						genCtx.OverrideSegmentRateDescription = genCtx.OverrideSegmentProductCode + Convert.ToString("PRM");
+						genCtx.OverrideSegmentRateDescription = genCtx.OverrideSegmentProductCode + genCtx.PremSuffix;
 						genCtx.OverrideSegmentOverrideTest = NinjectKernelHelper.GetKernel().Get<ISqlHelper>().SelectInt("SELECT COUNT(*) FROM AsRateGroup WHERE RateDescription = '[OverrideSegmentRateDescription]'", genCtx);
 						// An override only takes effect if a rate group with that description
 						// exists. On success the walk continues from the override's code, so
