@@ -68,11 +68,14 @@ namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_Trad_ACME_Dev_Plan
                 }
                 genCtx.AddIssueAgeRates_Indexer = 0;
                 // Copies that one rate into the first SegmentTotalDuration slots. A total duration
-                // above 85 would index past the preset list.
+                // above 85 extends the preset list with the same rate.
                 for (; genCtx.AddIssueAgeRates_Indexer < genCtx.SegmentTotalDuration; genCtx.AddIssueAgeRates_Indexer++)
                 {
                     genCtx.AddIssueAgeRatesLoopIndex = genCtx.AddIssueAgeRates_Indexer;
-                    genCtx.RateArray[genCtx.AddIssueAgeRatesLoopIndex] = genCtx.Rate;
+                    if (genCtx.AddIssueAgeRatesLoopIndex < genCtx.RateArray.Count)
+                        genCtx.RateArray[genCtx.AddIssueAgeRatesLoopIndex] = genCtx.Rate;
+                    else
+                        genCtx.RateArray.Add(genCtx.Rate);
                 }
             }
             if (genCtx.IntegerCriteria == "AttainedAge")
