@@ -75,7 +75,7 @@ namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_Trad_ACME_Dev_Plan
                     genCtx.RateArraySize = genCtx.RateArray.Count;
                     // Copies only as many years as both arrays hold, so neither index can run past
                     // its array.
-                    genCtx.ArraySize = helper.MinOf(genCtx.SegmentArraySize, genCtx.RateArraySize);
+                    genCtx.ArraySize = helper.MinOf(genCtx.SegmentArraySize - genCtx.SegmentDuration + 1, genCtx.RateArraySize);
                     genCtx.RatesStarted = genCtx.False;
                     genCtx.PutTogetherRates_Indexer = 0;
                     for (; genCtx.PutTogetherRates_Indexer < genCtx.ArraySize; genCtx.PutTogetherRates_Indexer++)
