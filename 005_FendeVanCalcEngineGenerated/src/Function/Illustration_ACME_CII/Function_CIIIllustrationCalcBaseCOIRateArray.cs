@@ -304,7 +304,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_CII
 							((System.Collections.Generic.List<System.Nullable<double>>)(BaseCOIRateArray))[vYearIndex] = (vUltimateRate);
 						} else {
 						}
-						if (((vAttainedAge) >= (SegmentRulesMap_BASE_CII_MATURITY_AGEFromMap))) {
+						if ((((vAttainedAge) >= (SegmentRulesMap_BASE_CII_MATURITY_AGEFromMap)) || (((vPolicyYear) > (SegmentRulesMap_COIDurationFromMap)) && (SegmentRulesMap_BaseTypeFromMap != (System.Convert.ToString("T10")))))) {
 							((System.Collections.Generic.List<System.Nullable<double>>)(BaseCOIRateArray))[vYearIndex] = (Const_Rate_0_AD);
 						} else {
 						}
