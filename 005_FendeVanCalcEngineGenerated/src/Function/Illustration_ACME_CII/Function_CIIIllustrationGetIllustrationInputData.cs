@@ -496,9 +496,6 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_CII
                     effective_rating_factor_value = Function_CIIIllustrationCalcRatingFactor.Execute(illusCtx, roles_array, RolesDataCollection);
                     effective_rating_factor_collection_key = "SegmentEffRatingFactor_" + segment_guid_string + "";
                     AsHelper.CollectionSetValue(SegmentsDataCollection, effective_rating_factor_collection_key, effective_rating_factor_value);
-                    // This is written for every segment of the policy, so after the loop it holds
-                    // the GUID of the last segment processed, not necessarily the base segment.
-                    AsHelper.CollectionSetValue(SegmentsDataCollection, "BaseSegmentGUIDKey", segment_guid_string);
                     termLifePayFromMap = System.Convert.ToString(AsHelper.ItemAtIndex(productMapRecord, "RateDescriptionFromMap"));
                     ltccoCappedAmountFromMap = System.Convert.ToString(AsHelper.ItemAtIndex(productMapRecord, "LTCCO_CAPPED_AMOUNTFromMap"));
                     ownerWaiverType_Map = System.Convert.ToString(AsHelper.ItemAtIndex(productMapRecord, "OwnerWaiverTypeFromMap"));
@@ -518,8 +515,8 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_CII
                         AsHelper.CollectionSetValue(SegmentsDataCollection, "BASE_CII_MATURITY_AGEKey", BASE_CII_MATURITY_AGE);
                         AsHelper.CollectionSetValue(SegmentsDataCollection, "BaseSegmentShortNameKey", segment_short_name_key);
                         AsHelper.CollectionSetValue(SegmentsDataCollection, "BaseCOITypeKey", COITypeFromMap);
-                        // The base segment writes the same key. A later non-base segment will
-                        // overwrite it again at the unconditional write above.
+                        // Only the base segment writes this key, so after the loop it holds the
+                        // GUID of the base segment.
                         AsHelper.CollectionSetValue(SegmentsDataCollection, "BaseSegmentGUIDKey", segment_guid_string);
                         AsHelper.CollectionSetValue(SegmentsDataCollection, "BaseAmountKey", segment_amount_key);
                         AsHelper.CollectionSetValue(SegmentsDataCollection, "BaseSegmentProductCodeKey", segment_product_code_key);
