@@ -148,8 +148,8 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
     						
     				
     				// Shortcuts: at x=0 the value is the constant term, and at x=1 it is the sum
-    				// of the coefficients. At x=-1 the leading coefficient is used, which stands
-    				// for the sign at minus infinity rather than the value at -1.
+    				// of the coefficients. At x=-1 the leading coefficient, negated for odd degree, is
+    				// used, which stands for the sign at minus infinity rather than the value at -1.
     				if(LowX == 0d){
     					TEMP_LowSequenceValue = AsHelper.ToDouble(AsHelper.ItemAtIndex(TEMP_SequencePolynomial, CONST_ZERO_INT));
     				}
@@ -160,7 +160,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
     					
     				}
     				if(LowX == -1d){
-    					TEMP_LowSequenceValue = TEMP_LeadingCoef;
+    					TEMP_LowSequenceValue = (TEMP_Degree % CONST_TWO == CONST_ZERO_INT) ? TEMP_LeadingCoef : -TEMP_LeadingCoef;
     				}
     				// Values other than 0 and ±1 are evaluated directly when below 1. When above
     				// 1, the reversed coefficients are evaluated instead, which gives a different
