@@ -60,7 +60,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
                 int TotalMonthsDif = 0;
                 int DaysDif1 = 0;
                 // Function Body
-                CalcBirthDate = BirthDate;
+                CalcBirthDate = CurrentDate;
                 // The month-begin and month-end dates are taken from CurrentDate with month 0 and
                 // month 11 and day 1 and 31. What those mean depends on ReplaceMonth's indexing.
                 CalcFromMonthDate = AsHelper.ReplaceMonth(CurrentDate, ADD_MONTHS_ZERO);
@@ -85,7 +85,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
                     DateBeginBirthdayPeriod = AsHelper.YearsAdd(LastYearBirthDate, -1);
                 }
                 // Codes 02 to 05 replace the end date with a period boundary before measuring.
-                // Codes 01 and unknown keep BirthDate, so line 219 measures from birth to birth.
+                // Codes 01 and unknown keep CurrentDate, so the duration below runs from birth to CurrentDate.
                 if ((string)AgeCalculationTypeCode == UP_ALL_RATES)
                 {
                     CalcBirthDate = DateBeginBirthdayPeriod;
