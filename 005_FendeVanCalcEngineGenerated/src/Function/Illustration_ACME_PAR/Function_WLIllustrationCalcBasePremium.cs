@@ -174,7 +174,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR {
             // masked extras.
             if (((GetSegmentsRulesCollection.ContainsKey(Convert.ToString("SkipDP"))) && ((Convert.ToString(GetSegmentsRulesCollection["SkipDP"])) == ("Y")))) {
                 EffTempFlatExtraArray = new List<double?>(iaCOITriggerArray.Count);
-                AsHelper.Resize(ref EffTempFlatExtraArray, AsHelper.GetMinLength(EffTempFlatExtraArray, iaCOITriggerArray));
+                AsHelper.Resize(ref EffTempFlatExtraArray, AsHelper.GetMinLength(iaCOITriggerArray));
                 for (int iLoopVariable = 0; iLoopVariable < EffTempFlatExtraArray.Count; iLoopVariable++) {
                     EffTempFlatExtraArray[iLoopVariable] = iaCOITriggerArray[iLoopVariable].Value;
                 }
