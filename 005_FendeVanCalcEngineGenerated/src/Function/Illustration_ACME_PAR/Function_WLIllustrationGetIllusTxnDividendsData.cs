@@ -595,7 +595,7 @@ int LNUM_COUNTER_TXN_ILLUS_END_YEAR_2 = AsHelper.MinOf(AsHelper.DurationOf(LDAT_
 var LNUM_RETURN_3 = LNUM_COUNTER_TXN_ILLUS_START_YEAR_2;
                                 // constant by type: Decimal
 var LNUM_RETURN_4 = LNUM_COUNTER_TXN_ILLUS_END_YEAR_2 - LNUM_RETURN_3 + LNUM_C1001;
-                                if (LOBJ_ILLUS_SECOND_TYPE == LSTR_80)
+                                if (LOBJ_ILLUS_SECOND_TYPE == LSTR_80 && LMAP_DIV_OPT_BASIS.ContainsKey(LOBJ_ILLUS_TERTIARY_TYPE))
                                 {
                                     // constant by type: Object
 string LOBJ_DIV_INT_RATE_CURRENT_BASIS = Convert.ToString(AsHelper.ItemAtIndex(LMAP_DIV_OPT_BASIS, LOBJ_ILLUS_TERTIARY_TYPE));
