@@ -230,18 +230,17 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
                 double D_BOUNDS_DIFFERENCE = (D_HIGHERBOUND_TRIAL_AMOUNT - D_LOWERBOUND_TRIAL_AMOUNT);
 
 
-                // The bounds are exactly one tolerance apart, so the lower bound becomes the final
-                // amount and the loop is told to exit. This is an exact equality test on doubles,
-                // so the bounds must land exactly on tolerance multiples for it to fire.
-                if ((D_BOUNDS_DIFFERENCE == D_SOLVE_TOLERANCE))
+                // The bounds are at most one tolerance apart, so the lower bound becomes the final
+                // amount and the loop is told to exit.
+                if ((D_BOUNDS_DIFFERENCE <= D_SOLVE_TOLERANCE))
                 {
                     D_TRIAL_AMOUNT_ACCUMULATOR = AsHelper.ToDouble((AsHelper.Round(D_LOWERBOUND_TRIAL_AMOUNT, AsHelper.ToInt((0)))));
                     AsHelper.CollectionSetValue(SolveForDataCollection, "ExitSolveForLoopKey", (C_TRUE));
                 }
 
 
-                // Narrowing only runs while the gap is wider than the tolerance. If the gap is
-                // smaller, no branch here sets a new amount and the accumulator stays zero.
+                // Narrowing only runs while the gap is wider than the tolerance. A smaller gap is
+                // settled by the branch above.
                 if ((D_BOUNDS_DIFFERENCE > D_SOLVE_TOLERANCE))
                 {
                     List<double?> D_TRIAL_AMOUNT_ARRAY_VAR = new List<double?>(C_INT_ZERO);
