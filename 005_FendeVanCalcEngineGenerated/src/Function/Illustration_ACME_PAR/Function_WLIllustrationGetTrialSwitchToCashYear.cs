@@ -280,6 +280,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
         {
           AsHelper.CollectionSetValue(SolveForDataCollection, "FailedSolveFlagKey", TRUE);
           AsHelper.CollectionSetValue(SolveForDataCollection, "ExitSolveForLoopKey", TRUE);
+          Factor20YearTo30Year = AsHelper.ToDecimal(YearsToIllustrate + COUNT_INCREMENT);
         }
 
         // Test if both lower bound and higher bound trial amounts are not zero
