@@ -213,7 +213,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
                         // Setting this flag puts off the effective-rating step until the
                         // plus-premium block. There the band is taken from the possibly updated
                         // BaseInsuranceAmount instead of the amount given in the call.
-                        if (Life1_MortalityRating == LGC_PERCENT_100 || Life2_MortalityRating == LGC_PERCENT_100)
+                        if (Life1_MortalityRating == LGC_CAP_100 || Life2_MortalityRating == LGC_CAP_100)
                         {
                             lgc_IsRPBCalc_Entered = LGC_TRUE;
                         }
