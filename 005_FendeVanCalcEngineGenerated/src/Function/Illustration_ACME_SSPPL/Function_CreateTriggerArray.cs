@@ -261,8 +261,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPPL
                 }
 
                 // TriggerMode must be one of "01", "T10", "T10RPB", "T15", "T20" or "T30". Any
-                // other value leaves localVar_Month at 0, and the division below then throws
-                // DivideByZeroException.
+                // other value leaves localVar_Month at 0, and then no month is marked.
                 if (TriggerMode != Enum_ProductCheck_PrintMatchingValuesOnly_No)
                 {
                     if (TriggerMode == TriggerMode_EveryIllustrationMonth)
@@ -299,7 +298,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPPL
                     // This uses integer division, so partial periods are dropped. For example, a
                     // 29-year span with "T10" gives (29 + 1) / 10 = 3 marks, 120 months apart,
                     // starting at the trigger start month.
-                    localVar_End = (localVar_Start + 1) / localVar_Month;
+                    localVar_End = localVar_Month > 0 ? (localVar_Start + 1) / localVar_Month : 0;
                     // The step is in months, so an N-year period skips 12 * N slots between marks.
                     localVar_Increment = 12 * localVar_Month;
 
