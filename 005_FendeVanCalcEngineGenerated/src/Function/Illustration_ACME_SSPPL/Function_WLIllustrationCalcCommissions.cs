@@ -844,7 +844,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPPL
                     }
                 }
 
-                if (SegmentType != Constant_WL_INDEX)
+                if (SegmentType != Constant_WL_INDEX && SegmentCommissionArrayKey.Count > 0)
                 {
                     AsHelper.Resize(ref BenefitCommissionArrayKey, AsHelper.GetMinLength(BenefitCommissionArrayKey, SegmentCommissionArrayKey));
                     for (int l = 0; l < BenefitCommissionArrayKey.Count; l++)
