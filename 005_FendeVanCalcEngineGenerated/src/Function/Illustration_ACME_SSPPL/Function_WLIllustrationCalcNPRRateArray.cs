@@ -349,6 +349,8 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPPL
         // 0.5, and year 8 onward gives 1.
         gradingFactor = AsHelper.MinOf(ONE_DBL, AsHelper.ToDecimal(tmpYR2) / AsHelper.ToDecimal(NPR_GRADE_YEARS));
 
+        tmpNPRRate = ZERO;
+        triggerFlag = ZERO_INT;
         // Compute the present values needed for the NPR rate.
         if (age < tmpMaxAge)
         {
