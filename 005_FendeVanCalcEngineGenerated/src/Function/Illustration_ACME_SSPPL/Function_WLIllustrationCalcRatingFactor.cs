@@ -546,11 +546,11 @@ juvenileRatingFactor = NinjectKernelHelper.GetKernel().Get<IRateCache>().GetRate
 }
 				
 // Number of leading years that get the juvenile factor. Example: limit 18 and issue age 10 give 18
-// − 11 = 7 years, slots 0–6. Zero or less changes nothing. The count must not exceed duration,
+// − 11 = 7 years, slots 0–6. Zero or less changes nothing. The count is capped at duration,
 // since premRatings has exactly duration slots.
 int lifeJuvenileMonthDiffA = ageJuvenileLimit - (singleIssueAge + internalConstantNumberOne);
 
-for(int mndx = 0; mndx < lifeJuvenileMonthDiffA; mndx ++) 
+for(int mndx = 0; mndx < lifeJuvenileMonthDiffA && mndx < duration; mndx ++) 
 					{ 
 				
 int month = mndx;
