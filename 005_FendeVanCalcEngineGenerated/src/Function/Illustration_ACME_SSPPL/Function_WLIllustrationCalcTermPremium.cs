@@ -338,7 +338,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPPL
                             {
                                 COIRate = AsHelper.ToDouble((object)AsHelper.ItemAtIndex((System.Collections.IList)JuvenileRenewalCOIRate, coiDurationCounter));
                                 JuvenileCOIRate = AsHelper.ToDouble((object)AsHelper.ItemAtIndex((System.Collections.IList)JuvenileRenewalCOIRate, coiDurationCounter));
-                                NoLoadCOIRate = AsHelper.ToDouble((object)AsHelper.ItemAtIndex((System.Collections.IList)NoLoadInitialCOIRate, coiDurationCounter));
+                                NoLoadCOIRate = AsHelper.ToDouble((object)AsHelper.ItemAtIndex((System.Collections.IList)NoLoadRenewalCOIRate, coiDurationCounter));
                             }
                             if(issueAge > const_JuvenileAgeLimit_INT)
                             {
