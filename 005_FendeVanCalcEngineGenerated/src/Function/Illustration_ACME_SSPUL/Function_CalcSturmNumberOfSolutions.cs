@@ -79,7 +79,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
                         }
                         if (LowX > indexOfFirst)
                         {
-                            lowXValue = Function_CalcPolynomialValue.Execute(illusCtx, LowX, denominatorSturmPoly, sequenceExponentsArray);
+                            lowXValue = Function_CalcPolynomialValue.Execute(illusCtx, 1.0 / LowX, denominatorSturmPoly, sequenceExponentsArray);
                         }
                     }
                     if (HighX == zeroAmt)
@@ -104,7 +104,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
                         }
                         if (HighX > indexOfFirst)
                         {
-                            highXValue = Function_CalcPolynomialValue.Execute(illusCtx, HighX, denominatorSturmPoly, sequenceExponentsArray);
+                            highXValue = Function_CalcPolynomialValue.Execute(illusCtx, 1.0 / HighX, denominatorSturmPoly, sequenceExponentsArray);
                         }
                     }
                     // A sign change needs a previous nonzero value, so the first term only seeds
@@ -145,15 +145,15 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
                     }
                 }
             }
-            // numberOfZeros is twice the count, so it equals numberOfSign only when the count is
-            // 0.
-            int numberOfZeros = numberOfSign * AsHelper.ToInt(2);
+            // numberOfZeros is the count rounded to an even number, so it equals numberOfSign only
+            // when the count is even.
+            int numberOfZeros = numberOfSign - numberOfSign % 2;
             List<double?> zeroPolyMnmlArray = (List<double?>)AsHelper.ItemAtIndex(SturmsSequenceCollection, "0");
             double zeroLowXValue = Function_CalcPolynomialValue.Execute(illusCtx, LowX, zeroPolyMnmlArray, sequenceExponentsArray);
             double zeroHighXValue = Function_CalcPolynomialValue.Execute(illusCtx, HighX, zeroPolyMnmlArray, sequenceExponentsArray);
             double zeroXCheck = zeroLowXValue * zeroHighXValue;
-            // Parity check with f(Low)*f(High). A nonzero count with the same signs at both ends,
-            // or a zero count with opposite signs, is flagged -1.
+            // Parity check with f(Low)*f(High). An odd count with the same signs at both ends,
+            // or an even count with opposite signs, is flagged -1.
             if (numberOfZeros != numberOfSign && zeroXCheck > zeroAmt)
             {
                 numberOfSign = negOneInt;
