@@ -192,7 +192,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
 			double fgLocalDurationLoan = zero;
 			double fgLocalFaceAmount = zero;
 
-			int fgYearsToIllustrate = 0;
+			int fgYearsToIllustrate = AsHelper.ToInt(AsHelper.ItemAtIndex(IllustrationInputDataCollection, "YearsToIllustrateKey"));
 			int fgCurrentYearAM = 0;
 			bool fgFlagFailedSolve = false;
 			Dictionary<string, object> ScenarioDataCollection = new Dictionary<string, object>();
