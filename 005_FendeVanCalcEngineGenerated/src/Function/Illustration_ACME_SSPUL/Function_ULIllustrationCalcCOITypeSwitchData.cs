@@ -559,11 +559,11 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
                         lGuaranteedCSVRateArray.AddRange(Enumerable.Repeat<double?>(new double?(0D), AsHelper.ToInt(0)));
                         var lGuaranteedCSVRateArrayKey = "GuaranteedCSVRateArray_" + lSegmentGUID;
                         lGuaranteedCSVRateArray = (List<double?>)AsHelper.ItemAtIndex(lSegmentsDataCollection, lGuaranteedCSVRateArrayKey);
-                        var lStartUp = lEffectiveSegmentIssueAge;
-                        // Clears the existing GCSV entries starting at the segment age index. The
-                        // loop runs lEffectiveYears minus the age times. The list must reach index
-                        // lEffectiveYears - 1, or the assignment throws.
-                        for (var lIndex = 0; lIndex < lEffectiveYears - lEffectiveSegmentIssueAge; lIndex++)
+                        var lStartUp = lEffectiveSegmentIssueAge - lEffIssueAge;
+                        // Clears the existing GCSV entries starting at the policy-year index of the
+                        // switch. The loop runs through index lEffectiveYears - 1. The list must
+                        // reach index lEffectiveYears - 1, or the assignment throws.
+                        for (var lIndex = 0; lIndex < lEffectiveYears - (lEffectiveSegmentIssueAge - lEffIssueAge); lIndex++)
                         {
                             lGuaranteedCSVRateArray[lStartUp] = new double?(vZero);
                             lStartUp++;
