@@ -48,9 +48,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
                 string RoleGUID = Convert.ToString(AsHelper.ItemAtIndex(SegmentRolesGUIDArray, k));
                 string RolePermTableRatingKey = "RolePermTableRating_" + RoleGUID;
                 RolePermTableRatingValue = AsHelper.ToDouble(AsHelper.ItemAtIndex(RolesDataCollection, RolePermTableRatingKey));
-                // Any role whose rating is below 1.0 turns on the 125 floor applied to joint
+                // Any role whose rating is above 1.0 turns on the 125 floor applied to joint
                 // segments further down.
-                if (RolePermTableRatingValue < NumberOne)
+                if (RolePermTableRatingValue > NumberOne)
                 {
                     RolesHaveTableRating = TRUE;
                 }
