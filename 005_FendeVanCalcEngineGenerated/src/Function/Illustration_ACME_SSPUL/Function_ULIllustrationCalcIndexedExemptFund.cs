@@ -213,9 +213,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL {
             A = (((ExpectedEOYTermFaceAmount * Term_blended) - GuaranteedCSV) / (One - Unboosted_blended));
             }
             var B = BigK;
-            // B is computed only when the growth rate is at least the adjusted UL rate. Otherwise
+            // B is computed only when the growth rate exceeds the adjusted UL rate. Otherwise
             // it stays at the positive sentinel.
-            if (Fund_GR >= Unboosted_blended) {
+            if (Fund_GR > Unboosted_blended) {
             B = (ExpectedEOYTermFaceAmount * (Term_blended - TCommNPR)) / (Fund_GR - Unboosted_blended);
             }
             var C = ((1.08d * (Unboosted_factor_Sum + Term_factor_Sum) - ExpectedEOYTermFaceAmount) * Unboosted_blended + ExpectedEOYTermFaceAmount * Term_blended - GuaranteedCSV);
