@@ -287,8 +287,8 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL {
                 if (elecFundChangeTriggerExists==oneValue) {
                     int elecFundChangeTriggerIndex=AsHelper.ToInt(AsHelper.IndexOf(elecFundChangeArray, triggerValue));
                     // The trigger index is converted to a year with integer division. For example,
-                    // index 23 gives (23 + 1) / 12 = 2, and index 10 gives 0.
-                    int elecFundChangeTriggerYear=(elecFundChangeTriggerIndex+1)/12;
+                    // index 23 gives 23 / 12 = 1, and index 10 gives 0.
+                    int elecFundChangeTriggerYear=elecFundChangeTriggerIndex/12;
                     List<double?> nSPRateArray=new List<double?> (AsHelper.ToInt(0));nSPRateArray.AddRange(Enumerable.Repeat<double?>(zero, AsHelper.ToInt(0)));
                     nSPRateArray=(List<double?>)AsHelper.ItemAtIndex(IllustrationInputDataCollection, "NSPRateArrayKey");
                     int nSPRateArrayLength=nSPRateArray.Count;
