@@ -315,19 +315,19 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
                 }
                 SegmentUnroundedCOI = AsHelper.ToDouble(SegmentUnroundedCOI + (UnroundedSecondaryCoiPerUnitRate * COIRatingFactor * EffSegmentAmount / SegmentUnitCOIValue));
                 
-                // This block recomputes the base charge from CoiUnitRate with the same formula as
-                // above and does not add the secondary rate. The secondary part enters SegmentCOI
-                // only in the unchecked branch, through SecondarySegmentCOI.
+                // This block applies the same separate-rounding formula as above to the secondary
+                // rate. The secondary part enters SegmentCOI in both branches, through
+                // SecondarySegmentCOI.
                 if (RoundRatedCOISeparatelyCode == CoiRatingFactorApplyCheckBoxState)
                 {
-                    double FirstPartSegmentCOI = AsHelper.ToDouble(AsHelper.Round(CoiUnitRate * EffSegmentAmount / SegmentUnitCOIValue, 2));
+                    double FirstPartSegmentCOI = AsHelper.ToDouble(AsHelper.Round(CurrentSecondaryCoiPerUnitRate * EffSegmentAmount / SegmentUnitCOIValue, 2));
                     double SecondPartSegmentCOI = ZERO;
                     if (ApplyRatingFactorCode == CoiRatingFactorApplyCheckBoxState)
                     {
-                        double PreRoundingCoiPerUnitRate = AsHelper.ToDouble(AsHelper.Round(CoiUnitRate * (COIRatingFactor - 1), 6));
+                        double PreRoundingCoiPerUnitRate = AsHelper.ToDouble(AsHelper.Round(CurrentSecondaryCoiPerUnitRate * (COIRatingFactor - 1), 6));
                         SecondPartSegmentCOI = AsHelper.ToDouble(AsHelper.Round(PreRoundingCoiPerUnitRate * EffSegmentAmount / SegmentUnitCOIValue, 2));
                     }
-                    SegmentCOI = FirstPartSegmentCOI + SecondPartSegmentCOI;
+                    SecondarySegmentCOI = FirstPartSegmentCOI + SecondPartSegmentCOI;
                 }
                 if (RoundRatedCOISeparatelyCode == CoiRatingFactorApplyCheckBoxStateUnChecked)
                 {
