@@ -1003,6 +1003,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
 									LocalLevelRateRequest.RateCriteria.SetCriteriaFromMapping("PolicyType",LocalSegmentLivesTypeValue);
 									LocalLevelCOIRate = NinjectKernelHelper.GetKernel().Get<IRateCache>().GetRate(LocalLevelRateRequest);
 								}
+								LocalJuvenileLevelCOIRate = LocalLevelCOIRate;
 							}
 							if (LocalBaseRateDescriptionPrefixFromMap != "SLF_SULP_BASE_YRT" && LocalBaseRateDescriptionPrefixFromMap != "SLF_SULP_BASE")
 							{
