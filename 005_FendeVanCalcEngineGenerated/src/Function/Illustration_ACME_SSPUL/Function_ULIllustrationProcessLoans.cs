@@ -415,9 +415,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
 			}
 			// When an unclipped percentage-mode request is granted in full, the net is exactly the
 			// scheduled amount, and the tax is the gross-up difference. A granted loan that was
-			// zeroed by the minimum still lands here if the request fit, which gives a negative
-			// tax. Modes matching neither constant leave both values at zero.
-			if(LoanMode == PercentageAge && RequestedPreTaxLoan <= AvailableLoan)
+			// zeroed by the minimum skips this branch and leaves both values at zero.
+			// Modes matching neither constant leave both values at zero.
+			if(LoanMode == PercentageAge && RequestedPreTaxLoan <= AvailableLoan && taxableLoan > zero)
 			{
 				AfterTaxLoan = Convert.ToDouble(ScheduledLoansAmount);
 				TaxableLoan = Convert.ToDouble(AsHelper.Round(taxableLoan-AfterTaxLoan, Zero));
