@@ -280,7 +280,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
             // For mode "02" when the request was met in full, the client receives the scheduled
             // after-tax amount exactly, and the tax is the gross-up difference. With any other
             // mode, both tax and after-tax stay 0.
-            if ((__VariableTemp_11299 == __VariableTemp_9821) && (__VariableTemp_12501 <= __VariableTemp_13592)) {
+            if ((__VariableTemp_11299 == __VariableTemp_9821) && (__VariableTemp_12501 <= __VariableTemp_13592) && (__VariableTemp_21290 > __VariableTemp_9297)) {
                 __VariableTemp_23300 = __VariableTemp_11333;
                 __VariableTemp_23292 = AsHelper.ToDouble(AsHelper.Round((__VariableTemp_21290 - __VariableTemp_23300), (__VariableTemp_9297)));
             }
