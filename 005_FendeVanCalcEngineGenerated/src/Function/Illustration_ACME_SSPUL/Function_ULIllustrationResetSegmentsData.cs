@@ -643,7 +643,7 @@ public static class Function_ULIllustrationResetSegmentsData
 										// These two base prefixes always use the level table
 										// "SLF_SULP_BASE_LVL", and no separate juvenile level rate
 										// is looked up for them. In that case the juvenile level
-										// rate keeps whatever value the variable already holds.
+										// rate equals the adult level rate.
 										if (RateDescriptionPrefixFromMap_Key_outerforloop=="SLF_SULP_BASE_YRT" || RateDescriptionPrefixFromMap_Key_outerforloop=="SLF_SULP_BASE") {
 											COIStructure_Level = System.Convert.ToString("LVL");
 											LevelRateDescriptionKey_outerforloop = System.Convert.ToString("SLF_SULP_BASE_LVL");
@@ -656,6 +656,7 @@ public static class Function_ULIllustrationResetSegmentsData
 												RateRequest_LevelCOI.RateCriteria.SetCriteriaFromMapping("PolicyType", SegmentLivesTypeKey_outerforloop);
 												LevelCOIRate_Key_outerforloop = NinjectKernelHelper.GetKernel().Get<IRateCache>().GetRate(RateRequest_LevelCOI);
 											}
+											LevelJuvenileCOIRate_Key_outerforloop = LevelCOIRate_Key_outerforloop;
 										}
 										// Any other prefix builds its level table name from
 										// GenericShortNameFromMap with "_LVL" appended. Example: a
