@@ -290,8 +290,8 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
             var endDate = AsHelper.YearsAdd(effectiveDate, yearsToIllustrate);
             string SolveForDataCollectionKeyStr = string.Empty;
             // These three values carry over from one transaction to the next. Monthly mode sets
-            // all three. Annual mode sets only the count and the 12-month step, so
-            // incrementByValue2 keeps whatever an earlier monthly transaction left in it, or 0.
+            // all three. Annual mode also sets all three, with a 12-month step for both
+            // incrementMonthValue and incrementByValue2.
             int activeDurationOfMonths = 0;
             int incrementMonthValue = 0;
             int incrementByValue2 = 0;
@@ -360,6 +360,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
                         int durationYears = AsHelper.YearsDiffOf(startDateDate, endDateDate);
                         activeDurationOfMonths = durationYears + 1;
                         incrementMonthValue = 12;
+                        incrementByValue2 = incrementMonthValue;
                     }
                     // A running cursor for the branch that matches below. The branches test
                     // different primary types, so a transaction passes through only one loop.
