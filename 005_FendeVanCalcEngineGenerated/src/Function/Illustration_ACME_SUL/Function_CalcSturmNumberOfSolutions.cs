@@ -164,7 +164,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 					// Arguments above 1 are evaluated on the reversed polynomial.
 					if (LowX > 1)
 					{
-						Y1 = Function_CalcPolynomialValue.Execute(illusCtx, LowX, NextSturmPolinomial, ExponentsArray);
+						Y1 = Function_CalcPolynomialValue.Execute(illusCtx, One / LowX, NextSturmPolinomial, ExponentsArray);
 					}
 				}
 
@@ -192,7 +192,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 
 					if (HighX > 1)
 					{
-						Y2 = Function_CalcPolynomialValue.Execute(illusCtx, HighX, NextSturmPolinomial, ExponentsArray);
+						Y2 = Function_CalcPolynomialValue.Execute(illusCtx, One / HighX, NextSturmPolinomial, ExponentsArray);
 					}
 				}
 
@@ -221,10 +221,10 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 				}
 			}
 
-			// SturmMax equals RootCount only when RootCount is 0. The checks below therefore
-			// compare a zero count against the endpoint signs of the original polynomial.
+			// SturmMax equals RootCount only when RootCount is even. The checks below therefore
+			// compare the count's parity against the endpoint signs of the original polynomial.
 			ExcessIterations = RootCount / 2;
-			SturmMax = RootCount * 2;
+			SturmMax = ExcessIterations * 2;
 			CurrentSturmPolinomial = new List<double?>(AsHelper.ToInt(0));
 			CurrentSturmPolinomial.AddRange(Enumerable.Repeat<double?>(Zero, AsHelper.ToInt(0)));
 			CurrentSturmPolinomial = AsHelper.ItemAtIndex(SturmsSequenceCollection, "0") as List<double?>;
@@ -237,7 +237,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 				RootCount = NegativeOneIndex;
 			}
 
-			// A zero count while the endpoints have opposite signs is contradictory, so -1 is
+			// An even count while the endpoints have opposite signs is contradictory, so -1 is
 			// returned.
 			if (SturmMax == RootCount && EndpointProduct < Zero)
 			{
