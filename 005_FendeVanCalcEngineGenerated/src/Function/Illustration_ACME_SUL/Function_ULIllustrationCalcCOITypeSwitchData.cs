@@ -621,9 +621,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
                                 FaceTermCOIRate = Real0;
                             }
                             // The juvenile paid-up test uses the policy issue age from the input
-                            // plus the year index, not the switch age. It applies only when that
-                            // issue age is under 18.
-                            if (SyntheticSegmentIssueAge < 18 && !(SyntheticSegmentIssueAge + this_ByYearTableYearCounter < ULParametersJuvenileMaximumPaidUpAge))
+                            // plus the years before the switch and the year index, not the switch
+                            // age. It applies only when that issue age is under 18.
+                            if (SyntheticSegmentIssueAge < 18 && !(SyntheticSegmentIssueAge + COITypeSwitchYear - IntegerValue1 + this_ByYearTableYearCounter < ULParametersJuvenileMaximumPaidUpAge))
                             {
                                 COIRateByCalculationType = Real0;
                                 FaceTermCOIRate = Real0;
@@ -668,15 +668,15 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
                                       JuvenileCOIRateArray.Count;
                                 // A flat override replaces the first ByYearTablePast +
                                 // COIDurationDesign entries of both tables, meaning the leading
-                                // zeros plus the initial duration. The tables must be at least
-                                // that long, or the indexer throws.
-                                for (int COIRateArray_Loop_Counter = 0; COIRateArray_Loop_Counter < ByYearTablePast + COIDurationDesign; COIRateArray_Loop_Counter++)
+                                // zeros plus the initial duration. Entries past the end of a
+                                // table are skipped.
+                                for (int COIRateArray_Loop_Counter = 0; COIRateArray_Loop_Counter < Math.Min(ByYearTablePast + COIDurationDesign, COIRateArray_Size); COIRateArray_Loop_Counter++)
                                 {
                                     int tempCOIRateArray_Loop_Counter = 
                                           COIRateArray_Loop_Counter;
                                     COIRateArray[tempCOIRateArray_Loop_Counter] = new double?(COIRateOverrideRate);
                                 }
-                                for (int JuvenileCOIRateArray_Loop_Counter = 0; JuvenileCOIRateArray_Loop_Counter < ByYearTablePast + COIDurationDesign; JuvenileCOIRateArray_Loop_Counter++)
+                                for (int JuvenileCOIRateArray_Loop_Counter = 0; JuvenileCOIRateArray_Loop_Counter < Math.Min(ByYearTablePast + COIDurationDesign, JuvenileCOIRateArray_Size); JuvenileCOIRateArray_Loop_Counter++)
                                 {
                                     int tempJuvenileCOIRateArray_Loop_Counter = 
                                           JuvenileCOIRateArray_Loop_Counter;
@@ -843,11 +843,11 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
                               (string)("GuaranteedCSVRateArray_" + BaseSegmentsGUIDArrayItem);
                         IndexGCSVRates = (List<double?>)(object)AsHelper.ItemAtIndex(SegmentsDataCollection,GuaranteedCSVArrayKeyRef);
                         int COISwitchIndexedSVCalculatedTermIndex = 
-                              COISwitchEffectiveIssueAge;
-                        // Zeroes the existing rates from index equal to the switch age, for Qty3
-                        // minus the switch age entries. The list must hold at least Qty3 entries,
+                              COISwitchEffectiveIssueAge - EffectiveIssueAge;
+                        // Zeroes the existing rates from the index where the new rates begin,
+                        // up to index Qty3. The list must hold at least Qty3 entries,
                         // or the indexer throws.
-                        for (int IndexGCSVRate_EndIndex_Index = 0; IndexGCSVRate_EndIndex_Index < (Qty3 - COISwitchEffectiveIssueAge); IndexGCSVRate_EndIndex_Index++)
+                        for (int IndexGCSVRate_EndIndex_Index = 0; IndexGCSVRate_EndIndex_Index < (Qty3 - (COISwitchEffectiveIssueAge - EffectiveIssueAge)); IndexGCSVRate_EndIndex_Index++)
                         {
                             IndexGCSVRates[COISwitchIndexedSVCalculatedTermIndex] = 
                                   (double?)(Real0);
