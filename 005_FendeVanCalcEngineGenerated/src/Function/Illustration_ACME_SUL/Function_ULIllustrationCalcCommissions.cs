@@ -673,8 +673,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
                                     // target, so the flat extra is left out of term commission.
                                     // The result shrinks to the shorter of the two arrays. The
                                     // array is read from the output collection, and the
-                                    // subtraction runs on that list itself.
+                                    // subtraction runs on a copy of that list.
                                     segmentTotalPrimaryTermCOIArray = (List<double?>)AsHelper.ItemAtIndex(OutputArraysCollection, "TotalPrimaryTermCOIArrayKey");
+                                    segmentTotalPrimaryTermCOIArray = AsHelper.DeepClone(segmentTotalPrimaryTermCOIArray);
                                     clcnPrimaryTermFlatExtraRate = (List<double?>)AsHelper.ItemAtIndex(OutputArraysCollection, "PrimaryTermFlatExtraArrayKey");
                                     AsHelper.Resize(ref segmentTotalPrimaryTermCOIArray, AsHelper.GetMinLength(segmentTotalPrimaryTermCOIArray, clcnPrimaryTermFlatExtraRate));
                                     for (int j = 0; j < segmentTotalPrimaryTermCOIArray.Count; j++)
