@@ -43,7 +43,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
             string baseLivesTypeKey = System.Convert.ToString((object)AsHelper.ItemAtIndex(SegmentsDataCollection, "BaseLivesTypeKey"));
             string effIssueAgeKey = "EffIssueAge_" + SegmentGUID;
             int effectiveIssueAge = AsHelper.ToInt((object)AsHelper.ItemAtIndex(SegmentsDataCollection, effIssueAgeKey));
-            int minimumIssueAge = effectiveIssueAge;
+            int minimumIssueAge = int.MaxValue;
             Dictionary<String,Object> mortalityTableCache = new Dictionary<String,Object>();
 
             string additionalCOICollectionKey = "AdditionalCOICollection_" + coiCalculationType;
@@ -218,9 +218,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
                     for (int roleIndex = 0; roleIndex < roleCount; roleIndex++)
                     {
                         roleGUID = System.Convert.ToString((object)AsHelper.ItemAtIndex((System.Collections.IList)SegmentRolesGUIDArray, roleIndex));
-                        // The highly rated role is left out, so the minimum comes only from the
+                        // Highly rated roles are left out, so the minimum comes only from the
                         // other roles.
-                        if (roleGUID != highRatedRoleGUID)
+                        if (!(AsHelper.ToDouble((object)AsHelper.ItemAtIndex(RolesDataCollection, "RolePermTableRating_" + roleGUID)) > 5d))
                         {
                             roleIssueAge = AsHelper.ToInt((object)AsHelper.ItemAtIndex(RolesDataCollection, "RoleIssueAge_" + roleGUID));
                             roleGender = System.Convert.ToString((object)AsHelper.ItemAtIndex(RolesDataCollection, "RoleGender_" + roleGUID));
