@@ -134,8 +134,8 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 			// LIFE_1 and LIFE_2 are used below as list positions into the per-role arrays that the
 			// loop builds.
 			Int32 LIFE_0 = AsHelper.ToInt(3);
-			Int32 LIFE_1 = AsHelper.ToInt(1);
-			Int32 LIFE_2 = AsHelper.ToInt(2);
+			Int32 LIFE_1 = AsHelper.ToInt(0);
+			Int32 LIFE_2 = AsHelper.ToInt(1);
 
 			Int32 EffectiveIssueAge = _0;
 			Int32 SegmentRolesCount = SegmentRolesGUIDArray.Count;
