@@ -583,9 +583,8 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 
 			#region Conditional statement - If
 
-			// Refinement also runs when bisection left one root before the grid search reset the
-			// count to 0.
-			if (vNumberOfRealSolutions == 1 || vPreviousNumberOfSolutions == 1 && vNumberOfRealSolutions == 0)
+			// Refinement runs only when one search path is set and holds a bracketed root.
+			if ((vNumberOfRealSolutions == 1 || vPreviousNumberOfSolutions == 1 && vNumberOfRealSolutions == 0) && (vConductTest1 == vConstTrue || vConductTest2 == vConstTrue))
 			{
 			#region Output parameter initialization
 
