@@ -289,7 +289,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 			 if(NPR_Blended_Rate1_5 == NPR_3)
 			 {
 			 SkipLnlpTestFund = MissingDataAlert;
-			 if(((ExpectedEOY_FA_UL_SegmentAmount) * (NPR_Blended_Rate1)) + ((ExpectedEOY_FA_TERM_SegmentAmount) * (NPR_Blended_Rate2)) > (0.375) * (((ExpectedEOY_FA_UL_SegmentAmount) * (ETP_UL_RESTART_Blended_Rate)) + ((ExpectedEOY_FA_TERM_SegmentAmount) * (ETP_TERM_RESTART_Blended_Rate))))
+			 if(((ExpectedEOY_FA_UL_SegmentAmount) * (NPR_Blended_Rate1)) + ((ExpectedEOY_FA_TERM_SegmentAmount) * (NPR_Blended_Rate2)) > (((ExpectedEOY_FA_UL_SegmentAmount) * (ETP_UL_RESTART_Blended_Rate)) + ((ExpectedEOY_FA_TERM_SegmentAmount) * (ETP_TERM_RESTART_Blended_Rate))))
 			 {
 			 SkipLnlpTestFund = (-1) * (MissingDataAlert);
 			 }
