@@ -290,10 +290,11 @@ public static class @Function_ULIllustrationCalcIssueNPRRates
 					}
 					if ((TempTableCOISum > notApplyFloat))
 					{
-						// The juvenile array is sized with the BaseArrayLength left by the base
-						// calculation, so both arrays index the same policy years.
-						IssueNPRRateArrayJuvenile = new System.Collections.Generic.List<double?>(AsHelper.ToInt(BaseArrayLength));
-						IssueNPRRateArrayJuvenile.AddRange(Enumerable.Repeat<double?>(new double?(0.0), AsHelper.ToInt(BaseArrayLength)));
+						// The juvenile array is sized from this segment's issue age, as the base
+						// array is, so both arrays index the same policy years.
+						int JuvenileArrayLength = 116 - EffIssueAgeLocal;
+						IssueNPRRateArrayJuvenile = new System.Collections.Generic.List<double?>(AsHelper.ToInt(JuvenileArrayLength));
+						IssueNPRRateArrayJuvenile.AddRange(Enumerable.Repeat<double?>(new double?(0.0), AsHelper.ToInt(JuvenileArrayLength)));
 						string juvMaxStatusSingle = Function_ULIllustrationGetNPRRateArray.Execute(illusCtx, 0, YearsToIllustrateLocal, EffIssueAgeLocal, MaximumPaidUpAgeFromMap, currentSegmentPermTableRatingLocal, NPRCalculationRulesMap, ULProductCalculationRulesMap, JuvenileMortalityTableCollectionLocal, YearDurationYearlyArray, SegmentActiveTriggerArrayLocal, COIRateArrayJuvenile, ref IssueNPRRateArrayJuvenile);
 					}
 					// This count gives the years before the juvenile attained age limit, less one,
