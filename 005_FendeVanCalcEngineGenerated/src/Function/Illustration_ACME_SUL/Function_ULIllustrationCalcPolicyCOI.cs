@@ -447,6 +447,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
         TrueUnroundedTotalPolicyCOI = AsHelper.ToDouble ( AsHelper.ItemAtIndex ( SegmentsDataCollection , "UnroundedTotalNonNAARBenefitCOIKey" ) ) ;
         UnroundedTotalPolicyCOI = AsHelper.ToDouble ( AsHelper.ItemAtIndex ( SegmentsDataCollection , "UnroundedTotalNonNAARBenefitCOIKey" ) ) ;
         UnroundedTotalBenCost = AsHelper.ToDouble ( AsHelper.ItemAtIndex ( SegmentsDataCollection , "UnroundedNonNAARBenCostKey" ) ) ;
+        UnroundedTotalCOIforOWB = AsHelper.ToDouble ( AsHelper.ItemAtIndex ( SegmentsDataCollection , "UnroundedTotalNonNAARBenefitCOIKey" ) ) ;
         ModalPolicyCOI = AsHelper.ToDouble ( AsHelper.ItemAtIndex ( SegmentsDataCollection , "TotalModalNonNAARBenefitCOIKey" ) ) ;
         TotalNonNAARBenefitCOIforOWB = AsHelper.ToDouble ( AsHelper.ItemAtIndex ( SegmentsDataCollection , "TotalNonNAARBenefitCOIforOWBKey" ) ) ;
         TotalNonNAARBenefitCOIforPrimaryTDWB = AsHelper.ToDouble ( AsHelper.ItemAtIndex ( SegmentsDataCollection , "TotalNonNAARBenefitCOIforPrimaryTDWBKey" ) ) ;
