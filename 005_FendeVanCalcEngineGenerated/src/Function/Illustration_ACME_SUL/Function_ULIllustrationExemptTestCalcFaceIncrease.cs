@@ -332,10 +332,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 					{
 						dSavedFaceAmountULResult = dSavedExemptTestNewFaceAmountULResult;
 					}
-					// The fund value written back is always the one saved before the rerun,
-					// whatever the rerun produced. The rerun result is used only for the
-					// comparison above.
-					dNewFundValue = dSavedExemptTestNewFundValueResult;
+					// The fund value written back is the higher of the rerun result and the one
+					// saved before the rerun, matching the face chosen above.
+					dNewFundValue = Math.Max(dNewFundValue, dSavedExemptTestNewFundValueResult);
 					dNewFundValue = Convert.ToDouble(AsHelper.Round(dNewFundValue, iDecimalPlacesTestVariable));
 					dSavedFaceAmountULResult = Convert.ToDouble(AsHelper.Round(dSavedFaceAmountULResult, iDecimalPlacesTestVariable));
 					// The current face is the base both for the total change and for each
