@@ -507,13 +507,14 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
                     }
                     // Annual mode counts whole years between start and end, plus one, and steps 12
                     // months. For example, 2025-01 to 2029-01 gives 5 applications, at months m,
-                    // m+12, m+24, m+36 and m+48. iFirstMonthInterval is not assigned in this
-                    // branch.
+                    // m+12, m+24, m+36 and m+48. The first step from month 0 is also 12
+                    // months.
                     if (TransactionMode == STR_TYPE_ANNUAL_MODE)
                     {
                         iIntervals = AsHelper.YearsDiffOf(StartDate, EndDate);
                         iMonthsApply = iIntervals + 1;
                         iMonthInterval = 12;
+                        iFirstMonthInterval = 12;
                     }
                     // Each handler below walks forward from this copy. iMonth itself stays at the
                     // start month for the solve period and the COI switch month.
