@@ -55,7 +55,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
             IllustrationInputDataCollection = Function_ULIllustrationCalcJointData.Execute(illusCtx, IllustrationInputDataCollection);
             string ll_StopOption = Convert.ToString((object)AsHelper.GetProperty(IllustrationRequestObject, "StopOption"));
             AsHelper.CollectionSetValue(IllustrationInputDataCollection, "IllustrationStopOptionKey", (object)ll_StopOption);
-            int ll_StopAge = AsHelper.ToInt((object)AsHelper.GetProperty(IllustrationRequestObject, "StopOption"));
+            int ll_StopAge = AsHelper.ToInt((object)AsHelper.GetProperty(IllustrationRequestObject, "StopOptionYears"));
             AsHelper.CollectionSetValue(IllustrationInputDataCollection, "IllustrationStopAgeYearsKey", (object)ll_StopAge);
             int ll_EffIssueAge = AsHelper.ToInt((object)AsHelper.ItemAtIndex(IllustrationInputDataCollection, "EffIssueAgeKey"));
             Dictionary<string, object> ll_MapCalc = Function_ULIllustrationGetProductCalculationRules.Execute(illusCtx, ll_ProductShortName);
