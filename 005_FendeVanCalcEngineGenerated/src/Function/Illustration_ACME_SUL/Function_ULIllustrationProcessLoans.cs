@@ -169,7 +169,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
             // When the full gross-up fit, the net is pinned to the scheduled amount and tax is the
             // difference. In the example, 1257 - 1000 = 257, which matches 0.3 * 857 after
             // rounding.
-            if(Prefunded_Loans_Type == WD_First && Requested_Loan_Amount <= WD_first_loan)
+            if(Prefunded_Loans_Type == WD_First && Requested_Loan_Amount <= WD_first_loan && Available_Loan > Zero)
             {
                 After_Tax_Loan = Scheduled_Loans_Amount;
                 Taxes_on_Loan = AsHelper.ToDouble((object)AsHelper.Round(Available_Loan-After_Tax_Loan,Convert.ToInt32(0)));
