@@ -163,8 +163,8 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
                 double IL_PVVariableValue_RPUFaceAmount = CONST_0_0;
 
                 // When either the age or the duration test fails, the amount stays at 0.0, and
-                // that zero is still stored and appended to the yearly array below. If the
-                // election trigger fires anyway, every base segment gets a face amount of zero.
+                // that zero is still stored and appended to the yearly array below. An election
+                // trigger set in such a month is not processed.
                 if (((IL_PVVariableValue_ContractAge >= IL_PVVariableValue_RPUMinimumAttainedAge) && (IL_PVVariableValue_PolicyYear >= IL_PVVariableValue_RPUMinimumDuration)))
                 {
                     #region If statement for TRUE.
@@ -202,10 +202,11 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
                 IL_PVVariableValue_RPUElectionTriggerArray = (List<int?>)AsHelper.ItemAtIndex(ScenarioDataCollection, "RPUElectionTriggerArrayKey");
                 int RPUElectionTriggerCode = AsHelper.ToInt((object)AsHelper.ItemAtIndex(IL_PVVariableValue_RPUElectionTriggerArray, IL_PVVariableValue_ArrayIndex));
 
-                // Only a code of exactly 1 starts the election. The flag set next makes later
+                // Only a code of exactly 1, with both the age and duration tests passed, starts
+                // the election. The flag set next makes later
                 // calls take the else-if branch, so the segment rewrite below happens at most once
                 // per scenario.
-                if ((RPUElectionTriggerCode == CONST_1))
+                if ((RPUElectionTriggerCode == CONST_1) && (IL_PVVariableValue_ContractAge >= IL_PVVariableValue_RPUMinimumAttainedAge) && (IL_PVVariableValue_PolicyYear >= IL_PVVariableValue_RPUMinimumDuration))
                 {
                     #region If statement for TRUE.
                     AsHelper.CollectionSetValue(ScenarioDataCollection, "RPUTriggeredFlagKey", TRUE);
