@@ -381,10 +381,11 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL {
                 afterTaxWithdrawal = preTaxWithdrawal - taxOnWithdrawal;
             }
             
-            // A grossed-up request that fits within availability pays out exactly the asked
-            // amount. The tax is then the gross-up difference. This condition and the one above
-            // cannot both hold. If the mode matches neither, tax and after-tax stay 0.
-            if (scheduledWithdrawalsMode == oMEPCMTY30LF6Comp && requestedPreTaxWithdrawal <= availableWithdrawal) {
+            // A grossed-up request that fits within availability and is not dropped by the
+            // minimum pays out exactly the asked amount. The tax is then the gross-up difference.
+            // This condition and the one above cannot both hold. If the mode matches neither, tax
+            // and after-tax stay 0.
+            if (scheduledWithdrawalsMode == oMEPCMTY30LF6Comp && requestedPreTaxWithdrawal <= availableWithdrawal && preTaxWithdrawal > oZero_0_dbl) {
                 afterTaxWithdrawal = reqWithdrawalAmt;
                 taxOnWithdrawal = AsHelper.ToDouble(AsHelper.Round(preTaxWithdrawal - afterTaxWithdrawal, 0));
             }
