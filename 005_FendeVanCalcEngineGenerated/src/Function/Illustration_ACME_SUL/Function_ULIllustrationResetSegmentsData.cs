@@ -337,6 +337,19 @@ LoadRateArray_Result_rt_5.RateCriteria.SetCriteriaFromMapping("COIStructure", CO
 LoadRateArray_Result_rt_5.RateCriteria.SetCriteriaFromMapping("PolicyType", PolicyType);
 			LevelStandardCost = NinjectKernelHelper.GetKernel().Get<IRateCache>().GetRate(LoadRateArray_Result_rt_5);
 	}
+LevelJuvenileStandardCost = LevelStandardCost;
+if(IssueAge < AsHelper.ToInt((int)18) && Tobacco != CONSTNonSmoker)
+{
+using(var CreateRequest_Result_rt_8 = NinjectKernelHelper.GetKernel().Get<IRateCache>().CreateRequest(RateDescription_Level, RateDate.Value, RateDate.Value)) {
+			CreateRequest_Result_rt_8.RateCriteria.SetCriteriaFromMapping("Gender", Gender);
+CreateRequest_Result_rt_8.RateCriteria.SetCriteriaFromMapping("Tobacco", CONSTNonSmoker);
+CreateRequest_Result_rt_8.RateCriteria.SetCriteriaFromMapping("IssueAge", IssueAgeString);
+CreateRequest_Result_rt_8.RateCriteria.SetCriteriaFromMapping("Band", BandCode);
+CreateRequest_Result_rt_8.RateCriteria.SetCriteriaFromMapping("COIStructure", COIStructureFrom_Level);
+CreateRequest_Result_rt_8.RateCriteria.SetCriteriaFromMapping("PolicyType", PolicyType);
+			LevelJuvenileStandardCost = NinjectKernelHelper.GetKernel().Get<IRateCache>().GetRate(CreateRequest_Result_rt_8);
+	}
+}
 }
 if(RateDescription != "SLF_SULP_BASE_YRT" && RateDescription != "SLF_SULP_BASE")
 {
