@@ -294,9 +294,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
                     for (int i = 0; i < Var_LDLasMonthCellNo; i++)
                     {
                         int AryCellNo = i;
-                        // The monthly index starts at start year * 12. Example: start year 5
-                        // begins at cell 60.
-                        int YearNo = Var_SolvePeriodStartYear * 12 + AryCellNo;
+                        // The monthly index starts at (start year - 1) * 12. Example: start year 5
+                        // begins at cell 48.
+                        int YearNo = (Var_SolvePeriodStartYear - 1) * 12 + AryCellNo;
                         double Var_BalCell = AsHelper.ToDouble(AsHelper.ItemAtIndex(MonthlyServiceAccountArray, YearNo)); //at (MonthlyServiceAccountArray index YearNo)
                         if (Var_BalCell > Zero)
                         {
