@@ -158,22 +158,20 @@ public static class Function_CalcSturmNumberOfSolutions
         }
         if ((LowX == MinusOneAsDouble))
         {
-                     // For -1 the value is whatever the degree helper wrote into atDouble through
-                     // its ref argument, not a direct evaluation at -1.
-                     Lower_Value                   =  atDouble;
+                     // For -1 the value is a direct evaluation of the polynomial at -1.
+                     Lower_Value                   =  Function_CalcPolynomialValue.Execute( illusCtx, LowX, CoefArray, Vec );
         }
 
         if ((LowX != 0) && (LowX != 1) && (LowX != MinusOneAsDouble))
         {
-         // Bounds below 1 use the stored order and bounds above 1 use the mirrored copy, so the
-         // two ranges read the coefficients in opposite orders.
+         // Bounds below 1 and bounds above 1 both read the coefficients in the stored order.
          if (LowX < 1)
          {
                         Lower_Value                =  Function_CalcPolynomialValue.Execute( illusCtx, LowX, CoefArray, Vec );
          }
          if (LowX > 1)
          {
-                        Lower_Value                =  Function_CalcPolynomialValue.Execute( illusCtx, LowX, CoefArray2, Vec );
+                        Lower_Value                =  Function_CalcPolynomialValue.Execute( illusCtx, LowX, CoefArray, Vec );
          }
         }
 
@@ -187,9 +185,8 @@ public static class Function_CalcSturmNumberOfSolutions
         }
         if ((HighX == MinusOneAsDouble))
         {
-                     // At -1 the degree helper writes the upper value through its ref argument and
-                     // also overwrites PolyDegree for the rest of this pass.
-                     PolyDegree                    =  Function_CalcPolynomialDegree.Execute( illusCtx, CoefArray, ref Upper_Value );
+                     // At -1 the upper value is a direct evaluation of the polynomial at -1.
+                     Upper_Value                   =  Function_CalcPolynomialValue.Execute( illusCtx, HighX, CoefArray, Vec );
         }
 
         if ((HighX != 0) && (HighX != 1) && (HighX != MinusOneAsDouble))
@@ -200,7 +197,7 @@ public static class Function_CalcSturmNumberOfSolutions
          }
          if (HighX > 1)
          {
-                        Upper_Value                =  Function_CalcPolynomialValue.Execute( illusCtx, HighX, CoefArray2, Vec );
+                        Upper_Value                =  Function_CalcPolynomialValue.Execute( illusCtx, HighX, CoefArray, Vec );
          }
         }
 
@@ -232,12 +229,11 @@ public static class Function_CalcSturmNumberOfSolutions
         }
         }
 
-               // Only the doubled count is used below; NumberOfPositiveSigns is computed but never
-               // read.
+               // NumberOfPositiveSigns is the halved count, doubled again below.
                NumberOfPositiveSigns                =  NumberOfSignChanges / 2;
-               // NumberOfPolynomials equals NumberOfSignChanges only when the count is zero, so
-               // the two checks below split on zero versus non-zero.
-               NumberOfPolynomials                  =  NumberOfSignChanges * 2;
+               // NumberOfPolynomials equals NumberOfSignChanges only when the count is even, so
+               // the two checks below split on even versus odd.
+               NumberOfPolynomials                  =  NumberOfPositiveSigns * 2;
                CoefArray                            =  new List<double?>(AsHelper.ToInt(0));
         CoefArray.AddRange(Enumerable.Repeat((double?)ZeroAsDouble, AsHelper.ToInt(0)));
                CoefArray                            =  (List<double?>)AsHelper.ItemAtIndex(SturmsSequenceCollection, "0");
@@ -246,7 +242,7 @@ public static class Function_CalcSturmNumberOfSolutions
         // The product is positive when the first polynomial has the same sign at both bounds and
         // negative when the signs differ.
         PolyValueProduct                     =  PolyValue * UpperPolyValue;
-        // A non-zero count with the same sign at both ends, or a zero count with opposite signs,
+        // An odd count with the same sign at both ends, or an even count with opposite signs,
         // does not agree, and -1 is returned instead of a count.
         if ((NumberOfPolynomials != NumberOfSignChanges ) && (PolyValueProduct > 0))
         {
