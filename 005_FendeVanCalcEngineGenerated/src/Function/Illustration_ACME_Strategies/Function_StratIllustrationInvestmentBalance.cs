@@ -353,9 +353,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_Strategies
 				double localPolicyYrEndingIBTotal = localPolicyYearStartingIB + localPETotalWithdr - localAnnualTaxesPaid;
 				// The ending adjusted cost base is capped at the ending balance, so the unrealized
 				// gain computed from these two values is never negative. Here the withdrawal is
-				// divided by the discount factor, while in the starting balance it was multiplied
-				// by it. With a factor of 1, both reduce to the plain withdrawal amount.
-				double localPolicyYearEndingIBACB = AsHelper.MinOf(localPolicyYrEndingIBTotal, localPolicyYearEndingACB + localPELifeCoWithdr + localPECanEquityWithdr + localPECanBondWithdr + localTurnoverGain - localGrossUpWithdrawalFromIB * localInvestmentFraction / localDiscountFactor - localAnnualTaxesPaid);
+				// multiplied by the discount factor, as it was in the starting balance. With a
+				// factor of 1, both reduce to the plain withdrawal amount.
+				double localPolicyYearEndingIBACB = AsHelper.MinOf(localPolicyYrEndingIBTotal, localPolicyYearEndingACB + localPELifeCoWithdr + localPECanEquityWithdr + localPECanBondWithdr + localTurnoverGain - localGrossUpWithdrawalFromIB * localInvestmentFraction * localDiscountFactor - localAnnualTaxesPaid);
 				// Ratio of cost base to balance. Each year's ratio is read back as the next year's
 				// investment fraction, which is used to split withdrawals into a cost-base part
 				// and a gain part. It defaults to 1, meaning the whole withdrawal is cost base.
