@@ -84,10 +84,10 @@ public static class Function_CalcSturmNumberOfSolutions {
         lowValue = polynomial.Sum().Value;
       }
 
-      // Shortcut: at -1 the leading coefficient is used, which gives the sign as x goes to minus
-      // infinity for even degree.
+      // Shortcut: at -1 the leading coefficient, negated for odd degree, gives the sign as x goes
+      // to minus infinity.
       if (LowX == minusOne) {
-        lowValue = leadingCoefficient;
+        lowValue = (degree % 2 == 0) ? leadingCoefficient : -leadingCoefficient;
       }
 
       if (LowX != 0 && LowX != 1.0 && LowX != minusOne) {
@@ -96,7 +96,7 @@ public static class Function_CalcSturmNumberOfSolutions {
         }
 
         if (LowX > 1.0) {
-          lowValue = Function_CalcPolynomialValue.Execute(illusCtx, LowX, reversedPolynomial, ExponentsArray);
+          lowValue = Function_CalcPolynomialValue.Execute(illusCtx, 1.0 / LowX, reversedPolynomial, ExponentsArray);
         }
       }
 
@@ -119,7 +119,7 @@ public static class Function_CalcSturmNumberOfSolutions {
         }
 
         if (HighX > 1.0) {
-          highValue = Function_CalcPolynomialValue.Execute(illusCtx, HighX, reversedPolynomial, ExponentsArray);
+          highValue = Function_CalcPolynomialValue.Execute(illusCtx, 1.0 / HighX, reversedPolynomial, ExponentsArray);
         }
       }
 
