@@ -72,17 +72,21 @@ namespace FendeVan.Core.Engines.Charts
                     // The priority can only be set after Start, because the process handle exists
                     // only then.
                     p.PriorityClass = ProcessPriorityClass.BelowNormal; // Don't want this consuming too much IO
-                    // Standard output is read to the end before standard error, and both before
-                    // the wait, so a full redirected pipe cannot block the child while this thread
-                    // waits.
-                    var standardOutput = p.StandardOutput.ReadToEnd();
-                    var standardError = p.StandardError.ReadToEnd();
+                    // Standard output and standard error are read at the same time, while this
+                    // thread waits, so a full redirected pipe cannot block the child.
+                    var standardOutputTask = p.StandardOutput.ReadToEndAsync();
+                    var standardErrorTask = p.StandardError.ReadToEndAsync();
 
-                    // Because ReadToEnd has already returned, the 30 second timeout only covers
-                    // the interval after both streams close; a TimeoutException falls into the
-                    // catch below and yields false.
+                    // The 30 second timeout covers the whole run; on timeout the child is killed
+                    // and a TimeoutException falls into the catch below and yields false.
                     if (!p.WaitForExit((int)TimeSpan.FromSeconds(30).TotalMilliseconds))
+                    {
+                        p.Kill();
                         throw new TimeoutException();
+                    }
+
+                    var standardOutput = standardOutputTask.Result;
+                    var standardError = standardErrorTask.Result;
 
                     _log.Info(standardOutput);
                     // Any text on standard error counts as failure, even if an output file was
