@@ -82,6 +82,7 @@ namespace FendeVan.Core.Engines.Charts
                 // Blocks on the async call; any HTTP or connection error surfaces here as an
                 // AggregateException and returns an empty string.
                 task.Wait();
+                task.Result.EnsureSuccessStatusCode();
 
                 if (graphicFormat == GraphicFormat.SVG)
                 {
