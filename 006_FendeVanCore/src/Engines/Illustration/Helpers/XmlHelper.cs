@@ -8,6 +8,7 @@ using System.Xml.XPath;
 using System.Collections.Generic;
 using FendeVan.Core.Models;
 using System.Xml.Serialization;
+using System.Globalization;
 
 namespace FendeVan.Core.Engines.Illustration.Helpers
 {
@@ -23,15 +24,14 @@ namespace FendeVan.Core.Engines.Illustration.Helpers
         }
 
         /// <summary>
-        /// Always adds a new element even if one with that name exists, but returns the first child
-        /// with that name, which is not the new one when a duplicate already existed.
+        /// Always adds a new element even if one with that name exists, and returns that new element.
         /// </summary>
         public XElement AppendChild(XElement parent, string childName)
         {
 
             XElement childNode = new XElement(childName);
             parent.Add(childNode);
-            return parent.Element(childName);
+            return childNode;
         }
 
         public void AppendChild(XElement parent, XElement child)
@@ -229,15 +229,14 @@ namespace FendeVan.Core.Engines.Illustration.Helpers
         }
 
         /// <summary>
-        /// Parsing uses the current culture, so a culture with a comma decimal separator could
-        /// misread values written by FormatAmount.
+        /// Parsing uses the invariant culture, so a period is always read as the decimal separator.
         /// </summary>
         public decimal GetChildDecimalValue(XElement parent, string xPath, decimal defaultValue)
         {
             string textValue = GetChildText(parent, xPath);
 
             decimal returnValue;
-            if (decimal.TryParse(textValue, out returnValue))
+            if (decimal.TryParse(textValue, NumberStyles.Number, CultureInfo.InvariantCulture, out returnValue))
             {
                 return returnValue;
             }
