@@ -3,6 +3,7 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using FendeVan.Core.Repositories.Services;
@@ -41,35 +42,40 @@ namespace FendeVan.Core.Engines.Illustration.IllustrationServer
                 request.Accept = "text/xml";
                 request.Method = "POST";
 
-                using (var stm = await request.GetRequestStreamAsync())
+                // A missing setting (0) leaves the asynchronous calls unbounded, as before.
+                using (var timeout = new CancellationTokenSource(request.Timeout > 0 ? request.Timeout : Timeout.Infinite))
+                using (timeout.Token.Register(request.Abort))
                 {
-                    using (var sw = new StreamWriter(stm))
+                    using (var stm = await request.GetRequestStreamAsync())
                     {
-                        // The file id comes from the current policy product configuration, so a
-                        // current one must be available before this call.
-                        sw.Write(BuildSoapEnvelope(_currentInformationService.GetPolicyProductConfiguration().IllustrationServerFileId, illustrationRequest));
-                        // Flushing before the stream is closed pushes the whole envelope into the
-                        // request body before the response is requested.
-                        sw.Flush();
-                        stm.Close();
-                    }
-                }
-
-                using (var response = await request.GetResponseAsync())
-                {
-                    using (var stm = response.GetResponseStream())
-                    {
-                        using (var r = new StreamReader(stm))
+                        using (var sw = new StreamWriter(stm))
                         {
-                            var soapResponse = r.ReadToEnd();
-                            var xDoc = XDocument.Load(new StringReader(soapResponse));
-                            // Only the first element named "return" with no namespace is read; its
-                            // text is the illustration result.
-                            var returnElement = xDoc.Descendants("return").FirstOrDefault();
-                            if (returnElement != null)
+                            // The file id comes from the current policy product configuration, so a
+                            // current one must be available before this call.
+                            sw.Write(BuildSoapEnvelope(_currentInformationService.GetPolicyProductConfiguration().IllustrationServerFileId, illustrationRequest));
+                            // Flushing before the stream is closed pushes the whole envelope into the
+                            // request body before the response is requested.
+                            sw.Flush();
+                            stm.Close();
+                        }
+                    }
+
+                    using (var response = await request.GetResponseAsync())
+                    {
+                        using (var stm = response.GetResponseStream())
+                        {
+                            using (var r = new StreamReader(stm))
                             {
-                                returnValue.Response = returnElement.Value;
-                                returnValue.IsProcessSuccessful = true;
+                                var soapResponse = r.ReadToEnd();
+                                var xDoc = XDocument.Load(new StringReader(soapResponse));
+                                // Only the first element named "return" with no namespace is read; its
+                                // text is the illustration result.
+                                var returnElement = xDoc.Descendants("return").FirstOrDefault();
+                                if (returnElement != null)
+                                {
+                                    returnValue.Response = returnElement.Value;
+                                    returnValue.IsProcessSuccessful = true;
+                                }
                             }
                         }
                     }
