@@ -40,11 +40,10 @@ namespace FendeVan.Core.Engines.Illustration.NewBusiness.Helpers
 
 			var xpath = new StringBuilder();
 
-			// Paths hold at most two steps (parent/child), so deeper elements with the same parent
-			// and name share one key.
-			if (parent != null && parent.Name != rootName)
+			// Paths hold every step from the root, so each element is reached from sourceDoc.
+			if (!string.IsNullOrEmpty(parentXPath))
 			{
-				xpath.Append(parent.Name);
+				xpath.Append(parentXPath);
 				xpath.Append("/");
 			}
 
@@ -128,6 +127,11 @@ namespace FendeVan.Core.Engines.Illustration.NewBusiness.Helpers
 						// we are doing this because oNode have no parent from which the created xml node
 						// will be appended so we have to do this particular operation
 						xmlHelper.AppendChild(destDoc, oNode);
+					}
+					else if (oNodeAttrib != null && string.IsNullOrEmpty(parentXPath))
+					{
+						// a root-level attribute belongs directly on destDoc
+						destDoc.SetAttributeValue(oNodeAttrib.Name, oNodeAttrib.Value);
 					}
 					else
 					{
