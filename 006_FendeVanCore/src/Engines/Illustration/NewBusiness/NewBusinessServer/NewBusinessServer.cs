@@ -9,6 +9,7 @@ namespace FendeVan.Core.Engines.Illustration.NewBusiness.NewBusinessServer
 	using System.IO;
 	using System.Net;
 	using System.Text;
+	using System.Threading;
 	using log4net;
 	using Engine.Library.Engines.Illustration.IllustrationServer;
 	using Shared.Infrastructure.Ninject.BindingDefinitions;
@@ -31,6 +32,7 @@ namespace FendeVan.Core.Engines.Illustration.NewBusiness.NewBusinessServer
 				Response = null
 			};
 
+			var timeoutCts = new CancellationTokenSource();
 			try
 			{
 				var request = (HttpWebRequest) WebRequest.Create(ConfigurationManager.AppSettings["newBusinessServer:Url"]);
@@ -40,9 +42,11 @@ namespace FendeVan.Core.Engines.Illustration.NewBusiness.NewBusinessServer
 				request.Timeout = Convert.ToInt32(ConfigurationManager.AppSettings["newBusinessServer:Timeout"]) * 1000;
 				request.Accept = "text/xml";
 				request.Method = "POST";
+				timeoutCts.Token.Register(request.Abort);
+				if (request.Timeout > 0) timeoutCts.CancelAfter(request.Timeout);
 	
-				// HttpWebRequest.Timeout does not apply to the async Get*Async calls, so these
-				// awaits are not bounded by it.
+				// HttpWebRequest.Timeout does not apply to the async Get*Async calls, so the
+				// request is aborted once the configured time elapses.
 				var outstream = await request.GetRequestStreamAsync();
 				var outputString = new StreamWriter(outstream);
 				// An empty or missing fileId falls back to the configured default.
@@ -81,6 +85,10 @@ namespace FendeVan.Core.Engines.Illustration.NewBusiness.NewBusinessServer
 				returnValue.IsProcessSuccessful = false;
 				returnValue.ProcessException = ex;
 				return returnValue;
+			}
+			finally
+			{
+				timeoutCts.Dispose();
 			}
 		}
 
