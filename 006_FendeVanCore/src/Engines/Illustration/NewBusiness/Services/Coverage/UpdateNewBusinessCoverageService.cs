@@ -49,9 +49,9 @@ namespace FendeVan.Core.Engines.Illustration.NewBusiness.Services.Coverage
 
 				if (nbHolding == null)
 				{
-					// Returns rather than continues: one unmatched holding stops processing of
-					// every later holding in the request.
-					return;
+					// Holdings with no match in the submission are skipped; later holdings are
+					// still processed.
+					continue;
 				}
 
 				var newBusinessCoverages = nbHolding.XPathSelectElements(CoverageXPath).ToList();
