@@ -246,6 +246,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
       if (calcResponse != null)
       {
         PopulateListFromCalcResponse(policyEntity, scenario, returnValue, calcResponse);
+        returnValue.RemoveAll(d => d == null);
         FilterModalKeys(policyEntity, returnValue);
       }
       return returnValue;
