@@ -244,9 +244,9 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
             CalcResponse calcResponse = await this.dataProviderHelper.GetCalcResponse(policyId);
             if (calcResponse != null)
             {
-                if (calcResponse.Results.ContainsKey("AllCoveragesCovID"))
+                if (calcResponse.Results.ContainsKey("AllCoveragesCovIDSeqNum"))
                 {
-                    var allCoveragesIdsList = this.InsuredArrayToDictionary(this.SingleStringToArray(calcResponse.Results["AllCoveragesCovIDSeqNum"].Value.ToString()));
+                    var allCoveragesIdsList = this.CoverageArrayToDictionary(this.SingleStringToArray(calcResponse.Results["AllCoveragesCovIDSeqNum"].Value.ToString()));
                     if (allCoveragesIdsList.Any(i => i.Key == coverageId))
                     {
                         // The coverage flag key uses the same "Client{index}_" prefix as insured
@@ -289,6 +289,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
                 // Population must finish before FilterModalKeys, because the renaming only touches
                 // items already in the list.
                 this.PopulateListFromCalcResponse(policyEntity, scenario, returnValue, calcResponse);
+                returnValue.RemoveAll(d => d == null);
                 // Renames header keys by payment mode, so callers see "Monthly" or "Yearly" names
                 // instead of "Modal".
                 this.FilterModalKeys(policyEntity, returnValue);
@@ -903,9 +904,9 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
             // Repeating a key in calcKeys makes Dictionary.Add throw.
             foreach (string key in calcKeys)
             {
-                // The dictionary is keyed by the caller's key. The response is read under the key
-                // built by CalcKey, which places the separator between scenario and key.
-                this.FillDictionaryWithNullableDecimalValueAtGivenIndex(dictionary, calcResponse, scenario, itemAtIndex, key, this.CalcKey(scenario, key));
+                // The dictionary is keyed by the caller's key. The response is read under that key
+                // prefixed with the scenario during the lookup.
+                this.FillDictionaryWithNullableDecimalValueAtGivenIndex(dictionary, calcResponse, scenario, itemAtIndex, key, key);
             }
 
             return dictionary;
