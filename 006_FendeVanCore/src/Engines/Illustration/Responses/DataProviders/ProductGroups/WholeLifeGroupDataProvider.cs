@@ -229,14 +229,14 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
             var calcResponse = await dataProviderHelper.GetCalcResponse(policyId);
             if (calcResponse != null)
             {
-                if (calcResponse.Results.ContainsKey("AllCoveragesCovID"))
+                if (calcResponse.Results.ContainsKey("AllCoveragesCovIDSeqNum"))
                 {
                     var allCoveragesIds = SingleStringToArray(calcResponse.Results["AllCoveragesCovIDSeqNum"].Value.ToString());
-                    var allCoveragesIdsList = InsuredArrayToDictionary(allCoveragesIds);
+                    var allCoveragesIdsList = CoverageArrayToDictionary(allCoveragesIds);
                     if (allCoveragesIdsList.Any(i => i.Key == coverageId))
                     {
                         // The key is built with the "Client" prefix and the position taken from
-                        // the coverage map, with no scenario prefix.
+                        // the coverage map, with no scenario prefix, as in the other product groups.
                         calcKey = string.Format("{0}{1}_{2}", "Client", allCoveragesIdsList.First(i => i.Key == coverageId).Value, calcKey);
                         returnValue = GetScalarValueForCalcVariable(calcResponse, EntityType.None, calcKey);
                     }
@@ -779,9 +779,9 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
             foreach (var calcKey in calcKeys)
             {
-                // The result dictionary is keyed by the caller's calcKey, and the separator-joined
-                // form is used only for the lookup.
-                FillDictionaryWithNullableDecimalValueAtGivenIndex(returnValue, calcResponse, scenario, itemAtIndex, calcKey, CalcKey(scenario,calcKey));
+                // The result dictionary is keyed by the caller's calcKey, and the lookup adds the
+                // scenario prefix.
+                FillDictionaryWithNullableDecimalValueAtGivenIndex(returnValue, calcResponse, scenario, itemAtIndex, calcKey, calcKey);
             }
 
             return returnValue;
