@@ -83,9 +83,9 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Tools
         {
             decimal decimalValue;
             var result = new CalcResponseResultValue();
-            // AllowDecimalPoint allows no sign or thousands separator, so "-1.5" fails here and
+            // A leading sign is allowed but no thousands separator, so "1,500.5" fails here and
             // falls through to the bool and date checks.
-            if (Decimal.TryParse(value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out decimalValue))
+            if (Decimal.TryParse(value, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out decimalValue))
             {
                 result.TypeOfValue = typeof(decimal);
                 result.Value = decimalValue;
