@@ -93,7 +93,7 @@ namespace FendeVan.Core.Engines.Illustration
         public const string IncomeGrossReturn = "OUTPUT_PensionYearly_GrossRORArray";
         public const string InvestmentGrossReturn = "OUTPUT_InvYearly_GrossRORArray";
         public const string EstateGrossReturn = "OUTPUT_EstateYearly_GrossRORArray";
-        public const string IncomeMER = "OUTPUT_PensionYearly_GrossRORArray";
+        public const string IncomeMER = "OUTPUT_PensionYearly_MERArray";
         public const string InvestmentMER = "OUTPUT_InvYearly_MERArray";
         public const string EstateMER = "OUTPUT_EstateYearly_MERArray";
         /// <summary>
