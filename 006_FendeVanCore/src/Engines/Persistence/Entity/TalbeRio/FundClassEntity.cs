@@ -9,7 +9,7 @@ using FendeVan.Core.Models.Constants;
 namespace FendeVan.Core.Engines.Persistence.Entity.TalbeRio
 {
     /// <summary>
-    /// Copies fund classes; a dest fund class is dropped with its allocations when its AnnuityId is
+    /// Copies fund classes; a dest fund class is dropped with its allocations when its FundClassId is
     /// absent from source.
     /// </summary>
     public class FundClassEntity : IEntityPersistence<FundClass>
@@ -26,11 +26,10 @@ namespace FendeVan.Core.Engines.Persistence.Entity.TalbeRio
         {
             if (dest != null)
             {
-                // The filter compares AnnuityId, not FundClassId. Example: source classes all
-                // under annuity 5 remove every dest class under annuity 7, but keep dest classes
-                // under annuity 5 even when their FundClassId is missing from source.
+                // The filter compares FundClassId, matching the key used for the upsert below:
+                // a dest class is removed when no source class has the same FundClassId.
                 var fundClassDestIdsToRemove = dest
-                    .Where(d => source.All(s => s.AnnuityId != d.AnnuityId))
+                    .Where(d => source.All(s => s.FundClassId != d.FundClassId))
                     .Select(x => x.FundClassId)
                     .ToList();
 
