@@ -71,9 +71,9 @@ namespace FendeVan.Core.Engines.Persistence
                 .PolicyIncludePortfolio()
                 .FirstOrDefaultAsync();
 
-            // The copy is skipped when the destination policy is missing, leaving IsValid at
-            // false.
-            if (destPolicy == null)
+            // The copy is skipped when the destination or the source policy is missing, leaving
+            // IsValid at false.
+            if (destPolicy == null || sourcePolicy == null)
             {
                 return response;
             }
