@@ -68,6 +68,8 @@ namespace FendeVan.Core.Engines.Persistence
                                                     .Include(p => p.Policies)
                                                     .Include(p => p.Participants)
                                                     .Include(x => x.Policies.Select(p => p.Reports))
+                                                    .Include(p => p.Metadata)
+                                                    .Include(p => p.Reports)
                                                     .FirstOrDefaultAsync();
 
             // The source portfolio is set on the response before any null check, so when no
@@ -165,8 +167,8 @@ namespace FendeVan.Core.Engines.Persistence
             // Copy Generic metadata
             await _genericMetadataHelper.CopyGenericMetadataFromPortfolio(sourceDbContext, destinationDbContext, sourcePortfolio.PortfolioId);
 
-            // IsValid is set to false when the response is created and is never changed in this
-            // method, so the response reports false even after a successful copy.
+            // IsValid is set to true once every copy step above has completed.
+            response.IsValid = true;
             return response;
         }
     }
