@@ -161,9 +161,13 @@ namespace FendeVan.Core.Engines.ProductChange.Helpers
                 }
             }
 
-            // Rate filter and mappings are only applied to non-portfolio rates; the filter
-            // argument is not used here.
+            // Rate filter and mappings are only applied to non-portfolio rates.
             var ratesToMap = rates.Where(r => r.InterestRateSubType != Constants.InterestRateSubType.Portfolio);
+
+            if (filter != null)
+            {
+                ratesToMap = ratesToMap.Where(rate => filter(oldPolicy, rate)).ToList();
+            }
 
             foreach (var rate in ratesToMap)
             {
