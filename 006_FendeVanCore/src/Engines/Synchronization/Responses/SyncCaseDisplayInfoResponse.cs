@@ -54,7 +54,7 @@ namespace FendeVan.Core.Engines.Synchronization.Responses
                             new SyncPortfolioDisplayInformation
                             {
                                 Description = c.Name,
-                                ProductCode = c.Policies.First().PolicyProductCode,
+                                ProductCode = c.Policies.Select(p => p.PolicyProductCode).FirstOrDefault(),
                                 ServerCaseId = c.PortfolioId,
                             }
                         )
