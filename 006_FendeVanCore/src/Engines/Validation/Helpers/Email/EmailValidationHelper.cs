@@ -13,10 +13,10 @@ namespace FendeVan.Core.Engines.Validation.Helpers.Email
                 return false;
             }
 
-            // The pattern is not anchored, so any string that contains a valid-looking address
-            // passes, including one with text around it. The top-level domain must be 2 to 63
+            // The pattern is anchored, so the whole string must be a valid-looking address,
+            // with no text around it. The top-level domain must be 2 to 63
             // letters.
-            var regex = new Regex("[a-zA-Z0-9!#$%&'*+/=?^_`{|}~-]+(?:\\.[a-zA-Z0-9!#$%&'*+/=?^_`{|}~-]+)*@(?:[a-zA-Z0-9](?:[a-zA-Z0-9-]*[a-zA-Z0-9])?\\.)+(?:[a-zA-Z]{2,63})\\b");
+            var regex = new Regex("^[a-zA-Z0-9!#$%&'*+/=?^_`{|}~-]+(?:\\.[a-zA-Z0-9!#$%&'*+/=?^_`{|}~-]+)*@(?:[a-zA-Z0-9](?:[a-zA-Z0-9-]*[a-zA-Z0-9])?\\.)+(?:[a-zA-Z]{2,63})\\z");
             return regex.Match(email).Success;
         }
     }
