@@ -60,7 +60,7 @@ namespace FendeVan.Core.Engines.Validation
 
         public IEnumerable<IValidator<T>> GetValidators<T>(string[] ruleSets, PolicyProductGroupCode? policyProductGroupCode, string policyProductCode = null)
         {
-            return ruleSets.Select(ruleSet => _fendeVanKernel.TryGet<IValidator<T>>((int?)policyProductGroupCode, policyProductCode, null)).Where(validator => validator != null).ToList();
+            return ruleSets.Select(ruleSet => _fendeVanKernel.TryGet<IValidator<T>>((int?)policyProductGroupCode, policyProductCode, ruleSet)).Where(validator => validator != null).ToList();
         }
 
         public IEnumerable<IValidator<T>> GetValidatorsWithOverrideEntityName<T>(string overrideEntityName, string[] ruleSets, PolicyProductGroupCode? policyProductGroupCode, string policyProductCode = null)
