@@ -54,9 +54,9 @@ namespace FendeVan.Core.Engines.Validation.Validators
         {
             if (string.IsNullOrWhiteSpace(email))
                 return false;
-            // Matching is case sensitive and unanchored, so uppercase local parts fail while text
-            // around a valid address still passes. The regex is rebuilt on every call.
-            var regex = new Regex(@"[a-z0-9!#$%&'*+/=?^_`{|}~-]+(?:\.[a-z0-9!#$%&'*+/=?^_`{|}~-]+)*@(?:[a-z0-9](?:[a-z0-9-]*[a-z0-9])?\.)+(?:[a-zA-Z]{2}|com|org|net|gov|mil|biz|info|mobi|name|aero|jobs|museum)\b");
+            // Matching ignores case and must cover the whole string, so text around a valid
+            // address fails. The regex is rebuilt on every call.
+            var regex = new Regex(@"\A[a-z0-9!#$%&'*+/=?^_`{|}~-]+(?:\.[a-z0-9!#$%&'*+/=?^_`{|}~-]+)*@(?:[a-z0-9](?:[a-z0-9-]*[a-z0-9])?\.)+(?:[a-zA-Z]{2}|com|org|net|gov|mil|biz|info|mobi|name|aero|jobs|museum)\b\z", RegexOptions.IgnoreCase);
             return regex.Match(email).Success;
         }
     }
