@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Formatting;
+using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using FendeVan.Core.Infrastructure.Serialization;
@@ -9,6 +10,7 @@ using FendeVan.Shared.Exceptions;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using log4net;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
 
 namespace FendeVan.Core.Helpers
 {
@@ -121,7 +123,45 @@ namespace FendeVan.Core.Helpers
 
         private async Task<T> GetContentFromHttpResponse<T>(HttpResponseMessage response)
         {
-            return JsonConvert.DeserializeObject<T>(await response.Content.ReadAsStringAsync(), _jsonNetFormatter.GetJsonSerializerSettings());
+            var settings = _jsonNetFormatter.GetJsonSerializerSettings();
+            return JsonConvert.DeserializeObject<T>(await response.Content.ReadAsStringAsync(), new JsonSerializerSettings
+            {
+                ReferenceLoopHandling = settings.ReferenceLoopHandling,
+                PreserveReferencesHandling = settings.PreserveReferencesHandling,
+                Formatting = settings.Formatting,
+                Converters = settings.Converters,
+                ContractResolver = settings.ContractResolver,
+                // The synchronised case's entities come as objects (List<object>) and need their
+                // type names, so these are read, but only for the types the binder allows.
+                TypeNameHandling = settings.TypeNameHandling,
+                SerializationBinder = new FendeVanTypesBinder()
+            });
+        }
+
+        /// <summary>
+        /// Binds only FendeVan's own types, strings and System value types, and arrays or generic
+        /// collections of these; any other type named in a response is refused.
+        /// </summary>
+        private sealed class FendeVanTypesBinder : DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = base.BindToType(assemblyName, typeName);
+                if (!IsAllowed(type))
+                    throw new JsonSerializationException($"Type {typeName} is not allowed in a response.");
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                    return IsAllowed(type.GetElementType());
+                var allowed = type.Assembly.GetName().Name.StartsWith("FendeVan", StringComparison.Ordinal)
+                    || type == typeof(string)
+                    || (type.IsValueType && type.Namespace == "System")
+                    || (type.IsGenericType && type.Namespace == "System.Collections.Generic");
+                return allowed && type.GetGenericArguments().All(IsAllowed);
+            }
         }
 
         private HttpClient GetHttpClient(string token = null, bool useProxy = false)
