@@ -96,7 +96,7 @@ namespace FendeVan.Core.Infrastructure.Ninject
                     return _kernel.TryGet<T>(contextInformation.Name ?? "");
                 }
             }
-            if (_kernel.CanResolve<T>(policyProductCode))
+            if (!string.IsNullOrWhiteSpace(policyProductCode) && _kernel.CanResolve<T>(policyProductCode))
             {
                 return _kernel.Get<T>(policyProductCode);
             }
