@@ -56,9 +56,8 @@ namespace FendeVan.Core.Infrastructure.Serialization
             using (var streamReader = new StreamReader(readStream, new UTF8Encoding(false, true)))
             using (var jsonTextReader = new JsonTextReader(streamReader))
             {
-              // The requested type is not used, so the result is whatever Json.NET builds on its
-              // own, such as a JObject for an object literal.
-              object deserializedObject = _jsonSerializer.Deserialize(jsonTextReader);
+              // The body is read into the requested type.
+              object deserializedObject = _jsonSerializer.Deserialize(jsonTextReader, type);
               return deserializedObject;
             }
           });
