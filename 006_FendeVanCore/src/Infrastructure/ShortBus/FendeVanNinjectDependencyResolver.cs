@@ -76,8 +76,8 @@ namespace FendeVan.Core.Infrastructure.ShortBus
             }
             if (_kernel.CanResolve(typeof(T), _currentInformationService.GetProductCode()))
             {
-                // The interpolation turns a null product code into an empty name.
-                return _kernel.GetAll<T>($"{_currentInformationService.GetProductCode()}");
+                // The product code is passed as is, so the fetch matches the same bindings as the check.
+                return _kernel.GetAll<T>(_currentInformationService.GetProductCode());
             }
             if (_kernel.CanResolve(typeof(T), _currentInformationService.GetPolicyProductGroupCode().ToString()))
             {
