@@ -221,6 +221,11 @@ namespace FendeVan.Core.Migrations.CaseTemplate
             DropIndex("IEElementMapping", new[] { "SrcIEElementVerID" });
             DropIndex("IENodeMapping", new[] { "IEElementMappingID" });
             DropColumn("IENodeAtt", "MustMapLookup");
+            DropTable("CaseTemplatePolicyTerm");
+            DropTable("CaseTemplateStructure");
+            DropTable("CaseTemplateAtt");
+            DropTable("CaseTemplateNode");
+            DropTable("CaseTemplate");
             DropTable("IELookupMapping");
             DropTable("IENodeMapping");
             DropTable("IEElementMapping");
