@@ -19,7 +19,7 @@ namespace FendeVan.Core.Migrations.CaseTemplate
                 "CaseTemplate.tblAnnuity",
                 c => new {
                     AnnuityId = c.Int(nullable: false),
-                    PolicyId = c.String(maxLength: 50),
+                    PolicyId = c.Int(nullable: false),
                     InvestmentOptionId = c.Int(nullable: false),
                     ProductPlanCode = c.Int(nullable: false),
                     ProductTypeCode = c.Int(nullable: false),
@@ -148,7 +148,7 @@ namespace FendeVan.Core.Migrations.CaseTemplate
                     Smoker = c.Boolean(),
                     Pregnant = c.Boolean(),
                     IsMainSubject = c.Boolean(),
-                    ParticipantId = c.Guid(nullable: false),
+                    ParticipantId = c.Int(nullable: false),
                 })
                 .PrimaryKey(t => t.InsuredId)
                 .ForeignKey("CaseTemplate.tblPolicy", t => t.PolicyId)
@@ -482,13 +482,16 @@ namespace FendeVan.Core.Migrations.CaseTemplate
                     GraphGraphOptionId = c.Int(nullable: false),
                     GraphId = c.Int(nullable: false),
                     GraphOptionId = c.Int(nullable: false),
+                    AnnuityId = c.Int(),
                     Value = c.String(maxLength: 100),
                 })
                 .PrimaryKey(t => t.GraphGraphOptionId)
                 .ForeignKey("CaseTemplate.tblGraph", t => t.GraphId)
                 .ForeignKey("dbo.tblGraphOption", t => t.GraphOptionId)
+                .ForeignKey("CaseTemplate.tblAnnuity", t => t.AnnuityId)
                 .Index(t => t.GraphOptionId)
-                .Index(t => t.GraphId);
+                .Index(t => t.GraphId)
+                .Index(t => t.AnnuityId);
             
             CreateTable(
                 "CaseTemplate.tblRider",
