@@ -64,6 +64,8 @@ namespace FendeVan.Core.Migrations.CaseTemplate
             AddColumn("CaseTemplate.tblInsured", "FirstName", c => c.String(maxLength: 50));
             DropForeignKey("CaseTemplate.tblInsured", "ParticipantId", "CaseTemplate.tblParticipant");
             DropIndex("CaseTemplate.tblInsured", new[] { "ParticipantId" });
+            Sql("UPDATE i SET i.FirstName = p.FirstName, i.LastName = p.LastName, i.Gender = p.Gender, i.HasDateOfBirth = p.HasDateofBirth, i.Age = p.Age, i.DateOfBirth = p.DateOfBirth, i.Prefix = p.Prefix, i.Suffix = p.Suffix, i.MiddleName = p.MiddleName, i.PrefixId = p.PrefixId, i.SuffixId = p.SuffixId FROM CaseTemplate.tblInsured i INNER JOIN CaseTemplate.tblParticipant p ON p.ParticipantId = i.ParticipantId");
+            Sql("DELETE FROM CaseTemplate.tblParticipant WHERE ParticipantId IN (SELECT ParticipantId FROM CaseTemplate.tblInsured WHERE ParticipantId IS NOT NULL)");
             DropColumn("CaseTemplate.tblInsured", "ParticipantId");
         }
     }
