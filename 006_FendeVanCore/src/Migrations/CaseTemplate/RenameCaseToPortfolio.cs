@@ -38,6 +38,8 @@ using System.Data.Entity.Migrations;
             CreateIndex("CaseTemplate.tblPortfolio", "AgentId");
             AddForeignKey("CaseTemplate.tblPolicy", "PortfolioId", "CaseTemplate.tblPortfolio", "PortfolioId");
             AddForeignKey("CaseTemplate.tblPortfolioStatusHistory", "PortfolioId", "CaseTemplate.tblPortfolio", "PortfolioId");
+            AddForeignKey("CaseTemplate.tblPortfolio", "BusinessCardId", "dbo.tblBusinessCard", "BusinessCardId");
+            AddForeignKey("CaseTemplate.tblPortfolio", "AgentId", "dbo.tblAgent", "AgentId");
         }
         
         public override void Down()
@@ -71,8 +73,10 @@ using System.Data.Entity.Migrations;
             AddForeignKey("CaseTemplate.tblCaseStatusHistory", "CaseId", "CaseTemplate.tblCase", "CaseId");
             AddForeignKey("CaseTemplate.tblPolicy", "CaseId", "CaseTemplate.tblCase", "CaseId");
             AddForeignKey("CaseTemplate.tblCase", "AgentId", "dbo.tblAgent", "AgentId");
-            // The indexes on the renamed CaseId columns are created last, after the foreign keys
-            // that use them.
+            // The indexes on the renamed CaseId columns, and the AgentId and BusinessCardId
+            // indexes that Up dropped, are created last, after the foreign keys that use them.
+            CreateIndex("CaseTemplate.tblCase", "AgentId");
+            CreateIndex("CaseTemplate.tblCase", "BusinessCardId");
             CreateIndex("CaseTemplate.tblCaseStatusHistory", "CaseId");
             CreateIndex("CaseTemplate.tblPolicy", "CaseId");
         }
