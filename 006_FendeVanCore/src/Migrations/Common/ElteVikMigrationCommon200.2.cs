@@ -207,7 +207,7 @@ namespace FendeVan.Core.Migrations.Common {
                         AddForeignKey("dbo.OperatorRegions", "OperatorId", "dbo.Operators", "N", cascadeDelete: true);
             AddForeignKey("dbo.OperatorRegions", "RegionId", "dbo.TGEORegions", "N", cascadeDelete: true);
             AddForeignKey("dbo.TGEOCountries", "RegionId", "dbo.TGEORegions", "N");
-            AddForeignKey("dbo.TGEORegions", "ParentN", "dbo.TGEORegions", "N", cascadeDelete: true);
+            AddForeignKey("dbo.TGEORegions", "ParentN", "dbo.TGEORegions", "N");
             CreateIndex("dbo.OperatorRegions", "OperatorId");
             CreateIndex("dbo.OperatorRegions", "RegionId");
             CreateIndex("dbo.TGEOCountries", "RegionId");
