@@ -951,11 +951,7 @@ namespace FendeVan.Core.Migrations.Common
         public override void Down()
         {
 	        DropForeignKey("tmp.AssortmentComValue", "CalcSpecialtyId", "Common.CalcSpecialty");
-	        DropForeignKey("tmp.AssortmentComValue", "SubProductComValueId", "Common.SubProductComValue");
-
-	        DropForeignKey("tmp.IInsurantObject", "ConmmissionGroupId", "Common.CommissionGroup");
-	        DropForeignKey("tmp.IInsurantObject", "CalculationId", "Common.Calculation");
-	        DropForeignKey("tmp.IInsurantObject", "AccountingSystemId", "Common.AccountingSystem");
+	        DropForeignKey("Common.DunningDebtor", "MandatorId", "Common.Mandator");
 
             DropForeignKey("Common.DunningPartner", "PartnerId", "Common.Partner");
             DropForeignKey("Common.DunningPartner", "DunningConfigId", "Common.DunningConfig");
@@ -975,7 +971,6 @@ namespace FendeVan.Core.Migrations.Common
             DropForeignKey("Common.PoolPartner", "PartnerId", "Common.Partner");
             DropForeignKey("Common.PoolChargeAssignmentCash", "PartnerId", "Common.Partner");
             DropForeignKey("Common.PoolChargeAssignment", "PartnerId", "Common.Partner");
-            DropForeignKey("Common.PartnerConfig", "Id", "Common.Partner");
             DropForeignKey("tmp.CCalcInfo", "ProviderId", "Common.Provider");
             DropForeignKey("tmp.CCalcInfo", "CalculationId", "Common.Calculation");
             DropForeignKey("tmp.CCalcInfo", "AccountingSystemId", "Common.AccountingSystem");
@@ -999,9 +994,6 @@ namespace FendeVan.Core.Migrations.Common
             DropIndex("tmp.AssortmentComValue", new[] { "CalcSpecialtyId" });
             DropIndex("tmp.AssortmentComValue", new[] { "SubProductComValueId" });
 
-            DropIndex("tmp.IInsurantObject", new[] { "ConmmissionGroupId" });
-            DropIndex("tmp.IInsurantObject", new[] { "CalculationId" });
-            DropIndex("tmp.IInsurantObject", new[] { "AccountingSystemId" });
             DropIndex("Common.DunningPartner", new[] { "PartnerId" });
             DropIndex("Common.DunningPartner", new[] { "DunningConfigId" });
             DropIndex("Common.PoolPartner", new[] { "PartnerConfigId" });
@@ -1037,15 +1029,18 @@ namespace FendeVan.Core.Migrations.Common
             DropIndex("Common.SalesPartnerContract", new[] { "PartnerId" });
             DropIndex("Common.Partner", new[] { "InsuranceHolderNr" });
             DropIndex("Common.Partner", new[] { "SalesPartnerNr" });
-            DropIndex("Common.PoolChargeAssignmentCash", new[] { "PartnerId" });
             DropIndex("Common.Mandator", new[] { "InsuranceHolderNr" });
             DropIndex("Common.BillingUnit", new[] { "ProviderId" });
             DropIndex("Common.BillingUnit", new[] { "InsurerNr" });
             DropIndex("Common.AccountingSystem", new[] { "ProviderId" });
             DropIndex("Common.Provider", new[] { "BankId" });
+            DropIndex("Common.CashJournal", "talrinex_cashjournal_casjdatum_ix");
+            DropIndex("Common.BankAccount", "talrinex_bankonto_bankkonto_ix");
+            DropIndex("Common.BankAccount", "talrinex_bankonto_bankdatum_ix");
             DropTable("tmp.AssortmentComValue");
 
-            DropTable("tmp.IInsurantObject");
+            DropTable("Common.PoolPartner");
+            DropTable("Common.DunningDebtor");
             DropTable("Common.DunningPartner");
             DropTable("Common.BankPartner");
             DropTable("tmp.CStornoCalcInfo");
@@ -1092,9 +1087,6 @@ namespace FendeVan.Core.Migrations.Common
             DropTable("Common.Bank");
             DropTable("Common.AccountingSystem");
             DropTable("Common.Provider");
-            DropIndex("Common.CashJournal", "talrinex_cashjournal_casjdatum_ix");
-            DropIndex("Common.BankAccount", "talrinex_bankonto_bankkonto_ix");
-            DropIndex("Common.BankAccount", "talrinex_bankonto_bankdatum_ix");
         }
     }
 }
