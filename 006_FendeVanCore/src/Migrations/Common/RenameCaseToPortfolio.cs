@@ -85,8 +85,7 @@ namespace FendeVan.Core.Migrations.Common
             AddPrimaryKey("dbo.tblCaseAuthority", "CaseId");
             AddPrimaryKey("Common.tblCase", "CaseId");
             AddPrimaryKey("Common.tblCaseStatusHistory", "CaseStatusHistoryId");
-            // Down recreates the foreign keys before their indexes, and it does not restore the
-            // AgentId or BusinessCardId indexes that Up created on the renamed table.
+            // Down recreates the foreign keys before their indexes.
             AddForeignKey("Common.tblCase", "BusinessCardId", "dbo.tblBusinessCard", "BusinessCardId");
             AddForeignKey("dbo.tblCaseAuthority", "CaseId", "Common.tblCase", "CaseId");
             AddForeignKey("Common.tblCaseStatusHistory", "CaseId", "Common.tblCase", "CaseId");
@@ -95,6 +94,8 @@ namespace FendeVan.Core.Migrations.Common
             CreateIndex("dbo.tblCaseAuthority", new[] { "CaseId" }, false, null);
             CreateIndex("Common.tblCaseStatusHistory", new[] { "CaseId" }, false, null);
             CreateIndex("Common.tblPolicy", new[] { "CaseId" }, false, null);
+            CreateIndex("Common.tblCase", new[] { "AgentId" }, false, null);
+            CreateIndex("Common.tblCase", new[] { "BusinessCardId" }, false, null);
         }
     }
 }
