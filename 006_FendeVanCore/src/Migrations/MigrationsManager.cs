@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
@@ -44,12 +45,10 @@ namespace FendeVan.Core.Migrations
             {
                 // The scripts insert history rows, so the table is emptied first to leave only the
                 // rows they add.
-                EmptyMigrationTable();
                 ApplyCore200Migrations();
             }
             else if (IsLastMigration("201502051434209_WealthUsageStatistics"))
             {
-                EmptyMigrationTable();
                 ApplyCore201Migrations();                
             }
         }
@@ -57,7 +56,7 @@ namespace FendeVan.Core.Migrations
         private void ApplyCore200Migrations()
         {
             // Scripts are read from this assembly. A missing resource throws before any script
-            // runs, but after the table has been truncated.
+            // runs and before the table is truncated.
             ScriptMigrationHelper helper = new ScriptMigrationHelper(typeof(MigrationsManager).Assembly);
             
             helper.AddScript("FendeVan.Core.Migrations.Scripts.CoreMigrations.Insert_Migration_IE_Core_Migration_Common_2_0_0.sql");
@@ -66,13 +65,15 @@ namespace FendeVan.Core.Migrations
             if (!helper.GetScripts().Any()) return;
 
             var scripts = helper.GetScripts();
+            var batches = new List<string>();
             // Each script is sent as one batch, so it must not contain GO separators.
             foreach (var key in scripts.Keys)
             {
                 string value;
                 scripts.TryGetValue(key, out value);
-                ExecuteNonQuery(value);
+                batches.Add(value);
             }
+            RebuildMigrationTable(batches);
 
         }
 
@@ -80,8 +81,8 @@ namespace FendeVan.Core.Migrations
         {
             ScriptMigrationHelper helper = new ScriptMigrationHelper(typeof(MigrationsManager).Assembly);
 
-            // Because the table was just emptied, the 2.0.1 rebuild also re-inserts the 2.0.0
-            // rows.
+            // Because the table is emptied before these scripts run, the 2.0.1 rebuild also
+            // re-inserts the 2.0.0 rows.
             helper.AddScript("FendeVan.Core.Migrations.Scripts.CoreMigrations.Insert_Migration_IE_Core_Migration_Common_2_0_0.sql");
             helper.AddScript("FendeVan.Core.Migrations.Scripts.CoreMigrations.Insert_Migration_IE_Core_Migration_Common_2_0_1.sql");
             helper.AddScript("FendeVan.Core.Migrations.Scripts.CoreMigrations.Insert_Migration_IE_Core_Migration_Snapshot_2_0_0.sql");
@@ -91,12 +92,14 @@ namespace FendeVan.Core.Migrations
             if (!helper.GetScripts().Any()) return;
 
             var scripts = helper.GetScripts();
+            var batches = new List<string>();
             foreach (var key in scripts.Keys)
             {
                 string value;
                 scripts.TryGetValue(key, out value);
-                ExecuteNonQuery(value);
+                batches.Add(value);
             }
+            RebuildMigrationTable(batches);
         }
 
         /// <summary>
@@ -191,6 +194,33 @@ namespace FendeVan.Core.Migrations
                 using (SqlCommand command = new SqlCommand(sqlCommand, sqlConnection))
                 {
                     command.ExecuteNonQuery();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Empties the migration history table and runs the given scripts in one transaction.
+        /// </summary>
+        /// <param name="scripts">Scripts to be executed after emptying the table.</param>
+        private void RebuildMigrationTable(IEnumerable<string> scripts)
+        {
+            using (SqlConnection sqlConnection = new SqlConnection(connectionString))
+            {
+                sqlConnection.Open();
+                using (SqlTransaction transaction = sqlConnection.BeginTransaction())
+                {
+                    using (SqlCommand command = new SqlCommand("TRUNCATE TABLE dbo.[__MigrationHistory]", sqlConnection, transaction))
+                    {
+                        command.ExecuteNonQuery();
+                    }
+                    foreach (var script in scripts)
+                    {
+                        using (SqlCommand command = new SqlCommand(script, sqlConnection, transaction))
+                        {
+                            command.ExecuteNonQuery();
+                        }
+                    }
+                    transaction.Commit();
                 }
             }
         }
