@@ -70,8 +70,10 @@ namespace FendeVan.Core.Migrations.Snapshot
             AddForeignKey("Snapshot.tblCaseStatusHistory", "CaseId", "Snapshot.tblCase", "CaseId");
             AddForeignKey("Snapshot.tblPolicy", "CaseId", "Snapshot.tblCase", "CaseId");
             AddForeignKey("Snapshot.tblCase", "AgentId", "dbo.tblAgent", "AgentId");
-            // Only the CaseId indexes are recreated, so the AgentId and BusinessCardId indexes
-            // that Up dropped are not restored on tblCase.
+            // The CaseId indexes and the AgentId and BusinessCardId indexes that Up dropped
+            // are all recreated.
+            CreateIndex("Snapshot.tblCase", "AgentId");
+            CreateIndex("Snapshot.tblCase", "BusinessCardId");
             CreateIndex("Snapshot.tblCaseStatusHistory", "CaseId");
             CreateIndex("Snapshot.tblPolicy", "CaseId");
         }
