@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations.Schema;
 using System.Data.Entity.ModelConfiguration;
 using FendeVan.Core.Infrastructure.Helpers;
 using FendeVan.Core.Models;
@@ -25,7 +26,7 @@ namespace FendeVan.Core.Models.Mappings
             Property(x => x.BusinessCardId)
                 .HasColumnName("BusinessCardId")
                 .IsRequired()
-                .HasDatabaseGeneratedOption(DatabaseGeneratedOptionHelper.IdentityOption("dbo"));
+                .HasDatabaseGeneratedOption(skipDatabaseGeneratedOption ? DatabaseGeneratedOption.None : DatabaseGeneratedOptionHelper.IdentityOption(schema));
 
             // Property
             Property(x => x.AgentId)
