@@ -7,7 +7,7 @@ namespace FendeVan.Core.Models
     /// </summary>
     public class ReportReportOption
     {
-        [DataMap("ReportOptionId")]
+        [DataMap("ReportReportOptionId")]
         public int ReportReportOptionId { get; set; }
         
         [DataMap("ReportId")]
