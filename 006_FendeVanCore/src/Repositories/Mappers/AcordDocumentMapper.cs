@@ -149,7 +149,7 @@ namespace FendeVan.Core.Repositories.Mappers
                     {
                         // For a non-list owner, repeated "X" leaves go into a property named
                         // "XList", e.g. "Phone" into "PhoneList".
-                        var pi = currentObject.GetType().GetProperty(xElementChild.Name + "List");
+                        var pi = currentObject.GetType().GetProperty(xElementChild.Name.LocalName + "List");
                         if (pi != null)
                         {
                             this.listItemsMapper.Populate(xElementChild, pi.GetValue(currentObject));
