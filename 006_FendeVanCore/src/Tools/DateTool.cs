@@ -332,7 +332,7 @@ namespace FendeVan.Core.Tools
 
         public bool BirthdayIncludedBetween(DateTime birthDate, DateTime startDate, DateTime endDate)
         {
-            DateTime lastBirthday = birthDate.AddYears(endDate.Year - birthDate.Year);
+            DateTime lastBirthday = this.GetLastBirthdate(birthDate, endDate);
             TimeSpan daysBetween = endDate - lastBirthday;
             TimeSpan totalDaysBetween = endDate - startDate;
 
