@@ -22,9 +22,8 @@ namespace FendeVan.Core.Tools
 
                     foreach (var link in topSection.Links)
                     {
-                        // The anchor markup is added as text, so XElement escapes it rather than
-                        // creating a child element.
-                        unorderedList.Add(new XElement("li", string.Format("<a href=\"{0}\">{1}</a>", link.Url, link.Name)));
+                        // The anchor is added as a child element of the list item.
+                        unorderedList.Add(new XElement("li", new XElement("a", new XAttribute("href", link.Url), link.Name)));
                     }
 
                     foreach (var section in topSection.SubSections)
@@ -38,7 +37,7 @@ namespace FendeVan.Core.Tools
                 {
                     foreach (var link in topSection.Links)
                     {
-                        parentElement.Add(new XElement("li", string.Format("<a href=\"{0}\">{1}</a>", link.Url, link.Name)));
+                        parentElement.Add(new XElement("li", new XElement("a", new XAttribute("href", link.Url), link.Name)));
                     }
                 }
                 if (topSection.ParentSection == null)
