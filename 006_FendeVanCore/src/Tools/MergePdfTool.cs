@@ -57,7 +57,7 @@ namespace FendeVan.Core.Tools
                     document.Close();
                 }
 
-                return stream;
+                return new MemoryStream(stream.ToArray());
             }
         }
     }
