@@ -34,10 +34,13 @@ namespace FendeVan.Core.Workflows.AgentRoles.Queries.Helpers
         {
             var dbContext = _dbContextFactory.Get(SchemaName.Common);
 
-            // FirstOrDefaultAsync yields null when no agent has this id, and the loop below then
-            // throws a NullReferenceException rather than returning an empty result.
+            // FirstOrDefaultAsync yields null when no agent has this id, and null is then
+            // returned as the not-found result.
             var agentEntity = await dbContext.Agents
                 .FirstOrDefaultAsync(ar => ar.AgentId == agentId);
+
+            if (agentEntity == null)
+                return null;
 
             var roles = new List<RoleInformation>();
 
@@ -68,10 +71,13 @@ namespace FendeVan.Core.Workflows.AgentRoles.Queries.Helpers
         {
             var dbContext =_dbContextFactory.Get(SchemaName.Common);
 
-            // A missing agent gives null here, so the loop below throws instead of returning
-            // nothing.
+            // A missing agent gives null here, and null is then returned as the not-found
+            // result.
             var agentEntity = dbContext.Agents
                 .FirstOrDefault(ar => ar.AgentId == agentId);
+
+            if (agentEntity == null)
+                return null;
 
             var roles = new List<RoleInformation>();
 
