@@ -62,7 +62,7 @@ namespace FendeVan.Core.Workflows.Annuities.Commands.Updaters
                     jointAnnuitant.BasedOnSpouseAge = false;
 
                     await _mediator.RequestAsync(new UpdateInsuredCommand
-                            { ConnectionId = command.ConnectionId, InsuredId = jointAnnuitant.InsuredId, PolicyId = command.PolicyId, FieldName = "BasedOnSpouseAge", FieldValue = ((int)jointAnnuitant.InsuredType).ToString("D") });
+                            { ConnectionId = command.ConnectionId, InsuredId = jointAnnuitant.InsuredId, PolicyId = command.PolicyId, FieldName = "BasedOnSpouseAge", FieldValue = jointAnnuitant.BasedOnSpouseAge.ToString() });
 
                 }
                 else
