@@ -84,6 +84,7 @@ namespace FendeVan.Core.Workflows.BusinessCards.Commands
                     if (newDefaultCard != null)
                     {
                         newDefaultCard.DefaultCard = true;
+                        businessCardDefault = newDefaultCard;
                         
                         await dbContext.SaveChangesAsync();
                     }
