@@ -115,6 +115,11 @@ namespace FendeVan.Core.Workflows.BusinessCards.Commands.TalbeRio
                 return null;
             }
 
+            foreach (var businessCard in businessCards.Where(b => b.BusinessCardId != businessCardDefault.BusinessCardId && b.BusinessCardId != command.BusinessCardId))
+            {
+                businessCard.DefaultCard = false;
+            }
+
             businessCardDefault.DefaultCard = true;
 
             return businessCardDefault;
