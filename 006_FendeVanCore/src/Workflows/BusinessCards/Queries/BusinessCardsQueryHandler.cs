@@ -48,8 +48,11 @@ namespace FendeVan.Core.Workflows.BusinessCards.Queries
                     .Select(c => new { c.BusinessCardId, c.AgentId })
                     .FirstOrDefaultAsync();
 
-                caseBusinessCardId = caseInfo.BusinessCardId;
-                caseBelongsToCurrentAgent = caseInfo.AgentId == dbAgent.AgentId;
+                if (caseInfo != null)
+                {
+                    caseBusinessCardId = caseInfo.BusinessCardId;
+                    caseBelongsToCurrentAgent = caseInfo.AgentId == dbAgent.AgentId;
+                }
             }
 
             businessCardsQueryResponse.PortFolioId = query.PortfolioId;
