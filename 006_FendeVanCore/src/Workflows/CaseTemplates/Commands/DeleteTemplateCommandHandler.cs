@@ -31,8 +31,8 @@ namespace FendeVan.Core.Workflows.CaseTemplates.Commands
 
             foreach (var portfolioId in command.PortfolioIds)
             {
-                var policyId = await dbContext.Policies.Where(x => x.PortfolioId == portfolioId).Select(x => x.PolicyId).FirstOrDefaultAsync();
-                if (policyId != 0)
+                var policyIds = await dbContext.Policies.Where(x => x.PortfolioId == portfolioId).Select(x => x.PolicyId).ToListAsync();
+                foreach (var policyId in policyIds.Where(x => x != 0))
                 {
                     await dbContext.TemplateContents.Where(x => x.Template.PolicyId == policyId).DeleteAsync();
                     await dbContext.Templates.Where(x => x.PolicyId == policyId).DeleteAsync();
