@@ -41,21 +41,21 @@ namespace FendeVan.Core.Workflows.CaseTemplates.Commands
         }
 
         /// <summary>
-        /// Loads the first template of the portfolio's policy and updates its name, descriptions
+        /// Loads the requested template of the portfolio's policies and updates its name, descriptions
         /// and visibility, only if the new content passes validation.
         /// </summary>
         public virtual async Task<UpdateTemplateCommandResponse> HandleAsync(UpdateTemplateCommand command)
         {
             var commandResponse = new UpdateTemplateCommandResponse();
             var dbContext = _dbContextFactory.Get<ICaseTemplateDbContext>();
-            // The policy is resolved from PortfolioId, so command.PolicyId and command.TemplateId
-            // are not used to pick the record. With no matching policy this yields 0.
-            var policyId = await dbContext.Policies.Where(p => p.PortfolioId == command.PortfolioId).Select(p => p.PolicyId).FirstOrDefaultAsync();
+            // The template is looked for among the policies of PortfolioId (the template list
+            // gives no PolicyId, so command.PolicyId is not used).
+            var policyIds = dbContext.Policies.Where(p => p.PortfolioId == command.PortfolioId).Select(p => p.PolicyId);
 
-            // Only the first template for that policy is touched, with its contents loaded so they
-            // can be edited in place. If none is found, nothing is validated or saved and an empty
-            // response is returned.
-            var dbTransaction = await dbContext.Templates.Include(t => t.TemplateContents).FirstOrDefaultAsync(ct => ct.PolicyId == policyId);
+            // Only the requested template (the first one when no TemplateId is given) is touched,
+            // with its contents loaded so they can be edited in place. If none is found, nothing is
+            // validated or saved and an empty response is returned.
+            var dbTransaction = await dbContext.Templates.Include(t => t.TemplateContents).FirstOrDefaultAsync(ct => policyIds.Contains(ct.PolicyId) && (command.TemplateId == 0 || ct.TemplateId == command.TemplateId));
             if (dbTransaction != null)
             {
                 // Validation runs on a detached TemplateContent built from the command, so a
