@@ -56,7 +56,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Commands
 
       var dbContext = _dbContextFactory.Get(SchemaName.Common);
 
-      var caseTransaction = new CaseTransaction();
+      var caseTransaction = dbContext.CaseTransactions.Create();
 
       // For an update the existing row is loaded and overwritten in place, so EF tracks the
       // changes and no Add is needed.
