@@ -61,7 +61,9 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Commands
         {
             var dbContext = _dbContextFactory.Get(SchemaName.Common);
             var caseTransactionToUpdate = await dbContext.CaseTransactions.Where(c => c.CaseTransactionId == command.EntityId).FirstOrDefaultAsync();
-            var newFieldValue = command.CaseTransaction.GetType().GetProperty(command.ModelFieldName).GetValue(command.CaseTransaction, null);
+            var newFieldValue = command.CaseTransaction != null
+                ? command.CaseTransaction.GetType().GetProperty(command.ModelFieldName).GetValue(command.CaseTransaction, null)
+                : command.FieldValue;
             dbContext.Entry(caseTransactionToUpdate).Property(command.ModelFieldName).CurrentValue = newFieldValue;
             caseTransactionToUpdate.Policy.CalcResultsAreUpToDate = false;
             await dbContext.SaveChangesAsync();
