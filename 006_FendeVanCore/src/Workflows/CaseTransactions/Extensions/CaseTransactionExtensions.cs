@@ -172,9 +172,10 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Extensions
             if (referenceAnnuitant == null)
                 return caseTransaction.StartAge;
 
-            // The birth date is read with .Value below, so a null birth date throws here, unlike
-            // GetStartYear, which returns null.
+            // A null birth date gives null, as in GetStartYear.
             var birthday = referenceAnnuitant.CalculatedDateOfBirth();
+            if (birthday == null)
+                return null;
             var startYear = caseTransaction.StartYear.Value;
 
             // avoid error 'year is out of range'
