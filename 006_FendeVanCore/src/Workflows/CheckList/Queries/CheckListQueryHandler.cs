@@ -80,9 +80,12 @@ namespace FendeVan.Core.Workflows.CheckList.Queries
                 caseTransactionsWithPortfolioIDPolicyIDAndAnnuityPlanType
                                                     .SelectMany(x => x.CaseTransactions)
                                                     .ToList();
-                // First throws InvalidOperationException when the policy has no annuities (or does
-                // not exist), since the list is then empty; the early returns above do not guard
-                // against that.
+                // When the policy has no annuities (or does not exist) the list is empty, so all
+                // flags stay at their defaults.
+                if (!caseTransactionsWithPortfolioIDPolicyIDAndAnnuityPlanType.Any())
+                {
+                    return new CheckListQueryResponse();
+                }
                 var portfolioId = caseTransactionsWithPortfolioIDPolicyIDAndAnnuityPlanType.Select(x => x.PortfolioId).First();
                 // All rows come from the same policy, so the first row's PortfolioId and PolicyId
                 // hold for the whole case.
