@@ -135,12 +135,12 @@ namespace FendeVan.Core.Workflows.CovOptions.Commands
                     };
 
                 log.Debug($"Creating insured coverage option for Owner waiver");
-                // newCovOption is not saved yet, so its CoverageId is still 0 here; the link
-                // stores that 0 rather than following the entity.
+                // newCovOption is not saved yet, so the link follows the entity and gets its
+                // CoverageId when it is saved.
                 var insuredCovOption =
                     new InsuredCoverage
                     {
-                        CoverageId = newCovOption.CoverageId,
+                        Coverage = newCovOption,
                         InsuredId = newInsured.InsuredId,
                         InsuredType = InsuredType.Primary,
                     };
