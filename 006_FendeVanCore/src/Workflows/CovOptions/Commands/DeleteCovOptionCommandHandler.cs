@@ -37,8 +37,8 @@ namespace FendeVan.Core.Workflows.CovOptions.Commands
         [Logging] 
         public DeleteCovOptionCommandResponse Handle(DeleteCovOptionCommand command)
         {
-            // With no coverage matching CoverageId this path throws on the first dereference
-            // below; only the async path checks for null.
+            // With no coverage matching CoverageId this path skips the steps that need it, as
+            // the async path does.
             var dbContext = _dbContextFactory.Get(SchemaName.Common);
             Coverage coverageToDelete = dbContext.Coverages.FirstOrDefault(c => c.CoverageId == command.CoverageId);
             // Children are loaded before anything is removed so they can be detached first; each
@@ -46,9 +46,9 @@ namespace FendeVan.Core.Workflows.CovOptions.Commands
             List<Coverage> childCoveragesToDelete = dbContext.Coverages.Where(c => c.ParentCoverageId == command.CoverageId).ToList();
 
             // The sync path finds the parent through the loaded coverage, so a missing coverage
-            // throws here; the async path uses command.ParentCoverage and tolerates a missing
+            // skips this step; the async path uses command.ParentCoverage and tolerates a missing
             // coverage.
-            if (command.ActionType == CommandActionType.Trigger && coverageToDelete.ParentCoverageId != null)
+            if (command.ActionType == CommandActionType.Trigger && coverageToDelete != null && coverageToDelete.ParentCoverageId != null)
             {
                 // The parent is removed only when this coverage is its last remaining child; a
                 // parent with other children keeps them and itself.
@@ -81,7 +81,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Commands
                 }
             }
 
-            if (coverageToDelete.InsuredCoverages.Any())
+            if (coverageToDelete != null && coverageToDelete.InsuredCoverages.Any())
             {
                 var insuredCoveragesToDelete = coverageToDelete.InsuredCoverages.ToList();
                 foreach (var insuredCoverage in insuredCoveragesToDelete)
@@ -94,7 +94,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Commands
                 }
             }
 
-            if (coverageToDelete.CaseTransactions.Any())
+            if (coverageToDelete != null && coverageToDelete.CaseTransactions.Any())
             {
                 var caseTransactionsToDelete = coverageToDelete.CaseTransactions.ToList();
                 foreach (var caseTransaction in caseTransactionsToDelete) dbContext.CaseTransactions.Remove(caseTransaction); // This removal may involve Scenarios and ScenarioValues sepcific to Transactions
@@ -103,12 +103,14 @@ namespace FendeVan.Core.Workflows.CovOptions.Commands
             bool notifyCalcResultsAreUpToDateChange = true;
             // Flagging the policy's calculations as stale before saving lets the saved state and
             // the notification below both report false.
-            coverageToDelete.Policy.CalcResultsAreUpToDate = false;
-            var policy = dbContext.Policies.FirstOrDefault(p => p.PolicyId == coverageToDelete.PolicyId);
+            if (coverageToDelete != null) coverageToDelete.Policy.CalcResultsAreUpToDate = false;
+            var policy = coverageToDelete != null
+                ? dbContext.Policies.FirstOrDefault(p => p.PolicyId == coverageToDelete.PolicyId)
+                : dbContext.Policies.FirstOrDefault(p => p.PolicyId == command.PolicyId);
             // Removal order matters: insured links, case transactions and child coverages are all
             // removed before this coverage, because any row still pointing at it would break the
             // foreign key on save.
-            dbContext.Coverages.Remove(coverageToDelete); // This must be the last node in the tree, if is has any children this would result in foriegn key constraint
+            if (coverageToDelete != null) dbContext.Coverages.Remove(coverageToDelete); // This must be the last node in the tree, if is has any children this would result in foriegn key constraint
 
             // The notifications are built from state that must already be saved, so SaveChanges
             // comes before any of them are created.
