@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Data.Entity;
+using System.Data.Entity.Infrastructure;
 using System.Linq;
 using System.Threading.Tasks;
 using Common.Logging;
@@ -209,10 +210,23 @@ namespace FendeVan.Core.Workflows.CovOptions.Commands
                     UpdateOwnerWaiverGender(insuredEntity, command);
                     break;
                 default:
-                    var fieldNewValue = command.Insured.GetType().GetProperty(command.FieldName).GetValue(command.Insured, null);
+                    var fieldProperty = command.Insured.GetType().GetProperty(command.FieldName);
+                    if (fieldProperty == null || IsKeyOrForeignKey(dbContext, command.FieldName))
+                    {
+                        log.Warn("Owner waiver field '" + command.FieldName + "' cannot be updated.");
+                        break;
+                    }
+                    var fieldNewValue = fieldProperty.GetValue(command.Insured, null);
                     dbContext.Entry(insuredEntity).Property(command.FieldName).CurrentValue = fieldNewValue;
                     break;
             }   
+        }
+
+        private static bool IsKeyOrForeignKey(IFendeVanDbContext dbContext, string propertyName)
+        {
+            var insuredType = ((IObjectContextAdapter)dbContext).ObjectContext.CreateObjectSet<Insured>().EntitySet.ElementType;
+            return insuredType.KeyMembers.Any(k => k.Name == propertyName)
+                || insuredType.NavigationProperties.SelectMany(n => n.GetDependentProperties()).Any(p => p.Name == propertyName);
         }
 
         private void UpdateOwnerWaiverType(Coverage coverageEntity, UpdateCovOptionCommand command)
