@@ -196,6 +196,9 @@ namespace FendeVan.Core.Workflows.CovOptions.Commands
             insured.IsOwner = true;
             insured.Participant.FirstName = _illustrationResourceTool.GenerateOwnerFirstName(policyEntity.PolicyProductCode);
             dbContext.Insureds.Add(insured);
+            dbContext.Coverages.Add(newCovOption);
+            // Assigns the cov option and insured ids that the link rows below need.
+            await dbContext.SaveChangesAsync();
 
             _log.Debug("Creating insured coverage for Owner waiver");
             var insuredCoverage = new InsuredCoverage
@@ -213,7 +216,6 @@ namespace FendeVan.Core.Workflows.CovOptions.Commands
                 InsuredType = InsuredType.Primary
             };
 
-            dbContext.Coverages.Add(newCovOption);
             dbContext.InsuredCoverages.Add(insuredCoverage);
             dbContext.InsuredCoverages.Add(insuredCovOption);
 
