@@ -185,7 +185,9 @@ namespace FendeVan.Core.Workflows.CovOptions.Commands
                         dbContext);
                     // ClientId is overwritten so the response and hub information carry the new
                     // insured. If no additional-insured product is available, the helper returns
-                    // null and this line throws.
+                    // null and nothing is created.
+                    if (insured == null)
+                        return null;
                     command.ClientId = insured.InsuredId;
                     newCoverage = await _createTermInsuranceBenefitHelper.CreateTermInsuranceBenefit(command.PolicyId, command.ClientId, command.ParentInsuredId, dbContext);
                 }
