@@ -36,14 +36,18 @@ namespace FendeVan.Core.Workflows.CovOptions.Commands.Updaters
             if (!insured.Participant.HasDateOfBirth && command.FieldValue == null)
                 return new BaseUpdaterInformation();
 
-            // A null value on an insured that had a date still flags HasDateOfBirth and stores a
-            // null date.
+            // A null value on an insured that had a date still flags HasDateOfBirth (birth date
+            // entry, as the insured BirthDate updater does) and stores a null date; the age is
+            // then not recomputed from the missing date.
             insured.Participant.HasDateOfBirth = true;
             insured.Participant.DateOfBirth = _updaterValueHelper.GetNullableDateTime(command.FieldValue);
 
-            var recalculatedAge = insured.RetainedAge(_currentInformationService.GetAgeCalculationMethod());
+            if (insured.Participant.DateOfBirth.HasValue)
+            {
+                var recalculatedAge = insured.RetainedAge(_currentInformationService.GetAgeCalculationMethod());
 
-            insured.Participant.Age = recalculatedAge;
+                insured.Participant.Age = recalculatedAge;
+            }
 
             var information = new BaseUpdaterInformation
             {
