@@ -226,7 +226,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers
                 var singleQualifiedInsured = insuredWhoQualifyForOptionBenefit.FirstOrDefault();
                 if (singleQualifiedInsured != null)
                 {
-                    coverageEntity = await CreateChildOptionalBenefit(policyEntity, singleQualifiedInsured.InsuredId, coverageEntity.CoverageId, optionalBenefitUniqueIdentifier, dbContext, covOptionProduct);
+                    coverageEntity = await CreateChildOptionalBenefit(policyEntity, singleQualifiedInsured.InsuredId, coverageEntity.CoverageId, optionalBenefitUniqueIdentifier, dbContext, covOptionProduct) ?? coverageEntity;
                 }
             }
             return coverageEntity;
