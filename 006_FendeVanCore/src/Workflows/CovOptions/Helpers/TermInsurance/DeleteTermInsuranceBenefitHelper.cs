@@ -46,7 +46,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers.TermInsurance
                 if (insuredChildRelation.InsuredRelationType == InsuredType.Additional)
                 {
                     var deleteNotifications = 
-                        await DeleteTermInsuranceBenefitInsured(insuredToDelete.PolicyId, 0, insuredChildRelation.ChildInsured.InsuredId);
+                        await DeleteTermInsuranceBenefitInsured(insuredToDelete.PolicyId, 0, insuredChildRelation.ChildInsured.InsuredId, insuredToDelete.InsuredId);
 
                     if (deleteNotifications.Any())
                     {
@@ -65,9 +65,8 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers.TermInsurance
 
             foreach (var insuredParentRelation in insuredToDelete.InsuredParentRelations)
             {
-                // Removes every relation whose parent is the same parent insured, including
-                // relations to other children of that parent.
-                await dbContext.InsuredRelations.Where(ir => ir.ParentInsuredId == insuredParentRelation.ParentInsuredId)
+                // Removes only the relations between that parent insured and this insured.
+                await dbContext.InsuredRelations.Where(ir => ir.ParentInsuredId == insuredParentRelation.ParentInsuredId && ir.ChildInsuredId == insuredParentRelation.ChildInsuredId)
                     .DeleteAsync();
             }
 
