@@ -429,10 +429,12 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers.TermInsurance
                 return termInsuranceBenefitInformation;
             }
 
-            if (dbContext.InsuredCoverages
+            var termCoverage = dbContext.InsuredCoverages
                 .Where(x => x.Coverage.ProductCode == CoverageProductCode.Term && x.InsuredId == childInsuredEntity.InsuredEntity.InsuredId)
                 .Select(x => x.Coverage)
-                .FirstOrDefault() == null)
+                .FirstOrDefault();
+
+            if (termCoverage == null)
             {
                 return termInsuranceBenefitInformation;
             }
@@ -452,6 +454,8 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers.TermInsurance
 
             var coverageProductHelper = _fendeVanKernel.Get<ICoverageProductHelper>();
             var coverageProduct = coverageProductHelper.RetrieveApplicableCoverageProduct(coverage.CoverageId);
+
+            PopulateCoverageInformation(termInsuranceBenefitInformation, termCoverage);
 
             PopulateCovOptionProductList(termInsuranceBenefitInformation, coverageProduct, policyProductCode);
 
