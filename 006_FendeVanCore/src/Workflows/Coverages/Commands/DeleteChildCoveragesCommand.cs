@@ -56,8 +56,8 @@ namespace FendeVan.Core.Workflows.Coverages.Commands
         }
 
         /// <summary>
-        /// Synchronous path shares the context and query with HandleAsync but does not wait on the
-        /// task DeleteCoverage returns.
+        /// Synchronous path shares the context and query with HandleAsync and waits on each
+        /// task DeleteCoverage returns before starting the next.
         /// </summary>
         [Logging]
         public virtual CommandResponse Handle(DeleteChildCoveragesCommand command)
@@ -69,7 +69,7 @@ namespace FendeVan.Core.Workflows.Coverages.Commands
             var childCoverages = dbContext.Coverages.Where(c => c.ParentCoverageId == command.ParentCoverageId).ToList();
             foreach (var childCoverage in childCoverages)
             {
-                _deleteCoverageHelper.DeleteCoverage(dbContext, childCoverage, childCoverage.Policy);
+                _deleteCoverageHelper.DeleteCoverage(dbContext, childCoverage, childCoverage.Policy).GetAwaiter().GetResult();
             }
             return commandResponse;
         }
