@@ -42,6 +42,11 @@ namespace FendeVan.Core.Workflows.Coverages.Commands
             var coverageToDelete =
                 dbContext.Coverages.FirstOrDefault(c => c.CoverageId == command.CoverageId);
 
+            if (coverageToDelete == null)
+            {
+                return commandResponse;
+            }
+
             var policy = dbContext.Policies.FirstOrDefault(p => p.PolicyId == coverageToDelete.PolicyId);
 
             var deleteCoverageHelper = _fendeVanKernel.TryGet<IDeleteCoverageHelper>();
@@ -97,6 +102,11 @@ namespace FendeVan.Core.Workflows.Coverages.Commands
 
             var coverageToDelete =
                 dbContext.Coverages.FirstOrDefault(c => c.CoverageId == command.CoverageId);
+
+            if (coverageToDelete == null)
+            {
+                return commandResponse;
+            }
 
             var policy = dbContext.Policies.FirstOrDefault(p => p.PolicyId == coverageToDelete.PolicyId);
 
