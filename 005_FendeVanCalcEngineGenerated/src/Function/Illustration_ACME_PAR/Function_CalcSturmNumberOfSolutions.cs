@@ -163,14 +163,14 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
     					TEMP_LowSequenceValue = (TEMP_Degree % CONST_TWO == CONST_ZERO_INT) ? TEMP_LeadingCoef : -TEMP_LeadingCoef;
     				}
     				// Values other than 0 and ±1 are evaluated directly when below 1. When above
-    				// 1, the reversed coefficients are evaluated instead, which gives a different
-    				// polynomial.
+    				// 1, the reversed coefficients are evaluated at 1/x, which has the sign of the
+    				// polynomial at x.
     				if(LowX != 0d && LowX != 1d && LowX != -1d){
     					if(LowX < 1d){
     						TEMP_LowSequenceValue = Function_CalcPolynomialValue.Execute(illusCtx, LowX, TEMP_SequencePolynomial, TEMP_ExponentsArray);
     					}
     					if(LowX > 1d){
-    						TEMP_LowSequenceValue = Function_CalcPolynomialValue.Execute(illusCtx, LowX, TEMP_ReversedPolynomial, TEMP_ExponentsArray);
+    						TEMP_LowSequenceValue = Function_CalcPolynomialValue.Execute(illusCtx, 1d / LowX, TEMP_ReversedPolynomial, TEMP_ExponentsArray);
     					}
     				}
     				if(HighX == 0d){
@@ -190,7 +190,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
     						TEMP_HighSequenceValue = Function_CalcPolynomialValue.Execute(illusCtx, HighX, TEMP_SequencePolynomial, TEMP_ExponentsArray);
     					}
     					if(HighX > 1d){
-    						TEMP_HighSequenceValue = Function_CalcPolynomialValue.Execute(illusCtx, HighX, TEMP_ReversedPolynomial, TEMP_ExponentsArray);
+    						TEMP_HighSequenceValue = Function_CalcPolynomialValue.Execute(illusCtx, 1d / HighX, TEMP_ReversedPolynomial, TEMP_ExponentsArray);
     					}
     				}
     				if(TEMP_SequenceIndex > 0){

@@ -56,7 +56,8 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
                         denominatorSturmPoly[invIdx] = sturmCoefficients;
                     }
                     // Shortcuts: at 0 the value is the constant term; at 1 it is the sum of
-                    // coefficients; -1 takes the degree helper's out value rather than evaluating.
+                    // coefficients; -1 takes the degree helper's out value, negated for odd degree (the sign
+                    // at minus infinity), rather than evaluating.
                     if (LowX == zeroAmt)
                     {
                         lowXValue = AsHelper.ToDouble(AsHelper.ItemAtIndex(sturmCollection, zeroInt));
@@ -67,7 +68,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
                     }
                     if (LowX == negOneAmt)
                     {
-                        lowXValue = degreeSturm;
+                        lowXValue = (sturmPolyDegree % 2 == 0) ? degreeSturm : -degreeSturm;
                     }
                     if (LowX != zeroAmt && LowX != indexOfFirst && LowX != negOneAmt)
                     {

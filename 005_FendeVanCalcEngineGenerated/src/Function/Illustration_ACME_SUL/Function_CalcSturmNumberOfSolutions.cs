@@ -150,8 +150,8 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 				if (LowX == NegativeInfinity)
 				{
 					// At negative infinity the value comes from the degree call's output
-					// parameter.
-					Y1 = SturmSequenceCollectionKeyValueDouble;
+					// parameter, the leading coefficient, negated for odd degree.
+					Y1 = (CurrentSturmPolinomialDegree % 2 == 0) ? SturmSequenceCollectionKeyValueDouble : -SturmSequenceCollectionKeyValueDouble;
 				}
 
 				if (LowX != 0 && LowX != 1 && LowX != NegativeInfinity)
