@@ -210,12 +210,12 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
                         {
                             LeastServiceMonth = 30;
                         }
-                        // An unrecognised mode leaves LeastServiceMonth at 0, and the division
-                        // below then throws DivideByZeroException.
+                        // An unrecognised mode leaves LeastServiceMonth at 0, and then no month
+                        // is marked.
                         TimeRest = AsHelper.YearsDiffOf(TriggerStartDate, TriggerEndDate);
                         // Integer division. For example, under "T10" a 25-year span gives
                         // (25+1)/10 = 2 triggers, at Start and at Start+120.
-                        Count = (TimeRest + 1) / LeastServiceMonth;
+                        Count = LeastServiceMonth > 0 ? (TimeRest + 1) / LeastServiceMonth : 0;
                         AnnualSteps = 12 * LeastServiceMonth;
                     }
                     Start = TimeDif;

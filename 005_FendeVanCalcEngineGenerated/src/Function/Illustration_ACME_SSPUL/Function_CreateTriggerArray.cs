@@ -122,9 +122,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
                     Elapsed_Years = AsHelper.YearsDiffOf(TriggerStartDate, TriggerEndDate);
                     // Integer division drops a trailing partial cycle, e.g. 24 elapsed years with
                     // mode "T10" gives 25/10 = 2 triggers, in months 0 and 120 from the start. A
-                    // mode not listed here leaves the periodicity at 0, and this division then
-                    // throws.
-                    bucket_count = (Elapsed_Years + 1) / TriggerPeriodicity_C;
+                    // mode not listed here leaves the periodicity at 0, and then no month is
+                    // marked.
+                    bucket_count = TriggerPeriodicity_C > 0 ? (Elapsed_Years + 1) / TriggerPeriodicity_C : 0;
                     // Each step jumps a whole cycle in months, e.g. 120 months for a ten-year
                     // cycle.
                     Bucket_Periodicity = 12 * TriggerPeriodicity_C;

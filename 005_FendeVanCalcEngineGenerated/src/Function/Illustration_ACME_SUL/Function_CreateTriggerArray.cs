@@ -316,8 +316,8 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
                 // Create a Yearly Trigger Array
                 if (TriggerMode != CONST_TYPE_MONTH_STR_12)
                 {
-                    // Any other TriggerMode leaves Local_Var_intYearsPerTrigger at 0, and the
-                    // division below would then throw DivideByZeroException.
+                    // Any other TriggerMode leaves Local_Var_intYearsPerTrigger at 0, and then
+                    // no month is marked.
                     if (TriggerMode == CONST_TYPE_YEAR_STR_01) // ...Every 1 year
                     {
                         Local_Var_intYearsPerTrigger = 1;
@@ -347,7 +347,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
                     Local_Var_intYearsDiff = asHelper.YearsDiffOf(TriggerStartDate, TriggerEndDate);
                     // Integer division drops a partial period, so 25 years with T10 gives 26 / 10
                     // = 2 triggers, at months 0 and 120 past the start.
-                    Local_Var_intNumTriggers = (Local_Var_intYearsDiff + 1) / Local_Var_intYearsPerTrigger;
+                    Local_Var_intNumTriggers = Local_Var_intYearsPerTrigger > 0 ? (Local_Var_intYearsDiff + 1) / Local_Var_intYearsPerTrigger : 0;
                     // Each trigger moves the index forward by whole years counted in months, so
                     // T15 steps by 180 slots.
                     Local_Var_intIncrementsPerTrigger = 12 * Local_Var_intYearsPerTrigger;
