@@ -20,7 +20,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_CII
 
         /// <summary>
         /// Codes "01" (nearest), "02" (last), "03" (next), "04" and "05" each pick a reference
-        /// date. Any other code falls through to DurationOf(BirthDate, BirthDate).
+        /// date. Any other code falls through to DurationOf(BirthDate, CurrentDate).
         /// </summary>
         public static int Execute(IllustrationContext illusCtx, Nullable<System.DateTime> BirthDate, Nullable<System.DateTime> CurrentDate, String AgeCalculationTypeCode)
         {
@@ -70,7 +70,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_CII
             int iCurrentDay;
             int iAgeMonthDiff;
             int iAgeDayDiff;
-            LocalBirthDate = BirthDate;
+            LocalBirthDate = CurrentDate;
             // Month index 0 here and 11 below, with days 1 and 31, give the first and last days of
             // CurrentDate's year. This assumes ReplaceMonth counts months from 0.
             dtMonthlyParticipationDate = new Nullable<System.DateTime>(AsHelper.ReplaceMonth(CurrentDate, IntBirthDateBetweenJanFirst));

@@ -66,7 +66,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPPL
             string String_LookUp01_5 = "05";
             int Integer_Zero_2 = AsHelper.ToInt(0);
             int Integer_Eleven = AsHelper.ToInt(11);
-            DatetimeNullable_AgeDateAtBirthday = BirthDate;
+            DatetimeNullable_AgeDateAtBirthday = CurrentDate;
             // Month arguments 0 and 11 with days 1 and 31 build the two threshold dates in the
             // current date's year. The month numbering is the helper's.
             DatetimeNullable_SemiAnnualThresholdDate = AsHelper.ReplaceMonth(CurrentDate, Integer_Zero_2);
@@ -95,8 +95,8 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPPL
             }
 
             // Each code picks the date that age is measured to: 02 the last birthday, 03 the next
-            // birthday, 05 and 04 the two threshold dates. Any other code keeps the birth date
-            // itself.
+            // birthday, 05 and 04 the two threshold dates. Any other code keeps the current
+            // date.
             if (AgeCalculationTypeCode == String_LookUp01_2)
             {
                 DatetimeNullable_AgeDateAtBirthday = DatetimeNullable_LatePolicyAnniversaryDateBelow;

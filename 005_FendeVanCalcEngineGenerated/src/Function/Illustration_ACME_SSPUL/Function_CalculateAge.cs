@@ -14,7 +14,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
         /// Returns age in whole years by AgeCalculationTypeCode. "01" is nearest birthday;
         /// "02"/"03" use the birthday before/after CurrentDate within the year; "04" uses Dec 31;
         /// "05" uses Jan 1 of CurrentDate's year. Any other code gives the duration from BirthDate
-        /// to BirthDate, per DurationOf.
+        /// to CurrentDate, per DurationOf.
         /// </summary>
         public static int Execute(IllustrationContext illusCtx, DateTime? BirthDate, DateTime? CurrentDate, string AgeCalculationTypeCode)
         {
@@ -29,7 +29,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
             // Months here are zero-based: 0 is January and 11 is December.
             int integerRepresentationOfJanuary = zeroInt;
             int integerRepresentationOfDecemeber = AsHelper.ToInt(11);
-            DateTime? birthAge = BirthDate;
+            DateTime? birthAge = CurrentDate;
             DateTime? ageLastYearEnd = AsHelper.ReplaceMonth(CurrentDate, integerRepresentationOfJanuary);
             ageLastYearEnd = AsHelper.ReplaceDayOfMonth(ageLastYearEnd, indexOfFirst);
             DateTime? yearEndDate = AsHelper.ReplaceMonth(CurrentDate, integerRepresentationOfDecemeber);

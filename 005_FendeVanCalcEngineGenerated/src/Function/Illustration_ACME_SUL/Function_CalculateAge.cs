@@ -98,7 +98,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 
 			// Initialize all values
 
-			roundingDate = BirthDate;
+			roundingDate = CurrentDate;
 			jan01 = AsHelper.ReplaceMonth(CurrentDate, startMonth);
 			jan01 = AsHelper.ReplaceDayOfMonth(jan01, 1);
 			dec31 = AsHelper.ReplaceMonth(CurrentDate, endMonth);
@@ -142,8 +142,8 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 				roundingDate = dec31;
 			}
 
-			// An unknown code leaves the rounding date at BirthDate, which makes the age the
-			// duration from birth to birth.
+			// An unknown code leaves the rounding date at CurrentDate, which makes the age the
+			// duration from birth to CurrentDate.
 			age = AsHelper.DurationOf(BirthDate, roundingDate);
 
 			if (AgeCalculationTypeCode == nearestBirthdayRoundingOption)
