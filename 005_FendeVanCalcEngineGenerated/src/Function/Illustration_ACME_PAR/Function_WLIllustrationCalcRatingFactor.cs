@@ -257,9 +257,10 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR {
 					}
 					// Juvenile years run up to the attained-age limit. For example, a limit of 18
 					// and issue age 5 give 18-6 = 12, so entries 0 to 11 get the juvenile factor.
-					// If the limit is at or below IssueAge+1, no entry is changed.
+					// If the limit is at or below IssueAge+1, no entry is changed. The count is capped at
+					// YearsToIllustrate, the length of the array.
 					JuvenileYears = JuvenileAttainedAgeLimit - (IssueAge + One);
-					for (YearIndex = 0; YearIndex < JuvenileYears; YearIndex++) {
+					for (YearIndex = 0; YearIndex < JuvenileYears && YearIndex < YearsToIllustrate; YearIndex++) {
 						RatingFactorArray[YearIndex] = new double?(JuvenileRatingFactor);
 					}
 				}

@@ -116,10 +116,10 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPPL
                     }
                     // Number of leading years to overwrite with the juvenile rate. With a limit of
                     // 18 and issue age 10, 18 - (10 + 1) = 7 years. A zero or negative result
-                    // leaves the array unchanged. A result above durationToCompute would index
-                    // past the end and throw.
+                    // leaves the array unchanged. The count is capped at durationToCompute, the
+                    // length of the array.
                     int inputDurationLimit = juvenileAttainedAgeLimitFromMap - (issueAge + baseBranchMortalityTools);
-                    for (int index = 0; index < inputDurationLimit; index++)
+                    for (int index = 0; index < inputDurationLimit && index < durationToCompute; index++)
                     {
                         RatingFactorArray[index] = juvenileRate;
                     }
