@@ -376,15 +376,15 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPPL
 				LowerBoundTrialAmount = AsHelper.ToDouble(AsHelper.ItemAtIndex(SolveForUpperBoundTrialAmountArray, NbrOfHigherBoundtrialAmounts - AsHelper.ToInt(1)));
 				ExitTolerance = AsHelper.ToDouble(AsHelper.ItemAtIndex(SolveForDataCollection, "QualaTroleranceKey"));
 				_local14 = UpperBoundTrialAmount - LowerBoundTrialAmount;
-				// An exact double comparison. The loop exits here only when the gap equals the
-				// tolerance exactly, and then the lower bound becomes the answer.
-				if (_local14 == ExitTolerance)
+				// The loop exits here when the gap is at most the tolerance, and then the lower
+				// bound becomes the answer.
+				if (_local14 <= ExitTolerance)
 				{
 					SolveForResultAmount = AsHelper.ToDouble(AsHelper.Round(LowerBoundTrialAmount, AsHelper.ToInt(0)));
 					AsHelper.CollectionSetValue(SolveForDataCollection, "ExitSolveForLoopKey", _b_Result1);
 				}
-				// When the gap is below the tolerance, neither branch runs and the result amount
-				// stays 0.
+				// Narrowing only runs while the gap is wider than the tolerance. A smaller gap is
+				// settled by the branch above.
 				if (_local14 > ExitTolerance)
 				{
 					WIP_TrialAmountArray = new List<Double?>(AsHelper.ToInt(0));
