@@ -202,9 +202,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPPL {
 						ArrayResult = NinjectKernelHelper.GetKernel().Get<IRateCache>().GetRateArray(rateReq, AsHelper.ToInt(CheckforModelPlanMatch), AsHelper.ToInt(JointAgeID_MortalRating));
 					}
 
-					// A rating equal to 100 postpones the effective rating until the plus premium
+					// A rating equal to 1 (100 %) postpones the effective rating until the plus premium
 					// step, where the band is taken from the updated base amount.
-					if ((double)Life1_MortalityRating == (double)MortalityRating1000Percent || (double)Life2_MortalityRating == (double)MortalityRating1000Percent) {
+					if ((double)Life1_MortalityRating == (double)DVar1 || (double)Life2_MortalityRating == (double)DVar1) {
 						isAboveFlag = TRUE;
 					}
 
