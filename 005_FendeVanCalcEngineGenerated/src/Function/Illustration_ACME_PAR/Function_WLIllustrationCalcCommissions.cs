@@ -667,11 +667,11 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
                 }
                 // Every code other than "04", including the term codes, is added into the benefit
                 // total.
-                if (SegmentProductCode != COI_StandardRateClass)
+                if (SegmentProductCode != COI_StandardRateClass && CommissionsTotalArray.Count > 0)
                 {
                     AsHelper.Resize(ref BenefitCommissionArray, AsHelper.GetMinLength(BenefitCommissionArray, CommissionsTotalArray));
                     // Trimmed to the shortest length seen, as at 549. An empty segment total
-                    // leaves this array empty.
+                    // is skipped, so it leaves this array as it was.
                     for (int ind = 0; ind < BenefitCommissionArray.Count; ind++) { BenefitCommissionArray[ind] = BenefitCommissionArray[ind].Value + CommissionsTotalArray[ind].Value; }
                 }
             }
