@@ -428,8 +428,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_PAR
 				          ,AsHelper.ToDecimal(int_polyr)
 				          /AsHelper.ToDecimal(MONTHS_IN_YEAR_MINUS_ONE));
 				// Years at or past the maximum age (100, or 85 for "08"/"80") skip the projection.
-				// nSPTerm and nprRateTrigger are declared outside the year loop, so such a year
-				// stores the values left from the last computed year.
+				// nSPTerm and nprRateTrigger are reset first, so such a year stores 0.
+				nSPTerm = ZERO;
+				nprRateTrigger = ZERO_INT;
 				if(int_unadj_issue_age_plus_pol_dur < illustrationMaxAge)
 				{
 					for(var polYr = 0; polYr < setCOIYears; polYr++ )
