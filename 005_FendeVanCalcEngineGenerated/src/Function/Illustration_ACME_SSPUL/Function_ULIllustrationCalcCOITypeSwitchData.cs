@@ -390,10 +390,11 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
                             {
                                 lSecondarySegmentRate = vZero;
                             }
-                            // This check uses the policy-level issue age (lEffIssueAge), not the
-                            // shifted segment age, so it compares the policy's attained age with
-                            // the juvenile paid-up limit.
-                            if (lEffIssueAge < 18 && lEffIssueAge + lYearLoopCounter >= lJuvenileMaximumPaidUpAge)
+                            // This check uses the policy-level issue age (lEffIssueAge) plus the
+                            // years before the switch and the year index, not the shifted segment
+                            // age, so it compares the policy's attained age with the juvenile
+                            // paid-up limit.
+                            if (lEffIssueAge < 18 && lEffIssueAge + lCOITypeSwitchYearValue - 1 + lYearLoopCounter >= lJuvenileMaximumPaidUpAge)
                             {
                                 lCOIRate = vZero;
                                 lSecondarySegmentRate = vZero;
@@ -427,14 +428,13 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
                                 var lCountOfCOIRateArrayElements = lCOIRateArray.Count;
                                 var lCountOfJuvenileCOIRateArrayElements = lJuvenileCOIRateArray.Count;
                                 // A flat override replaces the leading padding plus one COI term.
-                                // It needs the arrays to be at least that long, or the index
-                                // assignment throws.
-                                for (var lCOIRate1 = 0; lCOIRate1 < lCountOfPolicyMonthsFromAgeFirstPolicyMonth + lCOIDurationDesignFromMap; lCOIRate1++)
+                                // Entries past the end of an array are skipped.
+                                for (var lCOIRate1 = 0; lCOIRate1 < Math.Min(lCountOfPolicyMonthsFromAgeFirstPolicyMonth + lCOIDurationDesignFromMap, lCountOfCOIRateArrayElements); lCOIRate1++)
                                 {
                                     var lCOIRateIndex = lCOIRate1;
                                     lCOIRateArray[lCOIRateIndex] = new double?(lCOIOverrideRateValue);
                                 }
-                                for (var lJuvenileCOIRateArray1 = 0; lJuvenileCOIRateArray1 < lCountOfPolicyMonthsFromAgeFirstPolicyMonth + lCOIDurationDesignFromMap; lJuvenileCOIRateArray1++)
+                                for (var lJuvenileCOIRateArray1 = 0; lJuvenileCOIRateArray1 < Math.Min(lCountOfPolicyMonthsFromAgeFirstPolicyMonth + lCOIDurationDesignFromMap, lCountOfJuvenileCOIRateArrayElements); lJuvenileCOIRateArray1++)
                                 {
                                     var lJuvenileCOIRateIndex = lJuvenileCOIRateArray1;
                                     lJuvenileCOIRateArray[lJuvenileCOIRateIndex] = new double?(lCOIOverrideRateValue);

@@ -599,8 +599,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
                                 if (sProductCode == sCHILDCOVERAGE)
                                 {
                                     // Term COI for commissions excludes the flat extra, so the
-                                    // flat-extra array is subtracted year by year.
+                                    // flat-extra array is subtracted year by year from a copy.
                                     lnTotalPrimaryTermRate = (List<double?>)AsHelper.ItemAtIndex(OutputArraysCollection, "TotalPrimaryTermCOIArrayKey");
+                                    lnTotalPrimaryTermRate = AsHelper.DeepClone(lnTotalPrimaryTermRate);
                                     lnPrimaryTermFlatExtraArray = (List<double?>)AsHelper.ItemAtIndex(OutputArraysCollection, "PrimaryTermFlatExtraArrayKey");
                                     AsHelper.Resize<double?>(ref lnTotalPrimaryTermRate, AsHelper.GetMinLength(lnTotalPrimaryTermRate, lnPrimaryTermFlatExtraArray));
                                     for (var ZZ = 0; ZZ < lnTotalPrimaryTermRate.Count; ZZ++)

@@ -141,7 +141,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
             System.String BaseLivesTypeKey = System.Convert.ToString((System.Object)AsHelper.ItemAtIndex(SegmentsDataCollection, "BaseLivesTypeKey"));
             System.String issueAgeKey = "EffIssueAge_" + SegmentGUID;
             int effectiveIssueAge = AsHelper.ToInt(AsHelper.ItemAtIndex(SegmentsDataCollection, issueAgeKey));
-            int minIssueAge = effectiveIssueAge;
+            int minIssueAge = int.MaxValue;
             Dictionary<string, object> MortalityCollection = new Dictionary<string, object>();
             System.String COIMortalityTableKey = "AdditionalCOICollection_" + COICalculationTypeFromMap;
             Dictionary<string, object> COIMortalityTable = (Dictionary<string, object>)AsHelper.ItemAtIndex(SegmentsDataCollection, COIMortalityTableKey);
@@ -174,8 +174,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
             int loopCount = 0;
             System.String qxBlockCodeKey = System.String.Empty;
             // The first pass finds the youngest role issue age, which sets loopCount in the second
-            // pass; the two passes cannot be merged. minIssueAge starts from the segment's
-            // effective issue age, so that age also counts.
+            // pass; the two passes cannot be merged. Only the role issue ages count.
             for (int index1 = 0; index1 < numberOfRoles; index1++)
             {
                 int i = index1;
@@ -381,9 +380,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
                     {
                         int i = index4;
                         System.String RoleGUIDKey = System.Convert.ToString(AsHelper.ItemAtIndex(SegmentRolesGUIDArray, i));
-                        // Skips the rated effective role and keeps the lowest single COI times its
+                        // Skips every role rated above 5 and keeps the lowest single COI times its
                         // multiplier among the other roles, starting from 1000.
-                        if (RoleGUIDKey != EffectiveGuid)
+                        if (!(AsHelper.ToDouble(AsHelper.ItemAtIndex(RolesDataCollection, "RolePermTableRating_" + RoleGUIDKey)) > 5))
                         {
                             System.String roleIssueAgeKey = "RoleIssueAge_" + RoleGUIDKey;
                             RoleCurrentAge = AsHelper.ToInt(AsHelper.ItemAtIndex(RolesDataCollection, roleIssueAgeKey));

@@ -385,8 +385,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
 					vCurrentRightLimit = vRightLimit;
 					// The v bracket is converted into a rate bracket snapped outward to 0.0001
 					// steps. For example, v in [0.95, 0.96] gives rates of about 0.04167 to
-					// 0.05263, which snap to 0.0416 and 0.0527.
-					if (vSturmSIGNA == 1 || (vSolveIntSIGN == 1 && vSturmSIGNA == 0)) {
+					// 0.05263, which snap to 0.0416 and 0.0527. It runs only when one search path
+					// is set and holds a bracketed root.
+					if ((vSturmSIGNA == 1 || (vSolveIntSIGN == 1 && vSturmSIGNA == 0)) && (vSturmSolveOkLowInt == vTrue || vSturmSolveOkUpInt == vTrue)) {
 						determStepArray = new List<double?>(AsHelper.ToInt(0));
 						determStepArray.AddRange(System.Linq.Enumerable.Repeat(new double?(0), AsHelper.ToInt(0)));
 						uplimSturmSignLMArray = new List<double?>(AsHelper.ToInt(0));

@@ -297,7 +297,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
                                 if (rounded_NPR_RATE == ROUNDED_FUND_NPR_RATE)
                                 {
                                     FUND_T15 = ERROR_CODE_BENEFIT_AMOUNT;
-                                    if ((EXPECTED_EOY_FA_UL * BLENDED_NPR_RATE_UL) + (EXPECTED_EOY_FA_TERM * BLENDED_NPR_RATE_TERM) > 0.375 * ((EXPECTED_EOY_FA_UL * ETPULRESTART) + (EXPECTED_EOY_FA_TERM * ETPTERMRESTART)))
+                                    if ((EXPECTED_EOY_FA_UL * BLENDED_NPR_RATE_UL) + (EXPECTED_EOY_FA_TERM * BLENDED_NPR_RATE_TERM) > (EXPECTED_EOY_FA_UL * ETPULRESTART) + (EXPECTED_EOY_FA_TERM * ETPTERMRESTART))
                                     {
                                         FUND_T15 = -1 * FUND_T15;
                                     }

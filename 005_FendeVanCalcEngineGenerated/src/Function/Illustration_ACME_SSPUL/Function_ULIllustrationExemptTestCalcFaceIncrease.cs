@@ -178,9 +178,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
 					{
 						ExemptTestNewFaceAmountULKey = TempFaceAmountKey;
 					}
-					// The stored fund value always reverts to the value from before the rerun.
-					// Only the face amount can carry the rerun's result.
-					ExemptTestNewFundValueKey = TempFVKey;
+					// The stored fund value is the higher of the rerun result and the value from
+					// before the rerun, matching the face amount chosen above.
+					ExemptTestNewFundValueKey = System.Math.Max(ExemptTestNewFundValueKey, TempFVKey);
 					ExemptTestNewFundValueKey =  AsHelper.ToDouble(AsHelper.Round(ExemptTestNewFundValueKey,2));
 					ExemptTestNewFaceAmountULKey =  AsHelper.ToDouble(AsHelper.Round(ExemptTestNewFaceAmountULKey,2));
 					double FaceAmountULKey = AsHelper.ToDouble(AsHelper.ItemAtIndex(ScenarioDataCollection, "FaceAmountULKey"));

@@ -29,8 +29,8 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
         /// <summary>
         /// Returns the collection it was given, as replaced by each preparation step in turn.
         /// Callers should use the returned collection rather than the one they passed in. The
-        /// request object is read by property name, so it must expose StartDate, EndDate and
-        /// StopOption.
+        /// request object is read by property name, so it must expose StartDate, EndDate,
+        /// StopOption and StopOptionYears.
         /// </summary>
         public static Dictionary<string, object> Execute(IllustrationContext illusCtx, Dictionary<string, object> IllustrationInputDataCollection, object IllustrationRequestObject)
         {
@@ -164,7 +164,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
             IllustrationInputDataCollection = Function_ULIllustrationCalcJointData.Execute(illusCtx, IllustrationInputDataCollection);
             var IllustrationStopOption = Convert.ToString(AsHelper.GetProperty(IllustrationRequestObject, "StopOption"));
             AsHelper.CollectionSetValue(IllustrationInputDataCollection, "IllustrationStopOptionKey", IllustrationStopOption);
-            var IllustrationStopAgeYears = AsHelper.ToInt(AsHelper.GetProperty(IllustrationRequestObject, "StopOption"));
+            var IllustrationStopAgeYears = AsHelper.ToInt(AsHelper.GetProperty(IllustrationRequestObject, "StopOptionYears"));
             AsHelper.CollectionSetValue(IllustrationInputDataCollection, "IllustrationStopAgeYearsKey", IllustrationStopAgeYears);
             var EffectiveIssueAge = AsHelper.ToInt(AsHelper.ItemAtIndex(IllustrationInputDataCollection, "EffIssueAgeKey"));
             var AgeBasedProductCalcRuleDataMap = Function_ULIllustrationGetProductCalculationRules.Execute(illusCtx, ProductShortName);
@@ -178,8 +178,8 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
             AsHelper.CollectionSetValue(IllustrationInputDataCollection, "YearsToIllustrateKey", YearsToIllustrate);
 
             int IllustrationYearsLoopDuration = 0;
-            // The stop option is matched against fixed codes. For "01", the same StopOption
-            // property read as an integer becomes the loop length. For "03", the full span to
+            // The stop option is matched against fixed codes. For "01", the StopOptionYears
+            // property becomes the loop length. For "03", the full span to
             // maturity is used. Any other value leaves the loop length at 0.
             if (IllustrationStopOption == Edit_SurvivorProtection_Element_SPUL_String)
             {

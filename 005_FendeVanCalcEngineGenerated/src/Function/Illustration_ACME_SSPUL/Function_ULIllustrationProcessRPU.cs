@@ -341,9 +341,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
                 fb = fa - aj;
                 fc = new List<int?>(AsHelper.ToInt(0));fc.AddRange(Enumerable.Repeat(new int?(am), AsHelper.ToInt(0)));fc = (List<int?>)AsHelper.ItemAtIndex(ScenarioDataCollection, "RPUElectionTriggerArrayKey");
                 fd = AsHelper.ToInt(AsHelper.ItemAtIndex(fc, fb));
-                // Only the value 1 elects RPU. Any other value, including 0, leaves the policy as
-                // it is.
-                if (fd == av)
+                // Only the value 1, with both minimums met, elects RPU. Any other value, including
+                // 0, leaves the policy as it is.
+                if (fd == av && ew >= eo && eq >= ep)
                 {
                     // Once set, later calls skip this block and go to the zero-recording branch
                     // below.

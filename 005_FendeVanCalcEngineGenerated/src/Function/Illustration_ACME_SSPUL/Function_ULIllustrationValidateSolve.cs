@@ -297,9 +297,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
                         for (int intmLoop = 0; intmLoop < Int_EndingMonthOffsetForArray; intmLoop++)
                         {
                             int Int_mLoopDivider = intmLoop;
-                            // Monthly index is the start year times 12 plus the month offset.
-                            // Start year 5 begins at index 60.
-                            int Int_MonthDataVectorPosition = Int_SolvePeriodStartYear * 12 + Int_mLoopDivider;
+                            // Monthly index is the start year less one, times 12, plus the month
+                            // offset. Start year 5 begins at index 48.
+                            int Int_MonthDataVectorPosition = (Int_SolvePeriodStartYear - Integer_One) * 12 + Int_mLoopDivider;
                             System.Double Double_ServiceFundValue = AsHelper.ToDouble(AsHelper.ItemAtIndex(ListOfDoubleNullable_MonthlyServiceAccountArray, Int_MonthDataVectorPosition));
                             if (Double_ServiceFundValue > Double_Zero)
                             {
