@@ -383,7 +383,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
             double SolvedPaymentAmount = 0;
 
             Dictionary<string, object> TempSolveForDataCollection = new Dictionary<string, object>();
-            int MaximumTermYears = 0;
+            int MaximumTermYears = AsHelper.ToInt(AsHelper.ItemAtIndex(IllustrationInputDataCollection, "YearsToIllustrateKey"));
             int MaxStartingCalcYear = 0;
             bool FailedSolveFlag = false;
 
@@ -570,8 +570,8 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
             // When nothing failed, including when the GUID list is empty, the scenario is run once
             // more with the solve trigger switched off and the type and subtype set to "NA". This
             // run covers MaximumTermYears instead of the target year. Its output replaces the
-            // output map from the trials. With an empty GUID list, MaximumTermYears is still 0 for
-            // this run.
+            // output map from the trials. With an empty GUID list, MaximumTermYears still holds
+            // the years to illustrate read before the loop.
             if (FailedSolveFlag == SolveTriggerFailBoolParamVar)
             {
                 TempSolveForDataCollection = new Dictionary<string, object>();

@@ -79,8 +79,8 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 				System.String RolePermTableRatingKey = "RolePermTableRating_" + RoleGUID;
 				RolePermTableRating = AsHelper.ToDouble(AsHelper.ItemAtIndex(RolesDataCollection, RolePermTableRatingKey));
 				
-				// A role rating below 1.0 sets a flag; only the joint branch uses it.
-				if (RolePermTableRating < _1Dot0)
+				// A role rating above 1.0 sets a flag; only the joint branch uses it.
+				if (RolePermTableRating > _1Dot0)
 				{
 					EffectivePermTableRating_LessThanTableA = _TRUE;
 				}
@@ -142,10 +142,10 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 				}				
 				
 				// The floor is applied after the search, so a search that stops at 100 is raised
-				// to 125 when any role is below 1.0.
+				// to 125 when any role is above 1.0.
 				if (EffectivePermTableRating_LessThanTableA == _TRUE)
 				{
-					// Any role rated below table A raises the overall table rating to at least 125%
+					// Any rated role (above 1.0) raises the overall table rating to at least 125%
 				
 					if (MaxOverallTableRating < 125)
 					{

@@ -215,10 +215,9 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
                         } else {
                         }
                         double v_PA_UL_DA_SOLVE2 =v_InfiniteValue;
-                        // This limit is only solved when the fund NPR rate is not below the UL
-                        // rate. Otherwise it stays at the large sentinel and drops out of the
-                        // minimum. Equal rates make the divisor zero.
-                        if(v_FundNPR_Rate1>=v_ETP_UL_Blended_Rate1){
+                        // This limit is only solved when the fund NPR rate exceeds the UL rate.
+                        // Otherwise it stays at the large sentinel and drops out of the minimum.
+                        if(v_FundNPR_Rate1>v_ETP_UL_Blended_Rate1){
                         v_PA_UL_DA_SOLVE2 =v_ExpectedEOY_FA_TERM_SegmentAmount*(v_ETP_TERM_Blended_Rate1-v_NPR_BlendedRate_Term)/(v_FundNPR_Rate1-v_ETP_UL_Blended_Rate1);
                         } else {
                         }

@@ -327,10 +327,10 @@ public static class @Function_ULIllustrationCalcIssueNPRRates
 				{
 					// The first entry equal to 1 marks the election.
 					int IndexOfRPU = AsHelper.ToInt(AsHelper.IndexOf(var_RPUElectionTriggerArray, zero_1));
-					// The trigger array is indexed by month. The month position plus one, divided
-					// by 12 with integer division, gives the policy year. For example, index 30
-					// gives 31 / 12 = 2, and index 10 gives 11 / 12 = 0.
-					int YearAtWhichRPUIsElected = (IndexOfRPU + 1) / 12;
+					// The trigger array is indexed by month. The month position divided by 12 with
+					// integer division gives the policy year. For example, index 30 gives
+					// 30 / 12 = 2, and index 11 gives 11 / 12 = 0.
+					int YearAtWhichRPUIsElected = IndexOfRPU / 12;
 					System.Collections.Generic.List<double?> rpuNSPRates = new System.Collections.Generic.List<double?>(AsHelper.ToInt(0));
 					rpuNSPRates.AddRange(Enumerable.Repeat<double?>(new double?(notApplyFloat), AsHelper.ToInt(0)));
 					rpuNSPRates = (System.Collections.Generic.List<double?>)AsHelper.ItemAtIndex(IllustrationInputDataCollection, "NSPRateArrayKey");

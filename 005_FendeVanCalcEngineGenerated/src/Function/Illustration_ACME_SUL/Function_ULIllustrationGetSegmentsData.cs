@@ -1036,6 +1036,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL {
                                     vLevelCOIPerMilRateRequest.RateCriteria.SetCriteriaFromMapping("PolicyType", vSegmentLivesType);
                                     vLevelCOIPerMilValue = NinjectKernelHelper.GetKernel().Get<IRateCache>().GetRate(vLevelCOIPerMilRateRequest);
                                 }
+                                vLevelJuvenileCOIPerMilValue = vLevelCOIPerMilValue;
                             }
 
                             if (vRateDescriptionPrefix != "SLF_SULP_BASE_YRT" && vRateDescriptionPrefix != "SLF_SULP_BASE"){
@@ -1056,9 +1057,8 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL {
                                     vLevelCOIPerMilValue = NinjectKernelHelper.GetKernel().Get<IRateCache>().GetRate(vLevelCOIPerMilRateRequest);
                                 }
 
-                                // A juvenile level rate is set only on the generic-name path. The
-                                // fixed-table path keeps the vLevelJuvenileCOIPerMilValue left
-                                // from before, which starts at 0.
+                                // The juvenile level rate starts as the adult level rate, as on the
+                                // fixed-table path; a juvenile lookup replaces it below.
                                 vLevelJuvenileCOIPerMilValue = vLevelCOIPerMilValue;
                                 if (vIsJuvenilePart == true && vJuvenileTobaccoForCOI != i14)
                                 {
