@@ -61,9 +61,8 @@ namespace FendeVan.Core.Engines.Persistence.TalbeRio
                 .PolicyIncludePortfolio()
                 .FirstOrDefaultAsync();
 
-            // Only the destination policy is null-checked; a missing source policy surfaces as an
-            // exception at the first member access below.
-            if (destPolicy == null)
+            // A missing destination or source policy skips the copy, leaving IsValid at false.
+            if (destPolicy == null || sourcePolicy == null)
             {
                 return response;
             }
