@@ -713,9 +713,8 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
     }
 
     /// <summary>
-    /// For each requested key, the result dictionary is keyed by the caller's plain key. The lookup
-    /// key is built by CalcKey and then prefixed again with the scenario inside
-    /// GetValueForCalcVariable.
+    /// For each requested key, the result dictionary is keyed by the caller's plain key, and the
+    /// lookup prefixes it with the scenario inside GetValueForCalcVariable.
     /// </summary>
     private Dictionary<string, decimal?> InnerGetValues(CalcResponse calcResponse, string scenario, int itemAtIndex, string[] calcKeys)
     {
@@ -725,7 +724,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
       {
         // Every calcKey always adds exactly one entry, null when nothing is found. A calcKey
         // repeated in the array makes Dictionary.Add throw ArgumentException.
-        FillDictionaryWithNullableDecimalValueAtGivenIndex(returnValue, calcResponse, scenario, itemAtIndex, calcKey, CalcKey(scenario, calcKey));
+        FillDictionaryWithNullableDecimalValueAtGivenIndex(returnValue, calcResponse, scenario, itemAtIndex, calcKey, calcKey);
       }
       return returnValue;
     }

@@ -261,6 +261,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
             if (calcResponse != null)
             {
                 PopulateListFromCalcResponse(policyEntity, scenario, returnValue, calcResponse);
+                returnValue.RemoveAll(d => d == null);
                 // Runs after the list is filled, so "Modal" in every header becomes "Monthly" or
                 // "Yearly". Headers for other payment modes keep "Modal".
                 FilterModalKeys(policyEntity, returnValue);
