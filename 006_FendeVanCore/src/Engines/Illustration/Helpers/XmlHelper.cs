@@ -248,7 +248,7 @@ namespace FendeVan.Core.Engines.Illustration.Helpers
             string textValue = GetChildText(parent, xPath);
 
             decimal returnValue;
-            if (decimal.TryParse(textValue, out returnValue))
+            if (decimal.TryParse(textValue, NumberStyles.Number, CultureInfo.InvariantCulture, out returnValue))
             {
                 return returnValue;
             }
