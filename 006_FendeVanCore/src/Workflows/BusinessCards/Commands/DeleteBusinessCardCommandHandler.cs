@@ -51,6 +51,11 @@ namespace FendeVan.Core.Workflows.BusinessCards.Commands
                     newDefaultCard = await dbContext.BusinessCards.FirstOrDefaultAsync(b => b.AgentId == command.AgentId && b.BusinessCardId == command.NewDefaultBusinessCardId);
                     if (newDefaultCard != null)
                     {
+                        foreach (var businessCard in await dbContext.BusinessCards.Where(b => b.AgentId == command.AgentId && b.DefaultCard && b.BusinessCardId != newDefaultCard.BusinessCardId).ToListAsync())
+                        {
+                            businessCard.DefaultCard = false;
+                        }
+
                         newDefaultCard.DefaultCard = true;
                     }
                 }
