@@ -87,6 +87,8 @@ namespace FendeVan.Core.Migrations.Common
             AddColumn("Common.tblInsured", "FirstName", c => c.String(maxLength: 50));
             DropForeignKey("Common.tblInsured", "ParticipantId", "Common.tblParticipant");
             DropIndex("Common.tblInsured", new[] { "ParticipantId" });
+            Sql("UPDATE i SET i.FirstName = p.FirstName, i.LastName = p.LastName, i.Gender = p.Gender, i.HasDateOfBirth = p.HasDateofBirth, i.Age = p.Age, i.DateOfBirth = p.DateOfBirth, i.Prefix = p.Prefix, i.Suffix = p.Suffix, i.MiddleName = p.MiddleName, i.PrefixId = p.PrefixId, i.SuffixId = p.SuffixId FROM Common.tblInsured i INNER JOIN Common.tblParticipant p ON p.ParticipantId = i.ParticipantId");
+            Sql("DELETE FROM Common.tblParticipant WHERE ParticipantId IN (SELECT ParticipantId FROM Common.tblInsured WHERE ParticipantId IS NOT NULL)");
             DropColumn("Common.tblInsured", "ParticipantId");
         }
     }

@@ -88,6 +88,8 @@ namespace FendeVan.Core.Migrations.Snapshot
             AddColumn("Snapshot.tblInsured", "FirstName", c => c.String(maxLength: 50));
             DropForeignKey("Snapshot.tblInsured", "ParticipantId", "Snapshot.tblParticipant");
             DropIndex("Snapshot.tblInsured", new[] { "ParticipantId" });
+            Sql("UPDATE i SET i.FirstName = p.FirstName, i.LastName = p.LastName, i.Gender = p.Gender, i.HasDateOfBirth = p.HasDateofBirth, i.Age = p.Age, i.DateOfBirth = p.DateOfBirth, i.Prefix = p.Prefix, i.Suffix = p.Suffix, i.MiddleName = p.MiddleName, i.PrefixId = p.PrefixId, i.SuffixId = p.SuffixId FROM Snapshot.tblInsured i INNER JOIN Snapshot.tblParticipant p ON p.ParticipantId = i.ParticipantId");
+            Sql("DELETE FROM Snapshot.tblParticipant WHERE ParticipantId IN (SELECT ParticipantId FROM Snapshot.tblInsured WHERE ParticipantId IS NOT NULL)");
             DropColumn("Snapshot.tblInsured", "ParticipantId");
         }
     }

@@ -32,12 +32,14 @@ namespace FendeVan.Core.Migrations.Snapshot
             DropForeignKey("Snapshot.tblOwner", "ParticipantId", "Snapshot.tblParticipant");
             DropPrimaryKey("Snapshot.tblPortfolioHolder");
             DropPrimaryKey("Snapshot.tblOwner");
-            // Keying by ParticipantId again fails if one participant now has more than one owner
-            // or holder row.
-            AddPrimaryKey("Snapshot.tblPortfolioHolder", "ParticipantId");
-            AddPrimaryKey("Snapshot.tblOwner", "ParticipantId");
-            AddForeignKey("Snapshot.tblPortfolioHolder", "ParticipantId", "Snapshot.tblParticipant", "ParticipantId");
-            AddForeignKey("Snapshot.tblOwner", "ParticipantId", "Snapshot.tblParticipant", "ParticipantId");
+            // Each table is keyed on its own identifier again, which links to a participant under
+            // the key's former name, and the added ParticipantId columns are removed.
+            AddPrimaryKey("Snapshot.tblPortfolioHolder", "PortfolioHolderId");
+            AddPrimaryKey("Snapshot.tblOwner", "OwnerId");
+            AddForeignKey("Snapshot.tblPortfolioHolder", "PortfolioHolderId", "Snapshot.tblParticipant", "ParticipantId", name: "FK_Snapshot.tblPortfolioHolder_Snapshot.tblParticipant_ParticipantId");
+            AddForeignKey("Snapshot.tblOwner", "OwnerId", "Snapshot.tblParticipant", "ParticipantId", name: "FK_Snapshot.tblOwner_Snapshot.tblParticipant_ParticipantId");
+            DropColumn("Snapshot.tblPortfolioHolder", "ParticipantId");
+            DropColumn("Snapshot.tblOwner", "ParticipantId");
         }
     }
 }
