@@ -40,8 +40,10 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Extensions
             if (referenceAnnuitant == null)
                 return caseTransactionInformation.StartAge;
 
-            // A null birth date throws when .Value is read below.
+            // A null birth date gives null, as in CaseTransactionExtensions.GetStartAge.
             var birthday = referenceAnnuitant.CalculatedDateOfBirth();
+            if (birthday == null)
+                return null;
             var startYear = caseTransactionInformation.StartYear.Value;
 
             // check start year for min/max range
