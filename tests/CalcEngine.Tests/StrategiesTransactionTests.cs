@@ -3,6 +3,7 @@ using System.Linq;
 using System.Xml.Linq;
 using FendeVan.CalcEngine.Generated.Context.Illustration_ACME_Strategies;
 using FendeVan.CalcEngine.Generated.CopyBook.Illustration_ACME_Strategies;
+using FendeVan.CalcEngine.Generated.Function.Illustration_ACME_Strategies;
 using FendeVan.Engine.Library;
 using FendeVan.Engine.Library.Helpers;
 using Xunit;
@@ -74,6 +75,17 @@ namespace CalcEngine.Tests
             // Each year 20% of the portfolio turns over and realizes its gain, so the ACB grows by
             // a fifth of the gap to the 100,000 balance: 20,000, then +16,000, +12,800, +10,240.
             Assert.Equal(new double?[] { 20000, 36000, 48800, 59040 }, genCtx.OUTPUT_InvestmentBalance_InvestmentACB);
+        }
+
+        [Fact]
+        public void Sturm_count_finds_two_roots_between_0_and_1()
+        {
+            NoAdminDatabase.UseLibraryKernel();
+            // (x - 0.3)(x - 0.6) = 0.18 - 0.9x + x², lowest degree first: the same sign at 0 and
+            // at 1, with two roots between them.
+            var sequence = Function_CalcSturmSequence.Execute(null, 3, new List<double?> { 0.18, -0.9, 1 }, new List<double?> { 0, 1, 2 });
+
+            Assert.Equal(2, Function_CalcSturmNumberOfSolutions.Execute(null, sequence, 0, 1));
         }
     }
 }
