@@ -6,6 +6,8 @@ using System.Threading.Tasks;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using FendeVan.Core.Engines.Illustration.Helpers;
+using FendeVan.Core.Engines.Illustration.NewBusiness.Helpers;
+using FendeVan.Core.Engines.Illustration.NewBusiness.Services.Coverage;
 using FendeVan.Core.Engines.Illustration.Requests;
 using FendeVan.Core.Engines.Illustration.Requests.Common;
 using FendeVan.Core.Engines.Illustration.Requests.ProductGroups;
@@ -103,6 +105,37 @@ namespace Engines.Tests
             Assert.Contains(request.XPathSelectElements("/TXLife/TXLifeRequest/OLifE/Party/Person/LastName"), e => e.Value == "Tremblay");
             Assert.Equal(new[] { "250000", "50000" }, request.XPathSelectElements("/TXLife/TXLifeRequest/OLifE/Holding/Policy/Life/Coverage/InitCovAmt").Select(e => e.Value));
             Assert.Null(request.XPathSelectElement("//QuickCompare"));
+        }
+
+        /// <summary>
+        /// A new business coverage merged from the illustration's (UpdateNewBusinessHelper): a value
+        /// three levels below the coverage is copied too.
+        /// </summary>
+        [Fact]
+        public void New_business_merge_copies_values_below_the_second_level()
+        {
+            LoadKernel(WholeLifeProduct());
+            var source = XElement.Parse("<Coverage id='C1'><LifeParticipant><Extension><Rating>150</Rating></Extension></LifeParticipant></Coverage>");
+            var dest = XElement.Parse("<Coverage id='C1'><LifeParticipant><Extension><Rating>100</Rating></Extension></LifeParticipant></Coverage>");
+
+            UpdateNewBusinessHelper.UpdateDocument(source, dest);
+
+            Assert.Equal("150", (string)dest.XPathSelectElement("LifeParticipant/Extension/Rating"));
+        }
+
+        /// <summary>
+        /// The new business coverages (UpdateNewBusinessCoverageService): a holding of the
+        /// illustration missing from the submission does not stop the holdings after it.
+        /// </summary>
+        [Fact]
+        public void New_business_coverages_of_holdings_after_an_unmatched_one_are_added()
+        {
+            var request = XDocument.Parse("<TXLife><TXLifeRequest><OLifE><Holding id='H9'/><Holding id='H1'><Policy><Life><Coverage id='C2'/></Life></Policy></Holding></OLifE></TXLifeRequest></TXLife>");
+            var submission = XDocument.Parse("<TXLife><TXLifeRequest><OLifE><Holding id='H1'><Policy><Life/></Policy></Holding></OLifE></TXLifeRequest></TXLife>");
+
+            new UpdateNewBusinessCoverageService().Update(submission, request);
+
+            Assert.NotNull(submission.XPathSelectElement("/TXLife/TXLifeRequest/OLifE/Holding[@id='H1']/Policy/Life/Coverage[@id='C2']"));
         }
     }
 }
