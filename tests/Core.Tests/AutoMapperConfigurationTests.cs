@@ -2,6 +2,7 @@ using AutoMapper;
 using FendeVan.Core.Infrastructure.AutoMapper;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Workflows.CaseTransactions.Extensions;
 using FendeVan.Core.Workflows.Transactions.Common;
 using Xunit;
 
@@ -23,6 +24,24 @@ namespace Core.Tests
 
             Assert.Equal(45, information.StartAge);
             Assert.StartsWith("10", information.OrderCode);
+        }
+
+        /// <summary>
+        /// A case transaction shown in years whose annuitant has no birth date yet has no start
+        /// age (null, as its start year is), instead of throwing.
+        /// </summary>
+        [Fact]
+        public void Case_transaction_in_years_has_no_start_age_without_a_birth_date()
+        {
+            var annuity = new Annuity();
+            var insured = new Insured { Participant = new Participant { HasDateOfBirth = true } };
+            var link = new InsuredAnnuity { Annuity = annuity, Insured = insured };
+            annuity.InsuredAnnuities.Add(link);
+            insured.InsuredAnnuities.Add(link);
+            var caseTransaction = new CaseTransaction { Unit = CaseTransactionUnit.Year, StartYear = 2030, EndYear = 2040, Annuity = annuity };
+
+            Assert.Null(caseTransaction.GetStartAge());
+            Assert.Null(caseTransaction.GetEndAge());
         }
     }
 }
