@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
@@ -58,8 +59,16 @@ namespace FendeVan.Core.Workflows.Coverages.Commands.Updaters
                 var newInsured = coverageToUpdate.Policy.Insureds.AsQueryable()
                     .FilterByAvailableInsuredsForCoverages()
                     .FirstOrDefault(i => i.InsuredId != coverageToUpdate.InsuredCoverages.First().InsuredId
-                                         && coverageToUpdate.InsuredCoverages.All(ic => ic.InsuredId != i.InsuredId));
-                if (newInsured != null)
+                                         && coverageToUpdate.InsuredCoverages.All(ic => ic.InsuredType == InsuredType.Joint || ic.InsuredId != i.InsuredId));
+                // The bulk delete left the old joint row tracked; when its insured is picked again,
+                // that row is inserted again, since adding a second row with its key fails.
+                var oldJoint = newInsured == null ? null : coverageToUpdate.InsuredCoverages
+                    .FirstOrDefault(ic => ic.InsuredType == InsuredType.Joint && ic.InsuredId == newInsured.InsuredId);
+                if (oldJoint != null)
+                {
+                    dbContext.Entry(oldJoint).State = EntityState.Added;
+                }
+                else if (newInsured != null)
                 {
                     var insuredCoverage = new InsuredCoverage
                     {
