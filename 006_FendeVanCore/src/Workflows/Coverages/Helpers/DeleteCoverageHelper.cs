@@ -110,8 +110,7 @@ namespace FendeVan.Core.Workflows.Coverages.Helpers
         }
 
         /// <summary>
-        /// Sync version. Child coverages are removed after the insured loop, with a null context,
-        /// and the loop stops at once for a coverage that has no parent.
+        /// Sync version. Child coverages are removed after the insured loop, with a null context.
         /// </summary>
         public List<int> DeleteCoverageSync(IFendeVanDbContext dbContext, Coverage coverageToDelete, Policy policy)
         {
@@ -139,11 +138,6 @@ namespace FendeVan.Core.Workflows.Coverages.Helpers
                     break;
                 }
 
-                if (coverageToDelete.ParentCoverageId == null)
-                {
-                    break;
-                }
-
                 var insuredCoverageCount = policy.Coverages.Count(
                     c => c.InsuredCoverages.Any(ic => ic.InsuredId == insuredCoverage.InsuredId) &&
                          c.CoverageType == CoverageType.Coverage);
@@ -166,14 +160,14 @@ namespace FendeVan.Core.Workflows.Coverages.Helpers
                             _deleteTransactionsHelper.DeleteTransactions(coverageCaseIdList, dbContext);
                         }
 
-                        _fendeVanKernel.Get<IDeleteOptionalBenefitHelper>().DeleteOptionalBenefit(covOption.CoverageId, dbContext);
+                        _fendeVanKernel.Get<IDeleteOptionalBenefitHelper>().DeleteOptionalBenefit(covOption.CoverageId, dbContext).GetAwaiter().GetResult();
                     }
                 }
             }
 
             _fendeVanKernel.Get<IChildCoverageHelper>().DeleteChildCoveragesSync(coverageToDelete.CoverageId, null);
 
-            _policyCountersHelper.DecrementCoveragesCounter(policy.PolicyId, dbContext);
+            _policyCountersHelper.DecrementCoveragesCounter(policy.PolicyId, dbContext).GetAwaiter().GetResult();
 
             dbContext.InsuredCoverages.Where(ic => ic.CoverageId == coverageToDelete.CoverageId).Delete();
 
