@@ -63,7 +63,7 @@ namespace FendeVan.Core.Workflows.Coverages.Queries.Helpers
             var insuredsQueryResponse = await _mediator.RequestAsync(new InsuredsQuery { PolicyId = policyId });
             var coveragesEntities =
                 dbContext.Coverages.FindBy(policyId, coverageId) 
-                    .Where(c => c.ProductCode == CoverageProductCode.Base && c.ParentCoverage != null)
+                    .Where(c => c.ProductCode == CoverageProductCode.Base && c.ParentCoverage == null)
                     .OrderedByCoverageIdAsc()
                     .ToList();
             var coveragesQuery = new CoveragesQueryContainer
