@@ -176,6 +176,7 @@ namespace FendeVan.Core.Workflows.Illustration.Commands.Helpers
       }
       catch (HelperException helperException)
       {
+        await SetCalcResultsAreUpToDate(runIllustrationInformation.PolicyId, false);
 
         commandResponse.Messages.Add(helperException.ExceptionMessage);
         return commandResponse;
