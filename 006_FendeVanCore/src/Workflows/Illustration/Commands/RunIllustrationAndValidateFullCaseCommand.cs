@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.ExceptionServices;
 using System.Threading.Tasks;
 using FendeVan.Core.Workflows.Illustration.Commands.Helpers;
 using FendeVan.Core.Workflows.Illustration.Common;
@@ -63,6 +64,10 @@ namespace FendeVan.Core.Workflows.Illustration.Commands
                 if (calcResponse.HasError())
                 {
                     _log.Debug("Error on calc execution.");
+                    if (calcResponse.Data == null)
+                    {
+                        ExceptionDispatchInfo.Capture(calcResponse.Exception).Throw();
+                    }
                     commandResponse.Messages.AddRange(calcResponse.Data.Messages);
                     return commandResponse;
                 }
