@@ -40,9 +40,8 @@ namespace FendeVan.Core.Workflows.Insureds.Commands
                 Insured = createInsuredInformationResponse.Insured,
                 InsuredIndex = createInsuredInformationResponse.InsuredIndex
             };
-            // This adds the response's own messages to itself, so the helper's messages are not
-            // carried over.
-            commandResponse.Messages.AddRange(commandResponse.Messages);
+            // This carries the helper's messages over to the response.
+            commandResponse.Messages.AddRange(createInsuredInformationResponse.Messages);
 
             return commandResponse;
         }
