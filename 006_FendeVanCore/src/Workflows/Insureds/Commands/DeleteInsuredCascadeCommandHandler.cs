@@ -443,11 +443,12 @@ namespace FendeVan.Core.Workflows.Insureds.Commands
           .DeleteAsync();
       }
 
-      // Each parent's whole set of child relations is deleted, not only the link to this insured,
-      // so siblings under the same parent are unlinked too.
+      // Only the link between each parent and this insured is deleted; siblings under the same
+      // parent keep their links.
       foreach (var insuredParentRelation in insuredToDelete.InsuredParentRelations)
       {
-        await dbContext.InsuredRelations.Where(ir => ir.ParentInsuredId == insuredParentRelation.ParentInsuredId)
+        await dbContext.InsuredRelations.Where(ir => ir.ParentInsuredId == insuredParentRelation.ParentInsuredId
+            && ir.ChildInsuredId == insuredToDelete.InsuredId)
           .DeleteAsync();
       }
 
@@ -483,7 +484,8 @@ namespace FendeVan.Core.Workflows.Insureds.Commands
 
       foreach (var insuredParentRelation in insuredToDelete.InsuredParentRelations)
       {
-        dbContext.InsuredRelations.Where(ir => ir.ParentInsuredId == insuredParentRelation.ParentInsuredId).Delete();
+        dbContext.InsuredRelations.Where(ir => ir.ParentInsuredId == insuredParentRelation.ParentInsuredId
+          && ir.ChildInsuredId == insuredToDelete.InsuredId).Delete();
       }
 
       return returnMessages;
