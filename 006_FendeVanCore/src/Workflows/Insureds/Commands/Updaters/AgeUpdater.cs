@@ -106,8 +106,8 @@ namespace FendeVan.Core.Workflows.Insureds.Commands.Updaters
         }
         
         /// <summary>
-        /// Every linked annuity is adjusted; coverages are adjusted in order until the first one
-        /// that reports adjustments.
+        /// Every linked annuity and every linked coverage is adjusted; each coverage that reports
+        /// adjustments sends its own change notification.
         /// </summary>
         private async Task AgeOrBirthdateAdjustAndNotify(Core.Models.Insured insuredToUpdate, UpdateInsuredCommand command)
         {
@@ -136,9 +136,8 @@ namespace FendeVan.Core.Workflows.Insureds.Commands.Updaters
                         AdjustmentMessages = adjustmentMessages
                     });
 
-                    // Returning here leaves any remaining coverages unadjusted, and only one
-                    // coverage change notification is ever sent.
-                    return;
+                    // Move on so the remaining coverages are adjusted and notified as well.
+                    continue;
                 }
             }
         }
