@@ -114,12 +114,13 @@ namespace FendeVan.Core.Workflows.Insureds.Commands.Updaters
         }
 
         /// <summary>
-        /// Only the first coverage whose age rules make an adjustment raises a notification, and
-        /// the loop stops there. When none does, the inner task is null, so callers must allow for
-        /// null.
+        /// Every coverage has its age rules rerun; only the first coverage whose age rules make an
+        /// adjustment raises a notification, once the loop ends. When none does, the inner task is
+        /// null, so callers must allow for null.
         /// </summary>
         private async Task<Task<Response>> AgeOrBirthdateAdjustAndNotify(Insured insuredToUpdate, UpdateInsuredCommand command)
         {
+            Func<Task<Response>> notify = null;
             foreach (var insuredCoverage in insuredToUpdate.InsuredCoverages)
             {
                 var adjustmentMessages =
@@ -127,9 +128,9 @@ namespace FendeVan.Core.Workflows.Insureds.Commands.Updaters
                         _adjustmentHelper.AdjustEntityAsync(insuredCoverage.Coverage, EntityType.Coverage,
                             _adjustmentRulesProvider.GetInsuredAgeAdjustmentRules());
 
-                if (adjustmentMessages.HasAdjustments())
+                if (notify == null && adjustmentMessages.HasAdjustments())
                 {
-                    return _mediator.NotifyAsync(new CoverageFieldChangedNotification
+                    notify = () => _mediator.NotifyAsync(new CoverageFieldChangedNotification
                     {
                         EntityId = insuredCoverage.CoverageId,
                         PolicyId = command.PolicyId,
@@ -141,7 +142,7 @@ namespace FendeVan.Core.Workflows.Insureds.Commands.Updaters
                     });
                 }
             }
-            return null;
+            return notify == null ? null : notify();
         }
 
         private async Task<Policy> SetCalcResultsAreUpToDateAsync(Policy policy, bool calcResultsAreUpToDate, IFendeVanDbContext dbContext)
