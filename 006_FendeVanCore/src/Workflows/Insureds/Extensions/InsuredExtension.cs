@@ -46,8 +46,8 @@ namespace FendeVan.Core.Workflows.Insureds.Extensions
 
             // Year is the effective year less the age, e.g. effective 2020 and age 40 give 1980.
             var birthYear = effectiveDate.AddYears(-insuredEntity.Participant.Age.Value).Year;
-            // The month comes from the portfolio creation date, not the effective date.
-            var birthMonth = insuredEntity.Policy.Portfolio.CreatedDate.Month;
+            // The month comes from the effective date.
+            var birthMonth = effectiveDate.Month;
 
             // The day comes from the effective date and is clamped to the month length, e.g. day
             // 31 in a 30-day month becomes 30, so the constructor below cannot throw.
