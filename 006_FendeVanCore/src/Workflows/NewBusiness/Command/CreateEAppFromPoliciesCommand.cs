@@ -69,13 +69,18 @@ namespace FendeVan.Core.Workflows.NewBusiness.Command
                     return new CreateEAppFromPoliciesCommandResponse() { IsIllustrationValid = false };
                 }
 
-                // The retried result is not rechecked, so a second missing document fails when it
-                // is read below.
+                // The retried result is checked again, and a second missing document ends the
+                // request with no eApp created.
                 generateNewBusinessCommandResponse = await _mediator.RequestAsync<GenerateNewBusinessSubmissionCommandResponse>(
                                                                                             new GenerateNewBusinessSubmissionCommand()
                                                                                             {
                                                                                                 PolicyIds = command.PolicyIds
                                                                                             });
+
+                if (generateNewBusinessCommandResponse.Data == null || generateNewBusinessCommandResponse.Data.NewBusinessRequestDocument == null)
+                {
+                    return new CreateEAppFromPoliciesCommandResponse() { IsIllustrationValid = false };
+                }
             }
 
             var policyId = command.PolicyIds.First();
