@@ -73,6 +73,11 @@ namespace FendeVan.Core.Workflows.NewBusiness.Command
             var policyId = policyIds.First();
             // Only the first policy's illustration feeds the update, with a single scenario.
             var createIllustrationRequestCommandResponse = await _mediator.RequestAsync(new CreateIllustrationRequestCommand { PolicyId = policyId, GenerateMultipleScenarios = false });
+            if (createIllustrationRequestCommandResponse.Data?.RequestDocument == null)
+            {
+                return new UpdateEAppFromPoliciesCommandResponse
+                { IsIllustrationValid = false, EAppId = eappId };
+            }
             var eAppBusinessSubmissionResponse = _mediator.Request(new BusinessSubmissionQuery { eAppId = eappId });
             var illustrationRequest = createIllustrationRequestCommandResponse.Data.RequestDocument;
             // The stored submission is XmlDocument-based, so it is reparsed through OuterXml into
