@@ -134,6 +134,7 @@ namespace FendeVan.Core.Workflows.Policies.Commands
 				// and insured.
 				var policy = await dbContext.Policies.FirstOrDefaultAsync(p => p.PolicyId == commandResponse.PolicyId);
 				await postCreatePolicyHelper.TriggerLogic(policy, dbContext);
+				await dbContext.SaveChangesAsync();
 			}
 
 			return commandResponse;
