@@ -71,9 +71,10 @@ namespace FendeVan.Core.Workflows.Policies.Helpers
             var graphResponse = await _mediator.RequestAsync(graphCommand);
 
             // If either creation failed, the policy comes back without the new report or graph and
-            // with no message added.
+            // with an error message added.
             if (reportResponse.HasException() || graphResponse.HasException())
             {
+                commandResponse.Messages.Add(new Message("PolicyInitialization", MessageSeverity.Error, "PolicyReportOrGraphCreationFailed"));
                 return commandResponse;
             }
 
