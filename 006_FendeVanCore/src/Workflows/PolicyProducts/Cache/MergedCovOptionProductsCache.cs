@@ -17,11 +17,13 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Cache
     public static class MergedCovOptionProductsCache
     {
         /// <summary>
-        /// Shared by all callers for the process lifetime with no locking and no eviction, so
-        /// entries only grow.
+        /// Shared by all callers for the process lifetime, guarded by <see cref="CacheLock"/>, with no
+        /// eviction, so entries only grow.
         /// </summary>
         private static readonly Dictionary<string, List<CovOptionProduct>> Cache =
             new Dictionary<string, List<CovOptionProduct>>();
+
+        private static readonly object CacheLock = new object();
 
         /// <summary>
         /// Retrieves list of products for combination of specific <see cref="PolicyProduct"/>s's code, version code
@@ -42,8 +44,11 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Cache
                 return null;
             var key = GetCovOptionProductGroupIdentifiers(covOptionProducts, policyProduct);
             List<CovOptionProduct> results;
-            if (!Cache.TryGetValue(key, out results))
-                return null;
+            lock (CacheLock)
+            {
+                if (!Cache.TryGetValue(key, out results))
+                    return null;
+            }
             return results; 
         }
 
@@ -62,9 +67,13 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Cache
             var newCovOptionProducts = covOptionProducts.ToList();
             var key = GetCovOptionProductGroupIdentifiers
                 (newCovOptionProducts, policyProduct);
-            // Dictionary.Add throws if the key already exists, so a caller must insert only after
-            // a miss; two threads missing the same key together can make one of them throw.
-            Cache.Add(key, newCovOptionProducts);
+            // When two threads miss the same key together, the first insert is kept and the
+            // later one is skipped.
+            lock (CacheLock)
+            {
+                if (!Cache.ContainsKey(key))
+                    Cache.Add(key, newCovOptionProducts);
+            }
         }
 
         /// <summary>
