@@ -93,7 +93,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
         {
             // Returns null when no variant passes the filters; the transaction's Annuity and
             // TransactionType must be set.
-            return policyProduct.RetrieveApplicableFeatureOptProducts(transactionEntity.Annuity,transactionEntity.TransactionType).FirstOrDefault();
+            return policyProduct.RetrieveApplicableFeatureOptProducts(transactionEntity).FirstOrDefault();
         }
 
         /// <summary>
