@@ -66,6 +66,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.UnderwritingClassProduc
             foreach (var insuredCoverage in insuredCoverages)
             {
                 Coverage currentCoverage = insuredCoverage.Coverage;
+                underwritingClassProducts.Clear();
                 // Cov options carry no product identifier of their own in the coverage list. Their
                 // classes are found under the product entry of the insured's base coverages.
                 if (coverageType == CoverageType.CovOption)
@@ -115,10 +116,8 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.UnderwritingClassProduc
                     }
                 }
 
-                // The underwritingClassProducts list is never cleared between coverages, so this
-                // check and the filtering below also see the classes gathered for earlier
-                // coverages. Once any coverage has added classes, this stays true for every later
-                // coverage.
+                // The underwritingClassProducts list is cleared for each coverage, so this check
+                // and the filtering below see only the classes gathered for the current coverage.
                 if (underwritingClassProducts.Any())
                 {
                     if (applicableUnderwritingClasses == null)
@@ -194,6 +193,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.UnderwritingClassProduc
             foreach (var insuredCoverage in insuredCoverages)
             {
                 Coverage currentCoverage = insuredCoverage.Coverage;
+                underwritingClassProducts.Clear();
                 if (coverageType == CoverageType.CovOption)
                 {
                     // The identifier is computed in memory after ToList, because
