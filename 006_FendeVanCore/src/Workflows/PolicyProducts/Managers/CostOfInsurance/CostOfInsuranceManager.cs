@@ -147,12 +147,8 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Managers.CostOfInsurance
             Coverage ce = await _dbContextFactory.Get(SchemaName.System).Coverages
                 .FirstOrDefaultAsync(co => co.CoverageId == coverageId);
 
-            // Unlike the synchronous overload, this goes through the available change-to sections,
-            // filtered by lives type and current rate base, instead of the coverage's own
-            // applicable product.
-            return InnerRetrieveAvailableChangeToCostOfInsuranceTypes(ce, pp, coverageProductCode)
-                .Select(x => x.ChangeCOITo)
-                .ToList();
+            // As in the synchronous overload, this uses the coverage's own applicable product.
+            return InnerRetrieveApplicableChangeCostOfInsuranceTypes(ce, pp, coverageProductCode);
         }
 
         public List<string> RetrieveApplicableChangeCostOfInsuranceTypes(Coverage coverage, CoverageProductCode? coverageProductCode)
