@@ -25,7 +25,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Managers.LoanTransactions
 
         public decimal GetMinSingleAmount()
         {
-            decimal? min = InnerGetPolicyProduct().LoanProvision.MinSingleLoan;
+            decimal? min = InnerGetPolicyProduct().LoanProvision?.MinSingleLoan;
 
             // A product with no minimum single loan amount reports zero, so callers treat it as
             // having no lower bound.
