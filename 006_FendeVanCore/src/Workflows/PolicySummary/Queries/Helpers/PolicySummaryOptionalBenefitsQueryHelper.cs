@@ -48,8 +48,8 @@ public class PolicySummaryOptionalBenefitsQueryHelper : IPolicySummaryOptionalBe
 		// zero or null instead of failing.
 		IOptionalBenefitCostHelper optionalBenefitCostHelper = _fendeVanKernel.TryGet<IOptionalBenefitCostHelper>();
 		ILTCCOAmountsHelper LTCCOAmountsHelper = _fendeVanKernel.TryGet<ILTCCOAmountsHelper>();
-		// Partner protection passes the filter even without insured links, yet the loop reads the
-		// first insured link, so such a coverage with no link throws InvalidOperationException.
+		// Partner protection passes the filter even without insured links, so the loop leaves the
+		// client empty for such a coverage with no link.
 		List<Coverage> optionalBenefits = await dbContext.Coverages.Where((Coverage c) => c.PolicyId == policyId).Where((Coverage c) => c.CoverageType == CoverageType.CovOption || (c.CoverageType == CoverageType.Coverage && c.ProductCode == CoverageProductCode.WaiverSpecifiedPremium)).Where((Coverage c) => c.InsuredCoverages.Any() || c.ProductCode == CoverageProductCode.PartnerProtection)
 			.ToListAsync();
 		AgeCalculationMethod ageCalculationMethod = _currentInformationService.GetAgeCalculationMethod();
@@ -59,9 +59,8 @@ public class PolicySummaryOptionalBenefitsQueryHelper : IPolicySummaryOptionalBe
 		bool isLifeTime = lifeTimeHelper != null && await lifeTimeHelper.IsLifeTime(policyId);
 		foreach (Coverage optionalBenefit in optionalBenefits)
 		{
-			// First() rather than FirstOrDefault(): every other coverage reaching here has at
-			// least one insured link by the query filter.
-			Insured summaryCoverageInsured = optionalBenefit.InsuredCoverages.First().Insured;
+			// FirstOrDefault(): a partner protection coverage may reach here with no insured link.
+			Insured summaryCoverageInsured = optionalBenefit.InsuredCoverages.FirstOrDefault()?.Insured;
 			// Only the optional-benefit transaction supplies the solved amount; with none,
 			// SolvedAmount stays null.
 			Transaction coverageTransaction = optionalBenefit.Transactions.FirstOrDefault((Transaction c) => c.TransactionType == TransactionType.CovOption);
@@ -77,7 +76,7 @@ public class PolicySummaryOptionalBenefitsQueryHelper : IPolicySummaryOptionalBe
 				ConversionAmount = ((optionalBenefit.ProductCode != CoverageProductCode.LongTermCare || LTCCOAmountsHelper == null) ? null : (await LTCCOAmountsHelper.GetConversionAmount(policyId))),
 				WeeklyBenefit = ((optionalBenefit.ProductCode != CoverageProductCode.LongTermCare || LTCCOAmountsHelper == null) ? null : (await LTCCOAmountsHelper.GetWeeklyBenefitAmount(policyId))),
 				IsLifeTime = isLifeTime,
-				Client = new PolicySummaryClientDetailsInformation
+				Client = (summaryCoverageInsured == null) ? null : new PolicySummaryClientDetailsInformation
 				{
 					InsuredId = summaryCoverageInsured.InsuredId,
 					FirstName = summaryCoverageInsured.Participant.FirstName,
