@@ -37,9 +37,9 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands.Helpers
                 // identity is not preserved, and the Insured update below must match on the old
                 // id.
                 var sourceParticipantId = participant.ParticipantId;
-                // Set on the tracked source entity, so the copy carries the source policy's
+                // Set on the tracked source entity, so the copy carries the inserted policy's
                 // portfolio.
-                participant.PortfolioId = sourcePolicy.PortfolioId;
+                participant.PortfolioId = insertedPolicy.PortfolioId;
 
                 var insertedEntities = await _persistenceEngine.InsertEntity<Participant>(sourceDbContext, destDbContext, participant, preserveIdentity, SchemaName.Case);
                 var insertedParticipant = insertedEntities.OfType<Participant>().First();
