@@ -128,8 +128,6 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
                 }
             }
 
-            commandResponse.ValidationMessages.Add(new ValidationMessage { ValidationId = "TestId", Key = "Test", Type = ValidationMessageType.Information, Header = "TestHeader" });
-
             // Reached after both a failed and a successful calculation, so CalcFailed tells the
             // caller which one happened.
             commandResponse.CalcValuesAvailable = true;
