@@ -69,8 +69,8 @@ namespace FendeVan.Core.Workflows.Portfolios.Queries
 
             var queryResponse = new CaseSummaryOptionalBenefitsQueryResponse();
             // The filter matches by PolicyId only when it has a value, otherwise by PortfolioId.
-            // When both are set, any policy in the portfolio can match too, and FirstOrDefault
-            // picks one with no OrderBy, so the row returned is not fixed. With both null,
+            // When matching by PortfolioId, FirstOrDefault picks one policy of the portfolio
+            // with no OrderBy, so the row returned is not fixed. With both null,
             // PortfolioId == null matches policies with no portfolio.
             var policyEntity = await dbContext.Policies                
                 .Include(p => p.Portfolio)
@@ -78,7 +78,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Queries
                 .Include(op => op.Coverages.Select(co => co.InsuredCoverages))
                 .Include(op => op.Coverages.Select(co => co.Transactions))
                 .Where(p => (query.PolicyId.HasValue && p.PolicyId == query.PolicyId) ||
-                            p.PortfolioId == query.PortfolioId)
+                            (!query.PolicyId.HasValue && p.PortfolioId == query.PortfolioId))
                 .FirstOrDefaultAsync();
 
             // A missing policy is reported as a critical message rather than an exception.
