@@ -77,15 +77,14 @@ namespace FendeVan.Core.Workflows.Portfolios.Queries
 
             var queryResponse = new CaseSummaryPlanSummaryQueryResponse();
             // The filter matches by PolicyId only when it has a value, otherwise by PortfolioId.
-            // When both are set, any policy in the portfolio can match too, and with no OrderBy
-            // the chosen policy is not fixed.
+            // When matching by PortfolioId, with no OrderBy the chosen policy is not fixed.
             var policyEntity = await dbContext.Policies
                 .Include(op => op.Coverages.Select(co => co.InsuredCoverages))
                 .Include(op => op.Coverages.Select(co => co.Transactions))
                 .Include(op => op.Insureds)
                 .Include(p => p.Portfolio)
                 .Where(p => (query.PolicyId.HasValue && p.PolicyId == query.PolicyId) ||
-                            p.PortfolioId == query.PortfolioId)
+                            (!query.PolicyId.HasValue && p.PortfolioId == query.PortfolioId))
                 .FirstOrDefaultAsync();
 
             // Not found yields a critical message, with Coverages and Annuities left unassigned.
