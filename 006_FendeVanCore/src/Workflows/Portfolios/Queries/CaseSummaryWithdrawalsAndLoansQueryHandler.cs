@@ -33,7 +33,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Queries
 
             // A query without a PolicyId matches no rows, so both totals come back null.
             var transactions = await db.Transactions
-                .Where(ct => query.PolicyId.HasValue && ct.PolicyId == query.PolicyId.Value &&
+                .Where(ct => query.PolicyId.HasValue && ct.PolicyId == query.PolicyId &&
                              (ct.TransactionType == TransactionType.Loan ||
                               ct.TransactionType == TransactionType.Withdrawal))
                 .ToListAsync();
