@@ -114,12 +114,14 @@ namespace FendeVan.Core.Workflows.Portfolios.Queries
             foreach (var caseAuthority in caseAuthorities)
             {
                 // Every row sharing a portfolio id gets the same lock. When a portfolio and its
-                // e-applications are on one page, only the first matching row is updated.
-                var sp = searchQueryResults.FirstOrDefault(ca => ca.PortfolioId == caseAuthority.PortfolioId);
-                sp.CaseAuthorityAgentId = caseAuthority.AgentId;
-                sp.CaseAuthorityLastActionDate = caseAuthority.LastActionDate;
+                // e-applications are on one page, every matching row is updated.
+                foreach (var sp in searchQueryResults.Where(ca => ca.PortfolioId == caseAuthority.PortfolioId))
+                {
+                    sp.CaseAuthorityAgentId = caseAuthority.AgentId;
+                    sp.CaseAuthorityLastActionDate = caseAuthority.LastActionDate;
 
-                sp.IsDisabled = agentId != caseAuthority.AgentId;
+                    sp.IsDisabled = agentId != caseAuthority.AgentId;
+                }
             }
         }
 
