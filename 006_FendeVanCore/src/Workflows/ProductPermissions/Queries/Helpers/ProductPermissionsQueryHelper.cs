@@ -27,7 +27,7 @@ namespace FendeVan.Core.Workflows.ProductPermissions.Queries.Helpers
         /// </summary>
         public List<ProductPermissionInformation> GetAllByPermissionIds(List<int> permissionIds)
         {
-            return (_productPermissionsCachingHelper.GetProductPermissionsInformation()).Where(x => permissionIds.Contains(x.Permission.PermissionId)).ToList();
+            return (_productPermissionsCachingHelper.GetProductPermissionsInformation()).Where(x => x.Permission != null && permissionIds.Contains(x.Permission.PermissionId)).ToList();
         }
 
         public List<ProductPermissionInformation> GetAll()
