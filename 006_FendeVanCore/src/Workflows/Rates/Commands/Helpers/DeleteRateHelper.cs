@@ -39,6 +39,7 @@ namespace FendeVan.Core.Workflows.Rates.Commands.Helpers
             // All bands of this type are loaded so the neighbours of the deleted band can be found
             // by their position in the list.
             var rates = await dbContext.Rates.Where(p => p.PolicyId == policyId && p.InterestRateType == rateType)
+                .OrderBy(p => p.FromYear).ThenBy(p => p.FromAge)
                 .ToListAsync();
 
             var rate = rates.FirstOrDefault(i => i.InterestRateId == rateId);
@@ -58,9 +59,9 @@ namespace FendeVan.Core.Workflows.Rates.Commands.Helpers
             var index = rates.FindIndex(p => p.InterestRateId == rateId);
             // When the last band is deleted, there is no following band to move.
             var nextRate = index + 1 >= rates.Count() ? null : rates[index + 1];
-            var priorRate = rates[index - 1];
+            var priorRate = index - 1 < 0 ? null : rates[index - 1];
 
-            if (nextRate != null)
+            if (nextRate != null && priorRate != null)
             {
                 if (priorRate.InterestRateMode == InterestRateMode.Year)
                 {
