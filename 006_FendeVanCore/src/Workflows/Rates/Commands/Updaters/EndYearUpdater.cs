@@ -23,7 +23,7 @@ namespace FendeVan.Core.Workflows.Rates.Commands.Updaters
         {
             rateToUpdate.ToYear = _updaterValueHelper.GetInt(command.FieldValue);
 
-            var rates = await dbContext.Rates.Where(p => p.PolicyId == command.PolicyId && p.InterestRateType == rateToUpdate.InterestRateType).ToListAsync();
+            var rates = await dbContext.Rates.Where(p => p.PolicyId == command.PolicyId && p.InterestRateType == rateToUpdate.InterestRateType).OrderBy(p => p.FromYear).ToListAsync();
             var rateIndex = rates.FindIndex(p => p.InterestRateId == rateToUpdate.InterestRateId);
 
             var nextRate = (rateIndex + 1) >= rates.Count() ? null : rates[rateIndex + 1];
