@@ -27,7 +27,7 @@ namespace FendeVan.Core.Workflows.Rates.Commands.Updaters
         {
             rateToUpdate.ToAge = _updaterValueHelper.GetInt(command.FieldValue);
             
-            var rates = await dbContext.Rates.Where(p => p.PolicyId == command.PolicyId && p.InterestRateType == rateToUpdate.InterestRateType).ToListAsync();
+            var rates = await dbContext.Rates.Where(p => p.PolicyId == command.PolicyId && p.InterestRateType == rateToUpdate.InterestRateType).OrderBy(p => p.FromAge).ToListAsync();
             
             // The next rate is taken by list position in the query's order, so this relies on that
             // order following the ages. The last rate has no follower and nothing else changes.
