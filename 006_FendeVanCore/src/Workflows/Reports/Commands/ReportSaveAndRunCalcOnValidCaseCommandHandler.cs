@@ -95,10 +95,15 @@ namespace FendeVan.Core.Workflows.Reports.Commands
             var runIllustrationAndValidateFullCaseCommandResponse =
                 await _mediator.RequestAsync(runIllustrationAndValidateFullCaseCommand);
 
-            // Messages are copied only when the response has an exception and also carries
-            // messages. Otherwise IsValidCase is read from Data below.
-            if (runIllustrationAndValidateFullCaseCommandResponse.HasException() &&
-                runIllustrationAndValidateFullCaseCommandResponse.Data.Messages.Any())
+            // A response with an exception carries no data, so the case is reported as invalid.
+            // Messages are copied when the response carries them. Otherwise IsValidCase is read
+            // from Data below.
+            if (runIllustrationAndValidateFullCaseCommandResponse.HasException())
+            {
+                return commandResponse;
+            }
+
+            if (runIllustrationAndValidateFullCaseCommandResponse.Data.Messages.Any())
             {
                 commandResponse.Messages = runIllustrationAndValidateFullCaseCommandResponse.Data.Messages;
                 return commandResponse;
