@@ -56,8 +56,12 @@ namespace FendeVan.Core.Workflows.Reports.Queries.TalbeRio
                 PolicyId = query.PolicyId
             });
 
-            // Runs before the HasException check, so it reads caseQueryResponse.Data even when the
-            // policy query failed.
+            if (caseQueryResponse.HasException())
+            {
+                return response;
+            }
+
+            // Runs only after the policy query has succeeded, so caseQueryResponse.Data is present.
             var report = await GetReport(dbContext, caseQueryResponse.Data.PortfolioId, query.ReportType);
 
             // The portfolio's own card wins; the current user's default card is the fallback.
@@ -73,8 +77,7 @@ namespace FendeVan.Core.Workflows.Reports.Queries.TalbeRio
                     b.AgentId == agentInformation.AgentId && b.DefaultCard);
             }
 
-            // On failure the empty response is returned, but the report lookup and any new report
-            // save have already happened.
+            // On failure the empty response is returned.
             if (caseQueryResponse.HasException())
             {
                 return response;
