@@ -51,10 +51,12 @@ namespace FendeVan.Core.Workflows.RolePermissions.Commands
                                                                                 {
                                                                                     PermissionNames = command.PermissionNames
                                                                                 });
-            // A failed lookup only adds a message; execution continues, so the diff then runs
-            // against whatever Data holds.
+            // A failed lookup adds a message and returns without changing the stored permissions.
             if (permissionsFromNamesResponse.HasException())
+            {
                 response.Messages.Add(new Message("ErrorReadingPermissions", MessageSeverity.Error));
+                return response;
+            }
 
             var permissionIds = new List<int>();
             // An empty or null lookup result leaves permissionIds empty, so every existing
