@@ -81,7 +81,7 @@ namespace FendeVan.Core.Workflows.Roles.Commands
 
                 // Without this invalidation the cached roles may not contain the new role yet, and
                 // First below would throw.
-                if (command.InvalidateCache)
+                if (command.InvalidateCache || _rolesCachingHelper.GetRolesInformation().All(role => role.RoleId != newRole.RoleId))
                 {
                     _rolesCachingHelper.Invalidate();
                 }
