@@ -16,7 +16,7 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Common
          // numbers fail the int parse and keep only the raw value.
          if (int.TryParse(_value, out var businessPhone))
          {
-            Formula = GetFormatStringFormulaBusinessCardPhoneNumber(businessPhone);
+            Formula = $"\"{_value}\"";
          }
       }
 
