@@ -87,14 +87,14 @@ namespace FendeVan.Core.Workflows.Statistics.Helpers.Graphs
             // Update the illustration count for displaying in the list below the graph
             var illustrationsLabel = _resourceTool.GetString("Statistics_LegendIllustrations");
 
-            // Value is sorted as a string, not a number, so "9" sorts above "10". Ties on count
+            // Value is sorted as a number, so "10" sorts above "9". Ties on count
             // fall back to the label. ToDictionary throws if two available products share a
             // display name.
             var subSectionValues = allUsageMetric.Select(x=> new
             {
                 
                 Label = x.Key,
-                Value = illustrationCountPerProductCode.FirstOrDefault(u => u.Key == x.Value)?.Count.ToString() ?? "0"
+                Value = illustrationCountPerProductCode.FirstOrDefault(u => u.Key == x.Value)?.Count ?? 0
             }).OrderByDescending(v=>v.Value).ThenBy(x=>x.Label).ToDictionary(x => x.Label, x => x.Value + " " + illustrationsLabel);
 
             // Labels and legend are turned off on the pie; the per-product counts are shown
