@@ -240,6 +240,23 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
       _log.DebugFormat("Server portfolioId {0} can be synchronized.",
         sourcePortfolioEntity.PortfolioServerId);
 
+      // Unlike the create path, this lookup does not throw. A failed result is logged and reported
+      // as a technical error before anything is deleted.
+      Response<AgentQueryResponse> agentQueryResponse =
+        await _mediator.RequestAsync(new AgentQuery {AgentCode = sourcePortfolioEntity.Agent.Code});
+      if (agentQueryResponse.HasException())
+      {
+        _log.Error(
+          string.Format(
+            "An unhandled exception has occurred while AgentQuery for agentCode: {0} and portfolioId: {1}",
+            sourcePortfolioEntity.Agent.Code, sourcePortfolioEntity.PortfolioServerId),
+          agentQueryResponse.Exception);
+        response.Messages.Add(new Message("SyncSetCase", MessageSeverity.Error,
+          "Synchronization_TechnicalError"));
+        response.SyncStatus = SynchronizationStatus.TechnicalError;
+        return response;
+      }
+
       // Both the common and snapshot stores are cleared before the policies are copied again, so
       // the portfolio ends up holding only the policies sent in this request.
       bool postActionsSuccess = await DeletePortfolio(dbContext, destPortfolioEntity.PortfolioId);
@@ -254,18 +271,6 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
       }
       _log.DebugFormat("Server portfolioId {0} deleted.", sourcePortfolioEntity.PortfolioServerId);
 
-      // Unlike the create path, this lookup does not throw. A failed result is only logged, and
-      // the following read of Data then fails and lands in the generic error handler.
-      Response<AgentQueryResponse> agentQueryResponse =
-        await _mediator.RequestAsync(new AgentQuery {AgentCode = sourcePortfolioEntity.Agent.Code});
-      if (agentQueryResponse.HasException())
-      {
-        _log.Error(
-          string.Format(
-            "An unhandled exception has occurred while AgentQuery for agentCode: {0} and portfolioId: {1}",
-            sourcePortfolioEntity.Agent.Code, sourcePortfolioEntity.PortfolioServerId),
-          agentQueryResponse.Exception);
-      }
       // The business card link is cleared on every update; the code sets nothing new in its place.
       destPortfolioEntity.BusinessCard = null;
       destPortfolioEntity.BusinessCardId = null;
