@@ -174,7 +174,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
             return new SynchronizePortfolioCommandResponse
             {
                 PortfolioId = requestedPortfolioId,
-                SyncStatus = await _synchronizationLocalHelper.SetLocalPortfolio(remotePortfolio.PortfolioServerId.Value)
+                SyncStatus = await _synchronizationLocalHelper.SetLocalPortfolio(localPortfolio.PortfolioServerId.Value)
             };
         }
 
