@@ -34,22 +34,25 @@ namespace FendeVan.Core.Workflows.Transactions.Commands
             // other ids in the command are ignored.
             switch (command.TransactionParent)
             {
-                // Each branch takes the first row matching parent, type and subtype, so with
-                // duplicates which one is updated is not fixed.
+                // Each branch takes the first row matching parent, type, subtype and, when given,
+                // tertiary type, so with duplicates which one is updated is not fixed.
                 case TransactionParent.Annuity:
                     dbTransaction = await dbContext.Transactions.FirstOrDefaultAsync(ct => ct.AnnuityId == command.AnnuityId &&
                                                                                         ct.TransactionType == command.TransactionType &&
-                                                                                        ct.SubType == command.SubType);
+                                                                                        ct.SubType == command.SubType &&
+                                                                                        (command.TertiaryType == null || ct.TertiaryType == command.TertiaryType));
                     break;
                 case TransactionParent.Coverage:
                     dbTransaction = await dbContext.Transactions.FirstOrDefaultAsync(ct => ct.CoverageId == command.CoverageId &&
                                                                                         ct.TransactionType == command.TransactionType &&
-                                                                                        ct.SubType == command.SubType);
+                                                                                        ct.SubType == command.SubType &&
+                                                                                        (command.TertiaryType == null || ct.TertiaryType == command.TertiaryType));
                     break;
                 case TransactionParent.Policy:
                     dbTransaction = await dbContext.Transactions.FirstOrDefaultAsync(ct => ct.PolicyId == command.PolicyId &&
                                                                                         ct.TransactionType == command.TransactionType &&
-                                                                                        ct.SubType == command.SubType);
+                                                                                        ct.SubType == command.SubType &&
+                                                                                        (command.TertiaryType == null || ct.TertiaryType == command.TertiaryType));
                     break;
             }
 
