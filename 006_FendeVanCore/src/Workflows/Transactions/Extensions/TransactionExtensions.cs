@@ -192,9 +192,10 @@ namespace FendeVan.Core.Workflows.Transactions.Extensions
                     if (annuityEntity == null) { return transaction.StartAge; }
                     Insured insuredEntity = annuityEntity.InsuredAnnuities.Select(ia => ia.Insured).FirstOrDefault(i => i.IsReferenceAnnuitant());
                     if (insuredEntity == null) { return transaction.StartAge; }
-                    // dob.Value throws when the reference annuitant has no calculated date of
-                    // birth. GetStartYear returns null in that case instead.
+                    // When the reference annuitant has no calculated date of birth, null is
+                    // returned, as GetStartYear does in that case.
                     DateTime? dob = insuredEntity.CalculatedDateOfBirth();
+                    if (dob == null) { return null; }
                     int srtYear = (transaction.StartYear < DATETIME_MIN_YEAR) ? DATETIME_MIN_YEAR : transaction.StartYear.Value;
                     srtYear = (srtYear > DATETIME_MAX_YEAR) ? DATETIME_MAX_YEAR : srtYear;
                     // For example, a start year of 2030 becomes 31 December 2030, and the age is
