@@ -45,6 +45,7 @@ namespace FendeVan.Core.Workflows.Transactions.Extensions
                     Insured insuredEntity = annuityEntity.InsuredAnnuities.Select(ia => ia.Insured).FirstOrDefault(i => i.IsReferenceAnnuitant());
                     if (insuredEntity == null) { return transactionInformation.StartAge; }
                     DateTime? dob = insuredEntity.CalculatedDateOfBirth();
+                    if (dob == null) { return null; }
                     // The year is clamped into the range DateTime accepts before the 31 December
                     // date is built.
                     int srtYear = (transactionInformation.StartYear < DATETIME_MIN_YEAR) ? DATETIME_MIN_YEAR : transactionInformation.StartYear.Value;
@@ -75,9 +76,11 @@ namespace FendeVan.Core.Workflows.Transactions.Extensions
                 {
                     Insured insuredEntity = annuityEntity.InsuredAnnuities.Select(ia => ia.Insured).FirstOrDefault(i => i.IsReferenceAnnuitant());
                     if (insuredEntity == null) { return transactionInformation.StartYear; }
-                    // CalculatedDateOfBirth().Value throws when there is no date of birth. The
-                    // Transaction version returns null in that case instead.
-                    return new DateTime(insuredEntity.CalculatedDateOfBirth().Value.Year, DATETIME_DEFAULT_MONTH, DATETIME_DEFAULT_DAY).AddYears(transactionInformation.StartAge.Value).Year;
+                    // When there is no date of birth, null is returned, as in the
+                    // Transaction version.
+                    DateTime? dob = insuredEntity.CalculatedDateOfBirth();
+                    if (dob == null) { return null; }
+                    return new DateTime(dob.Value.Year, DATETIME_DEFAULT_MONTH, DATETIME_DEFAULT_DAY).AddYears(transactionInformation.StartAge.Value).Year;
                 }
             }
             else { return transactionInformation.StartYear; }
