@@ -113,8 +113,8 @@ namespace FendeVan.Core.Workflows.Transactions.Helpers
 
             foreach (var coverage in coverages)
             {
-                // The result of DeleteCoverage is not awaited or checked here.
-                _deleteCoverageHelper.DeleteCoverage(dbContext, coverage, coverage.Policy);
+                // Each DeleteCoverage is waited on before the next starts; its result is not checked here.
+                _deleteCoverageHelper.DeleteCoverage(dbContext, coverage, coverage.Policy).GetAwaiter().GetResult();
             }
 
             return true;
