@@ -160,7 +160,7 @@ namespace FendeVan.Core.Workflows.Transactions.Helpers
 
             // PV Engine
             var dataProvider = _fendeVanKernel.TryGet<IDataProvider>();
-            var dataItemFromDataProvider = dataProvider.GetValue(policyId, "TotalPolicyDeathBenefitArray",
+            var dataItemFromDataProvider = dataProvider?.GetValue(policyId, "TotalPolicyDeathBenefitArray",
                 projectionYear);
 
             if (dataItemFromDataProvider != null && dataItemFromDataProvider.Value != null &&
