@@ -123,7 +123,7 @@ namespace FendeVan.Core.Workflows.Transactions.Helpers
             // If TransactionType is available, filter based on the TransactionType
             Models.ACORD2.Extensions.TransactionConfiguration transactionDefaults = transactionConfiguration.GetConfigurationSections()
                 .AsQueryable()
-                .FilterByTransactionTypes(transactionInformation.TransactionType, null, null)
+                .FilterByTransactionTypes(transactionInformation.TransactionType, transactionInformation.SubType, null)
                 .FirstOrDefault();
 
             // When no configured default matches the type, the entered details are kept as they
