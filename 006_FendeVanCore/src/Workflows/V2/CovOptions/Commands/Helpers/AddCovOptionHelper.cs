@@ -134,9 +134,9 @@ namespace FendeVan.Core.Workflows.V2.CovOptions.Commands.Helpers
             var covOptionProduct = await _availableCovOptionProductsHelper.Get(createParentCovOptionRequest.ParentCoverageProductCode, createParentCovOptionRequest.UniqueIdentifier);
 
             // Returns null when the policy already has a coverage with this parent product code,
-            // product code and short name that also has a ParentCoverageId. Without such a row, a
-            // repeat call inserts another coverage.
-            if (await dbContext.Coverages.AnyAsync(x => x.ParentCoverageProductProductCode == createParentCovOptionRequest.ParentCoverageProductCode && x.PolicyId == createParentCovOptionRequest.PolicyId && x.ProductCode == covOptionProduct.ProductCode && x.ShortName == covOptionProduct.ShortName && x.ParentCoverageId != null))
+            // product code and short name that has no ParentCoverageId, so a repeat call does not
+            // insert another parent coverage.
+            if (await dbContext.Coverages.AnyAsync(x => x.ParentCoverageProductProductCode == createParentCovOptionRequest.ParentCoverageProductCode && x.PolicyId == createParentCovOptionRequest.PolicyId && x.ProductCode == covOptionProduct.ProductCode && x.ShortName == covOptionProduct.ShortName && x.ParentCoverageId == null))
             {
                 return null;
             }
