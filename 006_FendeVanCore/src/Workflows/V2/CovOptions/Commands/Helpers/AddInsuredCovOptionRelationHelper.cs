@@ -26,12 +26,13 @@ namespace FendeVan.Core.Workflows.V2.CovOptions.Commands.Helpers
         {
             var dbContext = _dbContextFactory.Get();
 
-            // The existence check uses the insured type exactly as passed, including when it is
-            // null.
+            // The existence check uses the insured type that will be stored, so a null type
+            // matches the default type.
+            var effectiveInsuredType = insuredType ?? InsuredType.Other;
             var isExist = await dbContext.InsuredCoverages
                 .AnyAsync(x => x.InsuredId == insuredId 
                                && x.CoverageId == coverageId 
-                               && x.InsuredType == insuredType);
+                               && x.InsuredType == effectiveInsuredType);
 
             // If a matching link already exists, nothing is written and false is returned, so
             // callers can tell a new link from one that was already there.
@@ -42,7 +43,7 @@ namespace FendeVan.Core.Workflows.V2.CovOptions.Commands.Helpers
             {
                 InsuredId = insuredId,
                 CoverageId = coverageId,
-                InsuredType = insuredType ?? InsuredType.Other
+                InsuredType = effectiveInsuredType
             };
 
             dbContext.InsuredCoverages.Add(insuredCoverage);
