@@ -92,7 +92,7 @@ namespace FendeVan.Core.Workflows.V2.Coverages.Queries
 
             var task4 = indexOfCoverageHelper.GetCoveragesIndexAsync(query.PolicyId);
 
-            dbContext.Coverages.FilterByIsOwner()
+            await dbContext.Coverages.FilterByIsOwner()
                 .Where(x => x.CoverageType == CoverageType.Coverage && x.PolicyId == query.PolicyId)
                 .Select(x => new
                 {
