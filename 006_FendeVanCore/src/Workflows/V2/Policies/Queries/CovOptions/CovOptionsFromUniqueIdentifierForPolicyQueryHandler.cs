@@ -85,7 +85,7 @@ namespace FendeVan.Core.Workflows.V2.Policies.Queries.CovOptions
             await Task.WhenAll(applicableCovOptionsProductsGroupedByInsuredTask, covOptionProductsTask, covOptionInformationsTask, insuredsTask);
             var insureds = insuredsTask.Result;
             // Null when no available product matches the identifier; the per-insured block below
-            // then dereferences it for any insured who has applicable products.
+            // then leaves every insured out.
             commandResponse.OptionalBenefit = covOptionProductsTask.Result.Where(x => x.CovOptionProductIdentifier == query.UniqueIdentifier).Select(x => new PolicyOptionBenefitInformation
             {
                 UniqueIdentifier = x.CovOptionProductIdentifier,
@@ -105,9 +105,10 @@ namespace FendeVan.Core.Workflows.V2.Policies.Queries.CovOptions
                     FullName = $"{insuredInformation.FirstName} {insuredInformation.LastName}"
                 };
                 var covOptionInformations = await _covOptionsForInsuredQueryHelper.Get(insuredInformation.InsuredId, parentCoverageProductCode);
-                // An insured with no applicable products is left out of the response entirely,
-                // although the per-insured query above has already run for them.
-                if (!applicableCovOptionsProductsGroupedByInsuredTask.Result.ContainsKey(insuredInformation.InsuredId))
+                // An insured with no applicable products, or any insured when no benefit matched,
+                // is left out of the response entirely, although the per-insured query above has
+                // already run for them.
+                if (commandResponse.OptionalBenefit == null || !applicableCovOptionsProductsGroupedByInsuredTask.Result.ContainsKey(insuredInformation.InsuredId))
                 {
                     return;
                 }
