@@ -240,8 +240,8 @@ namespace FendeVan.Core.Workflows.V2.PolicyProducts.CovOptionProducts.Helpers
 
         /// <summary>
         /// Merges options that share an identifier and maturity age into one entry, keeping the
-        /// first one's plan fields and combining the underwriting classes of all of them; the
-        /// merged entry keeps no jurisdiction approvals.
+        /// first one's plan fields and combining the underwriting classes and jurisdiction
+        /// approvals of all of them.
         /// </summary>
         public List<CovOptionProduct> MergeCovOptionProductsGroupedByCoverageProducts(List<CovOptionProduct> covOptionProducts)
         {
@@ -265,6 +265,15 @@ namespace FendeVan.Core.Workflows.V2.PolicyProducts.CovOptionProducts.Helpers
                     var underwritingClassProductList =
                         covOptionProducts.Where(cop => AreCovOptionProductsEqual(cop, mergedCovOptionProduct)).SelectMany(cop => cop.UnderwritingClassProductList)
                             .ToList();
+
+                    // An option with no approvals is approved in every state, so then the merged
+                    // entry keeps none either.
+                    if (covOptionProducts.Where(cop => AreCovOptionProductsEqual(cop, mergedCovOptionProduct)).All(cop => cop.JurisdictionApprovalList.Any()))
+                    {
+                        mergedCovOptionProduct.JurisdictionApprovalList =
+                            covOptionProducts.Where(cop => AreCovOptionProductsEqual(cop, mergedCovOptionProduct)).SelectMany(cop => cop.JurisdictionApprovalList)
+                                .ToList();
+                    }
 
                     // If none of the equal products carries underwriting classes,
                     // UnderwritingClassProductList is left as the new object sets it.
@@ -535,16 +544,20 @@ namespace FendeVan.Core.Workflows.V2.PolicyProducts.CovOptionProducts.Helpers
             // differ from the input order between calls.
             var applicableInsuredCovOptionProducts = new ConcurrentBag<CovOptionProduct>();
 
-            // Every parallel iteration writes IssueAgeType on the same request object, so one
-            // product's filter call can run while another iteration has already set a different
-            // IssueAgeType.
+            // Every parallel iteration writes IssueAgeType on the same request object, so the
+            // write and the filter call are done under one lock per product.
+            var requestLock = new object();
+
             Parallel.ForEach(covOptionProducts, (covOptionProduct) =>
             {
-                underwritingClassProductInsuredRequest.IssueAgeType = ((CovOptionProductOLifEExtension)covOptionProduct.OLifEExtension).CovOptionProductConfiguration.IssueAgeType.GetValueOrDefault();
-
-                if (insuredFilter.IsApplicable(covOptionProduct.UnderwritingClassProductList, underwritingClassProductInsuredRequest))
+                lock (requestLock)
                 {
-                    applicableInsuredCovOptionProducts.Add(covOptionProduct);
+                    underwritingClassProductInsuredRequest.IssueAgeType = ((CovOptionProductOLifEExtension)covOptionProduct.OLifEExtension).CovOptionProductConfiguration.IssueAgeType.GetValueOrDefault();
+
+                    if (insuredFilter.IsApplicable(covOptionProduct.UnderwritingClassProductList, underwritingClassProductInsuredRequest))
+                    {
+                        applicableInsuredCovOptionProducts.Add(covOptionProduct);
+                    }
                 }
             });
 
