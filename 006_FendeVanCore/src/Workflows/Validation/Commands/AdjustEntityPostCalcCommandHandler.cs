@@ -57,7 +57,7 @@ namespace FendeVan.Core.Workflows.Validation.Commands
         [UsageMetric(Engines.UsageMetrics.Constants.UsageMetricType.AdjustementMessage)]
         public virtual async Task<AdjustEntityPostCalcCommandResponse> HandleAsync(AdjustEntityPostCalcCommand command)
         {
-            // Adjusted starts as false, and no path in this handler sets it to true.
+            // Adjusted starts as false and is set to true once an adjustment is saved.
             var response = new AdjustEntityPostCalcCommandResponse { PolicyId = command.PolicyId, Adjusted = false };
             var dbContext = dbContextFactory.Get(SchemaName.Common);                      
             // Coverages, insureds and each coverage's insured links are loaded eagerly in one
@@ -133,6 +133,10 @@ namespace FendeVan.Core.Workflows.Validation.Commands
                 else
                 {
                     // Verify calc flag key "Flag_CoverageSolveOverrideAmount" and could be some other key in future,
+                    if (!illustrationResponseFlagsQueryResponse.Adjustments.ContainsKey(item.Key))
+                    {
+                        continue;
+                    }
                     decimal basicAmountValue = 0;
                     // The adjustment is a text value. It is parsed with the UI culture, so the
                     // decimal separator depends on the server's culture. If it fails to parse, the
@@ -148,6 +152,7 @@ namespace FendeVan.Core.Workflows.Validation.Commands
 
                 // Update adjusted calculated entity into database.
                 await dbContext.SaveChangesAsync();
+                response.Adjusted = true;
 
                 // Notify client about the adjustment if client connected
                 if (command.ConnectionId == null)
@@ -171,7 +176,7 @@ namespace FendeVan.Core.Workflows.Validation.Commands
                 else if (!(item.Key.Equals("Flag_ADBLimitsExceeded") || item.Key.Equals("Flag_GIBLimitsExceeded")))
                 {
                     // Reading Adjustments by key here assumes the key is present. The check above
-                    // only proves that when no insured-level adjustments exist.
+                    // in the base amount branch ensures it.
                     await CalcAdjustmentNotification(command, policyEntity, illustrationResponseFlagsQueryResponse.Adjustments[item.Key], item.Key, validationMessage);
 
                     // Once the base amount changes, the solved amount is read back and sent as the
