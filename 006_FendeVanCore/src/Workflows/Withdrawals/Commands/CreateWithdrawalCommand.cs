@@ -70,7 +70,7 @@ namespace FendeVan.Core.Workflows.Withdrawals.Commands
 
 			// Loan interest rate rows share the Withdrawal type but are settings, not entries, so
 			// they do not count toward the limit or serve as the previous entry.
-			var withdrawals = policy.Transactions.Where(ct => ct.TransactionType == TransactionType.Withdrawal && ct.SubType != TransactionSubType.LoanInterestRate).ToList();
+			var withdrawals = policy.Transactions.Where(ct => (ct.TransactionType == TransactionType.Withdrawal || ct.TransactionType == TransactionType.Loan) && ct.SubType != TransactionSubType.LoanInterestRate).ToList();
 			if (withdrawals.Any())
 			{
 				WithdrawalInformation withdrawal = null;
