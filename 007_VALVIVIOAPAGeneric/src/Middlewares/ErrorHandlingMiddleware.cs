@@ -54,7 +54,7 @@ namespace VALVIVIO.APA.Generic.Middlewares
 
                 // Any 400 to 599 status is rewritten here, so the branch below is reached only for
                 // statuses this check already excluded.
-                if (context.Response.StatusCode >= 400 && context.Response.StatusCode < 600)
+                if (!context.Response.HasStarted && context.Response.StatusCode >= 400 && context.Response.StatusCode < 600)
                 {
                     // The status is cast directly; a code with no enum name gives its number as
                     // the message, for example 499 gives "499".
