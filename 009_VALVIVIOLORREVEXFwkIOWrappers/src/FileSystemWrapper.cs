@@ -214,6 +214,12 @@ namespace VALVIVIO.LORREVEX.Fwk.IOWrappers
             watcher.Renamed += renamedHandler;
             // Events are raised only from here on.
             watcher.EnableRaisingEvents = true;
+            // The file may have appeared before the watcher started.
+            if (File.Exists(path))
+            {
+                tcs.TrySetResult(true);
+                watcher.Dispose();
+            }
 
 
 
