@@ -49,6 +49,8 @@ namespace VALVIVIO.LORREVEX.Fwk.IOWrappers
         /// </summary>
         public void CommencerTransaction()
         {
+            if (ConnectionOuverte())
+                _connection.Close();
             _connection = new SqlConnection(_connectionString);
             _connection.Open();
             _transaction = _connection.BeginTransaction();
@@ -59,6 +61,7 @@ namespace VALVIVIO.LORREVEX.Fwk.IOWrappers
             if (_transaction != null)
             {
                 _transaction.Commit();
+                _transaction = null;
                 _connection.Close();
             }
         }
@@ -68,6 +71,7 @@ namespace VALVIVIO.LORREVEX.Fwk.IOWrappers
             if (_transaction != null)
             {
                 _transaction.Rollback();
+                _transaction = null;
                 _connection.Close();
             }
         }
