@@ -207,7 +207,10 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.SecurityTokenService
         {
             RequestSecurityToken requestSecurityToken = GetRequestSecurityToken(audience, requestClaims, actAs, tokenType);
             // Each fetch builds a new channel factory and channel.
-            return CreateChannelFactoryWithWindowsBinding(new EndpointAddress(stsUri, identity, new AddressHeader[0])).CreateChannel().Issue(requestSecurityToken);
+            using (WSTrustChannelFactory factory = CreateChannelFactoryWithWindowsBinding(new EndpointAddress(stsUri, identity, new AddressHeader[0])))
+            {
+                return factory.CreateChannel().Issue(requestSecurityToken);
+            }
         }
 
         private static SecurityToken GetSecurityTokenFromAuth(string username, string password, string urlAuth, SecurityToken actAs, RequestClaimCollection requestClaims, SecurityTokenType tokenType)
@@ -220,7 +223,10 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.SecurityTokenService
             // are added here.
             EndpointAddress address = new EndpointAddress($"https://{urlAuth}/issue/wstrust/mixed/username");
 
-            return CreateChannelFactoryWithUserNameBinding(username, password, address).CreateChannel().Issue(requestSecurityToken);
+            using (WSTrustChannelFactory factory = CreateChannelFactoryWithUserNameBinding(username, password, address))
+            {
+                return factory.CreateChannel().Issue(requestSecurityToken);
+            }
         }
 
         private static RequestSecurityToken GetRequestSecurityToken(Uri audience, RequestClaimCollection requestClaims, SecurityToken token, SecurityTokenType tokenType = SecurityTokenType.ActAs)
