@@ -78,9 +78,9 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Utility
             {
                 lock (_lock)
                 {
-                    // This returns the live key collection, not a copy, so enumerating it after
-                    // the lock is released is unsynchronized with other writers.
-                    return _dictionary.Keys;
+                    // This returns a copy of the key collection taken under the lock, so enumerating
+                    // it afterwards does not race with other writers.
+                    return new System.Collections.Generic.List<TKey>(_dictionary.Keys);
                 }
             }
         }
@@ -108,8 +108,8 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Utility
             {
                 lock (_lock)
                 {
-                    // As with Keys, the live value collection escapes the lock.
-                    return _dictionary.Values;
+                    // As with Keys, a copy of the value collection is taken under the lock.
+                    return new System.Collections.Generic.List<TValue>(_dictionary.Values);
                 }
             }
         }
