@@ -186,9 +186,9 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Web
             utilisateur.FonctionnalitesPermises = ObtenirFonctionnalite(claims);
             utilisateur.Nom = EncoderChaineCaractere(GetClaimValue(claims, VALVIVIOClaimTypes.NomFamilleUsager));
             // Only the first 11 characters of the Name claim are kept when DomaineOrigine is set;
-            // a Name shorter than 11 characters makes Remove throw, and a missing Name claim gives
-            // a null reference.
-            utilisateur.PDO = string.IsNullOrEmpty(utilisateur.DomaineOrigine) ? string.Empty : GetClaimValue(claims, System.Security.Claims.ClaimTypes.Name).Remove(11);
+            // a shorter Name is kept whole, and a missing Name claim gives an empty string.
+            string nomClaim = GetClaimValue(claims, System.Security.Claims.ClaimTypes.Name) ?? string.Empty;
+            utilisateur.PDO = string.IsNullOrEmpty(utilisateur.DomaineOrigine) ? string.Empty : (nomClaim.Length > 11 ? nomClaim.Remove(11) : nomClaim);
             utilisateur.Prenom = EncoderChaineCaractere(GetClaimValue(claims, VALVIVIOClaimTypes.PrenomUsager));
             utilisateur.NomDomaineAccesWeb = EncoderChaineCaractere(GetClaimValue(claims, VALVIVIOClaimTypes.NomDomaineAccesWeb));
             var jsonSerializer = new JavaScriptSerializer();
