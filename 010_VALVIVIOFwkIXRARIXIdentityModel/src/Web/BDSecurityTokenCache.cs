@@ -343,6 +343,34 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Web
             }
         }
 
+        // Mettre à jour le token dans la cache
+        private bool UpdateSecretTokenCache(string contextId, string keyGeneration, string endPointId, SessionSecurityToken value)
+        {
+            try
+            {
+                using (SqlConnection connection = new SqlConnection(ConfigurationManager.ConnectionStrings["SecurityTokenCache"].ConnectionString))
+                using (SqlCommand command = new SqlCommand("UPDATE SEST0101_SECRT_TOKN_CACH SET TOKN_CONTN = @TOKN_CONTN WHERE CONTX_ID = @CONTX_ID AND KEY_GENRT = @KEY_GENRT AND END_POINT_ID = @END_POINT_ID", connection))
+                {
+                    command.Parameters.Add("@TOKN_CONTN", SqlDbType.Binary);
+                    command.Parameters["@TOKN_CONTN"].Value = new SessionSecurityTokenSerializer().Serialize(value);
+                    command.Parameters.Add("@CONTX_ID", SqlDbType.VarChar, 32);
+                    command.Parameters["@CONTX_ID"].Value = contextId;
+                    command.Parameters.Add("@KEY_GENRT", SqlDbType.VarChar, 32);
+                    command.Parameters["@KEY_GENRT"].Value = keyGeneration;
+                    command.Parameters.Add("@END_POINT_ID", SqlDbType.VarChar, 50);
+                    command.Parameters["@END_POINT_ID"].Value = endPointId;
+
+                    connection.Open();
+                    return command.ExecuteNonQuery() > 0;
+                }
+            }
+            catch (Exception ex)
+            {
+                Tracing.Error(MethodBase.GetCurrentMethod().Name, ex, "Erreur sur la BD SecurityTokenCache");
+                return false;
+            }
+        }
+
         // Supprimer le token de la cache
         private bool DeleteSecretTokenCache(string contextId, string keyGeneration, string endPointId)
         {
@@ -644,12 +672,15 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Web
             SessionSecurityTokenCacheKey sessionSecurityTokenCacheKey = key;
             SessionSecurityToken sessionSecurityToken = null;
 
-            // Existing entries are left unchanged, so despite the name this never updates a stored
-            // token; a key reachable only through a mapping also counts as existing.
+            // An existing row for this key gets the new token; a key reachable only through a
+            // mapping has no row of its own, so one is inserted for it.
             if (TryGetEntry(sessionSecurityTokenCacheKey, ref sessionSecurityToken))
             {
                 Tracing.Information(MethodBase.GetCurrentMethod().Name, "La clé (contextId:={0};keyGeneration:={1};endPointId:={2}) éxiste déjà dans la cache.", contextId, keyGeneration, endPointId);
-                return;
+                if (UpdateSecretTokenCache(contextId, keyGeneration, endPointId, value))
+                {
+                    return;
+                }
             }
 
             // expiryTime is not stored; only the creation time is written.
