@@ -42,13 +42,13 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Web
             // reading reverses it. Compressing after encryption would gain nothing.
             list.Add(new DeflateCookieTransform());
             // The service certificate must hold a private key for signing and decryption.
-            list.Add(new RsaSignatureCookieTransform(FederatedAuthentication.FederationConfiguration.ServiceCertificate));
-            list.Add(new RsaEncryptionCookieTransform(FederatedAuthentication.FederationConfiguration.ServiceCertificate));
+            list.Add(new RsaSignatureCookieTransform(args.FederationConfiguration.ServiceCertificate));
+            list.Add(new RsaEncryptionCookieTransform(args.FederationConfiguration.ServiceCertificate));
             transformHandler = new SessionSecurityTokenHandler(list.AsReadOnly());
 
             // Replaces the default session token handler, so session cookies from before the
             // change can no longer be read.
-            FederatedAuthentication.FederationConfiguration.IdentityConfiguration.SecurityTokenHandlers.AddOrReplace(transformHandler);
+            args.FederationConfiguration.IdentityConfiguration.SecurityTokenHandlers.AddOrReplace(transformHandler);
         }
 
         #endregion
