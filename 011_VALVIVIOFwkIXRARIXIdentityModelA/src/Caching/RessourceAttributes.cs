@@ -58,6 +58,7 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization.Caching
 
                 try
                 {
+                    if (mListeRessourcesInformations == null) continue;
 
                     // A name present in several applications resolves to whichever list the
                     // dictionary enumerates first.
@@ -112,6 +113,11 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization.Caching
                     ObtenirInfosRessource(codeApplication);
 
                 }
+            }
+            catch
+            {
+                mListeRessourcesInformations = null;
+                throw;
             }
             finally
             {
