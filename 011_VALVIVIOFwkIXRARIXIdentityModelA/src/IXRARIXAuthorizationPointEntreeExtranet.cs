@@ -192,8 +192,8 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
 
     /// <summary>
     /// Same traversal as ObtenirAutorisationPTERecursif_341 but without the functional relationship
-    /// check. Both variants recurse into this one, so the restriction in the _341 variant applies
-    /// only when the first pass authorizes everything.
+    /// check. Each variant recurses into itself, so the restriction in the _341 variant applies
+    /// at whichever level authorizes everything.
     /// </summary>
     private void ObtenirAutorisationPTERecursif(string typeAcces, string codeUsager, string codeApplication, DroitAccesApplicationEntityCollection listeDroitAccesApplc, List<PointEntreeSystemeEntity> pointsEntreeOriginaux, List<PointEntreeSystemeEntity> pointsEntree, List<PointEntreeSystemeEntity> pointsEntreeAutorisationTotal, List<HierarchiePointEntreeEntity> listeHierarchiePTE, ref bool indObtenirHierarchiePTE, ref bool indAutorise, List<MessageEntity> messages)
     {
@@ -246,9 +246,9 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
         if (listeHierarchiePTE == null)
           return;
         Tracing.Information(MethodBase.GetCurrentMethod().Name, "Gestion de la hiérarchie des points d'entrée.", new object[0]);
-        // Only entries not yet flagged IndAutorise climb a level; entries granted in an earlier
-        // pass keep their flag because the originals are mutated in place.
-        pointsEntreeNonAutorises = pointsEntree.FindAll((Predicate<PointEntreeSystemeEntity>) (pteRecherche => !pteRecherche.IndAutorise));
+        // Only entries whose matching original is not yet flagged IndAutorise climb a level;
+        // entries granted in an earlier pass keep their flag because the originals are mutated in place.
+        pointsEntreeNonAutorises = pointsEntree.FindAll((Predicate<PointEntreeSystemeEntity>) (pteRecherche => !pointsEntreeOriginaux.Exists((Predicate<PointEntreeSystemeEntity>) (pteOriginal => pteOriginal.IndAutorise && Operators.CompareString(pteOriginal.CleSysteme, pteRecherche.CleSysteme, false) == 0 && Operators.CompareString(pteOriginal.CodeTypePointEntree, pteRecherche.CodeTypePointEntree, false) == 0 && pteOriginal.IdSysteme == pteRecherche.IdSysteme))));
         List<PointEntreeSystemeEntity> superieurListe = this.ObtenirListePTESuperieur(pointsEntreeNonAutorises, listeHierarchiePTE, pointsEntreeOriginaux);
         if (superieurListe.Count <= 0)
           return;
@@ -307,13 +307,13 @@ namespace VALVIVIO.Fwk.IXRARIX.IdentityModel.Authorization
         if (listeHierarchiePTE == null)
           return;
         Tracing.Information(MethodBase.GetCurrentMethod().Name, "Gestion de la hiérarchie des points d'entrée.", new object[0]);
-        pointsEntreeNonAutorises = pointsEntree.FindAll((Predicate<PointEntreeSystemeEntity>) (pteRecherche => !pteRecherche.IndAutorise));
+        pointsEntreeNonAutorises = pointsEntree.FindAll((Predicate<PointEntreeSystemeEntity>) (pteRecherche => !pointsEntreeOriginaux.Exists((Predicate<PointEntreeSystemeEntity>) (pteOriginal => pteOriginal.IndAutorise && Operators.CompareString(pteOriginal.CleSysteme, pteRecherche.CleSysteme, false) == 0 && Operators.CompareString(pteOriginal.CodeTypePointEntree, pteRecherche.CodeTypePointEntree, false) == 0 && pteOriginal.IdSysteme == pteRecherche.IdSysteme))));
         List<PointEntreeSystemeEntity> superieurListe = this.ObtenirListePTESuperieur(pointsEntreeNonAutorises, listeHierarchiePTE, pointsEntreeOriginaux);
         if (superieurListe.Count <= 0)
           return;
-        // Later levels go through the variant without the restriction check, so a grant reached by
-        // climbing the hierarchy skips VerifierRestrictionAccesFonctionnalite.
-        this.ObtenirAutorisationPTERecursif(typeAcces, codeUsager, codeApplication, listeDroitAccesApplc, pointsEntreeOriginaux, superieurListe, pointsEntreeAutorisationTotal, listeHierarchiePTE, ref indObtenirHierarchiePTE, ref indAutorise, messages);
+        // Later levels go through this same variant, so a grant reached by climbing the
+        // hierarchy is also checked by VerifierRestrictionAccesFonctionnalite.
+        this.ObtenirAutorisationPTERecursif_341(typeAcces, codeUsager, codeApplication, ressource, listeDroitAccesApplc, pointsEntreeOriginaux, superieurListe, pointsEntreeAutorisationTotal, listeHierarchiePTE, ref indObtenirHierarchiePTE, ref indAutorise, messages);
       }
     }
 
