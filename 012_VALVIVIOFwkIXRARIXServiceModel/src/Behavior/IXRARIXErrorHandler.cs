@@ -53,10 +53,10 @@ namespace VALVIVIO.Fwk.IXRARIX.ServiceModel.Behavior
                                 if (error.GetType().GetGenericArguments()[0].Equals(ex.DetailType))
                                 {
                                     // Journaliser l'exception
-                                    Tracing.Erreur(MethodBase.GetCurrentMethod().Name, error, string.Format("Message : {0}{1}FaultException : {2}{3}StackTrace : {4}", error.Message, Environment.NewLine, fault.ToString(), Environment.NewLine, error.StackTrace));
+                                    Tracing.Erreur(MethodBase.GetCurrentMethod().Name, error, string.Format("Message : {0}{1}FaultException : {2}{3}StackTrace : {4}", error.Message, Environment.NewLine, Convert.ToString(fault), Environment.NewLine, error.StackTrace));
 
                                     // Remplir le context du journal implicitement
-                                    Journalisation.JournalContext.Current.Journal.Exception = string.Format("<Message>{0}</Message><FaultException>{1}</FaultException><StackTrace>{2}</StackTrace>", error.Message, fault.ToString(), error.StackTrace);
+                                    Journalisation.JournalContext.Current.Journal.Exception = string.Format("<Message>{0}</Message><FaultException>{1}</FaultException><StackTrace>{2}</StackTrace>", error.Message, Convert.ToString(fault), error.StackTrace);
                                     // A typed fault declared by some operation is treated as an
                                     // application result, so it sets the applicative return code
                                     // and leaves the technical return code untouched.
