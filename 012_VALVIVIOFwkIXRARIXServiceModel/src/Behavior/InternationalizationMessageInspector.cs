@@ -84,10 +84,9 @@ namespace VALVIVIO.Fwk.IXRARIX.ServiceModel.Behavior
                         // MustUnderstand header.
                         request.Headers.UnderstoodHeaders.Add(request.Headers[index]);
 
-                        // The non-short-circuit operators evaluate both comparisons; a null locale
-                        // passes this test, and GetCultureInfo then throws, so the catch below
-                        // turns it into fault 1000.
-                        if (string.Compare(header.locale, "$default", true) != 0 & string.Compare(header.locale, "$neutral", true) != 0)
+                        // The non-short-circuit operators evaluate all comparisons; a null or empty
+                        // locale fails this test and falls to the fr-ca default below.
+                        if (string.Compare(header.locale, "$default", true) != 0 & string.Compare(header.locale, "$neutral", true) != 0 & !string.IsNullOrEmpty(header.locale))
                         {
                             Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo(header.locale);
                             if (!string.IsNullOrEmpty(header.localeUI))
