@@ -22,7 +22,7 @@ namespace VALVIVIO.Fwk.IXRARIX.ServiceModel
 		{
 			return new System.ServiceModel.FaultException<System.ApplicationException>(new System.ApplicationException("Erreur interne. Veuillez contacter votre administrateur pour plus de détails."),
 																					   new System.ServiceModel.FaultReason("Erreur interne. Veuillez contacter votre administrateur pour plus de détails."),
-																					   System.ServiceModel.FaultCode.CreateSenderFaultCode(System.ServiceModel.FaultCode.CreateSenderFaultCode(ErreurInterneFaultCodeName, IEDANamespace)));
+																					   System.ServiceModel.FaultCode.CreateSenderFaultCode(new System.ServiceModel.FaultCode(ErreurInterneFaultCodeName, IEDANamespace)));
 		}
 
 	}
