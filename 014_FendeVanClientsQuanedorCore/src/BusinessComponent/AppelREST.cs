@@ -50,7 +50,14 @@ namespace FendeVan.Clients.Quanedor.Core.BusinessComponent
                     string msg = ex.GetResponseStringAsync().GetAwaiter().GetResult();
                     // The error body is expected to match RetourErreurHttpResponse; Post does not
                     // read it, so Post failures carry no message.
-                    retour.Message = DeserializeObject<RetourErreurHttpResponse>(msg)?.Message;
+                    try
+                    {
+                        retour.Message = DeserializeObject<RetourErreurHttpResponse>(msg)?.Message;
+                    }
+                    catch (JsonException)
+                    {
+                        retour.Message = msg;
+                    }
                 }
 
                 if (_log != null)
