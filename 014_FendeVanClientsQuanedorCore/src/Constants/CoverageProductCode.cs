@@ -37,7 +37,7 @@ namespace FendeVan.Clients.Quanedor.Core.Constants
         /// </summary>
         public const FendeVan.Core.Models.Constants.CoverageProductCode VU_ProtectionAccident = (FendeVan.Core.Models.Constants.CoverageProductCode)1037429001;
         public const FendeVan.Core.Models.Constants.CoverageProductCode VU_MortEtMutilationAccidentelleOuPerteUsage = (FendeVan.Core.Models.Constants.CoverageProductCode)1037429004;
-        public const FendeVan.Core.Models.Constants.CoverageProductCode VU_MutilationAccidentelleOuPerteUsage = (FendeVan.Core.Models.Constants.CoverageProductCode)1037429004;
+        public const FendeVan.Core.Models.Constants.CoverageProductCode VU_MutilationAccidentelleOuPerteUsage = (FendeVan.Core.Models.Constants.CoverageProductCode)1037429003;
         public const FendeVan.Core.Models.Constants.CoverageProductCode VU_GarantieAssurabilite = (FendeVan.Core.Models.Constants.CoverageProductCode)1037429007;
         public const FendeVan.Core.Models.Constants.CoverageProductCode VU_GarantieAssurabiliteEntreprise = (FendeVan.Core.Models.Constants.CoverageProductCode)1037429008;
         public const FendeVan.Core.Models.Constants.CoverageProductCode VU_VersementMensuelInvalidite = (FendeVan.Core.Models.Constants.CoverageProductCode)1037429012;
