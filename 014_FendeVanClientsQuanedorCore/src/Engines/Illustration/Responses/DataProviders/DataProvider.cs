@@ -172,7 +172,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Responses.DataProv
 
             foreach (var key in calcKeys)
             {
-                var r = GetScalarValueForCalcVariable(calcResponse, EntityType.Policy, key);
+                var r = calcResponse != null ? GetScalarValueForCalcVariable(calcResponse, EntityType.Policy, key) : null;
                 // Each stored value must be an IList whose items unbox as decimal; a key with no
                 // result yields an empty list rather than being left out, so callers always get
                 // one entry per requested key.
