@@ -53,10 +53,10 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Responses.Helpers.
                     // name per language.
                     var nomDesignations = businessCardEx.IPA_DesignationPro.IPADesignationsProNoms.FindAll(c => c.IPA_DesignationProId == businessCardEx.IPA_DesignationProId.Value).ToList();
 
-                    // Find returns null when no name exists for the language, and reading IPA_Nom
-                    // then throws.
-                    titreFr = nomDesignations.Find(x => x.IPA_CodeLangue == "fr").IPA_Nom;
-                    titreEn = nomDesignations.Find(x => x.IPA_CodeLangue == "en").IPA_Nom;
+                    // Find returns null when no name exists for the language, and the title
+                    // is then left empty.
+                    titreFr = nomDesignations.Find(x => x.IPA_CodeLangue == "fr")?.IPA_Nom ?? string.Empty;
+                    titreEn = nomDesignations.Find(x => x.IPA_CodeLangue == "en")?.IPA_Nom ?? string.Empty;
                 }
                 // Both title elements are always written, empty when no designation is set.
                 result.Add(new XElement("TitreFr", titreFr));
