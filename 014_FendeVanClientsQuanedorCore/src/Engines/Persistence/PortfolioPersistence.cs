@@ -128,9 +128,12 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Persistence
             var sourceIPAPlacements = sourceDbContext.DbSet<IPAPlacement>()
                     .AsNoTracking().Where(p => p.IPAPolicyEx.PortfolioId == persistPortfolioRequest.PortfolioId);
 
-            // First() throws when the portfolio has no policies; the placement handler is chosen
+            // Skipped when the portfolio has no policies; the placement handler is chosen
             // from the first policy.
-            await _persistenceFactory.GetInstance<IEntityPersistence<IPAPlacement>>(sourcePortfolio.Policies.First()).CopyEntities(destinationDbContext, sourceIPAPlacements, destinationIPAPlacements);
+            if (sourcePortfolio.Policies.Any())
+            {
+                await _persistenceFactory.GetInstance<IEntityPersistence<IPAPlacement>>(sourcePortfolio.Policies.First()).CopyEntities(destinationDbContext, sourceIPAPlacements, destinationIPAPlacements);
+            }
 
 
             //Copie des parcipants
