@@ -70,7 +70,8 @@ namespace FendeVan.Core.Workflows.Reports.Commands
                 // stays false.
                 if (runIllustrationCommandResponse.HasError())
                 {
-                    commandResponse.Messages = runIllustrationCommandResponse.Data.Messages;
+                    if (runIllustrationCommandResponse.Data != null)
+                        commandResponse.Messages = runIllustrationCommandResponse.Data.Messages;
                     return commandResponse;
                 }
                 // The calculation's own verdict replaces validation's result here.
