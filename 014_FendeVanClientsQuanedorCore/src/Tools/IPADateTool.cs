@@ -177,12 +177,13 @@ namespace FendeVan.Clients.Quanedor.Core.Tools
         }
 
         /// <summary>
-        /// True when the birthday in endDate's year falls within startDate to endDate; a birthday
-        /// later in that year than endDate gives a negative distance and also counts as true.
+        /// True when the last birthday on or before endDate falls within startDate to endDate.
         /// </summary>
         public bool BirthdayIncludedBetween(DateTime birthDate, DateTime startDate, DateTime endDate)
         {
             var dob = birthDate.AddYears(endDate.Year - birthDate.Year);
+            if (dob > endDate)
+                dob = dob.AddYears(-1);
 
             return (endDate - dob).TotalDays <= (endDate - startDate).TotalDays;
         }
