@@ -54,10 +54,10 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.BusinessCards
                 // A name in the requested language is preferred. When none exists, any name for
                 // the centre is taken. If the centre has no names at all, the result stays null.
                 if (context.IPACentreFinancierNom.Count(b => b.IPA_CentreFinancierId == centreFinancier.IPA_CentreFinancierId
-                    && b.IPA_CodeLangue.Equals(query.CodeLangue, StringComparison.OrdinalIgnoreCase)) > 0)
+                    && b.IPA_CodeLangue.ToUpper() == query.CodeLangue.ToUpper()) > 0)
                 {
                     centreFinancierNom = context.IPACentreFinancierNom.FirstOrDefault(b => b.IPA_CentreFinancierId == centreFinancier.IPA_CentreFinancierId
-                        && b.IPA_CodeLangue.Equals(query.CodeLangue, StringComparison.OrdinalIgnoreCase));
+                        && b.IPA_CodeLangue.ToUpper() == query.CodeLangue.ToUpper());
                 }
                 else
                 {
@@ -65,7 +65,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.BusinessCards
                 }
             }
 
-            var reseau = context.IPAReseau.FirstOrDefault(b => b.IPA_ReseauId == agentX.IPA_ReseauId);
+            var reseau = agentX == null ? null : context.IPAReseau.FirstOrDefault(b => b.IPA_ReseauId == agentX.IPA_ReseauId);
             // This starts as an empty name rather than null, so the designation lookup below still
             // runs when no network row is found. A network with no names at all sets it to null.
             IPAReseauNom reseauNom = new IPAReseauNom();
@@ -74,10 +74,10 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.BusinessCards
                 // This uses the same rule as the centre name: the requested language first, then
                 // any language.
                 if (context.IPAReseauNom.Count(b => b.IdReseau == reseau.IPA_ReseauId
-                    && b.IPA_CodeLangue.Equals(query.CodeLangue, StringComparison.OrdinalIgnoreCase)) > 0)
+                    && b.IPA_CodeLangue.ToUpper() == query.CodeLangue.ToUpper()) > 0)
                 {
                     reseauNom = context.IPAReseauNom.FirstOrDefault(b => b.IdReseau == reseau.IPA_ReseauId
-                        && b.IPA_CodeLangue.Equals(query.CodeLangue, StringComparison.OrdinalIgnoreCase));
+                        && b.IPA_CodeLangue.ToUpper() == query.CodeLangue.ToUpper());
                 }
                 else
                 {
