@@ -67,6 +67,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Insureds.Queries
                         Smoker = insured.TobaccoUse,
                         Age = insured.Participant.Age,
                         Gender =  insured.Participant.Gender,
+                        BirthDate = insured.Participant.DateOfBirth,
                         UnderwritingRiskClass = insured.UwClass.ToString()
                     })
                     .First()
