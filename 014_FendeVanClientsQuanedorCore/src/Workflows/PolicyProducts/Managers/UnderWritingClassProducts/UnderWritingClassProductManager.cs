@@ -26,6 +26,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Managers.Under
 		private readonly IACoreModel.DatabaseContexts.IFendeVanDbContextFactory _dbContextFactory;
 		private readonly IProduitProtection _serviceProduitProtection;
 		private readonly IProduitPolice _serviceProduitPolice;
+		private readonly PolicyProduct _overridePolicyProduct;
 
 		public UnderWritingClassProductManager(
 			IACoreModel.DatabaseContexts.IFendeVanDbContextFactory dbContextFactory,
@@ -42,6 +43,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Managers.Under
 		public UnderWritingClassProductManager(IACoreModel.DatabaseContexts.IFendeVanDbContextFactory dbContextFactory, PolicyProduct overridePolicyProduct)
 		{
 			_dbContextFactory = dbContextFactory;
+			_overridePolicyProduct = overridePolicyProduct;
 		}
 
 		/// <summary>
@@ -69,7 +71,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Managers.Under
             // The product family is looked up with the policy's own EstCotationSpeciale flag. The
             // estCotationSpeciale parameter only decides lives-type filtering, so the two flags
             // can differ.
-            var policyProduct = InnerGetPolicyProduct(_serviceProduitProtection.ObtenirFamille(coverage.ProductCode, ((IPAPolicyEx)coverage.Policy).EstCotationSpeciale).Donnees);
+            var policyProduct = _overridePolicyProduct ?? InnerGetPolicyProduct(_serviceProduitProtection.ObtenirFamille(coverage.ProductCode, ((IPAPolicyEx)coverage.Policy).EstCotationSpeciale).Donnees);
 
             var underwritingClassProduct = InnerRetrieveAvailableUnderWritingClassProductForCoverageProduct(coverage, policyProduct, estCotationSpeciale);
             underwritingClassProduct = underwritingClassProduct.Where(w => ((montant == null) || ((w.MinIssueAmt <= montant) && (w.MaxIssueAmt >= montant))) && (w.TobaccoPremiumBasis.Value == "Smoker") == estFumeur);
@@ -89,7 +91,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.PolicyProducts.Managers.Under
                                     .Include(c => c.InsuredCoverages.Select(ic => ic.Insured))
                                     .Include(c => c.Policy)
                                     .FirstOrDefault() as IPACoverageEx;
-            var policyProduct = InnerGetPolicyProduct(_serviceProduitProtection.ObtenirFamille(coverage.ProductCode, ((IPAPolicyEx)coverage.Policy).EstCotationSpeciale).Donnees);
+            var policyProduct = _overridePolicyProduct ?? InnerGetPolicyProduct(_serviceProduitProtection.ObtenirFamille(coverage.ProductCode, ((IPAPolicyEx)coverage.Policy).EstCotationSpeciale).Donnees);
             return InnerRetrieveAvailableUnderWritingClassProductForCoverageProduct(coverage, policyProduct, estCotationSpeciale);            
         }
 
