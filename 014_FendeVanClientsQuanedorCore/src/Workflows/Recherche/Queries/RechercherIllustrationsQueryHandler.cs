@@ -109,7 +109,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Recherche.Queries
                 PremierAssureFirstName = c.Portfolio.Policies.FirstOrDefault().Insureds.FirstOrDefault().Participant.FirstName,
                 PremierAssureLastName = c.Portfolio.Policies.FirstOrDefault().Insureds.FirstOrDefault().Participant.LastName,
                 PremierAssureInitiale = c.Portfolio.Policies.FirstOrDefault().Insureds.FirstOrDefault().Participant.MiddleName,
-                RaisonSocialeNom = (c.Portfolio.Policies.FirstOrDefault() as IPAPolicyEx).IPA_PersonnesMorales.Any(p => p.IPA_EstPreneur) ? (c.Portfolio.Policies.FirstOrDefault() as IPAPolicyEx).IPA_PersonnesMorales.FirstOrDefault().IPA_RaisonSocialeNom : String.Empty,
+                RaisonSocialeNom = (c.Portfolio.Policies.FirstOrDefault() as IPAPolicyEx).IPA_PersonnesMorales.Any(p => p.IPA_EstPreneur) ? (c.Portfolio.Policies.FirstOrDefault() as IPAPolicyEx).IPA_PersonnesMorales.FirstOrDefault(p => p.IPA_EstPreneur).IPA_RaisonSocialeNom : String.Empty,
                 PolicyProductCode = c.Portfolio.Policies.Select(p => p.PolicyProductCode).FirstOrDefault(),
                 PolicyId = c.Portfolio.Policies.Select(p => p.PolicyId).FirstOrDefault(),
                 RepresentantFirstName = c.Portfolio.BusinessCard.FirstName,
