@@ -92,7 +92,9 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Reports.Commands
                 }
 
                 // Disable calculation results if commission override is updated
-                bool calcResultsAreUpToDate = command.ModelFieldName != nameof(reportToUpdate.CommissionOverride) && reportToUpdate.Policy.CalcResultsAreUpToDate;
+                bool calcResultsAreUpToDate = command.ModelFieldName != nameof(reportToUpdate.CommissionOverride)
+                    && command.ModelFieldName != nameof(reportToUpdate.CommissionSummary)
+                    && reportToUpdate.Policy.CalcResultsAreUpToDate;
                 reportToUpdate.Policy.CalcResultsAreUpToDate = calcResultsAreUpToDate;
 
                 await dbContext.SaveChangesAsync();
