@@ -67,7 +67,10 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Validation.Queries
                             .Where(i => i.AgentId == query.AgentId || i.AgentId == police.Portfolio.AgentId)
                             .Select(s => s.IPA_ReseauId).Distinct();
                         var countNumberOfUniqueNetwork = reseau.Count();
-                        result.AAcces = countNumberOfUniqueNetwork == 1;
+                        var countNumberOfAgentsFound = ipaAgentEx
+                            .Where(i => i.AgentId == query.AgentId || i.AgentId == police.Portfolio.AgentId)
+                            .Select(s => s.AgentId).Distinct().Count();
+                        result.AAcces = countNumberOfUniqueNetwork == 1 && countNumberOfAgentsFound == 2;
                     }
                 }
             }
