@@ -234,7 +234,8 @@ namespace VALVIVIO.IPA.Desktop.CoreNew.Providers.Databases
             configProperty?.SetValue(connectionStringInConfig, false);
 
             // Replace DB Name and path
-            connectionStringInConfig.ConnectionString = GetConnectionString(DbName);
+            connectionStringInConfig.ConnectionString =
+                GetConnectionString(Path.GetFileNameWithoutExtension(GetLatestDatabase()));
             connectionStringInConfig.ProviderName = "System.Data.SqlClient";
         }
 
