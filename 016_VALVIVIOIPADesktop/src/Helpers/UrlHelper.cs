@@ -22,12 +22,33 @@ namespace VALVIVIO.IPA.Desktop.Helpers
 
             foreach (string uri in uriVerification)
             {
-                if (url.IndexOf(uri, StringComparison.InvariantCultureIgnoreCase) != -1)
+                if (CorrespondBalise(url, uri))
                 {
                     return false;
                 }
             }
             return true;
+        }
+
+        private static bool CorrespondBalise(string url, string balise)
+        {
+            if (balise.Contains("://"))
+            {
+                if (!url.StartsWith(balise, StringComparison.InvariantCultureIgnoreCase))
+                {
+                    return false;
+                }
+                return url.Length == balise.Length || balise.EndsWith("/") || "/?#:".IndexOf(url[balise.Length]) != -1;
+            }
+            Uri parsed;
+            if (!Uri.TryCreate(url, UriKind.Absolute, out parsed))
+            {
+                return false;
+            }
+            return string.Equals(parsed.Host, balise, StringComparison.InvariantCultureIgnoreCase)
+                || string.Equals(parsed.Authority, balise, StringComparison.InvariantCultureIgnoreCase)
+                || string.Equals(parsed.Scheme, balise, StringComparison.InvariantCultureIgnoreCase)
+                || Array.Exists(parsed.AbsolutePath.Split('/'), segment => string.Equals(segment, balise, StringComparison.InvariantCultureIgnoreCase));
         }
     }
 }
