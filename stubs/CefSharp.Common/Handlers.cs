@@ -88,6 +88,7 @@ namespace CefSharp
 
     public interface IRequestCallback
     {
+        void Continue(bool allow);
     }
 
     public interface IAuthCallback

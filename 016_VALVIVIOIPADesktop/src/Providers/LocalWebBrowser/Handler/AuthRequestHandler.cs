@@ -79,7 +79,10 @@ namespace VALVIVIO.IPA.Desktop.Providers.LocalWebBrowser.Handler
             var hostTest = uri.Host.ToLower();
 
             if ((hostTest.Contains("-syst") || hostTest.Contains("-fonc") || hostTest.Contains("dev")) && EstHoteApplication(uri))
+            {
+                callback.Continue(true);
                 return true;
+            }
 
             return false;
         }
