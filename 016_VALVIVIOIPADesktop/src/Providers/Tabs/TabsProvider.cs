@@ -40,8 +40,7 @@ namespace VALVIVIO.IPA.Desktop.Providers.Tabs
         public Dispatcher Dispatcher { get; set; }
 
         /// <summary>
-        /// A relative URL only shows a message; the busy indicator set first is not cleared on this
-        /// path.
+        /// A relative URL only shows a message and clears the busy indicator set first.
         /// </summary>
         public void Navigate(string url, bool createTab = false)
         {
@@ -52,6 +51,7 @@ namespace VALVIVIO.IPA.Desktop.Providers.Tabs
             if (!uri.IsAbsoluteUri)
             {
                 Dispatcher.Invoke(() => MessageBox.Show("The Address URI must be absolute eg. 'http://www.google.com'"));
+                _notificationHelper.SetBusyIndicator(false);
             }
             else
             {
@@ -69,7 +69,9 @@ namespace VALVIVIO.IPA.Desktop.Providers.Tabs
         public void CloseTab()
         {
             // Selecting the last remaining tab keeps a selection after the current one is removed.
-            CloseTab(GetCurrentTab());
+            var currentTab = GetCurrentTab();
+            if (currentTab != null)
+                CloseTab(currentTab);
             if (TabControl.Items.Count > 0)
                 TabControl.SelectedIndex = TabControl.Items.Count - 1;
         }
