@@ -151,10 +151,11 @@ namespace VALVIVIO.IPA.Desktop.ViewModels
                     Application.Current.Shutdown();
                 }
 
-                // Keep local cases never pushed (no ServerCaseId), and those whose server copy is
-                // listed with an empty IdParcours. Any other local case linked to the server is
-                // dropped from the comparison.
+                // Keep local cases never pushed (no ServerCaseId), those whose server copy is no
+                // longer listed, and those whose server copy is listed with an empty IdParcours.
+                // Any other local case linked to the server is dropped from the comparison.
                 localCases = localCases.Where(c => !c.ServerCaseId.HasValue
+                    || remoteCases.All(r => r.ServerCaseId != c.ServerCaseId)
                     || remoteCases.Any(r => string.IsNullOrEmpty(r.IdParcours) && r.ServerCaseId == c.ServerCaseId && r.ServerCaseId.HasValue)).ToList();
                 // Only server cases with an empty IdParcours take part from here on, matching the
                 // filter applied to the local side.
@@ -556,7 +557,7 @@ namespace VALVIVIO.IPA.Desktop.ViewModels
 
         public bool CanSyncToServer
         {
-            get { return LocalCases != null && LocalCases.Any(p => p.IsChecked); }
+            get { return !IsBusy && LocalCases != null && LocalCases.Any(p => p.IsChecked); }
         }
 
         public ICommand SyncToServerCommand
