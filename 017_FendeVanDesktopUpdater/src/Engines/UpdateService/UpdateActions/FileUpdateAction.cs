@@ -241,7 +241,7 @@ namespace FendeVan.Desktop.Updater.Engines.UpdateService.UpdateActions
         {
             // Writes the new bytes to "<target>.tmp" beside the locked file for the batch to copy
             // over later.
-            using (var fileStream = File.Open(string.Format("{0}.tmp", targetFile), FileMode.OpenOrCreate))
+            using (var fileStream = File.Open(string.Format("{0}.tmp", targetFile), FileMode.Create))
             {
                 fileStream.Write(Content, 0, Content.Length);
             }
