@@ -74,6 +74,7 @@ namespace FendeVan.Desktop.Updater.Engines.UpdateService.UpdateActions
                     catch (SqlException ex)
                     {
                         _log.Error(ex);
+                        throw;
                     }
                 }
             }
