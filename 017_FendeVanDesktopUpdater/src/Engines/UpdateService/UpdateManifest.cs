@@ -74,7 +74,10 @@ namespace FendeVan.Desktop.Updater.Engines.UpdateService
                     var xmlSerializer = new XmlSerializer(new UpdateManifest().GetType());
                     updateManifest = (UpdateManifest) xmlSerializer.Deserialize(zipStream);
 
-                    FixParenting(updateManifest.FileUpdateAction);
+                    if (updateManifest.FileUpdateAction != null)
+                    {
+                        FixParenting(updateManifest.FileUpdateAction);
+                    }
                 }
             }
             return updateManifest;
@@ -83,7 +86,7 @@ namespace FendeVan.Desktop.Updater.Engines.UpdateService
         //Expects an update.zip file (see SaveManifest)
         private static void LoadOtherFiles(ZipFile zipFile, UpdateManifest updateManifest)
         {
-            if (updateManifest == null) return;
+            if (updateManifest == null || updateManifest.FileUpdateAction == null) return;
 
             var files = new List<FileUpdateAction>();
             FileUpdateAction.GetFiles(files, updateManifest.FileUpdateAction);
