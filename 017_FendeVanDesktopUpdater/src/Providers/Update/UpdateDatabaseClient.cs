@@ -131,7 +131,8 @@ namespace FendeVan.Desktop.Updater.Providers.Update
                         dbConnection.Open();
 
                         //Execute the Query
-                        success = dbCommand.ExecuteNonQuery() == 1;
+                        dbCommand.ExecuteNonQuery();
+                        success = true;
                     }
                     catch (SqlException e)
                     {
