@@ -431,9 +431,9 @@ namespace VALVIVIO.IPA.Service.Calcul.Formules.BusinessWorkflow
 				//  afin de s'assurer que l'on divisera pas par un nombre se rapprochant de la valeur "0"
 				if (Math.Abs(xi) < 0.01M)
 				{
-					// The floor replaces any small difference, negative ones included, with +0.01,
-					// so the step can change direction near convergence.
-					xi = 0.01M;
+					// The floor replaces any small difference with 0.01 of the same sign, so the
+					// step keeps its direction near convergence.
+					xi = xi < 0 ? -0.01M : 0.01M;
 				}
 
 				// Secant step: the new rate is where the line through the last two (rate,
