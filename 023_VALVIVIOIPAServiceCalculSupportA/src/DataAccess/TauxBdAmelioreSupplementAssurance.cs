@@ -94,8 +94,8 @@ namespace VALVIVIO.IPA.Service.Calcul.Support.AccessLayer.DataAccess
                     IPAT1003_DETL_VARTN_PRODT IPAT1003 ON IPAT1003.ID_DETL_VARTN_TA = IPAT1002.ID_DETL_VARTN_TA INNER JOIN
                     IPAT1001_PRODT IPAT1001 ON IPAT1001.ID_PRODT = IPAT1003.ID_PRODT
                     WHERE IPAT1007.CO_TYP_TA_PRODT = @typeTaux AND IPAT1006.VA_ELMNT_VARTN_2 = @statutFumeur AND
-                    IPAT1006.VA_ELMNT_VARTN_1 = @sexe AND IPAT1006.DA_DEBUT_EFCTI < @dateTarificationEffective AND
-                    IPAT1002.DA_DEBUT_EFCTI < @dateEffective AND IPAT1003.CO_DETL_VARTN_PRODT = 'ENH' AND
+                    IPAT1006.VA_ELMNT_VARTN_1 = @sexe AND IPAT1006.DA_DEBUT_EFCTI <= @dateTarificationEffective AND
+                    IPAT1002.DA_DEBUT_EFCTI <= @dateEffective AND IPAT1003.CO_DETL_VARTN_PRODT = 'ENH' AND
                     IPAT1001.CO_PRODT = @codeProduit AND IPAT1001.VERSN = @version
                     ORDER BY IPAT1002.DA_DEBUT_EFCTI DESC, IPAT1006.DA_DEBUT_EFCTI DESC", donneesCouverture?.Assure?.Age);
         }
