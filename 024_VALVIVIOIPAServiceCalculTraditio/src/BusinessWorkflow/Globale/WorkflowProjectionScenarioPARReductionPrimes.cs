@@ -81,7 +81,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Globale
                 // The ignore flag and offset duration are picked by scenario, while the trial
                 // duration is picked by the current iteration.
                 PrimeReduiteOuvrantDroitAuxparticipations = _formuleGlobaleHelper.PrimeOuvrantDroitAuxParticipations(PrimeReduiteOuvrantDroitAuxparticipations, i,
-                    donneesCouvs.IgnorerEclipse.ObtenirElement(context.ScenarioEnCours), montantAssuranceAmeliore, donneesCouvs.DureeEclipse.ObtenirElement(context.ScenarioEnCours),
+                    donneesCouvs.IgnorerEclipse.ObtenirElement(context.ScenarioEnCours), primeModaleCumulAnnuelParCouv, donneesCouvs.DureeEclipse.ObtenirElement(context.ScenarioEnCours),
                     DureeTentative.ObtenirElement(donneesCouvs.Iteration), donneesCouvs.FrequencePrime, PrimeAnnuelle, context);
 
                 PrimeReduiteAnnuellementPayeeParParticipations = _formuleGlobaleHelper.PrimePayeeParParticipationsReduction(PrimeReduiteAnnuellementPayeeParParticipations, i,
