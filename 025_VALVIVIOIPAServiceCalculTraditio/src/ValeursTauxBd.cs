@@ -1,6 +1,7 @@
 using VALVIVIO.IPA.Service.Calcul.AccessLayer.DataAccess;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.AccessLayer.DataAccess;
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
@@ -102,7 +103,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.AccessLayer.DataAccess
 
             // The product code is always bound, even when it is null, so every query is restricted
             // by product.
-            parametres.Add(new SqlParameter("@co_prodt", elementsVariations.CodeProduit));
+            parametres.Add(new SqlParameter("@co_prodt", (object)elementsVariations.CodeProduit ?? DBNull.Value));
             conditions.Append(@" IPAT1001_PRODT.CO_PRODT = @co_prodt ");
 
             return conditions.ToString();
