@@ -210,7 +210,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow
             {
                 // This runs after the monthly tables are sized, so those tables keep the full
                 // horizon.
-                DonneesCouvs.FinProjectionIllustrationVU = 1;
+                DonneesCouvs.FinProjectionIllustrationVU = Math.Min(FinProjection, DonneesCouvs.DureeDepot.DefaultIfEmpty(FinProjection).Max() + 1);
             }
         }
 
