@@ -149,8 +149,8 @@ namespace VALVIVIO.IPA.Service.Client.BusinessComponent
                 contexteBD.Configuration.ProxyCreationEnabled = false;
                 contexteBD.Configuration.LazyLoadingEnabled = false;
 
-                // A policy id that is missing or unknown leaves EstSucces unset and Donnees null
-                // even though the client exists.
+                // A policy id that is missing or unknown leaves the age as produced by the
+                // assembler.
                 if (contexteBD.Insureds.Any(i => i.InsuredId == clientId))
                 {
                     var assure = contexteBD.Insureds
@@ -169,11 +169,11 @@ namespace VALVIVIO.IPA.Service.Client.BusinessComponent
                             {
                                 client.Age = _dateTool.LastBirthdayAgeFromDob(client.DateNaissance.Value, police.EffectiveDate.Value);
                             }
-
-                            reponse.Donnees = client;
-                            reponse.EstSucces = true;
                         }
                     }
+
+                    reponse.Donnees = client;
+                    reponse.EstSucces = true;
                 }
                 else
                 {
@@ -464,6 +464,11 @@ namespace VALVIVIO.IPA.Service.Client.BusinessComponent
                                 PolicyId = insuredCoverage.Coverage.PolicyId
                             },
                         });
+
+                        if (reponse == null || reponse.EstSucces)
+                        {
+                            return new ReponseService<int?> { EstSucces = true, Donnees = insuredCoverage.CoverageId };
+                        }
                     }
                     else
                     {
