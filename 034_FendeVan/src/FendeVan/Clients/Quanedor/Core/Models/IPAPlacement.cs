@@ -49,7 +49,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         /// <summary>
         /// La police IPA associ炊e.
         /// </summary>
-        [ForeignKey("PolicyId")]
+        [ForeignKey("IdPolice")]
         public virtual IPAPolicyEx IPAPolicyEx { get; set; }
 
         /// <summary>
