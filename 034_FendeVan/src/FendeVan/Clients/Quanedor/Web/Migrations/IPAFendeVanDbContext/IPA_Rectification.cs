@@ -62,6 +62,7 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
             CreateIndex("dbo.IPAAgentAssureur", "IPABusinessCardEx_BusinessCardId");
             AddForeignKey("dbo.IPACentreFinancier", "IPA_ReseauId", "dbo.IPAReseau", "IPA_ReseauId");
             AddForeignKey("dbo.IPAAgentAssureur", "IPABusinessCardEx_BusinessCardId", "dbo.tblBusinessCard", "BusinessCardId");
+            AddForeignKey("dbo.IPAAgentAssureur", "AgentId", "dbo.tblAgent");
         }
     }
 }
