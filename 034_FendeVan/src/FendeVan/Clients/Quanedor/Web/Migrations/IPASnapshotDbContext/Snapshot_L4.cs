@@ -46,15 +46,11 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPASnapshotDbContext
             // The policy key is dropped first so the professional table can be dropped later.
             DropForeignKey("Snapshot.tblPolicy", "IdRenseignementProfessionnel", "Snapshot.IEBT2008_RenseignementProfessionnel");
             DropForeignKey("Snapshot.IEBT2008_RenseignementProfessionnel", "IdProfession", "dbo.IEBT1020_Profession");
-            DropForeignKey("dbo.IEBT1020_Profession", "IdIndustrie", "dbo.IEBT1018_Industrie");
-            DropIndex("dbo.IEBT1020_Profession", new[] { "IdIndustrie" });
             DropIndex("Snapshot.IEBT2008_RenseignementProfessionnel", new[] { "IdProfession" });
             DropIndex("Snapshot.tblPolicy", new[] { "IdRenseignementProfessionnel" });
             DropColumn("Snapshot.tblCoverage", "PeriodeIndemnisation");
             DropColumn("Snapshot.tblCoverage", "PeriodeAttente");
             DropColumn("Snapshot.tblPolicy", "IdRenseignementProfessionnel");
-            DropTable("dbo.IEBT1018_Industrie");
-            DropTable("dbo.IEBT1020_Profession");
             DropTable("Snapshot.IEBT2008_RenseignementProfessionnel");
         }
     }
