@@ -25,6 +25,7 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPASnapshotDbContext
             // row with key 0 exists first.
             AddColumn("Snapshot.tblPolicy", "IdReferenceAppariement", c => c.Int(nullable: false));
             AddColumn("Snapshot.tblPolicy", "NumeroAbf", c => c.Int(nullable: false));
+            Sql("IF EXISTS (SELECT 1 FROM Snapshot.tblPolicy) INSERT INTO Snapshot.IEBT2009_ReferenceAppariement (IdReferenceAppariement, ReferenceAppariement) VALUES (0, '')");
             CreateIndex("Snapshot.tblPolicy", "IdReferenceAppariement");
             // The index is created before the foreign key so lookups on policy joins are covered.
             AddForeignKey("Snapshot.tblPolicy", "IdReferenceAppariement", "Snapshot.IEBT2009_ReferenceAppariement", "IdReferenceAppariement");
