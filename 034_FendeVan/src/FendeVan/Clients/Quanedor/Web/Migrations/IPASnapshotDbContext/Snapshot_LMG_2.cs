@@ -19,8 +19,6 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPASnapshotDbContext
             // The key is dropped first so the column can be altered back to identity.
             DropPrimaryKey("Snapshot.IEBT2007_ProjectionPerso");
             AlterColumn("Snapshot.IEBT2007_ProjectionPerso", "IdProjectionPerso", c => c.Int(nullable: false, identity: true));
-            DropColumn("dbo.IEBT1017_ColonneProjection", "RegleRapport");
-            DropColumn("dbo.IEBT1017_ColonneProjection", "LargeurColonneRapport");
             AddPrimaryKey("Snapshot.IEBT2007_ProjectionPerso", "IdProjectionPerso");
         }
     }
