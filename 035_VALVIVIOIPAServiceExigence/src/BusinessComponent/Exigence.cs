@@ -304,6 +304,7 @@ namespace VALVIVIO.IPA.Service.Exigence.BusinessComponent
             }
             catch (Exception)
             {
+                montant = null;
             }
 
             // All read errors above are swallowed and end up here. A coverage without a readable
@@ -332,9 +333,9 @@ namespace VALVIVIO.IPA.Service.Exigence.BusinessComponent
             // Si le service est en erreur on genere une erreur
             if (!resultat.EstSucces || resultat.Donnees == null)
             {
-                // This exception is thrown inside the caller's try block and swallowed there. If
-                // the transaction amount was already read, it is kept and the service failure goes
-                // unnoticed.
+                // This exception is thrown inside the caller's try block and swallowed there. The
+                // caller then discards any transaction amount already read and reports the missing
+                // amount.
                 throw new Exception("Erreur dans service Exigence : methode ObtenirMontantAssuranceTotal: appel du service 5.18.2 - ObtenirParticipation en erreur");
             }
 
