@@ -82,6 +82,8 @@ namespace VALVIVIO.IPA.Service.Exigence.BusinessComponent
             catch (Exception ex)
             {
                 _log.Error(ex.ToString());
+
+                return new ExigencesReply() { CodeRetour = 1, Message = ex.Message };
             }
 
             
