@@ -59,7 +59,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             {
                 // The comparison is exact and case-sensitive, accent included; a proof whose value
                 // differs in any character stops the simplified path.
-                if (preuve.Attributes?["TypeAssurabilite"].Value != "Simplifiée")
+                if (preuve.Attributes?["TypeAssurabilite"]?.Value != "Simplifiée")
                     return false;
             }
             return true;
