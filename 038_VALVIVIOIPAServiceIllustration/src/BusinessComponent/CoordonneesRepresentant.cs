@@ -132,7 +132,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 // card is included.
                 return new ReponseService<ICoordonneesRepresentant>
                 {
-                    EstSucces = false,
+                    EstSucces = true,
                     Donnees = this.coordonneesRepresentantAssembleur.AssemblerCoordonneesRepresentant(businessCardEF),
                     Messages = new List<Message>()
                 };
