@@ -784,9 +784,8 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                     //Il y a moins de versements que la durée, il faut ajouter autant de versement que la durée le prévoit afin de conserver le versement personnalisé connu.
                     //Obtenir la durée maximale pour du savoir ou continuer à créer les versements personnalisé.
                     int dureeMax = policeEF.IPAEpargne.IPAVersementRetraits.Where(v => v.TypeInfoDepot == TypeInfoDepot.Periode).Max(p => p.Duree);
-                    // The lookup is not limited to period rows, so a lump-sum or withdrawal row
-                    // with the same duration may be picked as the model.
-                    IPAVersementRetrait dernierVersement = policeEF.IPAEpargne.IPAVersementRetraits.FirstOrDefault(p => p.Duree == dureeMax);
+                    // The lookup is limited to period rows, so the last period deposit is the model.
+                    IPAVersementRetrait dernierVersement = policeEF.IPAEpargne.IPAVersementRetraits.FirstOrDefault(p => p.TypeInfoDepot == TypeInfoDepot.Periode && p.Duree == dureeMax);
                     // Each iteration saves through CreerVersementRetrait in a separate context, so
                     // one new row is written and calculations are invalidated once per added year.
                     do
