@@ -166,7 +166,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                     {
                         for (int i = 0; i < lignes; i++)
                         {
-                            onglet.Cells[row, col].Value = 0;
+                            onglet.Cells[row, col].Value = (int)colonne.Valeurs;
                             row++;
                         }
                         // The range runs from row 2 to one row past the last cell written, because
