@@ -263,7 +263,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             }
             else
             {
-                reportOption.ReportOption.IsEditable = false;
+                reportOption.ReportOption.IsEditable = true;
             }
         }
 
