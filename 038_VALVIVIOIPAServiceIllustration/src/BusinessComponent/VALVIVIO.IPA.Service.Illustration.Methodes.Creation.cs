@@ -57,10 +57,9 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 contexteBD.Configuration.ProxyCreationEnabled = false;
                 contexteBD.Configuration.LazyLoadingEnabled = false;
 
-                // The cast below dereferences the card, so an agent with no business card causes a
-                // null reference. A card with no province falls back to code 110.
+                // An agent with no business card, or a card with no province, falls back to code 110.
                 var agentBusinessCard = await contexteBD.BusinessCards.AsNoTracking().FirstOrDefaultAsync(a => a.AgentId == agentId);
-                var codeProvince = ((IPABusinessCardEx)agentBusinessCard).IPA_CodeProvince ?? 110;
+                var codeProvince = ((IPABusinessCardEx)agentBusinessCard)?.IPA_CodeProvince ?? 110;
 
                 // CreatePortfolio uses its own context and saves on its own. The portfolio already
                 // exists before the policy is saved, and remains if a later step fails.
