@@ -50,7 +50,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
         {
             InitObtenirNomRapport();
 
-            ReponseService<string> retourService = new ReponseService<string>();
+            ReponseService<IObtenirNomRapportReponse> retourService = new ReponseService<IObtenirNomRapportReponse>();
 
             string nomRapport = string.Empty;
 
@@ -63,14 +63,12 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 contexteBD.Configuration.ProxyCreationEnabled = false;
                 contexteBD.Configuration.LazyLoadingEnabled = false;
 
-                // A missing policy makes this property access throw before ValiderParametres can
-                // report it.
+                // A missing policy leaves the product code empty and is reported by ValiderParametres.
                 policyEntity = contexteBD.Policies.FirstOrDefault(p => p.PolicyId == requete.PoliceId) as IPAPolicyEx;
 
-                policyProductCode = policyEntity.PolicyProductCode;
+                policyProductCode = policyEntity != null ? policyEntity.PolicyProductCode : string.Empty;
 
-                // Invalid parameters are not returned to the caller: the messages go into a local
-                // response, and the result is a success with an empty name.
+                // Invalid parameters are returned to the caller with their messages.
                 EstParametresValide = this.ValiderParametres(policyEntity, requete.TypeRapport, retourService);
             }
 
@@ -85,8 +83,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 }
 
                 // The name comes from the insured marked as holder first. If there is none, it
-                // falls back to the service's holders. This call enumerates the list, so a null
-                // list throws here.
+                // falls back to the service's holders. This call enumerates the list.
                 bool assureTrouve = ObtenirAssurePreneur(listeProtections);
                 if (!assureTrouve)
                 {
@@ -96,11 +93,9 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 nomRapport = ObtenirNomFichierPDF(requete.TypeRapport, requete.LangueUtilisee, policyProductCode);
             }
 
-            return new ReponseService<IObtenirNomRapportReponse>()
-            {
-                EstSucces = true,
-                Donnees = _assembleurRapport.AssemblerNomRapportReponse(nomRapport)
-            };
+            retourService.EstSucces = EstParametresValide;
+            retourService.Donnees = _assembleurRapport.AssemblerNomRapportReponse(nomRapport);
+            return retourService;
         }
 
         public bool ValiderParametres(IPAPolicyEx policyEntity, string typeRapport, ReponseService retourService)
