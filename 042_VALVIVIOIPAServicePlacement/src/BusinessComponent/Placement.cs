@@ -98,9 +98,10 @@ namespace VALVIVIO.IPA.Service.Placement.BusinessComponent
                     listeNouveauPlacement.Add(reponse.Donnees.Placement);
                 }
 
-                // The notification carries the value from the policy read at the start, untracked
-                // and before the deletions and additions. It may therefore differ from what those
-                // calls saved.
+                // The policy is read again, untracked, so the notification carries the value
+                // saved by the deletions and additions.
+                police = (await contexteBD.Policies.AsNoTracking().FirstOrDefaultAsync(w => w.PolicyId == requete.IdPolice)) as IPAPolicyEx;
+                ValiderPresencePolice(police);
                 await _mediateur.NotifyAsync<PolicyFieldChangedNotification>(
                     new PolicyFieldChangedNotification()
                     {
