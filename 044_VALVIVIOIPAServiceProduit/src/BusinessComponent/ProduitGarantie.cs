@@ -98,9 +98,10 @@ namespace VALVIVIO.IPA.Service.Produit.BusinessComponent
                 .ObtenirPourPlateformeEtType(codePlateforme, PolicyProductType.VieIndividuelle).LifeProduct
                 .CoverageProductList.First().CovOptionProductList.OfType<CovOptionProduct>();
 
-            // The date parameter is not used; every option of the first individual life coverage
-            // is returned.
-            return coverageList;
+            // Options of the first individual life coverage valid on the date, with the same
+            // inclusive, MinValue-open window as the other date lookups.
+            return coverageList.Where(x => (x.EffDate <= date || x.EffDate == DateTime.MinValue)
+                && (date <= x.ExpDate || x.ExpDate == DateTime.MinValue));
         }
 
         /// <summary>
@@ -157,8 +158,8 @@ namespace VALVIVIO.IPA.Service.Produit.BusinessComponent
             DateTime date)
         {
             // ObtenirGarantieValidePourDate returns null when nothing is valid on the date, so
-            // this dereference throws NullReferenceException in that case.
-            return ObtenirGarantieValidePourDate(codePlateforme, productCode, date).OLifEExtension.IPAGarantieComp;
+            // null is returned in that case.
+            return ObtenirGarantieValidePourDate(codePlateforme, productCode, date)?.OLifEExtension.IPAGarantieComp;
         }
 
 
