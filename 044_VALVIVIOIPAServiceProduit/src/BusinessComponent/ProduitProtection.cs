@@ -23,11 +23,11 @@ namespace VALVIVIO.IPA.Service.Produit.BusinessComponent
 
         public CoverageProduct ObtenirProduitPlusRecent(CoverageProductCode productCode)
         {
-            // Keeps only products whose sale expiration date is on or before today's UTC date,
-            // comparing dates without times, then takes the one with the latest SaleEffectiveDate.
-            // Returns null when nothing matches.
+            // Like the overload that takes a protection code, every product with this code is
+            // ranked by SaleEffectiveDate, withdrawn or not, so a special quote gets the latest
+            // version. Returns null when nothing matches.
             return _coverageProductCache.Tous
-                .Where(x => x.ProductCode == productCode && x.SaleExpirationDate.Date <= DateTimeIPA.UtcNow.Date)
+                .Where(x => x.ProductCode == productCode)
                 .OrderByDescending(o => o.SaleEffectiveDate)
                 .FirstOrDefault();
         }
@@ -120,7 +120,7 @@ namespace VALVIVIO.IPA.Service.Produit.BusinessComponent
         public PolicyProductType ObtenirFamilleTous(CoverageProductCode productCode)
         {
             // Uses the same "most recent" rule as ObtirProduitPlusRecent, so the family comes from
-            // the newest product whose sale expiration date is today or earlier.
+            // the newest product with this code.
             var produit = ObtenirProduitPlusRecent(productCode);
             if (produit == null)
             {
