@@ -192,10 +192,9 @@ namespace VALVIVIO.IPA.Service.Produit.Service
             var produit = estCotationSpeciale ?
                 _bcProtection.ObtenirProduitPlusRecent(productCode) :
                 _bcProtection.ObtenirProduitDisponibleSelonDate(productCode, date);
-            // If no product is found, produit is null and reading UnderwritingClassProductList
-            // throws instead of returning an unsuccessful response. The cast to the library type
-            // exposes that list.
-            return ConstruireReponse(((FendeVan.Core.Models.ACORD2.CoverageProduct)produit).UnderwritingClassProductList.AsEnumerable());
+            // If no product is found, produit is null and an unsuccessful response is returned.
+            // The cast to the library type exposes UnderwritingClassProductList.
+            return ConstruireReponse(((FendeVan.Core.Models.ACORD2.CoverageProduct)produit)?.UnderwritingClassProductList.AsEnumerable());
         }
 
         #endregion Classes préférentielles
