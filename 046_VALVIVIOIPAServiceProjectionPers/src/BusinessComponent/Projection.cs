@@ -285,7 +285,7 @@ namespace VALVIVIO.IPA.Service.ProjectionPersonnalisee.BusinessComponent
                         });
 
                     // Supprimer colonnes non issues du calcul courant
-                    await SupprimerColonnesNonValide(contexteBD, colonnesProjectionsSelectionnees, colonnesProjectionsDisponibles);
+                    await SupprimerColonnesNonValide(contexteBD, requete.PoliceId, colonnesProjectionsSelectionnees, colonnesProjectionsDisponibles);
 
                     await contexteBD.SaveChangesAsync();
                 }
@@ -598,7 +598,7 @@ namespace VALVIVIO.IPA.Service.ProjectionPersonnalisee.BusinessComponent
             colonnesRetourPourPlateforme.Add(colonneRetour);
         }
 
-        private static async System.Threading.Tasks.Task SupprimerColonnesNonValide(IIPAFendeVanDbContext contexteBD, ReponseService<ObtenirColonnesProjectionReponse> colonnesProjectionsSelectionnees, ReponseService<ObtenirColonnesDonneesProjectionReponse> colonnesProjectionsDisponibles)
+        private static async System.Threading.Tasks.Task SupprimerColonnesNonValide(IIPAFendeVanDbContext contexteBD, int policeId, ReponseService<ObtenirColonnesProjectionReponse> colonnesProjectionsSelectionnees, ReponseService<ObtenirColonnesDonneesProjectionReponse> colonnesProjectionsDisponibles)
         {
             foreach (var colonneSelectionnee in colonnesProjectionsSelectionnees.Donnees.ColonnesProjection)
             {
@@ -606,10 +606,10 @@ namespace VALVIVIO.IPA.Service.ProjectionPersonnalisee.BusinessComponent
                 // displayable for the policy.
                 if (colonnesProjectionsDisponibles.Donnees.ColonnesProjectionPersonnalisees.All(a => a.Id != colonneSelectionnee.Id))
                 {
-                    // The bulk delete filters only by column id, not by policy, and runs
-                    // immediately rather than at SaveChangesAsync.
+                    // The bulk delete filters by column id and policy, and runs immediately
+                    // rather than at SaveChangesAsync.
                     await contexteBD.IPAProjectionPerso
-                                         .Where(ct => ct.IdColonneProjection == colonneSelectionnee.Id)
+                                         .Where(ct => ct.IdColonneProjection == colonneSelectionnee.Id && ct.PoliceId == policeId)
                                          .DeleteAsync();
                 }
             }
