@@ -139,7 +139,7 @@ namespace VALVIVIO.IPA.Service.Protection.Assembleur
                     destination.IPA_UWClass = source.Classe;
                 }
 
-                if (reponse.Changements.Contains("IPA_TobaccoUse"))
+                if (reponse.Changements.Contains("EstFumeur"))
                 {
                     destination.IPA_TobaccoUse = source.EstFumeur;
                 }
