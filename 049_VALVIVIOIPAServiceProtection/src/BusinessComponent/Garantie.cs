@@ -625,10 +625,10 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         {
             var typeMontantGarantie = TypeDetail.PDSF;
 
-            // FirstOrDefault returns null for a product without underwriting classes, and reading
-            // MinIssueAmt on it throws; a product with classes and a minimum amount gets a fixed
+            // A product without underwriting classes keeps the default type; a product with
+            // classes and a minimum amount gets a fixed
             // list when amounts are offered, or free entry otherwise.
-            if (covOptionProduct is not null && covOptionProduct.UnderwritingClassProductList.FirstOrDefault().MinIssueAmt is not null)
+            if (covOptionProduct is not null && covOptionProduct.UnderwritingClassProductList.FirstOrDefault()?.MinIssueAmt is not null)
             {
                 // The exact type is compared, so a subclass of the extension type is treated as
                 // having no offered amounts.
@@ -649,7 +649,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         {
             var montantsApplicables = new List<int>();
 
-            if (covOptionProduct is not null && covOptionProduct.UnderwritingClassProductList.FirstOrDefault().MinIssueAmt is not null)
+            if (covOptionProduct is not null && covOptionProduct.UnderwritingClassProductList.FirstOrDefault()?.MinIssueAmt is not null)
             {
                 if (covOptionProduct.OLifEExtension != null && typeof(IPACovOptionOLifEExtension) == covOptionProduct.OLifEExtension.GetType() && ((IPACovOptionOLifEExtension)covOptionProduct.OLifEExtension).IPAGarantieComp.IPAMontantsOfferts != null && ((IPACovOptionOLifEExtension)covOptionProduct.OLifEExtension).IPAGarantieComp.IPAMontantsOfferts.Any())
                 {
