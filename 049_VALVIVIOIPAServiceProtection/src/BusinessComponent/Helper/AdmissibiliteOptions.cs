@@ -58,9 +58,9 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent.Helper
             var assure = assureCouverture.Insured;
             var age = assure.CalculatedAge(_dateTool, methode);
             var fitList = covOptionProduct.UnderwritingClassProductList;
-            // The && binds tighter than ||, so an entry with no minimum age admits every age and
-            // its maximum is never checked.
-            var result = fitList.Any(uw => !uw.MinIssueAge.HasValue || uw.MinIssueAge.Value <= age && (!uw.MaxIssueAge.HasValue || !(uw.MaxIssueAge.Value < age)));
+            // An entry with no minimum age admits any age up to its maximum, and an entry with
+            // no maximum age admits any age from its minimum.
+            var result = fitList.Any(uw => (!uw.MinIssueAge.HasValue || uw.MinIssueAge.Value <= age) && (!uw.MaxIssueAge.HasValue || !(uw.MaxIssueAge.Value < age)));
             // The minimum amount applies only to IPARPPP face-amount coverage that is not a
             // special quote; otherwise the age result stands.
             if (covOptionProduct.ProductCode == CoverageProductCode.IPARPPP && !estCotationSpeciale && assureCouverture.Coverage.CoverageType == CoverageType.Coverage)
