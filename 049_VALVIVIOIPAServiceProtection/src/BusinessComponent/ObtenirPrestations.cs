@@ -53,9 +53,8 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             // the first coverage row is specially rated.
             if ((int?)protectionPACO?.CategorieId == (int)SubCoverageType.PAssuranceEssentiel && ((IPAPolicyEx)coverages.First().Policy).EstCotationSpeciale)
             {
-                // Takes the first insured of the first coverage that has any rated insured, which
-                // may not be the rated insured itself.
-                var paco = protections.FirstOrDefault(p => p.Assures.Any(a => a.IPA_InsuredHasRating))?.Assures?.FirstOrDefault();
+                // Takes the first rated insured of the first coverage that has any rated insured.
+                var paco = protections.FirstOrDefault(p => p.Assures.Any(a => a.IPA_InsuredHasRating))?.Assures?.FirstOrDefault(a => a.IPA_InsuredHasRating);
                 if (paco != null)
                 {
                     // Throws if the first coverage has no insured, because First is used here
