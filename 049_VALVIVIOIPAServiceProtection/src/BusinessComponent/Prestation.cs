@@ -378,11 +378,11 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
             var messages = new List<ValidationMessage>();
             foreach (var failure in validationResults.SelectMany(x => x.Errors))
             {
-                // The custom state is used as is when it is a ValidationMessage; the mapped copy
-                // only runs when that cast gives null, and is then given the failure's error
+                // The custom state is used as is when it is a ValidationMessage; a new message is
+                // only created when that cast gives null, and is then given the failure's error
                 // message as key.
                 var validationMessage = failure.CustomState as ValidationMessage
-                                        ?? Mapper.Map<ValidationMessage, ValidationMessage>((ValidationMessage)failure.CustomState);
+                                        ?? new ValidationMessage();
                 validationMessage.Key = failure.ErrorMessage;
                 messages.Add(validationMessage);
             }
