@@ -89,9 +89,8 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                     var retourModifMontant = await _optionBC.ModifierMontantOption(requete.Option);
 
                     retourService.Donnees = retourModifMontant.Option;
-                    // ToList makes a copy, so AddRange here leaves retourService.Messages
-                    // unchanged.
-                    retourService.Messages.ToList().AddRange(retourModifMontant.Messages);
+                    // The component's messages are appended to the response messages.
+                    retourService.Messages = retourService.Messages.Concat(retourModifMontant.Messages).ToList();
                     Notifications.AddRange(retourModifMontant.Notifications);
                 }
                 if (observable.Changements.Contains("PourcentageSurprimePrime"))
@@ -99,7 +98,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                     var retourModifSurprime = await _optionBC.ModifierPourcentageSurprimeOption(requete.Option);
 
                     retourService.Donnees = retourModifSurprime.Option;
-                    retourService.Messages.ToList().AddRange(retourModifSurprime.Messages);
+                    retourService.Messages = retourService.Messages.Concat(retourModifSurprime.Messages).ToList();
                     Notifications.AddRange(retourModifSurprime.Notifications);
                 }
                 if (observable.Changements.Contains("PeriodeProlongation"))
@@ -107,7 +106,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                     var retourModifMontant = await _optionBC.ModifierPeriodeProlongation(requete.Option);
 
                     retourService.Donnees = retourModifMontant.Option;                    
-                    retourService.Messages.ToList().AddRange(retourModifMontant.Messages);
+                    retourService.Messages = retourService.Messages.Concat(retourModifMontant.Messages).ToList();
                     Notifications.AddRange(retourModifMontant.Notifications);
                 }
                 if (observable.Changements.Contains("CodeProduitSupplementaire"))
@@ -116,7 +115,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                     var retourModifMontant = await _optionBC.ModifierPeriodeProlongation(requete.Option);
 
                     retourService.Donnees = retourModifMontant.Option;
-                    retourService.Messages.ToList().AddRange(retourModifMontant.Messages);
+                    retourService.Messages = retourService.Messages.Concat(retourModifMontant.Messages).ToList();
                     Notifications.AddRange(retourModifMontant.Notifications);
                 }
             }
@@ -127,9 +126,8 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                 retourService.EstSucces = false;
             }
 
-            // observable is dereferenced here, so an option that is not IObservable throws
-            // NullReferenceException at this point.
-            if(observable.Changements.Any())
+            // An option that is not IObservable has no changes, so nothing is saved or notified.
+            if(observable != null && observable.Changements.Any())
             {
                 using (var contexteBD = _dbContextFactory.Get(SchemaName.IPA) as IIPAFendeVanDbContext)
                 {
