@@ -325,7 +325,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         public async Task<ReponseService<CreerPrestationReponse>> CreerPrestation(CreerPrestationRequete requete)
         {
             // Starts out successful. When the validation fails, this empty response is returned
-            // with EstSucces still true and Donnees null.
+            // with EstSucces set to false and Donnees null.
             var reponseService = new ReponseService<CreerPrestationReponse> { EstSucces = true };
 
             PolicyProductType codeFamille;
@@ -347,6 +347,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                 // is ignored.
                 if (!validationResult.All(a => a.IsValid) && !police.EstCotationSpeciale)
                 {
+                    reponseService.EstSucces = false;
                     return reponseService;
                 }
 
