@@ -432,9 +432,8 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
             catch (ServiceException serviceException)
             {
                 var reponse = new ReponseService<IPACoverageEx>(serviceException.ReponseSource);
-                // ToList() builds a new list, so these messages are not added to the response.
-                // Only the messages taken from the source response are returned.
-                reponse.Messages.ToList().AddRange(serviceException.Messages);
+                // The exception's messages are appended to those taken from the source response.
+                reponse.Messages = reponse.Messages.Concat(serviceException.Messages).ToList();
                 return reponse;
             }
         }
