@@ -66,7 +66,22 @@ namespace VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.Helper
             Police = police;
 
             //Avant modif
-            _produitProtectionAvantModifs = serviceProduitProtection.ObtenirProduit(_productCodeAvantModifs, estCotationSpeciale).Donnees;
+            var reponseServiceAvantModifs = serviceProduitProtection.ObtenirProduit(_productCodeAvantModifs, estCotationSpeciale);
+            _produitProtectionAvantModifs = reponseServiceAvantModifs.Donnees;
+            if (Protection.CodeProtection == null && (!reponseServiceAvantModifs.EstSucces || _produitProtectionAvantModifs == null))
+            {
+                if (!reponseServiceAvantModifs.EstSucces)
+                {
+                    ReponseService = reponseServiceAvantModifs;
+                    return;
+                }
+
+                ReponseService = new ReponseService
+                {
+                    EstSucces = false
+                };
+                return;
+            }
             // A code already set on the protection wins; the pre-change product's code is only a
             // fallback. The later lookups by CodeProtection depend on this assignment.
             Protection.CodeProtection = Protection.CodeProtection ?? _produitProtectionAvantModifs.OLifEExtension.IPACodeProtection;
