@@ -32,10 +32,10 @@ namespace VALVIVIO.IPA.Service.Rapport.BusinessComponent
             var position = listeDescriptions.First;
             // Walks PositionListe - 1 nodes, so PositionListe 4 inserts before the 4th entry; with
             // 2 entries the walk goes past the end and the text is appended.
-            for (int i = 0; i < PositionListe - 1; i++)
+            for (int i = 0; i < PositionListe - 1 && position != null; i++)
             {
-                // Once position is null, this line throws on the next pass, so a list shorter than
-                // PositionListe - 1 entries is not supported.
+                // The walk stops once position is null, so a list shorter than
+                // PositionListe - 1 entries gets the text appended.
                 position = position.Next;
             }
 
