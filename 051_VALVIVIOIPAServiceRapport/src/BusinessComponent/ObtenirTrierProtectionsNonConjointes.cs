@@ -79,7 +79,7 @@ namespace VALVIVIO.IPA.Service.Rapport.BusinessComponent
                     .OrderBy(x => x.OrdreTri));
                 protections.AddRange(contexte.Protections.Values
                     .Where(x => x.AssureIds.Contains(assureId) && !x.EstConjointe && avenantsIdSequence.ContainsKey(x.CoverageXMLId) )
-                    .OrderBy(x => avenantsIdSequence[x.CoverageXMLId])
+                    .OrderBy(x => int.Parse(avenantsIdSequence[x.CoverageXMLId]))
                     );
             }
             IEnumerable<ContexteProtection> ListeProtections = protections;
