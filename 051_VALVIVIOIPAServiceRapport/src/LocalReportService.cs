@@ -82,6 +82,7 @@ namespace VALVIVIO.IPA.Service.Rapport
                     }
                 };
                 process.Start();
+                process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
 
                 // Release the redirected stream before closing the process handle.
