@@ -35,8 +35,8 @@ namespace VALVIVIO.IPA.Service.RenseignementsProfessionnels.BusinessComponent
             enregistrement.RegroupeContrat = renseignementsProfessionnelsRequete.RegroupementContrat;
             enregistrement.CouvertAssuranceEmploi = renseignementsProfessionnelsRequete.CouvertAssuranceEmploi;
             enregistrement.CouvertRegimeIndemnisation = renseignementsProfessionnelsRequete.CouvertRegimeIndemnisation;
-            // A null list stores null rather than 0. The lambda parses as (d + i) ?? 0, so a null
-            // element resets the running total to 0. For example, [1, null, 4] gives 4, not 5.
+            // A null list stores null rather than 0. A null element counts as 0, so
+            // [1, null, 4] gives 5.
             enregistrement.ChoixAdmissibiliteEssentiel = this.AssemblerListeVersInt(renseignementsProfessionnelsRequete.AdmissibiliteEssentiel);
         }
 
@@ -77,7 +77,7 @@ namespace VALVIVIO.IPA.Service.RenseignementsProfessionnels.BusinessComponent
         /// <returns>Somme des entiers dans la liste.</returns>
         private int? AssemblerListeVersInt(List<int?> entiers)
         {
-            return entiers?.Aggregate(0, (d, i) => d + i ?? 0);
+            return entiers?.Aggregate(0, (d, i) => d + (i ?? 0));
         }
     }
 }
