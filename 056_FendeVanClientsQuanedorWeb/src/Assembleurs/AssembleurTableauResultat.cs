@@ -21,8 +21,8 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
         }
 
         /// <summary>
-        /// RowCount is taken from the first column as returned by the service, before any sorting.
-        /// That first column must therefore hold a list of values.
+        /// RowCount is taken from the first column holding a list of values, as returned by the service, before any sorting.
+        /// At least one column must therefore hold a list of values.
         /// </summary>
         public ResultatViewModel AssemblerViewModel(bool estPaiementAbrege, string plateforme, ObtenirColonnesDonneesProjectionReponse colonnes, bool estCPP)
         {
@@ -30,7 +30,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
             {
                 Plateforme = plateforme,
                 EstPaiementAbrege = estPaiementAbrege,
-                RowCount = ((IList)colonnes.ColonnesProjectionPersonnalisees.First().Valeurs).Count,
+                RowCount = colonnes.ColonnesProjectionPersonnalisees.Select(c => c.Valeurs).OfType<IList>().First().Count,
                 EstCPP = estCPP
             };
 
