@@ -85,7 +85,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                 AdresseLigne1 = viewModel.AdresseLigne1,
                 AdresseLigne2 = viewModel.AdresseLigne2,
                 Fax = viewModel.Telecopieur,
-                CodeProvince = (int)viewModel.Province,
+                CodeProvince = (int?)viewModel.Province,
                 Cellulaire = viewModel.Cellulaire,
                 Ville = viewModel.Ville,
                 CentreFinancierId = viewModel.CentreFinancierDirectionRegionaleId,
