@@ -161,7 +161,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs.Requete
         {
             decimal valeurDecimale;
 
-            if (!decimal.TryParse(valeur, out valeurDecimale))
+            if (!decimal.TryParse(valeur, NumberStyles.Number & ~NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out valeurDecimale))
             {
                 // When the current culture cannot parse the value, each other supported culture is
                 // tried in list order, and the first one that succeeds wins. The current culture
