@@ -93,6 +93,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands.Helpers
                 // context.
                 var policy = dbContext.Policies.FirstOrDefault(p => p.PolicyId == response.PolicyId);
                 await postCreatePolicyHelper.TriggerLogic(policy, dbContext);
+                await dbContext.SaveChangesAsync();
             }
 
             return response;
