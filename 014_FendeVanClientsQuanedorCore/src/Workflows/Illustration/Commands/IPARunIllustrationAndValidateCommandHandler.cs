@@ -2,6 +2,7 @@ using System;
 using System.Data.Entity;
 using System.Xml.Serialization;
 using System.Collections.Generic;
+using System.Runtime.ExceptionServices;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using ShortBus;
@@ -77,6 +78,10 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands
                     // response then holds only the calculation messages, and IsValidCase keeps its
                     // default of false.
                     _log.Debug("Error on calc execution.");
+                    if (runIllustrationCommandResponse.Data == null)
+                    {
+                        ExceptionDispatchInfo.Capture(runIllustrationCommandResponse.Exception).Throw();
+                    }
                     commandResponse.Messages.AddRange(runIllustrationCommandResponse.Data.Messages);
                     return commandResponse;
                 }
