@@ -88,7 +88,7 @@ namespace FendeVan.Core.Workflows.ProductPermissions.Queries.Helpers
             // The permission filter runs before grouping, so an entry the agent cannot use never
             // takes part in the priority pick. Example: Priorities 2 and 5 for the same Guid give
             // the entry with 2. On a tie, OrderBy is stable and First keeps the earlier entry.
-            return (await GetAllAvailableProducts(moduleCode, filterForProductSelector)).Where(x => agentPermissionIds.Contains(x.Permission.PermissionId)).ToList().GroupBy(x => x.ProductGuid).Select(x => x.OrderBy(y => y.Priority).First()).ToList();
+            return (await GetAllAvailableProducts(moduleCode, filterForProductSelector)).Where(x => x.Permission != null && agentPermissionIds.Contains(x.Permission.PermissionId)).ToList().GroupBy(x => x.ProductGuid).Select(x => x.OrderBy(y => y.Priority).First()).ToList();
         }
     }
 }
