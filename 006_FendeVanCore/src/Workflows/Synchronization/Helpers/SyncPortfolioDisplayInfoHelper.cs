@@ -91,7 +91,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
             // {3,5,8}; product GUIDs are kept where the permission id is in that set.
             var permissionIds = agentInformation.Roles.SelectMany(ri => ri.Permissions).Select(pi => pi.PermissionId).Distinct().ToList();
             var productPermissionInformation = _productPermissionsCachingHelper.GetProductPermissionsInformation().
-                Where(x => permissionIds.Contains(x.Permission.PermissionId)).
+                Where(x => x.Permission != null && permissionIds.Contains(x.Permission.PermissionId)).
                 Select(pp=>pp.ProductGuid).
                 ToList();
 
