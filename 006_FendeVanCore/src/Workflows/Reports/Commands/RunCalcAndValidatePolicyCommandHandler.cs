@@ -70,6 +70,11 @@ namespace FendeVan.Core.Workflows.Reports.Commands
                     await _mediator.RequestAsync(
                         runIllustrationAndValidateFullCaseCommand);
                 // On error, only the messages are returned, and IsValid and Adjusted stay false.
+                if (runIllustrationAndValidateFullCaseCommandResponse.HasException())
+                {
+                    return commandResponse;
+                }
+
                 if (runIllustrationAndValidateFullCaseCommandResponse.HasError())
                 {
                     commandResponse.Messages = runIllustrationAndValidateFullCaseCommandResponse.Data.Messages;
