@@ -43,7 +43,7 @@ namespace FendeVan.Core.Workflows.Rates.Commands.Helpers
                 selectByClause = selectByClause.Where(r => r.InterestRateSubType == rateSubType);
             }
 
-            var rates = await selectByClause.ToListAsync();
+            var rates = await selectByClause.OrderBy(r => r.FromYear).ThenBy(r => r.FromAge).ThenBy(r => r.InterestRateId).ToListAsync();
             
             var firstRate = rates.FirstOrDefault();
             var lastRate = rates.LastOrDefault();
