@@ -73,8 +73,10 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Extensions
             if (referenceAnnuitant == null)
                 return caseTransactionInformation.StartYear;
 
-            // Unlike the CaseTransaction version, a null birth date throws here instead of
-            // returning null.
+            // A null birth date gives null, as in the CaseTransaction version.
+            if (referenceAnnuitant.CalculatedDateOfBirth() == null)
+                return null;
+
             var referenceAnnuitantDate = new DateTime(referenceAnnuitant.CalculatedDateOfBirth().Value.Year, DATETIME_DEFAULT_MONTH, DATETIME_DEFAULT_DAY);
 
             return referenceAnnuitantDate.AddYears(caseTransactionInformation.StartAge.Value).Year;
