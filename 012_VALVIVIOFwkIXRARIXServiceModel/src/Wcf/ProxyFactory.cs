@@ -422,6 +422,12 @@ namespace VALVIVIO.Fwk.IXRARIX.ServiceModel.Wcf
             {
                 securityToken = GetOnBehalfOfToken(onBehalfOf, _StsUri, _StsSpnIdentity);
             }
+            //an opened channel is bound to the previous token, close it so the new token is used
+            if (_clientChannel != null && _clientChannel.State == CommunicationState.Opened)
+            {
+                _clientChannel.Close();
+            }
+
             //open client channel.
             if (_clientChannel == null || _clientChannel.State != CommunicationState.Opened)
             {
