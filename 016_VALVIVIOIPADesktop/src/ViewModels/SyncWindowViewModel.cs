@@ -526,7 +526,7 @@ namespace VALVIVIO.IPA.Desktop.ViewModels
 
         public bool CanSyncToLocal
         {
-            get { return RemoteCases != null && RemoteCases.Any(p => p.IsChecked); }
+            get { return !IsBusy && RemoteCases != null && RemoteCases.Any(p => p.IsChecked); }
         }
 
         public ICommand SyncToLocalCommand
