@@ -132,6 +132,8 @@ namespace FendeVan.Desktop.Updater.Engines.UpdateService
 
         private static void SaveOtherFiles(UpdateManifest updateManifest, ZipOutputStream zipStream)
         {
+            if (updateManifest.FileUpdateAction == null) return;
+
             var files = new List<FileUpdateAction>();
             FileUpdateAction.GetFiles(files, updateManifest.FileUpdateAction);
 
