@@ -60,9 +60,9 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.AccessLayer.DataAccess
             StringBuilder conditionsWhere = new StringBuilder();
             conditionsWhere.Append(" WHERE ");
 
-            parametres.Add(new SqlParameter("@co_prodt", codeProduit));
+            parametres.Add(new SqlParameter("@co_prodt", (object)codeProduit ?? System.DBNull.Value));
             conditionsWhere.Append(" IPAT1001_PRODT.CO_PRODT = @co_prodt AND ");
-            parametres.Add(new SqlParameter("@versn", versionProduit));
+            parametres.Add(new SqlParameter("@versn", (object)versionProduit ?? System.DBNull.Value));
             conditionsWhere.Append(" IPAT1001_PRODT.VERSN = @versn");
 
             return conditionsWhere.ToString();

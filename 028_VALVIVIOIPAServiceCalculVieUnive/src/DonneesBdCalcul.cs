@@ -46,10 +46,10 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.AccessLayer.DataAccess
             StringBuilder sb = new StringBuilder();
 
             sb.Append(" WHERE ");
-            parametres.Add(new SqlParameter("@co_prodt", codeProduit));
+            parametres.Add(new SqlParameter("@co_prodt", (object)codeProduit ?? System.DBNull.Value));
             sb.Append(" IPAT1001_PRODT.CO_PRODT = @co_prodt AND ");
 
-            parametres.Add(new SqlParameter("@versn", versionProduit));
+            parametres.Add(new SqlParameter("@versn", (object)versionProduit ?? System.DBNull.Value));
             sb.Append(" IPAT1001_PRODT.VERSN = @versn");
 
             return sb.ToString();
