@@ -599,9 +599,7 @@ namespace VALVIVIO.TPP.AccesDonneesAffaire.Commun
             // Exporte la journalisation courante dans un fichier.
             XmlSerializer serializer = new XmlSerializer(typeof(Journalisation));
 
-            // OpenOrCreate does not truncate, so writing to an existing, longer file would leave
-            // its old tail after the new XML.
-            using (FileStream fileWriter = new FileStream(nomFichier, FileMode.OpenOrCreate))
+            using (FileStream fileWriter = new FileStream(nomFichier, FileMode.Create))
             {
                 serializer.Serialize(fileWriter, this);
             }
