@@ -362,7 +362,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
 
         private decimal ObtenirDecimale(string valeur)
         {
-            if (!decimal.TryParse(valeur, out decimal valeurRetournee))
+            if (!decimal.TryParse(valeur, NumberStyles.Number & ~NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out decimal valeurRetournee))
             {
                 // The first parse uses the current culture. Each other supported culture is tried
                 // in turn and the first that parses wins, so "12,50" typed under an English UI can
