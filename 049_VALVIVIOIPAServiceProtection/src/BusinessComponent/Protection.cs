@@ -2192,7 +2192,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 			{
 				// Each failure's custom state is expected to carry a ValidationMessage; its key is
 				// replaced with the rule's error message.
-				var validationMessage = (validationFailure.CustomState as ValidationMessage) ?? Mapper.Map<ValidationMessage, ValidationMessage>((ValidationMessage)validationFailure.CustomState);
+				var validationMessage = (validationFailure.CustomState as ValidationMessage) ?? new ValidationMessage();
 				validationMessage.Key = validationFailure.ErrorMessage;
 				validationMessages.Add(validationMessage);
 			}
