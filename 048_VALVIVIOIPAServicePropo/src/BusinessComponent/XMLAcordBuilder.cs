@@ -1358,9 +1358,9 @@ namespace VALVIVIO.IPA.Service.Propo.BusinessComponent {
                 noeudPreuves.SetAttributeValue("ExigenceAssureCode", exigenceAssureCode);
                 noeudPreuves.SetAttributeValue("PartyID", _listeCorrespondances[appliesToParty].partyId);
                 // When the request has no matching Preuves node, TypeAssurabilite is null and
-                // SetAttributeValue leaves the attribute out; a node without that attribute
-                // throws.
-                noeudPreuves.SetAttributeValue("TypeAssurabilite", _request.SelectSingleNode(string.Format(".//PreuvesAssurabilite/Preuves[@PartyID = '{0}']", appliesToParty))?.Attributes?["TypeAssurabilite"].Value);
+                // SetAttributeValue leaves the attribute out; so does a node without that
+                // attribute.
+                noeudPreuves.SetAttributeValue("TypeAssurabilite", _request.SelectSingleNode(string.Format(".//PreuvesAssurabilite/Preuves[@PartyID = '{0}']", appliesToParty))?.Attributes?["TypeAssurabilite"]?.Value);
                 noeudPreuvesAssurabilite.Add(noeudPreuves);
             }
         }
