@@ -1,9 +1,12 @@
+using System;
 using AutoMapper;
 using FendeVan.Core.Infrastructure.AutoMapper;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.CaseTransactions.Extensions;
+using FendeVan.Core.Workflows.Insureds.Extensions;
 using FendeVan.Core.Workflows.Transactions.Common;
+using FendeVan.Core.Workflows.Transactions.Extensions;
 using Xunit;
 
 namespace Core.Tests
@@ -42,6 +45,43 @@ namespace Core.Tests
 
             Assert.Null(caseTransaction.GetStartAge());
             Assert.Null(caseTransaction.GetEndAge());
+        }
+
+        /// <summary>
+        /// A transaction whose annuitant has no birth date yet has no start age when shown in
+        /// years, and no start year when entered in ages (null), instead of throwing.
+        /// </summary>
+        [Fact]
+        public void Transactions_have_no_start_age_or_year_without_a_birth_date()
+        {
+            var annuity = new Annuity();
+            var insured = new Insured { Participant = new Participant { HasDateOfBirth = true } };
+            var link = new InsuredAnnuity { Annuity = annuity, Insured = insured };
+            annuity.InsuredAnnuities.Add(link);
+            insured.InsuredAnnuities.Add(link);
+            var transaction = new Transaction { Unit = TransactionUnit.Year, StartYear = 2030, EndYear = 2040, Annuity = annuity };
+            var information = new TransactionInformation { Unit = TransactionUnit.Age, StartAge = 65, EndAge = 75 };
+
+            Assert.Null(transaction.GetStartAge());
+            Assert.Null(transaction.GetEndAge());
+            Assert.Null(information.GetStartYear(annuity));
+            Assert.Null(information.GetEndYear(annuity));
+        }
+
+        /// <summary>
+        /// An insured with a stated age and no birth date is born that many years before the
+        /// policy's effective date, whatever month the case was created in.
+        /// </summary>
+        [Fact]
+        public void Insured_with_a_stated_age_is_born_that_many_years_before_the_effective_date()
+        {
+            var insured = new Insured
+            {
+                Participant = new Participant { HasDateOfBirth = false, Age = 40 },
+                Policy = new Policy { EffectiveDate = new DateTime(2020, 6, 15), Portfolio = new Portfolio { CreatedDate = new DateTime(2020, 1, 10) } }
+            };
+
+            Assert.Equal(new DateTime(1980, 6, 15), insured.CalculatedDateOfBirth());
         }
     }
 }
