@@ -99,5 +99,18 @@ namespace Quanedor.Tests
             Assert.Equal(1, insuredCoverage.IPA_UWClass);
             Assert.True(adjustor.Validate(insuredCoverage, options => options.IncludeRuleSets(RuleSetType.InsuredBirthDate)).IsValid);
         }
+
+        /// <summary>
+        /// Without a calculation response every requested key still gets an entry, an empty list.
+        /// </summary>
+        [Fact]
+        public void Data_provider_gives_empty_arrays_when_there_is_no_calculation_response()
+        {
+            var provider = new DataProvider(new DataProviderHelper(null, new Cache { Response = new IllustrationResponseQueryResponse { CalcResponse = null } }));
+
+            var values = provider.GetArrayDecimalValues(1, new[] { "Prime" });
+
+            Assert.Empty(values["Prime"]);
+        }
     }
 }
