@@ -83,5 +83,33 @@ namespace Updater.Tests
             Assert.Equal(SqlUpdateAction.SqlUpdateDatabaseTargetEnum.UserDatabase, sql.DatabaseTarget);
             Assert.Equal("UPDATE [dbo].[tblUpdate] SET [Creator] = 'Admin';", sql.Content);
         }
+
+        [Fact]
+        public void LoadManifest_reads_a_manifest_that_holds_only_sql_actions()
+        {
+            byte[] zipBytes;
+            using (var memory = new MemoryStream())
+            {
+                using (var zip = new ZipArchive(memory, ZipArchiveMode.Create))
+                using (var entry = zip.CreateEntry("manifest.xml").Open())
+                {
+                    var xml = Encoding.UTF8.GetBytes(@"<?xml version=""1.0""?>
+<UpdateManifest>
+  <SqlUpdateAction>
+    <Name>UserDatabaseUpdates</Name>
+    <Content>UPDATE [dbo].[tblUpdate] SET [Creator] = 'Admin';</Content>
+    <DatabaseTarget>UserDatabase</DatabaseTarget>
+  </SqlUpdateAction>
+</UpdateManifest>");
+                    entry.Write(xml, 0, xml.Length);
+                }
+                zipBytes = memory.ToArray();
+            }
+
+            var manifest = UpdateManifest.LoadManifest(zipBytes);
+
+            Assert.Null(manifest.FileUpdateAction);
+            Assert.Equal("UPDATE [dbo].[tblUpdate] SET [Creator] = 'Admin';", manifest.SqlUpdateAction.Content);
+        }
     }
 }
