@@ -22,7 +22,9 @@ namespace Services.Tests
     /// </summary>
     public class AdmissibiliteOptionsTests
     {
-        private static bool Admissible(int ageMaximum)
+        private static bool Admissible(int ageMaximum) => Admissible(18, ageMaximum);
+
+        private static bool Admissible(int? ageMinimum, int ageMaximum)
         {
             // The insured's age reads the kernel's date helper, as the hosts bind it.
             var kernel = new StandardKernel();
@@ -33,7 +35,7 @@ namespace Services.Tests
             methode.Setup(m => m.ObtenirMethode(It.IsAny<IPACoverageEx>())).Returns(AgeCalculationMethod.AgeLastBirthday);
             var assure = new Insured { Participant = new Participant { HasDateOfBirth = true, DateOfBirth = DateTime.Today.AddYears(-40).AddDays(-10) } };
             var option = new CovOptionProduct();
-            option.UnderwritingClassProductList.Add(new UnderwritingClassProduct { MinIssueAge = 18, MaxIssueAge = ageMaximum });
+            option.UnderwritingClassProductList.Add(new UnderwritingClassProduct { MinIssueAge = ageMinimum, MaxIssueAge = ageMaximum });
             var couverture = new InsuredCoverage { Insured = assure, Coverage = new Coverage { CoverageType = CoverageType.Coverage } };
 
             return new AdmissibiliteOptions(new DateTool(), methode.Object).ValiderAdmissibiliteAssureSurOption(option, couverture, new IPACoverageEx(), false);
@@ -44,6 +46,13 @@ namespace Services.Tests
         {
             Assert.True(Admissible(45));
             Assert.False(Admissible(35));
+        }
+
+        [Fact]
+        public void Insured_of_forty_does_not_fit_a_class_without_minimum_age_up_to_35()
+        {
+            Assert.False(Admissible(null, 35));
+            Assert.True(Admissible(null, 45));
         }
     }
 }
