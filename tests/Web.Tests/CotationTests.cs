@@ -1,4 +1,7 @@
+using System.Globalization;
+using System.Threading;
 using System.Threading.Tasks;
+using FendeVan.Clients.Quanedor.Web.Assembleurs.Requete;
 using FendeVan.Clients.Quanedor.Web.App_Start;
 using FendeVan.Clients.Quanedor.Web.BusinessWorkflow.Interface;
 using FendeVan.Clients.Quanedor.Web.Models;
@@ -32,6 +35,27 @@ namespace Web.Tests
                 var protectionCotee = Assert.Single(vue.ProtectionsCotation);
                 Assert.Equal(10m, protectionCotee.PourcentageAjustementPrime);
                 Assert.Equal(5, protectionCotee.DureeAjustementPrime);
+            }
+        }
+
+        /// <summary>
+        /// A premium adjustment typed with a decimal comma on the English page is read as a
+        /// decimal (1,5 is 1.5 %), not with the comma as a thousands separator (15 %).
+        /// </summary>
+        [Fact]
+        public void Premium_adjustment_typed_with_a_decimal_comma_in_english_is_read_as_a_decimal()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-CA");
+            try
+            {
+                var requete = new AssembleurCotationRequete().AssemblerModifierCotationRequete(new FieldChangeInputModel { PolicyId = 1, ProtectionId = 1, FieldName = "PourcentageAjustementPrime", FieldValue = "1,5" });
+
+                Assert.Equal(1.5m, requete.CotationSpeciale.PourcentageAjustementPrime);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
     }

@@ -105,6 +105,24 @@ namespace Web.Tests
         }
 
         /// <summary>
+        /// The first of a policy's two marginal rate bands (ages 40 to 64, then 65 to 100) deleted
+        /// (DeleteRateCommand): it is gone and the second band is left as it was.
+        /// </summary>
+        [Fact]
+        public async Task Deleting_the_first_rate_band_keeps_the_next_one()
+        {
+            var kernel = Kernel();
+            var first = new Rate { InterestRateType = InterestRateType.Marginal, InterestRateMode = InterestRateMode.Age, FromAge = 40, ToAge = 64, Value = 3.5m };
+            var policy = SavedPolicy(kernel, first, new Rate { InterestRateType = InterestRateType.Marginal, InterestRateMode = InterestRateMode.Age, FromAge = 65, ToAge = 100, Value = 4m });
+
+            var response = await kernel.Get<IMediator>().RequestAsync(new DeleteRateCommand { PolicyId = policy.PolicyId, InterestRateId = first.InterestRateId, InterestRateType = InterestRateType.Marginal });
+
+            Assert.Null(response.Exception);
+            var rate = Assert.Single(kernel.Get<IFendeVanDbContextFactory>().Get().Rates.Where(r => r.PolicyId == policy.PolicyId).ToList());
+            Assert.Equal(new int?[] { 65, 100 }, new[] { rate.FromAge, rate.ToAge });
+        }
+
+        /// <summary>
         /// A portfolio primary rate on the summary (PolicySummaryRatesQuery) is its investment
         /// options' rates weighted by allocation: 4% on 25% and 6% on 75% give 5.5%.
         /// </summary>
