@@ -5,12 +5,13 @@ using System.ServiceModel;
 using System.ServiceModel.Description;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Dispatcher;
+using System.Xml;
 
 namespace Behaviors
 {
     /// <summary>
-    /// Only the string-name overload is overridden here, so the XmlDictionaryString overload keeps
-    /// the base serializer without reference preservation.
+    /// Both the string-name and XmlDictionaryString overloads are overridden here, so each creates
+    /// a serializer with reference preservation.
     /// </summary>
     public class ReferencePreservingDataContractSerializerOperationBehavior : DataContractSerializerOperationBehavior
     {
@@ -23,6 +24,11 @@ namespace Behaviors
         public override XmlObjectSerializer CreateSerializer(Type type, string name, string ns, IList<Type> knownTypes)
         {
             return CreateDataContractSerializer(type, name, ns, knownTypes);
+        }
+
+        public override XmlObjectSerializer CreateSerializer(Type type, XmlDictionaryString name, XmlDictionaryString ns, IList<Type> knownTypes)
+        {
+            return new DataContractSerializer(type, name, ns, knownTypes, Int32.MaxValue, false, true, null);
         }
 
         private static XmlObjectSerializer CreateDataContractSerializer(Type type, string name, string ns, IList<Type> knownTypes)
