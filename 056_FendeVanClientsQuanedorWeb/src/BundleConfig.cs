@@ -118,7 +118,7 @@ namespace FendeVan.Clients.Quanedor.Web
             // font paths still resolve once the files are served from ~/Content/css.
             BundleTable.Bundles.Add(new StyleBundle("~/Content/css").Include(
                         "~/public/lib/externe/bootstrap/3.3.6/css/bootstrap.min.css", new CssRewriteUrlTransform())
-                        .Include("~/public/lib/externe/1.7.0/eternicode-bootstrap-datepicker/bootstrap-datepicker3.min", new CssRewriteUrlTransform())
+                        .Include("~/public/lib/externe/eternicode-bootstrap-datepicker/1.7.0/css/bootstrap-datepicker3.min.css", new CssRewriteUrlTransform())
                         .Include("~/public/lib/externe/datatables/1.10.10/css/jquery.dataTables.min.css", new CssRewriteUrlTransform())
                         .Include("~/public/lib/interne/fwd-bootstrap/3.3/css/fwd-bootstrap.css", new CssRewriteUrlTransformFixed())
                         .Include("~/public/css/main.css", new CssRewriteUrlTransform())
