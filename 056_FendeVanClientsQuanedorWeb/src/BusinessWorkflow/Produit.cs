@@ -155,10 +155,12 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
                         }
                     }
 
-                    // Called even when protectionsViewModel is empty, so First() throws in that
-                    // case; FamilleSelectionnee must parse as an integer in
-                    // ObtenirRenseignementsProfessionnels.
-                    renseignementsProfessionnelsViewModel = ObtenirRenseignementsProfessionnels(policyId, protectionsViewModel.First().FamilleSelectionnee, LocalizationHelper.GetTwoLetterLanguageFromCulture());
+                    // Called only when protectionsViewModel is not empty; FamilleSelectionnee must
+                    // parse as an integer in ObtenirRenseignementsProfessionnels.
+                    if (protectionsViewModel.Any())
+                    {
+                        renseignementsProfessionnelsViewModel = ObtenirRenseignementsProfessionnels(policyId, protectionsViewModel.First().FamilleSelectionnee, LocalizationHelper.GetTwoLetterLanguageFromCulture());
+                    }
                 }
             }
             else if (police.PolicyProductCode == "1037400005")
