@@ -35,8 +35,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
         /// <summary> Methode publique qui obtient le ViewModel pour la plateforme et la police </summary>
         public async Task<RapportProjectionPersonnaliseeViewModel> ObtenirViewModel(int policeId, int plateforme)
         {
-            // Unlike the other workflows here, neither projection response is checked for
-            // EstSucces before its Donnees is used.
+            // Both projection responses are checked for EstSucces before their Donnees is used.
             ReponseService<ObtenirColonnesDonneesProjectionReponse> retourObtenirColonnesProjection =
                 await _serviceProjection.ObtenirColonnesDonneesProjection(
                     new ObtenirColonnesDonneesProjectionRequete
@@ -55,6 +54,11 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
                         PoliceId = policeId
                     }
 );
+
+            if (!retourObtenirColonnesProjection.EstSucces || !retourObtenirColonnesProjectionChoisies.EstSucces)
+            {
+                throw new InvalidOperationException("Les colonnes de projection n'ont pu etre obtenues.");
+            }
 
             // The CPP flag and the column limit are read per call, so the view model always
             // reflects the current policy and platform.
