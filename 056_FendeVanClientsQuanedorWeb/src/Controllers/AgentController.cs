@@ -26,10 +26,10 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
     {
         #region Services
         /// <summary>
-        /// This field is static, so each constructor call replaces the value shared by every
-        /// instance and request.
+        /// This field is per instance, so each request keeps the user context given to its
+        /// own controller.
         /// </summary>
-        private static IContexteUtilisateur _contexteUtilisateur;
+        private IContexteUtilisateur _contexteUtilisateur;
         #endregion
 
 
