@@ -178,8 +178,12 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                     {
                         // Only the first two letters of the browser's top preference are kept, so
                         // "fr-FR" and "fr-BE" both become "fr-CA"; a preference shorter than two
-                        // characters makes Substring throw.
-                        code = filterContext.HttpContext.Request.UserLanguages[0].Substring(0, 2) + "-CA";
+                        // characters is ignored and the default culture applies.
+                        var preference = filterContext.HttpContext.Request.UserLanguages[0];
+                        if (preference != null && preference.Length >= 2)
+                        {
+                            code = preference.Substring(0, 2) + "-CA";
+                        }
                     }
 
                     if (!string.IsNullOrWhiteSpace(code) && LocalizationHelper.CultureIsSupported(code))
