@@ -222,6 +222,8 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [Autorisation("DSIGN_ISAUVILLUSTR")]
         public async Task<ActionResult> SauvegarderSousPortefolio(int policyId, string caseName)
         {
+            EntiteAutorisation.VerifierAccesAgent(policyId, _currentInformationService.GetCurrentAgentSync().AgentId);
+
             var policyQueryReponse = await _mediator.RequestThrowAsync(new PolicyQuery { PolicyId = policyId });
 
             _outilsEstObsolete.RendreNonObsolete(policyQueryReponse.Data.PolicyId);
@@ -268,6 +270,9 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [Route("DupliquerIllustration")]
         public async Task<ActionResult> DupliquerIllustration(int idPolicy, string index = "1")
         {
+            var portfolioSourceReponse = await _mediator.RequestThrowAsync(new PortfolioQuery { PortfolioId = idPolicy });
+            EntiteAutorisation.VerifierAccesAgent(portfolioSourceReponse.Data.PolicyId, _currentInformationService.GetCurrentAgentSync().AgentId);
+
             var nomIllustration = string.Format("{0} {1}", Labels.illustration_nom_defaut, index);
             var requete = _assembleurRequete.AssemblerDupliquerIllustrationRequete(idPolicy, nomIllustration);
 
@@ -411,6 +416,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             }
 
             policyId = policyId ?? _currentInformationService.GetPolicyId().Value;
+            EntiteAutorisation.VerifierAccesAgent(policyId.Value, _currentInformationService.GetCurrentAgentSync().AgentId);
 
             var culture = CultureInfo.CreateSpecificCulture(langueGenerationZip == Langue.Anglais.ToString() ? "en-CA" : "fr-CA");
 
@@ -476,6 +482,11 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                 if (reponseServiceCreerZip.Messages.Any())
                 {
                     throw new Exception(string.Join(" ", reponseServiceCreerZip.Messages));
+                }
+
+                if (!reponseServiceCreerZip.EstSucces)
+                {
+                    throw new Exception("Erreur lors de l'appel du service de création du ZIP.");
                 }
 
                 await _illustrationWF.ModifierIllustration(_assembleurRequete.AssemblerModifierStatus(_currentInformationService.GetPortfolioId().Value,1));
