@@ -177,6 +177,10 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [HttpGet, Route("Rapport/{policyId}/GenererRapportCommission")]
         public async Task<ActionResult> GenererRapportCommission(int policyId, string langueRapport)
         {
+            if (AppartientAuReseaux(new[] { "1", "7", "9" }))
+            {
+                return new HttpUnauthorizedResult();
+            }
 
             var reponse = (await _serviceCotationSpecialePolice.ObtenirCotationsSpecialesPolice(new ObtenirCotationSpecialePoliceRequete
             {
