@@ -258,8 +258,8 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Filters
                     return fieldChangeInputModels.First().PolicyId;
                 }
 
-                var models = filterContext.ActionParameters.OfType<ICaseSpecificInputModel>();
-                result = models.Select(x => x.PortfolioId).FirstOrDefault(x => x != 0);
+                var models = filterContext.ActionParameters.Values.OfType<ICaseSpecificInputModel>();
+                result = models.Select(x => x.PolicyId).FirstOrDefault(x => x != 0);
                 if (result != 0)
                 {
                     return result;
