@@ -55,7 +55,6 @@ namespace FendeVan.Clients.Quanedor.Web.Models
         /// Lettre du second prénom du client
         /// </summary>
         [UIHint(DisplayType.String)]
-        [Required]
         [MaxLength(1)]
         [AdditionalMetadata("MaxLength", 1)]
         [Display(Name = "client_initiale", ResourceType = typeof(Labels))]
