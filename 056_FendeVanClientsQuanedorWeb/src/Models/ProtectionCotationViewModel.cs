@@ -217,7 +217,7 @@ namespace FendeVan.Clients.Quanedor.Web.Models
                     // The parent label uses ProductCodeProtectionsParent. When that is null, the
                     // key becomes "avenant..abrg" and the lookup most likely finds nothing.
                     var res = Labels.ResourceManager.GetString("avenant." + (int)this.ProductCode + ".abrg");
-                    var parentProduitLabel = Labels.ResourceManager.GetString("avenant." + this.ProductCodeProtectionsParent + ".abrg");
+                    var parentProduitLabel = Labels.ResourceManager.GetString("avenant." + (int?)this.ProductCodeProtectionsParent + ".abrg");
 
                     return string.Format("{0} {1} {2}", res, Labels.cotation_speciale_sur, parentProduitLabel);
                 }
