@@ -66,7 +66,8 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Common
             {
                 // Caller-supplied messages come first, followed by the notification's own
                 // messages, without the "Empty" placeholders.
-                adjustmentMessages.AddRange(notification.AdjustmentMessages.Where(w => w.Key != "Empty"));
+                if (notification.AdjustmentMessages != null)
+                    adjustmentMessages.AddRange(notification.AdjustmentMessages.Where(w => w.Key != "Empty"));
             }
             else
             {
