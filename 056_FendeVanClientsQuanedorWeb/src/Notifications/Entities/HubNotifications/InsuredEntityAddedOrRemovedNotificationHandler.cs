@@ -56,8 +56,8 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.HubNotifications
             }
 
             // Summary messages for an entity are keyed by entity type and id followed by an
-            // underscore, so a newly added entity can clear all of its messages with one prefix.
-            if (notification.EntityAddRemoveType == FendeVan.Core.Infrastructure.Types.Enums.EntityAddRemoveType.Added)
+            // underscore, so a removed entity can clear all of its messages with one prefix.
+            if (notification.EntityAddRemoveType != FendeVan.Core.Infrastructure.Types.Enums.EntityAddRemoveType.Added)
             {
                 var typeEntite = AutoMapper.Mapper.Map<FendeVan.Core.Infrastructure.Types.Enums.EntityType, IPAEntityType>(notification.EntityType);
 
