@@ -138,8 +138,9 @@ namespace VALVIVIO.TPP.AccesDonneesAffaire.Commun.AccesDonnees
             SqlParameter sqlParam1 = new SqlParameter("@NOM_PARAM", System.Data.SqlDbType.VarChar);
             sqlParam.Value = this.UniteTraitement;
             sqlParam1.Value = nomChampBD;
-            // The reader is not disposed here, and only the first row is used.
-            System.Data.IDataReader dataReader = NonTransactionalDataAccess.ExecuteReader(ChaineConnexion, System.Data.CommandType.Text, mSelectParametreEnvironnement, sqlParam, sqlParam1);
+            // The reader is disposed after use, and only the first row is used.
+            using (System.Data.IDataReader dataReader = NonTransactionalDataAccess.ExecuteReader(ChaineConnexion, System.Data.CommandType.Text, mSelectParametreEnvironnement, sqlParam, sqlParam1))
+            {
 
             // si rien na ete retourner dans la requete alors il y a un probleme
             if (dataReader.Read())
@@ -159,6 +160,7 @@ namespace VALVIVIO.TPP.AccesDonneesAffaire.Commun.AccesDonnees
             {
                 // rien n'a ete retourner par la requete
                 throw new TPPException(CodeErreur.ERR16600);
+            }
             }
 
             return valeurRetournee;
