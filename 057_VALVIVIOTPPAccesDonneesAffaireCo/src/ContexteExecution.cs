@@ -58,11 +58,11 @@ namespace VALVIVIO.TPP.AccesDonneesAffaire.Commun
         }
 
         /// <summary>
-        /// Writes an empty string whatever value is passed.
+        /// Writes the passed date.
         /// </summary>
         public void set_FinIntervalle([Optional, DefaultParameterValue(false)] bool exceptionSiNonTrouvee, DateTime value)
         {
-            ModifierParametre("FinIntervalle", "");
+            ModifierParametreDate("FinIntervalle", value);
         }
 
 #pragma warning disable IDE1006 // Styles d'affectation de noms
