@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -95,8 +96,10 @@ namespace VALVIVIO.TPP.AccesDonneesAffaire.Commun.Formattage
 
         public static DateTime DeyyyyMMddVersDate(string chaineDate)
         {
-            // Parsing uses the current thread culture, which Culture.ModificationCultureInfo may
-            // have set.
+            if (chaineDate != null && chaineDate.Length == 8 && chaineDate.All(char.IsDigit))
+                return DateTime.ParseExact(chaineDate, "yyyyMMdd", CultureInfo.InvariantCulture);
+            // Other strings are parsed with the current thread culture, which
+            // Culture.ModificationCultureInfo may have set.
             return Convert.ToDateTime(chaineDate);
         }
 
