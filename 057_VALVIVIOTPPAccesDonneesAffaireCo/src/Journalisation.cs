@@ -56,8 +56,7 @@ namespace VALVIVIO.TPP.AccesDonneesAffaire.Commun
         private string mDonneesReply;
 
         /// <summary>
-        /// Guards the creation of and lookups in mInstances. EnregistrerJournal removes entries
-        /// without taking this lock.
+        /// Guards the creation of, lookups in and removals from mInstances.
         /// </summary>
         private static object mLock = new object();
 
@@ -349,15 +348,15 @@ namespace VALVIVIO.TPP.AccesDonneesAffaire.Commun
             StringBuilder exceptionString = new StringBuilder(mTraceException);
 
             exceptionString.Append(exception.ToString()).Append(Environment.NewLine);
-            // StackTrace is null for an exception that was never thrown, so calling ToString on it
-            // throws here. The same holds for the inner exception below.
-            exceptionString.Append(exception.StackTrace.ToString()).Append(Environment.NewLine);
+            // StackTrace is null for an exception that was never thrown, and Append then adds
+            // nothing. The same holds for the inner exception below.
+            exceptionString.Append(exception.StackTrace).Append(Environment.NewLine);
 
             if (exception.InnerException != null)
             {
                 exceptionString.Append("--InnerException : ").Append(Environment.NewLine);
                 exceptionString.Append(exception.InnerException.ToString()).Append(Environment.NewLine);
-                exceptionString.Append(exception.InnerException.StackTrace.ToString()).Append(Environment.NewLine);
+                exceptionString.Append(exception.InnerException.StackTrace).Append(Environment.NewLine);
             }
 
             mTraceException = exceptionString.ToString();
@@ -454,7 +453,12 @@ namespace VALVIVIO.TPP.AccesDonneesAffaire.Commun
                 // The entry is removed even if starting the save failed. The save thread keeps its
                 // own reference to this object, so removing it here does not cancel the save.
                 if (httpContextEnCours != null)
-                    mInstances.Remove(httpContextEnCours);
+                {
+                    lock (mLock)
+                    {
+                        mInstances.Remove(httpContextEnCours);
+                    }
+                }
             }
         }
 
