@@ -33,6 +33,7 @@ namespace VALVIVIO.TPP.AccesDonneesAffaire.Commun
             set
             {
                 this._xml = value;
+                this.InitXmlReader();
             }
         }
         #endregion
