@@ -462,9 +462,12 @@ namespace VALVIVIO.TPP.AccesDonneesAffaire.Commun
                     noAttribueTPP.AddRange(from elem in autresNoClientTPP.Split(',') select Convert.ToInt32(elem));
                 }
 
-                // noClientTPP is parsed without the empty or "0" checks used for the other values,
-                // so a null or empty value throws here.
-                noAttribueTPP.Add(int.Parse(noClientTPP));
+                // noClientTPP is parsed without the empty check used for the other values,
+                // so a null or empty value throws here. "0" is kept only when no other TPP number exists.
+                if (noAttribueTPP.Count == 0 || string.Compare(noClientTPP, "0", false) != 0)
+                {
+                    noAttribueTPP.Add(int.Parse(noClientTPP));
+                }
 
                 return noAttribueTPP.Min();
             }
@@ -545,7 +548,7 @@ namespace VALVIVIO.TPP.AccesDonneesAffaire.Commun
                             {
                                 // Amounts are written with two decimals in fr-CA format, with a
                                 // comma as the decimal separator: 1234.5 becomes "1234,50".
-                                formatteur.WriteString(Convert.ToDouble(sauveurXML.Value).ToString("F2", CultureInfo.GetCultureInfo("fr-CA")));
+                                formatteur.WriteString(Convert.ToDouble(sauveurXML.Value, CultureInfo.InvariantCulture).ToString("F2", CultureInfo.GetCultureInfo("fr-CA")));
                             }
                             else
                             {
