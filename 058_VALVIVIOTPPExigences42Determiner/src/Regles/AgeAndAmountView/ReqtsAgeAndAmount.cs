@@ -95,7 +95,7 @@ namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.Regles.AgeAndAmountView
             decimal cleActuelle = sousDictionnaire.Keys.ElementAt(index);
             decimal cleSuivante = ObtenirElementSuivant(sousDictionnaire);
             // The loop stops at the second-to-last key so that index + 1 stays in range.
-            while ((amt < cleActuelle || amt >= cleSuivante) && index < sousDictionnaire.Keys.Count - 2)
+            while (amt >= cleSuivante && index < sousDictionnaire.Keys.Count - 2)
             {
                 index += 1;
                 cleActuelle = sousDictionnaire.Keys.ElementAt(index);
@@ -129,7 +129,7 @@ namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.Regles.AgeAndAmountView
             int index = 0;
             int cleActuelle = sousDictionnaire[cleAmt].Keys.ElementAt(index);
             decimal cleSuivante = ObtenirElementSuivant(sousDictionnaire, cleAmt);
-            while ((age < cleActuelle || age >= cleSuivante) && index < sousDictionnaire[cleAmt].Keys.Count - 2)
+            while (age >= cleSuivante && index < sousDictionnaire[cleAmt].Keys.Count - 2)
             {
                 index += 1;
                 cleActuelle = sousDictionnaire[cleAmt].Keys.ElementAt(index);
