@@ -31,6 +31,7 @@ namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_Trad_ACME_Dev_Plan
       // Type "02" reads rates under the base segment's product code, not this segment's own code.
       if ( genCtx.RateLookupType == "02" )
       {genCtx.SegmentProductCodeForRateDescription = genCtx.BaseSegmentProductCode;
+      genCtx.SegmentRateDescription = genCtx.SegmentProductCodeForRateDescription + genCtx.PremSuffix;
       }
 
       if ( genCtx.RateLookupType == "01" )
