@@ -31,7 +31,7 @@ namespace FendeVan.Desktop.CoreNew.Extensions
                 // Create truncates an existing file; FileShare.None locks it until the copy ends.
                 fileStream = new FileStream(pathname, FileMode.Create, FileAccess.Write, FileShare.None);
                 // Closes the stream once the copy ends, whatever its outcome.
-                return content.CopyToAsync(fileStream).ContinueWith(copyTask => { fileStream.Close(); });
+                return content.CopyToAsync(fileStream).ContinueWith(copyTask => { fileStream.Close(); copyTask.GetAwaiter().GetResult(); });
             }
             catch
             {
