@@ -42,6 +42,7 @@ namespace FendeVan.Desktop.CoreNew.Extensions
             foreach (var key in paramsDictionary.Keys)
             {
                 retour.AppendFormat("{0}{1}={2}", (prend1) ? "&" : "?", key, paramsDictionary[key]);
+                prend1 = true;
             }
 
             return retour.ToString();
