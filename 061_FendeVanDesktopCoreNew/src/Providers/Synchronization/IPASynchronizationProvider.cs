@@ -30,6 +30,7 @@ using FendeVan.Desktop.CoreNew.Providers.Synchronization.Helpers;
 using FendeVan.Desktop.CoreNew.Providers.Synchronization.Query;
 using FendeVan.Desktop.CoreNew.Providers.Synchronization.Response;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
 using ShortBus;
 using FendeVan.Shared.Infrastructure.Extensions;
 using FendeVan.Desktop.CoreNew.Exceptions;
@@ -115,6 +116,7 @@ private readonly ILog _log = LogManager.GetLogger(MethodBase.GetCurrentMethod().
 
                     postResult = await response.Content.ReadAsStringAsync();
                     mediaType.SerializerSettings.TypeNameHandling = TypeNameHandling.Objects;
+                    mediaType.SerializerSettings.Binder = new SyncTypeBinder();
 
                     syncPortfolioResponse =
                         await response.Content.ReadAsAsync<SyncGetPortfolioCommandResponse>(new[] { mediaType });
@@ -350,6 +352,32 @@ private readonly ILog _log = LogManager.GetLogger(MethodBase.GetCurrentMethod().
         #endregion
 
         #region Helpers
+        private sealed class SyncTypeBinder : DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = base.BindToType(assemblyName, typeName);
+                if (!IsAllowed(type))
+                {
+                    throw new JsonSerializationException($"Type '{typeName}' is not permitted in synchronization data.");
+                }
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray) return IsAllowed(type.GetElementType());
+                var ns = type.Namespace ?? "";
+                if (type.IsGenericType)
+                {
+                    return (ns == "System.Collections.Generic" || ns.StartsWith("FendeVan.") || ns.StartsWith("VALVIVIO."))
+                        && type.GetGenericArguments().All(IsAllowed);
+                }
+                return type.IsPrimitive || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime)
+                    || type == typeof(Guid) || ns.StartsWith("FendeVan.") || ns.StartsWith("VALVIVIO.");
+            }
+        }
+
         private async Task<DesktopToken> GetAuthToken()
         {
             DesktopTokenInformation desktopToken = await _applicationProvider.GetDesktopTokenAsync();
