@@ -139,6 +139,7 @@ namespace FendeVan.Desktop.CoreNew.Providers.WebServer
         {
             if(this.WebServer.IsStarted())
                  this.WebServer.Stop();
+            IsStarted = false;
         }
 
         private void CreateWebServerConfig(string webServerConfigPath, string webServerConfigFilePath)
