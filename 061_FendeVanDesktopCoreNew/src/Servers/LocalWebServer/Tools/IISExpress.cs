@@ -69,8 +69,9 @@ namespace FendeVan.Desktop.CoreNew.Servers.LocalWebServer.Tools
         }
 
         /// <summary>
-        /// Builds the command line from non-empty arguments only; config and site are quoted so
-        /// paths and names with spaces survive.
+        /// Builds the command line from non-empty arguments only; config, path and site are quoted
+        /// so paths and names with spaces survive. A path's trailing backslash is doubled, else it
+        /// would escape the closing quote.
         /// </summary>
         public IISExpress(string config, string clrversion, string path, string port, string site,
             bool systray)
@@ -81,7 +82,7 @@ namespace FendeVan.Desktop.CoreNew.Servers.LocalWebServer.Tools
             if(!string.IsNullOrEmpty(clrversion))
                 arguments.AppendFormat("/{0}:{1} ", ClrVersion, clrversion);
             if(!string.IsNullOrEmpty(path))
-                arguments.AppendFormat("/{0}:{1} ", Path, path);
+                arguments.AppendFormat("/{0}:\"{1}\" ", Path, path.EndsWith("\\") ? path + "\\" : path);
             if(!string.IsNullOrEmpty(port))
                 arguments.AppendFormat("/{0}:{1} ", Port, port);
             if(!string.IsNullOrEmpty(site))
