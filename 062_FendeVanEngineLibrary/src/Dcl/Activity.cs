@@ -67,8 +67,8 @@ namespace FendeVan.Engine.Library.Dcl
 
         public override string ToString()
         {
-            // Throws when FieldValue is null, for example when the XML carried no value element.
-            return "ActivityFieldValue: " + FieldValue.ToString();
+            // FieldValue may be null, for example when the XML carried no value element; it then prints as empty.
+            return "ActivityFieldValue: " + FieldValue;
         }
     }
 
