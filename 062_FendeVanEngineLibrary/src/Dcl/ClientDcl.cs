@@ -28,7 +28,7 @@ namespace FendeVan.Engine.Library.Dcl
  }
 
  /// <summary>
- /// DateOfBirth is never read here, so it stays DateTime.MinValue.
+ /// DateOfBirth is read from its element as an XML date value.
  /// </summary>
  internal static ClientDcl BuildFromXml(XElement element, BasePolicyDcl parent)
  {
@@ -55,6 +55,10 @@ namespace FendeVan.Engine.Library.Dcl
  else if (itemElement.Name.ToString().Equals("TypeCode"))
  {
  dcl.TypeCode = itemElement.Value;
+ }
+ else if (itemElement.Name.ToString().Equals("DateOfBirth"))
+ {
+ dcl.DateOfBirth = (DateTime)itemElement;
  }
 
 
