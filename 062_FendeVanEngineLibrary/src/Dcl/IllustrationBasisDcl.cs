@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Linq;
 using FendeVan.Engine.Library.Helpers;
 using log4net;
@@ -62,10 +63,9 @@ namespace FendeVan.Engine.Library.Dcl
  }
  else if (itemElement.Name.ToString().Equals("MortalityAssumptionBlend"))
  {
- // double.Parse uses the current culture and throws on empty or malformed text. "0.5" fails under
- // a culture whose decimal separator is a comma. The same holds for the other blend and rate
- // fields.
- dcl.MortalityAssumptionBlend = double.Parse(itemElement.Value);
+ // double.Parse uses the invariant culture and throws on empty or malformed text. The same holds
+ // for the other blend and rate fields.
+ dcl.MortalityAssumptionBlend = double.Parse(itemElement.Value, CultureInfo.InvariantCulture);
  }
  else if (itemElement.Name.ToString().Equals("InterestAssumption"))
  {
@@ -73,7 +73,7 @@ namespace FendeVan.Engine.Library.Dcl
  }
  else if (itemElement.Name.ToString().Equals("InterestAssumptionRate"))
  {
- dcl.InterestAssumptionRate = double.Parse(itemElement.Value);
+ dcl.InterestAssumptionRate = double.Parse(itemElement.Value, CultureInfo.InvariantCulture);
  }
  else if (itemElement.Name.ToString().Equals("DividendAssumption"))
  {
@@ -81,7 +81,7 @@ namespace FendeVan.Engine.Library.Dcl
  }
  else if (itemElement.Name.ToString().Equals("DividendAssumptionBlend"))
  {
- dcl.DividendAssumptionBlend = double.Parse(itemElement.Value);
+ dcl.DividendAssumptionBlend = double.Parse(itemElement.Value, CultureInfo.InvariantCulture);
  }
 
  }
