@@ -15,10 +15,9 @@ namespace FendeVan.Engine.Library.Dcl
             {
                 Policy = parent
             };
-            // Descendants walks the whole subtree, so a StartDate, EndDate or PolicyGuid nested
-            // inside a transaction is also seen here and overwrites the request's own value when
-            // it comes later in document order.
-            foreach (var elem in element.Descendants())
+            // Elements reads only the direct children, so a StartDate, EndDate or PolicyGuid
+            // nested inside a transaction is not seen here.
+            foreach (var elem in element.Elements())
             {
                 if (elem.Name.ToString().Equals("IllustrationRequestGuid"))
                 {
