@@ -24,7 +24,7 @@ namespace FendeVan.Engine.Library.Dcl
             RoleFieldPk fieldId = new RoleFieldPk();
             RoleFieldDcl field = new RoleFieldDcl();
 
-            // The last matching value element wins, and parsing uses the current culture.
+            // The last matching value element wins; float values parse with the invariant culture, others with the current culture.
             foreach (XElement e in element.Descendants())
             {
                 if (e.Name.ToString().Equals("RoleGuid"))
@@ -46,7 +46,7 @@ namespace FendeVan.Engine.Library.Dcl
                 else if (e.Name.ToString().Equals("FloatValue"))
                 {
                     // Throws FormatException on a malformed number.
-                    field.FieldValue = double.Parse(e.Value);
+                    field.FieldValue = double.Parse(e.Value, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 else if (e.Name.ToString().Equals("IntValue"))
                 {
