@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using FendeVan.Engine.Library.Dcl;
 using System;
+using System.Globalization;
 
 namespace FendeVan.Engine.Library.Dcl
 {
@@ -30,13 +31,13 @@ namespace FendeVan.Engine.Library.Dcl
                     dcl.FieldValue = spChild.Value;
 
                 else if (spChild.Name.ToString().Equals("FloatValue"))
-                    dcl.FieldValue = double.Parse(spChild.Value);
+                    dcl.FieldValue = double.Parse(spChild.Value, CultureInfo.InvariantCulture);
 
                 else if (spChild.Name.ToString().Equals("IntValue"))
-                    dcl.FieldValue = int.Parse(spChild.Value);
+                    dcl.FieldValue = int.Parse(spChild.Value, CultureInfo.InvariantCulture);
 
                 else if (spChild.Name.ToString().Equals("DateValue"))
-                    dcl.FieldValue = DateTime.Parse(spChild.Value);
+                    dcl.FieldValue = DateTime.Parse(spChild.Value, CultureInfo.InvariantCulture);
             }
 
             return new KeyValuePair<SegmentFieldPk, SegmentFieldDcl>(pk, dcl);
