@@ -881,7 +881,11 @@ namespace FendeVan.Engine.Library.Helpers
                 destinationList = new List<T>();
             }
 
-            sourceList.CopyTo((T[])destinationList, 0);
+            destinationList.Clear();
+            foreach (T item in sourceList)
+            {
+                destinationList.Add(item);
+            }
             destinationList.RemoveAt(index);
         }
 
