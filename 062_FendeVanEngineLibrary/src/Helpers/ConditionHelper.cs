@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using FendeVan.Engine.Library.Helpers.Interface;
 using Microsoft.CSharp;
 
@@ -70,17 +71,17 @@ namespace FendeVan.Engine.Library.Helpers
 
         public string GetDictionaryFromCondition(string condition)
         {
-            var dictionaryCondition = new Dictionary<string, string>();
+            var dictionaryCondition = new List<KeyValuePair<string, string>>();
             int from = 0;
             int to = 0;
 
             // replace AND or OR with [And] or [Or]
-            condition = condition.Replace("And", "[And]");
-            condition = condition.Replace("AND", "[And]");
-            condition = condition.Replace("and", "[And]");
-            condition = condition.Replace("Or", "[Or]");
-            condition = condition.Replace("OR", "[Or]");
-            condition = condition.Replace("or", "[Or]");
+            condition = Regex.Replace(condition, @"\bAnd\b", "[And]");
+            condition = Regex.Replace(condition, @"\bAND\b", "[And]");
+            condition = Regex.Replace(condition, @"\band\b", "[And]");
+            condition = Regex.Replace(condition, @"\bOr\b", "[Or]");
+            condition = Regex.Replace(condition, @"\bOR\b", "[Or]");
+            condition = Regex.Replace(condition, @"\bor\b", "[Or]");
 
             int start = 0;
             for (int i = 0; i < condition.Length; i++)
@@ -108,9 +109,8 @@ namespace FendeVan.Engine.Library.Helpers
                     
                     // shift right beginning
                     start = (to + 1);
-                    // Dictionary keys must be unique, so a repeated value or a second And/Or
-                    // throws ArgumentException.
-                    dictionaryCondition.Add(propertyValue, propertyName);
+                    // Entries are kept in order; repeated values or operators are allowed.
+                    dictionaryCondition.Add(new KeyValuePair<string, string>(propertyValue, propertyName));
                     from = 0;
                     to = 0;
                 }
