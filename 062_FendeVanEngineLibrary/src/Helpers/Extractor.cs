@@ -272,9 +272,10 @@ namespace FendeVan.Engine.Library.Helpers
                         }
                         catch (Exception)
                         {
-                            // The exception is swallowed after the rollback, so the caller is not
+                            // The exception is rethrown after the rollback, so the caller is
                             // told that this table was left unchanged.
                             trans.Rollback();
+                            throw;
                         }
                     }
                 }
@@ -617,8 +618,8 @@ namespace FendeVan.Engine.Library.Helpers
 
         /// <summary>
         /// Walks the document for copybook references and function calls, then recurses into each
-        /// resolved document so nested references are gathered too. A cycle of references would
-        /// recurse without end.
+        /// resolved document so nested references are gathered too. Each copybook or function is
+        /// walked only once, so a cycle of references ends.
         /// </summary>
         private void ProcessXmlDoc(string sourceSqlConnectionString, XDocument doc, Copybook.Transaction tx)
         {
@@ -648,8 +649,10 @@ namespace FendeVan.Engine.Library.Helpers
 
                     if (copyBook != null)
                     {
+                        var seenCopyBook = tx.CopybookList.Any(c => c.Name == copyBook.Name);
                         tx.CopybookList.Add(copyBook);
-                        this.ProcessXmlDoc(sourceSqlConnectionString, copyBook.Content, tx);
+                        if (!seenCopyBook)
+                            this.ProcessXmlDoc(sourceSqlConnectionString, copyBook.Content, tx);
                     }
                 }
             }
@@ -675,8 +678,10 @@ namespace FendeVan.Engine.Library.Helpers
 
                 if (function != null)
                 {
+                    var seenFunction = tx.FunctionList.Any(f => f.FunctionName == function.FunctionName);
                     tx.FunctionList.Add(function);
-                    this.ProcessXmlDoc(sourceSqlConnectionString, function.Content, tx);
+                    if (!seenFunction)
+                        this.ProcessXmlDoc(sourceSqlConnectionString, function.Content, tx);
                 }
             }
         }
