@@ -145,6 +145,11 @@ namespace FendeVan.Engine.Library.Helpers
                 var list = (List<int?>)fieldInfo.GetValue(varObject);
                 element.SetValue("[" + string.Join(", ", list.Select(pair => pair.GetValueOrDefault().ToString("D", CultureInfo.InvariantCulture)).ToArray()) + "]");
             }
+            else if (fieldInfo.FieldType == typeof(List<double>))
+            {
+                var list = (List<double>)fieldInfo.GetValue(varObject);
+                element.SetValue("[" + string.Join(", ", list.Select(pair => pair.ToString("F", CultureInfo.InvariantCulture)).ToArray()) + "]");
+            }
             asMathVariable.Add(element);
 
             var entry = new XElement("entry");
