@@ -203,7 +203,7 @@ namespace FendeVan.Engine.Library.Helpers
                         returnValues = new List<T?>();
                         while (rdr.Read())
                         {
-                            returnValues.Add((T)Convert.ChangeType(rdr.GetValue(0), typeof(T)));
+                            returnValues.Add(rdr.IsDBNull(0) ? (T?)null : (T)Convert.ChangeType(rdr.GetValue(0), typeof(T)));
                         }
 
                         NumericArrayCache.TryAdd(cacheKey, returnValues);
@@ -217,9 +217,13 @@ namespace FendeVan.Engine.Library.Helpers
         {
             var returnValues = new List<Dictionary<string, dynamic>>();
 
-            // This method neither uses nor caches the substituted text, so every call goes to the
+            // This method does not cache the substituted text, so every call goes to the
             // database.
             var newSql = ReplaceParameter(sql, generatedContext);
+            if (string.IsNullOrWhiteSpace(newSql))
+            {
+                return returnValues;
+            }
             using (var cn = new SqlConnection(GetConnectionString()))
             {
                 cn.Open();
@@ -272,9 +276,8 @@ namespace FendeVan.Engine.Library.Helpers
         public int SelectInt(string sql, dynamic generatedContext)
         {
             dynamic value = Select(sql, generatedContext);
-            // A DBNull value is not null, so it reaches int.Parse as an empty string and throws
-            // there.
-            return value == null ? 0 : int.Parse(value.ToString());
+            // A DBNull value is not null, so it is checked separately and also yields 0.
+            return value == null || value is DBNull ? 0 : int.Parse(value.ToString());
         }
 
         public DateTime? SelectDateTime(string sql, dynamic generatedContext)
