@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using FendeVan.Engine.Library.Dcl;
@@ -312,9 +313,8 @@ namespace FendeVan.Engine.Library.Rate
 
         public void SetCriteriaFromMapping(string criteriaName, double value)
         {
-            // Uses the current culture, so 1.5 may become "1,5" and fail to match stored rate
-            // text.
-            SetCriteriaFromMapping(criteriaName, value.ToString());
+            // Uses the invariant culture, so 1.5 always becomes "1.5" whatever the machine culture.
+            SetCriteriaFromMapping(criteriaName, value.ToString(CultureInfo.InvariantCulture));
         }
 
         public void SetCriteriaFromMapping(string criteriaName, int value)
