@@ -43,17 +43,17 @@ namespace VALVIVIO.TPP.AccesDonneesAffaire.Commun.AccesDonnees
         {
             SqlParameter sqlParam = new SqlParameter("@NO_UNITE_TRATM", System.Data.SqlDbType.VarChar);
             sqlParam.Value = this.UniteTraitement;
-            // The reader is never closed here; it is left to the data-access framework or to
-            // garbage collection.
-            System.Data.IDataReader dataReader = NonTransactionalDataAccess.ExecuteReader(this.ChaineConnexion, System.Data.CommandType.Text, requete, sqlParam);
-
             Dictionary<string, string> retVal = new Dictionary<string, string>();
 
-            while (dataReader.Read())
+            // The reader, and with it its connection, is closed after use.
+            using (System.Data.IDataReader dataReader = NonTransactionalDataAccess.ExecuteReader(this.ChaineConnexion, System.Data.CommandType.Text, requete, sqlParam))
             {
-                // Add throws on a duplicate CO_TPP, so the table must hold one row per code for
-                // the selected unit. NULL values become empty strings.
-                retVal.Add(dataReader["CO_TPP"].ToString(), dataReader["CO_GAS"].ToString());
+                while (dataReader.Read())
+                {
+                    // Add throws on a duplicate CO_TPP, so the table must hold one row per code for
+                    // the selected unit. NULL values become empty strings.
+                    retVal.Add(dataReader["CO_TPP"].ToString(), dataReader["CO_GAS"].ToString());
+                }
             }
 
             return retVal;
