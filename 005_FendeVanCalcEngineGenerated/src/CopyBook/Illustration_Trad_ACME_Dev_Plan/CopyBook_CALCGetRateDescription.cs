@@ -22,6 +22,7 @@ namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_Trad_ACME_Dev_Plan
 			if (genCtx.RateLookupType == Convert.ToString("02"))
 			{
 			genCtx.SegmentProductCodeForRateDescription = genCtx.BaseSegmentProductCode;
+			genCtx.SegmentRateDescription = genCtx.SegmentProductCodeForRateDescription + genCtx.PremSuffix;
 			}
 			if (genCtx.RateLookupType == Convert.ToString("01"))
 			{
