@@ -163,6 +163,12 @@ namespace FendeVan.Engine.Library.Helpers
  valueElement.SetValue(string.Format("[{0}]",
  string.Join(", ", list.Select(pair => pair.GetValueOrDefault().ToString("D", CultureInfo.InvariantCulture)).ToArray())));
  }
+ else if (fieldInfo.FieldType == typeof(List<double>))
+ {
+ var list = (List<double>)fieldInfo.GetValue(varObject);
+ valueElement.SetValue(string.Format("[{0}]",
+ string.Join(", ", list.Select(pair => pair.ToString("F4", CultureInfo.InvariantCulture)).ToArray())));
+ }
 
 
 
