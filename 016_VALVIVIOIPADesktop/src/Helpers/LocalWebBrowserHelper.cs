@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
+using System.Threading.Tasks;
 using FendeVan.Desktop.CoreNew.Extensions;
 
 namespace VALVIVIO.IPA.Desktop.Helpers
@@ -31,7 +32,7 @@ namespace VALVIVIO.IPA.Desktop.Helpers
                                 (readTask) =>
                                 {
                                     Process.Start(downloadPath);
-                                }
+                                }, TaskContinuationOptions.OnlyOnRanToCompletion
                             );
 
                         return response;
@@ -77,7 +78,7 @@ namespace VALVIVIO.IPA.Desktop.Helpers
                             (readTask) =>
                             {
                                 Process.Start(downloadPath);
-                            });
+                            }, TaskContinuationOptions.OnlyOnRanToCompletion);
                     notificationHelper.SetBusyIndicator(false);
                     return response;
                 }
