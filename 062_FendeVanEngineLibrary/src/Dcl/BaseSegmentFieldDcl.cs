@@ -11,8 +11,8 @@ namespace FendeVan.Engine.Library.Dcl
 
         public override string ToString()
         {
-            // Throws when FieldValue is null.
-            return "SegmentFieldValue: " + this.FieldValue.ToString();
+            // FieldValue may be null, for example when the XML carried no value element; it then prints as empty.
+            return "SegmentFieldValue: " + this.FieldValue;
         }
     }
 }
