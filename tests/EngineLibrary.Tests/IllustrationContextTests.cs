@@ -31,7 +31,7 @@ namespace EngineLibrary.Tests
       </AsSegment>
     </Segments>
   </AsPolicy>
-  <AsClient><ClientGuid>C1</ClientGuid><FirstName>Ann</FirstName><Sex>2</Sex></AsClient>
+  <AsClient><ClientGuid>C1</ClientGuid><FirstName>Ann</FirstName><Sex>2</Sex><DateOfBirth>1980-05-01</DateOfBirth></AsClient>
   <AsRole><RoleGuid>R1</RoleGuid><PolicyGuid>P1</PolicyGuid><ClientGuid>C1</ClientGuid><RoleCode>32</RoleCode></AsRole>
   <AsIllustrationRequest><IllustrationRequestGuid>I1</IllustrationRequestGuid><PolicyGuid>P1</PolicyGuid><StartDate>2024-03-05</StartDate></AsIllustrationRequest>
   <AsIllustrationBasis><IllustrationBasisGuid>B1</IllustrationBasisGuid><IllustrationRequestGuid>I1</IllustrationRequestGuid><InterestAssumptionRate>4</InterestAssumptionRate></AsIllustrationBasis>
@@ -47,12 +47,36 @@ namespace EngineLibrary.Tests
             Assert.Equal(250000.0, policy.Fields[new PolicyFieldPk { PolicyGuid = "P1", FieldName = "FaceAmount" }].FieldValue);
             Assert.Equal(45, policy.Segments.Single().GetField("IssueAge"));
             Assert.Equal("Ann", policy.Clients.Single().FirstName);
+            Assert.Equal(new DateTime(1980, 5, 1), policy.Clients.Single().DateOfBirth);
             Assert.Equal("C1", policy.Roles.Single().ClientGuid);
             Assert.Equal("T1", policy.Activities.Single().TransactionGuid);
             var request = policy.IllustrationRequests.Single();
             Assert.Equal(new DateTime(2024, 3, 5), request.StartDate);
             // Each basis is read from its own element.
             Assert.Equal(new[] { "B1:4", "B2:6" }, request.IllustrationBases.Select(b => b.IllustrationBasisGuid + ":" + b.InterestAssumptionRate));
+        }
+
+        [Fact]
+        public void BuildFromXml_keeps_the_request_dates_when_its_transactions_carry_their_own()
+        {
+            NoAdminDatabase.UseLibraryKernel();
+            var doc = XDocument.Parse(@"
+<AsXML>
+  <AsPolicy><PolicyGuid>P1</PolicyGuid></AsPolicy>
+  <AsIllustrationRequest><IllustrationRequestGuid>I1</IllustrationRequestGuid><PolicyGuid>P1</PolicyGuid>
+    <StartDate>2024-03-05</StartDate><EndDate>2044-03-05</EndDate>
+    <IllustrationTransactions>
+      <AsIllustrationTransaction><IllustrationTransactionGuid>T1</IllustrationTransactionGuid><IllustrationRequestGuid>I1</IllustrationRequestGuid>
+        <StartDate>2030-01-01</StartDate><EndDate>2035-01-01</EndDate></AsIllustrationTransaction>
+    </IllustrationTransactions>
+  </AsIllustrationRequest>
+</AsXML>");
+
+            var request = IllustrationContext.BuildFromXml(doc).Policy.IllustrationRequests.Single();
+
+            Assert.Equal(new DateTime(2024, 3, 5), request.StartDate);
+            Assert.Equal(new DateTime(2044, 3, 5), request.EndDate);
+            Assert.Equal(new DateTime(2030, 1, 1), request.IllustrationTransactions.Single().StartDate);
         }
     }
 }
