@@ -1,12 +1,15 @@
 using System;
 using System.Globalization;
+using System.Reflection;
 using System.Threading;
 using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
 using FendeVan.Clients.Quanedor.Web;
+using FendeVan.Clients.Quanedor.Web.App_Start;
 using FendeVan.Clients.Quanedor.Web.Controllers;
 using FendeVan.Clients.Quanedor.Web.Properties;
+using Ninject;
 using Xunit;
 
 namespace Web.Tests
@@ -23,6 +26,28 @@ namespace Web.Tests
         {
             public Requete Demande = new Requete();
             public override HttpRequestBase Request => Demande;
+        }
+
+        private class RequeteNavigateur : HttpRequestBase
+        {
+            public string[] Langues;
+            private readonly HttpCookieCollection _temoins = new HttpCookieCollection();
+            public override string[] UserLanguages => Langues;
+            public override HttpCookieCollection Cookies => _temoins;
+        }
+
+        private class ReponseNavigateur : HttpResponseBase
+        {
+            private readonly HttpCookieCollection _temoins = new HttpCookieCollection();
+            public override HttpCookieCollection Cookies => _temoins;
+        }
+
+        private class ContexteNavigateur : HttpContextBase
+        {
+            public RequeteNavigateur Demande = new RequeteNavigateur();
+            private readonly ReponseNavigateur _reponse = new ReponseNavigateur();
+            public override HttpRequestBase Request => Demande;
+            public override HttpResponseBase Response => _reponse;
         }
 
         /// <summary>
@@ -65,6 +90,39 @@ namespace Web.Tests
             {
                 AppDomain.CurrentDomain.SetData(".appVPath", null);
                 AppDomain.CurrentDomain.SetData(".appPath", null);
+            }
+        }
+
+        /// <summary>
+        /// A page asked without a language in its address nor a culture cookie takes the browser's
+        /// first language ("en-US": en-CA); a first language shorter than two letters (the "*" of
+        /// Accept-Language) gives the default culture (fr-CA) instead of failing the page.
+        /// </summary>
+        [Fact]
+        public void Page_without_language_takes_the_browsers_first_or_the_default()
+        {
+            SiteCatalog.Make();
+            HttpContext.Current = null;
+            var controleur = NinjectWebCommon.GetKernel().Get<RapportController>();
+            var initialiser = typeof(BaseController).GetMethod("Initialize", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            var (interfaceAvant, formatsAvant) = (Thread.CurrentThread.CurrentUICulture, Thread.CurrentThread.CurrentCulture);
+            try
+            {
+                foreach (var (langues, culture) in new[] { (new[] { "en-US", "fr" }, "en-CA"), (new[] { "*" }, "fr-CA") })
+                {
+                    var contexte = new ContexteNavigateur();
+                    contexte.Demande.Langues = langues;
+
+                    initialiser.Invoke(controleur, new object[] { new RequestContext(contexte, new RouteData()) });
+
+                    Assert.Equal(culture, Thread.CurrentThread.CurrentUICulture.Name);
+                    Assert.Equal(culture, contexte.Response.Cookies["culture"].Value);
+                }
+            }
+            finally
+            {
+                (Thread.CurrentThread.CurrentUICulture, Thread.CurrentThread.CurrentCulture) = (interfaceAvant, formatsAvant);
             }
         }
     }

@@ -1,9 +1,15 @@
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Web;
+using FendeVan.Clients.Quanedor.Core.Workflows.Validation.Queries;
 using FendeVan.Clients.Quanedor.Core.Workflows.Depot.Notifications;
 using FendeVan.Clients.Quanedor.Web.App_Start;
+using FendeVan.Clients.Quanedor.Web.Hubs;
 using FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.DummySignalR;
+using FendeVan.Clients.Quanedor.Web.Notifications.Entities.HubNotifications;
+using FendeVan.Core.Engines.Notifications;
+using FendeVan.Core.Infrastructure.Types.Enums;
 using Ninject;
 using ShortBus;
 using Xunit;
@@ -46,6 +52,38 @@ namespace Web.Tests
             Assert.Equal(new[] { "MettreAJourIndicateurDepotPersonnalise", "MettreAJourMontantDepotMensuel" }, callbacks.Select(c => c.Nom));
             Assert.Equal(new object[] { true }, callbacks[0].Arguments);
             Assert.Equal(new object[] { 250m }, callbacks[1].Arguments);
+        }
+
+        /// <summary>
+        /// An insured removed from the policy takes its summary messages ("Insured_5_...") off the
+        /// page; an insured added (a new id) has none to take off.
+        /// </summary>
+        [Theory]
+        [InlineData(EntityAddRemoveType.Removed, true)]
+        [InlineData(EntityAddRemoveType.Added, false)]
+        public async Task Insured_removed_clears_its_summary_messages(EntityAddRemoveType type, bool retire)
+        {
+            FendeVan.Clients.Quanedor.Web.Infrastructure.AutoMapper.AutoMapperConfiguration.Configure();
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()));
+            var handler = new InsuredEntityAddedOrRemovedNotificationHandler(null, new MediateurLimites());
+
+            await handler.ExecuteNotification(new NotificationParam { PolicyId = 7, EntityId = 5, EntityType = EntityType.Insured, EntityAddRemoveType = type, ConnectionId = "" }, new PlanDesignHub());
+
+            var retraits = Notifications.Obtenir().Where(c => c.Nom == "RetirerMessageSommaireDebutePar").Select(c => c.Arguments[0]);
+            Assert.Equal(retire ? new object[] { "Insured_5_" } : new object[0], retraits);
+        }
+
+        /// <summary>The policy's limits, none reached.</summary>
+        private class MediateurLimites : IMediator
+        {
+            public Task<Response<T>> RequestAsync<T>(IAsyncRequest<T> request)
+            {
+                return Task.FromResult(new Response<T> { Data = (T)(object)new IPAPolicyLimitQueryResponse() });
+            }
+
+            public Response<T> Request<T>(IRequest<T> request) { throw new System.NotSupportedException(); }
+            public Response Notify<T>(T notification) { throw new System.NotSupportedException(); }
+            public Task<Response> NotifyAsync<T>(T notification) { throw new System.NotSupportedException(); }
         }
     }
 }
