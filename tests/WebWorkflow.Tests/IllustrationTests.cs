@@ -383,6 +383,49 @@ namespace WebWorkflow.Tests
         }
 
         /// <summary>
+        /// The illustration's own steps check the caller's access to the illustration they are
+        /// given: the duplicate (DupliquerIllustration, given the portfolio as the tabs' bar links it)
+        /// copies the representative's own illustration and opens the copy; another representative's
+        /// illustration is refused (401) by the duplicate, the save as and the proposal, none copied.
+        /// </summary>
+        [Fact]
+        public async Task Illustration_steps_take_ones_own_illustration_and_refuse_another_agents()
+        {
+            var kernel = Kernel();
+            OuvrirRequete();
+            try
+            {
+                var autre = await NouvelleIllustration(kernel, "1037400001", (PolicyProductType)2);
+                var propre = await NouvelleIllustration(kernel, "1037400001", (PolicyProductType)2);
+                var rep0002 = (await kernel.Get<IMediator>().RequestThrowAsync(new AgentQuery { AgentCode = "REP0002" })).Data.Agent.AgentId;
+                using (var commun = Commun(kernel))
+                {
+                    commun.IPAPortfolioEx.Single(p => p.PortfolioId == autre.PortfolioId).AgentId = rep0002;
+                    commun.SaveChanges();
+                }
+                var controleur = kernel.Get<IllustrationController>();
+
+                var copie = (RedirectToRouteResult)await controleur.DupliquerIllustration(propre.PortfolioId, "2");
+                Assert.Equal("Clients", copie.RouteValues["Controller"]);
+                Assert.NotEqual(propre.PolicyId, (int)copie.RouteValues["policyId"]);
+
+                var nom = Guid.NewGuid().ToString("N");
+                Assert.Equal(401, (await Assert.ThrowsAsync<HttpException>(() => controleur.DupliquerIllustration(autre.PortfolioId, nom))).GetHttpCode());
+                Assert.Equal(401, (await Assert.ThrowsAsync<HttpException>(() => controleur.SauvegarderSousPortefolio(autre.PolicyId, nom))).GetHttpCode());
+                Assert.Equal(401, (await Assert.ThrowsAsync<HttpException>(() => controleur.VerifierCriteresExternes(autre.PolicyId, "Francais", 0))).GetHttpCode());
+                using (var commun = Commun(kernel))
+                using (var sauvegardes = Sauvegardes(kernel))
+                {
+                    Assert.False(commun.Portfolios.Any(p => p.Name.Contains(nom)) || sauvegardes.IPAPortfolioEx.Any(p => p.Name.Contains(nom)));
+                }
+            }
+            finally
+            {
+                FermerRequete();
+            }
+        }
+
+        /// <summary>
         /// The pairing, as a representative of the network coded 9 signed in through the identity
         /// provider stand-in (its token kept as the bootstrap context): RechercherReference exchanges
         /// the token (stubs/IdentityProvider) and finds the sample reference (stubs/ApparierReferenceIPA,
