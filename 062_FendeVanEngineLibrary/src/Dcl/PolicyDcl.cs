@@ -89,14 +89,14 @@ namespace FendeVan.Engine.Library.Dcl
 
         internal static void BuildSegments(PolicyDcl policy, XElement element, string guid)
         {
-            List<XElement> asSegment = element
+            List<XElement> asSegments = element
                 .Descendants("AsSegment")
                 .Where(a => a.Element("PolicyGuid").Value == guid)
                 .ToList();
 
             policy.Segments = new List<SegmentDcl>();
 
-            foreach (XElement segment in asSegment)
+            foreach (XElement segment in asSegments)
             {
                 var seg = SegmentDcl.BuildFromXml(segment, policy);
                 policy.Segments.Add(seg);
@@ -130,9 +130,9 @@ namespace FendeVan.Engine.Library.Dcl
 
             illustrationRequest.IllustrationBases = new List<IllustrationBasisDcl>();
 
-            foreach (XElement illustrationBasasis in illustrationBases)
+            foreach (XElement illustrationBasis in illustrationBases)
             {
-                IllustrationBasisDcl illustrationBasisDcl = IllustrationBasisDcl.BuildFromXml(illustrationBasasis, illustrationRequest);
+                IllustrationBasisDcl illustrationBasisDcl = IllustrationBasisDcl.BuildFromXml(illustrationBasis, illustrationRequest);
 
                 illustrationRequest.IllustrationBases.Add(illustrationBasisDcl);
 
@@ -268,8 +268,8 @@ namespace FendeVan.Engine.Library.Dcl
 
             foreach (XElement asRole in asRoles)
             {
-                var seg = RoleFieldDcl.BuildFromXml(asRole);
-                role.Fields.Add(seg.Key, seg.Value);
+                var rf = RoleFieldDcl.BuildFromXml(asRole);
+                role.Fields.Add(rf.Key, rf.Value);
             }
         }
 

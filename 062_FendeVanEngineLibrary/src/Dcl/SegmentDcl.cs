@@ -49,11 +49,11 @@ namespace FendeVan.Engine.Library.Dcl
                     {
                         if (node is XElement)
                         {
-                            var segmentFieldElemnt = node as XElement;
+                            var segmentFieldElement = node as XElement;
 
-                            if(null != segmentFieldElemnt && segmentFieldElemnt.Name.ToString().Equals("AsSegmentField"))
+                            if(null != segmentFieldElement && segmentFieldElement.Name.ToString().Equals("AsSegmentField"))
                             {
-                                var sf = SegmentFieldDcl.BuildFromXml(segmentFieldElemnt);
+                                var sf = SegmentFieldDcl.BuildFromXml(segmentFieldElement);
                                 dcl.Fields.Add(sf.Key, sf.Value);
                             }
                         }
