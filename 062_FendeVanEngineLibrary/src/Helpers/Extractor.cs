@@ -43,13 +43,13 @@ namespace FendeVan.Engine.Library.Helpers
         {
             // Only transactions whose GUID is listed in the TransactionGuidList config section are
             // exported; with no section the list is empty and nothing is written.
-            var guid = this.GetAllTransactionGuilds().ToArray();
+            var guidList = this.GetAllTransactionGuids().ToArray();
             var planList = this.GetPlans(sourceSqlConnectionString);
             // Links plans into parent and child groups without removing children, so copybook and
             // function lookup can fall back to the parent plan.
             this.AdjustPlanTree(sourceSqlConnectionString, planList, false);
 
-            var transList = this.GetTransaction(sourceSqlConnectionString, planList, guid);
+            var transList = this.GetTransaction(sourceSqlConnectionString, planList, guidList);
             foreach (var transaction in transList)
             {
                 // Resolves every transaction's copybooks and functions before any file is written,
@@ -325,11 +325,11 @@ namespace FendeVan.Engine.Library.Helpers
         /// <summary>
         /// Takes the first value stored under each key of the TransactionGuidList config section.
         /// </summary>
-        private List<string> GetAllTransactionGuilds()
+        private List<string> GetAllTransactionGuids()
         {
-            var transactionGuildList = ConfigurationManager.GetSection("TransactionGuidList") as NameValueCollection;
+            var transactionGuidList = ConfigurationManager.GetSection("TransactionGuidList") as NameValueCollection;
 
-            return transactionGuildList == null ? new List<string>() :transactionGuildList.AllKeys.Select(serverKey => transactionGuildList.GetValues(serverKey).FirstOrDefault()).ToList();
+            return transactionGuidList == null ? new List<string>() :transactionGuidList.AllKeys.Select(serverKey => transactionGuidList.GetValues(serverKey).FirstOrDefault()).ToList();
         }
 
         /// <summary>
