@@ -34,10 +34,10 @@ namespace FendeVan.Engine.Library.Helpers
 
             //AsActivityProcessResult node
             var actionProcessResult = new XElement("AsActivityProcessResult");
-            var mathCalculationA = new XElement("AsMathCalculation");
+            var mathCalculation = new XElement("AsMathCalculation");
             var variableMap = new XElement("VariableMap");
-            mathCalculationA.Add(variableMap);
-            actionProcessResult.Add(mathCalculationA);
+            mathCalculation.Add(variableMap);
+            actionProcessResult.Add(mathCalculation);
             actQuoteResult.Add(actionProcessResult);
 
             var fields = varObject.GetType().GetFields();
@@ -55,7 +55,7 @@ namespace FendeVan.Engine.Library.Helpers
                         // A mapping whose input name matches no public field is silently dropped.
                         var field = fields.FirstOrDefault(f => f.Name == map.InputName);
                         if (field != null)
-                            OuputField(variableMap, varObject, field, map.OutputName);
+                            OutputField(variableMap, varObject, field, map.OutputName);
                     }
                 }
             }
@@ -63,7 +63,7 @@ namespace FendeVan.Engine.Library.Helpers
             {
                 foreach (var field in fields.OrderBy(f => f.Name, StringComparer.Ordinal))
                 {
-                    OuputField(variableMap, varObject, field, field.Name);
+                    OutputField(variableMap, varObject, field, field.Name);
                 }
             }
             return response;
@@ -73,7 +73,7 @@ namespace FendeVan.Engine.Library.Helpers
         /// Adds one entry element keyed by the output name, holding an AsMathVariable with
         /// VariableName and Value.
         /// </summary>
-        public void OuputField(XElement variableMapElement, object varObject, FieldInfo fieldInfo, string outputVariableName)
+        public void OutputField(XElement variableMapElement, object varObject, FieldInfo fieldInfo, string outputVariableName)
         {
             var asMathVariable = new XElement("AsMathVariable");
             asMathVariable.Add(new XElement("VariableName", outputVariableName));

@@ -66,7 +66,7 @@ namespace FendeVan.Engine.Library.Helpers
 
  if(fieldInfo != null)
  {
- OuputField(variableMapElement, varObject, fieldInfo, map.OutputName);
+ OutputField(variableMapElement, varObject, fieldInfo, map.OutputName);
  }
  }
  }
@@ -76,7 +76,7 @@ namespace FendeVan.Engine.Library.Helpers
  // With no mapping, every public field is written under its own name, in ordinal order.
  foreach (var fieldInfo in fields.OrderBy(f => f.Name, StringComparer.Ordinal))
  {
- OuputField(variableMapElement, varObject, fieldInfo, fieldInfo.Name);
+ OutputField(variableMapElement, varObject, fieldInfo, fieldInfo.Name);
  }
  }
 
@@ -84,7 +84,7 @@ namespace FendeVan.Engine.Library.Helpers
 
  return outputDocument;
  }
- public void OuputField(XElement variableMapElement, object varObject, FieldInfo fieldInfo, string outputVariableName)
+ public void OutputField(XElement variableMapElement, object varObject, FieldInfo fieldInfo, string outputVariableName)
  {
  var variableElement = new XElement("AsMathVariable");
 

@@ -9,6 +9,6 @@ namespace FendeVan.Engine.Library.Helpers.Interface
     public interface IIllustrationResultHelper
     {
         XDocument GenerateOutput(System.Collections.Generic.List<IllustrationResultMapping> mapping, object varObject, XDocument request);
-        void OuputField(XElement variableMapElement, object varObject, FieldInfo fieldInfo, string outputVariableName);
+        void OutputField(XElement variableMapElement, object varObject, FieldInfo fieldInfo, string outputVariableName);
     }
 }
