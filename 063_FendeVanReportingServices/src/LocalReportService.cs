@@ -64,7 +64,7 @@ namespace FendeVan.ReportingServices
             log.Info("Create process to run ecrion command ... ");
 
             log.Info("Ecrion command : " + string.Format(EcrionCommandTemplate, inputFile, outputFile));
-            var renderProccess = new Process
+            var renderProcess = new Process
             {
                 StartInfo =
                 {
@@ -79,16 +79,16 @@ namespace FendeVan.ReportingServices
 
             //get report
             log.Info("Start rendering process ... ");
-            renderProccess.Start();
+            renderProcess.Start();
 
 
             log.Info("Read output ... ");
             // ReadToEnd returns only once the process closes its standard output, so it also acts
             // as the wait for rendering to finish before the output file is checked.
-            var result = renderProccess.StandardOutput.ReadToEnd();
-            renderProccess.StandardOutput.DiscardBufferedData();
-            renderProccess.StandardOutput.Close();
-            renderProccess.Close();
+            var result = renderProcess.StandardOutput.ReadToEnd();
+            renderProcess.StandardOutput.DiscardBufferedData();
+            renderProcess.StandardOutput.Close();
+            renderProcess.Close();
             //debug
             log.Debug(result);
             

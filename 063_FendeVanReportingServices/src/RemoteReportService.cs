@@ -46,12 +46,12 @@ namespace FendeVan.ReportingServices
             var xslfo = new RenderRequestBody(message, parameters);
             var request = new RenderRequest(xslfo);
             log.Debug("XSL-FO Datasource created");
-            var Basichttp = new BasicHttpBinding();
+            var binding = new BasicHttpBinding();
             // This raises the receive limit to 20,000,000 bytes from the binding's default of
             // 65,536, so large PDF responses are not rejected.
-            Basichttp.MaxReceivedMessageSize = 20000000;
+            binding.MaxReceivedMessageSize = 20000000;
             //Call Service
-            var client = new UltrascaleSoapClient(Basichttp, endpointAddress);
+            var client = new UltrascaleSoapClient(binding, endpointAddress);
             log.Info("Calling rendering server...");
             var response = await client.RenderAsync(request);
             log.Info("Report generated");
