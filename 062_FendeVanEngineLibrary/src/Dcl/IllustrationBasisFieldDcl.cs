@@ -82,8 +82,7 @@ namespace FendeVan.Engine.Library.Dcl
  }
  // The illusBasis argument is not used; the key's IllustrationBasisGuid comes only from the
  // element.
- KeyValuePair<IllustrationBasisFieldPk, IllustrationBasisFieldDcl> output = new KeyValuePair<IllustrationBasisFieldPk, IllustrationBasisFieldDcl>(fieldPk, fieldDcl);
- return output;
+ return new KeyValuePair<IllustrationBasisFieldPk, IllustrationBasisFieldDcl>(fieldPk, fieldDcl);
  }
  }
 }

@@ -20,13 +20,12 @@ namespace FendeVan.Engine.Library.Dcl
  /// </summary>
  internal static IllustrationReportDcl BuildFromXml(XElement element)
  {
- var dcl = new IllustrationReportDcl()
+ return new IllustrationReportDcl()
  {
  IllustrationReportGuid = DclXmlHelper.GetChildTextValue(element, "IllustrationReportGuid"),
  IllustrationRequestGuid = DclXmlHelper.GetChildTextValue(element, "IllustrationRequestGuid"),
  IllustrationReportType = DclXmlHelper.GetChildTextValue(element, "IllustrationReportType")
  };
- return dcl;
  }
 
 

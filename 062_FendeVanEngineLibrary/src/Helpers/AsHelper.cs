@@ -739,8 +739,7 @@ namespace FendeVan.Engine.Library.Helpers
             // list must be a closed generic List<T>; GetGenericArguments()[0] supplies T for the
             // cast.
             var method = typeof(AsHelper).GetMethod("CastToObjectListGeneric").MakeGenericMethod(list.GetType().GetGenericArguments()[0]);
-            var param = method.Invoke(this, new[] { list });
-            return (List<object>)param;
+            return (List<object>)method.Invoke(this, new[] { list });
         }
 
         /// <summary>

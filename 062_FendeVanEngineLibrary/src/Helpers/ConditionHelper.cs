@@ -196,9 +196,7 @@ namespace FendeVan.Engine.Library.Helpers
             object objInterface = objAssembly.CreateInstance("CSCodeEvaler.CSCodeEvaler");
             Type objType = objInterface.GetType();
             MethodInfo objMI = objType.GetMethod("EvalCode");
-            object objValue = objMI.Invoke(objInterface, null);
-
-            return objValue;
+            return objMI.Invoke(objInterface, null);
         }
         #endregion private methods
         #endregion

@@ -37,11 +37,10 @@ namespace FendeVan.Engine.Library.Rate
 
         public RateRequest CreateRequest(string description, DateTime effectiveDate, DateTime activeDate)
         {
-            RateRequest request = new RateRequest()
+            return new RateRequest()
                                       {
                                           RateCriteria = new RateCriteria() {Mapping = GetMapping(description, effectiveDate, activeDate)},
                                       };
-            return request;
         }
 
         public double GetRate(RateRequest request)

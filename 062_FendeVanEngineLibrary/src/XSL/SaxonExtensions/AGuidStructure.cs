@@ -46,8 +46,7 @@ namespace FendeVan.Engine.Library.XSL.SaxonExtensions
 
         public static AGuidStructure NewAGuid()
         {
-            AGuidStructure aGuid = new AGuidStructure(Guid.NewGuid());
-            return aGuid;
+            return new AGuidStructure(Guid.NewGuid());
         }
 
         public override string ToString()
