@@ -145,7 +145,7 @@ namespace FendeVan.Engine.Library.Helpers
             return operation.ToString();
         }
 
-        #region priate methods
+        #region private methods
         private static string ToVerbatimLiteral(string value)
         {
             return "@\"" + value.Replace("\"", "\"\"") + "\"";
