@@ -10,7 +10,7 @@ using FunctionNamespace = FendeVan.CalcEngine.Generated.Function;
 
 namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 {
-public static class @Function_ULIllustrationCalcIssueNPRRates
+public static class Function_ULIllustrationCalcIssueNPRRates
 {
 	//Dependency injection of Helper classes
 	private static readonly IAsHelper AsHelper = NinjectKernelHelper.GetKernel().Get<IAsHelper>();

@@ -40,7 +40,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 		{
 			String @policyGUID = String.Empty;
 			Double @MAX_Lives_Per_Class = default(Double);
-			int @singleYear = default(int);
+			int singleYear = default(int);
 			Double @intToFloat = default(Double);
 			Double @zero = default(Double);
 			int @zero1 = default(int);
@@ -209,7 +209,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
 			// is processed.
 			policyGUID = Convert.ToString(NinjectKernelHelper.GetKernel().Get<PolicyTool>().GetPolicyField(illusCtx.Policy, "PolicyGUID"));
 			@MAX_Lives_Per_Class = AsHelper.ToDouble(999999999999L);
-			@singleYear = AsHelper.ToInt(1);
+			singleYear = AsHelper.ToInt(1);
 			@intToFloat = 1;
 			@zero = 0;
 			@zero1 = AsHelper.ToInt(0);
