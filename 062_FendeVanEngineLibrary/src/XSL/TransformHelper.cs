@@ -4,6 +4,7 @@ using System.Linq;
 using System.IO;
 using System.Xml;
 using System.Collections.Generic;
+using FendeVan.Engine.Library.Constants;
 using FendeVan.Engine.Library.XSL;
 using FendeVan.Engine.Library.Helpers;
 using FendeVan.Engine.Library.Helpers.Interface;
@@ -68,8 +69,8 @@ namespace FendeVan.Engine.Library.XSL
             switch (productCode)
             {
                #region PRODUCT = Term - SyleRo
-                case "3FD46E3B-0839-4906-BC46-064E697A18BC":
-                case "89C12719-5145-4582-A36B-8EF3263E4822":
+                case ProductCode.SunTerm:
+                case ProductCode.SunSpectrum:
                     // Rebinding changes the shared kernel for every caller of
                     // IIllustrationResultHelper, not just this request.
                     NinjectKernelHelper.GetKernel().Rebind<IIllustrationResultHelper>().To<IllustrationResultHelper>();
@@ -79,8 +80,8 @@ namespace FendeVan.Engine.Library.XSL
                #endregion
 
                 #region PRODUCT = Wealth - SyleRo
-                case "7051bfdb-b8de-4df9-8327-32db6a67ec36":
-                case "d5aad4cf-d674-44ce-aa8f-93a301d16846":
+                case ProductCode.SyleRoGIF:
+                case ProductCode.SyleRotimeAdvantageGIF:
                     NinjectKernelHelper.GetKernel().Rebind<IIllustrationResultHelper>().To<WealthIllustrationResultHelper>();
                     xsl2Processor = GetXsl2Processor(productCode, "XSLT-ACORDToAdminServer_SyleRo_Wealth.xsl");
                     Dictionary<string, string> wealthparameters = _requestTransformHelper.GetParameters(docToTransform);
@@ -90,7 +91,7 @@ namespace FendeVan.Engine.Library.XSL
 
                 #region PRODUCT = CII - SyleRo
                 case "ACME_CII":
-                case "F61B9312-7834-4650-AD50-35E9F3E222AE":
+                case ProductCode.SunCriticalIllness:
                     NinjectKernelHelper.GetKernel().Rebind<IIllustrationResultHelper>().To<IllustrationResultHelper>();
                     xsl2Processor = GetXsl2Processor(productCode, "XSLT-ACORDToAdminServer_SyleRo_CII.xsl");
                     Dictionary<string, string> parameters = _requestTransformHelper.GetParameters(docToTransform);
@@ -101,14 +102,14 @@ namespace FendeVan.Engine.Library.XSL
                 #region PRODUCT = Term - Acme
                 // The Acme cases do not rebind the result helper, so they use whatever binding was
                 // set last.
-                case "D2EE04F3-8B2B-4745-8AFC-770CAFA8F5EA":
+                case ProductCode.DranorixTerm:
                     xsl2Processor = GetXsl2Processor(productCode, "XSLT-ACORDToAdminServer_Acme_Term.xsl");
                     result = transformTXRequest.ApplyTransform(docToTransform, xsl2Processor);
                     break;
                 #endregion
 
                 #region PRODUCT = Whole Life - Acme
-                case "B30AF07A-B7E5-11DD-AC45-987656D89593":
+                case ProductCode.DranorixWholeLife:
                     xsl2Processor = GetXsl2Processor(productCode, "XSLT-ACORDToAdminServer_Acme_WholeLife.xsl");
                     result = transformTXRequest.ApplyTransform(docToTransform, xsl2Processor);
                     break;
