@@ -10,8 +10,8 @@ namespace VALVIVIO.IPA.Desktop.Views
     {
         public string ConfirmationMessage
         {
-            get { return (string)Message.Text; }
-            set { Message.Text = (string)value; }
+            get { return Message.Text; }
+            set { Message.Text = value; }
         }
 
         public ConfirmationDialog()
