@@ -199,9 +199,9 @@ namespace VALVIVIO.IPA.Desktop.Helpers
                         _log.DebugFormat("On ferme l'exécutable {0}...", cheminNotification);
                     }
 
-                    foreach (Process proceess in notifications)
+                    foreach (Process process in notifications)
                     {
-                        proceess.Kill();
+                        process.Kill();
                     }
 
                     string repertoireNotification = Path.Combine(repertoireIllustration, "Notifications");

@@ -59,9 +59,9 @@ namespace VALVIVIO.IPA.Desktop.Helpers
                     {
                         throw new ArgumentNullException(nameof(messages));
                     }
-                    foreach (FendeVan.Core.Models.Messages.Message message1 in messages)
+                    foreach (FendeVan.Core.Models.Messages.Message declineMessage in messages)
                     {
-                        message.AppendLine(Properties.Resources.ResourceManager.GetString($"SyncDeclinedError_{message1.MessageDescriptionId}"));
+                        message.AppendLine(Properties.Resources.ResourceManager.GetString($"SyncDeclinedError_{declineMessage.MessageDescriptionId}"));
                     }
 
                     break;

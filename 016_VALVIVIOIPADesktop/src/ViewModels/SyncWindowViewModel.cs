@@ -27,7 +27,7 @@ namespace VALVIVIO.IPA.Desktop.ViewModels
     /// </summary>
     public class SyncWindowViewModel : ViewModelBase, ISyncWindowViewModel, IDisposable
     {
-        private RelayCommand _refeshListCommand;
+        private RelayCommand _refreshListCommand;
         private List<SyncRow> _syncRows;
         private readonly ISynchronizationProvider _synchronizationProvider;
         private bool _isBusy;
@@ -77,8 +77,8 @@ namespace VALVIVIO.IPA.Desktop.ViewModels
                 OnPropertyChanged("CanRefresh");
                 // Commands are created lazily on first binding, so any of them may still be null
                 // here.
-                if (_refeshListCommand != null)
-                    _refeshListCommand.RaiseCanExecuteChanged();
+                if (_refreshListCommand != null)
+                    _refreshListCommand.RaiseCanExecuteChanged();
                 if (_syncToLocalCommand != null)
                     _syncToLocalCommand.RaiseCanExecuteChanged();
                 if (_syncToServerCommand != null)
@@ -250,7 +250,7 @@ namespace VALVIVIO.IPA.Desktop.ViewModels
 
         private async Task SaveCasesLocally()
         {
-            var hasAtLeastOnSuccessfulCaseSynced = false;
+            var hasAtLeastOneSuccessfulCaseSynced = false;
             // Only checked, owned, real server entries are pulled. Spacers and other users' cases
             // are skipped.
             var displayInformations = RemoteCases.Where(display => display != null && !display.IsSpacer && display.IsOwner && display.IsChecked).ToList();
@@ -268,7 +268,7 @@ namespace VALVIVIO.IPA.Desktop.ViewModels
                 row.Remote.IsChecked = false;
                 var syncRemoteToLocalSuccessfully = await SyncRemoteToLocal(row, displayInformation.ServerCaseId, false);
                 if (syncRemoteToLocalSuccessfully)
-                    hasAtLeastOnSuccessfulCaseSynced = true;
+                    hasAtLeastOneSuccessfulCaseSynced = true;
             }
 
             // Rows removed by successful syncs disappear from both columns here.
@@ -276,13 +276,13 @@ namespace VALVIVIO.IPA.Desktop.ViewModels
 
             // The success alert appears once, and only if at least one case went through. Failures
             // already showed their own alert.
-            if (hasAtLeastOnSuccessfulCaseSynced)
+            if (hasAtLeastOneSuccessfulCaseSynced)
                 _dialogHelper.DisplayAlertDialog(SynchronizationStatus.Success, null, null);
         }
 
         private async Task SaveCasesRemotely()
         {
-            var hasAtLeastOnSuccessfulCaseSynced = false;
+            var hasAtLeastOneSuccessfulCaseSynced = false;
             var displayInformations = LocalCases.Where(display => display != null && !display.IsSpacer && display.IsOwner && display.IsChecked).ToList();
 
             foreach (var displayInformation in displayInformations)
@@ -295,12 +295,12 @@ namespace VALVIVIO.IPA.Desktop.ViewModels
                 row.Local.IsChecked = false;
                 var syncLocalToRemoteSuccessfully = await SyncLocalToRemote(row, false);
                 if (syncLocalToRemoteSuccessfully)
-                    hasAtLeastOnSuccessfulCaseSynced = true;
+                    hasAtLeastOneSuccessfulCaseSynced = true;
             }
 
             UpdatedSyncRows();
 
-            if (hasAtLeastOnSuccessfulCaseSynced)
+            if (hasAtLeastOneSuccessfulCaseSynced)
                 _dialogHelper.DisplayAlertDialog(SynchronizationStatus.Success, null, null);
         }
 
@@ -455,9 +455,9 @@ namespace VALVIVIO.IPA.Desktop.ViewModels
 
             // Deleted (not owned) cases keep their check state. Reassigning the list raises the
             // change notifications.
-            foreach (var case1 in list.Where(syncCaseDisplayInformation => syncCaseDisplayInformation.Status != Status.Disabled))
+            foreach (var syncCase in list.Where(syncCaseDisplayInformation => syncCaseDisplayInformation.Status != Status.Disabled))
             {
-                case1.IsChecked = RemoteIsChecked;
+                syncCase.IsChecked = RemoteIsChecked;
             }
             RemoteCases = list;
         }
@@ -484,9 +484,9 @@ namespace VALVIVIO.IPA.Desktop.ViewModels
             var list = LocalCases.ToList();
 
             // On the local side, spacers are also excluded from check-all.
-            foreach (var case1 in list.Where(syncCaseDisplayInformation => syncCaseDisplayInformation.Status != Status.Disabled && !syncCaseDisplayInformation.IsSpacer))
+            foreach (var syncCase in list.Where(syncCaseDisplayInformation => syncCaseDisplayInformation.Status != Status.Disabled && !syncCaseDisplayInformation.IsSpacer))
             {
-                case1.IsChecked = LocalIsChecked;
+                syncCase.IsChecked = LocalIsChecked;
             }
             LocalCases = list;
         }
@@ -517,10 +517,10 @@ namespace VALVIVIO.IPA.Desktop.ViewModels
         {
             get
             {
-                if (_refeshListCommand == null)
-                    _refeshListCommand = new RelayCommand(param => Refresh(), param => CanRefresh);
+                if (_refreshListCommand == null)
+                    _refreshListCommand = new RelayCommand(param => Refresh(), param => CanRefresh);
 
-                return _refeshListCommand;
+                return _refreshListCommand;
             }
         }
 

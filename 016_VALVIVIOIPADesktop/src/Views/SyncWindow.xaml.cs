@@ -38,7 +38,7 @@ namespace VALVIVIO.IPA.Desktop.Views
             }
 
             DataContext = syncWindowViewModel;
-            (_syncWindowViewModel as INotifyPropertyChanged).PropertyChanged += ModelPropertychanged;
+            (_syncWindowViewModel as INotifyPropertyChanged).PropertyChanged += ModelPropertyChanged;
             _notificationHelper = notificationHelper;
         }
 
@@ -46,7 +46,7 @@ namespace VALVIVIO.IPA.Desktop.Views
         /// Forwards the view model's collection changes to the paged properties the list views bind
         /// to.
         /// </summary>
-        private void ModelPropertychanged(object sender, PropertyChangedEventArgs e)
+        private void ModelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             switch (e.PropertyName)
             {

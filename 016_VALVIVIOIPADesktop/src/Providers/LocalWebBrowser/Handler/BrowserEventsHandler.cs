@@ -126,7 +126,7 @@ namespace VALVIVIO.IPA.Desktop.Providers.LocalWebBrowser.Handler
 
             _log.DebugFormat("{0} Url:{1}", MethodBase.GetCurrentMethod(), url);
 
-            _tabsProvider.Dispatcher.InvokeAsync(async () => await ExtractAgentClaimsAndNotifiy(browser));
+            _tabsProvider.Dispatcher.InvokeAsync(async () => await ExtractAgentClaimsAndNotify(browser));
             _retryAuthCounter = 0;
             return false;
         }
@@ -203,7 +203,7 @@ namespace VALVIVIO.IPA.Desktop.Providers.LocalWebBrowser.Handler
             }
         }
 
-        private async Task ExtractAgentClaimsAndNotifiy(ChromiumWebBrowser browser)
+        private async Task ExtractAgentClaimsAndNotify(ChromiumWebBrowser browser)
         {
             try
             {
