@@ -183,16 +183,12 @@ namespace FendeVan.Desktop.CoreNew.Providers.Application
 
         public async Task<AgentInformation> GetAgentAsync(string agentCode)
         {
-            AgentInformation agentInformation = await _agentQueryHelper.AgentFromCodeAsync(agentCode);
-
-            return agentInformation;
+            return await _agentQueryHelper.AgentFromCodeAsync(agentCode);
         }
 
         public AgentInformation GetAgent(string agentCode)
         {
-            AgentInformation agentInformation = _agentQueryHelper.AgentFromCode(agentCode);
-
-            return agentInformation;
+            return _agentQueryHelper.AgentFromCode(agentCode);
         }
 
         public async Task<bool> AgentExistsAsync(string agentCode)

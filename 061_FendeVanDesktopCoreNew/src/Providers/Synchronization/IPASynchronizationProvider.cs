@@ -66,9 +66,7 @@ private readonly ILog _log = LogManager.GetLogger(MethodBase.GetCurrentMethod().
 
             IList<IPASyncCaseDisplayInformation> response = await GetDisplayInformationList("api/cases", new SyncCaseDisplayInfoRequest() { AgentCode = token.AgentCode }, token.Hash);
 
-            var updatedResponse = await ReplaceProductCodeWithProductName(response.ToList(), token.Hash);
-
-            return updatedResponse;
+            return await ReplaceProductCodeWithProductName(response.ToList(), token.Hash);
         }
 
         public async Task<IList<IPASyncCaseDisplayInformation>> GetAllLocalCases()
@@ -79,9 +77,7 @@ private readonly ILog _log = LogManager.GetLogger(MethodBase.GetCurrentMethod().
 
             var response = await _mediator.RequestAsync(new SyncPortfolioDisplayInfoQuery() { AgentCode = token.AgentCode });
 
-            var updatedResponse = await ReplaceProductCodeWithProductName(response.Data.DisplayInformations.ToList(), token.Hash);
-
-            return updatedResponse;
+            return await ReplaceProductCodeWithProductName(response.Data.DisplayInformations.ToList(), token.Hash);
         }
 
         public async Task<SynchronizationProviderResponse> GetRemoteCase(int serverPortfolioId)
@@ -167,15 +163,13 @@ private readonly ILog _log = LogManager.GetLogger(MethodBase.GetCurrentMethod().
                     };
                 }
 
-                var response1 = new SynchronizationProviderResponse()
+                return new SynchronizationProviderResponse()
                 {
                     PortfolioId = setPortfolioResponse.Data.PortfolioId,
                     CaseServerId = syncPortfolioResponse.Portfolio.PortfolioServerId,
                     Messages = syncPortfolioResponse.Messages,
                     SyncStatus = syncPortfolioResponse.SyncStatus
                 };
-
-                return response1;
             }
             catch (CommunicationException ex)
             {
@@ -409,9 +403,7 @@ private readonly ILog _log = LogManager.GetLogger(MethodBase.GetCurrentMethod().
 
             GereInvalidToken(response);
 
-            var result = await response.Content.ReadAsAsync<IList<IPASyncCaseDisplayInformation>>();
-
-            return result;
+            return await response.Content.ReadAsAsync<IList<IPASyncCaseDisplayInformation>>();
         }
 
         private void GereInvalidToken(HttpResponseMessage response)

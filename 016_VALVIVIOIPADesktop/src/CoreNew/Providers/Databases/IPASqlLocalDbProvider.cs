@@ -241,8 +241,7 @@ namespace VALVIVIO.IPA.Desktop.CoreNew.Providers.Databases
 
         private string GetSourceDbPath()
         {
-            var path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\BD";
-            return path;
+            return Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\BD";
         }
 
         private string GetLatestDatabase()
