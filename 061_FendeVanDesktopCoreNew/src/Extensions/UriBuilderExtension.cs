@@ -33,16 +33,16 @@ namespace FendeVan.Desktop.CoreNew.Extensions
         {
             var retour = new StringBuilder();
             retour.Append(absoluteUri);
-            var prend1 = false;
+            var hasQuery = false;
             // An existing query string makes the appended parameters start with "&".
             if (absoluteUri.IndexOf("?", StringComparison.InvariantCultureIgnoreCase) > -1)
             {
-                prend1 = true;
+                hasQuery = true;
             }
             foreach (var key in paramsDictionary.Keys)
             {
-                retour.AppendFormat("{0}{1}={2}", (prend1) ? "&" : "?", key, paramsDictionary[key]);
-                prend1 = true;
+                retour.AppendFormat("{0}{1}={2}", (hasQuery) ? "&" : "?", key, paramsDictionary[key]);
+                hasQuery = true;
             }
 
             return retour.ToString();

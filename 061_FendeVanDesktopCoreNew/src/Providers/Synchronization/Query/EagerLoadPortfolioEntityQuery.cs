@@ -121,7 +121,7 @@ namespace FendeVan.Desktop.CoreNew.Providers.Synchronization.Query
 
                 // IncludePortfolio is false because the portfolio is already loaded; the shared
                 // context makes each policy read from the same source schema.
-                var response1 = await mediatorEntity.RequestAsync(new EagerLoadPolicyEntityQuery
+                var policyResponse = await mediatorEntity.RequestAsync(new EagerLoadPolicyEntityQuery
                 {
                     PolicyId = policy.PolicyId,
                     ProxyCreationEnabled = query.ProxyCreationEnabled,
@@ -130,7 +130,7 @@ namespace FendeVan.Desktop.CoreNew.Providers.Synchronization.Query
                     SourceDbContext = contexteApplication
                 });
 
-                listPolicies.Add(response1.Data.Policy);
+                listPolicies.Add(policyResponse.Data.Policy);
             }
 
             // Replaces any collection set by tracking with the list built from the
