@@ -71,7 +71,7 @@ namespace FendeVan.Desktop.CoreNew.Helpers
             return ConfigurationManager.AppSettings["SoftVersion"];
         }
 
-        public string GetCompatabilityVersion()
+        public string GetCompatibilityVersion()
         {
             // Falls back to the file version when SoftVersion is not configured.
             return GetMajorMinor(this.GetSoftVersion() ?? GetAssemblyVersion());

@@ -18,6 +18,6 @@ namespace FendeVan.Core.Infrastructure.Helpers
         /// <summary>
         /// Compatibility version, which is reported apart from the software version.
         /// </summary>
-        string GetCompatabilityVersion();
+        string GetCompatibilityVersion();
     }
 }

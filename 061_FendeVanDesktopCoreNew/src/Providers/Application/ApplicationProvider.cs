@@ -137,7 +137,7 @@ namespace FendeVan.Desktop.CoreNew.Providers.Application
 
                 var response = client.DownloadString("api/softversion");
                 var latestVersion = JsonConvert.DeserializeObject<string>(response);
-                var currentVersion = _versionHelper.GetCompatabilityVersion();
+                var currentVersion = _versionHelper.GetCompatibilityVersion();
 
                 return latestVersion.Equals(currentVersion);
             }
