@@ -76,7 +76,7 @@ namespace Updater.Tests
             var file = folder.Children[0];
             Assert.Equal(FileUpdateAction.FileUpdateActionTypeEnum.AddOrUpdateFolder, folder.FileUpdateActionType);
             Assert.Same(folder, file.Parent);
-            Assert.Equal($"{Sep}BD{Sep}Calcul.mdf", file.QualifedName);
+            Assert.Equal($"{Sep}BD{Sep}Calcul.mdf", file.QualifiedName);
             Assert.Equal(fileContent, file.Content);
 
             var sql = manifest.SqlUpdateAction.Children[0];

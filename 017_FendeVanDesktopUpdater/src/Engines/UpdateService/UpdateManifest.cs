@@ -95,7 +95,7 @@ namespace FendeVan.Desktop.Updater.Engines.UpdateService
             {
                 foreach (FileUpdateAction fileUpdateAction in files)
                 {
-                    if (zipEntry.Name != fileUpdateAction.QualifedName.Substring(1))
+                    if (zipEntry.Name != fileUpdateAction.QualifiedName.Substring(1))
                     {
                         continue;
                     }
@@ -141,7 +141,7 @@ namespace FendeVan.Desktop.Updater.Engines.UpdateService
             {
                 if (fileUpdateAction.Content == null) continue;
 
-                var zipFile = new ZipEntry(fileUpdateAction.QualifedName.Substring(1));
+                var zipFile = new ZipEntry(fileUpdateAction.QualifiedName.Substring(1));
                 zipFile.DateTime = DateTime.Now;
                 zipStream.PutNextEntry(zipFile);
                 var ms = new MemoryStream(fileUpdateAction.Content);

@@ -57,7 +57,7 @@ namespace FendeVan.Desktop.Updater.Providers.Update
         /// <returns></returns>
         public ICollection<Models.Update> GetUpdatePlan(string applicationTag)
         {
-            var currentVersion = this.GetCurrentversion();
+            var currentVersion = this.GetCurrentVersion();
 
             var response = _updateServiceClient.GetUpdatePlan(new GetUpdatePlanRequest
             {
@@ -188,7 +188,7 @@ namespace FendeVan.Desktop.Updater.Providers.Update
         /// Gets the current version.
         /// </summary>
         /// <returns></returns>
-        private string GetCurrentversion()
+        private string GetCurrentVersion()
         {
             var currentVersion = _updateDatabaseClient.GetCurrentVersion();
 

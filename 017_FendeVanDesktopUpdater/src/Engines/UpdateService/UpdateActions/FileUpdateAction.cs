@@ -29,14 +29,14 @@ namespace FendeVan.Desktop.Updater.Engines.UpdateService.UpdateActions
         /// string.
         /// </summary>
         [XmlIgnore]
-        public string QualifedName
+        public string QualifiedName
         {
             get
             {
                 char separator;
                 if (Parent != null)
                 {
-                    var parentName = Parent.QualifedName;
+                    var parentName = Parent.QualifiedName;
                     separator = Path.DirectorySeparatorChar;
                     return $"{parentName}{separator}{Name}";
                 }
@@ -93,7 +93,7 @@ namespace FendeVan.Desktop.Updater.Engines.UpdateService.UpdateActions
 
         /// <summary>
         /// The manifest argument is not used; the child takes this node as its parent so
-        /// QualifedName nests under it.
+        /// QualifiedName nests under it.
         /// </summary>
         public FileUpdateAction AddChild(string localName, FileUpdateActionTypeEnum fileUpdateActionType,
             byte[] content, UpdateManifest manifest)
@@ -131,11 +131,11 @@ namespace FendeVan.Desktop.Updater.Engines.UpdateService.UpdateActions
             {
                 // A file action without bytes cannot be written, so it fails before anything on
                 // disk is touched.
-                throw new FileNotFoundException(string.Empty, QualifedName);
+                throw new FileNotFoundException(string.Empty, QualifiedName);
             }
             // The check throws if the combined path resolves outside the root, so names holding
             // ".." cannot escape it.
-            var text = GetPathInside(rootFolder, string.Format("{0}{1}", rootFolder, QualifedName));
+            var text = GetPathInside(rootFolder, string.Format("{0}{1}", rootFolder, QualifiedName));
             var fileInfo = new FileInfo(text);
             if (!fileInfo.IsLocked())
             {
@@ -158,11 +158,11 @@ namespace FendeVan.Desktop.Updater.Engines.UpdateService.UpdateActions
 
         private void AddOrUpdateFolder(string rootFolder)
         {
-            var path = GetPathInside(rootFolder, string.Format("{0}{1}", rootFolder, QualifedName));
+            var path = GetPathInside(rootFolder, string.Format("{0}{1}", rootFolder, QualifiedName));
             _log.DebugFormat("Creating or updating folder {0}", path);
             // A blank qualified name is the root itself, which is never created here, but its
             // children still run.
-            if (!string.IsNullOrWhiteSpace(QualifedName) && !Directory.Exists(path))
+            if (!string.IsNullOrWhiteSpace(QualifiedName) && !Directory.Exists(path))
             {
                 Directory.CreateDirectory(path);
                 _log.Debug("Folder created");
@@ -181,7 +181,7 @@ namespace FendeVan.Desktop.Updater.Engines.UpdateService.UpdateActions
 
         private void DeleteFile(string rootFolder)
         {
-            var text = GetPathInside(rootFolder, string.Format("{0}{1}", rootFolder, QualifedName));
+            var text = GetPathInside(rootFolder, string.Format("{0}{1}", rootFolder, QualifiedName));
             // A missing file is treated as already deleted, so repeating the action is harmless.
             if (!File.Exists(text))
                 return;
@@ -196,7 +196,7 @@ namespace FendeVan.Desktop.Updater.Engines.UpdateService.UpdateActions
             // checked against the root's parent instead.
             if (!Name.StartsWith(@"..\"))
             {
-                text = GetPathInside(rootFolder, rootFolder + QualifedName);
+                text = GetPathInside(rootFolder, rootFolder + QualifiedName);
             }
             else
             {
