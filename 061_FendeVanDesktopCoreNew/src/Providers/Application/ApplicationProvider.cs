@@ -164,21 +164,15 @@ namespace FendeVan.Desktop.CoreNew.Providers.Application
         public async Task<int> CreateAgentAsync(string code, ICollection<string> delegates, string email, string firstName,
                                                 string lastName, string userGroup, ICollection<string> roles)
         {
-            int newAgentId =
-                await
-                    _agentsCommandHelper.CreateAgentAsync(code, firstName, lastName, email, null, roles, delegates,
-                                                          userGroup);
-
-            return newAgentId;
+            return await _agentsCommandHelper.CreateAgentAsync(code, firstName, lastName, email, null, roles, delegates,
+                userGroup);
         }
 
         public int CreateAgent(string code, ICollection<string> delegates, string email, string firstName,
             string lastName, string userGroup, ICollection<string> roles)
         {
-            int newAgentId = _agentsCommandHelper.CreateAgent(code, firstName, lastName, email, null, roles, delegates,
+            return _agentsCommandHelper.CreateAgent(code, firstName, lastName, email, null, roles, delegates,
                 userGroup);
-
-            return newAgentId;
         }
 
         public async Task<AgentInformation> GetAgentAsync(string agentCode)

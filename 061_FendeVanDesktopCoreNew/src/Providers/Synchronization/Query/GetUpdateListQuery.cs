@@ -38,11 +38,10 @@ namespace  FendeVan.Desktop.CoreNew.Providers.Synchronization.Query
                 // Sorted by major, then minor, then patch, all descending, so the newest version
                 // comes first; for example, 2.0.0 comes before 1.10.3, which comes before 1.9.7.
                 var updates = await dbContext.Updates.Where(update => update.ApplicationTag == query.ApplicationTag).OrderByDescending(update => update.MajorVersion).ThenByDescending(update => update.MinorVersion).ThenByDescending(update => update.PatchVersion).ToListAsync();
-                var getLastUpdateDateQueryResponse = new GetUpdateListQueryResponse()
+                return new GetUpdateListQueryResponse()
                 {
                     Updates = updates
                 };
-                return getLastUpdateDateQueryResponse;
             }
         }
 
@@ -53,11 +52,10 @@ namespace  FendeVan.Desktop.CoreNew.Providers.Synchronization.Query
                 // Must keep the same filter and ordering as HandleAsync so the two paths return
                 // identical lists.
                 var updates = dbContext.Updates.Where(update => update.ApplicationTag == query.ApplicationTag).OrderByDescending(update => update.MajorVersion).ThenByDescending(update => update.MinorVersion).ThenByDescending(update => update.PatchVersion).ToList();
-                var getLastUpdateDateQueryResponse = new GetUpdateListQueryResponse()
+                return new GetUpdateListQueryResponse()
                 {
                     Updates = updates
                 };
-                return getLastUpdateDateQueryResponse;
             }
         }
     }
