@@ -8,6 +8,7 @@ using FendeVan.Core.Workflows.Permissions.Common;
 using FendeVan.Core.Workflows.Roles.Common;
 using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Clients.Quanedor.Core.Models.DatabaseContext;
+using ProvinceAcordCode = FendeVan.Clients.Quanedor.Core.Types.Enums.ProvinceAcordCode;
 using FendeVan.Core.Models;
 using FendeVan.Desktop.CoreNew.Providers.Application;
 using FendeVan.Desktop.CoreNew.Providers.WebServer;
@@ -137,7 +138,7 @@ namespace VALVIVIO.IPA.Desktop.Providers.DesktopClaims
                     FirstName = agentClaims.FirstName,
                     LastName = agentClaims.LastName,
                     DefaultCard = true,
-                    IPA_CodeProvince = 110,
+                    IPA_CodeProvince = (int)ProvinceAcordCode.Quebec,
                     IPA_ReseauId = idReseau,
                     IPA_DesignationProId = dbContext.IPADesignationPro
                         .FirstOrDefault(r => r.IPA_ReseauId == idReseau && r.IPA_EstDefaut).IPA_DesignationProId
