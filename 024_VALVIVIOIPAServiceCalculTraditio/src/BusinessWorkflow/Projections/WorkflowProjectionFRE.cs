@@ -35,28 +35,28 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Projections
             _formuleHelper.AgePlusUn(age, context);
             _formuleHelper.DateFinPrimes(donneesCouvCourante.DateEffectiveCouverture, donneesCouvs.NombreMois, context);
             _formuleHelper.DateExpiration(donneesCouvCourante.DateEffectiveCouverture, context);
-            var dp = _formuleHelper.DateProjection(donneesCouvCourante.DateEffectiveCouverture, context);
-            _formuleHelper.Annee(dp, context);
+            var dateProjection = _formuleHelper.DateProjection(donneesCouvCourante.DateEffectiveCouverture, context);
+            _formuleHelper.Annee(dateProjection, context);
             _formuleHelper.Duree(context);
 
-            var tdp = _formuleHelper.TauxDePrime(context);
-            var rdc = _formuleHelper.TauxDePrimeCouverture(tdp, context);
-            var ds = _formuleHelper.MontantAssurance(donneesCouvCourante.MontantAssurance, context);
-            var du = _formuleHelper.NbrUnite(ds, null, donneesCouvCourante.ValeurUnitaire, context);
-            var rda = _formuleHelper.PourcentageAjustementPrimeCouv(donneesCouvCourante.PourcentageAjustementPrime, context);
+            var tauxDePrime = _formuleHelper.TauxDePrime(context);
+            var tauxDePrimeCouv = _formuleHelper.TauxDePrimeCouverture(tauxDePrime, context);
+            var montantAssurance = _formuleHelper.MontantAssurance(donneesCouvCourante.MontantAssurance, context);
+            var nbrUnite = _formuleHelper.NbrUnite(montantAssurance, null, donneesCouvCourante.ValeurUnitaire, context);
+            var pourcentageAjustementPrime = _formuleHelper.PourcentageAjustementPrimeCouv(donneesCouvCourante.PourcentageAjustementPrime, context);
             // The rate here is scaled by the units, the adjustment percentage and the 100000 base
             // shared by all variants.
-            var ca = _formuleHelper.CoutAssurance(rdc, 100000, du, rda, context);
-            _formuleHelper.PrimeAnnuelle(ca, null, null, null, context);
-            _formuleHelper.PrimeMensuelle(ca, null, null, donneesCouvCourante.FacteurModal, null, context);
-            var pm = _formuleHelper.PrimeModale(ca, null, null, donneesCouvCourante.ValeurModale, null, context);
+            var coutAssurance = _formuleHelper.CoutAssurance(tauxDePrimeCouv, 100000, nbrUnite, pourcentageAjustementPrime, context);
+            _formuleHelper.PrimeAnnuelle(coutAssurance, null, null, null, context);
+            _formuleHelper.PrimeMensuelle(coutAssurance, null, null, donneesCouvCourante.FacteurModal, null, context);
+            var primeModale = _formuleHelper.PrimeModale(coutAssurance, null, null, donneesCouvCourante.ValeurModale, null, context);
             // Only this call and its cumulative counterpart differ from the other variants.
-            var pmf = _formuleHelper.PrimeModaleFRE(pm, context);
-            _formuleHelper.PrimeCumulative(pm, context);
-            var prmc = _formuleHelper.PrimeModaleCumulAnnuelParCouv(pm, donneesCouvs.FacteurFrequence, context);
+            var primeModaleFRE = _formuleHelper.PrimeModaleFRE(primeModale, context);
+            _formuleHelper.PrimeCumulative(primeModale, context);
+            var primeModaleCumulAnnuelParCouv = _formuleHelper.PrimeModaleCumulAnnuelParCouv(primeModale, donneesCouvs.FacteurFrequence, context);
             // The returned total is unused here; the column is written by the helper.
-            var prfmc = _formuleHelper.PrimeModaleFRECumulAnnuelParCouv(pmf, donneesCouvs.FacteurFrequence, context);
-            _formuleHelper.PrimeCumulativeCumulAnnuelParCouv(prmc, context);
+            var primeModaleFRECumulAnnuelParCouv = _formuleHelper.PrimeModaleFRECumulAnnuelParCouv(primeModaleFRE, donneesCouvs.FacteurFrequence, context);
+            _formuleHelper.PrimeCumulativeCumulAnnuelParCouv(primeModaleCumulAnnuelParCouv, context);
         }
     }
 }

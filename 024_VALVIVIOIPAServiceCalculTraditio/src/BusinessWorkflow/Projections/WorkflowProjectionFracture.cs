@@ -35,30 +35,30 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Projections
             _formuleHelper.AgePlusUn(age, context);
             _formuleHelper.DateFinPrimes(donneesCouvCourante.DateEffectiveCouverture, donneesCouvs.NombreMois, context);
             _formuleHelper.DateExpiration(donneesCouvCourante.DateEffectiveCouverture, context);
-            var dp = _formuleHelper.DateProjection(donneesCouvCourante.DateEffectiveCouverture, context);
-            _formuleHelper.Annee(dp, context);
+            var dateProjection = _formuleHelper.DateProjection(donneesCouvCourante.DateEffectiveCouverture, context);
+            _formuleHelper.Annee(dateProjection, context);
             _formuleHelper.Duree(context);
 
-            var tdp = _formuleHelper.TauxDePrime(context);
-            var rdc = _formuleHelper.TauxDePrimeCouverture(tdp, context);
-            var ds = _formuleHelper.MontantAssurance(donneesCouvCourante.MontantAssurance, context);
-            var du = _formuleHelper.NbrUnite(ds, null, donneesCouvCourante.ValeurUnitaire, context);
-            var rda = _formuleHelper.PourcentageAjustementPrimeCouv(donneesCouvCourante.PourcentageAjustementPrime, context);
+            var tauxDePrime = _formuleHelper.TauxDePrime(context);
+            var tauxDePrimeCouv = _formuleHelper.TauxDePrimeCouverture(tauxDePrime, context);
+            var montantAssurance = _formuleHelper.MontantAssurance(donneesCouvCourante.MontantAssurance, context);
+            var nbrUnite = _formuleHelper.NbrUnite(montantAssurance, null, donneesCouvCourante.ValeurUnitaire, context);
+            var pourcentageAjustementPrime = _formuleHelper.PourcentageAjustementPrimeCouv(donneesCouvCourante.PourcentageAjustementPrime, context);
             // CoutAssurance takes the rate per 100000 and the unit count; the same base appears in
             // each projection variant.
-            var ca = _formuleHelper.CoutAssurance(rdc, 100000, du, rda, context);
-            _formuleHelper.PrimeAnnuelle(ca, null, null, null, context);
-            _formuleHelper.PrimeMensuelle(ca, null, null, donneesCouvCourante.FacteurModal, null, context);
-            var pm = _formuleHelper.PrimeModale(ca, null, null, donneesCouvCourante.ValeurModale, null, context);
+            var coutAssurance = _formuleHelper.CoutAssurance(tauxDePrimeCouv, 100000, nbrUnite, pourcentageAjustementPrime, context);
+            _formuleHelper.PrimeAnnuelle(coutAssurance, null, null, null, context);
+            _formuleHelper.PrimeMensuelle(coutAssurance, null, null, donneesCouvCourante.FacteurModal, null, context);
+            var primeModale = _formuleHelper.PrimeModale(coutAssurance, null, null, donneesCouvCourante.ValeurModale, null, context);
             // Unlike the other variants, this one derives its extra modal premium with the FR
             // formula and accumulates it per coverage.
-            var pmf = _formuleHelper.PrimeModaleFR(pm, context);
-            _formuleHelper.PrimeCumulative(pm, context);
-            var prmc = _formuleHelper.PrimeModaleCumulAnnuelParCouv(pm, donneesCouvs.FacteurFrequence, context);
+            var primeModaleFR = _formuleHelper.PrimeModaleFR(primeModale, context);
+            _formuleHelper.PrimeCumulative(primeModale, context);
+            var primeModaleCumulAnnuelParCouv = _formuleHelper.PrimeModaleCumulAnnuelParCouv(primeModale, donneesCouvs.FacteurFrequence, context);
             // The returned totals are kept in locals but not read again; the helper call itself
             // fills the column.
-            var prfmc = _formuleHelper.PrimeModaleFRCumulAnnuelParCouv(pmf, donneesCouvs.FacteurFrequence, context);
-            _formuleHelper.PrimeCumulativeCumulAnnuelParCouv(prmc, context);
+            var primeModaleFRCumulAnnuelParCouv = _formuleHelper.PrimeModaleFRCumulAnnuelParCouv(primeModaleFR, donneesCouvs.FacteurFrequence, context);
+            _formuleHelper.PrimeCumulativeCumulAnnuelParCouv(primeModaleCumulAnnuelParCouv, context);
         }
     }
 }
