@@ -22,15 +22,15 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow
         private void CalculOptionPrioriteSante(IDonneesCouvertures donneesCouvs)
         {
             // On récupère la couverture parent
-            var cvt = donneesCouvs.ListeCouvertures.First(
+            var couvertureParent = donneesCouvs.ListeCouvertures.First(
                             c =>
                             c.DonneesCouvCourante.IDCouverture == this.DonneesCouvCourante.CouvertureParentID);
 
             // On set la colonne courante avec les "bonnes" colonnes parent
-            this.DonneesCouvCourante.TableauColonne.ColonneElements.Add(cvt.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeAnnuelle" + this.DonneesCouvCourante.CodeProduit));
+            this.DonneesCouvCourante.TableauColonne.ColonneElements.Add(couvertureParent.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeAnnuelle" + this.DonneesCouvCourante.CodeProduit));
             // Find returns null when the parent has no column with this id, so a null entry can be
             // added to the current column list.
-            this.DonneesCouvCourante.TableauColonne.ColonneElements.Add(cvt.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeMensuelle" + this.DonneesCouvCourante.CodeProduit));
+            this.DonneesCouvCourante.TableauColonne.ColonneElements.Add(couvertureParent.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeMensuelle" + this.DonneesCouvCourante.CodeProduit));
         }
 
         /// <summary>

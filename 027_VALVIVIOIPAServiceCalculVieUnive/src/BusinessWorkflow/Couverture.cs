@@ -91,13 +91,13 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow
             DonneesCouvCourante.EstPremiereCouverture = premiereCouverture;
 
             // Appel de l’assembleur 
-            var cpt = _factory.Resolve<IExtracteurCouverture>(plateformeProduit,
+            var extracteurCouverture = _factory.Resolve<IExtracteurCouverture>(plateformeProduit,
                 familleProtection,
                 codeProduit,
                 codeVersionProduit);
 
             // The extractor fills DonneesCouvCourante, including Assures, through this instance.
-            cpt.ExtraireInfos(xml, plateformeProduit, this);
+            extracteurCouverture.ExtraireInfos(xml, plateformeProduit, this);
 
             // Max and Min throw InvalidOperationException if the extractor added no insured.
             // AgeMaximum must be set here because the horizon calculations later subtract it.
@@ -110,13 +110,13 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow
         {
 
             // QX matrix for one insured, keyed by that insured's age, sex and smoker status.
-            var ccd = _factory.Resolve<IMatriceTauxQXAssure>
+            var matriceTauxQXAssure = _factory.Resolve<IMatriceTauxQXAssure>
                         (donneesCouvs.PlateformeProduit,
                             DonneesCouvCourante.FamilleProtection,
                             DonneesCouvCourante.CodeProduit,
                             DonneesCouvCourante.CodeVersionProduit);
             
-            return ccd.ObtenirValeurTaux(
+            return matriceTauxQXAssure.ObtenirValeurTaux(
                         donneesCouvs.PlateformeProduit,
                         DonneesCouvCourante.FamilleProtection,
                         DonneesCouvCourante.CodeProduit,
@@ -130,13 +130,13 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow
             // Takes no insured parameter: it reads the shared donneesCouvs.MatriceQXVU, so that
             // matrix must be filled before this is called. Every insured therefore receives the
             // same vector, cut at FinProjectionDesTauxFiscaliteVU (120).
-            var ccd = _factory.Resolve<ITauxQXAssure>
+            var tauxQXAssure = _factory.Resolve<ITauxQXAssure>
                         (donneesCouvs.PlateformeProduit,
                             DonneesCouvCourante.FamilleProtection,
                             DonneesCouvCourante.CodeProduit,
                             DonneesCouvCourante.CodeVersionProduit);
 
-            return ccd.ObtenirValeurTaux(
+            return tauxQXAssure.ObtenirValeurTaux(
                         donneesCouvs.MatriceQXVU,
                         DonneesCouvCourante.FinProjectionDesTauxFiscaliteVU);
         }
@@ -149,10 +149,10 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow
         private void AssignerTaux(IDonneesCouvertures donneesCouvs)
         {
             // The first insured alone determines the shared QX matrix and the commission rates.
-            var assreFinanciersable = DonneesCouvCourante.Assures.First();
+            var assureFinanciable = DonneesCouvCourante.Assures.First();
 
             //matrice
-            donneesCouvs.MatriceQXVU.AddRange(ObtenirMatriceQXAssure(donneesCouvs, assreFinanciersable));
+            donneesCouvs.MatriceQXVU.AddRange(ObtenirMatriceQXAssure(donneesCouvs, assureFinanciable));
 
             foreach (var assure in DonneesCouvCourante.Assures)
             {
@@ -173,20 +173,20 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow
             if (donneesCouvs.TypeCommission != 0)
             {
                 DonneesCouvCourante.TauxDeCommissionVU.AddRange(
-                    ObtenirTauxCommission(assreFinanciersable, donneesCouvs)
+                    ObtenirTauxCommission(assureFinanciable, donneesCouvs)
                 );
             }
         }
 
         private IEnumerable<decimal> ObtenirTauxCommission(IAssure assure,IDonneesCouvertures donneesCouvs)
         {
-            var cdc = _factory.Resolve<ITauxDeCommission>
+            var tauxDeCommission = _factory.Resolve<ITauxDeCommission>
                 (donneesCouvs.PlateformeProduit,
                     DonneesCouvCourante.FamilleProtection,
                     DonneesCouvCourante.CodeProduit,
                     DonneesCouvCourante.CodeVersionProduit);
 
-            return cdc.ObtenirCommission(donneesCouvs.PlateformeProduit, DonneesCouvCourante, assure, donneesCouvs.TypeCommission);
+            return tauxDeCommission.ObtenirCommission(donneesCouvs.PlateformeProduit, DonneesCouvCourante, assure, donneesCouvs.TypeCommission);
         }
 
         public void InitialiserSommaire(IDonneesCouvertures donneesCouvs)
