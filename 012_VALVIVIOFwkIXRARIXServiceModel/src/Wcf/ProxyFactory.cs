@@ -803,14 +803,14 @@ namespace VALVIVIO.Fwk.IXRARIX.ServiceModel.Wcf
                                 throw new WSTrustSerializationException("TokenRequestParameters invalid");
                             }
 
-                            bool isOptionnal = false;
+                            bool isOptional = false;
                             string attribute = reader.GetAttribute("Optional");
                             if (!string.IsNullOrEmpty(attribute))
                             {
                                 // XmlConvert accepts only "true", "false", "1" or "0", and throws
                                 // FormatException on any other value. An absent attribute means
                                 // the claim is required.
-                                isOptionnal = XmlConvert.ToBoolean(attribute);
+                                isOptional = XmlConvert.ToBoolean(attribute);
                             }
 
                             // This moves past the ClaimType start tag. For an empty element it
@@ -846,7 +846,7 @@ namespace VALVIVIO.Fwk.IXRARIX.ServiceModel.Wcf
                             Tracing.Information(MethodBase.GetCurrentMethod().Name, String.Format("Ajout du claims '{0}' - '{1}'", uri, claimValue));
                             // A ClaimType without a Value is added with a null value, meaning any
                             // value of that type is requested.
-                            claimsCollection.Add(new RequestClaim(uri, isOptionnal, claimValue));
+                            claimsCollection.Add(new RequestClaim(uri, isOptional, claimValue));
                         }
                         // This consumes the Claims end tag; it runs only when Claims had children.
                         reader.ReadEndElement();

@@ -50,9 +50,9 @@ namespace VALVIVIO.IPA.Service.Calcul.Support.BusinessComponents
         public decimal ObtenirTauxAmelioreSupplementAssurance(DonneesCouverture donneesCouverture)
         {
             decimal taux = TauxBDCalcul.ObtenirTauxBdAmelioreSupplementAssurance(donneesCouverture);
-            decimal valuerUnitaire = TauxBDCalcul.ObtenirValeurUnitaireBdAmelioreSupplementAssurance(donneesCouverture);
+            decimal valeurUnitaire = TauxBDCalcul.ObtenirValeurUnitaireBdAmelioreSupplementAssurance(donneesCouverture);
             // A unit value of zero is replaced by one so the division below never fails.
-            return FormatterTauxAmelioreSupplementAssurance(taux, valuerUnitaire == decimal.Zero ? decimal.One : valuerUnitaire);
+            return FormatterTauxAmelioreSupplementAssurance(taux, valeurUnitaire == decimal.Zero ? decimal.One : valeurUnitaire);
         }
 
         /// <summary>
@@ -71,12 +71,12 @@ namespace VALVIVIO.IPA.Service.Calcul.Support.BusinessComponents
             }
         }
 
-        private decimal FormatterTauxAmelioreSupplementAssurance(decimal taux, decimal valuerUnitaire)
+        private decimal FormatterTauxAmelioreSupplementAssurance(decimal taux, decimal valeurUnitaire)
         {
             // The stored rate is scaled down by 100000 and then divided by the unit value: 250000
             // with a unit of 5 gives 0.5.
             taux /= 100000;
-            taux /= valuerUnitaire;
+            taux /= valeurUnitaire;
             return taux;
         }
 

@@ -1439,12 +1439,12 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
             var colResultat = Colonne.Creer(nbElements, "PrimeCumulativeCumulAnnuelParCouv");
             // Same zero seed with scale 1; the previous period's result feeds the next call to
             // _formules.PrimeCumulativeCumulAnnuelParCouv.
-            decimal primeCumulativeCummulativeIMoins1 = new decimal(0, 0, 0, false, 1);
+            decimal primeCumulativeCumulativeIMoins1 = new decimal(0, 0, 0, false, 1);
             for (int iPeriode = 1; iPeriode <= nbElements; iPeriode++)
             {
-                decimal valeur = _formules.PrimeCumulativeCumulAnnuelParCouv(GestionListeValeur.ObtenirElement(colPrimeModaleCumulAnnuelParCouv, iPeriode), primeCumulativeCummulativeIMoins1);
+                decimal valeur = _formules.PrimeCumulativeCumulAnnuelParCouv(GestionListeValeur.ObtenirElement(colPrimeModaleCumulAnnuelParCouv, iPeriode), primeCumulativeCumulativeIMoins1);
                 colResultat.Elements.Add(valeur);
-                primeCumulativeCummulativeIMoins1 = valeur;
+                primeCumulativeCumulativeIMoins1 = valeur;
             }
 
             ((Tableau)context.Tableau).ColonneElements.Add(colResultat);

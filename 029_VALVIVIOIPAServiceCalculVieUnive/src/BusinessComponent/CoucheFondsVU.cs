@@ -204,17 +204,17 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessComponent
                 }
                 else
                 {
-                    var soldeCouchePrecendente = GestionListeValeur.ObtenirElement(colsCoucheFondsVU[icouche - 1], iDuree + 1);
-                    if (soldeDiminutionCoucheVU > soldeCouchePrecendente)
+                    var soldeCouchePrecedente = GestionListeValeur.ObtenirElement(colsCoucheFondsVU[icouche - 1], iDuree + 1);
+                    if (soldeDiminutionCoucheVU > soldeCouchePrecedente)
                     {
-                        soldeDiminutionCoucheVU = _formulesGlobale.CoucheFondsVUDiminutionMoinsCouche(soldeDiminutionCoucheVU, soldeCouchePrecendente);
+                        soldeDiminutionCoucheVU = _formulesGlobale.CoucheFondsVUDiminutionMoinsCouche(soldeDiminutionCoucheVU, soldeCouchePrecedente);
                         // A layer smaller than the reduction is emptied and the rest moves on to
                         // the next older layer.
                         GestionListeValeur.MettreAJourElement(colsCoucheFondsVU[icouche - 1], iDuree + 1, 0);
                     }
                     else
                     {
-                        var nouveauSolde = _formulesGlobale.CoucheFondsVUCoucheMoinsDiminution(soldeCouchePrecendente, soldeDiminutionCoucheVU);
+                        var nouveauSolde = _formulesGlobale.CoucheFondsVUCoucheMoinsDiminution(soldeCouchePrecedente, soldeDiminutionCoucheVU);
                         GestionListeValeur.MettreAJourElement(colsCoucheFondsVU[icouche - 1], iDuree + 1, nouveauSolde);
                         break;
                     }
@@ -228,14 +228,14 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessComponent
         /// </summary>
         private void DecroireCouchePTECouche1(List<IColonne> colsCoucheFondsVU, int iDuree, decimal soldeDiminutionCoucheVU, int icouche)
         {
-            var soldeCouchePrecendente = GestionListeValeur.ObtenirElement(colsCoucheFondsVU[icouche - 1], iDuree - 11);
-            if (soldeDiminutionCoucheVU > soldeCouchePrecendente)
+            var soldeCouchePrecedente = GestionListeValeur.ObtenirElement(colsCoucheFondsVU[icouche - 1], iDuree - 11);
+            if (soldeDiminutionCoucheVU > soldeCouchePrecedente)
             {
                 GestionListeValeur.MettreAJourElement(colsCoucheFondsVU[icouche - 1], iDuree - 11, 0);
             }
             else
             {
-                var nouveauSolde = _formulesGlobale.CoucheFondsVUCoucheMoinsDiminution(soldeCouchePrecendente, soldeDiminutionCoucheVU);
+                var nouveauSolde = _formulesGlobale.CoucheFondsVUCoucheMoinsDiminution(soldeCouchePrecedente, soldeDiminutionCoucheVU);
                 GestionListeValeur.MettreAJourElement(colsCoucheFondsVU[icouche - 1], iDuree - 11, nouveauSolde);
             }
         }

@@ -204,9 +204,9 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessComponent
             return 12 * CalculHelper.Tronquer(CalculHelper.Round(tauxSurprimeTemporaireVU * nbrUniteVU) / 12, 2);
         }
 
-        public decimal TauxDeSurprimeVU(decimal tauxDeSurprimeNonAllegeVU, decimal tauxDeSuprirmeAllegeVU)
+        public decimal TauxDeSurprimeVU(decimal tauxDeSurprimeNonAllegeVU, decimal tauxDeSurprimeAllegeVU)
         {
-            return tauxDeSurprimeNonAllegeVU + tauxDeSuprirmeAllegeVU;
+            return tauxDeSurprimeNonAllegeVU + tauxDeSurprimeAllegeVU;
         }
 
         public decimal TauxDeSurprimeNonAllegeVU(decimal tauxDePrimeVU)

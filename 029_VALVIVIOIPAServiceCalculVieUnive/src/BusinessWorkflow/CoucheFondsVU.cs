@@ -122,7 +122,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 else
                 {
                     // Every year end after the first goes here, for example months 24 and 36.
-                    CalculDureePlueGrandQue12(colsCoucheFondsVU, iDuree, scenarioEnCours, nbrCoucheFondsVU, dureeDepartIemeCoucheFondsVU, colVariationFondsAccumuleFinVU, colEspace8PctDebutVU, finProjectionIllustrationVU);
+                    CalculDureePlusGrandQue12(colsCoucheFondsVU, iDuree, scenarioEnCours, nbrCoucheFondsVU, dureeDepartIemeCoucheFondsVU, colVariationFondsAccumuleFinVU, colEspace8PctDebutVU, finProjectionIllustrationVU);
                 }
 
                 // The reserve age is updated at every year end, after the layers for that year
@@ -143,7 +143,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
         /// <param name="colVariationFondsAccumuleFinVU"></param>
         /// <param name="colEspace8PctDebutVU"></param>
         /// <param name="finProjectionIllustrationVU"></param>
-        private void CalculDureePlueGrandQue12(List<IColonne> colsCoucheFondsVU, int iDuree, int scenarioEnCours, List<int> nbrCoucheFondsVU,
+        private void CalculDureePlusGrandQue12(List<IColonne> colsCoucheFondsVU, int iDuree, int scenarioEnCours, List<int> nbrCoucheFondsVU,
             List<List<int>> dureeDepartIemeCoucheFondsVU, IColonne colVariationFondsAccumuleFinVU, IColonne colEspace8PctDebutVU, int finProjectionIllustrationVU)
         {
             // The layer vector is adapted before growth or shrinkage so that both work on a list

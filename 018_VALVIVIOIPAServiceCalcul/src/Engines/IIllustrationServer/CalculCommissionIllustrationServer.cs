@@ -53,11 +53,11 @@ namespace VALVIVIO.IPA.Service.Calcul.Engines.IIllustrationServer
         /// <summary>
         /// The reply comes from the commission assembler (IReplyCommission), not from IReply.
         /// </summary>
-        private IllustrationResponse PrepareIllustrationResponse(int plateformeProduit, bool succesfull, Exception excep, ICouvertures couvertures, IMessageCalcul messageCalcul)
+        private IllustrationResponse PrepareIllustrationResponse(int plateformeProduit, bool successful, Exception excep, ICouvertures couvertures, IMessageCalcul messageCalcul)
         {
             return new IllustrationResponse
             {
-                IsProcessSuccessful = succesfull,
+                IsProcessSuccessful = successful,
                 ProcessException = excep,
                 Response = _factory.Resolve<IReplyCommission>(plateformeProduit).Assemble(couvertures, messageCalcul)
             };

@@ -91,11 +91,11 @@ namespace VALVIVIO.IPA.Service.Calcul.Engines.IIllustrationServer
         /// Exactly one of couvertures, messageCalcul or excep is set by each caller, and the reply
         /// assembler is resolved per product platform.
         /// </summary>
-        private IllustrationResponse PrepareIllustrationResponse(int plateformeProduit, bool succesfull, Exception excep, ICouvertures couvertures, IMessageCalcul messageCalcul)
+        private IllustrationResponse PrepareIllustrationResponse(int plateformeProduit, bool successful, Exception excep, ICouvertures couvertures, IMessageCalcul messageCalcul)
         {
             return new IllustrationResponse
             {
-                IsProcessSuccessful = succesfull,
+                IsProcessSuccessful = successful,
                 ProcessException = excep,
                 Response = _factory.Resolve<IReply>(plateformeProduit).Assemble(couvertures, messageCalcul)
             };

@@ -56,11 +56,11 @@ namespace VALVIVIO.IPA.Service.Calcul.Engines.IIllustrationServer
         /// The IReply result is converted through IAsXml, and both are resolved for the same
         /// platform.
         /// </summary>
-        private IllustrationResponse PrepareIllustrationResponse(int plateformeProduit, bool succesfull, Exception excep, ICouvertures couvertures, IMessageCalcul messageCalcul, string xml111)
+        private IllustrationResponse PrepareIllustrationResponse(int plateformeProduit, bool successful, Exception excep, ICouvertures couvertures, IMessageCalcul messageCalcul, string xml111)
         {
             return new IllustrationResponse
             {
-                IsProcessSuccessful = succesfull,
+                IsProcessSuccessful = successful,
                 ProcessException = excep,
                 Response = _factory.Resolve<IAsXml>(plateformeProduit).ToXml(_factory.Resolve<IReply>(plateformeProduit).Assemble(couvertures, messageCalcul), xml111, couvertures)
             };

@@ -73,7 +73,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Interfaces.VieUniverselle.Formules.Busines
         decimal SurprimePermAnVU(decimal tauxDeSurprimeVU, decimal valeurUniteTaux, decimal pourcentageSurprimeVU,
                                  decimal nbrUniteVU, decimal pourcentageAjustementPrimeCouvVU);
         decimal SurprimeTempAnVU(decimal tauxSurprimeTemporaireVU, decimal nbrUniteVU);
-        decimal TauxDeSurprimeVU(decimal tauxDeSurprimeNonAllegeVU, decimal tauxDeSuprirmeAllegeVU);
+        decimal TauxDeSurprimeVU(decimal tauxDeSurprimeNonAllegeVU, decimal tauxDeSurprimeAllegeVU);
         decimal TauxDeSurprimeNonAllegeVU(decimal tauxDePrimeVU);
         decimal TauxReserveCouvertureVU(decimal reserveTheoriqueVU, decimal montantAssuranceFiscaliteVU);
         decimal TauxSurprimeTemporaireVU(decimal montantSurprimeTemporaire);
