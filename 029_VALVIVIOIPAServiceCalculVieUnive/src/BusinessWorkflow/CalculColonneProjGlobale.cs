@@ -2258,10 +2258,10 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
 
         public IColonne ImpotSurRetraitEtOuTransfertVersCTVUCumulAnnuel(IColonne colImpotSurRetraitEtOuTransfertVersCTVU, IProjectionGlobaleContext context)
         {
-            IColonne impostSurRetraitEtOuTransfertVersCTVUCumulAnnuel = null;
+            IColonne impotSurRetraitEtOuTransfertVersCTVUCumulAnnuel = null;
             if (context.ScenarioEnCours == 1)
             {
-                impostSurRetraitEtOuTransfertVersCTVUCumulAnnuel = CreerColonneSiInexistante(impostSurRetraitEtOuTransfertVersCTVUCumulAnnuel, "ImpotSurRetraitEtOuTransfertVersCTVUCumulAnnuel", context.ScenarioEnCours);
+                impotSurRetraitEtOuTransfertVersCTVUCumulAnnuel = CreerColonneSiInexistante(impotSurRetraitEtOuTransfertVersCTVUCumulAnnuel, "ImpotSurRetraitEtOuTransfertVersCTVUCumulAnnuel", context.ScenarioEnCours);
 
                 for (int i = System.Math.Min(context.Durees.DureeLapse[0], context.Durees.FinProjectionIllustrationVU), annee = 1; annee <= i; annee++)
                 {
@@ -2276,13 +2276,13 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                         // charges, which are read once from the year's last month.
                         valeur += GestionListeValeur.ObtenirElement(colImpotSurRetraitEtOuTransfertVersCTVU, iDuree);
                     }
-                    impostSurRetraitEtOuTransfertVersCTVUCumulAnnuel.Elements.Add(valeur);
+                    impotSurRetraitEtOuTransfertVersCTVUCumulAnnuel.Elements.Add(valeur);
                 }
                 // The yearly column is added to the scenario's table each time this runs for
                 // scenario 1.
-                context.Tableau.ColonneElements.Add(impostSurRetraitEtOuTransfertVersCTVUCumulAnnuel);
+                context.Tableau.ColonneElements.Add(impotSurRetraitEtOuTransfertVersCTVUCumulAnnuel);
             }
-            return impostSurRetraitEtOuTransfertVersCTVUCumulAnnuel;
+            return impotSurRetraitEtOuTransfertVersCTVUCumulAnnuel;
         }
 
         public IColonne ImpotSurRetraitVU(IColonne colImpotSurRetraitVU, int iDuree, IColonne colRetraitVU, IColonne colMontantImposableSurRetraitVU, IColonne colTauxImpositionVU, IColonne colValeurDeRachatDuFondsAvantRetraitAvantTransfertCTVU, IProjectionGlobaleContext context)
