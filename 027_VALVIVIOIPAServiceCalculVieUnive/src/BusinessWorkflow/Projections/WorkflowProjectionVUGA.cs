@@ -48,9 +48,8 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow.Projection
             var MontantAssuranceVU = _formuleHelper.MontantAssuranceVU(donneesCouvCourante.MontantAssurance, calculContext);
             var NbrUniteVU = _formuleHelper.NbrUniteVU(MontantAssuranceVU, donneesCouvCourante.ValeurUnitaire, calculContext);
             var PourcentageAjustementPrimeCouvVU = _formuleHelper.PourcentageAjustementPrimeCouvVU(donneesCouvCourante.PourcentageAjustementPrime, calculContext);
-            // The literal 100000 is the same basis used by the other coverage workflows; change it
-            // in all of them together.
-            var CoutAssuranceAnnuelVU = _formuleHelper.CoutAssuranceAnnuelVU(TauxDePrimeVU, 100000, NbrUniteVU, PourcentageAjustementPrimeCouvVU, calculContext);
+            // ValeurUniteTaux (100000) is the same rate basis the other coverage workflows use.
+            var CoutAssuranceAnnuelVU = _formuleHelper.CoutAssuranceAnnuelVU(TauxDePrimeVU, DonneesCouverture.ValeurUniteTaux, NbrUniteVU, PourcentageAjustementPrimeCouvVU, calculContext);
             var DeductionMensuelleCOIVU = _formuleHelper.DeductionMensuelleCOIVU(CoutAssuranceAnnuelVU, donneesCouvCourante.FacteurModal, calculContext);
             // The null argument leaves out any surcharge part from the coverage deduction.
             var DeductionMensuelleCOICouvertureVU = _formuleHelper.DeductionMensuelleCOICouvertureVU(DeductionMensuelleCOIVU, null, calculContext);

@@ -63,7 +63,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow.Projection
 
             // The rate is applied per 100000 of coverage, and the same constant is passed in the
             // T100 and global workflows.
-            var CoutAssuranceAnnuelVU = _formuleHelper.CoutAssuranceAnnuelVU(TauxDePrimeVU, 100000, NbrUniteVU,
+            var CoutAssuranceAnnuelVU = _formuleHelper.CoutAssuranceAnnuelVU(TauxDePrimeVU, DonneesCouverture.ValeurUniteTaux, NbrUniteVU,
                PourcentageAjustementPrimeVU, c);
             var DeductionMensuelleCOIVU = _formuleHelper.DeductionMensuelleCOIVU(CoutAssuranceAnnuelVU,
                 donneesCouvCourante.FacteurModal, c);

@@ -60,13 +60,13 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow.Projection
 
             // Cost and the permanent surcharge are both rated per 100000 with the premium
             // adjustment; the temporary surcharge uses only the rate and units.
-            var CoutAssuranceAnnuelVU = _formuleHelper.CoutAssuranceAnnuelVU(TauxDePrimeVU, 100000, NbrUniteVU,
+            var CoutAssuranceAnnuelVU = _formuleHelper.CoutAssuranceAnnuelVU(TauxDePrimeVU, DonneesCouverture.ValeurUniteTaux, NbrUniteVU,
                 PourcentageAjustementPrimeVU, c);
             //Calcul Couverture Temporaire Universelle selon Assurance Vie (T100)
             var SurprimeTempAnVU = _formuleHelper.SurprimeTempAnVU(TauxSurprimeTemporaireVU, NbrUniteVU, c);
 
             //Calcul Couverture Permanente Universelle selon Assurance Vie (T100)
-            var SurprimePermAnVU = _formuleHelper.SurprimePermAnVU(TauxSurprimeVU, 100000, NbrUniteVU,
+            var SurprimePermAnVU = _formuleHelper.SurprimePermAnVU(TauxSurprimeVU, DonneesCouverture.ValeurUniteTaux, NbrUniteVU,
                 PourcentageAjustementPrimeVU, c);
 
             _formuleHelper.SurprimeAnnuelleTotaleVU(SurprimePermAnVU, SurprimeTempAnVU, c);
