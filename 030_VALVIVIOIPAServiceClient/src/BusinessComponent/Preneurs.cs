@@ -79,9 +79,7 @@ namespace VALVIVIO.IPA.Service.Client.BusinessComponent
             var moraleInfos = _ServicePersonneMorale.ObtenirPersonneMorales(policeId);
             // ToList materialises the filter once so the assembler does not re-run it.
             moraleInfos = moraleInfos.Where(w => w.EstPreneur).ToList();
-            IEnumerable<IInfoPreneurMorale> preneursMoral = new List<IInfoPreneurMorale>();
-            preneursMoral = asPreneurMorale.AssemblerPreneursMoral(moraleInfos);
-            return preneursMoral;
+            return asPreneurMorale.AssemblerPreneursMoral(moraleInfos);
         }
 
         /// <summary>
@@ -92,9 +90,7 @@ namespace VALVIVIO.IPA.Service.Client.BusinessComponent
 
             var clientEligiblePAD = _ServiceClient.ObtenirClients(policeId);
             clientEligiblePAD = clientEligiblePAD.Where(s => s.EstPreneur).ToList();
-            IEnumerable<IInfoPreneurPhysique> prers = new List<IInfoPreneurPhysique>();
-            prers = asPreneurPhysique.AssemblerPreneursPhysique(clientEligiblePAD);
-            return prers;
+            return asPreneurPhysique.AssemblerPreneursPhysique(clientEligiblePAD);
         }
     }
 }
