@@ -504,18 +504,18 @@ namespace VALVIVIO.IPA.Service.Concept.BusinessWorkflow
             if (listeValidationMessage.All(p => p.Type == ValidationMessageType.Warning))
             {
                 guidFichierExcel = _generateurJetonXml.GenererJetonXml();
-                var concepEtTraitRetour = await CreerXmlConceptEtTract(new CreerXmlConceptEtTractRequete
+                var conceptEtTractRetour = await CreerXmlConceptEtTract(new CreerXmlConceptEtTractRequete
                 {
                     CalculRequis = coquille.CalculsRequis,
                     Guid = guidFichierExcel,
                     PoliceId = requete.IdPolice
                 });
 
-                estSucces = concepEtTraitRetour.EstSucces;
+                estSucces = conceptEtTractRetour.EstSucces;
                 // Replaces the pre-validation messages with the generation messages. This can be
                 // null when generation succeeded, because the success response leaves
                 // ListeMessages unset.
-                listeValidationMessage = concepEtTraitRetour.Donnees.ListeMessages;
+                listeValidationMessage = conceptEtTractRetour.Donnees.ListeMessages;
             }
 
             // When any blocking message is present, the generic error IPA0152 is appended to the
