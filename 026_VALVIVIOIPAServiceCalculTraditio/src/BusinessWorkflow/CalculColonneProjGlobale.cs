@@ -3802,11 +3802,11 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
             IProjectionGlobaleContext context)
         {
             colTauxImposition = Colonne.CreerSiNull(context.Durees.FinProjectionIllustration, colTauxImposition, "TauxImposition", context.ScenarioEnCours);
-            decimal tuax;
+            decimal taux;
             // The tax rate is given as a percentage and stored as a fraction, so 26.5 becomes
             // 0.265.
-            tuax = _gestOpSimple.Diviser(tauxImpot, 100);
-            colTauxImposition.Elements.Add(tuax);
+            taux = _gestOpSimple.Diviser(tauxImpot, 100);
+            colTauxImposition.Elements.Add(taux);
 
             return colTauxImposition;
         }
