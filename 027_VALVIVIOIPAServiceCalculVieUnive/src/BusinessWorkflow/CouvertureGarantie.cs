@@ -14,7 +14,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow
     {
         protected override List<decimal> ObtenirTauxDePrimeAssureVU(Interfaces.VieUniverselle.BusinessEntities.IDonneesCouvertures donneesCouvs, Interfaces.VieUniverselle.BusinessEntities.IAssure assure)
         {
-            var cc = _factory.Resolve<ITauxDePrimeAssureVU>(donneesCouvs.PlateformeProduit,
+            var tauxDePrimeAssure = _factory.Resolve<ITauxDePrimeAssureVU>(donneesCouvs.PlateformeProduit,
                 DonneesCouvCourante.FamilleProtection,
                 DonneesCouvCourante.CodeProduit, DonneesCouvCourante.CodeVersionProduit);
 
@@ -23,7 +23,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow
             // The rates depend on the insured amount and on FinPmtDesPrimesVU, which is only set
             // by InitialiserContenuProjections, so this must run after it. For the same product,
             // this method and the surcharge method differ only in the rate component they resolve.
-            return cc.ObtenirTaux(
+            return tauxDePrimeAssure.ObtenirTaux(
                         donneesCouvs.PlateformeProduit,
                         DonneesCouvCourante.FamilleProtection,
                         DonneesCouvCourante.CodeProduit, DonneesCouvCourante.CodeVersionProduit,
@@ -33,13 +33,13 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow
 
         protected override List<decimal> ObtenirTauxDeSurprimeAllegeAssureVU(Interfaces.VieUniverselle.BusinessEntities.IDonneesCouvertures donneesCouvs, Interfaces.VieUniverselle.BusinessEntities.IAssure assure)
         {
-            var cc = _factory.Resolve<ITauxDeSurprimeAllegeAssureVU>(donneesCouvs.PlateformeProduit,
+            var tauxDeSurprimeAllegeAssure = _factory.Resolve<ITauxDeSurprimeAllegeAssureVU>(donneesCouvs.PlateformeProduit,
                 DonneesCouvCourante.FamilleProtection,
                 DonneesCouvCourante.CodeProduit, DonneesCouvCourante.CodeVersionProduit);
 
             var elementsVariations = ObtenirElementsVariations(assure);
 
-            return cc.ObtenirTaux(
+            return tauxDeSurprimeAllegeAssure.ObtenirTaux(
                         donneesCouvs.PlateformeProduit,
                         DonneesCouvCourante.FamilleProtection,
                         DonneesCouvCourante.CodeProduit, DonneesCouvCourante.CodeVersionProduit,

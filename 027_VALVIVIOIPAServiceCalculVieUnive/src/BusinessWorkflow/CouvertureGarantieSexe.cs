@@ -13,7 +13,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow
     {
         protected override List<decimal> ObtenirTauxDePrimeAssureVU(Interfaces.VieUniverselle.BusinessEntities.IDonneesCouvertures donneesCouvs, Interfaces.VieUniverselle.BusinessEntities.IAssure assure)
         {
-            var cc = _factory.Resolve<ITauxDePrimeAssureVU>(donneesCouvs.PlateformeProduit,
+            var tauxDePrimeAssure = _factory.Resolve<ITauxDePrimeAssureVU>(donneesCouvs.PlateformeProduit,
                 DonneesCouvCourante.FamilleProtection,
                 DonneesCouvCourante.CodeProduit, DonneesCouvCourante.CodeVersionProduit);
 
@@ -21,7 +21,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow
 
             // This depends on FinPmtDesPrimesVU being set before it is called. The surcharge
             // lookup below resolves a different rate component but passes identical arguments.
-            return cc.ObtenirTaux(
+            return tauxDePrimeAssure.ObtenirTaux(
                         donneesCouvs.PlateformeProduit,
                         DonneesCouvCourante.FamilleProtection,
                         DonneesCouvCourante.CodeProduit, DonneesCouvCourante.CodeVersionProduit,
@@ -30,13 +30,13 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow
 
         protected override List<decimal> ObtenirTauxDeSurprimeAllegeAssureVU(Interfaces.VieUniverselle.BusinessEntities.IDonneesCouvertures donneesCouvs, Interfaces.VieUniverselle.BusinessEntities.IAssure assure)
         {
-            var cc = _factory.Resolve<ITauxDeSurprimeAllegeAssureVU>(donneesCouvs.PlateformeProduit,
+            var tauxDeSurprimeAllegeAssure = _factory.Resolve<ITauxDeSurprimeAllegeAssureVU>(donneesCouvs.PlateformeProduit,
                 DonneesCouvCourante.FamilleProtection,
                 DonneesCouvCourante.CodeProduit, DonneesCouvCourante.CodeVersionProduit);
 
             var elementsVariations = ObtenirElementsVariations(assure);
 
-            return cc.ObtenirTaux(
+            return tauxDeSurprimeAllegeAssure.ObtenirTaux(
                         donneesCouvs.PlateformeProduit,
                         DonneesCouvCourante.FamilleProtection,
                         DonneesCouvCourante.CodeProduit, DonneesCouvCourante.CodeVersionProduit,

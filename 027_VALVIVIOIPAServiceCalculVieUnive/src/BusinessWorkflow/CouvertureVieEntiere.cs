@@ -32,11 +32,11 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessWorkflow
 
         protected override List<decimal> ObtenirTauxDeSurprimeAllegeAssureVU(IDonneesCouvertures donneesCouvs, IAssure assure)
         {
-            ITauxDeSurprimeAllegeAssureVU tauxDePrimeAssure = _factory.Resolve<ITauxDeSurprimeAllegeAssureVU>(donneesCouvs.PlateformeProduit, DonneesCouvCourante.FamilleProtection, DonneesCouvCourante.CodeProduit, DonneesCouvCourante.CodeVersionProduit);
+            ITauxDeSurprimeAllegeAssureVU tauxDeSurprimeAllegeAssure = _factory.Resolve<ITauxDeSurprimeAllegeAssureVU>(donneesCouvs.PlateformeProduit, DonneesCouvCourante.FamilleProtection, DonneesCouvCourante.CodeProduit, DonneesCouvCourante.CodeVersionProduit);
 
             var elementsVariations = ObtenirElementsVariations(assure);
 
-            return tauxDePrimeAssure.ObtenirTaux(donneesCouvs.PlateformeProduit,
+            return tauxDeSurprimeAllegeAssure.ObtenirTaux(donneesCouvs.PlateformeProduit,
                 DonneesCouvCourante.FamilleProtection,
                 DonneesCouvCourante.CodeProduit,
                 DonneesCouvCourante.CodeVersionProduit,
