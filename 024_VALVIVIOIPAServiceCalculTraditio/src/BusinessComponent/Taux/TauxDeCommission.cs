@@ -63,7 +63,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessComponent.Taux
             {
                 foreach (decimal valeur in taux.Rows[0].ItemArray)
                 {
-                    ret.Add(Convert.ToDecimal(valeur));
+                    ret.Add(valeur);
                 }
             }
 

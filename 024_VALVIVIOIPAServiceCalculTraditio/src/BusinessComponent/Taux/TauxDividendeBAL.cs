@@ -46,7 +46,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessComponent.Taux
                 // there.
                 foreach (decimal valeur in taux.Rows[0].ItemArray)
                 {
-                    ret.Add(Convert.ToDecimal(valeur));
+                    ret.Add(valeur);
                 }
             }
 

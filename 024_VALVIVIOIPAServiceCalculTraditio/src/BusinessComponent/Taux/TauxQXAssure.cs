@@ -39,11 +39,11 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessComponent.Taux
 
             if (tauxTable != null && tauxTable.Rows.Count == 1)
             {
-                // The loop variable is typed decimal, so each column is cast before Convert runs;
-                // a non-decimal column throws there.
+                // The loop variable is typed decimal, so each column is cast to decimal; a
+                // non-decimal column throws there.
                 foreach (decimal row in tauxTable.Rows[0].ItemArray)
                 {
-                    retour.Add(Convert.ToDecimal(row));
+                    retour.Add(row);
                 }
             }
 
