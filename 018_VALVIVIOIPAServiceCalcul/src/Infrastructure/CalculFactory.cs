@@ -269,70 +269,70 @@ namespace VALVIVIO.IPA.Service.Calcul.Infrastructure
         /// <summary>
         /// Platform-only name, used when no family or product binding matches.
         /// </summary>
-        public static readonly string NomBindingPlateformeTraditionnel = NomBindingPlateformeFamille((int)PlateformeProduit.Traditionnel, null);
+        public static readonly string NomBindingPlateformeTraditionnel = NomBindingPlateformeFamille(PlateformeProduit.Traditionnel, null);
 
-        public static readonly string NomBindingPlateformeTraditionnelFamilleTemporaires = NomBindingPlateformeFamille((int)PlateformeProduit.Traditionnel, FamilleProtection.Temporaires);
-        public static readonly string NomBindingPlateformeTraditionnelFamillePermanentes = NomBindingPlateformeFamille((int)PlateformeProduit.Traditionnel, FamilleProtection.Permanentes);
-        public static readonly string NomBindingPlateformeTraditionnelFamilleGarantiesComplementaires = NomBindingPlateformeFamille((int)PlateformeProduit.Traditionnel, FamilleProtection.GarantiesComplementaires);
-        public static readonly string NomBindingPlateformeTraditionnelFamilleMaladiesGravesTemporaires = NomBindingPlateformeFamille((int)PlateformeProduit.Traditionnel, FamilleProtection.MaladiesGravesTemporaires);
-        public static readonly string NomBindingPlateformeTraditionnelFamilleMaladiesGravesPermanentes = NomBindingPlateformeFamille((int)PlateformeProduit.Traditionnel, FamilleProtection.MaladiesGravesPermanentes);
-        public static readonly string NomBindingPlateformeTraditionnelFamilleMaladiesGravesCPP = NomBindingPlateformeFamille((int)PlateformeProduit.Traditionnel, FamilleProtection.MaladiesGravesCPP);
+        public static readonly string NomBindingPlateformeTraditionnelFamilleTemporaires = NomBindingPlateformeFamille(PlateformeProduit.Traditionnel, FamilleProtection.Temporaires);
+        public static readonly string NomBindingPlateformeTraditionnelFamillePermanentes = NomBindingPlateformeFamille(PlateformeProduit.Traditionnel, FamilleProtection.Permanentes);
+        public static readonly string NomBindingPlateformeTraditionnelFamilleGarantiesComplementaires = NomBindingPlateformeFamille(PlateformeProduit.Traditionnel, FamilleProtection.GarantiesComplementaires);
+        public static readonly string NomBindingPlateformeTraditionnelFamilleMaladiesGravesTemporaires = NomBindingPlateformeFamille(PlateformeProduit.Traditionnel, FamilleProtection.MaladiesGravesTemporaires);
+        public static readonly string NomBindingPlateformeTraditionnelFamilleMaladiesGravesPermanentes = NomBindingPlateformeFamille(PlateformeProduit.Traditionnel, FamilleProtection.MaladiesGravesPermanentes);
+        public static readonly string NomBindingPlateformeTraditionnelFamilleMaladiesGravesCPP = NomBindingPlateformeFamille(PlateformeProduit.Traditionnel, FamilleProtection.MaladiesGravesCPP);
         
         /// <summary>
         /// Keyed names: the lookup tries these only when the caller passes the same key.
         /// </summary>
-        public static readonly string NomBindingPlateformeTraditionnelFamilleTemporairesBindingSommaire = NomBindingPlateformeFamille((int)PlateformeProduit.Traditionnel, FamilleProtection.Temporaires, "Sommaire");
-        public static readonly string NomBindingPlateformeTraditionnelFamilleTemporairesBindingProjections = NomBindingPlateformeFamille((int)PlateformeProduit.Traditionnel, FamilleProtection.Temporaires, "Projections");
-        public static readonly string NomBindingPlateformeTraditionnelFamilleTemporairesBindingFiscalite = NomBindingPlateformeFamille((int)PlateformeProduit.Traditionnel, FamilleProtection.Temporaires, "Fiscalite");
-        public static readonly string NomBindingPlateformeTraditionnelFamilleTemporairesBindingCommission = NomBindingPlateformeFamille((int)PlateformeProduit.Traditionnel, FamilleProtection.Temporaires, "Commission");
+        public static readonly string NomBindingPlateformeTraditionnelFamilleTemporairesBindingSommaire = NomBindingPlateformeFamille(PlateformeProduit.Traditionnel, FamilleProtection.Temporaires, "Sommaire");
+        public static readonly string NomBindingPlateformeTraditionnelFamilleTemporairesBindingProjections = NomBindingPlateformeFamille(PlateformeProduit.Traditionnel, FamilleProtection.Temporaires, "Projections");
+        public static readonly string NomBindingPlateformeTraditionnelFamilleTemporairesBindingFiscalite = NomBindingPlateformeFamille(PlateformeProduit.Traditionnel, FamilleProtection.Temporaires, "Fiscalite");
+        public static readonly string NomBindingPlateformeTraditionnelFamilleTemporairesBindingCommission = NomBindingPlateformeFamille(PlateformeProduit.Traditionnel, FamilleProtection.Temporaires, "Commission");
         
-        public static readonly string NomBindingPlateformeTraditionnelFamillePermanentesBindingSommaire = NomBindingPlateformeFamille((int)PlateformeProduit.Traditionnel, FamilleProtection.Permanentes, "Sommaire");
-        public static readonly string NomBindingPlateformeTraditionnelFamillePermanentesBindingProjections = NomBindingPlateformeFamille((int)PlateformeProduit.Traditionnel, FamilleProtection.Permanentes, "Projections");
-        public static readonly string NomBindingPlateformeTraditionnelFamillePermanentesBindingFiscalite = NomBindingPlateformeFamille((int)PlateformeProduit.Traditionnel, FamilleProtection.Permanentes, "Fiscalite");
-        public static readonly string NomBindingPlateformeTraditionnelFamillePermanentesBindingCommission = NomBindingPlateformeFamille((int)PlateformeProduit.Traditionnel, FamilleProtection.Permanentes, "Commission");
+        public static readonly string NomBindingPlateformeTraditionnelFamillePermanentesBindingSommaire = NomBindingPlateformeFamille(PlateformeProduit.Traditionnel, FamilleProtection.Permanentes, "Sommaire");
+        public static readonly string NomBindingPlateformeTraditionnelFamillePermanentesBindingProjections = NomBindingPlateformeFamille(PlateformeProduit.Traditionnel, FamilleProtection.Permanentes, "Projections");
+        public static readonly string NomBindingPlateformeTraditionnelFamillePermanentesBindingFiscalite = NomBindingPlateformeFamille(PlateformeProduit.Traditionnel, FamilleProtection.Permanentes, "Fiscalite");
+        public static readonly string NomBindingPlateformeTraditionnelFamillePermanentesBindingCommission = NomBindingPlateformeFamille(PlateformeProduit.Traditionnel, FamilleProtection.Permanentes, "Commission");
         
-        public static readonly string NomBindingPlateformeInvalidite = NomBindingPlateformeFamille((int)PlateformeProduit.Invalidite, null);
-        public static readonly string NomBindingPlateformeInvaliditeFamilleSoloEssentiel = NomBindingPlateformeFamille((int)PlateformeProduit.Invalidite, FamilleProtection.SoloEssentiel);
-        public static readonly string NomBindingPlateformeInvaliditeFamilleSoloSalaire = NomBindingPlateformeFamille((int)PlateformeProduit.Invalidite, FamilleProtection.SoloSalaire);
-        public static readonly string NomBindingPlateformeInvaliditeFamilleSoloProprio = NomBindingPlateformeFamille((int)PlateformeProduit.Invalidite, FamilleProtection.SoloProprio);
-        public static readonly string NomBindingPlateformeInvaliditeFamilleAvenantInvalidite = NomBindingPlateformeFamille((int)PlateformeProduit.Invalidite, FamilleProtection.AvenantInvalidite);
+        public static readonly string NomBindingPlateformeInvalidite = NomBindingPlateformeFamille(PlateformeProduit.Invalidite, null);
+        public static readonly string NomBindingPlateformeInvaliditeFamilleSoloEssentiel = NomBindingPlateformeFamille(PlateformeProduit.Invalidite, FamilleProtection.SoloEssentiel);
+        public static readonly string NomBindingPlateformeInvaliditeFamilleSoloSalaire = NomBindingPlateformeFamille(PlateformeProduit.Invalidite, FamilleProtection.SoloSalaire);
+        public static readonly string NomBindingPlateformeInvaliditeFamilleSoloProprio = NomBindingPlateformeFamille(PlateformeProduit.Invalidite, FamilleProtection.SoloProprio);
+        public static readonly string NomBindingPlateformeInvaliditeFamilleAvenantInvalidite = NomBindingPlateformeFamille(PlateformeProduit.Invalidite, FamilleProtection.AvenantInvalidite);
 
-        public static readonly string NomBindingPlateformeVieParticipante = NomBindingPlateformeFamille((int)PlateformeProduit.VieParticipante, null);
-        public static readonly string NomBindingPlateformeVieParticipanteFamillePermanentes = NomBindingPlateformeFamille((int)PlateformeProduit.VieParticipante, FamilleProtection.Permanentes);
-        public static readonly string NomBindingPlateformeVieParticipanteFamillePermanentesBindingSommaire = NomBindingPlateformeFamille((int)PlateformeProduit.VieParticipante, FamilleProtection.Permanentes, "Sommaire");
-        public static readonly string NomBindingPlateformeVieParticipanteFamillePermanentesBindingProjections = NomBindingPlateformeFamille((int)PlateformeProduit.VieParticipante, FamilleProtection.Permanentes, "Projections");
-        public static readonly string NomBindingPlateformeVieParticipanteFamillePermanentesBindingFiscalite = NomBindingPlateformeFamille((int)PlateformeProduit.VieParticipante, FamilleProtection.Permanentes, "Fiscalite");
+        public static readonly string NomBindingPlateformeVieParticipante = NomBindingPlateformeFamille(PlateformeProduit.VieParticipante, null);
+        public static readonly string NomBindingPlateformeVieParticipanteFamillePermanentes = NomBindingPlateformeFamille(PlateformeProduit.VieParticipante, FamilleProtection.Permanentes);
+        public static readonly string NomBindingPlateformeVieParticipanteFamillePermanentesBindingSommaire = NomBindingPlateformeFamille(PlateformeProduit.VieParticipante, FamilleProtection.Permanentes, "Sommaire");
+        public static readonly string NomBindingPlateformeVieParticipanteFamillePermanentesBindingProjections = NomBindingPlateformeFamille(PlateformeProduit.VieParticipante, FamilleProtection.Permanentes, "Projections");
+        public static readonly string NomBindingPlateformeVieParticipanteFamillePermanentesBindingFiscalite = NomBindingPlateformeFamille(PlateformeProduit.VieParticipante, FamilleProtection.Permanentes, "Fiscalite");
         /// <summary>
         /// The name says Temporaires, but the value is built with FamilleProtection.Permanentes.
         /// Lookups go by the value.
         /// </summary>
-        public static readonly string NomBindingPlateformeVieParticipanteFamilleTemporairesBindingCommission = NomBindingPlateformeFamille((int)PlateformeProduit.VieParticipante, FamilleProtection.Permanentes, "Commission");
-        public static readonly string NomBindingPlateformeVieParticipanteFamillePermanentesBindingFiscaliteT1Prefix = NomBindingPlateformeFamille((int)PlateformeProduit.VieParticipante, FamilleProtection.Permanentes, "FiscaliteT1-");
-        public static readonly string NomBindingPlateformeVieParticipanteFamillePermanentesBindingFiscaliteT1 = NomBindingPlateformeFamille((int)PlateformeProduit.VieParticipante, FamilleProtection.Permanentes, "FiscaliteT1-32");
+        public static readonly string NomBindingPlateformeVieParticipanteFamilleTemporairesBindingCommission = NomBindingPlateformeFamille(PlateformeProduit.VieParticipante, FamilleProtection.Permanentes, "Commission");
+        public static readonly string NomBindingPlateformeVieParticipanteFamillePermanentesBindingFiscaliteT1Prefix = NomBindingPlateformeFamille(PlateformeProduit.VieParticipante, FamilleProtection.Permanentes, "FiscaliteT1-");
+        public static readonly string NomBindingPlateformeVieParticipanteFamillePermanentesBindingFiscaliteT1 = NomBindingPlateformeFamille(PlateformeProduit.VieParticipante, FamilleProtection.Permanentes, "FiscaliteT1-32");
 
-        public static readonly string NomBindingPlateformeVieUniverselle = NomBindingPlateformeFamille((int)PlateformeProduit.VieUniverselle, null);
+        public static readonly string NomBindingPlateformeVieUniverselle = NomBindingPlateformeFamille(PlateformeProduit.VieUniverselle, null);
 
-        public static readonly string NomBindingPlateformeVieUniverselleBindingGlobale = NomBindingPlateformeFamille((int)PlateformeProduit.VieUniverselle, null, "Globale");
-        public static readonly string NomBindingPlateformeVieUniverselleBindingCommissionDepot = NomBindingPlateformeFamille((int)PlateformeProduit.VieUniverselle, null, "CommissionDepot");
-        public static readonly string NomBindingPlateformeVieUniverselleBindingGlobaleScenario = NomBindingPlateformeFamille((int)PlateformeProduit.VieUniverselle, null, "GlobaleScenario");
-        public static readonly string NomBindingPlateformeVieUniverselleBindingGlobaleScenarioCumul = NomBindingPlateformeFamille((int)PlateformeProduit.VieUniverselle, null, "GlobaleScenarioCumul");
+        public static readonly string NomBindingPlateformeVieUniverselleBindingGlobale = NomBindingPlateformeFamille(PlateformeProduit.VieUniverselle, null, "Globale");
+        public static readonly string NomBindingPlateformeVieUniverselleBindingCommissionDepot = NomBindingPlateformeFamille(PlateformeProduit.VieUniverselle, null, "CommissionDepot");
+        public static readonly string NomBindingPlateformeVieUniverselleBindingGlobaleScenario = NomBindingPlateformeFamille(PlateformeProduit.VieUniverselle, null, "GlobaleScenario");
+        public static readonly string NomBindingPlateformeVieUniverselleBindingGlobaleScenarioCumul = NomBindingPlateformeFamille(PlateformeProduit.VieUniverselle, null, "GlobaleScenarioCumul");
         /// <summary>
         /// The value passed here is "GlobalCumul", so the binding name ends in "_GlobalCumul".
         /// </summary>
-        public static readonly string NomBindingPlateformeVieUniverselleBindingGlobaleCumul = NomBindingPlateformeFamille((int)PlateformeProduit.VieUniverselle, null, "GlobalCumul");
+        public static readonly string NomBindingPlateformeVieUniverselleBindingGlobaleCumul = NomBindingPlateformeFamille(PlateformeProduit.VieUniverselle, null, "GlobalCumul");
         
-        public static readonly string NomBindingPlateformeVieUniverselleFamilleTemporaires = NomBindingPlateformeFamille((int)PlateformeProduit.VieUniverselle, FamilleProtection.Temporaires);
-        public static readonly string NomBindingPlateformeVieUniverselleFamillePermanentes = NomBindingPlateformeFamille((int)PlateformeProduit.VieUniverselle, FamilleProtection.Permanentes);
-        public static readonly string NomBindingPlateformeVieUniverselleFamilleGarantiesComplementaires = NomBindingPlateformeFamille((int)PlateformeProduit.VieUniverselle, FamilleProtection.GarantiesComplementaires);
+        public static readonly string NomBindingPlateformeVieUniverselleFamilleTemporaires = NomBindingPlateformeFamille(PlateformeProduit.VieUniverselle, FamilleProtection.Temporaires);
+        public static readonly string NomBindingPlateformeVieUniverselleFamillePermanentes = NomBindingPlateformeFamille(PlateformeProduit.VieUniverselle, FamilleProtection.Permanentes);
+        public static readonly string NomBindingPlateformeVieUniverselleFamilleGarantiesComplementaires = NomBindingPlateformeFamille(PlateformeProduit.VieUniverselle, FamilleProtection.GarantiesComplementaires);
 
-        public static readonly string NomBindingPlateformeVieUniverselleFamilleTemporairesBindingProjections = NomBindingPlateformeFamille((int)PlateformeProduit.VieUniverselle, FamilleProtection.Temporaires, "Projections");
-        public static readonly string NomBindingPlateformeVieUniverselleFamilleTemporairesBindingFiscalite = NomBindingPlateformeFamille((int)PlateformeProduit.VieUniverselle, FamilleProtection.Temporaires, "Fiscalite");
-        public static readonly string NomBindingPlateformeVieUniverselleFamilleTemporairesBindingCommission = NomBindingPlateformeFamille((int)PlateformeProduit.VieUniverselle, FamilleProtection.Temporaires, "Commission");
+        public static readonly string NomBindingPlateformeVieUniverselleFamilleTemporairesBindingProjections = NomBindingPlateformeFamille(PlateformeProduit.VieUniverselle, FamilleProtection.Temporaires, "Projections");
+        public static readonly string NomBindingPlateformeVieUniverselleFamilleTemporairesBindingFiscalite = NomBindingPlateformeFamille(PlateformeProduit.VieUniverselle, FamilleProtection.Temporaires, "Fiscalite");
+        public static readonly string NomBindingPlateformeVieUniverselleFamilleTemporairesBindingCommission = NomBindingPlateformeFamille(PlateformeProduit.VieUniverselle, FamilleProtection.Temporaires, "Commission");
         
-        public static readonly string NomBindingPlateformeVieUniverselleFamillePermanentesBindingProjections = NomBindingPlateformeFamille((int)PlateformeProduit.VieUniverselle, FamilleProtection.Permanentes, "Projections");
-        public static readonly string NomBindingPlateformeVieUniverselleFamillePermanentesBindingFiscalite = NomBindingPlateformeFamille((int)PlateformeProduit.VieUniverselle, FamilleProtection.Permanentes, "Fiscalite");
-        public static readonly string NomBindingPlateformeVieUniverselleFamillePermanentesBindingCommission = NomBindingPlateformeFamille((int)PlateformeProduit.VieUniverselle, FamilleProtection.Permanentes, "Commission");
+        public static readonly string NomBindingPlateformeVieUniverselleFamillePermanentesBindingProjections = NomBindingPlateformeFamille(PlateformeProduit.VieUniverselle, FamilleProtection.Permanentes, "Projections");
+        public static readonly string NomBindingPlateformeVieUniverselleFamillePermanentesBindingFiscalite = NomBindingPlateformeFamille(PlateformeProduit.VieUniverselle, FamilleProtection.Permanentes, "Fiscalite");
+        public static readonly string NomBindingPlateformeVieUniverselleFamillePermanentesBindingCommission = NomBindingPlateformeFamille(PlateformeProduit.VieUniverselle, FamilleProtection.Permanentes, "Commission");
 
-        public static readonly string NomBindingPlateformeVieUniverselleFamilleGarantiesComplementairesBindingCommission = NomBindingPlateformeFamille((int)PlateformeProduit.VieUniverselle, FamilleProtection.GarantiesComplementaires, "Commission");
+        public static readonly string NomBindingPlateformeVieUniverselleFamilleGarantiesComplementairesBindingCommission = NomBindingPlateformeFamille(PlateformeProduit.VieUniverselle, FamilleProtection.GarantiesComplementaires, "Commission");
     }
 }
