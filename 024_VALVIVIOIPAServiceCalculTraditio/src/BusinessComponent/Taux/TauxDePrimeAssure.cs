@@ -65,7 +65,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessComponent.Taux
             
             // The discount indicator is passed to the query only outside the individual platform,
             // so individual products never ask for the second, undiscounted row.
-            if (donneesCouvs.PlateformeProduit != (int)CPT.PlateformeProduit.Individuelle)
+            if (donneesCouvs.PlateformeProduit != CPT.PlateformeProduit.Individuelle)
             {
                 elementsVariations.IndicateurRMCPotentiel = donneesCouvCourante.IndicateurRMCPotentiel;
             }

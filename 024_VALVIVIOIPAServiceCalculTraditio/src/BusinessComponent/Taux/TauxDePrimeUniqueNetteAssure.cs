@@ -40,7 +40,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessComponent.Taux
             };
 
             // Smoker status is dropped from the key except on the collective platform.
-            if (plateformeProduit != (int) CPT.PlateformeProduit.Collective)
+            if (plateformeProduit != CPT.PlateformeProduit.Collective)
             {
                 elementsVariations.StatutFumeur = null;
             }
