@@ -353,8 +353,8 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
             //**Déclaration de variables
 
             var finProjectionIllustrationVU = context.Durees.FinProjectionIllustrationVU;
-            var dureeLapee = ObtenirElement(context.Durees.DureeLapse, 1);
-            int dureeLapseMinimum = Math.Min(dureeLapee, finProjectionIllustrationVU);
+            var dureeLapse = ObtenirElement(context.Durees.DureeLapse, 1);
+            int dureeLapseMinimum = Math.Min(dureeLapse, finProjectionIllustrationVU);
 
             //**Calcul
             for (int indexDuree = 1; indexDuree <= dureeLapseMinimum; indexDuree++)

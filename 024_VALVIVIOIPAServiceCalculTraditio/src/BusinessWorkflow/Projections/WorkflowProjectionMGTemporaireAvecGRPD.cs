@@ -81,13 +81,13 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Projections
             //TdSurprimeBaseMG(t)
             var tauxDeSurprimeBaseMG = _formuleHelper.TauxDeSurprimeBaseMG(tauxDeSurprimeNonAllegeBaseMG, null, calculContext);
             //SurprimePermAn(t)
-            var surprimePermAnn = _formuleHelper.SurprimePermAn(100000, tauxDeSurprime, nbrUnite, pourcentageAjustementPrimeCouv, calculContext);
+            var surprimePermAn = _formuleHelper.SurprimePermAn(100000, tauxDeSurprime, nbrUnite, pourcentageAjustementPrimeCouv, calculContext);
             //SurprimePermAnBaseMG(t)
-            var surprimePermAnnBaseMG = _formuleHelper.SurprimePermAnBaseMG(100000, tauxDeSurprimeBaseMG, nbrUnite, pourcentageAjustementPrimeCouv, calculContext);
+            var surprimePermAnBaseMG = _formuleHelper.SurprimePermAnBaseMG(100000, tauxDeSurprimeBaseMG, nbrUnite, pourcentageAjustementPrimeCouv, calculContext);
             //SurprimePermAnCouv(t)
-            var surprimePermAnCouv = _formuleHelper.SurprimePermAnCouv(surprimePermAnn, calculContext);
+            var surprimePermAnCouv = _formuleHelper.SurprimePermAnCouv(surprimePermAn, calculContext);
             //SurprimePermAnCouvBaseMG(t)
-            var surprimePermAnCouvBaseMG = _formuleHelper.SurprimePermAnCouvBaseMG(surprimePermAnnBaseMG, calculContext);
+            var surprimePermAnCouvBaseMG = _formuleHelper.SurprimePermAnCouvBaseMG(surprimePermAnBaseMG, calculContext);
             //FraisCouv(t)
             var fraisCouverture = _formuleHelper.FraisCouverture(donneesCouvCourante.FraisPoliceBase, donneesCouvCourante.FraisPoliceSupplementaire, 100000, donneesCouvCourante.EstPremiereCouverture,
                 donneesCouvs.IndicateurFraisDeBase, calculContext);
