@@ -17,12 +17,12 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Globale
         /// Performs the participating projections for each scenario; only assigned in the
         /// constructor.
         /// </summary>
-        private VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessComponent.Globale.IDureePaimentAbrege _dureePaiementAbregee;
+        private VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessComponent.Globale.IDureePaimentAbrege _dureePaiementAbrege;
 
         public ScenarioProduitsVieParticipant(
-            VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessComponent.Globale.IDureePaimentAbrege dureePaiementAbregee)
+            VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessComponent.Globale.IDureePaimentAbrege dureePaiementAbrege)
         {
-            this._dureePaiementAbregee = dureePaiementAbregee;
+            this._dureePaiementAbrege = dureePaiementAbrege;
         }
 
         /// <summary>
@@ -99,17 +99,17 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Globale
                 }
 
                 // Calcul des sommes échues dans les éclipses pour Option participation = 4
-                this._dureePaiementAbregee.CalculerPrimeAnnuelleVerseePAR(tableau, donneesCouvs, dureeEclipse, ignorerEclipse);
-                this._dureePaiementAbregee.CalculerSurprimeTotalePAR(tableau, donneesCouvs, dureeEclipse, ignorerEclipse);
+                this._dureePaiementAbrege.CalculerPrimeAnnuelleVerseePAR(tableau, donneesCouvs, dureeEclipse, ignorerEclipse);
+                this._dureePaiementAbrege.CalculerSurprimeTotalePAR(tableau, donneesCouvs, dureeEclipse, ignorerEclipse);
             }
             else
             {
                 // Calcul des sommes échues dans les éclipses de primes
-                this._dureePaiementAbregee.ProjectionScenarioPAREclipseDePrimes(tableau, donneesCouvs);
+                this._dureePaiementAbrege.ProjectionScenarioPAREclipseDePrimes(tableau, donneesCouvs);
             }
 
             // Traitement les scénarios pessimiste et best estimate
-            this._dureePaiementAbregee.ProjectionScenarioPAR(tableau, donneesCouvs);
+            this._dureePaiementAbrege.ProjectionScenarioPAR(tableau, donneesCouvs);
         }
 
         /// <summary>
@@ -143,10 +143,10 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Globale
         public virtual void LancerFluxScenariosPaiementAbrege(Tableau tableau, IDonneesCouvertures donneesCouvs)
         {
             // Calcul des sommes échues dans les éclipses de primes pour ABP
-            this._dureePaiementAbregee.ProjectionScenarioPAREclipseDePrimes(tableau, donneesCouvs);
+            this._dureePaiementAbrege.ProjectionScenarioPAREclipseDePrimes(tableau, donneesCouvs);
 
             // Traitement les scénarios de paiements abrégés 
-            this._dureePaiementAbregee.ProjectionScenarioPAR(tableau, donneesCouvs);
+            this._dureePaiementAbrege.ProjectionScenarioPAR(tableau, donneesCouvs);
         }
 
         /// <summary>
