@@ -35,7 +35,7 @@ namespace VALVIVIO.LORREVEX.Fwk.IOWrappers.Interfaces
         string CombinerChemin(string repertoire, string sousRepertoire, string fichier);
 
         List<FileInfo> ObtenirFichiers(string cheminRepertoire);
-        List<FileInfo> ObtenirFichiers(string chemerRepertoire, string patternNomFichier);
+        List<FileInfo> ObtenirFichiers(string cheminRepertoire, string patternNomFichier);
 
         int ObtenirNombreFichiers(string cheminRepertoire);
         int ObtenirNombreFichiers(string cheminRepertoire, string patternNomFichier);
