@@ -464,7 +464,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Injection
             LoadFluxSommaireMGPermanentAvecGMGE();           
             LoadFluxSommaireMGPermanentAvecGRPDAvecGMGE();            
             LoadFluxSommaireMGPermanentAvecGAVAvecGMGE();           
-            LoadFluxSommaireeRegle120();
+            LoadFluxSommaireRegle120();
 
              // Global
             Bind<IWorkflow>().To<WorkflowFluxGlobalSommaire>().InSingletonScope().Named(CalculFactory.NomBindingPlateformeFamille(null, null, "GlobalSommaire"));            
@@ -829,7 +829,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Injection
         /// method must be unique. Ninject resolves a named IWorkflow by matching the name, so two
         /// bindings sharing a key would make that lookup ambiguous and fail at resolution time.
         /// </summary>
-        private void LoadFluxSommaireeRegle120()
+        private void LoadFluxSommaireRegle120()
         {
             // A single rule indicator instance is shared by every workflow resolved from this
             // module, so it must not keep per-calculation state.
