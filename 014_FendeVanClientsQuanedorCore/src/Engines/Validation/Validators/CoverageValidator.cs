@@ -1081,13 +1081,13 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             IPAGarantieComp iPAGarantieComp = this._serviceProduitGarantie.ObtenirIPAGarantieComp(option.Policy.PolicyProductCode, CoverageProductCode.OptionAutonomie, ((IPAPolicyEx)option.Policy).EstCotationSpeciale).Donnees;
             return new FendeVan.Core.Workflows.Validation.Common.ValidationMessage()
             {
-                EntityId = new int?(option.CoverageId),
+                EntityId = option.CoverageId,
                 EntityType = FendeVan.Core.Infrastructure.Types.Enums.EntityType.Coverage,
-                EntityInfo = (object)(this._serviceUtilitaireIllustration.ObtenirNoCouverture(option).Donnees.GetValueOrDefault() + 1),
+                EntityInfo = this._serviceUtilitaireIllustration.ObtenirNoCouverture(option).Donnees.GetValueOrDefault() + 1,
                 Type = FendeVan.Core.Infrastructure.Types.Enums.ValidationMessageType.Effect,
                 Limits = new List<object>()
         {
-          (object) iPAGarantieComp.IPAMultipleMontantProtection.ToString("C0", (IFormatProvider) CultureInfo.CurrentCulture)
+          iPAGarantieComp.IPAMultipleMontantProtection.ToString("C0", CultureInfo.CurrentCulture)
         }
             };
         }
@@ -1121,13 +1121,13 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             int invaliditeMultipleMontantProtection = oLifEExtension.IPAFamilleProduit.IPAInvalidite.IPAMultipleMontantProtection;
             return new FendeVan.Core.Workflows.Validation.Common.ValidationMessage()
             {
-                EntityId = new int?(protection.CoverageId),
+                EntityId = protection.CoverageId,
                 EntityType = FendeVan.Core.Infrastructure.Types.Enums.EntityType.Coverage,
-                EntityInfo = (object)(this._serviceUtilitaireIllustration.ObtenirNoCouverture(protection).Donnees.GetValueOrDefault() + 1),
+                EntityInfo = this._serviceUtilitaireIllustration.ObtenirNoCouverture(protection).Donnees.GetValueOrDefault() + 1,
                 Type = FendeVan.Core.Infrastructure.Types.Enums.ValidationMessageType.Effect,
                 Limits = new List<object>()
         {
-          (object) invaliditeMultipleMontantProtection.ToString("C0", (IFormatProvider) CultureInfo.CurrentCulture)
+          invaliditeMultipleMontantProtection.ToString("C0", CultureInfo.CurrentCulture)
         }
             };
         }
@@ -1135,7 +1135,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
         private static bool ValiderPeriodeAttenteCongeParentalProprio(
           IPACoverageEx protection)
         {
-            RenseignementProfessionnel professionnel = CoverageValidator.ObtenirRenseignementProfessionnel((FendeVan.Core.Models.Coverage)protection);
+            RenseignementProfessionnel professionnel = CoverageValidator.ObtenirRenseignementProfessionnel(protection);
             // Fails only when a professional record exists with EstParental set and the waiting
             // period is "E" or "G". A missing record or a null flag counts as not parental, so the
             // coverage passes.
@@ -1149,7 +1149,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
         {
             // No professional record, or an EstParental that is null or false, passes at once.
             // Only parental cases reach the waiting-period test below.
-            if (!(CoverageValidator.ObtenirRenseignementProfessionnel((FendeVan.Core.Models.Coverage)protection)?.EstParental).GetValueOrDefault())
+            if (!(CoverageValidator.ObtenirRenseignementProfessionnel(protection)?.EstParental).GetValueOrDefault())
                 return true;
             // Passes for any waiting period other than "E", "F", "G" and "J". A null
             // PeriodeAttente also passes.
@@ -1184,7 +1184,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
         {
             // The family is looked up on every call from the product code and the
             // special-quotation flag. Policy must be an IPAPolicyEx, or the cast throws.
-            return ((IEnumerable<PolicyProductType>)familles).Contains<PolicyProductType>(this._serviceProduitProtection.ObtenirFamille(protection.ProductCode, ((IPAPolicyEx)protection.Policy).EstCotationSpeciale).Donnees);
+            return familles.Contains<PolicyProductType>(this._serviceProduitProtection.ObtenirFamille(protection.ProductCode, ((IPAPolicyEx)protection.Policy).EstCotationSpeciale).Donnees);
         }
 
         private bool EstClasseProfessionXouCI(
@@ -1193,7 +1193,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             string classeProfession = CoverageValidator.ObtenirRenseignementProfessionnel(protection)?.Profession?.ClasseProfession;
             // With no professional record or no profession, the class is null, and this is true
             // only if the configured list contains null.
-            return ((IEnumerable<string>)this._classesProfessionXouCi).Contains<string>(classeProfession);
+            return this._classesProfessionXouCi.Contains<string>(classeProfession);
         }
 
         private static bool EstClasseProfessionEssentiel(
@@ -1202,7 +1202,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
         {
             // With no professional record the final class is null, so the result is true only if
             // null is among the given classes.
-            return ((IEnumerable<string>)classesProfessionEssentiel).Contains<string>(CoverageValidator.ObtenirRenseignementProfessionnel(protection)?.ClasseEssentielFinale());
+            return classesProfessionEssentiel.Contains<string>(CoverageValidator.ObtenirRenseignementProfessionnel(protection)?.ClasseEssentielFinale());
         }
 
         private static bool EstChoixHeureSemaine(
