@@ -554,12 +554,12 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
                     // The parentheses tie the Coverage, IsApplicable and maximum-amount tests only to
                     // the invalidité branch. A coverage whose family is in
                     // _maladiesGravesAffairesPolicyProductTypes enters this block on that test
-                    // alone, whatever its coverage type. Product code 1037413500 enters through
+                    // alone, whatever its coverage type. Product code MG_T100_CPP enters through
                     // the first group whatever its family.
                     When(c => (c.CoverageType == CoverageType.Coverage
                              && IsApplicable(c)
                              && ValidationPoliceMontantMaximal(c)
-                             && ((Int32)c.ProductCode == 1037413500 || _invaliditePolicyProductTypes.Contains(_serviceProduitProtection.ObtenirFamille(c.ProductCode, ((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees)))
+                             && (c.ProductCode == Constants.CoverageProductCode.MG_T100_CPP || _invaliditePolicyProductTypes.Contains(_serviceProduitProtection.ObtenirFamille(c.ProductCode, ((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees)))
                              || _maladiesGravesAffairesPolicyProductTypes.Contains(_serviceProduitProtection.ObtenirFamille(c.ProductCode, ((IPAPolicyEx)c.Policy).EstCotationSpeciale).Donnees),
                         () =>
                             RuleFor(i => i)
@@ -708,9 +708,9 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             RuleSet("OptionAutonomieMontantDoitEtreDuBonMultiple",
                     () =>
 					{
-                    // Runs only when a child coverage has product code 1037418120. An empty
+                    // Runs only when a child coverage has product code OptionAutonomie. An empty
                     // ChildCoverages list skips the rule, because Any returns false.
-                    When(c => c.ChildCoverages.Any(a=>(Int32)a.ProductCode==1037418120),
+                    When(c => c.ChildCoverages.Any(a=>a.ProductCode==CoverageProductCode.OptionAutonomie),
                                 () =>
                                     RuleFor(c => c)
                                         .Cascade(CascadeMode.Continue)
