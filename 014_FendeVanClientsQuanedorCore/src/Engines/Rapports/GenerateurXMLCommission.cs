@@ -41,7 +41,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Rapports
             reportDocumentBuilder.AjouterNotesBasPage(requete);
             reportDocumentBuilder.AjouterResources(fichierResources);
             reportDocumentBuilder.AjouterReponse(reponseCalculs);
-            reportDocumentBuilder.AjouterOptions(rapport.ReportOptions.Where(x => ((IPAReportOptionEx)(object)x.ReportOption).IPA_Rapport == "RapportCommission"));
+            reportDocumentBuilder.AjouterOptions(rapport.ReportOptions.Where(x => ((IPAReportOptionEx)x.ReportOption).IPA_Rapport == "RapportCommission"));
             reportDocumentBuilder.AjouterVersion(_resourceTool.GetString("application.version", null));
             reportDocumentBuilder.AjouterIndicateurAfficherNumeroIllustration();
             return reportDocumentBuilder.XDocument;

@@ -76,7 +76,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
             // When coverages exist, First throws if none is of type Coverage; the age method is read
             // from that base coverage, otherwise anniversary dates are used.
             AgeCalculationMethod ageCalculationMethod = policyEntity.Coverages.Any() == true
-                ? _methodeCalculAge.ObtenirMethode((IPACoverageEx)(object)policyEntity.Coverages.First(x => x.CoverageType == CoverageType.Coverage)) : AgeCalculationMethod.AgeLastBirthday;
+                ? _methodeCalculAge.ObtenirMethode((IPACoverageEx)policyEntity.Coverages.First(x => x.CoverageType == CoverageType.Coverage)) : AgeCalculationMethod.AgeLastBirthday;
 
             PolicyProductGroupCode productGroup = policyProduct.GetPolicyProductGroupCode();
             IllustrationRequestTemplate requestTemplate = _illustrationRequestTemplatesFactory.GetIllustrationRequestTemplate(policyEntity.PolicyProductCode, productGroup);

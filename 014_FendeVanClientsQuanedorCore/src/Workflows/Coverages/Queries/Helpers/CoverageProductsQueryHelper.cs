@@ -75,7 +75,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Coverages.Queries.Helpers
 
                 // The product family depends both on the coverage's product code and on whether
                 // the policy is a special quotation.
-                var retourObtenirFamilleProduit = _serviceProduitProtection.ObtenirFamille( protection.ProductCode, ((IPAPolicyEx)(object)dbPolicy).EstCotationSpeciale);
+                var retourObtenirFamilleProduit = _serviceProduitProtection.ObtenirFamille( protection.ProductCode, ((IPAPolicyEx)dbPolicy).EstCotationSpeciale);
 
 
                 // Available products come from the family data returned above and the policy's
