@@ -61,9 +61,7 @@ namespace FendeVan.Clients.Quanedor.Core.Assembleurs.Calcul
             }
             // The result is sorted by key and then by coverage number, and evaluated lazily on
             // each enumeration.
-            var msgWS = validationMessages.OrderBy(x => x.Key).ThenBy(x => x.EntityInfo);
-
-            return msgWS;
+            return validationMessages.OrderBy(x => x.Key).ThenBy(x => x.EntityInfo);
         }
     }
 }

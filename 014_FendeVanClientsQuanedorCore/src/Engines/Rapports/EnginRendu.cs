@@ -32,8 +32,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Rapports
 
             // Only the report service call runs outside the lock, so slow rendering does not block
             // other transformations.
-            var rapport = await serviceRapport.GenerateReport(xslFO.ToString(SaveOptions.DisableFormatting));
-            return rapport;
+            return await serviceRapport.GenerateReport(xslFO.ToString(SaveOptions.DisableFormatting));
         }
     }
 }

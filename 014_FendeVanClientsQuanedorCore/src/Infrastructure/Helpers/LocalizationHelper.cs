@@ -12,8 +12,7 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Helpers
     {
         public static CultureInfo GetCurrentCulture()
         {
-            CultureInfo info = Thread.CurrentThread.CurrentUICulture;
-            return info;
+            return Thread.CurrentThread.CurrentUICulture;
         }
 
         /// <summary>

@@ -1209,24 +1209,20 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
           FendeVan.Core.Models.Coverage protection,
           int choixHeureSemaine)
         {
-            int choixHeureSemaineAttendu = choixHeureSemaine;
             int? heureSemaine = CoverageValidator.ObtenirRenseignementProfessionnel(protection)?.ChoixHeureSemaine;
-            int valueOrDefault = heureSemaine.GetValueOrDefault();
             // HasValue is required so that a missing choice never matches. Without it, an expected
             // value of 0 would match a null choice through GetValueOrDefault.
-            return choixHeureSemaineAttendu == valueOrDefault && heureSemaine.HasValue;
+            return choixHeureSemaine == heureSemaine.GetValueOrDefault() && heureSemaine.HasValue;
         }
 
         private static bool EstChoixAdmissibiliteEssentiel(
           FendeVan.Core.Models.Coverage protection,
           int choixAdmissibiliteEssentiel)
         {
-            int admissibiliteEssentiel = choixAdmissibiliteEssentiel;
             int? essentielChoixAdmissibilite = CoverageValidator.ObtenirRenseignementProfessionnel(protection)?.ChoixAdmissibiliteEssentiel;
-            int valueOrDefault = essentielChoixAdmissibilite.GetValueOrDefault();
             // Same rule as the hours check: a null admissibility choice never matches, even when 0
             // is expected.
-            return admissibiliteEssentiel == valueOrDefault && essentielChoixAdmissibilite.HasValue;
+            return choixAdmissibiliteEssentiel == essentielChoixAdmissibilite.GetValueOrDefault() && essentielChoixAdmissibilite.HasValue;
         }
 
         private static RenseignementProfessionnel ObtenirRenseignementProfessionnel(
