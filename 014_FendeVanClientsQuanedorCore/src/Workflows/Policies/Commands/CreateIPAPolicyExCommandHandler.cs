@@ -92,9 +92,9 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Policies.Commands
             #endregion
 
             #region Mise à jour des attributs communs
-            // An agent with no province code gets 110 by default. The cast throws if the business
+            // An agent with no province code gets Quebec's code by default. The cast throws if the business
             // card is not an IPABusinessCardEx.
-            int codeProv = ((IPABusinessCardEx)agentBusinessCard).IPA_CodeProvince.HasValue ? (int)((IPABusinessCardEx)agentBusinessCard).IPA_CodeProvince : 110;
+            int codeProv = ((IPABusinessCardEx)agentBusinessCard).IPA_CodeProvince.HasValue ? (int)((IPABusinessCardEx)agentBusinessCard).IPA_CodeProvince : (int)Types.Enums.ProvinceAcordCode.Quebec;
             policyEntity.IPA_CodeProvince = codeProv;
 
             #endregion

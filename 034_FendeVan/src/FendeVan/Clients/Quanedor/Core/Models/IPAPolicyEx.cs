@@ -24,7 +24,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         /// DefaultValue here is metadata only; a new instance still holds 0 until set.
         /// </summary>
         [Column("CodeProvince")]
-        [DefaultValue(110)]
+        [DefaultValue((int)Types.Enums.ProvinceAcordCode.Quebec)]
         public int IPA_CodeProvince { get; set; }
 
         /// <summary>
