@@ -105,8 +105,8 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Commands
 
                 var success = true;
 
-                var polciesExist = await fendeVanPortfolioDbContext.Policies.AnyAsync(p => p.PortfolioId == portfolioId);
-                if (polciesExist)
+                var policiesExist = await fendeVanPortfolioDbContext.Policies.AnyAsync(p => p.PortfolioId == portfolioId);
+                if (policiesExist)
                 {
                     var policies = await fendeVanPortfolioDbContext.Policies
                         .Where(policy => policy.PortfolioId == portfolioId)
@@ -134,8 +134,8 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Commands
                     return false;
                 }
 
-                var sucessDeletePortfolioComponents = await _mediator.RequestAsync(new DeletePortfolioRelatedEntitesCommand { PortfolioId = portfolioId, SourceDbContext = fendeVanPortfolioDbContext });
-                if (sucessDeletePortfolioComponents.HasError() || !sucessDeletePortfolioComponents.Data.Success)
+                var successDeletePortfolioComponents = await _mediator.RequestAsync(new DeletePortfolioRelatedEntitesCommand { PortfolioId = portfolioId, SourceDbContext = fendeVanPortfolioDbContext });
+                if (successDeletePortfolioComponents.HasError() || !successDeletePortfolioComponents.Data.Success)
                 {
                     return false;
                 }

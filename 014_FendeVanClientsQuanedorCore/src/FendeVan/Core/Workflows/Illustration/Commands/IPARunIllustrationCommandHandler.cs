@@ -32,7 +32,7 @@ using FendeVan.Shared.Infrastructure.Extensions;
         private readonly IFendeVanDbContextFactory _dbContextFactory;
         private readonly IKernel _kernel;
         private readonly IMediator _mediator;
-        private const string _xpahtListeMessage = "//Message";
+        private const string _xpathListeMessage = "//Message";
         private const string _elementNoMessage = "NoMessage";
         private const string _elementSeverite = "Severite";
 
