@@ -15,6 +15,6 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Reports.Assembleur
         /// <summary>
         /// This builds the application-specific form of the same option information.
         /// </summary>
-        IPAReportOptionInformation AssemblerIPAReportptionInformation(ReportReportOption option);
+        IPAReportOptionInformation AssemblerIPAReportOptionInformation(ReportReportOption option);
     }
 }

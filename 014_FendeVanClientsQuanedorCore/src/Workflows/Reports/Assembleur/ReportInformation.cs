@@ -85,7 +85,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Reports.Assembleur
         /// Same mapping as AssemblerReportOptionInformation, but yields the single IPA class whose
         /// Value holds whichever converted type applies.
         /// </summary>
-        public IPAReportOptionInformation AssemblerIPAReportptionInformation(ReportReportOption options)
+        public IPAReportOptionInformation AssemblerIPAReportOptionInformation(ReportReportOption options)
         {
             var report = GenererIPAReportInformation(options.ReportOption.ReportOptionType, options.Value, options.ReportOption.DefaultValue);
             report.ReportOptionId = options.ReportOptionId;

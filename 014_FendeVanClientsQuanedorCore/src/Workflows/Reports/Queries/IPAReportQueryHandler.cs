@@ -125,7 +125,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Reports.Queries
                 Language = report.Language,
                 ReportId = report.ReportId,
                 AttachedFiles = Mapper.Map<List<AttachedFileInformation>>(report.AttachedFiles.ToList()),
-                ReportOptions = report.ReportOptions.Select(x => assembleurReportInformation.AssemblerIPAReportptionInformation(x)).ToList()                
+                ReportOptions = report.ReportOptions.Select(x => assembleurReportInformation.AssemblerIPAReportOptionInformation(x)).ToList()                
             };
 
 
