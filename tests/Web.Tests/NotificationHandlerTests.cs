@@ -45,7 +45,7 @@ namespace Web.Tests
             }
             HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()));
 
-            var response = mediator.NotifyAsync(new DepotPersonnaliseEnregistrementotification { PossedeVersement = true, Montant = 250m, ConnectionId = "connexion-1" }).Result;
+            var response = mediator.NotifyAsync(new DepotPersonnaliseEnregistrementNotification { PossedeVersement = true, Montant = 250m, ConnectionId = "connexion-1" }).Result;
 
             Assert.Null(response.Exception);
             var callbacks = Notifications.Obtenir();

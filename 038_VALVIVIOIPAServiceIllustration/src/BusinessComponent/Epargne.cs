@@ -719,7 +719,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             {
                 //Prépare la notification d'un changement d'un dépôt personnalisé
                 //---------------------------------------------------------------
-                Task<Response> changementDepotPersonnaliseNotification = _mediator.NotifyAsync(new DepotPersonnaliseEnregistrementotification()
+                Task<Response> changementDepotPersonnaliseNotification = _mediator.NotifyAsync(new DepotPersonnaliseEnregistrementNotification()
                 {
                     //Dans ce contexte, il retire tous les dépôts personnalisés
                     PossedeVersement = false

@@ -141,7 +141,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
         // The notification is awaited before the context is disposed, so handlers run to
         // completion before this method returns. Without that await, handlers could still be
         // running after the method ends.
-        var depotFieldChangedNotification = _mediator.NotifyAsync(new DepotPersonnaliseEnregistrementotification()
+        var depotFieldChangedNotification = _mediator.NotifyAsync(new DepotPersonnaliseEnregistrementNotification()
         {
           PossedeVersement = possedeDepotPersonnalise,
           Montant = policeEF.IPAEpargne.MontantSpecifie

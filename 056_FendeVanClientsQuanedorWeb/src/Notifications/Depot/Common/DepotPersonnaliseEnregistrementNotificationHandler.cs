@@ -11,7 +11,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Depot.Common
     /// Pushes the custom deposit flag and, when known, the monthly amount; unlike the lump-sum
     /// handler it runs no summary refresh.
     /// </summary>
-    public class DepotPersonnaliseEnregistrementNotificationHandler : IAsyncNotificationHandler<DepotPersonnaliseEnregistrementotification>
+    public class DepotPersonnaliseEnregistrementNotificationHandler : IAsyncNotificationHandler<DepotPersonnaliseEnregistrementNotification>
     {
         private readonly IHub _planDesignHub;
         private readonly IHubNotificationFactory _hubNotificationFactory;
@@ -22,7 +22,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Depot.Common
             _hubNotificationFactory = hubNotificationFactory;
         }
 
-        public async Task HandleAsync(DepotPersonnaliseEnregistrementotification notification)
+        public async Task HandleAsync(DepotPersonnaliseEnregistrementNotification notification)
         {
             _planDesignHub.Clients.Client(notification.ConnectionId).MettreAJourIndicateurDepotPersonnalise(notification.PossedeVersement);
             // A null Montant sends nothing for the amount, leaving the value already shown in the

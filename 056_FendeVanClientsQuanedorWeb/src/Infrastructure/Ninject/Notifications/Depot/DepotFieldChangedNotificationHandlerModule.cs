@@ -26,7 +26,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject.Notifications.Dep
 
             // The notification type name is used exactly as declared. Renaming it requires
             // changing this binding too.
-            Bind<IAsyncNotificationHandler<DepotPersonnaliseEnregistrementotification>>()
+            Bind<IAsyncNotificationHandler<DepotPersonnaliseEnregistrementNotification>>()
                .To<DepotPersonnaliseEnregistrementNotificationHandler>()
                .InSingletonScope()
                .WithConstructorArgument("planDesignHub", c => c.Kernel.Get<PlanDesignHub>());          
