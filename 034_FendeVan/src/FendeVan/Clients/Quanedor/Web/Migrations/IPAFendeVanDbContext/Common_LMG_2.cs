@@ -16,17 +16,17 @@ namespace FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext
             AddColumn("dbo.IEBT1017_ColonneProjection", "RegleRapport", c => c.Int(nullable: true , defaultValueSql: "0"));
 
             //Script migration
-            var staticaSqlHelper = new ScriptMigrationHelper(typeof(Common_LMG).Assembly);
-            staticaSqlHelper.AddScript("VALVIVIO.IPA.Service.Core.Models.Migrations.Scripts.Script_LMG_2.sql");
-            var aSqlScripts = staticaSqlHelper.GetScripts();
+            var scriptHelper = new ScriptMigrationHelper(typeof(Common_LMG).Assembly);
+            scriptHelper.AddScript("VALVIVIO.IPA.Service.Core.Models.Migrations.Scripts.Script_LMG_2.sql");
+            var scripts = scriptHelper.GetScripts();
 
             // Each script runs in key order from the helper's dictionary; Sql only queues it, so
             // it executes after both columns exist.
-            foreach(var sKey in aSqlScripts.Keys)
+            foreach(var scriptKey in scripts.Keys)
             {
-                string sValue;
-                aSqlScripts.TryGetValue(sKey, out sValue);
-                Sql(sValue);
+                string scriptSql;
+                scripts.TryGetValue(scriptKey, out scriptSql);
+                Sql(scriptSql);
             }
         }
         
