@@ -31,9 +31,9 @@ namespace FendeVan.Clients.Quanedor.Core.Models.Mappings
                 .HasDatabaseGeneratedOption(
                     skipDatabaseGeneratedOption ? DatabaseGeneratedOption.None : DatabaseGeneratedOptionHelper.IdentityOption(schema));
             // Relationships
-            this.HasRequired(icoverage => icoverage.IPAPolicyEx)
+            this.HasRequired(x => x.IPAPolicyEx)
                 .WithMany(p => p.IPA_DocumentProposition)
-                .HasForeignKey(ic => ic.PolicyId);
+                .HasForeignKey(x => x.PolicyId);
 
         }
     }

@@ -53,9 +53,9 @@ namespace FendeVan.Clients.Quanedor.Core.Models.Mappings
                 .HasMaxLength(50);
                
             // Relationships
-            this.HasRequired(icoverage => icoverage.IPAPolicyEx)
+            this.HasRequired(x => x.IPAPolicyEx)
                 .WithMany(p => p.IPA_PersonnesMorales)
-                .HasForeignKey(ic => ic.IPA_PolicyId);
+                .HasForeignKey(x => x.IPA_PolicyId);
         }
     }
 }
