@@ -99,7 +99,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 
         private bool InsuredCoverageIsEligibleForCovProducts(IPACoverageEx protection) => HasValidAgeForCoverageProducts(protection) && HasValidGenderForCoverageProducts(protection);
 
-        private bool HasValidInsuredPreferedClass(IPACoverageEx protection) => InsuredCoverageClassPrefIsValid(protection);
+        private bool HasValidInsuredPreferredClass(IPACoverageEx protection) => InsuredCoverageClassPrefIsValid(protection);
 
         private bool ValidInsuredPreferentialOfferIsEligible(IPACoverageEx protection) => _offrePreferentielleHelper.EstAdmissible(protection);
 

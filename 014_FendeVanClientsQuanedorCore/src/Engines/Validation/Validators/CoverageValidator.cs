@@ -699,7 +699,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
                                 () =>
                                     RuleFor(c => c)
                                         .Cascade(CascadeMode.Continue)
-                                        .Must(HasValidInsuredPreferedClass)
+                                        .Must(HasValidInsuredPreferredClass)
                                         .WithMessage("CoverageHasInsuredUnderWritingClassValidePourPropo")
                                         .OverridePropertyName("Coverage")
                                         .WithState(GetCoverageValidatorPourProposState));

@@ -445,7 +445,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 
         private ValidationMessage ObtenirMessageErreurMauvaisMontantEXO(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error);
 
-        private ValidationMessage GetSuprimePermanenteProtectionInvaliditeAdjustorState(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.Insured, new List<object> { Limites(police).IPAPourcentageMaxSurprime });
+        private ValidationMessage GetSurprimePermanenteProtectionInvaliditeAdjustorState(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.Insured, new List<object> { Limites(police).IPAPourcentageMaxSurprime });
 
         private ValidationMessage InvaliditeGrpRegroupementContratState(IPAPolicyEx police) => Etat(police, ValidationMessageType.Error, EntityType.OptionalBenefit);
 

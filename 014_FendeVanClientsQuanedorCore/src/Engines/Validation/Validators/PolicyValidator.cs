@@ -710,7 +710,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
                         .Must(ValiderSurprimePrestation)
                         .OverridePropertyName("Policy")
                         .WithMessage("SurprimePermananteProtectionInvaliditeInvalide")
-                        .WithState(GetSuprimePermanenteProtectionInvaliditeAdjustorState);
+                        .WithState(GetSurprimePermanenteProtectionInvaliditeAdjustorState);
                 });
             });
 

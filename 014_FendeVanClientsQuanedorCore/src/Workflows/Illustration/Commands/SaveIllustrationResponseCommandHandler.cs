@@ -54,9 +54,9 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands
             var commandResponse = new SaveIllustrationResponseCommandResponse { IsSaveIllustrationSuccessful = false };
 
             // A null resolution skips the save and returns an error message instead of throwing.
-            IResponse illusatrationBaseResponse = _kernel.Get<IResponse>();
+            IResponse illustrationBaseResponse = _kernel.Get<IResponse>();
 
-            if (illusatrationBaseResponse != null)
+            if (illustrationBaseResponse != null)
             {
                 try
                 {
@@ -69,13 +69,13 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands
                     if (_cleanUpXmlResponse)
                     {
                         _log.Debug("Building clean calc response.");
-                        calcResponse = illusatrationBaseResponse.BuildResponse(CleanResponse(command.Response));
+                        calcResponse = illustrationBaseResponse.BuildResponse(CleanResponse(command.Response));
                         _log.Debug("Clean calc response was built.");
                     }
                     else
                     {
                         _log.Debug("Building calc response.");
-                        calcResponse = illusatrationBaseResponse.BuildResponse(command.Response);
+                        calcResponse = illustrationBaseResponse.BuildResponse(command.Response);
                         _log.Debug("Calc response was built.");
                     }
 

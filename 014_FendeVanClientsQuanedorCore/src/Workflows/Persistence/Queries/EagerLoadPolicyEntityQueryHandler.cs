@@ -45,7 +45,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Persistence.Queries
                 ? dbContext.DbSet<IPAPolicyEx>().AsNoTracking()
                 : (IQueryable<IPAPolicyEx>)dbContext.DbSet<IPAPolicyEx>();
 
-            // Obtention du policy en tant que 'IPAPoicyEx'            
+            // Obtention du policy en tant que 'IPAPolicyEx'            
             IQueryable<Policy> policyQuery = policyEntities
                   .Where(c => c.PolicyId == query.PolicyId)
                   .IPAPolicyExIncludesAvecDbo()
