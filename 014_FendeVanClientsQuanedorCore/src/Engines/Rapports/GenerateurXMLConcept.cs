@@ -150,8 +150,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Rapports
         /// </summary>
         private XDocument GenererXmlBaseConcept(XDocument xmlRequete, string reponseCalculs)
         {
-            var xmlDocument = xmlRequete;
-            var xTxLifeRequest = xmlDocument.XPathSelectElement("/TXLife/TXLifeRequest");
+            var xTxLifeRequest = xmlRequete.XPathSelectElement("/TXLife/TXLifeRequest");
 
             if (!string.IsNullOrEmpty(reponseCalculs))
             {
@@ -161,8 +160,8 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Rapports
                 xTxLifeRequest.AddAfterSelf(xTxLifeResponse);
             }
 
-            AjouterBusinessCard(xmlDocument);
-            return xmlDocument;
+            AjouterBusinessCard(xmlRequete);
+            return xmlRequete;
         }
 
         private void AjouterBusinessCard(XDocument document)
