@@ -155,7 +155,7 @@ namespace FendeVan.Clients.Quanedor.Core.Tools
         {
             var currentDate = DateTimeIPA.Today;
             refDate = new DateTime(refDate.Year, 12, 31);
-            // After line 368 refDate is never MinValue, so the reference year is always used.
+            // After the assignment above refDate is never MinValue, so the reference year is always used.
             if (refDate != DateTime.MinValue)
                 currentDate = refDate;
             int age = currentDate.Year - dob.Year;

@@ -277,8 +277,9 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Rules
         public const string CoverageUnderWritingClassIsValid = "CoverageUnderWritingClassIsValid";
 
         /// <summary>
-        /// Coverage-level surcharge checks match the Insured surcharge rule sets at line 188
-        /// onward, but the values differ and are not interchangeable.
+        /// Coverage-level surcharge checks match the Insured surcharge rule sets from
+        /// InsuredSurprimePermanentePourcentageMinMaxValide onward, but the values differ and are not
+        /// interchangeable.
         /// </summary>
         public const string CoverageSurprimePermanentePourcentageMinMaxValide = "CoverageSurprimePermanentePourcentageMinMaxValide";
         public const string CoverageSurprimePermanenteMontantMinMaxValide = "CoverageSurprimePermanenteMontantMinMaxValide";
