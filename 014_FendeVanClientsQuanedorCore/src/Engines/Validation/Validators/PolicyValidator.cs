@@ -204,9 +204,9 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
                     .OverridePropertyName("Policy")
                     .WithMessage("DateEffectiveDifferenteDateDuJour")
                     .WithState(GetPolicyValidatorWarnState)
-                    .When(p => !(_prohibitedCapsilDays.Contains(DateTimeIPA.Now.Day) & ((Policy)p).EffectiveDate.Value.Day == 28
-                            & ((Policy)p).EffectiveDate.Value.Month.Equals(DateTimeIPA.Now.Month)
-                            & ((Policy)p).EffectiveDate.Value.Year.Equals(DateTimeIPA.Now.Year))
+                    .When(p => !(_prohibitedCapsilDays.Contains(DateTimeIPA.Now.Day) & p.EffectiveDate.Value.Day == 28
+                            & p.EffectiveDate.Value.Month.Equals(DateTimeIPA.Now.Month)
+                            & p.EffectiveDate.Value.Year.Equals(DateTimeIPA.Now.Year))
                         , ApplyConditionTo.AllValidators);
             });
 
@@ -214,7 +214,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             {
                 // The total check runs only when an OptionAutonomie coverage exists. Without this
                 // guard, a policy without the option would be judged on a sum that does not exist.
-                When(c => ((Policy)c).Coverages.Any(a => a.ProductCode == CoverageProductCode.OptionAutonomie), () =>
+                When(c => c.Coverages.Any(a => a.ProductCode == CoverageProductCode.OptionAutonomie), () =>
                 {
                     RuleFor(c => c)
                         .Cascade(CascadeMode.Continue)
@@ -229,9 +229,9 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             {
                 // The yearly and modal premium minimums apply only to these three product codes.
                 // Every other product gets neither check.
-                When(p => ((Policy)p).PolicyProductCode == "1037400001"
-                    || ((Policy)p).PolicyProductCode == "1037400003"
-                    || ((Policy)p).PolicyProductCode == "1037400004", () =>
+                When(p => p.PolicyProductCode == "1037400001"
+                    || p.PolicyProductCode == "1037400003"
+                    || p.PolicyProductCode == "1037400004", () =>
                 {
                     RuleFor(p => p)
                         .Cascade(CascadeMode.Continue)
@@ -253,7 +253,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             {
                 // The EXO amount is checked only for an Epi coverage attached to a parent
                 // coverage, meaning ParentCoverageId has a value. A standalone Epi is skipped.
-                When(p => ((Policy)p).Coverages.Any(a => a.ProductCode == CoverageProductCode.RenteJumelierMax1037419005 && a.ParentCoverageId.HasValue), () =>
+                When(p => p.Coverages.Any(a => a.ProductCode == CoverageProductCode.RenteJumelierMax1037419005 && a.ParentCoverageId.HasValue), () =>
                 {
                     RuleFor(p => p)
                         .Cascade(CascadeMode.Continue)
@@ -350,7 +350,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
                     .OverridePropertyName("Policy")
                     .WithMessage("PolicyHasMinInsured")
                     .WithState(ObtenirMessageValidationSansLien)
-                    .When(p => ((Policy)p).Insureds.Any(), ApplyConditionTo.AllValidators);
+                    .When(p => p.Insureds.Any(), ApplyConditionTo.AllValidators);
             });
 
             // The minimum and maximum coverage counts are separate rules with Continue, so both
@@ -417,7 +417,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             {
                 // The minimum and maximum child rules are in separate rule sets, but both run only
                 // when a child coverage (Enfant) exists. Enfant20 alone does not trigger them.
-                When(c => ((Policy)c).Coverages.Any(a => a.ProductCode == CoverageProductCode.Enfant), () =>
+                When(c => c.Coverages.Any(a => a.ProductCode == CoverageProductCode.Enfant), () =>
                 {
                     RuleFor(i => i)
                         .Must(ValidMinEnfantSurGarantieEnfant)
@@ -429,7 +429,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 
             RuleSet("PolicyOnChildInsured", () =>
             {
-                When(c => ((Policy)c).Coverages.Any(a => a.ProductCode == CoverageProductCode.Enfant), () =>
+                When(c => c.Coverages.Any(a => a.ProductCode == CoverageProductCode.Enfant), () =>
                 {
                     RuleFor(i => i)
                         .Must(ValidMaxEnfantSurGarantieEnfant)
@@ -530,7 +530,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             {
                 // The insured, duration and effective-date rules for this product code are checked
                 // only for it.
-                When(p => ((Policy)p).PolicyProductCode == "1037400002", () =>
+                When(p => p.PolicyProductCode == "1037400002", () =>
                 {
                     RuleFor(p => p)
                         .Cascade(CascadeMode.Continue)
@@ -614,7 +614,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 
             RuleSet("DureeInferieureDureeMax", () =>
             {
-                When(p => ((Policy)p).PolicyProductCode == "1037400002", () =>
+                When(p => p.PolicyProductCode == "1037400002", () =>
                 {
                     RuleFor(p => p)
                         .Cascade(CascadeMode.Continue)
@@ -627,7 +627,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
 
             RuleSet("DateEtablissementValideVU", () =>
             {
-                When(p => ((Policy)p).PolicyProductCode == "1037400002", () =>
+                When(p => p.PolicyProductCode == "1037400002", () =>
                 {
                     RuleFor(p => p)
                         .Cascade(CascadeMode.Continue)
@@ -678,7 +678,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             {
                 // The CPP age limit is checked only when exactly one insurance coverage exists.
                 // With zero or several, the rule is not run.
-                When(w => ((Policy)w).Coverages.Count(w2 => w2.CoverageType == CoverageType.Coverage) == 1, () =>
+                When(w => w.Coverages.Count(w2 => w2.CoverageType == CoverageType.Coverage) == 1, () =>
                 {
                     RuleFor(i => i)
                         .Must(ValiderLimiteAgeCPP)
@@ -769,7 +769,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Validation.Validators
             {
                 // Duplicate periods can only happen with more than one insurance coverage. Classes
                 // X/CI and a weekly-hours choice of 0 are left out.
-                When(p => ((Policy)p).Coverages.Count(x => x.CoverageType == CoverageType.Coverage) > 1 && EstInvaliditeSoloProprioOuAssSalaire(p) && !EstClasseProfessionXouCI(p) && !EstChoixHeureSemaine(p, 0), () =>
+                When(p => p.Coverages.Count(x => x.CoverageType == CoverageType.Coverage) > 1 && EstInvaliditeSoloProprioOuAssSalaire(p) && !EstClasseProfessionXouCI(p) && !EstChoixHeureSemaine(p, 0), () =>
                 {
                     RuleFor(i => i)
                         .Must(ValiderDuplicatsPeriodes)
