@@ -118,14 +118,14 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Managers.Transactions
                 // A null code is skipped here, because TryParse would reject it anyway.
                 if (solveCoverageOption.Attributes.tc != null)
                 {
-                    TransactionSubType t_ransactionSubType;
+                    TransactionSubType transactionSubType;
                     // Enum.TryParse accepts a member name or a numeric string, and a numeric
                     // string succeeds even when it matches no defined member, so such values are
                     // added as they are. Names are matched case-sensitively, and anything else is
                     // skipped without error.
-                    if (Enum.TryParse(solveCoverageOption.Attributes.tc, out t_ransactionSubType))
+                    if (Enum.TryParse(solveCoverageOption.Attributes.tc, out transactionSubType))
                     {
-                        retVal.Add(t_ransactionSubType);
+                        retVal.Add(transactionSubType);
                     }
                 }
 
