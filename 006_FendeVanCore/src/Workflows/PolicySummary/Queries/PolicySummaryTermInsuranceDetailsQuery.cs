@@ -19,7 +19,7 @@ using FendeVan.Core.Workflows.PolicySummary.Queries.Helpers;
 namespace FendeVan.Core.Workflows.PolicySummary.Queries
 {
     /// <summary>
-    /// Handles the list of insured clients for a policy, excluding owners and insured type 7, in
+    /// Handles the list of insured clients for a policy, excluding owners and additional insureds, in
     /// ascending insured id order.
     /// </summary>
     [Bind]
@@ -48,15 +48,15 @@ namespace FendeVan.Core.Workflows.PolicySummary.Queries
 
             // This is the object returned; the result built above is attached to it only after the
             // loop.
-            var blah = new PolicySummaryClientDetailsQueryResponse();
+            var queryResponse = new PolicySummaryClientDetailsQueryResponse();
 
             // A zero policy id returns a response whose Result is null, not an empty list.
             if (query.PolicyId == 0)
-                return blah;
+                return queryResponse;
 
             // Insureds with IsOwner null count as non-owners and are kept.
             var insureds = _dbContextFactory.Get(SchemaName.FendeVan)
-                .Insureds.Where(i => i.PolicyId == query.PolicyId && (i.IsOwner == null || !i.IsOwner.Value) && (int)i.InsuredType != 7)
+                .Insureds.Where(i => i.PolicyId == query.PolicyId && (i.IsOwner == null || !i.IsOwner.Value) && i.InsuredType != InsuredType.Additional)
                 .OrderedByInsuredIdAsc();
 
             // Each row is enumerated and mapped in memory, so age and rating are computed per
@@ -79,8 +79,8 @@ namespace FendeVan.Core.Workflows.PolicySummary.Queries
                      });
                 }
             }
-            blah.Result = response;
-            return blah;
+            queryResponse.Result = response;
+            return queryResponse;
         }
     }
 
