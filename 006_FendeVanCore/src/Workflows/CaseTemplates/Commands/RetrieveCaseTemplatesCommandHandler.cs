@@ -47,7 +47,7 @@ namespace FendeVan.Core.Workflows.CaseTemplates.Commands
                             IncomeStartAge = portfolio.Policies.SelectMany(policy => policy.Annuities).Select(annuity => annuity.ElectedAge).FirstOrDefault(),
                             portfolio.TemplateCode,
                             portfolio.TemplateOrderCode,
-                            IsInvestmentDepleted = portfolio.Policies.SelectMany(policy => policy.Annuities).SelectMany(annuity => annuity.CaseTransactions).Any(caseTransaction => (int)caseTransaction.TransactionType == 40000 && ((int?)caseTransaction.Unit == (int?)Models.Constants.CaseTransactionUnit.InvestmentClassIsDepleted))
+                            IsInvestmentDepleted = portfolio.Policies.SelectMany(policy => policy.Annuities).SelectMany(annuity => annuity.CaseTransactions).Any(caseTransaction => (int)caseTransaction.TransactionType == (int)Models.Constants.TransactionType.ElectIncome && ((int?)caseTransaction.Unit == (int?)Models.Constants.CaseTransactionUnit.InvestmentClassIsDepleted))
                         };
 
             // The anonymous projection is materialized first. Copying command.ProductCode into

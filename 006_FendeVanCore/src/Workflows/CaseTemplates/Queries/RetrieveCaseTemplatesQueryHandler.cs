@@ -60,7 +60,7 @@ namespace FendeVan.Core.Workflows.CaseTemplates.Queries
                     IncomeStartAge = portfolio.Policies.SelectMany( policy => policy.Annuities ).Select( annuity => annuity.ElectedAge ).FirstOrDefault(), portfolio.TemplateCode, portfolio.TemplateOrderCode,
                     IsInvestmentDepleted =
                         portfolio.Policies.SelectMany( policy => policy.Annuities ).SelectMany( annuity => annuity.Transactions )
-                            .Any( transaction => (int) transaction.TransactionType == 40000 && transaction.Unit == TransactionUnit.InvestmentClassIsDepleted )
+                            .Any( transaction => (int) transaction.TransactionType == (int) TransactionType.ElectIncome && transaction.Unit == TransactionUnit.InvestmentClassIsDepleted )
                 } )
             .OrderBy( ct => ct.TemplateCode ).ToListAsync() ).Select( ct => new CaseTemplateDetailsInformation
                 {

@@ -41,9 +41,9 @@ namespace FendeVan.Core.Workflows.PolicySummary.Queries
 
             var context = _dbContextFactory.Get(SchemaName.FendeVan);
 
-            // Takes the first transaction of type 1 for the policy; with several such rows, which
+            // Takes the first DeathBenefitOption transaction of the policy; with several such rows, which
             // one is picked is not fixed because the query has no ordering.
-            var deathBenefitOption = await context.Transactions.Where(ct => ct.PolicyId == query.PolicyId && (int)ct.TransactionType == 1).Select(ct => new { ct.SubType, ct.Amount }).FirstOrDefaultAsync();
+            var deathBenefitOption = await context.Transactions.Where(ct => ct.PolicyId == query.PolicyId && (int)ct.TransactionType == (int)TransactionType.DeathBenefitOption).Select(ct => new { ct.SubType, ct.Amount }).FirstOrDefaultAsync();
 
             // With no death benefit transaction a warning is returned, and exempt maintenance is
             // not read at all.
@@ -53,9 +53,9 @@ namespace FendeVan.Core.Workflows.PolicySummary.Queries
                 return response;
             }
 
-            var exemptMaintenance = await context.Transactions.Where(ct => ct.PolicyId == query.PolicyId && (int)ct.TransactionType == 20).Select(ct => ct.SubType).FirstOrDefaultAsync();
+            var exemptMaintenance = await context.Transactions.Where(ct => ct.PolicyId == query.PolicyId && (int)ct.TransactionType == (int)TransactionType.TaxExemptionStrategy).Select(ct => ct.SubType).FirstOrDefaultAsync();
 
-            // A missing type 20 row and a row whose SubType is null both give the same warning.
+            // A missing TaxExemptionStrategy row and a row whose SubType is null both give the same warning.
             if (!exemptMaintenance.HasValue)
             {
                 response.Messages.Add(new Message("Unable to retrieve exempt maintenance", MessageSeverity.Warning));

@@ -63,7 +63,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.CoverageProducts
 
             // Only the first matching transaction's amount is used; if none exists the amount is
             // null, and the insured filters receive a null amount.
-            var faceAmount = await (from ct in context.Transactions where ct.CoverageId == coverageId && (int) ct.TransactionType == 7 && (int?) ct.SubType == (int?) TransactionSubType.FaceAmountSpecified select ct.Amount).FirstOrDefaultAsync();
+            var faceAmount = await (from ct in context.Transactions where ct.CoverageId == coverageId && (int) ct.TransactionType == (int) TransactionType.FaceAmount && (int?) ct.SubType == (int?) TransactionSubType.FaceAmountSpecified select ct.Amount).FirstOrDefaultAsync();
 
             #endregion
 
@@ -122,7 +122,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.CoverageProducts
 
             #region Face Amount Specified for Coverage
 
-            var faceAmount = (from ct in context.Transactions where ct.CoverageId == coverageId && (int) ct.TransactionType == 7 && (int?) ct.SubType == (int?) TransactionSubType.FaceAmountSpecified select ct.Amount).FirstOrDefault();
+            var faceAmount = (from ct in context.Transactions where ct.CoverageId == coverageId && (int) ct.TransactionType == (int) TransactionType.FaceAmount && (int?) ct.SubType == (int?) TransactionSubType.FaceAmountSpecified select ct.Amount).FirstOrDefault();
 
             #endregion
 
@@ -170,7 +170,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.CoverageProducts
 
             #region Face Amount Specified for Coverage
 
-            var faceAmount = (from ct in context.Transactions where ct.CoverageId == coverageEntity.CoverageId && (int) ct.TransactionType == 7 && (int?) ct.SubType == (int?) TransactionSubType.FaceAmountSpecified select ct.Amount).FirstOrDefault();
+            var faceAmount = (from ct in context.Transactions where ct.CoverageId == coverageEntity.CoverageId && (int) ct.TransactionType == (int) TransactionType.FaceAmount && (int?) ct.SubType == (int?) TransactionSubType.FaceAmountSpecified select ct.Amount).FirstOrDefault();
 
             #endregion
 

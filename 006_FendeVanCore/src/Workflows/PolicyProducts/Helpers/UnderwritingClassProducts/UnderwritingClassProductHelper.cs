@@ -303,10 +303,10 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.UnderwritingClassProduc
                 .FilterByInsuredInformationAsync(list, insuredId, policyProduct.GetAgeCalculationMethod()))
                 .AsQueryable();
             var insuredCoverages = _dbContextFactory.Get().InsuredCoverages.Where(x => x.InsuredId == insuredId);
-            // Only face amounts recorded with transaction type 7 and subtype FaceAmountSpecified
+            // Only face amounts recorded with transaction type FaceAmount and subtype FaceAmountSpecified
             // are collected, from every coverage of the insured. Transactions without an amount
             // are skipped, so Value below cannot fail.
-            var resultQuery = await insuredCoverages.SelectMany(x => x.Coverage.Transactions.Where(ct => (int) ct.TransactionType == 7 && ct.SubType == TransactionSubType.FaceAmountSpecified && ct.Amount.HasValue)
+            var resultQuery = await insuredCoverages.SelectMany(x => x.Coverage.Transactions.Where(ct => (int) ct.TransactionType == (int) TransactionType.FaceAmount && ct.SubType == TransactionSubType.FaceAmountSpecified && ct.Amount.HasValue)
                 .Select(t => t.Amount)).ToListAsync();
 
             // Each face amount filters the result of the previous one, so a class survives only if
@@ -335,7 +335,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.UnderwritingClassProduc
                 .AsQueryable();
             var insuredCoverages = _dbContextFactory.Get().InsuredCoverages.Where(x => x.InsuredId == insuredId);
             // This mirrors the async overload and uses the same transaction selection rule.
-            var resultQuery = insuredCoverages.SelectMany(x => x.Coverage.Transactions.Where(ct => (int) ct.TransactionType == 7 && ct.SubType == TransactionSubType.FaceAmountSpecified && ct.Amount.HasValue)
+            var resultQuery = insuredCoverages.SelectMany(x => x.Coverage.Transactions.Where(ct => (int) ct.TransactionType == (int) TransactionType.FaceAmount && ct.SubType == TransactionSubType.FaceAmountSpecified && ct.Amount.HasValue)
                 .Select(t => t.Amount)).ToList();
 
             // The face amount filters are chained the same way as in the async overload. With no
