@@ -10,11 +10,11 @@ namespace FendeVan.Core.Workflows.CurrentInformation.Helpers
     /// binding target is resolved.
     /// </summary>
     [Bind(target: "Illustration")]
-    public class PolicyContextInformationnHelper : IContextInformationHelper
+    public class PolicyContextInformationHelper : IContextInformationHelper
     {
         private readonly ICurrentInformationService _currentInformationService;
 
-        public PolicyContextInformationnHelper(ICurrentInformationService currentInformationService)
+        public PolicyContextInformationHelper(ICurrentInformationService currentInformationService)
         {
             _currentInformationService = currentInformationService;
         }
