@@ -58,12 +58,12 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Queries
             {
                 // Uses PolicyId even when the parent is an annuity or coverage, so callers must
                 // set it for loans.
-                var loanIterestRate = await GetLoanInterestRateByPolicy(query.PolicyId);
+                var loanInterestRate = await GetLoanInterestRateByPolicy(query.PolicyId);
                 // Absent when the policy has no tax interest rate row; only the first match is
                 // added.
-                if (loanIterestRate != null)
+                if (loanInterestRate != null)
                 {
-                    result.Add(loanIterestRate);
+                    result.Add(loanInterestRate);
                 }
             }               
                 

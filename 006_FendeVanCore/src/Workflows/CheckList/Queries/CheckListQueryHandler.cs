@@ -100,7 +100,7 @@ namespace FendeVan.Core.Workflows.CheckList.Queries
                         AnnuityPlanType.RRSPToRRIF);
                 // True when at least one premium or transfer goes to the income class, on any
                 // annuity of the policy.
-                var caseHaslifetimeTransaction = caseTransactions.FirstOrDefault(
+                var caseHasLifetimeTransaction = caseTransactions.FirstOrDefault(
                     ct =>
                         (ct.TransactionType == CaseTransactionType.PremiumAmount ||
                          ct.TransactionType ==
@@ -117,7 +117,7 @@ namespace FendeVan.Core.Workflows.CheckList.Queries
                 {
                     CaseHasPlanTypeRRIF = caseHasPlanTypeRRIF,
                     CaseHasDeposit = caseHasDeposit,
-                    CaseHasLifetimeTransaction = caseHaslifetimeTransaction
+                    CaseHasLifetimeTransaction = caseHasLifetimeTransaction
                 };
 
                 // The data provider is picked by the current policy product, not by the queried

@@ -248,8 +248,8 @@ namespace FendeVan.Core.Workflows.CovOptions.Commands
             insuredEntity.Participant.HasDateOfBirth = true;
             var BirthDate = command.Insured.GetType().GetProperty(command.ModelFieldName).GetValue(command.Insured, null);
             insuredEntity.Participant.DateOfBirth = (System.DateTime?)BirthDate;
-            var calulatedAge = insuredEntity.CalculatedAge(currentInformationService.GetAgeCalculationMethod());
-            insuredEntity.Participant.Age = calulatedAge;
+            var calculatedAge = insuredEntity.CalculatedAge(currentInformationService.GetAgeCalculationMethod());
+            insuredEntity.Participant.Age = calculatedAge;
         }
         
         private void UpdateOwnerWaiverAge(Insured insuredEntity, UpdateCovOptionCommand command, List<string> notificationRuleSet)

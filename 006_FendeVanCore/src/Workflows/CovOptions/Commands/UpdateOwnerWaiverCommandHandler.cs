@@ -311,15 +311,15 @@ namespace FendeVan.Core.Workflows.CovOptions.Commands
             // The field value must be exactly the lowercase text "true" to add.
             if (command.FieldValue == "true")
             {
-                var owneWaiver = await CreateOwnerWaiver(command);
+                var ownerWaiver = await CreateOwnerWaiver(command);
 
-                if (owneWaiver == null)
+                if (ownerWaiver == null)
                     return new UpdateOwnerWaiverCommandResponse();
 
                 return new UpdateOwnerWaiverCommandResponse
                 {
-                    EntityId = owneWaiver.CoverageId,
-                    ClientId = owneWaiver.InsuredCoverages.First().InsuredId,
+                    EntityId = ownerWaiver.CoverageId,
+                    ClientId = ownerWaiver.InsuredCoverages.First().InsuredId,
                     CovOption = command.CoverageName,
                     EntityAction = EntityAction.Create
                 };

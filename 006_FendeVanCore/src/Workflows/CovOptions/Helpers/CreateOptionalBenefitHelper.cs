@@ -80,8 +80,8 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers
 
             // At most one child per insured under a given root; a second request for the same
             // insured returns null without writing.
-            var existingOptionBeneift = await dbContext.Coverages.AnyAsync(c => c.ParentCoverageId == rootCovOptionId && c.InsuredCoverages.Any(ic => ic.InsuredId == insuredId));
-            if (existingOptionBeneift == true) return null;
+            var existingOptionalBenefit = await dbContext.Coverages.AnyAsync(c => c.ParentCoverageId == rootCovOptionId && c.InsuredCoverages.Any(ic => ic.InsuredId == insuredId));
+            if (existingOptionalBenefit == true) return null;
 
             // The root path passes the product it already resolved, which skips this second
             // lookup.
@@ -155,25 +155,25 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers
         /// </summary>
         protected virtual decimal? GetDefaultTransactionAmount(PolicyProduct policyProduct, CovOptionProduct covOptionProduct)
         {
-            var defaulValuesEngine = _defaultValuesFactory.GetDefaultValues(policyProduct);
+            var defaultValuesEngine = _defaultValuesFactory.GetDefaultValues(policyProduct);
 
             decimal result = default(decimal);
             switch (covOptionProduct.ProductCode)
             {
                 case CoverageProductCode.AccidentalDeathBenefit:
-                    result = defaulValuesEngine.DefaultADBBenefit;
+                    result = defaultValuesEngine.DefaultADBBenefit;
                     break;
 
                 case CoverageProductCode.BusinessValueProtection:
-                    result = defaulValuesEngine.DefaultBVPBenefit;
+                    result = defaultValuesEngine.DefaultBVPBenefit;
                     break;
 
                 case CoverageProductCode.ChildrensLevelTermRider:
-                    result = defaulValuesEngine.DefaultCTBBenefit;
+                    result = defaultValuesEngine.DefaultCTBBenefit;
                     break;
 
                 case CoverageProductCode.GuaranteedInsurability:
-                    result = defaulValuesEngine.DefaultGIBBenefit;
+                    result = defaultValuesEngine.DefaultGIBBenefit;
                     break;
             }
             return result;

@@ -16,13 +16,13 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers
     public class OptionalBenefitCostHelper: IOptionalBenefitCostHelper
     {
         private readonly IFendeVanKernel _fendeVanKernel;
-        private readonly IGetOptionalBenefitCalcKeyHelper _getOptionalBenefitCalckeyHelper;
+        private readonly IGetOptionalBenefitCalcKeyHelper _getOptionalBenefitCalcKeyHelper;
         
         public OptionalBenefitCostHelper(IFendeVanKernel fendeVanKernel,
-            IGetOptionalBenefitCalcKeyHelper getOptionalBenefitCalckeyHelper)
+            IGetOptionalBenefitCalcKeyHelper getOptionalBenefitCalcKeyHelper)
         {
             _fendeVanKernel = fendeVanKernel;
-            _getOptionalBenefitCalckeyHelper = getOptionalBenefitCalckeyHelper;
+            _getOptionalBenefitCalcKeyHelper = getOptionalBenefitCalcKeyHelper;
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers
         /// </summary>
         public string GetOptionalBenefitCalcKey(Coverage optionalBenefit)
         {
-            return _getOptionalBenefitCalckeyHelper.GetOptionalBenefitCalcKey(optionalBenefit.ProductCode);
+            return _getOptionalBenefitCalcKeyHelper.GetOptionalBenefitCalcKey(optionalBenefit.ProductCode);
         }
     }
 }

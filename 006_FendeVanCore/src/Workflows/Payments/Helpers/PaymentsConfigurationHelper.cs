@@ -37,10 +37,10 @@ namespace FendeVan.Core.Workflows.Payments.Helpers
 
             // First throws when no illustration transaction matches the type and subtype, so every
             // offered payment type needs a configured entry.
-            var illustraionTxn = _currentInformationService.GetPolicyProduct().GetLifeProductConfiguration().IllustrationTxnList
+            var illustrationTxn = _currentInformationService.GetPolicyProduct().GetLifeProductConfiguration().IllustrationTxnList
                 .FilterByType(transactionType: payment.TransactionType, payment.SubType).First<IllustrationTxn>();
 
-            return illustraionTxn.IllusTxnMaxRows;
+            return illustrationTxn.IllusTxnMaxRows;
         }
 
         public List<PaymentTypeInformation> GetAvailablePaymentTypes(System.Collections.Generic.List<Transaction> deposits)
@@ -75,11 +75,11 @@ namespace FendeVan.Core.Workflows.Payments.Helpers
             return new System.Collections.Generic.List<TransactionTertiaryType>() { TransactionTertiaryType.DurationSolveSpecifiedAmount , TransactionTertiaryType.DurationSolveYearlyMaximum };
         }
 
-        private void AddPaymentType(List<PaymentTypeInformation> dictionary,bool isAvaliable ,TransactionType type, TransactionSubType? subType = null, TransactionTertiaryType? tertiaryType = null)
+        private void AddPaymentType(List<PaymentTypeInformation> dictionary,bool isAvailable ,TransactionType type, TransactionSubType? subType = null, TransactionTertiaryType? tertiaryType = null)
         {
             var key = GenerateKey(type, subType, tertiaryType);
             var value = GenerateValue(type, subType, tertiaryType);
-            dictionary.Add(new PaymentTypeInformation() { Key = key, Value = value, IsEnabled = isAvaliable });
+            dictionary.Add(new PaymentTypeInformation() { Key = key, Value = value, IsEnabled = isAvailable });
         }
 
         /// <summary>

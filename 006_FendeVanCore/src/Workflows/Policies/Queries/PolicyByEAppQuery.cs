@@ -38,13 +38,13 @@ namespace FendeVan.Core.Workflows.Policies.Queries
 
             // PolicyId is nullable, so null means either no matching row or a row with no policy
             // yet; both give an empty response.
-            var portoflioEApp = await _dbContextFactory.Get(request.SchemaName).PortfolioEApps
+            var portfolioEApp = await _dbContextFactory.Get(request.SchemaName).PortfolioEApps
                 .Where(po => po.EAppId == request.EAppId)
                 .Select(po => po.PolicyId)
                 .FirstOrDefaultAsync();
-            if (portoflioEApp != null)
+            if (portfolioEApp != null)
             {
-                return new PolicyByEAppQueryResponse {PolicyId = portoflioEApp.Value};
+                return new PolicyByEAppQueryResponse {PolicyId = portfolioEApp.Value};
             }
             return new PolicyByEAppQueryResponse();
         }
@@ -56,13 +56,13 @@ namespace FendeVan.Core.Workflows.Policies.Queries
                 throw new QueryException($"Schema {request.SchemaName} not supported for this query");
             }
 
-            var portoflioEApp = _dbContextFactory.Get(request.SchemaName).PortfolioEApps
+            var portfolioEApp = _dbContextFactory.Get(request.SchemaName).PortfolioEApps
                 .Where(po => po.EAppId == request.EAppId)
                 .Select(po => po.PolicyId)
                 .FirstOrDefault();
-            if (portoflioEApp != null)
+            if (portfolioEApp != null)
             {
-                return new PolicyByEAppQueryResponse { PolicyId = portoflioEApp.Value };
+                return new PolicyByEAppQueryResponse { PolicyId = portfolioEApp.Value };
             }
             return new PolicyByEAppQueryResponse();
         }

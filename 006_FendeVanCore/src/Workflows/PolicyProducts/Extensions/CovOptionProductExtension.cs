@@ -168,12 +168,12 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
             return list.Where(cp => cp.CovOptionProductIdentifier() == covOptionProductUniqueIdentifier);
         }
 
-        public static CoverageProductCode GetProductCodeFromCovOptionProductIdentifier(string uniquerIdentifier)
+        public static CoverageProductCode GetProductCodeFromCovOptionProductIdentifier(string uniqueIdentifier)
         {
             // The first segment is the integer product code written by
             // CovOptionProductIdentifierFormat; Enum.Parse accepts the numeric string, so
             // "12_ABC_10" yields the member with value 12. A null identifier throws here.
-            var productUniqueParams = uniquerIdentifier.Split('_');
+            var productUniqueParams = uniqueIdentifier.Split('_');
             return (CoverageProductCode)Enum.Parse(typeof(CoverageProductCode), productUniqueParams[0]);
         }
 

@@ -121,9 +121,9 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
         /// accepts it even if the value is not a defined member. A null identifier throws; an empty
         /// or non-numeric first segment makes Enum.Parse throw.
         /// </summary>
-        public static CoverageProductCode GetProductCodeFromCoverageProductIdentifier(string uniquerIdentifier)
+        public static CoverageProductCode GetProductCodeFromCoverageProductIdentifier(string uniqueIdentifier)
         {
-            var values = uniquerIdentifier.Split('_');
+            var values = uniqueIdentifier.Split('_');
             return (CoverageProductCode)Enum.Parse(
                 typeof(CoverageProductCode),
                values[0]);

@@ -111,9 +111,9 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
             // Distinct() compares PortfolioEApp instances, not EAppId, so an application linked
             // more than once is copied once per link.
             var distinctEApps = commonPortfolioEApps.Distinct();
-            foreach (var distincEapp in distinctEApps)
+            foreach (var distinctEApp in distinctEApps)
             {
-                await PersistEApp(distincEapp.EAppId);
+                await PersistEApp(distinctEApp.EAppId);
             }
 
             return new SavePortfolioEAppCommandResponse();
@@ -136,7 +136,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
 
         private async Task PersistPortfolioEApp(PortfolioEApp commonPortfolioEApp)
         {
-            //Copy portolioEApp
+            //Copy portfolioEApp
             var snapshotDbContext = _portfolioHelper.GetFendeVanPortfolioDbContext(SchemaName.Snapshot);
             var commonDbContext = _portfolioHelper.GetFendeVanPortfolioDbContext(SchemaName.Common);
             var repository = _persistenceFactory.TryGetEntityPersistence<PortfolioEApp>();

@@ -131,10 +131,10 @@ namespace FendeVan.Core.Workflows.Synchronization.Commands
 
 		public async Task NotifySyncProgress(int portfolioId, string connectionId, SynchronizationStatus synchronizationStatus)
 		{
-			var messsageSeverity = synchronizationStatus == SynchronizationStatus.Success ? MessageSeverity.Info : MessageSeverity.Error;
+			var messageSeverity = synchronizationStatus == SynchronizationStatus.Success ? MessageSeverity.Info : MessageSeverity.Error;
 			// Builds the resource key from the enum name. For example, Success becomes
 			// "Synchronization_Success". Renaming an enum member breaks that lookup.
-			await NotifySyncProgress(portfolioId, connectionId, messsageSeverity, $"Synchronization_{synchronizationStatus}");
+			await NotifySyncProgress(portfolioId, connectionId, messageSeverity, $"Synchronization_{synchronizationStatus}");
 		}
 
 		public async Task NotifySyncProgress(int portfolioId, string connectionId, MessageSeverity messageSeverity, string message)

@@ -90,8 +90,8 @@ namespace FendeVan.Core.Workflows.Synchronization.Commands
 		public async Task NotifySyncProgress(int portfolioId, string connectionId, SynchronizationStatus synchronizationStatus)
 		{
 			// Every status other than Success is reported as an error.
-			var messsageSeverity = synchronizationStatus == SynchronizationStatus.Success ? MessageSeverity.Info : MessageSeverity.Error;
-			await NotifySyncProgress(portfolioId, connectionId, messsageSeverity, $"Synchronization_{synchronizationStatus}");
+			var messageSeverity = synchronizationStatus == SynchronizationStatus.Success ? MessageSeverity.Info : MessageSeverity.Error;
+			await NotifySyncProgress(portfolioId, connectionId, messageSeverity, $"Synchronization_{synchronizationStatus}");
 		}
 
 		public async Task NotifySyncProgress(int portfolioId, string connectionId, MessageSeverity messageSeverity, string message)

@@ -75,8 +75,8 @@ namespace FendeVan.Core.Workflows.Tools.Queries
 
             if (_applicationConfiguration.newBusinessServer != null)
             {
-                var newBussinessServerStatus = await ExternalServerIsUpAndRunning(_applicationConfiguration.newBusinessServer.Url, componentName: "NewBusiness Server");
-                componentStatusList.Add(newBussinessServerStatus);
+                var newBusinessServerStatus = await ExternalServerIsUpAndRunning(_applicationConfiguration.newBusinessServer.Url, componentName: "NewBusiness Server");
+                componentStatusList.Add(newBusinessServerStatus);
             }
 
             // The report service is left out when its address is missing or empty, not only when

@@ -50,9 +50,9 @@ namespace FendeVan.Core.Workflows.Insureds.Helpers.TalbeRio
         /// <summary>
         /// Order is preserved, one entry per insured; a null list throws.
         /// </summary>
-        public List<InsuredInformation> MapInsuredInformationList(List<Insured> insurdEntityList)
+        public List<InsuredInformation> MapInsuredInformationList(List<Insured> insuredEntityList)
         {
-            return insurdEntityList.Select(MapInsuredInformation).ToList();
+            return insuredEntityList.Select(MapInsuredInformation).ToList();
         }
     }
 }

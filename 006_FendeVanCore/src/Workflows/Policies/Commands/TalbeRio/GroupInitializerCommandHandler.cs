@@ -66,10 +66,10 @@ namespace FendeVan.Core.Workflows.Policies.Commands.TalbeRio
                         _overrideInsuredHelper.Override(insuredEntity, command.ClientInformation, command.PolicyProduct, policyProductConfiguration);
                     }
 
-                    foreach (var annuityConfiguraiton in insured.AnnuitiesList)
+                    foreach (var annuityConfiguration in insured.AnnuitiesList)
                     {
 
-                        var annuity = await CreateAnnuityEntity(annuityConfiguraiton, policy);
+                        var annuity = await CreateAnnuityEntity(annuityConfiguration, policy);
                         insuredEntity.InsuredAnnuities.Add(CreateInsuredAnnuity(annuity, insuredEntity));
                         var response = await _mediator.RequestAsync<CreateGraphForAnnuityCommandResponse>(new CreateGraphForAnnuityCommand
                         {

@@ -37,22 +37,22 @@ namespace FendeVan.Core.Workflows.Policies.Commands.Updaters
 
         public async Task<PolicyUpdaterInformation> Update(UpdatePolicyCommand command, Policy policyToUpdate, IFendeVanDbContext dbContext, PolicyUpdaterInformation policyUpdaterInformation)
         {
-            var fieldbalue = (TransactionSubType)Enum.Parse(typeof(TransactionSubType), command.FieldValue);
+            var fieldValue = (TransactionSubType)Enum.Parse(typeof(TransactionSubType), command.FieldValue);
             var premiumOffsetTransaction = policyToUpdate.Transactions.FirstOrDefault(txn => txn.TransactionType == TransactionType.PremiumOffset);
             
             // With no offset transaction yet, one is created even when the chosen type is None, so
             // a None type never removes anything here.
             if (premiumOffsetTransaction == null)
             {
-                await CreatePremiumOffsetTransaction(fieldbalue, command.PolicyId, dbContext);
+                await CreatePremiumOffsetTransaction(fieldValue, command.PolicyId, dbContext);
             }
             else
             {
                 // On an existing transaction, None deletes it and any other type only changes its
                 // subtype, keeping its start year.
-                if (fieldbalue != TransactionSubType.PremiumOffsetNone)
+                if (fieldValue != TransactionSubType.PremiumOffsetNone)
                 {
-                    premiumOffsetTransaction.SubType = fieldbalue;
+                    premiumOffsetTransaction.SubType = fieldValue;
                 }
                 else
                 {

@@ -906,7 +906,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Managers.ProductGroups
 
             // Annuity types are keyed by the option's ProductCode string, because the qualified
             // plan type code is ambiguous. The comparison is ordinal and case-sensitive.
-            var applicableAnnuityTyles = new List<string>();
+            var applicableAnnuityTypes = new List<string>();
 
             // Step 2: Retrieve all income payout product options, from the income payout product option 
             // get the product code (annuity type name) here instead of qualified plan type code since
@@ -914,14 +914,14 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Managers.ProductGroups
             foreach (var annuityTypeName in policyProduct.RetrieveAllAvailableIncomePayoutProductOptions()
                 .Select(option => option.ProductCode))
             {
-                if (!applicableAnnuityTyles.Any(x => x == annuityTypeName))
+                if (!applicableAnnuityTypes.Any(x => x == annuityTypeName))
                 {
-                    applicableAnnuityTyles.Add(annuityTypeName);
+                    applicableAnnuityTypes.Add(annuityTypeName);
                 }
             }
 
             // Step 3: return
-            return applicableAnnuityTyles;
+            return applicableAnnuityTypes;
         }
 
         /// <summary>

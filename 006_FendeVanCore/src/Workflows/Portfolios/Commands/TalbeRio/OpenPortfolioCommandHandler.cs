@@ -83,9 +83,9 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands.TalbeRio
             // lookup.
             if (!policy.AllowBackDating)
             {
-                    var openedLastYearnHelper = _fendeVanKernel.Get<IUpdateTransactionsFromLastYearHelper>();
+                    var openedLastYearHelper = _fendeVanKernel.Get<IUpdateTransactionsFromLastYearHelper>();
 
-                    response.OpenedLastYearCase = await openedLastYearnHelper.Update(policy.PolicyId, dbContext);
+                    response.OpenedLastYearCase = await openedLastYearHelper.Update(policy.PolicyId, dbContext);
             }
             return response;
         }

@@ -116,10 +116,10 @@ namespace FendeVan.Core.Workflows.Tools.Commands.Helpers
 
             // The request flag picks the offline or the online server binding from the kernel;
             // both are used through the same IIllustrationServer interface.
-            IIllustrationServer illustrationSever = processIllustrationRequest.UseOfflineIllustrationServer ? _kernel.Get<IOfflineIllustrationServer>() : _kernel.Get<IIllustrationServer>();
+            IIllustrationServer illustrationServer = processIllustrationRequest.UseOfflineIllustrationServer ? _kernel.Get<IOfflineIllustrationServer>() : _kernel.Get<IIllustrationServer>();
 
             var illustrationResponse =
-                await illustrationSever.Process(processIllustrationRequest.IllustrationServerRequest);
+                await illustrationServer.Process(processIllustrationRequest.IllustrationServerRequest);
 
             // A failed server call is reported without touching the database, so nothing is saved
             // for it.
@@ -161,7 +161,7 @@ namespace FendeVan.Core.Workflows.Tools.Commands.Helpers
             // The debug description is read from the request document only to label the log line;
             // it may be empty.
             var debugDescription = _xmlHelper.GetChildText(processIllustrationRequest.IllustrationServerRequest.Request.Root, "/TXLife/TXLifeRequest/OLifEExtension/DebugDescription");
-            WriteToLogExecutionTime(debugDescription, processIllustrationResponse.ExecutionTimeInMs, illustrationSever.GetType());
+            WriteToLogExecutionTime(debugDescription, processIllustrationResponse.ExecutionTimeInMs, illustrationServer.GetType());
             return processIllustrationResponse;
         }
 

@@ -12,11 +12,11 @@ namespace FendeVan.Core.Workflows.V2.Insureds.Commands
     [Bind(null)]
     public class RemoveRoleCodeTypeToInsuredCommandHandler : IAsyncRequestHandler<RemoveRoleCodeTypeToInsuredCommand, RemoveRoleCodeTypeToInsuredCommandResponse>
     {
-        private readonly IRemoveRoleCodeTypeToInsuredCommandHelper _rempoveRoleCodeTypeToInsuredCommandHelper;
+        private readonly IRemoveRoleCodeTypeToInsuredCommandHelper _removeRoleCodeTypeToInsuredCommandHelper;
 
-        public RemoveRoleCodeTypeToInsuredCommandHandler(IRemoveRoleCodeTypeToInsuredCommandHelper rempoveRoleCodeTypeToInsuredCommandHelper)
+        public RemoveRoleCodeTypeToInsuredCommandHandler(IRemoveRoleCodeTypeToInsuredCommandHelper removeRoleCodeTypeToInsuredCommandHelper)
         {
-            _rempoveRoleCodeTypeToInsuredCommandHelper = rempoveRoleCodeTypeToInsuredCommandHelper;
+            _removeRoleCodeTypeToInsuredCommandHelper = removeRoleCodeTypeToInsuredCommandHelper;
         }
 
         public virtual async Task<RemoveRoleCodeTypeToInsuredCommandResponse> HandleAsync(RemoveRoleCodeTypeToInsuredCommand command)
@@ -24,7 +24,7 @@ namespace FendeVan.Core.Workflows.V2.Insureds.Commands
             // Success mirrors the helper's return value for this insured and role.
             return new RemoveRoleCodeTypeToInsuredCommandResponse
             {
-                Success = await _rempoveRoleCodeTypeToInsuredCommandHelper.RemoveRoleCodeType(command.InsuredId, command.RoleCodeType)
+                Success = await _removeRoleCodeTypeToInsuredCommandHelper.RemoveRoleCodeType(command.InsuredId, command.RoleCodeType)
                 
             };
         }

@@ -57,9 +57,9 @@ namespace FendeVan.Core.Workflows.V2.Insureds.Queries.Helpers
                 // returns only insureds that have both, not either one.
                 query = query.Where(i => roleCodeTypeList.All(x => i.InsuredRoleCodeTypes.Select(p => p.RoleCodeType).Any(y => y == x)));
             }
-            var insodEntity = await query.ToListAsync();
+            var insuredEntities = await query.ToListAsync();
 
-            foreach (var insured in insodEntity)
+            foreach (var insured in insuredEntities)
             {
                 // The mapper builds a new object each pass, so the instance created before the
                 // loop is never returned.

@@ -66,20 +66,20 @@ namespace FendeVan.Core.Workflows.V2.Policies.Queries.CovOptions
 			// the insured query. The policy-level rider lookup below still receives the raw,
 			// possibly null value.
 			var parentCoverageProductCode = query.ParentCoverageProductCode ?? CoverageProductCode.Base;
-			var congifuration = new CovOptionProductRequest
+			var configuration = new CovOptionProductRequest
 			{
 				ParentCoverageProductCode = parentCoverageProductCode,
 				PolicyProduct = _currentInformationService.GetPolicyProduct()
 			};
             var commandResponse = new CovOptionsForPolicyQueryResponse { PolicyId = query.PolicyId };
-            var dbCOntext = _dbContextFactory.Get();
+            var dbContext = _dbContextFactory.Get();
 
             // These four lookups are started together and awaited as one. If any of them faults,
             // Task.WhenAll throws and no response is built.
-            var applicableCovOptionsProductsGroupedByInsuredTask = _covOptionProductHelper.GetApplicableCovOptionProductsGroupedByInsuredsAsync(query.PolicyId, congifuration);
-            var availableCovOptionProductsTask = _covOptionProductHelper.GetAllAvailableCovOptionProductsAsync<CovOptionProductInfo>(congifuration);
+            var applicableCovOptionsProductsGroupedByInsuredTask = _covOptionProductHelper.GetApplicableCovOptionProductsGroupedByInsuredsAsync(query.PolicyId, configuration);
+            var availableCovOptionProductsTask = _covOptionProductHelper.GetAllAvailableCovOptionProductsAsync<CovOptionProductInfo>(configuration);
             var covOptionInformationsTask = _covOptionsQueryHelper.Get(query.PolicyId, query.ParentCoverageProductCode);
-			var insuredInformationsTask = dbCOntext.Insureds.InsuredWithRelatedCoverage(query.PolicyId, parentCoverageProductCode)
+			var insuredInformationsTask = dbContext.Insureds.InsuredWithRelatedCoverage(query.PolicyId, parentCoverageProductCode)
 				.Select(x => new { x.InsuredId, x.Participant.FirstName, x.Participant.LastName })
 				.ToListAsync();
 			
