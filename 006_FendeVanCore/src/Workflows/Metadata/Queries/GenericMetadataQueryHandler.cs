@@ -6,7 +6,7 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using ShortBus;
 
-namespace FendeVan.Core.Workflows.Matadata.Queries
+namespace FendeVan.Core.Workflows.Metadata.Queries
 {
     [Bind]
     public class GenericMetadataQueryHandler : IAsyncRequestHandler<GenericMetadataQuery, GenericMetadataQueryResponse>

@@ -1,7 +1,7 @@
 using FendeVan.Core.Models.Constants;
 using ShortBus;
 
-namespace FendeVan.Core.Workflows.Matadata.Queries
+namespace FendeVan.Core.Workflows.Metadata.Queries
 {
     /// <summary>
     /// Identifies one record by id and type name; both must be set or the handler throws.
