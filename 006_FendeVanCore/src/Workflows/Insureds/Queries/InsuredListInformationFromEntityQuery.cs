@@ -87,7 +87,7 @@ namespace FendeVan.Core.Workflows.Insureds.Queries
                     PermanentRatingPourc = insuredEntity.PermTableRating,
                     InsuredType = insuredEntity.InsuredType,
                     UnderwritingRiskClass = insuredEntity.GetUnderwritingRiskClass(),
-                    IsJuvenile = await IsJvenile(insuredEntity.PolicyId, age)
+                    IsJuvenile = await IsJuvenile(insuredEntity.PolicyId, age)
             };
 
             return insuredQueryInfo;
@@ -97,7 +97,7 @@ namespace FendeVan.Core.Workflows.Insureds.Queries
         /// The limit is inclusive: with a maximum juvenile age of 17, an insured aged 17 is
         /// juvenile and one aged 18 is not.
         /// </summary>
-        private async Task<bool> IsJvenile(int policyId, int age)
+        private async Task<bool> IsJuvenile(int policyId, int age)
         {
             // The limitator comes from the current policy product, not from the product code on
             // the query.

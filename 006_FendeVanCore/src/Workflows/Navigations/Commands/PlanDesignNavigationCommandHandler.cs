@@ -60,7 +60,7 @@ namespace FendeVan.Core.Workflows.Navigations.Commands
 
             // Runs after mapping, so the flags set here are not overwritten by the mapped policy
             // data.
-            await SetWithdrowalsAndLoans(response.PlanDesignNavigationInformation, dbContext, command.PolicyId);
+            await SetWithdrawalsAndLoans(response.PlanDesignNavigationInformation, dbContext, command.PolicyId);
 
             await ExecutePostHelper(dbContext, response);
 
@@ -83,7 +83,7 @@ namespace FendeVan.Core.Workflows.Navigations.Commands
         /// Fills the flags on the information object. The response's own HasWithdrawals, HasLoans
         /// and NumberOfTransactions fields are left unset.
         /// </summary>
-        public async Task<BasePlanDesignNavigationCommandInformation> SetWithdrowalsAndLoans(BasePlanDesignNavigationCommandInformation information, IFendeVanDbContext dbContext, int policyId)
+        public async Task<BasePlanDesignNavigationCommandInformation> SetWithdrawalsAndLoans(BasePlanDesignNavigationCommandInformation information, IFendeVanDbContext dbContext, int policyId)
         {
             information.HasWithdrawals = await dbContext.Transactions.AnyAsync(p => p.PolicyId == policyId && p.TransactionType == TransactionType.Withdrawal);
             information.HasLoans = await dbContext.Transactions.AnyAsync(p => p.PolicyId == policyId && p.TransactionType == TransactionType.Loan);

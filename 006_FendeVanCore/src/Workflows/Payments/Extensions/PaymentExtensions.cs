@@ -19,7 +19,7 @@ namespace FendeVan.Core.Workflows.Payments.Extensions
         /// <summary>
         /// True for any tertiary type whenever the sub type is DurationSolve.
         /// </summary>
-        public static bool IsDurationsolve(this PaymentInformation payment)
+        public static bool IsDurationSolve(this PaymentInformation payment)
         {
             return payment.SubType == TransactionSubType.DurationSolve;
         }

@@ -58,7 +58,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
             // PortfolioId takes precedence when both ids are set; with neither, nothing is copied
             // and an empty response is returned.
             if (command.PortfolioId.HasValue)
-                return await PersisPortfolioEAppWithPorfolio(command.PortfolioId.Value);
+                return await PersistPortfolioEAppWithPortfolio(command.PortfolioId.Value);
             else if (command.EAppId.HasValue)
                 return await PersistPortfolioEAppWithEApp(command.EAppId.Value);
 
@@ -91,7 +91,7 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands
             return new SavePortfolioEAppCommandResponse();
         }
 
-        private async Task<SavePortfolioEAppCommandResponse> PersisPortfolioEAppWithPorfolio(int portfolioId)
+        private async Task<SavePortfolioEAppCommandResponse> PersistPortfolioEAppWithPortfolio(int portfolioId)
         {
             var sourceDbContext = _portfolioHelper.GetFendeVanPortfolioDbContext(SchemaName.Common);
             var commonPortfolioEApps = await sourceDbContext.PortfolioEApps

@@ -10,7 +10,7 @@ namespace FendeVan.Core.Workflows.Rates.Helpers
     {
         RateInformation MapRateInformation(Rate rateEntity);
 
-        PrimaryDividendScaleCustomRateInformation MapPrimarydividendScaleCustomRateInformation(Rate rate);
+        PrimaryDividendScaleCustomRateInformation MapPrimaryDividendScaleCustomRateInformation(Rate rate);
 
 
 

@@ -37,7 +37,7 @@ namespace FendeVan.Core.Workflows.Rates.Helpers
         /// Unlike MapRateInformation, this mapping leaves the subtype, investment option and custom
         /// scale unset.
         /// </summary>
-        public PrimaryDividendScaleCustomRateInformation MapPrimarydividendScaleCustomRateInformation(Rate rate)
+        public PrimaryDividendScaleCustomRateInformation MapPrimaryDividendScaleCustomRateInformation(Rate rate)
         {
             var rateInformation = new PrimaryDividendScaleCustomRateInformation()
             {

@@ -81,7 +81,7 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Common
             bool bVal;
             if(bool.TryParse(_value, out bVal))
             {
-                return BooltoYesNo(bVal);
+                return BoolToYesNo(bVal);
             }
 
             int intVal;
@@ -121,7 +121,7 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Common
             return string.Empty;
         }
 
-        private static string BooltoYesNo(bool val)
+        private static string BoolToYesNo(bool val)
         {
             return val ? "Yes" : "No";
         }

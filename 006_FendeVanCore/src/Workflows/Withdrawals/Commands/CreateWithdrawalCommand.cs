@@ -96,7 +96,7 @@ namespace FendeVan.Core.Workflows.Withdrawals.Commands
 			var endYear = currentTransaction?.EndYear ?? maximumEndAge;
 			var endAge = currentTransaction?.EndAge ?? defaultEndAge;
 			var withdrawalLoanOption = GetCurrentWithdrawalLoanOption(policy);
-			var transactionConfiguration = GetCaseTransactioConfiguration(withdrawalLoanOption);
+			var transactionConfiguration = GetCaseTransactionConfiguration(withdrawalLoanOption);
 
 			if (transactionConfiguration == null)
 			{
@@ -160,7 +160,7 @@ namespace FendeVan.Core.Workflows.Withdrawals.Commands
 		/// Loans map to RecurringLoan; every other option, including None, falls back to
 		/// RecurringWithdrawal defaults.
 		/// </summary>
-		public TransactionConfiguration GetCaseTransactioConfiguration(WithdrawalLoanOption withdrawalLoanOption)
+		public TransactionConfiguration GetCaseTransactionConfiguration(WithdrawalLoanOption withdrawalLoanOption)
 		{
 			TransactionSubType transactionSubType;
 			TransactionType transactionType;

@@ -61,7 +61,7 @@ namespace FendeVan.Core.Workflows.BusinessCards.Commands.TalbeRio
 
             agentBusinessCards = await dbContext.BusinessCards.Where(i => i.AgentId == command.AgentId).ToListAsync();
 
-            var businessCardDefault = await SetNewDefaultBusinesCard(command, agentBusinessCards.AsQueryable());
+            var businessCardDefault = await SetNewDefaultBusinessCard(command, agentBusinessCards.AsQueryable());
 
             if (caseBusinessCardDeleted)
             {
@@ -95,7 +95,7 @@ namespace FendeVan.Core.Workflows.BusinessCards.Commands.TalbeRio
             }
         }
 
-        private async Task<Core.Models.BusinessCard> SetNewDefaultBusinesCard(DeleteBusinessCardCommand command,
+        private async Task<Core.Models.BusinessCard> SetNewDefaultBusinessCard(DeleteBusinessCardCommand command,
             IQueryable<Core.Models.BusinessCard> businessCards)
         {
             Core.Models.BusinessCard businessCardDefault;

@@ -187,7 +187,7 @@ namespace FendeVan.Core.Workflows.Graphs.Queries.HighChart
             return "{value:point.y:,.0f} " + r.CurrencySymbol;
         }
 
-        private static string GetThousandSepartor(CultureInfo culture)
+        private static string GetThousandSeparator(CultureInfo culture)
         {
             // The culture's currency group separator becomes the chart's thousands separator, e.g.
             // "." for many European cultures.
@@ -256,7 +256,7 @@ namespace FendeVan.Core.Workflows.Graphs.Queries.HighChart
         {
             return new HighChartOptions
             {
-                lang = new HighChartLang { thousandsSep = GetThousandSepartor(culture) }
+                lang = new HighChartLang { thousandsSep = GetThousandSeparator(culture) }
             };
         }
     }

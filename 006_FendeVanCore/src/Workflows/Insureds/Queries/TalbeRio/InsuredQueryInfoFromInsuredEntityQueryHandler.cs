@@ -109,7 +109,7 @@ namespace FendeVan.Core.Workflows.Insureds.Queries.TalbeRio
                 PermanentRatingPourc =  insuredEntity.PermTableRating,
                 InsuredType = insuredEntity.InsuredType,
                 UnderwritingRiskClass = insuredEntity.GetUnderwritingRiskClass(),
-                IsJuvenile = await IsJvenile(insuredEntity.PolicyId, age),
+                IsJuvenile = await IsJuvenile(insuredEntity.PolicyId, age),
                 PlanType = annuityEntity.PlanType,
                 AnnuityLivesType = annuityEntity.AnnuityLivesType
             };
@@ -138,7 +138,7 @@ namespace FendeVan.Core.Workflows.Insureds.Queries.TalbeRio
         /// An insured is juvenile when the age is at or below the product's limit for the policy's
         /// issue state; with a limit of 17, age 17 counts and 18 does not.
         /// </summary>
-        private async Task<bool> IsJvenile(int policyId, int age)
+        private async Task<bool> IsJuvenile(int policyId, int age)
         {
             var policyProductLimitator = _limitatorFactory.GetLimitator(_currentInformationService.GetPolicyProduct());
             // The policy is fetched once for each insured, even though insureds may share a
