@@ -85,9 +85,9 @@ namespace FendeVan.Core.Workflows.Illustration.Commands.Helpers
         // is persisted by a later SaveChanges on the same context.
         await _saveDocumentHelper.SaveXmlDocument(xmlDocumentInformation, dbContext);
       }
-      catch (Exception exeption)
+      catch (Exception exception)
       {
-        _log.Error("Error generating calc request", exeption);
+        _log.Error("Error generating calc request", exception);
         throw new HelperException(new Message(
           "CreateIllustrationCommand", MessageSeverity.Error,
           "ErrorGeneratingCalcRequest"));

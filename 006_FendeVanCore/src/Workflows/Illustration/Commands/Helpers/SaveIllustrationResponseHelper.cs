@@ -91,9 +91,9 @@ namespace FendeVan.Core.Workflows.Illustration.Commands.Helpers
           // CreateIllustrationRequestHelper added to the shared context.
           await dbContext.SaveChangesAsync(true);
         }
-        catch (Exception exeption)
+        catch (Exception exception)
         {
-          _log.Error("Error generating calc request", exeption);
+          _log.Error("Error generating calc request", exception);
           throw new HelperException(new Message(
             "SaveIllustrationCommand", MessageSeverity.Error,
             "ErrorGeneratingCalcResponse"));

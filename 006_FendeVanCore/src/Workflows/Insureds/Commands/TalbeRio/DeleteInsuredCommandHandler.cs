@@ -76,7 +76,7 @@ namespace FendeVan.Core.Workflows.Insureds.Commands.TalbeRio
             // navigation can no longer be relied on for the policy id and portfolio id used below.
             var policy = insuredToDelete.Policy;
 
-            var deleteInsuredCascadeCommander = new DeleteInsuredCascadeCommand
+            var deleteInsuredCascadeCommand = new DeleteInsuredCascadeCommand
             {
                 PolicyId = policy.PolicyId,
                 InsuredId = command.InsuredId,
@@ -86,7 +86,7 @@ namespace FendeVan.Core.Workflows.Insureds.Commands.TalbeRio
             // Dependent records are removed by the cascade command first, so the insured row is
             // not deleted while rows still reference it.
             var deleteInsuredCascadeResponse =
-                await _mediator.RequestAsync<CommandResponse>(deleteInsuredCascadeCommander);
+                await _mediator.RequestAsync<CommandResponse>(deleteInsuredCascadeCommand);
 
             // Only an erroring cascade response contributes its messages; any error in them stops
             // the handler before the insured is touched.
@@ -161,14 +161,14 @@ namespace FendeVan.Core.Workflows.Insureds.Commands.TalbeRio
 
             var policy = insuredToDelete.Policy;
 
-            var deleteInsuredCascadeCommander = new DeleteInsuredCascadeCommand
+            var deleteInsuredCascadeCommand = new DeleteInsuredCascadeCommand
             {
                 PolicyId = policy.PolicyId,
                 InsuredId = command.InsuredId,
                 ConnectionId = command.ConnectionId
             };
             var deleteInsuredCascadeResponse =
-                _mediator.RequestAsync(deleteInsuredCascadeCommander).Result;
+                _mediator.RequestAsync(deleteInsuredCascadeCommand).Result;
 
             if (deleteInsuredCascadeResponse.HasError())
             {

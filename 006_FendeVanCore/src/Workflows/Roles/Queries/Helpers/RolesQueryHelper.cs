@@ -23,8 +23,8 @@ namespace FendeVan.Core.Workflows.Roles.Queries.Helpers
         public RoleInformation GetById(int roleId)
         {
             _log.InfoFormat("GetById : {0}", roleId);
-            var roleInformationoList = _rolesCachingHelper.GetRolesInformation();
-            var roleInformation = roleInformationoList.FirstOrDefault(i => i.RoleId == roleId);
+            var rolesInformation = _rolesCachingHelper.GetRolesInformation();
+            var roleInformation = rolesInformation.FirstOrDefault(i => i.RoleId == roleId);
             // This fetches the list a second time just for logging. Outside desktop mode that is a
             // cache hit. In desktop mode it is another database load.
             LogReturnRolesInformations(_rolesCachingHelper.GetRolesInformation());
@@ -40,10 +40,10 @@ namespace FendeVan.Core.Workflows.Roles.Queries.Helpers
 
         public List<RoleInformation> GetAllByNames(ICollection<string> rolesNames)
         {
-            var roleInformationoList = _rolesCachingHelper.GetRolesInformation();
+            var rolesInformation = _rolesCachingHelper.GetRolesInformation();
             // Names are compared with the collection's own Contains. For a List or array that is
             // an exact, case-sensitive match. A null rolesNames throws here.
-            var roleInformationList = roleInformationoList.Where(r => rolesNames.Contains(r.Name)).ToList();
+            var roleInformationList = rolesInformation.Where(r => rolesNames.Contains(r.Name)).ToList();
             LogReturnRolesInformations(_rolesCachingHelper.GetRolesInformation());
             LogReturnRoleNames(rolesNames);
 
@@ -66,9 +66,9 @@ namespace FendeVan.Core.Workflows.Roles.Queries.Helpers
             return roleInformations;
         }
 
-        private void LogReturnRolesInformations(List<RoleInformation> roleInformationoList)
+        private void LogReturnRolesInformations(List<RoleInformation> rolesInformation)
         {
-            foreach (RoleInformation roleInformation in roleInformationoList)
+            foreach (RoleInformation roleInformation in rolesInformation)
             {
                 _log.InfoFormat("RoleInformation => RoleId : {0}, Name : {1}", roleInformation.RoleId, roleInformation.Name);
             }
