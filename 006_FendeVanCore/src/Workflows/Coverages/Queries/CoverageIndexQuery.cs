@@ -51,9 +51,9 @@ namespace FendeVan.Core.Workflows.Coverages.Queries
             // queries on it.
             var dbContext = _dbContextFactory.Get(SchemaName.Tenant);
 
-            var obj = _fendeVanKernel.Get<IIndexOfCoverageHelper>();
+            var indexOfCoverageHelper = _fendeVanKernel.Get<IIndexOfCoverageHelper>();
 
-			var indexOfCoverage = await obj.GetCoverageIndexAsync(query.CoverageId, dbContext);
+			var indexOfCoverage = await indexOfCoverageHelper.GetCoverageIndexAsync(query.CoverageId, dbContext);
 			return new CoverageIndexQueryResponse { Index = indexOfCoverage };
 		}
 
@@ -62,9 +62,9 @@ namespace FendeVan.Core.Workflows.Coverages.Queries
 		{
             var dbContext = _dbContextFactory.Get(SchemaName.Tenant);
 
-			var obj = _fendeVanKernel.Get<IIndexOfCoverageHelper>();
+			var indexOfCoverageHelper = _fendeVanKernel.Get<IIndexOfCoverageHelper>();
 
-            var indexOfCoverage = obj.GetCoverageIndex(query.CoverageId, dbContext);
+            var indexOfCoverage = indexOfCoverageHelper.GetCoverageIndex(query.CoverageId, dbContext);
 			return new CoverageIndexQueryResponse { Index = indexOfCoverage };
 		}
 	}

@@ -40,15 +40,15 @@ namespace FendeVan.Core.Workflows.Graphs.Commands
         {
             var dbContext = _dbContextFactory.Get(SchemaName.Default);
 
-            var f = await dbContext.GraphGraphOptions
+            var graphGraphOption = await dbContext.GraphGraphOptions
                 .FirstOrDefaultAsync(ggo => ggo.GraphGraphOptionId == command.EntityId);
 
             // An unknown id fails loudly with an exception instead of returning an empty response,
             // so callers must pass an existing option id.
-            if (f == null)
+            if (graphGraphOption == null)
                 throw new Exception(String.Format("Can't find GraphGraphOption with id {0}", command.EntityId));
 
-            f.Value = command.GraphGraphOptionInformation.Value;
+            graphGraphOption.Value = command.GraphGraphOptionInformation.Value;
 
 
             // The change is written only here; the entity was loaded from this same context, so

@@ -72,25 +72,25 @@ namespace FendeVan.Core.Workflows.V2.Coverages.Queries
 
             // The four lookups are started before any is awaited, so they can run at the same
             // time.
-            var task1 = _coverageInformationQueryHelper.GetAsync(new CoverageInformationQueryRequest
+            var coveragesTask = _coverageInformationQueryHelper.GetAsync(new CoverageInformationQueryRequest
             {
                 PolicyId = query.PolicyId,
                 CoverageProductCode = query.CoverageProductCode,
                 PopulateCoverageAmount = true
             });
 
-            var task2 = _insuredsQueryHelper.Get(new Workflows.Insureds.Queries.InsuredsQuery
+            var insuredsTask = _insuredsQueryHelper.Get(new Workflows.Insureds.Queries.InsuredsQuery
             {
                 PolicyId = query.PolicyId
             });
 
-            var task3 = _coverageProductHelper.GetAllAvailableCoverageProductsAsync<CoverageProductInfo>(new CoverageProductRequest
+            var coverageProductsTask = _coverageProductHelper.GetAllAvailableCoverageProductsAsync<CoverageProductInfo>(new CoverageProductRequest
             {
                 CoverageProductCode = query.CoverageProductCode,
                 PolicyProduct = policyProduct
             });
 
-            var task4 = indexOfCoverageHelper.GetCoveragesIndexAsync(query.PolicyId);
+            var coverageIndexesTask = indexOfCoverageHelper.GetCoveragesIndexAsync(query.PolicyId);
 
             await dbContext.Coverages.FilterByIsOwner()
                 .Where(x => x.CoverageType == CoverageType.Coverage && x.PolicyId == query.PolicyId)
@@ -103,26 +103,26 @@ namespace FendeVan.Core.Workflows.V2.Coverages.Queries
 
             // Every result below is read through .Result, which requires these tasks to have
             // completed first.
-            await Task.WhenAll(task1, task2, task3, task4 , task1);
+            await Task.WhenAll(coveragesTask, insuredsTask, coverageProductsTask, coverageIndexesTask , coveragesTask);
 
-            var totalCoverages = task1.Result.Count();
+            var totalCoverages = coveragesTask.Result.Count();
             // The flag is true if any coverage is not single-life, for example a joint coverage.
-            var caseHasJointCoverage = task1.Result.Any(x => x.CoverageLivesType != CoverageLivesType.Single);
+            var caseHasJointCoverage = coveragesTask.Result.Any(x => x.CoverageLivesType != CoverageLivesType.Single);
             // Products are de-duplicated by identifier, keeping the first of each. For example,
             // three entries with identifiers A, A, B become two products, A and B.
-            var availableProducts = task3.Result.GroupBy(grp => grp.CoverageProductIdentifier).Select(x => x.First()).ToList();
+            var availableProducts = coverageProductsTask.Result.GroupBy(grp => grp.CoverageProductIdentifier).Select(x => x.First()).ToList();
 
             // Every mapped coverage gets the same shared insured list, product list, total and
             // joint flag.
-            foreach (var coverage in task1.Result)
+            foreach (var coverage in coveragesTask.Result)
             {
                 var mappedResult = _coveragesMapper.MapToCoverageQueryInformation(coverage);
 
                 // Each coverage id is expected to have an entry in the index map.
-                var index = task4.Result[coverage.CoverageId];
+                var index = coverageIndexesTask.Result[coverage.CoverageId];
 
                 mappedResult.Index = index;
-                mappedResult.Insureds = task2.Result;
+                mappedResult.Insureds = insuredsTask.Result;
                 mappedResult.CoverageProducts = availableProducts;
                 mappedResult.TotalCoverages = totalCoverages;
                 mappedResult.CaseHasJointCoverage = caseHasJointCoverage;

@@ -29,15 +29,15 @@ namespace FendeVan.Core.Workflows.V2.CovOptions.Commands.Helpers
 
             // All three keys must match, so a link of another insured type for the same insured
             // and coverage is left in place.
-            var c = await dbContext.InsuredCoverages.FirstOrDefaultAsync(i =>
+            var insuredCoverage = await dbContext.InsuredCoverages.FirstOrDefaultAsync(i =>
                 i.InsuredId == insuredId && i.CoverageId == coverageId && i.InsuredType == insuredType);
 
             // A missing link returns false and nothing is saved, so callers can treat the delete
             // as having had no effect.
-            if (c == null) 
+            if (insuredCoverage == null) 
                 return false;
 
-            dbContext.InsuredCoverages.Remove(c);
+            dbContext.InsuredCoverages.Remove(insuredCoverage);
 
             // The removal is saved right away, so it is committed before the method returns true.
             await dbContext.SaveChangesAsync();
