@@ -77,7 +77,7 @@ namespace FendeVan.Core.Workflows.Annuities.Queries
                 // A null index becomes 0, giving Index 1. For example, an index of 2 is shown as
                 // 3.
                 var indexOfCoverage = annuity.IndexOfAnnuity() ?? 0;
-                var cmi = new AnnuityMiniInformation()
+                var annuityMiniInformation = new AnnuityMiniInformation()
                 {
                     AnnuityId = annuity.AnnuityId,
                     Index = indexOfCoverage + 1,
@@ -86,7 +86,7 @@ namespace FendeVan.Core.Workflows.Annuities.Queries
                     Clients = summaryAnnuityInsured,
                 };
 
-                summaryAnnuities.Add(cmi);
+                summaryAnnuities.Add(annuityMiniInformation);
             }
 
             return new AnnuitiesMiniQueryResponse()

@@ -154,17 +154,17 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
 
             List<UnderwritingClassProduct> newList = new List<UnderwritingClassProduct>();
 
-            var g = string.Empty;
+            var genderCode = string.Empty;
 
-            // Any gender other than "M" or "F" leaves g empty, so only rows whose tc is null or
+            // Any gender other than "M" or "F" leaves genderCode empty, so only rows whose tc is null or
             // empty are kept.
             switch (gender)
             {
                 case "M":
-                    g = "1";
+                    genderCode = "1";
                     break;
                 case "F":
-                    g = "2";
+                    genderCode = "2";
                     break;
             }
 
@@ -172,7 +172,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
             {
                 var genderAttr = uw.IssueGender.Attributes.tc;
 
-                if (genderAttr != null && !(genderAttr == g))
+                if (genderAttr != null && !(genderAttr == genderCode))
                 {
                     continue;
                 }
@@ -185,17 +185,17 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
 
         public static bool HasGender(this IQueryable<UnderwritingClassProduct> list, string gender)
         {
-            var g = string.Empty;
+            var genderCode = string.Empty;
 
-            // A null, blank or unknown gender leaves g empty, so this returns true only if some
+            // A null, blank or unknown gender leaves genderCode empty, so this returns true only if some
             // row has a null or empty tc.
             switch (gender)
             {
                 case "M":
-                    g = "1";
+                    genderCode = "1";
                     break;
                 case "F":
-                    g = "2";
+                    genderCode = "2";
                     break;
             }
 
@@ -203,7 +203,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
             {
                 var genderAttr = uw.IssueGender.Attributes.tc;
 
-                if (genderAttr != null && !(genderAttr == g))
+                if (genderAttr != null && !(genderAttr == genderCode))
                 {
                     continue;
                 }

@@ -175,16 +175,16 @@ namespace FendeVan.Core.Workflows.Graphs.Queries.HighChart
         {
             // RegionInfo takes the culture's LCID, so a neutral culture without a region can throw
             // here.
-            var r = new RegionInfo(culture.LCID);
+            var regionInfo = new RegionInfo(culture.LCID);
 
             // This test matches any culture name containing "en" anywhere, not just an "en"
             // prefix.
             if (culture.Name.ToLowerInvariant().Contains("en"))
             {
-                return r.CurrencySymbol + " {value:point.y:,.0f}";
+                return regionInfo.CurrencySymbol + " {value:point.y:,.0f}";
             }
 
-            return "{value:point.y:,.0f} " + r.CurrencySymbol;
+            return "{value:point.y:,.0f} " + regionInfo.CurrencySymbol;
         }
 
         private static string GetThousandSeparator(CultureInfo culture)
