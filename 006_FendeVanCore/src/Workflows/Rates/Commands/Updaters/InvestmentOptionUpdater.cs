@@ -12,11 +12,11 @@ using System.Threading.Tasks;
 namespace FendeVan.Core.Workflows.Rates.Commands.Updaters
 {
     [Bind("InvestmentOption")]
-    public class InvestementOptionUpdater : IRateFieldUpdater
+    public class InvestmentOptionUpdater : IRateFieldUpdater
     {
         private readonly IUpdaterValueHelper _updaterValueHelper;
 
-        public InvestementOptionUpdater(IUpdaterValueHelper updaterValueHelper)
+        public InvestmentOptionUpdater(IUpdaterValueHelper updaterValueHelper)
         {
             _updaterValueHelper = updaterValueHelper;
         }
