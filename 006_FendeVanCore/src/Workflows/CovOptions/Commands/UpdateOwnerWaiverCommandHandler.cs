@@ -154,8 +154,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Commands
         private async Task<Coverage> CreateOwnerWaiver(UpdateOwnerWaiverCommand command)
         {
             var dbContext = _dbContextFactory.Get(SchemaName.Dbo);
-            var policy = await dbContext.Policies.FirstOrDefaultAsync(p => p.PolicyId == command.PolicyId);
-            var policyEntity = policy;
+            var policyEntity = await dbContext.Policies.FirstOrDefaultAsync(p => p.PolicyId == command.PolicyId);
 
             if (policyEntity == null)
                 return null;

@@ -30,10 +30,9 @@ namespace FendeVan.Core.Workflows.Policies.Commands.Updaters
 
         public async Task<PolicyUpdaterInformation> Update(UpdatePolicyCommand command, Policy policyToUpdate, IFendeVanDbContext dbContext, PolicyUpdaterInformation policyUpdaterInformation)
         {
-            var PremiumOffset = policyToUpdate.Transactions.FirstOrDefault(txn => txn.TransactionType == TransactionType.PremiumOffset);
-            var baseInfo = policyUpdaterInformation;
+            var premiumOffset = policyToUpdate.Transactions.FirstOrDefault(txn => txn.TransactionType == TransactionType.PremiumOffset);
 
-            if (PremiumOffset == null)
+            if (premiumOffset == null)
             {
                 return policyUpdaterInformation;
             }
@@ -43,7 +42,7 @@ namespace FendeVan.Core.Workflows.Policies.Commands.Updaters
             // client.
             if (nullableInt.HasValue)
             {
-                PremiumOffset.StartYear = nullableInt;
+                premiumOffset.StartYear = nullableInt;
                 return policyUpdaterInformation;
             }
 
@@ -56,17 +55,17 @@ namespace FendeVan.Core.Workflows.Policies.Commands.Updaters
             // A blank or unparsable value resets the start year to the product default, and the
             // client is told the value it now holds.
             var config = _currentInformationService.GetPolicyProductConfiguration();
-            PremiumOffset.StartYear = config.DefaultValuesConfiguration.PremiumOffsetConfiguration.PremiumOffsetYear;
+            premiumOffset.StartYear = config.DefaultValuesConfiguration.PremiumOffsetConfiguration.PremiumOffsetYear;
 
             var resetFieldValue = new ResetFieldValueHubInformation
             {
                 EntityId = offsetCoverageId,
                 FieldId = command.FieldId,
                 FieldName = command.FieldName,
-                FieldValue = PremiumOffset.StartYear
+                FieldValue = premiumOffset.StartYear
             };
 
-            baseInfo.HubInformationList.Add(resetFieldValue);
+            policyUpdaterInformation.HubInformationList.Add(resetFieldValue);
 
             return policyUpdaterInformation;
         }

@@ -33,13 +33,12 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands.Helpers
             var dbContext = _dbContextFactory.Get(SchemaName.Case);
 
             var portfolioEntity = await dbContext.Portfolios.FirstOrDefaultAsync(i => i.PortfolioId == portfolioId);
-            var caseEntity = portfolioEntity;
-            if (caseEntity == null)
+            if (portfolioEntity == null)
             {
                 throw new Exception("Error Reading Case");
             }
 
-            var agentEntity = await dbContext.Agents.FirstOrDefaultAsync(a => a.AgentId == caseEntity.AgentId);
+            var agentEntity = await dbContext.Agents.FirstOrDefaultAsync(a => a.AgentId == portfolioEntity.AgentId);
             if (agentEntity is null)
             {
                 throw new Exception("Error Reading Agent");
@@ -48,14 +47,14 @@ namespace FendeVan.Core.Workflows.Portfolios.Commands.Helpers
             // A failed check does not throw; the caller gets a normal result with no change made.
             if (agentEntity.Code == connectedAgent || isHomeOffice)
             {
-                caseEntity.AgentId = agentId;
+                portfolioEntity.AgentId = agentId;
             }
 
             await dbContext.SaveChangesAsync();
 
             return new AssignPortfolioInformation()
             {
-                PortfolioId = caseEntity.PortfolioId,
+                PortfolioId = portfolioEntity.PortfolioId,
                 AgentId = agentEntity.AgentId,
                 AgentFirstName = agentEntity.FirstName,
                 AgentLastName = agentEntity.LastName
