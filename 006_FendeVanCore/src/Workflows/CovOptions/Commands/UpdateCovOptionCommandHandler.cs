@@ -246,8 +246,8 @@ namespace FendeVan.Core.Workflows.CovOptions.Commands
         {
             notificationRuleSet.Add("OwnerWaiver_BirthDate");
             insuredEntity.Participant.HasDateOfBirth = true;
-            var BirthDate = command.Insured.GetType().GetProperty(command.ModelFieldName).GetValue(command.Insured, null);
-            insuredEntity.Participant.DateOfBirth = (System.DateTime?)BirthDate;
+            var birthDate = command.Insured.GetType().GetProperty(command.ModelFieldName).GetValue(command.Insured, null);
+            insuredEntity.Participant.DateOfBirth = (System.DateTime?)birthDate;
             var calculatedAge = insuredEntity.CalculatedAge(currentInformationService.GetAgeCalculationMethod());
             insuredEntity.Participant.Age = calculatedAge;
         }

@@ -74,7 +74,7 @@ namespace FendeVan.Core.Workflows.Coverages.Queries
 
             // Every coverage gets the same insureds list instance, so changing it through one
             // coverage changes it for all.
-            var InsuredInformationList =
+            var insuredInformationList =
                 await _insuredsQueryHelper.Get(new InsuredsQuery() { PolicyId = query.PolicyId });
             // Products are taken for the Base code whatever CoverageProductCode the query carries.
             // Duplicates by identifier collapse to the first, as in the single-coverage query.
@@ -98,7 +98,7 @@ namespace FendeVan.Core.Workflows.Coverages.Queries
                 // this lookup fails.
                 var indexOfCoverage = indexOfCoverages[coverageInformation.CoverageId];
                 coverage.Index = indexOfCoverage;
-                coverage.Insureds = InsuredInformationList;
+                coverage.Insureds = insuredInformationList;
                 coverage.CoverageProducts = coverageProductsList;
                 coverage.TotalCoverages = totalCoveragesCount;
                 coverage.CaseHasJointCoverage = hasJointCoverage;

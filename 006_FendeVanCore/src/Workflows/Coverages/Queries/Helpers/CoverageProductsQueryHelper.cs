@@ -101,7 +101,7 @@ namespace FendeVan.Core.Workflows.Coverages.Queries.Helpers
             {
                 // Amount limits come from the range helper per coverage and may be null, since the
                 // Min and Max properties are nullable.
-                var CoverageAmountRangeInformation = coverageAmountRangeHelper.GetCoverageRange(coverage);
+                var coverageAmountRangeInformation = coverageAmountRangeHelper.GetCoverageRange(coverage);
                 
                 coverageQueryHelpers.Add(new CoverageQueryHelper
                 {
@@ -117,8 +117,8 @@ namespace FendeVan.Core.Workflows.Coverages.Queries.Helpers
                     CoverageDuration = coverage.CoverageDuration,
                     PremiumOptionDuration = coverage.PremiumOptionDuration,
                     PremiumOptionToAge = coverage.PremiumOptionToAge,
-                    MinCoverageAmount = CoverageAmountRangeInformation.MinAmount,
-                    MaxCoverageAmount = CoverageAmountRangeInformation.MaxAmount,
+                    MinCoverageAmount = coverageAmountRangeInformation.MinAmount,
+                    MaxCoverageAmount = coverageAmountRangeInformation.MaxAmount,
                     CostOfInsuranceType = coverage.CostOfInsuranceType,
                     CostOfInsuranceTypes = _costOfInsuranceManager.RetrieveAvailableCostOfInsuranceTypes(coverage, CoverageProductCode.Base),
                     ApplicableCaseTransactionSubTypes = _transactionProductManager.RetrieveApplicableCaseTransactionSubTypes(coverage),

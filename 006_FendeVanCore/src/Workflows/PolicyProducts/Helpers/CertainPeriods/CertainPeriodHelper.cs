@@ -69,14 +69,14 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.CertainPeriods
 				return new List<int>();
 			}
 			var policyProduct = inputPolicyProduct ?? _currentInformationService.GetPolicyProduct();
-			var IncomePayoutProductOptions = _incomePayoutProductOptionHelper.RetrieveApplicableIncomePayoutProductOptionsForAnnuity(annuityEntity, policyProduct);
-			if (!IncomePayoutProductOptions.Any())
+			var incomePayoutProductOptions = _incomePayoutProductOptionHelper.RetrieveApplicableIncomePayoutProductOptionsForAnnuity(annuityEntity, policyProduct);
+			if (!incomePayoutProductOptions.Any())
 			{
 				return new List<int>();
 			}
 			// Only the first applicable option's periods are returned; periods offered by any
 			// later options are ignored, and duplicates are not removed.
-			return IncomePayoutProductOptions.First().PeriodCertainCCList.Select(x => x.PeriodCertainPeriods).ToList();
+			return incomePayoutProductOptions.First().PeriodCertainCCList.Select(x => x.PeriodCertainPeriods).ToList();
 		}
 	}
 }

@@ -61,7 +61,7 @@ namespace FendeVan.Core.Workflows.Validation.Commands.TalbeRio
                 return commandResponse;
             }
 
-            var PortfolioValidators = validatorFactory.GetValidators<Portfolio>();
+            var portfolioValidators = validatorFactory.GetValidators<Portfolio>();
             var policyValidators = validatorFactory.GetValidators<Policy>();
             var insuredValidators = validatorFactory.GetValidators<Insured>();
             // Annuity validators are requested under the "Annuity" key, unlike the other entity
@@ -73,7 +73,7 @@ namespace FendeVan.Core.Workflows.Validation.Commands.TalbeRio
             var caseRulesetValidatorSelector = new FluentValidation.Internal.RulesetValidatorSelector(validationRulesProvider.GetPortfolioValidationRules());
             // The portfolio is validated once, from the first policy, before the per-policy loop;
             // the list returned here collects every later task.
-            var validatorsList = policyEntities.First().Portfolio.ValidateEntityAsync(PortfolioValidators, caseRulesetValidatorSelector);
+            var validatorsList = policyEntities.First().Portfolio.ValidateEntityAsync(portfolioValidators, caseRulesetValidatorSelector);
 
             // The query filters on one PolicyId, so the loop normally runs for a single policy.
             foreach (var policyEntity in policyEntities)
