@@ -42,11 +42,11 @@ namespace FendeVan.Core.Workflows.Illustration.Queries
 
 			// The document must belong to the same policy. A matching key on another policy is not
 			// returned.
-			var requestBdd = await dbContext.XmlDocumentDefs
-				.Where(bdd => bdd.PolicyId == policy.PolicyId && bdd.DocumentKey == query.XmlDocumentKey)
+			var requestXmlDocumentDef = await dbContext.XmlDocumentDefs
+				.Where(xdd => xdd.PolicyId == policy.PolicyId && xdd.DocumentKey == query.XmlDocumentKey)
 				.FirstOrDefaultAsync();
 
-			if (requestBdd == null)
+			if (requestXmlDocumentDef == null)
 			{
 				response.Messages.Add(new Message("IllustrationXmlRequestQuery", MessageSeverity.Error, "ErrorNoIllustrationRequestFound"));
 				return response;
@@ -54,7 +54,7 @@ namespace FendeVan.Core.Workflows.Illustration.Queries
 
 			// XmlDocumentData is reached through navigation and is not included in the query, so
 			// it must be loaded lazily or be present already.
-			response.CalcRequest = requestBdd.XmlDocumentData.DocumentXml;
+			response.CalcRequest = requestXmlDocumentDef.XmlDocumentData.DocumentXml;
 
 			return response;
 		}
