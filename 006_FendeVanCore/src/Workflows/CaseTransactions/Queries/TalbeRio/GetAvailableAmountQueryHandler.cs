@@ -117,9 +117,9 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio
                 case CaseTransactionType.Transfer:
                     return GetCalcResponseVariableForTransfer(subType, destinationClass, caseTransactionMode);
                 case CaseTransactionType.OneTimeWithdrawal:
-                    return GetCalcResponseVariableForOneTimeWidthdrawal(sourceClass);
+                    return GetCalcResponseVariableForOneTimeWithdrawal(sourceClass);
                 case CaseTransactionType.RecurringWithdrawal:
-                    return GetCalcResponseVariableForRecurringWidthdrawal(sourceClass);
+                    return GetCalcResponseVariableForRecurringWithdrawal(sourceClass);
             }
             return string.Empty;
         }
@@ -198,7 +198,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio
         /// One-time withdrawals accept income, investment or estate as source; InvestmentThenEstate
         /// is not mapped here.
         /// </summary>
-        private static string GetCalcResponseVariableForOneTimeWidthdrawal(CaseTransactionClass? caseTransactionClass)
+        private static string GetCalcResponseVariableForOneTimeWithdrawal(CaseTransactionClass? caseTransactionClass)
         {
             switch (caseTransactionClass)
             {
@@ -216,7 +216,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Queries.TalbeRio
         /// Recurring withdrawals accept investment, estate or InvestmentThenEstate; the income
         /// class is not mapped here.
         /// </summary>
-        private static string GetCalcResponseVariableForRecurringWidthdrawal(CaseTransactionClass? caseTransactionClass)
+        private static string GetCalcResponseVariableForRecurringWithdrawal(CaseTransactionClass? caseTransactionClass)
         {
             switch (caseTransactionClass)
             {
