@@ -122,7 +122,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers
                 HubInformationList = hubInformations,
                 ForceRecalc = forceUpdate,
                 ForceValidation = true,
-                RecalcLevel = forceUpdate ? IllustrationLevel.Scenario1FirstYearOnly : (string)null
+                RecalcLevel = forceUpdate ? IllustrationLevel.Scenario1FirstYearOnly : null
             });
 
             return new UpdateOptionalBenefitCommandResponse { EntityAction = EntityAction.Update };
@@ -242,7 +242,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers
                 HubInformationList = hubInformations,
                 ForceRecalc = forceUpdate,
                 ForceValidation = true,
-                RecalcLevel = forceUpdate ? IllustrationLevel.Scenario1FirstYearOnly : (string)null
+                RecalcLevel = forceUpdate ? IllustrationLevel.Scenario1FirstYearOnly : null
             });
 
             return new UpdateOptionalBenefitCommandResponse
@@ -312,7 +312,7 @@ namespace FendeVan.Core.Workflows.CovOptions.Helpers
                 HubInformationList = hubInformations,
                 ForceRecalc = forceUpdate,
                 ForceValidation = true,
-                RecalcLevel = forceUpdate ? IllustrationLevel.Scenario1FirstYearOnly : (string)null
+                RecalcLevel = forceUpdate ? IllustrationLevel.Scenario1FirstYearOnly : null
             });
 
             return new UpdateOptionalBenefitCommandResponse
