@@ -6,7 +6,7 @@ using FendeVan.Clients.Quanedor.Web.Assembleurs.Interface;
 
 namespace FendeVan.Clients.Quanedor.Web.Assembleurs
 {
-    public class SaisirCriteresExternesModel : ISaisirCristeresExternesModel
+    public class SaisirCriteresExternesModel : ISaisirCriteresExternesModel
     {
         /// <summary>
         /// The image paths embed the language code directly. For example, "fr" gives

@@ -76,7 +76,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         private readonly Common.Logging.ILog _log = Common.Logging.LogManager.GetLogger<IllustrationController>();
 
         private readonly ISaisirLangueModel _assembleurSaisirLangueModel;
-        private readonly ISaisirCristeresExternesModel _assembleurSaisirCristeresExternesModel;
+        private readonly ISaisirCriteresExternesModel _assembleurSaisirCriteresExternesModel;
         
         private readonly ICreerFichierZIP _serviceCreerFichierZIP;
         private readonly IIllustration _serviceIllustration;
@@ -108,7 +108,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                                       ISommaireHelper sommaireHelper,
                                       IAppelREST appelRest,
                                       ITokenGen tokenGen,
-                                      ISaisirCristeresExternesModel assembleurSaisirCristeresExternesModel
+                                      ISaisirCriteresExternesModel assembleurSaisirCriteresExternesModel
                                       ) : base(mediator, currentInformationService, serviceProtection, serviceCotationSpecialePolice, assembleurRequete, null, serviceProduitPolice, serviceProduitProtection, serviceConfigurationProduit, sommaireHelper)
         {
             _outilsEstObsolete = outilsEstObsolete;
@@ -121,7 +121,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             _businessWorkflowComparerSommaire = businessWorkflowComparerSommaire;
             _appelRest = appelRest;
             _tokenGen = tokenGen;
-            _assembleurSaisirCristeresExternesModel = assembleurSaisirCristeresExternesModel;
+            _assembleurSaisirCriteresExternesModel = assembleurSaisirCriteresExternesModel;
         }
 
         [HttpGet]
@@ -397,7 +397,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
 
             int policyId = _currentInformationService.GetPolicyId().Value;
 
-           var model = _assembleurSaisirCristeresExternesModel.Assembler(policyId, lang);
+           var model = _assembleurSaisirCriteresExternesModel.Assembler(policyId, lang);
 
             _log.Debug("SaisirCriteresAcceptationsExternes - Fin");
             return PartialView("_saisirCriteresExternes", model);

@@ -77,7 +77,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Ninject
             Bind<BusinessWorkflow.Interface.IConcept>().To<BusinessWorkflow.Concepts>().InSingletonScope();
             Bind<ITableauResultat>().To<TableauResultat>().InSingletonScope();
             Bind<IAssembleurTableauResultat>().To<AssembleurTableauResultat>().InSingletonScope();
-            Bind<ISaisirCristeresExternesModel>().To<SaisirCriteresExternesModel>().InSingletonScope();
+            Bind<ISaisirCriteresExternesModel>().To<SaisirCriteresExternesModel>().InSingletonScope();
             Bind<IAjouterGarantieBC>().To<AjouterGarantieBC>().InSingletonScope();
             Bind<ISupprimerGarantieBC>().To<SupprimerGarantieBC>().InSingletonScope();
             Bind<IModifierGarantieBC>().To<ModifierGarantieBC>().InSingletonScope();

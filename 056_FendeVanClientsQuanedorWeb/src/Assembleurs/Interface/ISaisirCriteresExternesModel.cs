@@ -6,7 +6,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs.Interface
     /// The interface name differs from the file name and the returned model. Keep this exact
     /// spelling wherever it is referenced.
     /// </summary>
-    public interface ISaisirCristeresExternesModel
+    public interface ISaisirCriteresExternesModel
     {
         /// <summary>
         /// Assemble le SaisirCriteresExternesModel
