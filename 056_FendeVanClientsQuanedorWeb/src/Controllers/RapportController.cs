@@ -48,7 +48,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
     {
         private readonly IIllustration _serviceIllustration;
         private readonly IRapport _bwRapport;
-        private readonly IRapportViewModel _assembleurRappport;
+        private readonly IRapportViewModel _assembleurRapport;
 
         private readonly IOutilsEstObsolete _outilsEstObsolete;
 
@@ -81,7 +81,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                   serviceProduitProtection, serviceConfigurationProduit, sommaireHelper)
         {
             _serviceIllustration = serviceIllustration;
-            _assembleurRappport = assembleurRapport;
+            _assembleurRapport = assembleurRapport;
             _bwRapport = bwRapport;
             _outilsEstObsolete = outilsEstObsolete;
             _businessWorkflowProjectionPersonnalisee = businessWorkflowProjectionPersonnalisee;
@@ -350,7 +350,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
 
             var retourServiceObtenirRapports = await _serviceIllustration.ObtenirRapport(new ObtenirRapportRequete { PoliceId = policyId, CodeAgent = _currentInformationService.GetCurrentAgentSync().AgentId });
 
-            return _assembleurRappport.AssemblerRapport(retourServiceObtenirRapports.Donnees, plateforme, ((int)codeProduit.Donnees.First().CategorieId).ToString());
+            return _assembleurRapport.AssemblerRapport(retourServiceObtenirRapports.Donnees, plateforme, ((int)codeProduit.Donnees.First().CategorieId).ToString());
         }
     }
 }
