@@ -171,8 +171,8 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                     _log.Info($"Repertoire pas trouvé: {xmlTemplatesFolderRoot}");
                 }
 
-                var xmb2Files = Directory.GetFiles(xmlTemplatesFolderRoot, "*.xml", SearchOption.AllDirectories);
-                foreach (var xml in xmb2Files)
+                var xmlFiles = Directory.GetFiles(xmlTemplatesFolderRoot, "*.xml", SearchOption.AllDirectories);
+                foreach (var xml in xmlFiles)
                 {
                     var xmlDoc = new XmlDocument();
                     xmlDoc.Load(xml);
@@ -399,8 +399,8 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                 PolicyId = policyId.Value
             });
 
-            ICommissionIllustrationServer commmissionIllustrationServer = _kernel.Get<ICommissionIllustrationServer>();
-            var illustrationResponse = commmissionIllustrationServer.CalculerCommissions(createIllustrationRequestCommandResponse.Data.RequestDocument);
+            ICommissionIllustrationServer commissionIllustrationServer = _kernel.Get<ICommissionIllustrationServer>();
+            var illustrationResponse = commissionIllustrationServer.CalculerCommissions(createIllustrationRequestCommandResponse.Data.RequestDocument);
             if (!illustrationResponse.IsProcessSuccessful)
             {
                 return Content(illustrationResponse.ProcessException.ToString(), "text /plain");
