@@ -858,16 +858,15 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
             {
                 var produit = _serviceProduitPolice.ObtenirProduit(plateforme, categorieId).Donnees;
                 var soinsSante = (IPASoinsSante)produit.OLifEExtension.IPASoinsSante;
-                var ageMini = estCotationSpeciale ? soinsSante.IPAMaxAgeEnfantCotation : soinsSante.IPAMaxAgeEnfant;
+                var ageMaximum = estCotationSpeciale ? soinsSante.IPAMaxAgeEnfantCotation : soinsSante.IPAMaxAgeEnfant;
                 // For platform 1037400005, the maximum child age comes from the health care
                 // settings, using the quote-specific value for special quotes. int.MinValue means
                 // no limit is configured, and all other platforms always return it.
-                return ageMini ?? int.MinValue;
+                return ageMaximum ?? int.MinValue;
             }
             else
             {
-                var ageMini = int.MinValue;
-                return ageMini;
+                return int.MinValue;
             }
         }
 
