@@ -122,8 +122,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
 
             // The view model is built from the coverage id returned by the creation call, so it
             // reflects what the service stored rather than the request.
-            var retour = await ObtenirViewModelPrestation(reponse.Donnees.CoverageId);
-            return retour;
+            return await ObtenirViewModelPrestation(reponse.Donnees.CoverageId);
         }
 
         public async Task<List<ProtectionViewModel>> CreerProtectionSoinsSante(int policeId, string connectionId)

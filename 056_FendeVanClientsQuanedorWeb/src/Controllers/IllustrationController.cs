@@ -677,8 +677,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                 portfolioId = reponse.Donnees;
             }
 
-            var actionOuvrir = await this.Ouvrir(portfolioId);
-            return actionOuvrir;
+            return await this.Ouvrir(portfolioId);
         }
 
 
