@@ -230,7 +230,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                 Url.RequestContext.RouteData.Values.Remove("policyId");
             }
 
-            return Json(new r<bool>(true), JsonRequestBehavior.AllowGet);
+            return Json(new ReponseJson<bool>(true), JsonRequestBehavior.AllowGet);
         }
 
         [HttpGet]
@@ -291,7 +291,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                 Url.RequestContext.RouteData.Values.Remove("policyId");
             }
 
-            return Json(new r<bool>(true), JsonRequestBehavior.AllowGet);
+            return Json(new ReponseJson<bool>(true), JsonRequestBehavior.AllowGet);
         }
 
         private Dictionary<string, string> ObtenirListeProduitsDisponibleRecherche()

@@ -1,17 +1,17 @@
 namespace FendeVan.Clients.Quanedor.Web.Models
 {
     /// <summary>
-    /// Enveloppe JSON de la réponse d'une action (ex. : new r&lt;bool&gt;(true) pour un succès)
+    /// Enveloppe JSON de la réponse d'une action (ex. : new ReponseJson&lt;bool&gt;(true) pour un succès)
     /// </summary>
     /// <typeparam name="T">Type de la donnée retournée</typeparam>
-    public class r<T>
+    public class ReponseJson<T>
     {
         /// <summary>
         /// Enveloppe la donnée retournée
         /// </summary>
-        public r(T d)
+        public ReponseJson(T donnee)
         {
-            this.d = d;
+            this.d = donnee;
         }
 
         /// <summary>
