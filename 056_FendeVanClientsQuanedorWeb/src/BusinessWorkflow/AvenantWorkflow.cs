@@ -62,12 +62,12 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
                         // CocherAvenant push so that both boxes end up ticked.
                         if (fieldChangeModel.CreerAvenantMedicament)
                         {
-                            var reponse2 = await _serviceAvenant.CreerAvenant(new CreerAvenantRequete()
+                            var reponseAvenantMedicament = await _serviceAvenant.CreerAvenant(new CreerAvenantRequete()
                             {
                                 PolicyId = fieldChangeModel.PolicyId,
                                 ProductCode = int.Parse(CoverageProductCode.PharmacieDecouvertCollectifQuanedor.ToString("D")),
                             });
-                            _hub.Clients.Client(connectionId: null).CocherAvenant(CoverageProductCode.PharmacieDecouvertCollectifQuanedor.ToString("D"), reponse2.Donnees.Valeur, reponse2.Donnees.CoverageIds.First());
+                            _hub.Clients.Client(connectionId: null).CocherAvenant(CoverageProductCode.PharmacieDecouvertCollectifQuanedor.ToString("D"), reponseAvenantMedicament.Donnees.Valeur, reponseAvenantMedicament.Donnees.CoverageIds.First());
                         }
                     }
                 }

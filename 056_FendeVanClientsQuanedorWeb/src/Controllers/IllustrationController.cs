@@ -584,14 +584,14 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                 Response.SetCookie(cookie);
             }
             cookie.Value = "false";
-            HttpCookie cookie2 = Response.Cookies["AiguilleurPropo"];
-            if (cookie2 == null)
+            HttpCookie cookieAiguilleurPropo = Response.Cookies["AiguilleurPropo"];
+            if (cookieAiguilleurPropo == null)
             {
-                cookie2 = new HttpCookie("AiguilleurPropo");
-                cookie2.Path = "/";
-                Response.SetCookie(cookie2);
+                cookieAiguilleurPropo = new HttpCookie("AiguilleurPropo");
+                cookieAiguilleurPropo.Path = "/";
+                Response.SetCookie(cookieAiguilleurPropo);
             }
-            cookie2.Value = "";
+            cookieAiguilleurPropo.Value = "";
         }
 
         private void SignalerGenerationSauvegardeTermine()

@@ -421,12 +421,12 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
                 return Json(json, JsonRequestBehavior.AllowGet);
             }
 
-            var protection2 = await _businessWorkflowProtection.CreerProtection(policyId, connectionId);
+            var nouvelleProtection = await _businessWorkflowProtection.CreerProtection(policyId, connectionId);
             {
                 var json = new
                 {
                     success = true,
-                    html = RenderPartialViewToString("~/Views/Produit/Protection.cshtml", protection2),
+                    html = RenderPartialViewToString("~/Views/Produit/Protection.cshtml", nouvelleProtection),
                     callbacks = Notifications.Obtenir()
                 };
                 return Json(json, JsonRequestBehavior.AllowGet);
