@@ -9,7 +9,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
     /// </summary>
     public interface IProtection
     {
-        Task<ProtectionViewModel> ObtentirViewModel(int protectionId);
+        Task<ProtectionViewModel> ObtenirViewModel(int protectionId);
         /// <summary>
         /// Health care can create several protections at once, hence the list.
         /// </summary>

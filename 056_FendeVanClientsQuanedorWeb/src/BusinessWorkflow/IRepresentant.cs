@@ -8,6 +8,6 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
     /// </summary>
     public interface IRepresentant
     {
-        Task<RepresentantViewModel> ObtentirViewModel();
+        Task<RepresentantViewModel> ObtenirViewModel();
     }
 }

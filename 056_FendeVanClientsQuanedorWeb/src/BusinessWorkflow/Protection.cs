@@ -84,7 +84,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
         }
 
 
-        public async Task<ProtectionViewModel> ObtentirViewModel(int protectionId)
+        public async Task<ProtectionViewModel> ObtenirViewModel(int protectionId)
         {
             var protection = await businessWorkflowProtection.ObtenirProtection(protectionId);
             // The policy id comes from the current session information, not from the coverage. The
@@ -134,7 +134,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
             var protection = await businessWorkflowProtection.CreerProtection(
                                            assembleurCreerProtectionRequete.AssemblerCreerProtectionRequete(
                                                policeId, connectionId, string.Empty, string.Empty, true));
-            retour.Add(await ObtentirViewModel(protection.Donnees.CoverageId));
+            retour.Add(await ObtenirViewModel(protection.Donnees.CoverageId));
 
             // The add-coverage button is updated only after the coverage exists and its view model
             // has been built.
@@ -148,7 +148,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
             var protection = await businessWorkflowProtection.CreerProtection(
                 assembleurCreerProtectionRequete.AssemblerCreerProtectionRequete(
                     policeId, connectionId, string.Empty, string.Empty, true));
-            return await ObtentirViewModel(protection.Donnees.CoverageId);
+            return await ObtenirViewModel(protection.Donnees.CoverageId);
         }
 
         public async Task ModifierProtection(FieldChangeInputModel fieldChangeModel)

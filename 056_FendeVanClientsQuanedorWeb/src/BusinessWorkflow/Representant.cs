@@ -38,7 +38,7 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
             this.contexteUtilisateur = contexteUtilisateur;
         }
 
-        public async Task<Models.RepresentantViewModel> ObtentirViewModel()
+        public async Task<Models.RepresentantViewModel> ObtenirViewModel()
         {
             var agentInformation = currentInformationService.GetCurrentAgentSync();
             // The card is looked up by the AgentId of the current agent, so the result always

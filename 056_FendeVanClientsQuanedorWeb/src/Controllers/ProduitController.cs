@@ -384,7 +384,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
 
                 if (police.CompteurProtections == 0)
                 {
-                    protection = await _businessWorkflowProtection.ObtentirViewModel(prestation.ProtectionId);
+                    protection = await _businessWorkflowProtection.ObtenirViewModel(prestation.ProtectionId);
                     renseignementsProfessionnels = _produitBusinessWorkflowWeb.ObtenirRenseignementsProfessionnels(policyId, police.Plateforme, FendeVan.Clients.Quanedor.Core.Infrastructure.Helpers.LocalizationHelper.GetTwoLetterLanguageFromCulture());
                     avenants = await _produitBusinessWorkflowWeb.ObtenirAvenants(policyId, prestation.ProtectionId, police.Plateforme);
                     ViewBag.Famille = protection.FamilleSelectionnee;

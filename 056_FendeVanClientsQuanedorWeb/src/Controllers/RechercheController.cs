@@ -264,7 +264,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
 
             await InitialiserContexte(policyId, UIEnums.OngletNavigation.NonDefini);
 
-            var repModel = await _businessWorkflowRepresentant.ObtentirViewModel();
+            var repModel = await _businessWorkflowRepresentant.ObtenirViewModel();
 
             var requete = _assembleurRequete.AssemblerRechercheUtilisateurRequete(langue, nomRecherche, prenomRecherche, repModel.CodeReseau);
 

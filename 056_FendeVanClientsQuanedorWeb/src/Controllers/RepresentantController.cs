@@ -72,7 +72,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [Route]
         public async Task<ActionResult> Afficher()
         {
-            RepresentantViewModel representantViewModel = await _businessWorkflowRepresentant.ObtentirViewModel();
+            RepresentantViewModel representantViewModel = await _businessWorkflowRepresentant.ObtenirViewModel();
 
             return View("_RepresentantPartial", representantViewModel);
         }
@@ -126,7 +126,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             // Reloaded after the save so the partial reflects what the service now holds, not the
             // posted model (nor the posted values the model state keeps, which the fields would show:
             // a new card's id 0 would add a second card at the next save).
-            RepresentantViewModel representantViewModel = await _businessWorkflowRepresentant.ObtentirViewModel();
+            RepresentantViewModel representantViewModel = await _businessWorkflowRepresentant.ObtenirViewModel();
             ModelState.Clear();
 
             return View("_RepresentantPartial", representantViewModel);

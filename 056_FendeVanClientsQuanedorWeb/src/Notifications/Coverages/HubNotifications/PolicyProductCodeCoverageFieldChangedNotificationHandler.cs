@@ -83,7 +83,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.HubNotifications
             var participation = _bwParticipation.ObtenirParticipation(new ObtenirParticipationRequete { IdPolice = protection.PolicyId}).Donnees;
 
             //Obtenir le ViewModel courant
-            var viewModel = await businessWorkflowProtection.ObtentirViewModel(protection.CoverageId);
+            var viewModel = await businessWorkflowProtection.ObtenirViewModel(protection.CoverageId);
             ViewDataDictionary viewData = new ViewDataDictionary
             {
                 { "NbProtection", serviceProtection.ObtenirNombreProtectionsSurPolice(protection.PolicyId).Donnees },
