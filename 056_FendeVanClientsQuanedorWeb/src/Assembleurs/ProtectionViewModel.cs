@@ -258,7 +258,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
                 ListeFamilles = _serviceConfigurationProduit.ObtenirFamilles(_currentInformationService.GetProductCode()).Donnees.ToDictionary(d => d, d => Labels.ResourceManager.GetString("famille." + d)),
                 ListeProduits = ObtenirListeProduits(nombreAssureSurPolice, protection.CategorieId, estCotationSpeciale, plateforme),
                 ListeProtections = ObtenirListeTypesProduit(nombreAssureSurPolice, protection.CodeProtection, estCotationSpeciale),
-                ListeSituationsFamiliales = plateforme == "1037400005" ? ObtenirListeSituationFamilliales(protection.CategorieId, plateforme) : null,
+                ListeSituationsFamiliales = plateforme == "1037400005" ? ObtenirListeSituationsFamiliales(protection.CategorieId, plateforme) : null,
                 SituationFamiliale = plateforme == "1037400005" ? situationFamiliale.ToString() : null,
                 AgeMaximumEnfant = ObtenirAgeMaximumEnfant(protection.CategorieId, plateforme, estCotationSpeciale),
                 Province = ((ProvinceAbrg)codeProvince).ToString(),
@@ -747,17 +747,17 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
             return false;
         }
 
-        private void AjouterEquivalenceCotation(IObtenirAgeEquivalentReponse reponseServcice, Models.ProtectionViewModel model)
+        private void AjouterEquivalenceCotation(IObtenirAgeEquivalentReponse reponseService, Models.ProtectionViewModel model)
         {
             // All three equivalents are filled only when the response is eligible for the
             // calculation. A missing age or sex becomes an empty string, and a null or false
             // status becomes P.
-            if (reponseServcice.EstAdmissibleCalcEqui)
+            if (reponseService.EstAdmissibleCalcEqui)
             {
-                model.AgeEquivalent = reponseServcice.EstAdmissibleCalcEqui && reponseServcice.AgeEquivalent != null ? reponseServcice.AgeEquivalent.Value.ToString() : string.Empty;
-                model.SexeEquivalent = reponseServcice.EstAdmissibleCalcEqui && reponseServcice.SexeEquivalent != null ? Infrastructure.AutoMapper.GlobalMapping.ConvertirGenreNullable(reponseServcice.SexeEquivalent.Value).GetDisplayValue() : string.Empty;
+                model.AgeEquivalent = reponseService.EstAdmissibleCalcEqui && reponseService.AgeEquivalent != null ? reponseService.AgeEquivalent.Value.ToString() : string.Empty;
+                model.SexeEquivalent = reponseService.EstAdmissibleCalcEqui && reponseService.SexeEquivalent != null ? Infrastructure.AutoMapper.GlobalMapping.ConvertirGenreNullable(reponseService.SexeEquivalent.Value).GetDisplayValue() : string.Empty;
                 // Only an explicit true status gives R.
-                model.StatutFumeurEquivalent = reponseServcice.EstAdmissibleCalcEqui && reponseServcice.StatutEquivalent != null && reponseServcice.StatutEquivalent.Value ? StatutFumeurAbrg.R.ToString() : StatutFumeurAbrg.P.ToString();
+                model.StatutFumeurEquivalent = reponseService.EstAdmissibleCalcEqui && reponseService.StatutEquivalent != null && reponseService.StatutEquivalent.Value ? StatutFumeurAbrg.R.ToString() : StatutFumeurAbrg.P.ToString();
             }
         }
 
@@ -870,7 +870,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
             }
         }
 
-        private Dictionary<string, string> ObtenirListeSituationFamilliales(PolicyProductType categorieId, string plateforme)
+        private Dictionary<string, string> ObtenirListeSituationsFamiliales(PolicyProductType categorieId, string plateforme)
         {
             var produit = _serviceProduitPolice.ObtenirProduit(plateforme, categorieId).Donnees;
             var pcidInvalidites = ((IPASoinsSante)produit.OLifEExtension.IPASoinsSante).IPASituationsFamiliales;

@@ -117,14 +117,14 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessComponents
         public bool ObtenirFemmeEnceinteDefaut(string plateforme, PolicyProductType typeProduit)
         {
             var policyProduitVie = _serviceProduitPolice.ObtenirProduit(plateforme, typeProduit);
-            bool valeurDefauf = ((IPAPolicyProductOLifEExtension)policyProduitVie.Donnees.OLifEExtension).IPAInvalidite.IPADefautEstParental;
+            bool valeurDefaut = ((IPAPolicyProductOLifEExtension)policyProduitVie.Donnees.OLifEExtension).IPAInvalidite.IPADefautEstParental;
 
-            return valeurDefauf;
+            return valeurDefaut;
         }
 
         #endregion Femme enceinte
 
-        #region RevenMax et RenuMin
+        #region RevenuMax et RevenuMin
 
         public int ObtenirRevenuMax(string plateforme, PolicyProductType typeProduit)
         {
@@ -144,6 +144,6 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessComponents
             return revenuMin;
         }
 
-        #endregion RevenMax et RenuMin
+        #endregion RevenuMax et RevenuMin
     }
 }

@@ -240,7 +240,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             }
 
             var xml111 = createIllustrationRequestCommandResponse.Data.RequestDocument.ToString();
-            xml111 = EnleverIdEtDateNonNeccessaire(xml111);
+            xml111 = EnleverIdEtDateNonNecessaire(xml111);
             System.IO.File.WriteAllText(nomFichierCourant, xml111);
             
             return Content("L'export des données Calculs est terminé !");
@@ -262,7 +262,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             return createIllustrationRequestCommandResponse;
         }
 
-        string EnleverIdEtDateNonNeccessaire(string xml111)
+        string EnleverIdEtDateNonNecessaire(string xml111)
         {
             string pattern;
             Regex regex;

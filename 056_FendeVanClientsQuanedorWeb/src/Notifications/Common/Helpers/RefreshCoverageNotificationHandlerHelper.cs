@@ -104,7 +104,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Common.Helpers
         {
             var underWritingClassProductManager = _currentInformationService.GetPolicyProductManager<IUnderWritingClassProductManager>();
 
-            List<UnderwritingClassProduct> underwritingClassProduts = new List<UnderwritingClassProduct>();
+            List<UnderwritingClassProduct> underwritingClassProducts = new List<UnderwritingClassProduct>();
 
             var policy = (IPAPolicyEx)couverture.Policy;
 
@@ -113,22 +113,22 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Common.Helpers
                 // A regular quote filters classes by the insured's age and by the amount of the
                 // first case transaction; First() throws if the coverage has no transactions, and
                 // Amount.Value throws when it is null.
-                underwritingClassProduts = underWritingClassProductManager.RetrieveAvailableUnderWritingClassProductForCoverageProduct(couverture, age, couverture.CaseTransactions.First().Amount.Value, insuredCoverage.IPA_TobaccoUse, policy.EstCotationSpeciale).ToList();
+                underwritingClassProducts = underWritingClassProductManager.RetrieveAvailableUnderWritingClassProductForCoverageProduct(couverture, age, couverture.CaseTransactions.First().Amount.Value, insuredCoverage.IPA_TobaccoUse, policy.EstCotationSpeciale).ToList();
             }
             else
             {
                 // For a special quote, age and amount are passed as null, so the available classes
                 // do not depend on them.
-                underwritingClassProduts = underWritingClassProductManager.RetrieveAvailableUnderWritingClassProductForCoverageProduct(couverture, null, null, insuredCoverage.IPA_TobaccoUse, policy.EstCotationSpeciale).ToList();
+                underwritingClassProducts = underWritingClassProductManager.RetrieveAvailableUnderWritingClassProductForCoverageProduct(couverture, null, null, insuredCoverage.IPA_TobaccoUse, policy.EstCotationSpeciale).ToList();
 
                 //Bug qui a fait qu'on se retrouvait avec des underwriting en double, on les retire ici
-                for (var i = underwritingClassProduts.Count() - 1; i >= 0; i--)
+                for (var i = underwritingClassProducts.Count() - 1; i >= 0; i--)
                 {
                     // A class is dropped from the back while any other entry still shares its tc,
                     // so of each group of duplicates only the first in list order remains. Walking
                     // backwards keeps the indexes of unvisited entries valid after RemoveAt.
-                    if (underwritingClassProduts.Count(c => c.UnderwritingClass.Attributes.tc == underwritingClassProduts.ElementAt(i).UnderwritingClass.Attributes.tc) > 1)
-                        underwritingClassProduts.RemoveAt(i);
+                    if (underwritingClassProducts.Count(c => c.UnderwritingClass.Attributes.tc == underwritingClassProducts.ElementAt(i).UnderwritingClass.Attributes.tc) > 1)
+                        underwritingClassProducts.RemoveAt(i);
                 }
             }
 
@@ -136,7 +136,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Common.Helpers
             // here; the duplicate removal above is what prevents that when EstCotationSpeciale is
             // true. The key and the resource label name both come from the same identifier, built
             // from smoker status and tc.
-            var list = underwritingClassProduts.ToDictionary(key => (string)UnderwritingClassProductExtension.UnderwritingClassProductIdentifier(insuredCoverage.IPA_TobaccoUse, key.UnderwritingClass.Attributes.tc), value => (string)Labels.ResourceManager.GetString(UnderwritingClassProductExtension.UnderwritingClassProductIdentifier(insuredCoverage.IPA_TobaccoUse, value.UnderwritingClass.Attributes.tc)));
+            var list = underwritingClassProducts.ToDictionary(key => (string)UnderwritingClassProductExtension.UnderwritingClassProductIdentifier(insuredCoverage.IPA_TobaccoUse, key.UnderwritingClass.Attributes.tc), value => (string)Labels.ResourceManager.GetString(UnderwritingClassProductExtension.UnderwritingClassProductIdentifier(insuredCoverage.IPA_TobaccoUse, value.UnderwritingClass.Attributes.tc)));
 
             // The selected value uses the same identifier as the dictionary keys, so the browser
             // can match the current class against the list.

@@ -30,13 +30,13 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.Common
         public CoverageFieldChangedNotificationHandler(
             IHub planDesignHub,
             IHubNotificationFactory hubNotificationFactory,
-            IRefreshCoverageNotificationHandlerHelper refreshCoverageNotificaitonHandlerHelper,
+            IRefreshCoverageNotificationHandlerHelper refreshCoverageNotificationHandlerHelper,
             IProtection serviceProtection,
             IProduitProtection serviceProduitProtection)
         {
             _planDesignHub = planDesignHub;
             _hubNotificationFactory = hubNotificationFactory;
-            _refreshCoverageNotificationHandlerHelper = refreshCoverageNotificaitonHandlerHelper;
+            _refreshCoverageNotificationHandlerHelper = refreshCoverageNotificationHandlerHelper;
             this.serviceProtection = serviceProtection;
             _serviceProduitProtection = serviceProduitProtection;
         }

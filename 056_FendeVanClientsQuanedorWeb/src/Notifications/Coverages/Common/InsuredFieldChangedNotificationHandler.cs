@@ -21,11 +21,11 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.Common
         public InsuredFieldChangedNotificationHandler(
             IHub planDesignHub,
             IHubNotificationFactory hubNotificationFactory,
-            IRefreshCoverageNotificationHandlerHelper refreshCoverageNotificaitonHandlerHelper)
+            IRefreshCoverageNotificationHandlerHelper refreshCoverageNotificationHandlerHelper)
         {
             _planDesignHub = planDesignHub;
             _hubNotificationFactory = hubNotificationFactory;
-            _refreshCoverageNotificationHandlerHelper = refreshCoverageNotificaitonHandlerHelper;
+            _refreshCoverageNotificationHandlerHelper = refreshCoverageNotificationHandlerHelper;
         }
 
         /// <summary>

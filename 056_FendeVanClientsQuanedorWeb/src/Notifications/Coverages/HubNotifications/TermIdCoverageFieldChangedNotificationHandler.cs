@@ -23,11 +23,11 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Coverages.HubNotifications
         private readonly IRefreshCoverageNotificationHandlerHelper _refreshCoverageNotificationHandlerHelper;
         private readonly IOptionsHelper _optionsHelper;
 
-        public TermIdCoverageFieldChangedNotificationHandler(IPostNotificationOperations postNotificationOperationsHandler, IRefreshInsuredNotificationHandlerHelper refreshInsuredNotificationHandlerHelper, IRefreshCoverageNotificationHandlerHelper refreshCoverageNotificaitonHandlerHelper, IOptionsHelper optionsHelper)
+        public TermIdCoverageFieldChangedNotificationHandler(IPostNotificationOperations postNotificationOperationsHandler, IRefreshInsuredNotificationHandlerHelper refreshInsuredNotificationHandlerHelper, IRefreshCoverageNotificationHandlerHelper refreshCoverageNotificationHandlerHelper, IOptionsHelper optionsHelper)
         {
             _postNotificationOperationsHandler = postNotificationOperationsHandler;
             _refreshInsuredNotificationHandlerHelper = refreshInsuredNotificationHandlerHelper;
-            _refreshCoverageNotificationHandlerHelper = refreshCoverageNotificaitonHandlerHelper;
+            _refreshCoverageNotificationHandlerHelper = refreshCoverageNotificationHandlerHelper;
             _optionsHelper = optionsHelper;
         }
         public async Task ExecuteNotification(NotificationParam notification, IHub hub)

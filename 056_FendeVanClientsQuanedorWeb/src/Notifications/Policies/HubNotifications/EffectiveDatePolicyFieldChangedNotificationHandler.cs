@@ -28,11 +28,11 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Policies.HubNotifications
         private readonly ProtectionViewModel _assembleurOption;
 
         public EffectiveDatePolicyFieldChangedNotificationHandler(IPostNotificationOperations postNotificationOperationsHandler, IFendeVanDbContextFactory dbContextFactory,
-                                                              IRefreshCoverageNotificationHandlerHelper refreshCoverageNotificaitonHandlerHelper,
+                                                              IRefreshCoverageNotificationHandlerHelper refreshCoverageNotificationHandlerHelper,
                                                               IRefreshInsuredNotificationHandlerHelper refreshInsuredNotificationHandlerHelper, ProtectionViewModel assembleurOption)
         {
             _postNotificationOperationsHandler = postNotificationOperationsHandler;
-            _refreshCoverageNotificationHandlerHelper = refreshCoverageNotificaitonHandlerHelper;
+            _refreshCoverageNotificationHandlerHelper = refreshCoverageNotificationHandlerHelper;
             _refreshInsuredNotificationHandlerHelper = refreshInsuredNotificationHandlerHelper;
             _dbContextFactory = dbContextFactory;
             _assembleurOption = assembleurOption;
