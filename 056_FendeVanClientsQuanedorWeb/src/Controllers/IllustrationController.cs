@@ -315,7 +315,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
 
             foreach (int idIllustration in listeIllustrationComparer)
             {
-                EntiteAutorisation.VerifierAccesAgent(Convert.ToInt32(idIllustration), agentId);
+                EntiteAutorisation.VerifierAccesAgent(idIllustration, agentId);
             }
 
             var requete = new ObtenirPDFComparaisonSommairesRequete
