@@ -32,7 +32,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Tools
                     var variableName =
                         mathVariableElement.Elements().FirstOrDefault(e => e.Name == "VariableName");
 
-                    var varibleValue =
+                    var variableValue =
                        mathVariableElement.Elements().FirstOrDefault(e => e.Name == "Value");
 
                     // Elements with no VariableName child are skipped; a repeated name makes
@@ -40,7 +40,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Tools
                     if (variableName == null)
                         continue;
 
-                    if (varibleValue == null)
+                    if (variableValue == null)
                     {
                         // A missing Value child is stored as a null result rather than an empty
                         // value.
@@ -50,37 +50,37 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Tools
 
                     // Order matters: int is tried before decimal, so "5" becomes int and "5.0"
                     // becomes decimal; bool and date come after both numeric checks.
-                    if (ValueIsInt(varibleValue.Value))
+                    if (ValueIsInt(variableValue.Value))
                     {
                         calcResponse.Results.Add(
                             variableName.Value,
                             new CalcResponseResultValue
                             {
                                 TypeOfValue = typeof(int),
-                                Value = int.Parse(varibleValue.Value, CultureInfo.InvariantCulture)
+                                Value = int.Parse(variableValue.Value, CultureInfo.InvariantCulture)
                             });
-                    }else if (ValueIsDecimal(varibleValue.Value))
+                    }else if (ValueIsDecimal(variableValue.Value))
                     {
                         calcResponse.Results.Add(
                             variableName.Value,
                             new CalcResponseResultValue
                             {
                                 TypeOfValue = typeof(decimal),
-                                Value = decimal.Parse(varibleValue.Value, NumberStyles.Float, CultureInfo.InvariantCulture)
+                                Value = decimal.Parse(variableValue.Value, NumberStyles.Float, CultureInfo.InvariantCulture)
                             });
-                    }else if (ValueIsBoolean(varibleValue.Value))
+                    }else if (ValueIsBoolean(variableValue.Value))
                     {
                         calcResponse.Results.Add(
                             variableName.Value,
                             new CalcResponseResultValue
                             {
                                 TypeOfValue = typeof(bool),
-                                Value = bool.Parse(varibleValue.Value)
+                                Value = bool.Parse(variableValue.Value)
                             });
-                    }else if (ValyeIsDateTime(varibleValue.Value))
+                    }else if (ValueIsDateTime(variableValue.Value))
                     {
                         DateTime dateTime;
-                        DateTime.TryParse(varibleValue.Value, CultureInfo.CreateSpecificCulture("en-US"),
+                        DateTime.TryParse(variableValue.Value, CultureInfo.CreateSpecificCulture("en-US"),
                                           DateTimeStyles.None, out dateTime);
                         calcResponse.Results.Add(
                             variableName.Value,
@@ -89,11 +89,11 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Tools
                                 TypeOfValue = typeof (DateTime),
                                 Value = dateTime
                             });
-                    }else if (ValueIsArray(varibleValue.Value))
+                    }else if (ValueIsArray(variableValue.Value))
                     {
                         // Brackets are stripped before splitting, so "[1,2,3]" yields "1","2","3";
                         // an empty "[]" adds no entry at all.
-                        var arrayValue = varibleValue.Value.Replace("[", "").Replace("]", "");
+                        var arrayValue = variableValue.Value.Replace("[", "").Replace("]", "");
 
                         if (!string.IsNullOrWhiteSpace(arrayValue))
                         {
@@ -144,8 +144,8 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Tools
                         // Anything not matched above is stored as the raw string.
                         calcResponse.Results.Add(variableName.Value, new CalcResponseResultValue
                         {
-                            TypeOfValue = varibleValue.Value.GetType(),
-                            Value = varibleValue.Value
+                            TypeOfValue = variableValue.Value.GetType(),
+                            Value = variableValue.Value
                         });
                     }
                 }
@@ -237,7 +237,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Tools
         /// The length check keeps short strings such as "1/2" from being read as dates; parsing
         /// uses en-US order, month before day.
         /// </summary>
-        private static bool ValyeIsDateTime(string value)
+        private static bool ValueIsDateTime(string value)
         {
             DateTime outDateTime;
             return value.Length >= 8 && DateTime.TryParse(value, CultureInfo.CreateSpecificCulture("en-US"), DateTimeStyles.None, out outDateTime);
