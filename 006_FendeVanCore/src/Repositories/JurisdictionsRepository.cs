@@ -47,14 +47,14 @@ namespace FendeVan.Core.Repositories
         private Jurisdiction CreateJurisdictionFromXElement(XElement jurisdictionNode)
         {
             // Value concatenates all descendant text of the element.
-            var jursidiction = new Jurisdiction { Value = jurisdictionNode.Value };
+            var jurisdiction = new Jurisdiction { Value = jurisdictionNode.Value };
 
             foreach (var attribute in jurisdictionNode.Attributes())
             {
-                jursidiction.Attributes[attribute.Name.LocalName] = attribute.Value;
+                jurisdiction.Attributes[attribute.Name.LocalName] = attribute.Value;
             }
 
-            return jursidiction;
+            return jurisdiction;
         }
     }
 }

@@ -98,10 +98,10 @@ namespace FendeVan.Core.Engines.Persistence.TalbeRio
                 destPolicy.Annuities.SelectMany(co => co.Graphs));
 
             // Persist Documents
-            var binaryDocumentEntityPersitence = _persistenceFactory.TryGetEntityPersistence<BinaryDocumentDef>(
+            var binaryDocumentEntityPersistence = _persistenceFactory.TryGetEntityPersistence<BinaryDocumentDef>(
                 sourcePolicy.PolicyProductCode, sourcePolicy.PolicyProductGroupCode);
 
-            await binaryDocumentEntityPersitence.CopyEntities(destinationDbContext,
+            await binaryDocumentEntityPersistence.CopyEntities(destinationDbContext,
                 sourcePolicy.BinaryDocumentDefs, destPolicy.BinaryDocumentDefs);
 
             var xmlDocumentEntityPersistence = _persistenceFactory.TryGetEntityPersistence<XmlDocumentDef>(

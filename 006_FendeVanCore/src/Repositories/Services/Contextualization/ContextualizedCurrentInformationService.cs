@@ -26,7 +26,7 @@ namespace FendeVan.Core.Repositories.Services.Contextualization
         private readonly IAgentQueryHelper _agentQueryHelper;
         private readonly IKernel _kernel;
 
-        private readonly string ContextualizalizationIdentifier = "Illustration";
+        private readonly string ContextualizationIdentifier = "Illustration";
 
         public bool IsDesktopMode => _httpContextCurrentInformationService.IsDesktopMode;
 
@@ -141,11 +141,11 @@ namespace FendeVan.Core.Repositories.Services.Contextualization
         /// </summary>
         private ICurrentInformationService GetScopedContext()
         {
-            if (NinjectAmbientScope.Current(ContextualizalizationIdentifier) != null)
+            if (NinjectAmbientScope.Current(ContextualizationIdentifier) != null)
             {
                 // The same identifier has to name both the ambient scope and the binding, or the
                 // lookup would not find the context set for the run.
-                return _kernel.Get<IScopedCurrentInformationService>(ContextualizalizationIdentifier);
+                return _kernel.Get<IScopedCurrentInformationService>(ContextualizationIdentifier);
             }
             return null;
         }

@@ -63,13 +63,13 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators
             // Uses this class's own lookup when a dictionary helper is bound, and falls back to
             // the bound data provider otherwise. Keys are insured ids and values are total
             // coverage amounts.
-            var totalCoveargeByClient = this._fendeVanKernel.TryGet<IDictionaryDataProviderHelper>() != null
+            var totalCoverageByClient = this._fendeVanKernel.TryGet<IDictionaryDataProviderHelper>() != null
                 ? this.GetArrayContentsForEntity(policy.PolicyId, "AllClientsTotalCoverageByClient")
                 : this._fendeVanKernel.TryGet<IDataProvider>().GetArrayContentsForEntity(policy.PolicyId, "AllClientsTotalCoverageByClient");
 
             // Sorting by key keeps the client order stable from one report to the next. ToList
             // takes a snapshot of the entries before the loop starts.
-            foreach (var insuredId in totalCoveargeByClient.OrderBy(t => t.Key).ToList())
+            foreach (var insuredId in totalCoverageByClient.OrderBy(t => t.Key).ToList())
             {
                 // Owners are left out of this list and are reported under "OwnerWaiver" below. An
                 // id that matches no insured is not skipped here, so the lookups that follow
@@ -88,7 +88,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators
                 );
                 client.Add(new XElement("Retained", policy.Insureds.FirstOrDefault(i => i.InsuredId == insuredId.Key).IsRetained(this._dateTool, ageCalculationMethod)));
 
-                totalCoveargeByClient.TryGetValue(insuredId.Key, out var insuredTotalCoverage);
+                totalCoverageByClient.TryGetValue(insuredId.Key, out var insuredTotalCoverage);
 
                 // The requirements query only runs when there is a coverage amount, so a client
                 // with a null amount gets no "TotalAmount" and no "Requirements".
