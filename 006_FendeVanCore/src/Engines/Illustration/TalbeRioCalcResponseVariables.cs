@@ -41,7 +41,7 @@ namespace FendeVan.Core.Engines.Illustration
         public const string RateOfReturnPensionGeometricAverage = "OUTPUT_Pension_RORGeometricAverage";
         public const string RateOfReturnEstateGeometricAverage = "OUTPUT_Estate_RORGeometricAverage";
         /// <summary>
-        /// Shares its key with ElectIncomeYearProjecttionLinesArray.
+        /// Shares its key with ElectIncomeYearProjectionLinesArray.
         /// </summary>
         public const string PotentialIncomeArray = "OUTPUT_Pension_SliderProjectionLineArray";
         /// <summary>
@@ -101,7 +101,7 @@ namespace FendeVan.Core.Engines.Illustration
         /// </summary>
         public const string TotalAdHocWithdrawals = "OUTPUT_Total_AdHocArray";
         /// <summary>
-        /// Shares its key with TotalRRIFPayementArray.
+        /// Shares its key with TotalRRIFPaymentArray.
         /// </summary>
         public const string TotalRRIFPaid = "OUTPUT_Total_RRIFPaymentArray";
         public const string TotalDeathBenefitArray = "OUTPUT_Total_DeathBenefitArray";
@@ -124,7 +124,7 @@ namespace FendeVan.Core.Engines.Illustration
         public const string GuaranteedIncomeTotalYearlyAmountArray = "OUTPUT_UI_YearlyGIAmountArray";
         public const string TotalGuaranteedIncomeYearlyMonthlyAmountArray = "OUTPUT_UI_YearlyMonthlyGIAmountArray";
         public const string GuaranteedIncomeYearlyMonthlyAmountArray = "OUTPUT_YearlyMonthlyGIAmountArray";
-        public const string TotalRRIFPayementArray = "OUTPUT_Total_RRIFPaymentArray";
+        public const string TotalRRIFPaymentArray = "OUTPUT_Total_RRIFPaymentArray";
         public const string TotalYearlyWithdrawalArray = "OUTPUT_Total_TotalYearlyWithdrawalArray";
         public const string SUMTotalYearlyWithdrawalArray = "OUTPUT_SUM_Total_TotalYearlyWithdrawalArray";
         public const string TotalYearlyWithdrawalNoGIArray = "OUTPUT_Total_TotalYearlyWithdrawalNoGIArray";
@@ -148,7 +148,7 @@ namespace FendeVan.Core.Engines.Illustration
         public const string RecurringWithdrawalInvestmentThenEstateMarketValueArray = "OUTPUT_InvThenEstate_RecurringWithdrawalGuidanceArray";
         public const string RecurringWithdrawalInvestmentMarketValueArray = "OUTPUT_Inv_RecurringWithdrawalGuidanceArray";
         public const string RecurringWithdrawalEstateMarketValueArray = "OUTPUT_Estate_RecurringWithdrawalGuidanceArray";
-        public const string ElectIncomeYearProjecttionLinesArray = "OUTPUT_Pension_SliderProjectionLineArray";
+        public const string ElectIncomeYearProjectionLinesArray = "OUTPUT_Pension_SliderProjectionLineArray";
         /// <summary>
         /// "Depleated" is spelled that way in both names and keys; the keys must match the
         /// calculation output as written.
@@ -164,7 +164,7 @@ namespace FendeVan.Core.Engines.Illustration
         public const string WithdrawalsEstateMarketValueArray = "OUTPUT_Estate_AdHocArray";
         public const string WithdrawalsPensionMarketValueArray = "OUTPUT_Pension_AdHocArray";
         public const string SUMGIAmountArray = "OUTPUT_SUM_GI_AmountArray";
-        public const string MAPIsSatified = "OUTPUT_UI_GI_MAPIsSatisfied";
+        public const string MAPIsSatisfied = "OUTPUT_UI_GI_MAPIsSatisfied";
         /// <summary>
         /// The message ID array and the transaction GUID array are read together from the
         /// calculation output.
