@@ -46,7 +46,7 @@ namespace FendeVan.Core.Models.ACORD2.Extensions
         /// classes admits the age. For example, with classes 0-40 and 41-80 and an age of 50, the
         /// coverage passes, and only the 41-80 class is kept here.
         /// </summary>
-        public static List<UnderwritingClassProduct> GetAllApplicableUnderwrittingProduct(this PolicyProduct policyProduct, int age, string issueStateCode)
+        public static List<UnderwritingClassProduct> GetAllApplicableUnderwritingProduct(this PolicyProduct policyProduct, int age, string issueStateCode)
         {
             return GetAllApplicableCoverageProduct(policyProduct, age, issueStateCode).SelectMany(coverageProduct => coverageProduct.UnderwritingClassProductList).Where(
                     underwritingClassProduct => underwritingClassProduct.IsEnabled(age)).ToList();
