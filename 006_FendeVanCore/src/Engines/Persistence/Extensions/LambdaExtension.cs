@@ -46,9 +46,9 @@ namespace FendeVan.Core.Engines.Persistence.Extensions
         /// Returns the property name from a selector such as x =&gt; x.Id. The boxing Convert
         /// around value types is removed first. It returns null for fields or non-member bodies.
         /// </summary>
-        public static string GetPropertyNameFromExpression<T>(this Expression<Func<T, object>> memberLamda)
+        public static string GetPropertyNameFromExpression<T>(this Expression<Func<T, object>> memberLambda)
         {
-            Expression syntax = memberLamda.Body.RemoveConvert();
+            Expression syntax = memberLambda.Body.RemoveConvert();
             var memberSelectorExpression = syntax as MemberExpression;
 
             if (memberSelectorExpression == null) return null;
