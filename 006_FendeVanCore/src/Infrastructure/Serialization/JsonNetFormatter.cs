@@ -57,8 +57,7 @@ namespace FendeVan.Core.Infrastructure.Serialization
             using (var jsonTextReader = new JsonTextReader(streamReader))
             {
               // The body is read into the requested type.
-              object deserializedObject = _jsonSerializer.Deserialize(jsonTextReader, type);
-              return deserializedObject;
+              return _jsonSerializer.Deserialize(jsonTextReader, type);
             }
           });
     }

@@ -42,8 +42,7 @@ namespace FendeVan.Core.Tools.Transformation.SaxonExtensions
         /// <returns></returns>
         public static AGuidStructure NewAGuid()
         {
-            AGuidStructure aguid = new AGuidStructure(Guid.NewGuid());
-            return aguid;
+            return new AGuidStructure(Guid.NewGuid());
         }
 
         /// <summary>Returns an ACORD-formatted string representation of this instance using the "D" format pattern.

@@ -762,8 +762,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
       }
       // The cast unboxes, so T must match the stored value's exact type. Asking for decimal when
       // an int was stored throws InvalidCastException.
-      T value = (T)dataItem.Value;
-      return value;
+      return (T)dataItem.Value;
     }
 
     public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId, string calcUniqueIdentifier, bool isElectIncome)

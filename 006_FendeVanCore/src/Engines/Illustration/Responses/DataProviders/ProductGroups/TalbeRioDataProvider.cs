@@ -523,8 +523,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
             // The unboxing cast needs T to match the stored type exactly. For example an int
             // stored value read as long throws InvalidCastException. A missing value throws before
             // the cast.
-            var typedValue = (T)value.Value;
-            return typedValue;
+            return (T)value.Value;
         }
 
         public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId, string calcUniqueIdentifier, bool isElectIncome) {

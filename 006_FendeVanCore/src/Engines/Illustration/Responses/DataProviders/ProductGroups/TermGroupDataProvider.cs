@@ -948,8 +948,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
             // This is an unboxing cast, so T must match the stored runtime type exactly. For
             // example, an int value read as long throws.
-            T returnValue = (T)item.Value;
-            return returnValue;
+            return (T)item.Value;
         }
 
         public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId, string calcUniqueIdentifier, bool isElectIncome)

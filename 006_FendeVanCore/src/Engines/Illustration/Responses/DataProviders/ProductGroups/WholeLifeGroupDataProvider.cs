@@ -815,8 +815,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
             // The cast unboxes the stored object, so T must match the stored runtime type exactly.
             // For example, asking for decimal when an int is stored throws InvalidCastException. A
             // missing item throws before the cast.
-            var val = (T)dataItem.Value;
-            return val;
+            return (T)dataItem.Value;
         }
 
         public async Task<Dictionary<string, List<string>>> GetCalcFlags(int policyId, string calcUniqueIdentifier, bool isElectIncome)
