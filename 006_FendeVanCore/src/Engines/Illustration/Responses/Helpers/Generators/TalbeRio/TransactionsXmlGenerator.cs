@@ -31,7 +31,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators.TalbeR
         public async System.Threading.Tasks.Task<XElement> GenerateXml(int policyId, Models.DatabaseContexts.IFendeVanDbContext dbContext = null)
         {
             // Divisor for amounts held as percentages, so a stored 5 is written as 0.05.
-            const int documentTitle = 100;
+            const int percentageDivisor = 100;
 
             var agentRole = "";
 
@@ -97,7 +97,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators.TalbeR
 
                 // Only percentage mode is scaled; fixed amounts are written unchanged, for example
                 // 25 percent becomes 0.25.
-                transaction.Add(new XElement("TxAmount", (eachtransaction.Mode == CaseTransactionMode.Percentage) ? eachtransaction.Amount / documentTitle : eachtransaction.Amount));
+                transaction.Add(new XElement("TxAmount", (eachtransaction.Mode == CaseTransactionMode.Percentage) ? eachtransaction.Amount / percentageDivisor : eachtransaction.Amount));
 
 
                 // One time and transfer sub types carry no frequency, so the element is written
