@@ -374,24 +374,24 @@ namespace FendeVan.Core.Infrastructure.AutoMapper
             {
                 // Starts from the base type of the runtime value, so a runtime subclass of a
                 // mapped type is resolved to its mapped parent.
-                var destinatioType = source.GetType().BaseType;
+                var sourceType = source.GetType().BaseType;
 
                 // When the runtime type derives directly from TSource, the base type is TSource
                 // itself, so the runtime type is kept instead.
-                if (destinatioType == typeof(TSource))
+                if (sourceType == typeof(TSource))
                 {
-                    destinatioType = source.GetType();
+                    sourceType = source.GetType();
                 }
 
                 // Takes the first registered map whose source type equals the resolved type. Its
                 // destination type becomes the target of the dynamic map, so the result depends on
                 // registration order when several maps share a source type.
-                var sourceType = Mapper.Configuration.GetAllTypeMaps().Where(maps => maps.SourceType == destinatioType)
+                var destinationType = Mapper.Configuration.GetAllTypeMaps().Where(maps => maps.SourceType == sourceType)
                     .FirstOrDefault().DestinationType;
 
                 // The result is cast with "as", so a target type not assignable to TDestination
                 // yields null rather than an exception.
-                return Mapper.Map(source, destinatioType, sourceType) as TDestination;
+                return Mapper.Map(source, sourceType, destinationType) as TDestination;
 
             }
         }
