@@ -20,9 +20,7 @@ namespace FendeVan.Core.Engines.Illustration.Requests
 			// Lookup order is product code, then product group code, then the unnamed default
 			// binding. The first non-null result wins, so a product-specific binding overrides its
 			// group.
-			var iRequest = kernel.TryGet<IRequest>($"{policyProduct.ProductCode}") ?? kernel.TryGet<IRequest>($"{productConfig.PolicyProductGroupCode}") ?? kernel.TryGet<IRequest>(bindingConfiguration => string.IsNullOrWhiteSpace(bindingConfiguration.Name));
-
-            return (IRequest)iRequest;
+			return kernel.TryGet<IRequest>($"{policyProduct.ProductCode}") ?? kernel.TryGet<IRequest>($"{productConfig.PolicyProductGroupCode}") ?? kernel.TryGet<IRequest>(bindingConfiguration => string.IsNullOrWhiteSpace(bindingConfiguration.Name));
         }
 	}
 }
