@@ -61,11 +61,11 @@ namespace FendeVan.Core.Tools.Transformation.SaxonExtensions
         /// </exception>
         public string ToString(string format)
         {
-            string format2 = string.Empty;
+            string separator = string.Empty;
 
-            if (format != "N") format2 = "-";
+            if (format != "N") separator = "-";
 
-            return acordPrefix + format2 + this._guid.ToString(format);
+            return acordPrefix + separator + this._guid.ToString(format);
         }
     }
 

@@ -182,10 +182,10 @@ namespace FendeVan.Core.Engines.Illustration.Requests.ProductGroups
 
             // The extension is added to the illustration request node; if the template lacks that
             // path the select returns null and Add throws.
-            var request1 = request.XPathSelectElement("/TXLife/TXLifeRequest/IllustrationRequest");
+            var illustrationRequestElement = request.XPathSelectElement("/TXLife/TXLifeRequest/IllustrationRequest");
             var olifeExtension = new XElement("OLifEExtension");
             olifeExtension.Add(quickCompare);
-            request1.Add(olifeExtension);
+            illustrationRequestElement.Add(olifeExtension);
         }
 
         private void FillPolicy(XDocument request, Portfolio portfolioEntity, Policy policyEntity, DateTime policyIssueDate, PolicyProduct policyProduct, AgeCalculationMethod ageCalculationMethod)

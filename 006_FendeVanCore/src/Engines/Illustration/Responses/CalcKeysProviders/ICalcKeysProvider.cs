@@ -25,7 +25,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.CalcKeysProviders
             bool isExportingToExcel = false,
             bool emptyScenarioWhenNoCalcKeys = false);
 
-        Task<List<DataItemHeader>> GetAllOrderedListOfCalcKeys(Policy policyEntity, string scenario = null, string calcReponseKey = null, bool isExportingToExcel = false);
+        Task<List<DataItemHeader>> GetAllOrderedListOfCalcKeys(Policy policyEntity, string scenario = null, string calcResponseKey = null, bool isExportingToExcel = false);
         Task<List<DataItemHeader>> GetCommissionsListOfCalcKeys(Policy policyEntity, bool useFilter = true);
         Task<List<DataItemHeader>> GetFirstYearRefreshCalcKeys();
 

@@ -30,17 +30,17 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators
             // A context passed in by the caller is used as is; only when none is given is a new
             // one taken from the factory for the current schema.
             var dbContext = fendeVanDbContext ?? this._dbContextFactory.Get(SchemaName.CurrentDb);
-            var planInformtion = new XElement("PlanInformtion");
+            var planInformation = new XElement("PlanInformtion");
             var hasWithdrawals = await dbContext.Transactions.AnyAsync(ct => ct.PolicyId == policyId
                 && ct.TransactionType == TransactionType.Withdrawal);
             var hasLoan = await dbContext.Transactions.AnyAsync(ct => ct.PolicyId == policyId
                 && ct.TransactionType == TransactionType.Loan);
 
             // Flags are written as "1" or "0" rather than as booleans.
-            planInformtion.Add(new XElement("HasWithdrawal", hasWithdrawals ? "1" : "0"));
-            planInformtion.Add(new XElement("HasLoan", hasLoan ? "1" : "0"));
+            planInformation.Add(new XElement("HasWithdrawal", hasWithdrawals ? "1" : "0"));
+            planInformation.Add(new XElement("HasLoan", hasLoan ? "1" : "0"));
 
-            return planInformtion;
+            return planInformation;
         }
 
     }
