@@ -18,9 +18,7 @@ namespace FendeVan.Core.Infrastructure.Extensions
       {
         return null;
       }
-      // The extension data must be a LifeProductOLifEExtension. Any other type throws
-      // InvalidCastException.
-      return ((LifeProductOLifEExtension)lifeProduct.OLifEExtension).LifeProductConfiguration;
+      return lifeProduct.OLifEExtension.LifeProductConfiguration;
     }
   }
 }

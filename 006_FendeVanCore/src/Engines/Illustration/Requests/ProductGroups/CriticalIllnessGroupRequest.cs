@@ -209,7 +209,7 @@ namespace FendeVan.Core.Engines.Illustration.Requests.ProductGroups
             // The enum name is the text and its integer value the tc code, so renumbering
             // PaymentMode changes what the engine receives.
             _xmlHelper.FillOrCreateChild(policyElement, "PaymentMode", policyEntity.PaymentMode.ToString())
-                .SetAttributeValue("tc", ((int) policyEntity.PaymentMode).ToString());
+                .SetAttributeValue("tc", policyEntity.PaymentMode.ToString());
             _xmlHelper.FillOrCreateChild(olifeExtension, "FendeVanIllustrationID",
                 policyEntity.PolicyId.ToString());
 

@@ -280,7 +280,7 @@ namespace FendeVan.Core.Engines.Illustration.Requests.ProductGroups
 
             //Betaalmodus
             _xmlHelper.FillOrCreateChild(policyElement, "PaymentMode", policyEntity.PaymentMode.ToString()).SetAttributeValue(
-                    "tc", ((int)policyEntity.PaymentMode).ToString());
+                    "tc", policyEntity.PaymentMode.ToString());
 
             // The policy id lets the illustration result be tied back to this policy.
             _xmlHelper.FillOrCreateChild(olifeExtension, "FendeVanIllustrationID", policyEntity.PolicyId.ToString());

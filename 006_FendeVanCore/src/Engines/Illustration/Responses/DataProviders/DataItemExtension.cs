@@ -44,7 +44,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders
                 // being converted, so the stored value must already be of that type.
                 if (targetType.GetInterface(nameof(IEnumerable)) != null)
                 {
-                    result = (T)(object)dataItem.Value;
+                    result = (T)dataItem.Value;
                 }
                 else
                 {
@@ -78,7 +78,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders
         public static T GetValueFromList<T>(this DataItem dataItem, int itemAtIndex = 0)
         {
             return IsList(dataItem) ? (T)((IList)dataItem.Value)[itemAtIndex]
-                                    : (T)(object)dataItem.Value;
+                                    : (T)dataItem.Value;
         }
 
         public static bool TryGetValueFromList<T>(this DataItem dataItem, out T result, int itemAtIndex = 0)
