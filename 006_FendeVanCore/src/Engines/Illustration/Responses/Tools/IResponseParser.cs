@@ -9,6 +9,6 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Tools
         /// <summary>
         /// Writes its results into the given calcResponse.
         /// </summary>
-        void Parse(List<XElement> responceElements, CalcResponse calcResponse);
+        void Parse(List<XElement> responseElements, CalcResponse calcResponse);
     }
 }

@@ -13,12 +13,12 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Tools
     /// </summary>
     public class ParseV8Response : IResponseParser
     {
-        public void Parse(List<XElement> responceElements, CalcResponse calcResponse)
+        public void Parse(List<XElement> responseElements, CalcResponse calcResponse)
         {
-            if (responceElements == null || !responceElements.Any())
+            if (responseElements == null || !responseElements.Any())
                 return;
 
-            foreach (var element in responceElements)
+            foreach (var element in responseElements)
             {
                 // Elements without a VariableName are skipped.
                 var nameElement = element.Elements().FirstOrDefault(e => e.Name == "VariableName");
