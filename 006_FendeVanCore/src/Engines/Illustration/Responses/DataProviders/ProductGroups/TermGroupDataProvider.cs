@@ -785,10 +785,10 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
 
             if (calcResponse != null)
             {
-                string[] depr = SingleStringToArray(calcResponse.Results[calcKey].Value.ToString());
+                string[] arrayOfValues = SingleStringToArray(calcResponse.Results[calcKey].Value.ToString());
                 // Only the first PPB entry is used. Without one, nothing is added to the other
                 // values.
-                string ppb = depr.FirstOrDefault(v => v.Split('=')[0].Equals("PPB"));
+                string ppb = arrayOfValues.FirstOrDefault(v => v.Split('=')[0].Equals("PPB"));
                 double ppbValue = 0;
                 if (ppb != null)
                 {
@@ -796,7 +796,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
                 }
                 
                 
-                foreach (string v in depr)
+                foreach (string v in arrayOfValues)
                 {
                     string[] s = v.Split('=');
                     if (s[0] != "PPB") //we want everything except the PPB column as it gets added onto the DB value and only the Complete view displays it in format
