@@ -91,10 +91,8 @@ namespace FendeVan.Core.Engines.Illustration.Helpers
         {
             string HOLDING_XPATH = "/TXLife/TXLifeRequest/OLifE/Holding";
 
-            var holdingNode = request.XPathSelectElement(HOLDING_XPATH);
-
             // Null when the request has no Holding at that path.
-            return holdingNode;
+            return request.XPathSelectElement(HOLDING_XPATH);
         }
     }
 }

@@ -38,14 +38,12 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers
                         return calcResponseFromCache.CalcResponse;
             }
 
-            var result = await _getIllustrationResponseHelper.GetAsync(new IllustrationResponseQuery()
+            return await _getIllustrationResponseHelper.GetAsync(new IllustrationResponseQuery()
             {
                 PolicyId = policyId,
                 IllustrationResponseKey = calcResponseKey,
                 IllustrationLevel = illustrationLevel
             });
-
-            return result;
         }
 
         /// <summary>
@@ -61,14 +59,12 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers
                         return calcResponseFromCache.CalcResponse;
             }
 
-            var result = _getIllustrationResponseHelper.Get(new IllustrationResponseQuery()
+            return _getIllustrationResponseHelper.Get(new IllustrationResponseQuery()
             {
                 PolicyId = policyId,
                 IllustrationResponseKey = calcResponseKey,
                 IllustrationLevel = illustrationLevel
             });
-
-            return result;
         }
         
         public bool IsList(DataItem dataItem)

@@ -296,13 +296,12 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
             // is never looked up per scenario. A missing key gives null, not an exception.
             if (!calcResponse.Results.ContainsKey(CalcKey(baseScenario, calcKey))) return null;
             var item = calcResponse.Results[CalcKey(baseScenario, calcKey)];
-            var returnValue = new DataItem {
+            return new DataItem {
                 HeaderKey = calcKey,
                 EntityType = entityType,
                 TypeOfValue = item.TypeOfValue,
                 Value = item.Value
             };
-            return returnValue;
         }
 
         public DataItem GetValue(int policyId, string calcKey, int entityId = 0, EntityType entityType = EntityType.None) {
@@ -372,13 +371,12 @@ namespace FendeVan.Core.Engines.Illustration.Responses.DataProviders.ProductGrou
             // cases the same.
             if (calcResponse == null || !calcResponse.Results.ContainsKey(CalcKey(scenario, calcKey))) return null;
             var item = calcResponse.Results[CalcKey(scenario, calcKey)];
-            var variable = new DataItem {
+            return new DataItem {
                 HeaderKey = calcKey,
                 EntityType = entityType,
                 TypeOfValue = item.TypeOfValue,
                 Value = item.Value
             };
-            return variable;
         }
 
         private void FilterModalKeys(Policy policyEntity, List<DataItem> list) {

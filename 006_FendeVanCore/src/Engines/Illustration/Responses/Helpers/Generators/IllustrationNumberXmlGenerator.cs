@@ -191,9 +191,7 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Helpers.Generators
 
             // Example: channel "CSF", version "2.1", policy 42 at 14:05:09 gives "CSF
             // 2.1.42-140509"; the time part uses the server's local clock.
-            var illustrationNumberXElement = new XElement("IllustrationNumber", string.Format("{0} {1}.{2}-{3}", channel, version, policyId, System.DateTime.Now.ToString("HHmmss")));
-
-            return illustrationNumberXElement;
+            return new XElement("IllustrationNumber", string.Format("{0} {1}.{2}-{3}", channel, version, policyId, System.DateTime.Now.ToString("HHmmss")));
         }
 
         /// <summary>
