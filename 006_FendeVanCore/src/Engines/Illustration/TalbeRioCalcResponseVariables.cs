@@ -178,7 +178,7 @@ namespace FendeVan.Core.Engines.Illustration
         public const string SolvedLumpSumAmount = "OUTPUT_SolvedLumpSumAmount";
         public const string SolvedTransferDuration = "OUTPUT_SolvedTransferDuration";
         public const string BaseAmountArray = "OUTPUT_BaseAmountArray";
-        public const string DeferalBonusArray = "OUTPUT_DeferralBonusAmountArray";
+        public const string DeferralBonusArray = "OUTPUT_DeferralBonusAmountArray";
         public const string PIBBonusAmountArray = "OUTPUT_PIBBonusAmountArray";
         /// <summary>
         /// This key ends in "ArrayKey", unlike the rest, and must be kept as written.
