@@ -5,7 +5,7 @@ using FendeVan.Core.Models;
 namespace FendeVan.Clients.Quanedor.Core.Models
 {
     /// <summary>
-    /// Caract炊rise l'objet commercial d'un agent assureur.
+    /// Caractérise l'objet commercial d'un agent assureur.
     /// </summary>
     [Table("IEBT1001_AgentAssureur")]
     public class IPAAgentAssureur
@@ -27,13 +27,13 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public string IPA_Nom { get; set; }
 
         /// <summary>
-        /// L'identifiant de l'agent associ炊.
+        /// L'identifiant de l'agent associé.
         /// </summary>
         [Column("IdAgent")]
         public int AgentId { get; set; }
 
         /// <summary>
-        /// L'agent associ炊.
+        /// L'agent associé.
         /// </summary>
         [Column("IdAgent")]
         [ForeignKey("AgentId")]
@@ -45,7 +45,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
 
         /// <summary>
         /// Initialise les nouvelles instances de la classe <see cref="IPAAgentAssureur"/>.
-        /// Constructeur pas d炊faut.
+        /// Constructeur pas défaut.
         /// </summary>
         public IPAAgentAssureur() { }
 

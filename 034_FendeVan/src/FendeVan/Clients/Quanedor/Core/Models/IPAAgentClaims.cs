@@ -8,7 +8,7 @@ using FendeVan.Clients.Quanedor.Core.Types.Enums;
 namespace FendeVan.Clients.Quanedor.Core.Models
 {
     /// <summary>
-    /// Caract炊rise le mod炊le commercial pour l'agentClaim client.
+    /// Caractérise le modèle commercial pour l'agentClaim client.
     /// </summary>
     public class IPAAgentClaims
     {
@@ -20,7 +20,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public string AgentCode { get; set; }
 
         /// <summary>
-        /// Les codes de d炊l炊gu炊s de l'agent.
+        /// Les codes de délégués de l'agent.
         /// </summary>
         public List<Agent> Delegates { get; set; }
 
@@ -30,7 +30,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public DesktopToken DesktopToken { get; set; }
 
         /// <summary>
-        /// Le pr炊nom de l'agent.
+        /// Le prénom de l'agent.
         /// </summary>
         public string FirstName { get; set; }
 
@@ -40,12 +40,12 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public string LastName { get; set; }
 
         /// <summary>
-        /// La liste des r么les.
+        /// La liste des rôles.
         /// </summary>
         public List<RoleInformation> Roles { get; set; }
 
         /// <summary>
-        /// Le groupe d'utilisateur connect鑢發ar d四:
+        /// Le groupe d'utilisateur connecté par défaut:
         /// A=AGENT
         /// F=FRANCHISE
         /// N=SUPPORT PARTENAIRE INFORMATISE
@@ -53,7 +53,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public string UserGroup { get; set; }
 
         /// <summary>
-        /// Code r鑢eau
+        /// Code réseau
         /// </summary>
         public int CodeReseau { get; set; }
         #endregion

@@ -8,7 +8,7 @@ using FendeVan.Clients.Quanedor.Core.Types.Enums;
 namespace FendeVan.Clients.Quanedor.Core.Models
 {
     /// <summary>
-    /// Caract炊rise le mod炊le commercial pour un agent client.
+    /// Caractérise le modèle commercial pour un agent client.
     /// </summary>
     public class IPAAgentEx : Agent
     {
@@ -24,19 +24,19 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         #region Properties
 
         /// <summary>
-        /// L'agent assureur ・ associ炊 ・ l'agent.
+        /// L'agent assureur associé à l'agent.
         /// </summary>
         [Column("AgentAssureurs")]
         public List<IPAAgentAssureur> IPAAgentAssureurs { get; set; }
 
         /// <summary>
-        /// L'identifiant du r炊seau de l'agent assureur.
+        /// L'identifiant du réseau de l'agent assureur.
         /// </summary>
         [Column("IdReseau")]
         public int IPA_ReseauId { get; set; }
 
         /// <summary>
-        /// Le r炊seau de l'agent.
+        /// Le réseau de l'agent.
         /// </summary>
         [Column("Reseau")]
         [ForeignKey("IPA_ReseauId")]
@@ -50,7 +50,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public string IPANomRecherche { get; set; }
 
         /// <summary>
-        /// Le pr炊nom de recherche de l'agent.
+        /// Le prénom de recherche de l'agent.
         /// </summary>
         [Column("PrenomRecherche")]
         [MaxLength(200)]

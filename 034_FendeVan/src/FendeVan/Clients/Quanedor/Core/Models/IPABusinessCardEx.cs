@@ -20,7 +20,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public string IPA_AdresseLigne1 { get; set; }
 
         /// <summary>
-        /// L'adresse civique (deuxi炊me ligne).
+        /// L'adresse civique (deuxième ligne).
         /// </summary>
         [Column("AdresseLigne2")]
         [MaxLength(100)]
@@ -47,24 +47,24 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public int? IPA_CodeProvince { get; set; }
 
         /// <summary>
-        /// Identifiant d'un mod炊le de designation pro associ炊 ・ ce mod炊le
+        /// Identifiant d'un modèle de designation pro associé à ce modèle
         /// </summary>
         [Column("IdDesignationPro")]
         public int? IPA_DesignationProId { get; set; }
 
         /// <summary>
-        /// La designation pro associ炊
+        /// La designation pro associé
         /// </summary>
         public virtual IPADesignationPro IPA_DesignationPro { get; set; }
 
         /// <summary>
-        /// Identifiant d'un Centre financier associ炊 ・ ce mod炊le
+        /// Identifiant d'un Centre financier associé à ce modèle
         /// </summary>
         [Column("IdCentreFinancier")]
         public int? IPA_CentreFinancierId { get; set; }
 
         /// <summary>
-        /// Le Centre Financier associ炊
+        /// Le Centre Financier associé
         /// </summary>
         [Column("CentreFinancier")]
         [ForeignKey("IPA_CentreFinancierId")]

@@ -6,7 +6,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace FendeVan.Clients.Quanedor.Core.Models
 {
     /// <summary>
-    /// Caract炊rise l'objet commercial d'un centre financier.
+    /// Caractérise l'objet commercial d'un centre financier.
     /// </summary>
     [Table("IEBT1002_CentreFinancier")]
     public class IPACentreFinancier
@@ -39,7 +39,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public string IPA_AdresseLigne1 { get; set; }
 
         /// <summary>
-        /// L'adresse civique (deuxi炊me ligne).
+        /// L'adresse civique (deuxième ligne).
         /// </summary>
         [Column("AdresseLigne2")]
         [MaxLength(100)]
@@ -66,14 +66,14 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public int IPA_CodeProvince { get; set; }
 
         /// <summary>
-        /// Le num炊ro de t炊l炊phone du centre.
+        /// Le numéro de téléphone du centre.
         /// </summary>
         [Column("Telephone")]
         [MaxLength(15)]
         public string IPA_Telephone { get; set; }
 
         /// <summary>
-        /// Le num炊ro de telecopieur du centre.
+        /// Le numéro de telecopieur du centre.
         /// </summary>
         [Column("Telecopieur")]
         [MaxLength(15)]
@@ -87,20 +87,20 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public string IPA_Courriel { get; set; }
 
         /// <summary>
-        /// L'identifiant de r炊seau auquel le centre financier est associ炊.
+        /// L'identifiant de réseau auquel le centre financier est associé.
         /// </summary>
         [Column("IdReseau")]
         public int? IPA_ReseauId { get; set; }
 
         /// <summary>
-        /// Le r炊seau auquel le centre financier est associ炊.
+        /// Le réseau auquel le centre financier est associé.
         /// </summary>
         [Column("Reseau")]
         [ForeignKey("IPA_ReseauId")]
         public virtual IPAReseau IPA_Reseau { get; set; }
 
         /// <summary>
-        /// Indiquer si l'est le centre par d炊faut.
+        /// Indiquer si l'est le centre par défaut.
         /// </summary>
         [Column("EstDefaut")]
         public bool IPA_EstDefaut { get; set; }
@@ -113,7 +113,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
     }
 
     /// <summary>
-    /// Caract炊rise l'objet commercial d'un nom ・ un cnetre financier.
+    /// Caractérise l'objet commercial d'un nom à un cnetre financier.
     /// </summary>
     [Table("IEBT1003_CentreFinancierNom")]
     public class IPACentreFinancierNom
@@ -146,7 +146,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public int IPA_CentreFinancierId { get; set; }
 
         /// <summary>
-        /// La r炊ference au centre financier.
+        /// La référence au centre financier.
         /// </summary>
         [Column("IdCentreFinancier")]
         [ForeignKey("IPA_CentreFinancierId")]

@@ -6,7 +6,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace FendeVan.Clients.Quanedor.Core.Models
 {
     /// <summary>
-    /// Caract炊rise l'objet commercial d'une colonne de projection personnalis炊e
+    /// Caractérise l'objet commercial d'une colonne de projection personnalisée
     /// </summary>
     [Table("IEBT1017_ColonneProjection")]
     public class IPAColonneProjection
@@ -46,19 +46,19 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public int Format { get; set; }
 
         /// <summary>
-        /// Valeur indiquant si la colonne est divisible par chaque ス sc炊nario・.
+        /// Valeur indiquant si la colonne est divisible par chaque « scénario ».
         /// </summary>
         [Column("AvecScenario")]
         public bool AvecScenario { get; set; }
 
         /// <summary>
-        /// Le code de la r炊gle d'affichage de la colonne.
+        /// Le code de la règle d'affichage de la colonne.
         /// </summary>
         [Column("RegleAffichage")]
         public int? RegleAffichage { get; set; }
 
         /// <summary>
-        /// Le code de la r炊gle de commentaire de la colonne.
+        /// Le code de la règle de commentaire de la colonne.
         /// </summary>
         [Column("RegleNote")]
         public int? RegleNote { get; set; }
@@ -70,7 +70,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public decimal? LargeurColonneRapport { get; set; }
 
         /// <summary>
-        /// Le code de la r炊gle de rapport de la colonne.
+        /// Le code de la règle de rapport de la colonne.
         /// </summary>
         [Column("RegleRapport")]
         public int? RegleRapport { get; set; }
@@ -81,7 +81,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
 
         /// <summary>
         /// Initialise les nouvelles instances de la classe <see cref="IPAColonneProjection"/>.
-        /// Constructeur pas d炊faut.
+        /// Constructeur pas défaut.
         /// </summary>
         public IPAColonneProjection() { }
 

@@ -4,7 +4,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace FendeVan.Clients.Quanedor.Core.Models
 {
     /// <summary>
-    /// Caract炊rise le mod炊le commercial pour une modification future.
+    /// Caractérise le modèle commercial pour une modification future.
     /// </summary>
     [Table("IEBT2002_ModificationFuture")]
     public class IPAModificationFuture
@@ -19,20 +19,20 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public int IdModificationFuture { get; set; }
 
         /// <summary>
-        /// L'ident. unique pour la protection de base IPA associ炊e.
+        /// L'ident. unique pour la protection de base IPA associée.
         /// </summary>
         [Column("CoverageId")]
         public int IPA_CoverageId { get; set; }
 
         /// <summary>
-        /// La protection de base sp炊cifique associ炊e.
+        /// La protection de base spécifique associée.
         /// </summary>
         [Column("Coverage")]
         [ForeignKey("IPA_CoverageId")]
         public virtual IPACoverageEx IPA_Coverage { get; set; }
 
         /// <summary>
-        /// La dur炊e de la modification future.
+        /// La durée de la modification future.
         /// </summary>
         [Column("Duree")]
         [Required]
@@ -50,7 +50,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
 
         /// <summary>
         /// Initialise les nouvelles instances de la classe <see cref="IPAModificationFuture"/>.
-        /// Constructeur pas d炊faut.
+        /// Constructeur pas défaut.
         /// </summary>
         public IPAModificationFuture() { }
 

@@ -5,7 +5,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace FendeVan.Clients.Quanedor.Core.Models
 {
     /// <summary>
-    /// Caract炊rise le mod炊le commercial pour la participation d'un contrat dividende.
+    /// Caractérise le modèle commercial pour la participation d'un contrat dividende.
     /// </summary>
     [Table("IEBT2006_Participation")]
     public class IPAParticipation
@@ -13,17 +13,17 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         #region Properties
 
         /// <summary>
-        /// L'identifiant du mod炊le.
+        /// L'identifiant du modèle.
         /// </summary>
         [Key]
         [Column("IdParticipation")]
         public int IdParticipation { get; set; }
 
         /// <summary>
-        /// L'objet commercial de la police ou des police IPA associ炊(e)s 炊tant donn炊
-        /// que cet 炊l炊ment de relation est utilis炊 ・ la fois dans le contrat temporaire
-        /// (IPAPolicyEx) et final (IPAFinalPolicy). Ceci 炊vite d'avoir 炊 recr炊er un
-        /// nouveau contrat de relation entre les contrats permanents et l'面l面ment.
+        /// L'objet commercial de la police ou des police IPA associé(e)s étant donné
+        /// que cet élément de relation est utilisé à la fois dans le contrat temporaire
+        /// (IPAPolicyEx) et final (IPAFinalPolicy). Ceci évite d'avoir à recréer un
+        /// nouveau contrat de relation entre les contrats permanents et l'élément.
         /// </summary>
         public virtual System.Collections.Generic.ICollection<IPAPolicyEx> IPAPolicyEx { get; set; }
 
@@ -34,40 +34,40 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public CodeOptionParticipation CodeOptionParticipation { get; set; }
 
         /// <summary>
-        /// La dur炊e de la prime suppl炊mentaire pour la police, 炊tant donn炊 que cette
-        /// information n'est pas conserv炊e au mod炊le "IPAPolicyEx".
+        /// La durée de la prime supplémentaire pour la police, étant donné que cette
+        /// information n'est pas conservée au modèle "IPAPolicyEx".
         /// </summary>
         [Column("CodeDureeSupplement")]
         public string CodeDureeSupplement { get; set; }
 
         /// <summary>
-        /// Le montant de la prime suppl炊mentaire pour la police, 炊tant donn炊 que
-        /// cette information n'est pas conserv炊e au mod炊le "IPAPolicyEx".
+        /// Le montant de la prime supplémentaire pour la police, étant donné que
+        /// cette information n'est pas conservée au modèle "IPAPolicyEx".
         /// </summary>
         [Column("MontantSupplement")]
         public decimal? MontantSupplement { get; set; }
 
         /// <summary>
-        /// Valeur indiquant si le montant de la prime suppl炊mentaire est un montant
+        /// Valeur indiquant si le montant de la prime supplémentaire est un montant
         /// maximum.
         /// </summary>
         [Column("EstMontantMaxSupplement")]
         public bool? EstMontantMaxSupplement { get; set; }
 
         /// <summary>
-        /// L'identifiant du mode de paiement abr炊g炊.
+        /// L'identifiant du mode de paiement abrégé.
         /// </summary>
         [Column("CodePaiementAbrege")]
         public CodePaiementAbrege CodePaiementAbrege { get; set; }
 
         /// <summary>
-        /// Le type de dur炊e du paiement abr炊g炊.
+        /// Le type de durée du paiement abrégé.
         /// </summary>
         [Column("TypeDureePaiementAbrege")]
         public TypeDureePaiementAbrege? TypeDureePaiementAbrege { get; set; }
 
         /// <summary>
-        /// La dur炊e du paiement abr炊g炊.
+        /// La durée du paiement abrégé.
         /// </summary>
         [Column("DureePaiementAbrege")]
         public int? DureePaiementAbrege { get; set; }
@@ -84,7 +84,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
 
         /// <summary>
         /// Initialise les nouvelles instances de la classe <see cref="IPAParticipation"/>.
-        /// Constructeur pas d炊faut.
+        /// Constructeur pas défaut.
         /// </summary>
         public IPAParticipation() { }
 

@@ -4,7 +4,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace FendeVan.Clients.Quanedor.Core.Models
 {
     /// <summary>
-    /// Caract炊rise le mod炊le commercial pour le placement d'une 炊pargne d'un UL ou UL+.
+    /// Caractérise le modèle commercial pour le placement d'une épargne d'un UL ou UL+.
     /// </summary>
     [Table("IEBT2005_Placement")]
     public class IPAPlacement
@@ -12,14 +12,14 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         #region Properties
 
         /// <summary>
-        /// L'identifiant du mod炊le.
+        /// L'identifiant du modèle.
         /// </summary>
         [Key]
         [Column("IdPlacement")]
         public int IdPlacement { get; set; }
 
         /// <summary>
-        /// L'identifiant de la police associ炊e au placement.
+        /// L'identifiant de la police associée au placement.
         /// </summary>
         [Column("IdPolice")]
         [Required]
@@ -33,7 +33,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public int IdFonds { get; set; }
 
         /// <summary>
-        /// Le pourcentage de r炊partition pour le placement.
+        /// Le pourcentage de répartition pour le placement.
         /// </summary>
         [Column("Repartition")]
         [Required]
@@ -47,13 +47,13 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public int Ordre { get; set; }
 
         /// <summary>
-        /// La police IPA associ炊e.
+        /// La police IPA associée.
         /// </summary>
         [ForeignKey("IdPolice")]
         public virtual IPAPolicyEx IPAPolicyEx { get; set; }
 
         /// <summary>
-        /// Le fond de placement associ炊.
+        /// Le fond de placement associé.
         /// </summary>
         [ForeignKey("IdFonds")]
         public virtual global::VALVIVIO.IPA.Service.Core.Models.Models.IPAFonds IPAFonds { get; set; }
@@ -64,7 +64,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
 
         /// <summary>
         /// Initialise les nouvelles instances de la classe <see cref="IPAPlacement"/>.
-        /// Constructeur pas d炊faut.
+        /// Constructeur pas défaut.
         /// </summary>
         public IPAPlacement() { }
 

@@ -4,7 +4,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace FendeVan.Clients.Quanedor.Core.Models
 {
     /// <summary>
-    /// Caract炊rise le mod炊le commercial pour une projection personnalis炊e d'une police.
+    /// Caractérise le modèle commercial pour une projection personnalisée d'une police.
     /// </summary>
     [Table("IEBT2007_ProjectionPerso")]
     public class IPAProjectionPerso
@@ -12,7 +12,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         #region Properties
 
         /// <summary>
-        /// L'identifiant de la projection personnalis炊e d'une police.
+        /// L'identifiant de la projection personnalisée d'une police.
         /// </summary>
         [Key]
         [Column("IdProjectionPerso")]
@@ -24,7 +24,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public int PoliceId { get; set; }
 
         /// <summary>
-        /// La police associ炊e.
+        /// La police associée.
         /// </summary>
         [ForeignKey("PoliceId")]
         public virtual IPAPolicyEx IPA_Police { get; set; }
@@ -35,7 +35,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public int IdColonneProjection { get; set; }
 
         /// <summary>
-        /// La colonne associ炊e.
+        /// La colonne associée.
         /// </summary>
         [ForeignKey("IdColonneProjection")]
         public virtual IPAColonneProjection IPA_ColonneProjection { get; set; }
@@ -52,7 +52,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
 
         /// <summary>
         /// Initialise les nouvelles instances de la classe <see cref="IPAProjectionPerso"/>.
-        /// Constructeur pas d炊faut.
+        /// Constructeur pas défaut.
         /// </summary>
         public IPAProjectionPerso() { }
 

@@ -5,7 +5,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace FendeVan.Clients.Quanedor.Core.Models
 {
     /// <summary>
-    /// Caract炊rise le mod炊le commercial pour une r炊f炊rence d'appariement.
+    /// Caractérise le modèle commercial pour une référence d'appariement.
     /// </summary>
     [Table("IEBT2009_ReferenceAppariement")]
     public class IPAReferenceAppariement
@@ -13,14 +13,14 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         #region Properties
 
         /// <summary>
-        /// L'identifiant de la r炊f炊rence d'appariement.
+        /// L'identifiant de la référence d'appariement.
         /// </summary>
         [Key]
         [Column("IdReferenceAppariement")]
         public int IdReferenceAppariement { get; set; }
 
         /// <summary>
-        /// Le num炊ro de la r炊f炊rence d'appariement.
+        /// Le numéro de la référence d'appariement.
         /// </summary>
         [Required]
         [MaxLength(15)]
@@ -43,7 +43,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         [MaxLength(2)]
         public string CodeOrigineCapsil { get; set; }
         /// <summary>
-        /// Les polices associ炊es ・cette r炊f炊rence d'appariement.
+        /// Les polices associées à cette référence d'appariement.
         /// </summary>
         public virtual ICollection<IPAPolicyEx> IPAPolicyEx { get; set; }
 
@@ -53,7 +53,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
 
         /// <summary>
         /// Initialise les nouvelles instances de la classe <see cref="IPAReferenceAppariement"/>.
-        /// Constructeur pas d炊faut.
+        /// Constructeur pas défaut.
         /// </summary>
         public IPAReferenceAppariement() { }
 

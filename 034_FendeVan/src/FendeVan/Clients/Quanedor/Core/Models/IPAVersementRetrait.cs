@@ -5,8 +5,8 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace FendeVan.Clients.Quanedor.Core.Models
 {
     /// <summary>
-    /// Caract炊rise le mod炊le commercial pour le versement ou le retrait dans le cadre
-    /// de l'面pargne d'un UL ou UL+.
+    /// Caractérise le modèle commercial pour le versement ou le retrait dans le cadre
+    /// de l'épargne d'un UL ou UL+.
     /// </summary>
     [Table("IEBT2004_VersementRetrait")]
     public class IPAVersementRetrait
@@ -14,31 +14,31 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         #region Properties
 
         /// <summary>
-        /// L'identifiant du mod炊le.
+        /// L'identifiant du modèle.
         /// </summary>
         [Key]
         [Column("IdVersementRetrait")]
         public int IdVersementRetrait { get; set; }
 
         /// <summary>
-        /// L'identifiant de l'面pargne associ炊e au versement ou retrait.
+        /// L'identifiant de l'épargne associée au versement ou retrait.
         /// </summary>
         [Column("IdEpargne")]
         public int IPA_EpargneId { get; set; }
 
         /// <summary>
-        /// L'面pargne associ炊e.
+        /// L'épargne associée.
         /// </summary>
         public virtual IPAEpargne IPA_Epargne { get; set; }
 
         /// <summary>
-        /// Le type d'information（versement/retrait).
+        /// Le type d'information (versement/retrait).
         /// </summary>
         [Column("TypeInfoDepot")]
         public TypeInfoDepot TypeInfoDepot { get; set; }
 
         /// <summary>
-        /// Le dur炊e du versement ou du retrait.
+        /// Le durée du versement ou du retrait.
         /// </summary>
         [Column("Duree")]
         public int Duree { get; set; }
@@ -55,7 +55,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
 
         /// <summary>
         /// Initialise les nouvelles instances de la classe <see cref="IPAVersementRetrait"/>.
-        /// Constructeur pas d炊faut.
+        /// Constructeur pas défaut.
         /// </summary>
         public IPAVersementRetrait() { }
 

@@ -4,7 +4,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace FendeVan.Clients.Quanedor.Core.Models
 {
     /// <summary>
-    /// Caract炊rise le mod炊le commercial d'une industrie.
+    /// Caractérise le modèle commercial d'une industrie.
     /// </summary>
     [Table("IEBT1018_Industrie")]
     public class IEBT1018_Industrie
@@ -33,14 +33,14 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         /// <summary>
         /// Initialise les nouvelles instances de la classe <see cref="IEBT1018_Industrie"/>.
         /// </summary>
-        /// <remarks>Constructeur par d炊faut.</remarks>
+        /// <remarks>Constructeur par défaut.</remarks>
         public IEBT1018_Industrie() { }
 
         #endregion
     }
 
     /// <summary>
-    /// Caract炊rise le mod炊le commercial d_un nom pour une industrie.
+    /// Caractérise le modèle commercial d'un nom pour une industrie.
     /// </summary>
     [Table("IEBT1019_IndustrieNom")]
     public class IEBT1019_IndustrieNom
@@ -55,7 +55,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public int IdIndustrieNom { get; set; }
 
         /// <summary>
-        /// Les propri炊t炊s de l'industrie associ炊e.
+        /// Les propriétés de l'industrie associée.
         /// </summary>
         [Column("IdIndustrie")]
         [ForeignKey("IdIndustrie")]
@@ -68,7 +68,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public int IdIndustrie { get; set; }
 
         /// <summary>
-        /// Le code de langue dans lequel le nom est exprim炊.
+        /// Le code de langue dans lequel le nom est exprimé.
         /// </summary>
         [Column("CodeLangue")]
         [MaxLength(2)]
@@ -76,7 +76,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public string CodeLangue { get; set; }
 
         /// <summary>
-        /// Le nom associ炊.
+        /// Le nom associé.
         /// </summary>
         [Column("Nom")]
         [Required]
@@ -89,7 +89,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         /// <summary>
         /// Initialise les nouvelles instances de la classe <see cref="IEBT1019_IndustrieNom"/>.
         /// </summary>
-        /// <remarks>Constructeur par d炊faut.</remarks>
+        /// <remarks>Constructeur par défaut.</remarks>
         public IEBT1019_IndustrieNom() { }
 
         #endregion

@@ -6,7 +6,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace FendeVan.Clients.Quanedor.Core.Models
 {
     /// <summary>
-    /// Caract炊rise le mod炊le commercial d'une profession.
+    /// Caractérise le modèle commercial d'une profession.
     /// </summary>
     [Table("IEBT1020_Profession")]
     public class Profession
@@ -29,7 +29,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public string CodeProfession { get; set; }
 
         /// <summary>
-        /// Les propri炊t炊s de l'industrie associ炊e.
+        /// Les propriétés de l'industrie associée.
         /// </summary>
         [Column("IdIndustrie")]
         [ForeignKey("IdIndustrie")]
@@ -55,7 +55,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public decimal? Rente { get; set; }
 
         /// <summary>
-        /// Date d'entr炊e en vigueur.
+        /// Date d'entrée en vigueur.
         /// </summary>
         [Column("DateEffective")]
         public DateTime DateEffective { get; set; }
@@ -99,14 +99,14 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         /// <summary>
         /// Initialise les nouvelles instances de la classe <see cref="Profession"/>.
         /// </summary>
-        /// <remarks>Constructeur par d炊faut.</remarks>
+        /// <remarks>Constructeur par défaut.</remarks>
         public Profession() { }
 
         #endregion
     }
 
     /// <summary>
-    /// Caract正rise le mod正le commercial d_un nom pour une profession.
+    /// Caractérise le modèle commercial d'un nom pour une profession.
     /// </summary>
     [Table("IEBT1021_ProfessionNom")]
     public class IEBT1021_ProfessionNom
@@ -121,7 +121,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public int IdProfessionNom { get; set; }
 
         /// <summary>
-        /// Les propri炊t炊s de la profession associ炊e.
+        /// Les propriétés de la profession associée.
         /// </summary>
         [Column("IdProfession")]
         [ForeignKey("IdProfession")]
@@ -134,7 +134,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public int IdProfession { get; set; }
 
         /// <summary>
-        /// Le code de langue dans lequel le nom est exprim炊.
+        /// Le code de langue dans lequel le nom est exprimé.
         /// </summary>
         [Column("CodeLangue")]
         [MaxLength(2)]
@@ -142,14 +142,14 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public string CodeLangue { get; set; }
 
         /// <summary>
-        /// Le nom associ炊.
+        /// Le nom associé.
         /// </summary>
         [Column("Nom")]
         [Required]
         public string Nom { get; set; }
 
         /// <summary>
-        /// Les mots cl炊es associ炊es au nom.
+        /// Les mots clés associées au nom.
         /// </summary>
         [Column("MotsCles")]
         public string MotsCles { get; set; }
@@ -161,7 +161,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         /// <summary>
         /// Initialise les nouvelles instances de la classe <see cref="IEBT1021_ProfessionNom"/>.
         /// </summary>
-        /// <remarks>Constructeur par d炊faut.</remarks>
+        /// <remarks>Constructeur par défaut.</remarks>
         public IEBT1021_ProfessionNom() { }
 
         #endregion

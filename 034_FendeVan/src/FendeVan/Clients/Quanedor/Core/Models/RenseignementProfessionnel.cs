@@ -5,7 +5,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace FendeVan.Clients.Quanedor.Core.Models
 {
     /// <summary>
-    /// Caract炊rise le mod炊le commercial pour les renseignements professionnels.
+    /// Caractérise le modèle commercial pour les renseignements professionnels.
     /// </summary>
     [Table("IEBT2008_RenseignementProfessionnel")]
     public class RenseignementProfessionnel
@@ -20,7 +20,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public int IdRenseignementProfessionnel { get; set; }
 
         /// <summary>
-        /// Les propri炊t炊s de la profession associ炊e.
+        /// Les propriétés de la profession associée.
         /// </summary>
         [Column("IdProfession")]
         [ForeignKey("IdProfession")]
@@ -33,7 +33,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public int? IdProfession { get; set; }
 
         /// <summary>
-        /// La classe choisie associ炊e au calcul des primes d'assurance des
+        /// La classe choisie associée au calcul des primes d'assurance des
         /// renseignements professionnels.
         /// </summary>
         [Column("Classe")]
@@ -41,8 +41,8 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public string Classe { get; set; }
 
         /// <summary>
-        /// Le nombre d'heures choisi associ炊es aux renseignements professionnel
-        /// c炊libataire.
+        /// Le nombre d'heures choisi associées aux renseignements professionnel
+        /// célibataire.
         /// </summary>
         [Column("ChoixHeureSemaine")]
         public int? ChoixHeureSemaine { get; set; }
@@ -54,7 +54,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public bool? EstParental { get; set; }
 
         /// <summary>
-        /// La classe relev炊e des renseignements professionnels.
+        /// La classe relevée des renseignements professionnels.
         /// </summary>
         [Column("ClasseRelevee")]
         [MaxLength(2)]
@@ -66,13 +66,13 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public decimal? Revenu { get; set; }
 
         /// <summary>
-        /// Le crit炊re d'admissibilit炊 choisi.
+        /// Le critère d'admissibilité choisi.
         /// </summary>
         [Column("CritereAdmissibilite")]
         public int? CritereAdmissibilite { get; set; }
 
         /// <summary>
-        /// Les polices associ炊es ・ ce renseignement professionnel.
+        /// Les polices associées à ce renseignement professionnel.
         /// </summary>
         public virtual ICollection<IPAPolicyEx> IPAPolicyEx { get; set; }
 
@@ -95,19 +95,19 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public int? ChoixTravailDomicile { get; set; }
 
         /// <summary>
-        /// Valeur indiquant si le client re輟oit de la client鑞e.
+        /// Valeur indiquant si le client reçoit de la clientèle.
         /// </summary>
         [Column("RecoitClientele")]
         public bool? RecoitClientele { get; set; }
 
         /// <summary>
-        /// Valeur indiquant si le candidat b輑迂ficie de l'assurance emploi.
+        /// Valeur indiquant si le candidat bénéficie de l'assurance emploi.
         /// </summary>
         [Column("CouvertAssuranceEmploi")]
         public bool? CouvertAssuranceEmploi { get; set; }
 
         /// <summary>
-        /// Valeur indiquant si le candidat b輑迂ficie du r驕耨me d'indemnisation.
+        /// Valeur indiquant si le candidat bénéficie du régime d'indemnisation.
         /// </summary>
         [Column("CouvertRegimeIndemnisation")]
         public bool? CouvertRegimeIndemnisation { get; set; }
@@ -119,7 +119,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
         public bool? RegroupeContrat { get; set; }
 
         /// <summary>
-        /// Le crit炊re d'admissibilit炊 du risque essentiel.
+        /// Le critère d'admissibilité du risque essentiel.
         /// </summary>
         [Column("ChoixAdmissibiliteEssentiel")]
         public int? ChoixAdmissibiliteEssentiel { get; set; }
@@ -130,7 +130,7 @@ namespace FendeVan.Clients.Quanedor.Core.Models
 
         /// <summary>
         /// Initialise les nouvelles instances de la classe <see cref="RenseignementProfessionnel"/>.
-        /// Constructeur pas d炊faut.
+        /// Constructeur pas défaut.
         /// </summary>
         public RenseignementProfessionnel() { }
 

@@ -12,10 +12,10 @@ namespace FendeVan.Clients.Quanedor.Core.Tools.Extensions
     public static class StringExtensions
     {
         /// <summary>
-        /// Retire les caract炊res sp炊cieaux d'une string.
+        /// Retire les caractères spéciaux d'une string.
         /// </summary>
         /// <param name="text">La string cible.</param>
-        /// <returns>Retourne la string sans caract炊res sp炊ciaux.</returns>
+        /// <returns>Retourne la string sans caractères spéciaux.</returns>
         public static string RetirerCaracteresSpeciaux(this string text)
         {
             // Null, empty or whitespace-only input returns string.Empty, never null. Accents are
