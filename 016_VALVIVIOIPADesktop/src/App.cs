@@ -81,7 +81,7 @@ namespace VALVIVIO.IPA.Desktop
             DependencyResolver.SetResolver(_kernel.Get<IDependencyResolver>());
             // The core's contexts take their services from the static kernel when they save (the
             // migrations' seeds among them), as the site sets it.
-            FendeVan.Shared.Infrastructure.Ninject.FendeVantaticKernel.Kernel = _kernel;
+            FendeVan.Shared.Infrastructure.Ninject.FendeVanStaticKernel.Kernel = _kernel;
 
         }
 

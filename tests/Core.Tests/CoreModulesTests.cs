@@ -23,7 +23,7 @@ namespace Core.Tests
             var kernel = new StandardKernel();
             kernel.Bind<IBindingGenerator>().To<SharedBindingGenerator>().Named("SharedBindingGenerator");
             kernel.Load(typeof(AttributeBindingModule).Assembly);
-            FendeVantaticKernel.Kernel = kernel;
+            FendeVanStaticKernel.Kernel = kernel;
             return kernel;
         }
 
@@ -33,7 +33,7 @@ namespace Core.Tests
             var kernel = LoadCoreKernel();
 
             Assert.IsType<FendeVanDbContextFactory>(kernel.Get<IFendeVanDbContextFactory>());
-            Assert.IsType<DateTimeHelper>(FendeVantaticKernel.GetInstance<IDateTimeHelper>());
+            Assert.IsType<DateTimeHelper>(FendeVanStaticKernel.GetInstance<IDateTimeHelper>());
             // [Bind("TalbeRio")] gives a named binding, the one ScopedInformationContext asks for.
             Assert.IsType<AgeCalculationMethodTalbeRioHelper>(kernel.Get<IAgeCalculationMethodHelper>("TalbeRio"));
         }

@@ -82,7 +82,7 @@ namespace Desktop.Tests
             kernel.Load(typeof(VALVIVIO.IPA.UpdateConcept.Injection.NinjectModule).Assembly);
             kernel.Load(typeof(FendeVan.Desktop.CoreNew.Infrastructure.Ninject.CoreModule).Assembly);
             CoreModule.LoadAttributeBindings(kernel);
-            FendeVantaticKernel.Kernel = kernel;
+            FendeVanStaticKernel.Kernel = kernel;
             return kernel;
         }
     }

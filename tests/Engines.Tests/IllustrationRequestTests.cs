@@ -67,7 +67,7 @@ namespace Engines.Tests
             kernel.Bind<IXmlHelper>().To<XmlHelper>();
             kernel.Bind<IIllustrationXmlHelper>().To<IllustrationXmlHelper>();
             kernel.Bind<ResourceManager>().ToMethod(c => FendeVan.Core.Infrastructure.Resources.ResourceManager);
-            FendeVantaticKernel.Kernel = kernel;
+            FendeVanStaticKernel.Kernel = kernel;
             return kernel;
         }
 

@@ -28,7 +28,7 @@ namespace Engines.Tests
             // The host's current information service needs the workflows, which are not in this build:
             // the calc engine extension's service stands for it, with no policy product set.
             kernel.Rebind<IFendeVanKernel>().ToMethod(c => new FendeVanKernel(kernel, new DesktopCalcEngineExtensionCurrentInformationService(null, null)));
-            FendeVantaticKernel.Kernel = kernel;
+            FendeVanStaticKernel.Kernel = kernel;
             return kernel;
         }
 

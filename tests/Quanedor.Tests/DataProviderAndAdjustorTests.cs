@@ -81,7 +81,7 @@ namespace Quanedor.Tests
             var kernel = new StandardKernel();
             kernel.Bind<IPolicyProductManagerFactory>().To<PolicyProductManagerFactory>();
             kernel.Bind<IUnderWritingClassProductManager>().ToConstant(classes).Named("Q014");
-            FendeVantaticKernel.Kernel = kernel;
+            FendeVanStaticKernel.Kernel = kernel;
             var policy = new IPAPolicyEx { EffectiveDate = new DateTime(2026, 1, 1) };
             var insuredCoverage = new IPAInsuredCoverageEx
             {

@@ -30,7 +30,7 @@ namespace Services.Tests
             var kernel = new StandardKernel();
             kernel.Bind<IBindingGenerator>().To<SharedBindingGenerator>().Named("SharedBindingGenerator");
             kernel.Load(typeof(AttributeBindingModule).Assembly);
-            FendeVantaticKernel.Kernel = kernel;
+            FendeVanStaticKernel.Kernel = kernel;
             var methode = new Mock<IMethodeCalculAge>();
             methode.Setup(m => m.ObtenirMethode(It.IsAny<IPACoverageEx>())).Returns(AgeCalculationMethod.AgeLastBirthday);
             var assure = new Insured { Participant = new Participant { HasDateOfBirth = true, DateOfBirth = DateTime.Today.AddYears(-40).AddDays(-10) } };

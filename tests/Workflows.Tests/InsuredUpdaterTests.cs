@@ -26,7 +26,7 @@ namespace Workflows.Tests
             var kernel = new StandardKernel();
             kernel.Bind<IBindingGenerator>().To<SharedBindingGenerator>().Named("SharedBindingGenerator");
             kernel.Load(typeof(AttributeBindingModule).Assembly);
-            FendeVantaticKernel.Kernel = kernel;
+            FendeVanStaticKernel.Kernel = kernel;
             var updater = kernel.Get<IFendeVanKernel>().TryGet<IInsuredFieldUpdater>("UnderwritingRiskClass");
             var insured = new Insured { UwClass = (UnderwritingClassType)1, Policy = new Policy { CalcResultsAreUpToDate = true } };
 

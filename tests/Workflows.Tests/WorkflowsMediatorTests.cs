@@ -25,7 +25,7 @@ namespace Workflows.Tests
             var kernel = new StandardKernel();
             kernel.Bind<IBindingGenerator>().To<SharedBindingGenerator>().Named("SharedBindingGenerator");
             kernel.Load(typeof(AttributeBindingModule).Assembly);
-            FendeVantaticKernel.Kernel = kernel;
+            FendeVanStaticKernel.Kernel = kernel;
             return kernel;
         }
 

@@ -33,7 +33,7 @@ namespace Workflows2.Tests
                 result.Database.Connection.ConnectionString = "Data Source=127.0.0.1,9;Initial Catalog=FendeVan;User ID=sa;Password=none;Connect Timeout=5";
                 return result;
             });
-            FendeVantaticKernel.Kernel = kernel;
+            FendeVanStaticKernel.Kernel = kernel;
             return kernel.Get<IMediator>();
         }
 
@@ -46,7 +46,7 @@ namespace Workflows2.Tests
         {
             LoadMediator();
 
-            var helper = FendeVantaticKernel.Kernel.Get<FendeVan.Shared.Workflows.Products.Queries.Helpers.IProductsQueryHelper>();
+            var helper = FendeVanStaticKernel.Kernel.Get<FendeVan.Shared.Workflows.Products.Queries.Helpers.IProductsQueryHelper>();
 
             Assert.IsType<ProductsQueryHelper>(helper);
         }

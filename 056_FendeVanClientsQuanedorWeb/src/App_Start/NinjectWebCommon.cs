@@ -93,7 +93,7 @@ namespace FendeVan.Clients.Quanedor.Web.App_Start
                 kernel.RemoveBinding(binding);
             }
             BindDefaultInterfaces(kernel);
-            FendeVantaticKernel.Kernel = kernel;
+            FendeVanStaticKernel.Kernel = kernel;
             return kernel;
         }
 

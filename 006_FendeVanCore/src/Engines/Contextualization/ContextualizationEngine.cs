@@ -48,7 +48,7 @@ namespace FendeVan.Core.Engines.Contextualization
             // would be set on an instance outside this scope.
             using (new NinjectAmbientScope(scopeIdentifier))
             {
-                var currentInformationService = FendeVantaticKernel.GetInstance<IScopedCurrentInformationService>(scopeIdentifier);
+                var currentInformationService = FendeVanStaticKernel.GetInstance<IScopedCurrentInformationService>(scopeIdentifier);
 
                 // The context is set before the action runs, so code the action resolves in this
                 // scope sees it.
@@ -67,7 +67,7 @@ namespace FendeVan.Core.Engines.Contextualization
 
             using (new NinjectAmbientScope(scopeIdentifier))
             {
-                var currentInformationService = FendeVantaticKernel.GetInstance<IScopedCurrentInformationService>(scopeIdentifier);
+                var currentInformationService = FendeVanStaticKernel.GetInstance<IScopedCurrentInformationService>(scopeIdentifier);
 
                 currentInformationService.SetPolicyContextInformation(ctx);
 
@@ -87,7 +87,7 @@ namespace FendeVan.Core.Engines.Contextualization
 
             using (new NinjectAmbientScope(scopeIdentifier))
             {
-                var currentInformationService = FendeVantaticKernel.GetInstance<IScopedCurrentInformationService>(scopeIdentifier);
+                var currentInformationService = FendeVanStaticKernel.GetInstance<IScopedCurrentInformationService>(scopeIdentifier);
 
                 currentInformationService.SetPolicyContextInformation(ctx);
 

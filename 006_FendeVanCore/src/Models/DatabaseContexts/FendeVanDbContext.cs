@@ -145,7 +145,7 @@ namespace FendeVan.Core.Models.DatabaseContexts
                 return;
             }
 
-            var dateTimeHelper = FendeVantaticKernel.GetInstance<IDateTimeHelper>();
+            var dateTimeHelper = FendeVanStaticKernel.GetInstance<IDateTimeHelper>();
             // One timestamp is taken for the whole save, so every entity changed in it gets the
             // same value.
             var dateNow = dateTimeHelper.GetUtcNow(false);
@@ -178,7 +178,7 @@ namespace FendeVan.Core.Models.DatabaseContexts
 
             if (modifiedPortfolio)
             {
-                var CurrentInformationService = FendeVantaticKernel.GetInstance<ICurrentInformationService>();
+                var CurrentInformationService = FendeVanStaticKernel.GetInstance<ICurrentInformationService>();
                 // Without current information, such as outside a request, the portfolio stamp is
                 // skipped while the entity dates set above stay.
                 if (!CurrentInformationService.HasCurrentInformation())

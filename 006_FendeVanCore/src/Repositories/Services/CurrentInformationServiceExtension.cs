@@ -11,7 +11,7 @@ namespace FendeVan.Core.Repositories.Services
     {
         public static T GetPolicyProductManager<T>(this ICurrentInformationService currentInformationService)
         {
-            return FendeVantaticKernel.GetInstance<IPolicyProductManagerFactory>().Get<T>(currentInformationService.GetPolicyProduct());
+            return FendeVanStaticKernel.GetInstance<IPolicyProductManagerFactory>().Get<T>(currentInformationService.GetPolicyProduct());
         }
     }
 }

@@ -18,7 +18,7 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Securite
         /// <returns>True si le profil contient la fonctionnalité</returns>
         public static bool AAcces(string fonctionnalite)
         {
-            var profil = FendeVantaticKernel.GetInstance<IContexteUtilisateur>().ObtenirProfilUtilisateur();
+            var profil = FendeVanStaticKernel.GetInstance<IContexteUtilisateur>().ObtenirProfilUtilisateur();
             return profil?.Fonctionnalites != null && profil.Fonctionnalites.Contains(fonctionnalite);
         }
 
@@ -30,13 +30,13 @@ namespace FendeVan.Clients.Quanedor.Core.Infrastructure.Securite
         /// <returns>True si le code réseau du profil est l'un d'eux</returns>
         public static bool AppartientAuReseaux(params string[] reseaux)
         {
-            var profil = FendeVantaticKernel.GetInstance<IContexteUtilisateur>().ObtenirProfilUtilisateur();
+            var profil = FendeVanStaticKernel.GetInstance<IContexteUtilisateur>().ObtenirProfilUtilisateur();
             return profil?.CodeReseau != null && reseaux.Contains(profil.CodeReseau);
         }
 
         /// <summary>
         /// Indique si l'utilisateur courant est entré par l'accès invité.
         /// </summary>
-        public static bool EstInvite => FendeVantaticKernel.GetInstance<IContexteUtilisateur>().ObtenirProfilUtilisateur().EstInvite;
+        public static bool EstInvite => FendeVanStaticKernel.GetInstance<IContexteUtilisateur>().ObtenirProfilUtilisateur().EstInvite;
     }
 }

@@ -37,7 +37,7 @@ namespace FendeVan.Clients.Quanedor.Web.Repositories.Services
         private readonly IPolicyProductManagerFactory policyProductManagerFactory;
         // Taken from the kernel when first used, not in the constructor: the repository reads its
         // products through the AcordFactory, whose kernel asks this service (a cycle).
-        private IPolicyProductsRepository policyProductsRepository => FendeVantaticKernel.GetInstance<IPolicyProductsRepository>();
+        private IPolicyProductsRepository policyProductsRepository => FendeVanStaticKernel.GetInstance<IPolicyProductsRepository>();
 
         public HttpContextCurrentInformationService(IPolicyProductManagerFactory policyProductManagerFactory,
                                                     IAgentQueryHelper agentQueryHelper,
@@ -185,7 +185,7 @@ namespace FendeVan.Clients.Quanedor.Web.Repositories.Services
             {
                 var protection = db.IPACoverageEx.AsNoTracking().FirstOrDefault(c => c.PolicyId == policyId && c.CoverageType == CoverageType.Coverage);
                 return protection != null
-                    ? FendeVantaticKernel.GetInstance<VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IMethodeCalculAge>().ObtenirMethode(protection)
+                    ? FendeVanStaticKernel.GetInstance<VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow.IMethodeCalculAge>().ObtenirMethode(protection)
                     : AgeCalculationMethod.AgeLastBirthday;
             }
         }

@@ -16,7 +16,7 @@ namespace FendeVan.Shared.Infrastructure.Extensions
         public static string ToLocalizedString(this Enum enumValue)
         {
             string key = string.Format("{0}.{1}", enumValue.GetType().Name, Convert.ToInt32(enumValue)).ToLower();
-            var resourceTool = FendeVantaticKernel.Kernel?.TryGet<IResourceTool>();
+            var resourceTool = FendeVanStaticKernel.Kernel?.TryGet<IResourceTool>();
             if (resourceTool == null)
             {
                 return key;

@@ -44,7 +44,7 @@ namespace FendeVan.Core.Engines.Adjustment.Extensions
                 return asyncAdjusterResults;
             }
 
-            var adjusters = FendeVantaticKernel.GetInstance<IAdjustmentHelper>().GetEntityAdjustors<T>(ruleSets);
+            var adjusters = FendeVanStaticKernel.GetInstance<IAdjustmentHelper>().GetEntityAdjustors<T>(ruleSets);
             // Each adjustor gets a new context over the same entity instance, so adjustments may
             // change that entity.
             asyncAdjusterResults.AddRange(adjusters.Select((adjustor) => adjustor.ValidateAsync(new ValidationContext<object>(entity, new PropertyChain(), validationSelector))));
@@ -65,7 +65,7 @@ namespace FendeVan.Core.Engines.Adjustment.Extensions
 
             // Adjustors are chosen by runtime type; an entity type with no mapping can make this
             // lookup return null.
-            var adjusters = FendeVantaticKernel.GetInstance<IAdjustmentHelper>().GetEntityAdjustors(entity.GetType(), ruleSets);
+            var adjusters = FendeVanStaticKernel.GetInstance<IAdjustmentHelper>().GetEntityAdjustors(entity.GetType(), ruleSets);
             asyncAdjusterResults.AddRange(adjusters.Select((adjustor) => adjustor.ValidateAsync(new ValidationContext<object>(entity, new PropertyChain(), validationSelector))));
 
             return asyncAdjusterResults;

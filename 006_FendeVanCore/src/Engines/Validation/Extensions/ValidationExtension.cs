@@ -34,7 +34,7 @@ namespace FendeVan.Core.Engines.Validation.Extensions
 
             if (entity != null)
             {
-                var validationHelper = FendeVantaticKernel.GetInstance<IValidationHelper>();
+                var validationHelper = FendeVanStaticKernel.GetInstance<IValidationHelper>();
                 var validators = validationHelper.GetEntityValidators(entity.GetType(), ruleSets);
                 asyncResults.AddRange(validators.Select(validator => validator.ValidateAsync(new ValidationContext<object>(entity, new PropertyChain(), selector))));
             }

@@ -35,7 +35,7 @@ namespace FendeVan.Core.Workflows.CaseAuthorities.Extensions
 		{
 			var expirationMinutes = 0;
 			int.TryParse(ConfigurationManager.AppSettings["CaseAuthorityTimeoutMinutes"], out expirationMinutes);
-			var dateTimeHelper = FendeVantaticKernel.GetInstance<IDateTimeHelper>();
+			var dateTimeHelper = FendeVanStaticKernel.GetInstance<IDateTimeHelper>();
 
 			return lastActionDate == null || lastActionDate.Value.AddMinutes(expirationMinutes) < dateTimeHelper.GetUtcNow();
 		}
@@ -64,7 +64,7 @@ namespace FendeVan.Core.Workflows.CaseAuthorities.Extensions
 		{	
 			var caseAuthorityExpirationMinutes = 0;
 			int.TryParse(ConfigurationManager.AppSettings["CaseAuthorityTimeoutMinutes"], out caseAuthorityExpirationMinutes);
-			var dateTimeHelper = FendeVantaticKernel.GetInstance<IDateTimeHelper>();
+			var dateTimeHelper = FendeVanStaticKernel.GetInstance<IDateTimeHelper>();
 			var getUtcNow = dateTimeHelper.GetUtcNow();
 
 			return list.Where(c =>
@@ -88,7 +88,7 @@ namespace FendeVan.Core.Workflows.CaseAuthorities.Extensions
 		{	
 			var caseAuthorityWarningMinutes = 0;
 			int.TryParse(ConfigurationManager.AppSettings["CaseAuthorityWarningMinutes"], out caseAuthorityWarningMinutes);
-			var dateTimeHelper = FendeVantaticKernel.GetInstance<IDateTimeHelper>();
+			var dateTimeHelper = FendeVanStaticKernel.GetInstance<IDateTimeHelper>();
 			var getUtcNow = dateTimeHelper.GetUtcNow();
 
 			return list.Where(c =>

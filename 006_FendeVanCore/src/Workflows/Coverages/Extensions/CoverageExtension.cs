@@ -16,7 +16,7 @@ namespace FendeVan.Core.Workflows.Coverages.Extensions
         /// </summary>
         public static int? IndexOfCoverage(this Coverage coverage)
         {
-            var indexOfCoverageHelper = FendeVantaticKernel.GetInstance<IFendeVanKernel>().TryGet<IIndexOfCoverageHelper>();
+            var indexOfCoverageHelper = FendeVanStaticKernel.GetInstance<IFendeVanKernel>().TryGet<IIndexOfCoverageHelper>();
             if (indexOfCoverageHelper != null)
             {
                 return indexOfCoverageHelper.IndexOfCoverage(coverage);

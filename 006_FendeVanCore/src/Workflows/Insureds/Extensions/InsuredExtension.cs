@@ -148,7 +148,7 @@ namespace FendeVan.Core.Workflows.Insureds.Extensions
         {
             // The age rule lives in the resolved helper; this overload only gathers the
             // participant and policy fields.
-            var insuredAgeHelper = FendeVantaticKernel.GetInstance<IInsuredAgeHelper>();
+            var insuredAgeHelper = FendeVanStaticKernel.GetInstance<IInsuredAgeHelper>();
 
             var insuredEntityInformation = new InsuredRetainedAgeInformation
             {
@@ -172,7 +172,7 @@ namespace FendeVan.Core.Workflows.Insureds.Extensions
         /// <returns></returns>
         public static int RetainedAge(DateTime? dateOfBirth, int? age, DateTime? policyEffectiveDate, AgeCalculationMethod ageCalculationMethod)
         {
-            var dateTimeHelper = FendeVantaticKernel.GetInstance<IDateTimeHelper>();
+            var dateTimeHelper = FendeVanStaticKernel.GetInstance<IDateTimeHelper>();
             if (!dateOfBirth.HasValue)
             {
                 // No birth date and no age gives 0.
@@ -237,7 +237,7 @@ namespace FendeVan.Core.Workflows.Insureds.Extensions
             {
                 return false;
             }
-            var dateTimeHelper = FendeVantaticKernel.GetInstance<IDateTimeHelper>();
+            var dateTimeHelper = FendeVanStaticKernel.GetInstance<IDateTimeHelper>();
             // Current age uses the UTC clock; effective age uses the stored effective date.
             var actualAge = dateTool.GetAge(ageCalculationMethod, insured.Participant.DateOfBirth.GetValueOrDefault(), dateTimeHelper.GetUtcNow());
 
@@ -424,7 +424,7 @@ namespace FendeVan.Core.Workflows.Insureds.Extensions
 
         private static IPolicyProductHelper GetPolicyProductHelper()
         {
-            return FendeVantaticKernel.GetInstance<IPolicyProductHelper>();
+            return FendeVanStaticKernel.GetInstance<IPolicyProductHelper>();
         }
 		
 		/// <summary>
@@ -432,14 +432,14 @@ namespace FendeVan.Core.Workflows.Insureds.Extensions
 		/// </summary>
 		private static IDateTool GetDateTool()
         {
-            return _dateTool ?? (_dateTool = FendeVantaticKernel.GetInstance<IDateTool>());
+            return _dateTool ?? (_dateTool = FendeVanStaticKernel.GetInstance<IDateTool>());
         }
         /// <summary>
         /// Cached the same way as the date tool.
         /// </summary>
         private static IDateTimeHelper GetDateTimeHelper()
         {
-            return _dateTimeHelper ?? (_dateTimeHelper = FendeVantaticKernel.GetInstance<IDateTimeHelper>());
+            return _dateTimeHelper ?? (_dateTimeHelper = FendeVanStaticKernel.GetInstance<IDateTimeHelper>());
         }
     }
 }

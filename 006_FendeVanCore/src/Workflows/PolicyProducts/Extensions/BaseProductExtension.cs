@@ -26,7 +26,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Extensions
                 return _fendeVanKernel;
             }
 
-            _fendeVanKernel = FendeVantaticKernel.GetInstance<IFendeVanKernel>();
+            _fendeVanKernel = FendeVanStaticKernel.GetInstance<IFendeVanKernel>();
 
             return _fendeVanKernel;
         }

@@ -105,7 +105,7 @@ namespace FendeVan.Core.Engines.Illustration.NewBusiness.Helpers
 			var oNodes = ((System.Collections.IEnumerable) sourceDoc.XPathEvaluate(xPath)).OfType<XObject>().ToList();
 			var dNodes = ((System.Collections.IEnumerable) destDoc.XPathEvaluate(xPath)).OfType<XObject>().ToList();
 
-			var xmlHelper = FendeVantaticKernel.GetInstance<Core.Engines.Illustration.Helpers.IIllustrationXmlHelper>();
+			var xmlHelper = FendeVanStaticKernel.GetInstance<Core.Engines.Illustration.Helpers.IIllustrationXmlHelper>();
 
 			// for each match of the xpath in the oNodes
 			for (var i = 0; i < oNodes.Count(); i++)

@@ -41,7 +41,7 @@ namespace  FendeVan.Core.Workflows.V2.PolicyProducts.Extensions
                 return _fendeVanKernel;
             }
 
-            _fendeVanKernel = FendeVantaticKernel.GetInstance<IFendeVanKernel>();
+            _fendeVanKernel = FendeVanStaticKernel.GetInstance<IFendeVanKernel>();
 
             return _fendeVanKernel;
         }

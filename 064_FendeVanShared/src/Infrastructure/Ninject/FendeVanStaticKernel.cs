@@ -6,7 +6,7 @@ namespace FendeVan.Shared.Infrastructure.Ninject
     /// Static access to the application's kernel, for code that is not built by the kernel itself
     /// (entity contexts, extension methods). The host sets Kernel once its modules are loaded.
     /// </summary>
-    public static class FendeVantaticKernel
+    public static class FendeVanStaticKernel
     {
         public static IKernel Kernel { get; set; }
 
