@@ -44,7 +44,7 @@ namespace VALVIVIO.IPA.Service.Rapport.BusinessComponent
                             }
                         case "OS":
                             {
-                                if (!ajouteSuffixOS) //fix bug numero 10362 : lorsqu'une option PRET est présente avec l'option ASL on doit mettre avant le shortname le suffix _OS
+                                if (!ajouteSuffixOS) //lorsqu'une option PRET est présente avec l'option ASL on doit mettre avant le shortname le suffix _OS
                                 {
                                     desc.SuffixeVariationDescription = "_OS";
                                     ajouteSuffixOS = true;
@@ -63,7 +63,7 @@ namespace VALVIVIO.IPA.Service.Rapport.BusinessComponent
                             }
                         case "OA":
                             {
-                                if (!ajouteSuffixOA) //fix bug numero 10362 : lorsqu'une option PRET est présente avec l'option ASL on doit mettre avant le shortname le suffix _OA
+                                if (!ajouteSuffixOA) //lorsqu'une option PRET est présente avec l'option ASL on doit mettre avant le shortname le suffix _OA
                                 {
                                     desc.SuffixeVariationDescription = "_OA";
                                     ajouteSuffixOA = true;
