@@ -58,7 +58,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         private readonly ShortBus.IMediator _mediateur;
         private readonly VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent.IEpargne _bcEpargne;
         private readonly VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IProtection _protectionBCIllustration;
-        private readonly VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IObtenirProtectionsRabais _businessComponent_5_5_4;
+        private readonly VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IObtenirProtectionsRabais _obtenirProtectionsRabais;
         private readonly VALVIVIO.IPA.Service.Client.Interface.BusinessWorkflow.IClientRefacto _clientRefactoBW;
 
         private readonly VALVIVIO.IPA.Service.Client.Interface.BusinessWorkflow.IClient _clientBW;
@@ -181,7 +181,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         public async Task<IEnumerable<int>> ObtenirProtectionsRabais(int policeId, bool estCotationSpeciale)
         {
             var couvertureARabais = Enumerable.Empty<int>();
-            if (!_businessComponent_5_5_4.VerifierRabaisDesactive(policeId))
+            if (!_obtenirProtectionsRabais.VerifierRabaisDesactive(policeId))
             {
                 using (var contexteBd = (IIPAFendeVanDbContext)_dbContextFactory.Get(FendeVan.Core.Models.Constants.SchemaName.IPA))
                 {
@@ -193,10 +193,10 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                     // The steps must run in this order: eligible coverages, then coverages with a
                     // term coverage per insured, then the discount that applies to each insured,
                     // then the final list of coverage ids.
-                    var protectionsRabais = _businessComponent_5_5_4.ObtenirProtectionAyantDroitRabais(plateforme, protectionPrincipales, estCotationSpeciale);
-                    var listAssureProtectionTemporaire = _businessComponent_5_5_4.ListeProtectionAvecTemporaire(protectionsRabais);
-                    var dictAssureProtectionRabaisApplicable = _businessComponent_5_5_4.ListeProtectionRabaisApplicable(protectionsRabais, listAssureProtectionTemporaire);
-                    couvertureARabais = _businessComponent_5_5_4.ObtenirCouverturesAvecRabais(protectionsRabais, dictAssureProtectionRabaisApplicable);
+                    var protectionsRabais = _obtenirProtectionsRabais.ObtenirProtectionAyantDroitRabais(plateforme, protectionPrincipales, estCotationSpeciale);
+                    var listAssureProtectionTemporaire = _obtenirProtectionsRabais.ListeProtectionAvecTemporaire(protectionsRabais);
+                    var dictAssureProtectionRabaisApplicable = _obtenirProtectionsRabais.ListeProtectionRabaisApplicable(protectionsRabais, listAssureProtectionTemporaire);
+                    couvertureARabais = _obtenirProtectionsRabais.ObtenirCouverturesAvecRabais(protectionsRabais, dictAssureProtectionRabaisApplicable);
                 }
             }
 
@@ -290,7 +290,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
 
         public Protection(
                           VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IProtection businessComponentProtection,
-                          VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IObtenirProtectionsRabais businessComponent_5_5_4,
+                          VALVIVIO.IPA.Service.Protection.Interface.BusinessComponent.IObtenirProtectionsRabais obtenirProtectionsRabais,
                           IMediator mediateur,
                           VALVIVIO.IPA.Service.Client.Interface.BusinessWorkflow.IClientRefacto clientRefactoBW,
                           VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent.IEpargne bcEpargne,
@@ -313,7 +313,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                           IResourceTool ressourceTool)
         {
             _protectionBC = businessComponentProtection;
-            _businessComponent_5_5_4 = businessComponent_5_5_4;
+            _obtenirProtectionsRabais = obtenirProtectionsRabais;
             _bcEpargne = bcEpargne;
             _mediateur = mediateur;
             _clientRefactoBW = clientRefactoBW;
