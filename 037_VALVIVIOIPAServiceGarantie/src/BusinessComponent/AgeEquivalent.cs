@@ -194,7 +194,7 @@ namespace VALVIVIO.IPA.Service.Garantie.BusinessComponent
         /// <summary>
         /// Adds nothing for types other than first death and 1037400001.
         /// </summary>
-        public int ObtenirValeurAjustmentAgeEquivFinal(AssureAjuste infosAssureAjustePlusJeune, AssureAjuste infosAssureAjustePlusVieux, CoverageLivesType typeProtection)
+        public int ObtenirValeurAjustementAgeEquivFinal(AssureAjuste infosAssureAjustePlusJeune, AssureAjuste infosAssureAjustePlusVieux, CoverageLivesType typeProtection)
         {
             if (typeProtection == CoverageLivesType.JointFirstToDie)
             {                

@@ -18,7 +18,7 @@ namespace VALVIVIO.IPA.Service.Garantie.BusinessComponent
         bool EstProduitAdmissible(int codeProduit);
         List<AssureAjuste> AjusterInfosAssure(List<Assure> listeAssure, CoverageLivesType typeProtection);
         int CalculerAgeEquivalentIntermediaire(AssureAjuste infosAssureAjustePlusJeune, AssureAjuste infosAssureAjustePlusVieux, CoverageLivesType typeProtection);
-        int ObtenirValeurAjustmentAgeEquivFinal(AssureAjuste infosAssureAjustePlusJeune, AssureAjuste infosAssureAjustePlusVieux, CoverageLivesType typeProtection);
+        int ObtenirValeurAjustementAgeEquivFinal(AssureAjuste infosAssureAjustePlusJeune, AssureAjuste infosAssureAjustePlusVieux, CoverageLivesType typeProtection);
         int CalculAgeEquivalentFinal(int ageIntermediaire, int ajustementAge);
         /// <summary>
         /// Applies the per-type minimum, with a one-year reduction for some products when the type

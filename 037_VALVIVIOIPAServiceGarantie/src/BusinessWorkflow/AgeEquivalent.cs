@@ -108,7 +108,7 @@ namespace VALVIVIO.IPA.Service.Garantie.BusinessWorkflow
                     ageEquivalentIntermediaire = _ageEquivalent.CalculerAgeEquivalentIntermediaire(plusJeune, plusVieux, infosIllustration.TypeProtection);
                     
                     //Étape 7 : Obtenir la valeur d’ajustement de l’âge équivalent final sur la tableECI
-                    ajustementAgeEquivalentFinal = _ageEquivalent.ObtenirValeurAjustmentAgeEquivFinal(plusJeune, plusVieux, infosIllustration.TypeProtection);
+                    ajustementAgeEquivalentFinal = _ageEquivalent.ObtenirValeurAjustementAgeEquivFinal(plusJeune, plusVieux, infosIllustration.TypeProtection);
 
                     //Étape 8 : Calculer l’âge équivalent final
                     ageEquivalentFinal = _ageEquivalent.CalculAgeEquivalentFinal(ageEquivalentIntermediaire, ajustementAgeEquivalentFinal);
