@@ -62,7 +62,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
         {
             // Proxies and lazy loading are off, so the assembler sees only the policy's own
             // columns, and navigation properties are not loaded.
-            using (IPAFendeVanDbContext contexteBD = (IPAFendeVanDbContext)(object)_dbContextFactory.Get(SchemaName.IPA))
+            using (IPAFendeVanDbContext contexteBD = (IPAFendeVanDbContext)_dbContextFactory.Get(SchemaName.IPA))
             {
                 contexteBD.Configuration.ProxyCreationEnabled = false;
                 contexteBD.Configuration.LazyLoadingEnabled = false;
@@ -91,7 +91,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
         public async Task<ReponseService> ModifierCotationSpecialPolice(Interface.BusinessEntity.Requete.IModifierCotationSpecialePoliceRequete requete)
         {
             var reponse = new ReponseService();
-            using (var contexteBD = (IPAFendeVanDbContext)(object)_dbContextFactory.Get(SchemaName.IPA))
+            using (var contexteBD = (IPAFendeVanDbContext)_dbContextFactory.Get(SchemaName.IPA))
             {
                 contexteBD.Configuration.ProxyCreationEnabled = false;
                 contexteBD.Configuration.LazyLoadingEnabled = false;

@@ -55,7 +55,7 @@ namespace VALVIVIO.IPA.Service.RenseignementsProfessionnels.Service
             // The factory's result is cast through object because its static type is not known to
             // convert to IIPAFendeVanDbContext; if the instance does not implement it,
             // the cast throws InvalidCastException before the using block opens.
-            using (var contexteBD = (IIPAFendeVanDbContext)(object)_dbContextFactory.Get(default(SchemaName)))
+            using (var contexteBD = (IIPAFendeVanDbContext)_dbContextFactory.Get(default(SchemaName)))
             {
                 return Obtenir(policeId, famille, contexteBD);
             }
@@ -84,7 +84,7 @@ namespace VALVIVIO.IPA.Service.RenseignementsProfessionnels.Service
         {
             // The context is disposed when the using block ends, so the returned list must not
             // depend on lazy loading or deferred queries after this method returns.
-            using (var contexteBD = (IIPAFendeVanDbContext)(object)_dbContextFactory.Get(default(SchemaName)))
+            using (var contexteBD = (IIPAFendeVanDbContext)_dbContextFactory.Get(default(SchemaName)))
             {
                 return ObtenirProfessions(policeId, famille, codeLangue, contexteBD);
             }
