@@ -366,8 +366,8 @@ namespace VALVIVIO.IPA.Service.Exigence.BusinessComponent
             }
 
             // Si la couverture est l'un de ces produits et que l'assuré détient plusieurs couvertures, on ne la transmet pas
-            if (((int)couvertureAssure.Coverage.ProductCode == 1037419005 ||
-                (int)couvertureAssure.Coverage.ProductCode == 1037429012) &&
+            if ((couvertureAssure.Coverage.ProductCode == CoverageProductCode.RenteJumelierMax1037419005 ||
+                couvertureAssure.Coverage.ProductCode == CoverageProductCode.RenteJumelierMax1037429012) &&
                 assure.InsuredCoverages.Count > 1)
             {
                 avalider = false;
