@@ -275,8 +275,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 // Returns the product code as the platform; an unknown policy or a null code gives
                 // an empty string, never null.
                 var platform = contexteBD.Policies.AsNoTracking().Where(police => police.PolicyId == policeId).Select(police => police.PolicyProductCode);
-                var platform2 = platform.FirstOrDefault() ?? string.Empty;
-                return platform2;
+                return platform.FirstOrDefault() ?? string.Empty;
             }
         }
 

@@ -308,8 +308,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             // the dots from names.
             string pattern = "[" + "*" + "|" + @"\\\\" + @"|" + ":" + "|" + "<" + "|" + ">" + "|" + "?" + "|" + "/" + "|" + "." + "|" + @"""" + @"""" + "]";
             // A null name, such as a company with no legal name, makes Regex.Replace throw.
-            string resultString = Regex.Replace(chaineSource, pattern, "");
-            return resultString;
+            return Regex.Replace(chaineSource, pattern, "");
         }
 
         /// <summary>

@@ -64,8 +64,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 }
             }
 
-            var calcul = ObtenirPourProtectionPrincipale(protection);
-            return calcul;
+            return ObtenirPourProtectionPrincipale(protection);
         }
     }
 }

@@ -82,8 +82,7 @@ namespace VALVIVIO.IPA.Service.Rapport.BusinessComponent
                     .OrderBy(x => int.Parse(avenantsIdSequence[x.CoverageXMLId]))
                     );
             }
-            IEnumerable<ContexteProtection> ListeProtections = protections;
-            return ListeProtections;
+            return protections;
         }
 
     }
