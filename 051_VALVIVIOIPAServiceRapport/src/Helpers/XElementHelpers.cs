@@ -4,7 +4,7 @@ using System.Xml.XPath;
 
 namespace VALVIVIO.IPA.Service.Rapport.Helpers
 {
-    public static class XElementHeplers
+    public static class XElementHelpers
     {
         /// <summary>
         /// Returns the text of the first element matched by the XPath, else of the first attribute,
