@@ -7,9 +7,9 @@ namespace VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete
     /// Input for making a policy obsolete, working on an entity and context already held by the
     /// caller.
     /// </summary>
-    public class RendrePoliceObseleteRequete
+    public class RendrePoliceObsoleteRequete
     {
-        public RendrePoliceObseleteRequete()
+        public RendrePoliceObsoleteRequete()
         {
             // Defaults to true, so notification happens unless the caller turns it off.
             Notifier = true;
