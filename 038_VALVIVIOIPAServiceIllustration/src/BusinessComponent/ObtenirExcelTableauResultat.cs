@@ -46,7 +46,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             _serviceIllustration = serviceIllustration;
         }
 
-        public async Task<ExportToExcelCommandResponse> ObtenirTableauResultat(ObtenirExcelTableauResultattRequete requete)
+        public async Task<ExportToExcelCommandResponse> ObtenirTableauResultat(ObtenirExcelTableauResultatRequete requete)
         {
             ExportToExcelCommandResponse retour = new ExportToExcelCommandResponse();
 

@@ -9,6 +9,6 @@ namespace VALVIVIO.IPA.Service.Illustration.Interface.BusinessComponent
         /// <summary>
         /// Produces the results table of a policy as a spreadsheet export.
         /// </summary>
-        Task<ExportToExcelCommandResponse> ObtenirTableauResultat(ObtenirExcelTableauResultattRequete requete);
+        Task<ExportToExcelCommandResponse> ObtenirTableauResultat(ObtenirExcelTableauResultatRequete requete);
     }
 }

@@ -149,7 +149,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         {
             int policyId = _currentInformationService.GetPolicyId().Value;
             // Display rules are applied unless the user asked for every column.
-            return await _serviceExcel.ObtenirTableauResultat(new ObtenirExcelTableauResultattRequete() { PoliceId = policyId, AppliquerReglesAffichage = !toutesColonnes });
+            return await _serviceExcel.ObtenirTableauResultat(new ObtenirExcelTableauResultatRequete() { PoliceId = policyId, AppliquerReglesAffichage = !toutesColonnes });
         }
         #endregion
     }

@@ -1181,7 +1181,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
 
         private async Task<ExportToExcelCommandResponse> ObtenirFichierExcelAsync(int policyId)
         {
-            var excel = await _serviceExcel.ObtenirTableauResultat(new ObtenirExcelTableauResultattRequete
+            var excel = await _serviceExcel.ObtenirTableauResultat(new ObtenirExcelTableauResultatRequete
             {
                 PoliceId = policyId
             });

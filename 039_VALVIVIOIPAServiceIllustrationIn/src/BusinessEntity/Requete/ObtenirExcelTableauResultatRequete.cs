@@ -3,7 +3,7 @@ namespace VALVIVIO.IPA.Service.Illustration.Interface.BusinessEntity.Requete
     /// <summary>
     /// Asks for the results table of one policy as a spreadsheet export.
     /// </summary>
-    public class ObtenirExcelTableauResultattRequete
+    public class ObtenirExcelTableauResultatRequete
     {
         public int PoliceId { get; set; }
         /// <summary>
