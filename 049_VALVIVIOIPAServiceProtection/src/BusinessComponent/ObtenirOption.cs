@@ -138,9 +138,9 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         /// </summary>
         private System.Collections.Generic.List<CodeProduitSupplementaire> ObtenirCodesProduitsSupplementaire(PolicyProductType categorieID, IPAPolicyEx police, CoverageProductCode productCode)
         {
-            const int ProvinceCanada = 1037451000;
+            const int FamilleSoinsSante = 1037451000;
             // The family enum is compared through its integer value.
-            if ((int)categorieID == ProvinceCanada)
+            if ((int)categorieID == FamilleSoinsSante)
             {
 
 
