@@ -189,7 +189,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         public CoverageProductCode? ObtenirCodeProduitsSupplementaire(Interface.BusinessEntity.Protection protection, IPAPolicyEx police, CoverageProductCode productCode)
         {
             //Verifie si la protection possede des codes supplementaires via rateup
-            if ((int)protection.CategorieId == 1037451000)
+            if (protection.CategorieId == FendeVan.Clients.Quanedor.Core.Types.Enums.PolicyProductType.OLI_PRODTYPE_SOINS_SANTE)
             {
                 //On retire les garanties facultative.
                 var codeProduitsSupplementaire = this._serviceProduitGarantie.ObtenirIPAGarantieComp(police.PolicyProductCode, productCode, false).Donnees.IPAListeCodeProduitSupp;
