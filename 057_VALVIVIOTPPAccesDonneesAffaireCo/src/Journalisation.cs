@@ -642,21 +642,21 @@ namespace VALVIVIO.TPP.AccesDonneesAffaire.Commun
                 // following tag.
                 for (int positionCourante = rDocumentContent.IndexOf(mDocumentContentDebut); positionCourante >= 0; positionCourante = rDocumentContent.IndexOf(mDocumentContentDebut, positionCourante + 1))
                 {
-                    // If a start tag has no matching end tag, index2 is -1, the length is negative
+                    // If a start tag has no matching end tag, positionFin is -1, the length is negative
                     // and Substring throws. That exception ends the save and is logged by
                     // EnregistrerJournalRunnable.
-                    int index2 = rDocumentContent.IndexOf(mDocumentContentFin, positionCourante);
+                    int positionFin = rDocumentContent.IndexOf(mDocumentContentFin, positionCourante);
 
                     // This length includes the start tag, so the reported size counts the tag's 17
                     // characters as well.
-                    int longueurDocumentContent = index2 - positionCourante;
+                    int longueurDocumentContent = positionFin - positionCourante;
 
                     // Exclure le retrait pour des données déjà retirées et non condensée ce seraient ( <DocumentContent>(...Removed 209,773 bytes...)</DocumentContent> )
                     if (!rDocumentContent.Substring(positionCourante, longueurDocumentContent).Contains(mDocumentDejaRemplace))
                     {
                         // 0.75 est un coef. pour évaluer la grosseur en byte à partir du nombre de chars
 
-                        rDocumentContent = rDocumentContent.Substring(0, positionCourante + mDocumentContentDebut.Length) + String.Format(mDocumentRemplace, Convert.ToInt64((index2 - positionCourante) * 0.75)) + rDocumentContent.Substring(index2);
+                        rDocumentContent = rDocumentContent.Substring(0, positionCourante + mDocumentContentDebut.Length) + String.Format(mDocumentRemplace, Convert.ToInt64((positionFin - positionCourante) * 0.75)) + rDocumentContent.Substring(positionFin);
                     }
                 }
             }
@@ -674,16 +674,16 @@ namespace VALVIVIO.TPP.AccesDonneesAffaire.Commun
 
             for (int positionCourante = rAttachmentData.IndexOf(mAttachmentDataDebut); positionCourante >= 0; positionCourante = rAttachmentData.IndexOf(mAttachmentDataDebut, positionCourante + 1))
             {
-                int index2 = rAttachmentData.IndexOf(mAttachmentDataFin, positionCourante);
+                int positionFin = rAttachmentData.IndexOf(mAttachmentDataFin, positionCourante);
 
-                int longueurDocumentContent = index2 - positionCourante;
+                int longueurDocumentContent = positionFin - positionCourante;
 
                 // Exclure le retrait pour des données déjà retirées et non condensée ce seraient ( <DocumentContent>(...Removed 209,773 bytes...)</DocumentContent> )
                 if (!rAttachmentData.Substring(positionCourante, longueurDocumentContent).Contains(mDocumentDejaRemplace))
                 {
                     // 0.75 est un coef. pour évaluer la grosseur en byte à partir du nombre de chars
 
-                    rAttachmentData = rAttachmentData.Substring(0, positionCourante + mAttachmentDataDebut.Length) + String.Format(mDocumentRemplace, Convert.ToInt64((index2 - positionCourante) * 0.75)) + rAttachmentData.Substring(index2);
+                    rAttachmentData = rAttachmentData.Substring(0, positionCourante + mAttachmentDataDebut.Length) + String.Format(mDocumentRemplace, Convert.ToInt64((positionFin - positionCourante) * 0.75)) + rAttachmentData.Substring(positionFin);
                 }
             }
         }
