@@ -110,12 +110,12 @@ namespace VALVIVIO.IPA.Service.Propo.BusinessWorkflow
                 StringContent postParameters = new StringContent(serializedOutput);
                 postParameters.Headers.ContentType = new MediaTypeHeaderValue("application/json");
 
-                Task<HttpResponseMessage> response1 = url.PostAsync(postParameters);
+                Task<HttpResponseMessage> responseTask = url.PostAsync(postParameters);
 
                 // Flurl throws FlurlHttpException on non-success statuses by default, caught
                 // below.
-                var status = (int)response1.GetAwaiter().GetResult().StatusCode;
-                var response = response1.GetAwaiter().GetResult();
+                var status = (int)responseTask.GetAwaiter().GetResult().StatusCode;
+                var response = responseTask.GetAwaiter().GetResult();
 
                 if (status != 201)
                 {
