@@ -336,11 +336,9 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
         /// </summary>
         private static IEnumerable<Coverage> ObtenirAvenantsAssurePrincipal(Policy police)
         {
-            var ifFormuleI = police.Coverages.Where(x =>
+            return police.Coverages.Where(x =>
                 x.CoverageType == CoverageType.Option &&
                 x.InsuredCoverages.Any(ic => ic.InsuredType == InsuredType.Primary));
-
-            return ifFormuleI;
         }
 
         private async Task ReinitialiserCodeProduitSupplementaire(Coverage avenant, int codeProvince, IPAPolicyEx police)
