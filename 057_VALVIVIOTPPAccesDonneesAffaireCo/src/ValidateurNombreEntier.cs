@@ -19,11 +19,10 @@ namespace VALVIVIO.TPP.AccesDonneesAffaire.Commun
                 string valeur = requete.GetValeur(item.NomElementXml, item.NomAttributXml);
                 if (!string.IsNullOrEmpty(valeur))
                 {
-                    String valeurTemp = valeur;
                     int result = 0;
                     // Values beyond the int range, decimals or surrounding text all fail the parse
                     // and mark the criterion in error.
-                    if (!int.TryParse(valeurTemp, out result))
+                    if (!int.TryParse(valeur, out result))
                     {
                         if (rapport == null)
                         {
