@@ -145,9 +145,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 PoliceId = policyId
             };
 
-            var listeProctections = (await _serviceProtectionPrincipale.ObtenirProtections(requete)).Donnees;
-
-            return listeProctections;
+            return (await _serviceProtectionPrincipale.ObtenirProtections(requete)).Donnees;
         }
 
         /// <summary>
