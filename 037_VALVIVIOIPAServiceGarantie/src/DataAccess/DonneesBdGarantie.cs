@@ -233,24 +233,24 @@ namespace VALVIVIO.IPA.Service.Garantie.DataAccess
         /// Bands for the absolute gap between adjusted ages, up to 5 for a gap of 50 or more. For
         /// example, a gap of 37 gives 3.
         /// </summary>
-        public int ObtenirPosTableAjustementDiffAbsolueAgeAjusteDDAE(int diffAboslueAge)
+        public int ObtenirPosTableAjustementDiffAbsolueAgeAjusteDDAE(int diffAbsolueAge)
         {
-            if (diffAboslueAge <= 14)
+            if (diffAbsolueAge <= 14)
                 return 0;
             else
-            if (diffAboslueAge >= 15 && diffAboslueAge <= 24)
+            if (diffAbsolueAge >= 15 && diffAbsolueAge <= 24)
                 return 1;
             else
-            if (diffAboslueAge >= 25 && diffAboslueAge <= 34)
+            if (diffAbsolueAge >= 25 && diffAbsolueAge <= 34)
                 return 2;
             else
-            if (diffAboslueAge >= 35 && diffAboslueAge <= 39)
+            if (diffAbsolueAge >= 35 && diffAbsolueAge <= 39)
                 return 3;
             else
-            if (diffAboslueAge >= 40 && diffAboslueAge <= 49)
+            if (diffAbsolueAge >= 40 && diffAbsolueAge <= 49)
                 return 4;
             else
-            if (diffAboslueAge >= 50)
+            if (diffAbsolueAge >= 50)
                 return 5;
             else
                 throw new ArgumentException("Différence absolue des âges ajustés non valide.");
