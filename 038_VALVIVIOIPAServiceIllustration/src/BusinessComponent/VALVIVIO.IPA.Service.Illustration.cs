@@ -275,11 +275,11 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
         {
             using (var contexteDB = _dbContextFactory.Get(schemaName))
             {
-                var porfolios = await contexteDB.Portfolios
+                var portfolios = await contexteDB.Portfolios
                     .Where(x => illustrationIds.Contains(x.PortfolioId))
                     .ToArrayAsync();
 
-                foreach (var illustration in porfolios)
+                foreach (var illustration in portfolios)
                 {
                     // The navigation properties are cleared so that only the foreign key ids
                     // decide the new agent and card. If they were left loaded, EF could keep or
