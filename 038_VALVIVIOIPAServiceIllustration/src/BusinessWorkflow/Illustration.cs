@@ -370,7 +370,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
         /// A read only: tracking, proxies and lazy loading are off. If no policy has the journey
         /// id, EstSucces stays false and Donnees stays 0.
         /// </summary>
-        public async Task<ReponseService<int>> ObtenirPortfoliodIdDuParcours(string idParcours)
+        public async Task<ReponseService<int>> ObtenirPortfolioIdDuParcours(string idParcours)
         {
             using (var contexteBD = _dbContextFactory.Get(SchemaName.Workspace) as IPAFendeVanDbContext)
             {

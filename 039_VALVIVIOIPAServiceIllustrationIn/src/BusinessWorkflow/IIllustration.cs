@@ -79,6 +79,6 @@ namespace VALVIVIO.IPA.Service.Illustration.Interface.BusinessWorkflow
         /// <summary>
         /// Finds the portfolio id of a given journey id.
         /// </summary>
-        Task<ReponseService<int>> ObtenirPortfoliodIdDuParcours(string idParcours);
+        Task<ReponseService<int>> ObtenirPortfolioIdDuParcours(string idParcours);
     }
 }

@@ -670,7 +670,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [Route("OuvrirParcours")]
         public async Task<ActionResult> OuvrirParcours(string parcoursId)
         {
-            var reponse = await this._illustrationWF.ObtenirPortfoliodIdDuParcours(parcoursId);
+            var reponse = await this._illustrationWF.ObtenirPortfolioIdDuParcours(parcoursId);
             var portfolioId = 0;
             if (reponse.EstSucces)
             {
