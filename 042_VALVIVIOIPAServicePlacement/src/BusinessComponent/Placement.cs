@@ -273,7 +273,7 @@ namespace VALVIVIO.IPA.Service.Placement.BusinessComponent
         public ReponseService<List<ObtenirFondLiePortefeuilleReponse>> ObtenirFondsLiePortefeuille(ObtenirFondLiePortefeuilleRequete requete)
         {
 
-            List<ObtenirFondLiePortefeuilleReponse> listeFondPotefeuille = new List<ObtenirFondLiePortefeuilleReponse>();
+            List<ObtenirFondLiePortefeuilleReponse> listeFondPortefeuilleReponse = new List<ObtenirFondLiePortefeuilleReponse>();
 
             using (IIPAFendeVanDbContext IIPAFendeVanDbContexte = (IIPAFendeVanDbContext)_dbContextFactory.Get(SchemaName.Shared))
             {
@@ -296,7 +296,7 @@ namespace VALVIVIO.IPA.Service.Placement.BusinessComponent
                     // are checked again.
                     if (fonds.IPAFonds.DateEffective <= dateDuJour && (!fonds.IPAFonds.DateExpiration.HasValue || fonds.IPAFonds.DateExpiration>= dateDuJour))
                     {
-                        listeFondPotefeuille.Add(new ObtenirFondLiePortefeuilleReponse()
+                        listeFondPortefeuilleReponse.Add(new ObtenirFondLiePortefeuilleReponse()
                         {
                             IdFond = fonds.IPAFonds.IdFonds,
                             Repartition = fonds.Repartition
@@ -306,7 +306,7 @@ namespace VALVIVIO.IPA.Service.Placement.BusinessComponent
                 return new ReponseService<List<ObtenirFondLiePortefeuilleReponse>>()
                 {
                     EstSucces = true,
-                    Donnees = listeFondPotefeuille
+                    Donnees = listeFondPortefeuilleReponse
                 };
 
             }
