@@ -1332,7 +1332,7 @@ namespace VALVIVIO.IPA.Service.Propo.BusinessComponent {
             foreach (var item in _listeCorrespondances) {
                 AjouterNoeudPreuve(noeudPreuvesAssurabilite, item.Key);
             }
-            AjouterNoeusdPreuvesSansParty(noeudPreuvesAssurabilite);
+            AjouterNoeudsPreuvesSansParty(noeudPreuvesAssurabilite);
             OLifEExtension.Add(noeudPreuvesAssurabilite);
         }
 
@@ -1365,7 +1365,7 @@ namespace VALVIVIO.IPA.Service.Propo.BusinessComponent {
             }
         }
 
-        public void AjouterNoeusdPreuvesSansParty(XElement noeudPreuvesAssurabilite) {
+        public void AjouterNoeudsPreuvesSansParty(XElement noeudPreuvesAssurabilite) {
             // Requirements with no attributes at all apply to the whole policy.
             var listeNoeudsRequirementInfo = _request.SelectNodes("/TXLife/TXLifeRequest/OLifE/Holding/Policy/RequirementInfo[not(@*)]")
                 .OfType<XmlNode>();
