@@ -30,7 +30,7 @@ namespace VALVIVIO.IPA.Service.Rapport.BusinessComponent
                 var contexteProtection = contexte.Protections[desc.CouvertureId];
 
                 //obtenir le premier code de protection selon tes codes catalog a traiter ci-haut
-                var codeProtection = ObtenirCodeProtectionPermiereOption(contexte, contexteProtection);
+                var codeProtection = ObtenirCodeProtectionPremiereOption(contexte, contexteProtection);
 
 
                 if (codeProtection != null)
@@ -110,7 +110,7 @@ namespace VALVIVIO.IPA.Service.Rapport.BusinessComponent
         /// Only the first matching option in OptionIds order counts; null means none of the three
         /// codes is present.
         /// </summary>
-        private static string ObtenirCodeProtectionPermiereOption(ContexteTextesSensibilisation contexte, ContexteProtection protection)
+        private static string ObtenirCodeProtectionPremiereOption(ContexteTextesSensibilisation contexte, ContexteProtection protection)
         {
             foreach (var optionId in protection.OptionIds)
             {
