@@ -43,7 +43,7 @@ namespace VALVIVIO.IPA.Service.Illustration.Assembleur
         /// Writes a representative back onto an existing business card and returns that same
         /// instance, so fields not listed here keep their stored values.
         /// </summary>
-        public FendeVan.Clients.Quanedor.Core.Models.IPABusinessCardEx AssemblerCoordonneesRepresentantVersBuninessCard(Interface.BusinessEntity.ICoordonneesRepresentant representant, FendeVan.Clients.Quanedor.Core.Models.IPABusinessCardEx businessCard)
+        public FendeVan.Clients.Quanedor.Core.Models.IPABusinessCardEx AssemblerCoordonneesRepresentantVersBusinessCard(Interface.BusinessEntity.ICoordonneesRepresentant representant, FendeVan.Clients.Quanedor.Core.Models.IPABusinessCardEx businessCard)
         {
             businessCard.BusinessCardId = representant.Id;
             // AgentId is nullable on the representative; calling Value throws

@@ -117,7 +117,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 // Every card saved through this method is marked as the default card, whether new
                 // or existing; the assembler runs afterwards and may still change it.
                 businessCardEF.DefaultCard = true;
-                businessCardEF = this.coordonneesRepresentantAssembleur.AssemblerCoordonneesRepresentantVersBuninessCard(representant, businessCardEF);
+                businessCardEF = this.coordonneesRepresentantAssembleur.AssemblerCoordonneesRepresentantVersBusinessCard(representant, businessCardEF);
 
                 // Only new cards are added; an existing card is already tracked, so
                 // SaveChangesAsync writes its modified fields.

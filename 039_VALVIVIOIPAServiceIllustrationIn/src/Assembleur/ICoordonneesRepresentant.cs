@@ -14,6 +14,6 @@ namespace VALVIVIO.IPA.Service.Illustration.Interface.Assembleur
         /// Copies the representative onto the given business card and returns a card, so the caller
         /// keeps the stored fields the representative does not carry.
         /// </summary>
-        IPABusinessCardEx AssemblerCoordonneesRepresentantVersBuninessCard(BusinessEntity.ICoordonneesRepresentant representant, IPABusinessCardEx businessCard);
+        IPABusinessCardEx AssemblerCoordonneesRepresentantVersBusinessCard(BusinessEntity.ICoordonneesRepresentant representant, IPABusinessCardEx businessCard);
     }
 }
