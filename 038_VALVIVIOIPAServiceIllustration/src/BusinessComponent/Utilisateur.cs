@@ -127,8 +127,7 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                     .ThenBy(x => (x.Agent as IPAAgentEx).FirstName)
                     .ThenBy(x => (x.Agent as IPAAgentEx).IPA_ReseauId);
 
-                var resultats = await queryableBusinessCards.ToArrayAsync();
-                var utilisateurs = resultats;
+                var utilisateurs = await queryableBusinessCards.ToArrayAsync();
 
                 // Reaching the limit counts as too many: with MaxResultats 50, exactly 50 matches
                 // already returns the warning with no data. The whole result set is loaded before
