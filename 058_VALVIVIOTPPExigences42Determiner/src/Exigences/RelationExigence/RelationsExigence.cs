@@ -22,9 +22,7 @@ namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.Exigences.RelationExigence
         {
             foreach (string codeParent in _donneesRegles.Context.DictionnaireRelationExigence.Keys)
             {
-                // Copied into a local so the lambda captures this iteration's value.
-                string _codeParent = codeParent;
-                if (listeCodes.Exists(x => Operators.CompareString(x.CodeVALVIVIO, _codeParent, false) == 0))
+                if (listeCodes.Exists(x => Operators.CompareString(x.CodeVALVIVIO, codeParent, false) == 0))
                     EnleverEnfantsLiesAuCodeParent(listeCodes, codeParent);
             }
             return listeCodes;
