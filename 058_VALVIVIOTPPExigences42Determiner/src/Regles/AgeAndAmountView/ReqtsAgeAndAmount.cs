@@ -60,13 +60,12 @@ namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.Regles.AgeAndAmountView
             // Must be loaded before ObtenirSousDictionnaire, whose validation scans these keys.
             _dictionnaireAgeAndAmount = _donneesRegles.Context.DictionnaireAgeAndAmountView;
             List<CodesExigence> listeReqts;
-            var inputReqtsAgeAndAmountLocale = inputReqtsAgeAndAmount;
-            var sousDictionnaire = ObtenirSousDictionnaire(inputReqtsAgeAndAmountLocale.ChartNameXPert, inputReqtsAgeAndAmountLocale.TypeDemandeXPert, 
-                                                                       inputReqtsAgeAndAmountLocale.PlanCodeXPert);
+            var sousDictionnaire = ObtenirSousDictionnaire(inputReqtsAgeAndAmount.ChartNameXPert, inputReqtsAgeAndAmount.TypeDemandeXPert, 
+                                                                       inputReqtsAgeAndAmount.PlanCodeXPert);
             // An unknown key combination gives an empty list, whereas a code found in no key at
             // all throws.
             if (sousDictionnaire != null)
-            { listeReqts = ObtenirListeReqts(inputReqtsAgeAndAmountLocale.AgeMontant, sousDictionnaire); }
+            { listeReqts = ObtenirListeReqts(inputReqtsAgeAndAmount.AgeMontant, sousDictionnaire); }
             else
             { listeReqts = new List<CodesExigence>(); }
             return listeReqts;
