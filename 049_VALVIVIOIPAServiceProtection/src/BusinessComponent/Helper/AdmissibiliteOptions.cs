@@ -36,7 +36,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent.Helper
 
             // Throws on the next line when the product code has no matching coverage product,
             // because FirstOrDefault gives null.
-            var cp = policyProduct.LifeProduct.CoverageProductList.FirstOrDefault(w => (CoverageProductCode)w.ProductCode == productCode);
+            var cp = policyProduct.LifeProduct.CoverageProductList.FirstOrDefault(w => w.ProductCode == productCode);
             // A MinValue date means the bound is open, so an option with neither date set stays
             // valid on any day.
             var options = cp.CovOptionProductList.OfType<IPACovOptionProduct>().Where(w => (w.EffDate <= DateTimeIPA.Today || w.EffDate == DateTime.MinValue) && (DateTimeIPA.Today <= w.ExpDate || w.ExpDate == DateTime.MinValue));
