@@ -605,10 +605,10 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessWorkflow
 
             if (savePortfolioCommandResponse.Data.ValidationMessages.Any())
             {
-                var et = new ServiceException(Resources.journal_0051);
-                et.Data["ValidationMessages"] = savePortfolioCommandResponse.Data.ValidationMessages;
+                var exception = new ServiceException(Resources.journal_0051);
+                exception.Data["ValidationMessages"] = savePortfolioCommandResponse.Data.ValidationMessages;
 
-                throw et;
+                throw exception;
             }
         }
 
