@@ -92,7 +92,7 @@ namespace FendeVan.Core.Workflows.Coverages.Commands
                 var hubInformationList = await insuredMetadataHelper.GetPolicyMetadataHubInformation(coverageToUpdate.Policy);
                 if (hubInformationList.Any())
                 {
-                    ((List<object>) coverageUpdaterInformation.HubInformationList).AddRange(hubInformationList);
+                    coverageUpdaterInformation.HubInformationList.AddRange(hubInformationList);
                 }
             }
 
@@ -151,7 +151,7 @@ namespace FendeVan.Core.Workflows.Coverages.Commands
                 Coverage = coverageToUpdate,
                 PolicyId = command.PolicyId,
                 AdjustmentMessages = adjustmentMessages,
-                HubInformationList = (List<object>) updaterInformation.HubInformationList,
+                HubInformationList = updaterInformation.HubInformationList,
                 ForceValidation = true,
                 RecalcLevel = IllustrationLevel.Scenario1FirstYearOnly
             });

@@ -84,7 +84,7 @@ namespace FendeVan.Core.Workflows.Transactions.Commands
                 FieldValue = command.FieldValue,
                 ConnectionId = command.ConnectionId,
                 PolicyId = command.PolicyId,
-                HubInformationList = (List<object>)transactionUpdaterInformation.HubInformationList
+                HubInformationList = transactionUpdaterInformation.HubInformationList
             });
 
             return new CommandResponse();

@@ -164,7 +164,7 @@ namespace FendeVan.Core.Workflows.Annuities.Commands.Helpers
                 PortfolioId = annuityToUpdate.Policy.PortfolioId,
                 PolicyId = command.PolicyId,
                 AdjustmentMessages = new List<ValidationMessage>(),
-                HubInformationList = (List<object>)baseUpdaterInformation.HubInformationList
+                HubInformationList = baseUpdaterInformation.HubInformationList
             };
 
             return _mediator.NotifyAsync(notification);
