@@ -110,7 +110,7 @@ namespace FendeVan.Core.Workflows.Spreadsheets.Helpers
       public string GetHeaderInformationFromDataItem(DataItem dataItem)
       {
 
-         switch ((EntityType)dataItem.EntityType)
+         switch (dataItem.EntityType)
          {
             case EntityType.Insured:
                // EntityId.Value throws when EntityId is null on an insured or coverage item.

@@ -46,9 +46,8 @@ namespace FendeVan.Core.Workflows.Tools.Helpers
                 return string.Empty;
             }
 
-            // EntityType is cast from the item's raw value; unknown values fall to the default
-            // branch.
-            switch ((EntityType)dataItem.EntityType)
+            // Unknown EntityType values fall to the default branch.
+            switch (dataItem.EntityType)
             {
                 case EntityType.Insured:
                     return _insuredFullNameHelper.GetFullName(dataItem.EntityId.Value);
