@@ -418,7 +418,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
         Response<DeletePolicyCommandResponse> deletePolicyResponseCommon =
           await
             _policySpecificMediatorHelper.GetInstance(
-              (PolicyProductGroupCode) policy.PolicyProductGroupCode, policy.PolicyProductCode)
+              policy.PolicyProductGroupCode, policy.PolicyProductCode)
               .RequestAsync(new DeletePolicyCommand
               {
                 PolicyId = policy.PolicyId,

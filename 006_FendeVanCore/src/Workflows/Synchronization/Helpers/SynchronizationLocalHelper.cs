@@ -62,7 +62,7 @@ namespace FendeVan.Core.Workflows.Synchronization.Helpers
 
             _log.Debug($"Get local portfolio with server id {portfolioServerId}");
 
-            var dbContext = (ISnapshotDbContext)_dbContextFactory.Get<ISnapshotDbContext>();
+            var dbContext = _dbContextFactory.Get<ISnapshotDbContext>();
 
             if (synchronizationType == SynchronizationType.RemoteToLocal)
             {
