@@ -66,11 +66,10 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Managers.Transactions
             if (policyProduct == null)
                 return new List<IllustrationTxn>();
 
-            // The cast needs the list to be a List<IllustrationTxn> at run time, otherwise it
-            // throws. Only a missing policy product is guarded, so the extension and configuration
-            // must be present. ToList returns a new list, so callers can change it without
-            // touching the product.
-            return ((List<IllustrationTxn>)policyProduct.LifeProduct.OLifEExtension.LifeProductConfiguration.IllustrationTxnList)
+            // Only a missing policy product is guarded, so the extension and configuration must be
+            // present. ToList returns a new list, so callers can change it without touching the
+            // product.
+            return policyProduct.LifeProduct.OLifEExtension.LifeProductConfiguration.IllustrationTxnList
                 .FilterByType(transactionType, transactionSubType, transactionTertiaryType)
                 .ToList();
         }

@@ -76,8 +76,8 @@ namespace FendeVan.Core.Workflows.Tools.Commands.Helpers
         {
             for (var i = 0; i < sourceResults.Count; i++)
             {
-                var sourceResult = sourceResults[i] as DataItem;
-                var targetResult = targetResults[i] as DataItem;
+                var sourceResult = sourceResults[i];
+                var targetResult = targetResults[i];
 
                 if (IsDataItemList(sourceResult))
                 {

@@ -93,7 +93,7 @@ namespace FendeVan.Core.Workflows.Transactions.Commands.Helpers
             }
 
             // No clamp in this direction: year 5 at insured age 45 gives age 50.
-            return (age + insuredAge) as int?;
+            return age + insuredAge;
         }
     }
 }
