@@ -52,9 +52,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
                 // The policy must be an IPAPolicyEx; its special-quote flag is passed on to the
                 // product lookup.
                 var reponseObtenirProduit = _serviceProduitProtection.ObtenirProduit(coverageEntityEx.CodeProduitSupplementaire.Value, ((IPAPolicyEx)coverageEntityEx.Policy).EstCotationSpeciale);
-                // The returned product must be a CoverageProduct, otherwise the cast throws
-                // InvalidCastException.
-                numberOfYearsProtectionSupplementaire = ((CoverageProduct)reponseObtenirProduit.Donnees).InitialPremRenewYrs;
+                numberOfYearsProtectionSupplementaire = reponseObtenirProduit.Donnees.InitialPremRenewYrs;
             }
 
             // The supplementary plan code is always filled with the annual mode, whatever the

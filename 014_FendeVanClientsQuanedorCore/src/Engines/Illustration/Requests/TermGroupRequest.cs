@@ -103,7 +103,7 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
 
             _baseRequest.FillParties(request, policyEntity, ageCalculationMethod);
             _baseRequest.FillAgentInfo(request, portfolioEntity.Agent);
-            ((IIllustrationTransactionRequest)_baseRequest).FillIllustrationTransactionsFromCoverage(request, policyEntity, policyProduct, policyIssueDate, ageCalculationMethod);
+            _baseRequest.FillIllustrationTransactionsFromCoverage(request, policyEntity, policyProduct, policyIssueDate, ageCalculationMethod);
 
             // The transaction timestamp is stamped after the main sections are filled.
             _txLifeHelper.FillTransactionDateTime(request);
