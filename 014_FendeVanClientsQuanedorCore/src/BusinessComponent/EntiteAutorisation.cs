@@ -94,9 +94,7 @@ namespace FendeVan.Clients.Quanedor.Core.BusinessComponent
         {
             using (var IoElementsContext = _dbContextFactory.Get(FendeVan.Core.Models.Constants.SchemaName.FendeVan))
             {
-                // The context is cast to the portfolio interface to reach the IPAEntreprise set;
-                // the cast throws if the factory returns a context that does not implement it.
-                return ((IFendeVanPortfolioDbContext)IoElementsContext).DbSet<Models.IPAEntreprise>().AsNoTracking().Any(x => x.IPA_PolicyId == policyId && x.IPA_EntrepriseId == entityId);
+                return IoElementsContext.DbSet<Models.IPAEntreprise>().AsNoTracking().Any(x => x.IPA_PolicyId == policyId && x.IPA_EntrepriseId == entityId);
             }
         }
 
