@@ -87,7 +87,7 @@ namespace VALVIVIO.IPA.Service.Garantie.Workflow.Queries
             infosIllustration.CodePlanProtection = requete.CodeProduit;
             // The product name is looked up from the product code before the lives are mapped. An
             // exception here goes to the handler's catch.
-            infosIllustration.NomProduit = _ageEquivalentBC.ObtenirNomProduit((Int32)requete.CodeProduit);
+            infosIllustration.NomProduit = _ageEquivalentBC.ObtenirNomProduit(requete.CodeProduit);
             infosIllustration.TypeProtection = requete.TypeProtection;
 
             infosIllustration.ListeAssure = new List<Assure>();
