@@ -159,9 +159,9 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                     var adjustmentRule = validationMessages.FirstOrDefault(x => x.Key == "CoverageOptionSanteMontantParProtectionMinMax");
                     if (validationMessages.Any(msg => msg.Key == "CoverageOptionSanteMontantParProtectionMinMax"))
                     {
-                        // The rule's Limits must be a List<object> holding at least two strings,
-                        // the minimum and the maximum.
-                        var limites = ((List<object>)adjustmentRule.Limits).OfType<string>();
+                        // The rule's Limits must hold at least two strings, the minimum and the
+                        // maximum.
+                        var limites = adjustmentRule.Limits.OfType<string>();
                         var noCouverture = _serviceUtilitaireIllustration.ObtenirNoCouverture(protectionEF).Donnees;
                         // The coverage number is shown starting at 1, and as 0 when there is none.
                         string descriptionMessage = string.Format(_ressourceTool.GetString("message.IPA0078"), noCouverture.HasValue ? noCouverture.Value + 1 : 0, limites.ElementAt(0), limites.ElementAt(1));

@@ -480,10 +480,9 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
 
         private static string ObtenirCleUniqueMessage(CommonValidationMessage message)
         {
-            // Assumes Parameters is a List<object> with no null entries. Any other collection type
-            // makes the cast throw, and a null entry makes ToString throw.
+            // Assumes Parameters has no null entries; a null entry makes ToString throw.
             var stringParams =
-                string.Join("_", ((List<object>)message.Parameters).Select(p => p.ToString()));
+                string.Join("_", message.Parameters.Select(p => p.ToString()));
             return $"{message.Key}_{message.Type}_{stringParams}";
         }
 
@@ -2742,9 +2741,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 return reponseFamilleConfigProduit.Donnees;
             }
 
-            // The requested family is cast directly to the enum, so its value must match a
-            // PolicyProductType member.
-            return (PolicyProductType)requete.Famille.Value;
+            return requete.Famille.Value;
         }
 
         /// <summary>

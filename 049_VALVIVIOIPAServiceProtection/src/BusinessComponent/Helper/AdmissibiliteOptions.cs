@@ -44,7 +44,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent.Helper
             {
                 // Only options whose protection level code is "4" are returned, and an option
                 // without the extension throws on the cast.
-                if (((IPAGarantieComp)((CovOptionProduct)opt).OLifEExtension.IPAGarantieComp).IPANiveauProtection.Attributes.tc == "4")
+                if (((IPAGarantieComp)opt.OLifEExtension.IPAGarantieComp).IPANiveauProtection.Attributes.tc == "4")
                 {
                     listeOptions.Add(opt);
                 }
