@@ -113,7 +113,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         {
             // The product is looked up with the special quote flag, so the same code can resolve
             // to a different product for a special quote.
-            CoverageProduct produitProtection = (CoverageProduct)_serviceProduitProtection.ObtenirProduit(productCode, police.EstCotationSpeciale).Donnees;
+            CoverageProduct produitProtection = _serviceProduitProtection.ObtenirProduit(productCode, police.EstCotationSpeciale).Donnees;
             // Only the regime code "E" counts as extended, in any letter case.
             return produitProtection.OLifEExtension.IPARegime.Equals("E", StringComparison.OrdinalIgnoreCase);
         }

@@ -396,11 +396,10 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
         private async Task<ReponseService<IPACoverageEx>> CreerProtection(CreerPrestationRequete requete, PolicyProductType codeFamille, ReponseService<IEnumerable<Interface.BusinessEntity.Protection>> infosPrestation)
         {
             var montantRenteMaximum = requete.MontantMaximumRente;
-            // A supplied maximum overrides the lookup. Only the loan families look it up, and the
-            // result is cast to int, which drops any fractional part.
+            // A supplied maximum overrides the lookup. Only the loan families look it up.
             if (!montantRenteMaximum.HasValue && (codeFamille == PolicyProductType.PretPersonnel || codeFamille == PolicyProductType.PretNoussesse))
             {  // Perception que le montant maximum est obtenu à part par le W2
-                montantRenteMaximum = (int)_rente.ObtenirMontantRenteMaximum(new ObtenirMontantRenteMaximumRequete { CodeFamille = codeFamille, PolicyId = requete.PoliceId }).Donnees.RenteMaximale;
+                montantRenteMaximum = _rente.ObtenirMontantRenteMaximum(new ObtenirMontantRenteMaximumRequete { CodeFamille = codeFamille, PolicyId = requete.PoliceId }).Donnees.RenteMaximale;
             }
 
             var requeteCreerProtection = new CreerProtetionRequete
@@ -529,7 +528,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
 
                 var coverageProduct = _serviceProduitProtection.ObtenirProduit(protectionPrincipale.ProductCode, police.EstCotationSpeciale);
 
-                var familleProduit = (IPAFamilleProduit)((FendeVan.Core.Models.ACORD2.CoverageProduct)coverageProduct.Donnees).OLifEExtension.IPAFamilleProduit;
+                var familleProduit = (IPAFamilleProduit)coverageProduct.Donnees.OLifEExtension.IPAFamilleProduit;
                 // The family is read from the product's ACORD "tc" attribute and parsed as an
                 // integer. int.Parse throws when it is not numeric.
                 var famille = int.Parse(familleProduit.PolicyProductTypeCode.Attributes.tc);
@@ -578,7 +577,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessWorkflow
                 var bdLifeCovTypeCodes = _prestationService.ObtenirLifeCovTypeCodes(protections.Select(x => (int)x.ProductCode));
                 var protectionPrincipale = protections.First();
                 var coverageProduct = _serviceProduitProtection.ObtenirProduit(protectionPrincipale.ProductCode, protectionPrincipale.EstCotationSpeciale);
-                IPAFamilleProduit familleProduit = (IPAFamilleProduit)((FendeVan.Core.Models.ACORD2.CoverageProduct)coverageProduct.Donnees).OLifEExtension.IPAFamilleProduit;
+                IPAFamilleProduit familleProduit = (IPAFamilleProduit)coverageProduct.Donnees.OLifEExtension.IPAFamilleProduit;
 
                 List<IPAGroupeProduit> listeGroupeProduit = familleProduit.IPAInvalidite.IPAListeGroupeProduit;
                 // Throws a NullReferenceException on the next line when no product group matches
