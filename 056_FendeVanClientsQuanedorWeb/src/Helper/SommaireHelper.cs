@@ -246,9 +246,9 @@ namespace FendeVan.Clients.Quanedor.Web.Helper
                     montant = ObtenirMontantPrimeTotal(dataProvider, policeId, "PrimeAnnuelle", ids);
                     paiementMode = Labels.frequence_annuelle_abrg;
                 }
-                ((List<object>)validationMessage.Parameters).Clear();
-                ((List<object>)validationMessage.Parameters).Add(paiementMode);
-                ((List<object>)validationMessage.Parameters).Add(montant.ToString("C2", System.Globalization.CultureInfo.CurrentCulture));
+                validationMessage.Parameters.Clear();
+                validationMessage.Parameters.Add(paiementMode);
+                validationMessage.Parameters.Add(montant.ToString("C2", System.Globalization.CultureInfo.CurrentCulture));
             }
         }
 
@@ -260,9 +260,9 @@ namespace FendeVan.Clients.Quanedor.Web.Helper
                 // The first parameter is read in XML (invariant) number format and rewritten as
                 // currency in the current culture. For example, "1234.5" becomes "$1,234.50" under
                 // en-CA. The message must have at least one parameter, or First throws.
-                var param = XmlConvert.ToDecimal(((List<object>)validationMessage.Parameters).First().ToString());
-                ((List<object>)validationMessage.Parameters).Clear();
-                ((List<object>)validationMessage.Parameters).Add(param.ToString("C2", System.Globalization.CultureInfo.CurrentCulture));
+                var param = XmlConvert.ToDecimal(validationMessage.Parameters.First().ToString());
+                validationMessage.Parameters.Clear();
+                validationMessage.Parameters.Add(param.ToString("C2", System.Globalization.CultureInfo.CurrentCulture));
             }
         }
 

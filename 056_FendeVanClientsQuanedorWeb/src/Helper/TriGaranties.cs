@@ -31,9 +31,8 @@ namespace FendeVan.Clients.Quanedor.Web.Helper
                 // are not seen by this instance.
                 if (_garantieTriees == null)
                 {
-                    // Every item must be a CovOptionProduct or the cast throws. Two items with the
-                    // same ProductCode make ToDictionary throw.
-                    _garantieTriees = _produitGarantie.ObtenirGarantiesToutes().Donnees.ToDictionary(x => ((CovOptionProduct)x).ProductCode, x => x.Sequence);
+                    // Two items with the same ProductCode make ToDictionary throw.
+                    _garantieTriees = _produitGarantie.ObtenirGarantiesToutes().Donnees.ToDictionary(x => x.ProductCode, x => x.Sequence);
                 }
                 return _garantieTriees;
             }
