@@ -158,11 +158,11 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
             string produitSelectionne;
             if (cotationSpecialeObtenue.TypeProtection == CoverageType.Coverage)
             {
-                produitSelectionne = ((CoverageProduct)_produitProtection.ObtenirProduit(cotationSpecialeObtenue.ProduitSelectionne, true).Donnees).OLifEExtension.IPACodeProtection;
+                produitSelectionne = _produitProtection.ObtenirProduit(cotationSpecialeObtenue.ProduitSelectionne, true).Donnees.OLifEExtension.IPACodeProtection;
             }
             else
             {
-                produitSelectionne = ((CovOptionProduct)_produitGarantie.ObtenirGarantie(_currentInformationService.GetProductCode(), cotationSpecialeObtenue.ProductCode, true).Donnees).OLifEExtension.IPACodeProtection;
+                produitSelectionne = _produitGarantie.ObtenirGarantie(_currentInformationService.GetProductCode(), cotationSpecialeObtenue.ProductCode, true).Donnees.OLifEExtension.IPACodeProtection;
             }
 
             var codeRegime = string.Empty;
@@ -171,7 +171,7 @@ namespace FendeVan.Clients.Quanedor.Web.Assembleurs
             if (plateforme == "1037400005" && cotationSpecialeObtenue.TypeProtection == CoverageType.Coverage)
             {
                 // This lookup uses ProductCode, whereas the lookup above uses ProduitSelectionne.
-                codeRegime = ((CoverageProduct)_produitProtection.ObtenirProduit(cotationSpecialeObtenue.ProductCode, true).Donnees).OLifEExtension.IPARegime;
+                codeRegime = _produitProtection.ObtenirProduit(cotationSpecialeObtenue.ProductCode, true).Donnees.OLifEExtension.IPARegime;
             }
 
             // A zero amount is shown as the "no amount" label. Any other amount is formatted as

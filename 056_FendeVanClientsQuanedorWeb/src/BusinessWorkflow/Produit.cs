@@ -136,13 +136,13 @@ namespace FendeVan.Clients.Quanedor.Web.BusinessWorkflow
 
                         // The maximum number of benefits from the product family's disability
                         // extension is what feeds surprimeCat.
-                        surprimeCat = ((FendeVan.Core.Models.ACORD2.CoverageProduct)produit).OLifEExtension.IPAFamilleProduit.IPAInvalidite.IPANbMaxPrestations;
+                        surprimeCat = produit.OLifEExtension.IPAFamilleProduit.IPAInvalidite.IPANbMaxPrestations;
 
                         var gammesDeProtections = (await _businessWorkflowProtection.ObtenirProtections(requeteObtenirProtections)).Donnees;
                         prestationsViewModel = await _assembleurProtection.AssemblerPrestations(
                             gammesDeProtections,
                             police,
-                            ((FendeVan.Core.Models.ACORD2.CoverageProduct)produit).OLifEExtension);
+                            produit.OLifEExtension);
 
                         // The surcharge button is hidden only for a special quotation in this
                         // category when no coverage carries product code 1037442070.

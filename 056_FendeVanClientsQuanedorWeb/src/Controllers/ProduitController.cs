@@ -161,7 +161,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             var html = string.Empty;
             if (fieldChangeModel.Plateforme == "1037400005")
             {
-                var avenants = await _produitBusinessWorkflowWeb.ObtenirAvenants(fieldChangeModel.PolicyId, (int)(fieldChangeModel.EntityId ?? fieldChangeModel.ProtectionId), fieldChangeModel.Plateforme);
+                var avenants = await _produitBusinessWorkflowWeb.ObtenirAvenants(fieldChangeModel.PolicyId, fieldChangeModel.EntityId ?? fieldChangeModel.ProtectionId, fieldChangeModel.Plateforme);
                 html = RenderPartialViewToString("~/Views/Produit/Avenant/_Avenants.cshtml", avenants);
             }
 

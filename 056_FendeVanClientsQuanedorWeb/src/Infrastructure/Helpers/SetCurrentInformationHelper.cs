@@ -44,7 +44,7 @@ namespace FendeVan.Clients.Quanedor.Web.Infrastructure.Helpers
             {
                 // Read without tracking and the context is disposed right away; an unknown id
                 // gives null, which the next overload does not guard.
-                policy = ((IFendeVanDbContext)c).Policies.AsNoTracking().FirstOrDefault(p => p.PolicyId == policyID);
+                policy = c.Policies.AsNoTracking().FirstOrDefault(p => p.PolicyId == policyID);
             }
             
             SetCurrentUserContext(policy);
