@@ -52,9 +52,8 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.Common
             }
             else if (notification.EntityType == EntityType.OptionalBenefit2)
             {
-                // The entity is cast twice here, so a non-coverage entity tagged OptionalBenefit2
-                // throws an invalid cast.
-                if (((Coverage)((IPACoverageEx)notification.Entity)).CoverageType == CoverageType.Option)
+                // A non-coverage entity tagged OptionalBenefit2 throws an invalid cast here.
+                if (((IPACoverageEx)notification.Entity).CoverageType == CoverageType.Option)
                 {
                     // Stays empty for any add/remove type other than Added or Removed, which falls
                     // through to the generic "Option" handler.
@@ -67,7 +66,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.Common
                             // On add, the parent coverage is reachable in memory from the entity,
                             // so the product is looked up directly with the policy's special-quote
                             // flag.
-                            categorieCouvertureParente = ((IPACoverageProductOLifEExtension)((CoverageProduct)_serviceProduitProtection.ObtenirProduit(((Coverage)couverture).ParentCoverage.ProductCode, ((IPAPolicyEx)((Coverage)couverture).Policy).EstCotationSpeciale).Donnees).OLifEExtension).IPAFamilleProduit.IPACategorie;
+                            categorieCouvertureParente = ((IPACoverageProductOLifEExtension)_serviceProduitProtection.ObtenirProduit(couverture.ParentCoverage.ProductCode, ((IPAPolicyEx)couverture.Policy).EstCotationSpeciale).Donnees.OLifEExtension).IPAFamilleProduit.IPACategorie;
                             break;
 
                         case EntityAddRemoveType.Removed:
@@ -90,7 +89,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Entities.Common
                                 // First throws if the parent coverage id is not among the policy's
                                 // coverages.
                                 CoverageProductCode parentProductCode = police.Coverages.First(f => f.CoverageId == couverture.ParentCoverageId).ProductCode;
-                                categorieCouvertureParente = ((IPACoverageProductOLifEExtension)((CoverageProduct)_serviceProduitProtection.ObtenirProduit(parentProductCode, police.EstCotationSpeciale).Donnees).OLifEExtension).IPAFamilleProduit.IPACategorie;
+                                categorieCouvertureParente = ((IPACoverageProductOLifEExtension)_serviceProduitProtection.ObtenirProduit(parentProductCode, police.EstCotationSpeciale).Donnees.OLifEExtension).IPAFamilleProduit.IPACategorie;
                             }
                             break;
                     }

@@ -26,9 +26,8 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Insureds.HubNotifications
 
         public async Task ExecuteNotification(NotificationParam notification, IHub hub)
         {
-            // NotificationObject must be an Insured and the param must be a BaseNotification, or
-            // these casts throw InvalidCastException.
-            await _refreshInsuredNotificationHandlerHelper.RefreshInsuredInformation((Insured)notification.NotificationObject, ClientInformation.NomComplet, ((BaseNotification)notification).ConnectionId, hub);
+            // NotificationObject must be an Insured, or the cast throws InvalidCastException.
+            await _refreshInsuredNotificationHandlerHelper.RefreshInsuredInformation((Insured)notification.NotificationObject, ClientInformation.NomComplet, notification.ConnectionId, hub);
             // The follow-up is optional and uses section None, so no case summary section is
             // refreshed here.
             if (_postInsuredFieldChangedNotificationHandler != null)

@@ -47,7 +47,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Policies.HubNotifications
             {
                 // EffectiveDate.Value throws if the date is null, so this branch assumes an
                 // adjusted policy always carries a date.
-                hub.Clients.Client(notification.ConnectionId).SetField("DateEtablissement", ((Policy)policyEntity).EffectiveDate.Value.ToString(Settings.Culture_ShortDatePattern)); // on met la date controle applique par defaut par la vic avant de rediriger pour eviter d'avoir la mauvaise date affiche
+                hub.Clients.Client(notification.ConnectionId).SetField("DateEtablissement", policyEntity.EffectiveDate.Value.ToString(Settings.Culture_ShortDatePattern)); // on met la date controle applique par defaut par la vic avant de rediriger pour eviter d'avoir la mauvaise date affiche
 
                 // The date field is updated even for a requested-reason change, but the validation
                 // and redirect are skipped for it.

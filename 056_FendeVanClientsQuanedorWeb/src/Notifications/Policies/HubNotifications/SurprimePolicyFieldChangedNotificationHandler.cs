@@ -46,12 +46,12 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Policies.HubNotifications
             if (notification.ModelFieldName == "SurprimeSoloEssentiel")
             {
                 // Vérifie s'il est encore nécessaire d'afficher l'avertissement Prime Principale
-                hub.Clients.Client(notification.ConnectionId).ActualiserIndicateurSurprime(((Policy)((IPAPolicyEx)notification.NotificationObject)).Coverages.Any(coverage => coverage.InsuredCoverages.Any(insuredCoverage => ((IPAInsuredCoverageEx)insuredCoverage).IPA_InsuredHasRating)));
+                hub.Clients.Client(notification.ConnectionId).ActualiserIndicateurSurprime(((IPAPolicyEx)notification.NotificationObject).Coverages.Any(coverage => coverage.InsuredCoverages.Any(insuredCoverage => ((IPAInsuredCoverageEx)insuredCoverage).IPA_InsuredHasRating)));
             }
             else
             {
                 // Vérifie s'il est encore nécessaire d'afficher l'avertissement Prime Principale
-                hub.Clients.Client(notification.ConnectionId).ActualiserIndicateurSurprime(((IPAInsuredCoverageEx)((Policy)((IPAPolicyEx)notification.NotificationObject)).Coverages.First().InsuredCoverages.First()).IPA_InsuredHasRating);
+                hub.Clients.Client(notification.ConnectionId).ActualiserIndicateurSurprime(((IPAInsuredCoverageEx)((IPAPolicyEx)notification.NotificationObject).Coverages.First().InsuredCoverages.First()).IPA_InsuredHasRating);
             }
 
             // false and CaseSummarySection.All are passed as the follow-up's own arguments.
