@@ -533,7 +533,7 @@ namespace VALVIVIO.IPA.Service.Client.BusinessComponent
                 await _modifierSituationFamiliale.Modifier(new ModifierSituationFamilialeRequete
                 {
                     PoliceId = police.PolicyId,
-                    SituationFamiliale = (int)SituationFamiliale.ClientSeul
+                    SituationFamiliale = SituationFamiliale.ClientSeul
                 }, contexteBD);
             }
 
@@ -550,12 +550,12 @@ namespace VALVIVIO.IPA.Service.Client.BusinessComponent
                     {
                         switch (police.SituationFamiliale)
                         {
-                            case (int)SituationFamiliale.ClientEtConjoint:
-                                requete.SituationFamiliale = (int)SituationFamiliale.ClientSeul;
+                            case SituationFamiliale.ClientEtConjoint:
+                                requete.SituationFamiliale = SituationFamiliale.ClientSeul;
 
                                 break;
-                            case (int)SituationFamiliale.ClientEtEnfantsAChargeEtConjoint:
-                                requete.SituationFamiliale = (int)SituationFamiliale.ClientEtEnfantsACharge;
+                            case SituationFamiliale.ClientEtEnfantsAChargeEtConjoint:
+                                requete.SituationFamiliale = SituationFamiliale.ClientEtEnfantsACharge;
 
                                 break;
                             default:
@@ -581,12 +581,12 @@ namespace VALVIVIO.IPA.Service.Client.BusinessComponent
                 }
 
                 // If only one other insured remains, the family is reduced to the client alone.
-                if(police.Insureds.Count(x => x.InsuredId != insuredId) == 1 && police.SituationFamiliale != (int)SituationFamiliale.ClientSeul)
+                if(police.Insureds.Count(x => x.InsuredId != insuredId) == 1 && police.SituationFamiliale != SituationFamiliale.ClientSeul)
                 {
                     await _modifierSituationFamiliale.Modifier(new ModifierSituationFamilialeRequete
                     {
                         PoliceId = police.PolicyId,
-                        SituationFamiliale = (int)SituationFamiliale.ClientSeul
+                        SituationFamiliale = SituationFamiliale.ClientSeul
                     }, contexteBD);
                 }
             }
