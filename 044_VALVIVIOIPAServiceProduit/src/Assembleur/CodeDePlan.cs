@@ -24,11 +24,10 @@ namespace VALVIVIO.IPA.Service.Produit.Assembleur
             return definitionsCouverture.Select(x =>
             { 
                 GestionCodePlanInfo gestionCodePlanInfo = new GestionCodePlanInfo();
-                // The double cast throws InvalidCastException if an item is not an
-                // ACORD2.CoverageProduct or its extension is not an
+                // The cast throws InvalidCastException if an item's extension is not an
                 // IPACoverageProductOLifEExtension, and a null extension gives a
                 // NullReferenceException.
-                gestionCodePlanInfo.IPAGestionCodePlan = ((ACORD2Ext.IPACoverageProductOLifEExtension)((ACORD2.CoverageProduct)x).OLifEExtension).IPAGestionCodePlan;
+                gestionCodePlanInfo.IPAGestionCodePlan = ((ACORD2Ext.IPACoverageProductOLifEExtension)x.OLifEExtension).IPAGestionCodePlan;
                 // Coverage products carry sale dates, unlike rider products, which use their
                 // option effective and expiry dates.
                 gestionCodePlanInfo.DateEffective = x.SaleEffectiveDate;
@@ -50,7 +49,7 @@ namespace VALVIVIO.IPA.Service.Produit.Assembleur
                 GestionCodePlanInfo gestionCodePlanInfo = new GestionCodePlanInfo();
                 // The plan code sits one level deeper, under IPAGarantieComp; a null
                 // IPAGarantieComp throws NullReferenceException.
-                gestionCodePlanInfo.IPAGestionCodePlan = ((ACORD2Ext.IPACovOptionOLifEExtension)((ACORD2.CovOptionProduct)x).OLifEExtension).IPAGarantieComp.IPAGestionCodePlan;
+                gestionCodePlanInfo.IPAGestionCodePlan = ((ACORD2Ext.IPACovOptionOLifEExtension)x.OLifEExtension).IPAGarantieComp.IPAGestionCodePlan;
                 // Rider products take EffDate and ExpDate where coverage products take their sale
                 // dates.
                 gestionCodePlanInfo.DateEffective = x.EffDate;
