@@ -60,7 +60,7 @@ namespace VALVIVIO.IPA.Service.Propo.BusinessWorkflow
                 {
                     IdDSign_I = ip.PolicyId,
                     CodePlateformeProduit = ip.PolicyProductCode,
-                    CodeFrequencePaiement = ((int)ip.PaymentMode).ToString(),
+                    CodeFrequencePaiement = ip.PaymentMode.ToString(),
                     DateEtablissement = ip.EffectiveDate.Value,
                     MontantPrimeTotale = extracteur.PeriodicitePrime == 4 ? extracteur.VueTrad.PrimeModale : extracteur.VueTrad.PrimeAnnuelle,
                     VueSommaire = sommaireViewModelJson
