@@ -40,7 +40,7 @@ namespace VALVIVIO.IPA.Service.RenseignementsProfessionnels.Service
             // Changes are saved only after the creation workflow returns, so an exception from it
             // leaves nothing saved by this method.
             _creationRenseignementsProfessionnels.Creer(policeId, plateforme, famille, contexteBD);
-            ((IFendeVanDbContext)contexteBD).SaveChanges();
+            contexteBD.SaveChanges();
 
             return new ReponseService
             {
