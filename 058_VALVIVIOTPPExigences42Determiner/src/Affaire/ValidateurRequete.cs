@@ -61,9 +61,7 @@ namespace VALVIVIO.TPP.Exigences._42.DeterminerRegles.Affaire
         {
             foreach (InfoCouvertureAssure assure in listeAssures)
             {
-                // The cast to Assure fails with InvalidCastException for any InfoCouvertureAssure
-                // that is not an Assure.
-                ValiderParamNonVide(((Assure)assure).Identifiant, nameof(Assure.Identifiant));
+                ValiderParamNonVide(assure.Identifiant, nameof(Assure.Identifiant));
                 ValiderCouvertures(assure.Couvertures);
             }
         }
