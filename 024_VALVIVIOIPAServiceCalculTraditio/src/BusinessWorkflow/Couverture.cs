@@ -735,9 +735,9 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow
             // Find returns null when the column is absent, and that null is passed on to the
             // helper.
             var colMontantAssPayableMGCouvLiee =
-                ((Interfaces.BusinessEntities.Tableau)DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "MontantAssurancePayableMGCouvLiee");
+                DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "MontantAssurancePayableMGCouvLiee");
             var colMontantAssMG = 
-                ((Interfaces.BusinessEntities.Tableau)DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "MontantAssuranceMG");
+                DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "MontantAssuranceMG");
             helper.MontantAssuranceMGLiee(colMontantAssPayableMGCouvLiee, colMontantAssMG, calculContext);
         }
 

@@ -123,9 +123,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
 			writer.WriteStartElement("ElementTravail");
 
 			writer.WriteStartElement("Global");
-			// The cast to Tableau assumes this concrete table type and throws on any other
-			// implementation.
-			foreach (var col in ((Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements)
+			foreach (var col in couvertures.DonneesCouvs.TableauColonne.ColonneElements)
 			{
 				Colonnes(writer, col);
 			}
@@ -146,7 +144,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
 				{
 					// Table columns are written before DonneesCouverture inside each Couverture
 					// element, so consumers reading by position see that order.
-					foreach (var col in ((Tableau)couv.DonneesCouvCourante.TableauColonne).ColonneElements)
+					foreach (var col in couv.DonneesCouvCourante.TableauColonne.ColonneElements)
 					{
 						Colonnes(writer, col);
 					}

@@ -92,10 +92,10 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
                 // messages are added last.
                 foreach (var couverture in couvertures.DonneesCouvs.ListeCouvertures)
                 {
-                    messageCalculs.AddRange(((Tableau)couverture.DonneesCouvCourante.TableauColonne).MessagesCalcul);
+                    messageCalculs.AddRange(couverture.DonneesCouvCourante.TableauColonne.MessagesCalcul);
                 }
 
-                messageCalculs.AddRange(((Tableau)couvertures.DonneesCouvs.TableauColonne).MessagesCalcul);
+                messageCalculs.AddRange(couvertures.DonneesCouvs.TableauColonne.MessagesCalcul);
 
                 // The Messages element is omitted when no table carries a message.
                 if (messageCalculs.Any())
@@ -150,7 +150,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
         /// </summary>
         bool VerifierSiProjectionsExiste(ICouvertures couvertures)
         {
-            return (((Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements.Find(c => c.Id == "AnneeIllustration")) != null;
+            return (couvertures.DonneesCouvs.TableauColonne.ColonneElements.Find(c => c.Id == "AnneeIllustration")) != null;
         }
 
         System.Xml.Linq.XElement ObtenirNoeudCouvertures(ICouvertures couvertures, bool projectionExiste)
@@ -177,11 +177,11 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
             // mapping is resolved per coverage. The column found must exist and have a first
             // value, or the Find result will fail when it is dereferenced.
             _correspondancePrimeAnnuelleModale.Obtenir("PrimeAnnuelle", couverture.DonneesCouvCourante.CodeProduit, out colonnePrimeAnnuelle);
-            couvertureXElement.Add(new System.Xml.Linq.XElement("PrimeAnnuelle", ((Tableau)couverture.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == colonnePrimeAnnuelle).Elements[0]));
+            couvertureXElement.Add(new System.Xml.Linq.XElement("PrimeAnnuelle", couverture.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == colonnePrimeAnnuelle).Elements[0]));
 
             string colonnePrimeModale;
             _correspondancePrimeAnnuelleModale.Obtenir("PrimeModale", couverture.DonneesCouvCourante.CodeProduit, out colonnePrimeModale);
-            couvertureXElement.Add(new System.Xml.Linq.XElement("PrimeModale", ((Tableau)couverture.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == colonnePrimeModale).Elements[0]));
+            couvertureXElement.Add(new System.Xml.Linq.XElement("PrimeModale", couverture.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == colonnePrimeModale).Elements[0]));
 
             if (projectionExiste)
             {
@@ -191,10 +191,10 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
                 {
                     couvertureXElement.Add(
                         new System.Xml.Linq.XElement("PrimeAnnuelleTotaleMG",
-                            ((Tableau)couverture.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "PrimeAnnuelle").Elements[0]));
+                            couverture.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeAnnuelle").Elements[0]));
                     couvertureXElement.Add(
                         new System.Xml.Linq.XElement("PrimeModaleTotaleMG",
-                            ((Tableau)couverture.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "PrimeMensuelle").Elements[0]));
+                            couverture.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeMensuelle").Elements[0]));
                 }
             }
 
@@ -206,7 +206,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
             }
 
             //Montant assurance EPI
-            var colonneEPI = ((Tableau)couverture.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "MontantAssuranceEPI");
+            var colonneEPI = couverture.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "MontantAssuranceEPI");
             if (colonneEPI != null && colonneEPI.Elements.Any())
             {
                 couvertureXElement.Add(new System.Xml.Linq.XElement("MontantAssuranceEPI", colonneEPI.Elements[0]));
@@ -215,7 +215,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
             // Montant d'invalidite partielle pour le Sommaire
             if (couverture.DonneesCouvCourante.FamilleProtection == FamilleProtection.INP)
             {
-                var colonneInvPartielle = ((Tableau)couverture.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "MontantInvaliditePartielle");
+                var colonneInvPartielle = couverture.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "MontantInvaliditePartielle");
                 if (colonneInvPartielle != null && colonneInvPartielle.Elements.Any())
                 {
                     couvertureXElement.Add(new System.Xml.Linq.XElement("MontantInvaliditePartielle", colonneInvPartielle.Elements[0]));
@@ -223,7 +223,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
             }
 
             // Durée dépassés GRP
-            var colonneDureeGRPTropElevee = ((Tableau)couverture.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "DureeGRPTropEleveeParCouvLiee");
+            var colonneDureeGRPTropElevee = couverture.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "DureeGRPTropEleveeParCouvLiee");
             if (colonneDureeGRPTropElevee != null)
             {
                 // The flag is written only when at least one value is non-zero. An all-zero column
@@ -263,9 +263,9 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
 
             // When the coverage table has no columns, the ProjectionParCouverture element is still
             // emitted, with only its CouvertureID attribute.
-            if (((Tableau)couverture.DonneesCouvCourante.TableauColonne).ColonneElements != null)
+            if (couverture.DonneesCouvCourante.TableauColonne.ColonneElements != null)
             {
-                projectionParCouverture.Add(ObtenirNoeudColonnes(plateformeProduit: plateformeProduit, estGlobal: false, colonnes: ((Tableau)couverture.DonneesCouvCourante.TableauColonne).ColonneElements, correspondance: correspondanceColonnes));
+                projectionParCouverture.Add(ObtenirNoeudColonnes(plateformeProduit: plateformeProduit, estGlobal: false, colonnes: couverture.DonneesCouvCourante.TableauColonne.ColonneElements, correspondance: correspondanceColonnes));
             }
 
             return projectionParCouverture;
@@ -371,13 +371,13 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
         void ObtenirNoeudProjectionGlobale(int plateformeProduit, System.Xml.Linq.XElement xelem, ICouvertures couvertures)
         {
             var projectionGlobale = new System.Xml.Linq.XElement("ProjectionGlobale");
-            if (((Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements.Any())
+            if (couvertures.DonneesCouvs.TableauColonne.ColonneElements.Any())
             {
                 // The global mapping is resolved with the product platform and the "Globale"
                 // context. Unlike the per-coverage lookup, it uses Resolve rather than TryResolve.
                 ICorrespondanceColonnes correspondance = _factory.Resolve<ICorrespondanceColonnes>(couvertures.DonneesCouvs.PlateformeProduit, "Globale");
 
-                projectionGlobale.Add(ObtenirNoeudColonnes(plateformeProduit: plateformeProduit, estGlobal: true, colonnes: ((Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements, correspondance: correspondance));
+                projectionGlobale.Add(ObtenirNoeudColonnes(plateformeProduit: plateformeProduit, estGlobal: true, colonnes: couvertures.DonneesCouvs.TableauColonne.ColonneElements, correspondance: correspondance));
             }
 
             // ProjectionGlobale is always added once projections exist, even when the overall
@@ -387,7 +387,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
 
         System.Xml.Linq.XElement ObtenirNoeudValeursGlobales(ICouvertures couvertures)
         {
-            var cols = ((Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements;
+            var cols = couvertures.DonneesCouvs.TableauColonne.ColonneElements;
 
             var noeudColonne = new System.Xml.Linq.XElement("ValeursGlobales");
             // The two overall premium totals are read without a null check. The overall table must
@@ -420,7 +420,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
                 // The "SansEPI" amounts are read from the first coverage's own table only, not
                 // from the overall table. This relies on ListeCouvertures holding at least one
                 // coverage whenever IndicateurCPP is 1.
-                var colonnesUneCouverture = ((Tableau)couvertures.DonneesCouvs.ListeCouvertures.First().DonneesCouvCourante.TableauColonne).ColonneElements;
+                var colonnesUneCouverture = couvertures.DonneesCouvs.ListeCouvertures.First().DonneesCouvCourante.TableauColonne.ColonneElements;
 
                 var colonneDebourseAnnuelCie = cols.Find(c => c.Id == "DebourseAnnuelCieTotal");
                 if (colonneDebourseAnnuelCie != null)
@@ -518,7 +518,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
             // none of the discount columns below exist.
             if (couvertures.DonneesCouvs.RabaisPresentSurIllustration || couvertures.DonneesCouvs.RabaisFraisPresentSurIllustration)
             {
-                var colonneRabaisModal = ((Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements.Find(c => c.Id == "RabaisModalTotal");
+                var colonneRabaisModal = couvertures.DonneesCouvs.TableauColonne.ColonneElements.Find(c => c.Id == "RabaisModalTotal");
                 noeudColonne.Add(new System.Xml.Linq.XElement("IndicateurRMC", 1));
                 if (colonneRabaisModal != null && colonneRabaisModal.Elements.Count > 0)
                 {
@@ -526,7 +526,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
                 }
 
 
-                var colonneRabaisAnnuel = ((Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements.Find(c => c.Id == "RabaisModalCumulAnnuel");
+                var colonneRabaisAnnuel = couvertures.DonneesCouvs.TableauColonne.ColonneElements.Find(c => c.Id == "RabaisModalCumulAnnuel");
                 if (colonneRabaisAnnuel != null && colonneRabaisAnnuel.Elements.Count > 0)
                 {
                     noeudColonne.Add(new System.Xml.Linq.XElement("RabaisAnnuelTotal", colonneRabaisAnnuel.Elements[0]));
@@ -534,7 +534,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
 
                 if (couvertures.DonneesCouvs.PlateformeProduit == 1037400005)
                 {
-                    var colonneCumulatif = ((Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements.Find(c => c.Id == "RabaisModalCumulAnnuelDixAns");
+                    var colonneCumulatif = couvertures.DonneesCouvs.TableauColonne.ColonneElements.Find(c => c.Id == "RabaisModalCumulAnnuelDixAns");
                     if (colonneCumulatif != null && colonneCumulatif.Elements.Count > 0)
                     {
                         noeudColonne.Add(new System.Xml.Linq.XElement("RabaisCumulatif", GestionListeValeur.ObtenirElement(colonneCumulatif)));
@@ -545,7 +545,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
                     // On platforms other than 1037400005 the cumulative discount is the tenth
                     // yearly value (index 9). It is written only when the column holds at least
                     // ten years of values.
-                    var colonneCumulatif = ((Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements.Find(c => c.Id == "RabaisCumulatifCumulAnnuel");
+                    var colonneCumulatif = couvertures.DonneesCouvs.TableauColonne.ColonneElements.Find(c => c.Id == "RabaisCumulatifCumulAnnuel");
                     if (colonneCumulatif != null && colonneCumulatif.Elements.Count > 9)
                     {
                         noeudColonne.Add(new System.Xml.Linq.XElement("RabaisCumulatif", colonneCumulatif.Elements[9]));
@@ -595,7 +595,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
 
                     avenant.SetAttributeValue("TypeAvenant", codeTypeProduit);
 
-                    var cols = ((Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements;
+                    var cols = couvertures.DonneesCouvs.TableauColonne.ColonneElements;
 
                     // Rider total columns are looked up by composite Id, the prefix and the rider
                     // type joined by an underscore. For a CodeTypeProduit of 7 the Id is
@@ -666,12 +666,12 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
             assure.SetAttributeValue("AssureID", couvertures.DonneesCouvs.ListeIdAssures[identifiantAssure]);
 
 
-            var primeAnnuelleTotaleAss = ((Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements.FindAll(c => c.Id == "PrimeAnnuelleTotaleAss");
+            var primeAnnuelleTotaleAss = couvertures.DonneesCouvs.TableauColonne.ColonneElements.FindAll(c => c.Id == "PrimeAnnuelleTotaleAss");
 
             assure.Add(new System.Xml.Linq.XElement("PrimeAnnuelleTotaleAss", primeAnnuelleTotaleAss[identifiantAssure].Elements[0]));
 
 
-            var primeModaleTotaleAss = ((Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements.FindAll(c => c.Id == "PrimeModaleTotaleAss");
+            var primeModaleTotaleAss = couvertures.DonneesCouvs.TableauColonne.ColonneElements.FindAll(c => c.Id == "PrimeModaleTotaleAss");
 
             assure.Add(new System.Xml.Linq.XElement("PrimeModaleTotaleAss", primeModaleTotaleAss[identifiantAssure].Elements[0]));
 

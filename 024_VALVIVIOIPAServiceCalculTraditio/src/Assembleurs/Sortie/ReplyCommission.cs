@@ -99,14 +99,14 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
 			noeudCouverture.SetAttributeValue("CouvertureID", couverture.DonneesCouvCourante.IDCouverture);
 			// Each column lookup assumes the column exists and has at least one element; a missing
 			// Id makes Find return null and the access throws, and only element 0 is written.
-			noeudCouverture.Add(new XElement("PrimeCommissionable", ((Tableau)couverture.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "PrimeCommissionable").Elements[0]));
+			noeudCouverture.Add(new XElement("PrimeCommissionable", couverture.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeCommissionable").Elements[0]));
 			// The rate is stored scaled by 100000, then the adjustment percentage is added and the
 			// result floored at zero. Example: 2500000 gives 25, plus an adjustment of -30 gives
 			// -5, which is written as 0.
 			noeudCouverture.Add(new XElement("TauxDeCommission", Math.Max(0, (GestionListeValeur.ObtenirElement(couverture.DonneesCouvCourante.TauxDeCommission, 1) / 100000m) + couverture.DonneesCouvCourante.PourcentageAjustementCommission)));
-			noeudCouverture.Add(new XElement("MontantCommission", ((Tableau)couverture.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "Commission").Elements[0]));
-			noeudCouverture.Add(new XElement("BoniCommission", ((Tableau)couverture.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "CommissionBoni").Elements[0]));
-			noeudCouverture.Add(new XElement("CommissionTotale", ((Tableau)couverture.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "CommissionTotaleCouverture").Elements[0]));
+			noeudCouverture.Add(new XElement("MontantCommission", couverture.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "Commission").Elements[0]));
+			noeudCouverture.Add(new XElement("BoniCommission", couverture.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "CommissionBoni").Elements[0]));
+			noeudCouverture.Add(new XElement("CommissionTotale", couverture.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "CommissionTotaleCouverture").Elements[0]));
 
 			return noeudCouverture;
 		}
@@ -121,7 +121,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Assembleurs.Sortie
 			var noeudValeursGlobales = new XElement("ValeursGlobales");
 			// The overall total reads the CommissionTotale column of the whole set, not the
 			// per-coverage CommissionTotaleCouverture columns, and takes only its first element.
-			noeudValeursGlobales.Add(new XElement("CommissionTotale", ((Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements.Find(c => c.Id == "CommissionTotale").Elements[0]));
+			noeudValeursGlobales.Add(new XElement("CommissionTotale", couvertures.DonneesCouvs.TableauColonne.ColonneElements.Find(c => c.Id == "CommissionTotale").Elements[0]));
 
 			return noeudValeursGlobales;
 		}

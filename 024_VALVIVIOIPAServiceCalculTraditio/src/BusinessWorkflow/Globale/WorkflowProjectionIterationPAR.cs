@@ -34,14 +34,14 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Globale
             };
 
             // Obtenir les colonnes déjà créées
-            IColonne eclipsePossible = ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "EclipsePossible", context.ScenarioEnCours));
+            IColonne eclipsePossible = tableau.ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "EclipsePossible", context.ScenarioEnCours));
             // Every column id carries the scenario suffix, such as "DureeTentative_2" for scenario
             // 2, so each scenario keeps its own search state.
-            IColonne dureeTentative = ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "DureeTentative", context.ScenarioEnCours));
-            IColonne changementDirection = ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "ChangementDirection", context.ScenarioEnCours));
-            IColonne derniereBorneInferieure = ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "DerniereBorneInferieure", context.ScenarioEnCours));
-            IColonne derniereBorneSuperieure = ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "DerniereBorneSuperieure", context.ScenarioEnCours));
-            IColonne ajustementTentative = ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "AjustementTentative", context.ScenarioEnCours));
+            IColonne dureeTentative = tableau.ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "DureeTentative", context.ScenarioEnCours));
+            IColonne changementDirection = tableau.ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "ChangementDirection", context.ScenarioEnCours));
+            IColonne derniereBorneInferieure = tableau.ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "DerniereBorneInferieure", context.ScenarioEnCours));
+            IColonne derniereBorneSuperieure = tableau.ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "DerniereBorneSuperieure", context.ScenarioEnCours));
+            IColonne ajustementTentative = tableau.ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "AjustementTentative", context.ScenarioEnCours));
 
             // A present direction column marks a later iteration; on the first pass all four state
             // columns are null and are created by the helper calls below.
@@ -59,10 +59,10 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Globale
             // and adding them again would duplicate their ids.
             if (!colonnesDejaCreees)
             {
-                ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Add(changementDirection);
-                ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Add(derniereBorneInferieure);
-                ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Add(derniereBorneSuperieure);
-                ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Add(ajustementTentative);
+                tableau.ColonneElements.Add(changementDirection);
+                tableau.ColonneElements.Add(derniereBorneInferieure);
+                tableau.ColonneElements.Add(derniereBorneSuperieure);
+                tableau.ColonneElements.Add(ajustementTentative);
             }
         }
     }

@@ -41,7 +41,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Globale
             var couverture = donneesCouvs.ListeCouvertures.First();
             // If the coverage's column table is not a Tableau, every column looked up through it
             // below is null.
-            var tableauTraditionnel = couverture?.DonneesCouvCourante.TableauColonne as Tableau;
+            var tableauTraditionnel = couverture?.DonneesCouvCourante.TableauColonne;
 
             var montantAssurance = tableauTraditionnel?.ColonneElements.Find(c => c.Id == "MontantAssurance");
             var montantAssuranceAmeliore = tableauTraditionnel?.ColonneElements.Find(c => c.Id == "MontantAssuranceAmeliore");

@@ -44,16 +44,16 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Globale
             var primeAnnuelleCoupPrinc = ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)premiereCouverture?.DonneesCouvCourante.TableauColonne)?.ColonneElements.Find(c => c.Id == "PrimeAnnuelle");
             // Scenario-level columns use the "{name}_{scenario}" id pattern, while the
             // per-coverage columns above use bare ids.
-            IColonne primeAnnuelleVerseePARColonne = ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "PrimeAnnuelleVerseePAR", context.ScenarioEnCours));
+            IColonne primeAnnuelleVerseePARColonne = tableau.ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "PrimeAnnuelleVerseePAR", context.ScenarioEnCours));
             
-            IColonne primeAnnuelleTotale = ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Find(c => c.Id == "PrimeAnnuelleTotale");
-            IColonne primePayeeParPart = ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "PrimePayeeParParticipationsArgentBALT1Depot", context.ScenarioEnCours));
-            IColonne tauxT1BAL = ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "VecteurTauxT1BAL", context.ScenarioEnCours));
-            IColonne tauxT1ValeurRachat = ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "VecteurTauxT1ValeurRachatBAL", context.ScenarioEnCours));
-            IColonne eclipsePrimes = ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "EclipseDePrimes", context.ScenarioEnCours));
+            IColonne primeAnnuelleTotale = tableau.ColonneElements.Find(c => c.Id == "PrimeAnnuelleTotale");
+            IColonne primePayeeParPart = tableau.ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "PrimePayeeParParticipationsArgentBALT1Depot", context.ScenarioEnCours));
+            IColonne tauxT1BAL = tableau.ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "VecteurTauxT1BAL", context.ScenarioEnCours));
+            IColonne tauxT1ValeurRachat = tableau.ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "VecteurTauxT1ValeurRachatBAL", context.ScenarioEnCours));
+            IColonne eclipsePrimes = tableau.ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "EclipseDePrimes", context.ScenarioEnCours));
             // The tentative duration is read at the current iteration index, so the search
             // workflow must already have produced this column before this runs.
-            IColonne dureeTentative = ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "DureeTentative", context.ScenarioEnCours));
+            IColonne dureeTentative = tableau.ColonneElements.Find(c => c.Id == string.Format("{0}_{1}", "DureeTentative", context.ScenarioEnCours));
 
             // Each column starts null and is passed back into its formula every year, which grows
             // it by one year; the value from the previous year is available to the next.
@@ -102,19 +102,19 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Globale
                 problemeEclipse = _formuleGlobaleHelper.ProblemeEclipse(problemeEclipse, annee, beneficePayableAuDeces, montantAssuranceSoldeBase, soldeBAL, participationsAnnuelles, premiereCouverture?.DonneesCouvCourante.TauxDeValeurRachatBAL, 100000, null, primeAnnuelleTotale, eclipsePrimes, context);
             }
 
-            ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Add(participationsAnnuelles);
-            ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Add(primeOuvrantDroitAuxParticipations);
-            ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Add(primePayeeParParticipationsTotale);
-            ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Add(primePayable);
-            ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Add(primePayableCumulative);
-            ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Add(indicateurRachatBAL);
-            ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Add(bnfAssorParBalAnnuelle);
-            ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Add(dividendeNetEclipseT1);
-            ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Add(soldeBAL);
-            ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Add(beneficePayableAuDeces);
-            ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Add(valeurRachatBAL);
-            ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Add(dispositionParticipations);
-            ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)tableau).ColonneElements.Add(problemeEclipse);
+            tableau.ColonneElements.Add(participationsAnnuelles);
+            tableau.ColonneElements.Add(primeOuvrantDroitAuxParticipations);
+            tableau.ColonneElements.Add(primePayeeParParticipationsTotale);
+            tableau.ColonneElements.Add(primePayable);
+            tableau.ColonneElements.Add(primePayableCumulative);
+            tableau.ColonneElements.Add(indicateurRachatBAL);
+            tableau.ColonneElements.Add(bnfAssorParBalAnnuelle);
+            tableau.ColonneElements.Add(dividendeNetEclipseT1);
+            tableau.ColonneElements.Add(soldeBAL);
+            tableau.ColonneElements.Add(beneficePayableAuDeces);
+            tableau.ColonneElements.Add(valeurRachatBAL);
+            tableau.ColonneElements.Add(dispositionParticipations);
+            tableau.ColonneElements.Add(problemeEclipse);
         }
     }
 }

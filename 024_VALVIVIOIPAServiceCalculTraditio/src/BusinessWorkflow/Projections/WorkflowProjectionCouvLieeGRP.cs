@@ -3,7 +3,6 @@ using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Formules.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities;
-using ColonneTableau = VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau;
 
 namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Projections
 {
@@ -43,22 +42,22 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Projections
        // Columns missing from the parent table come back as null from Find and are passed on
        // unchecked.
        var primeModaleCumulAnnuelParCouvColonne =
-           ((ColonneTableau)CouvPrincipale.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
+           CouvPrincipale.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
        var primeModaleCumulAnnuelBaseMGParCouvColonne =
-           ((ColonneTableau)CouvPrincipale.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "PrimeModaleBaseMGCumulAnnuelParCouv");
+           CouvPrincipale.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeModaleBaseMGCumulAnnuelParCouv");
        var primeModaleCumulAnnuelBaseMgDeuxOptionParCouvColonne =
-           ((ColonneTableau)CouvPrincipale.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "PrimeModaleBaseMGDeuxOptionsCumulAnnuelParCouv");
+           CouvPrincipale.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeModaleBaseMGDeuxOptionsCumulAnnuelParCouv");
        var primeCumulativeCumulAnnuelParCouvColonne =
-           ((ColonneTableau)CouvPrincipale.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
+           CouvPrincipale.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
        var montantAssurancePayableMGCouvColonne =
-           ((ColonneTableau)CouvPrincipale.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "MontantAssuranceMG");
+           CouvPrincipale.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "MontantAssuranceMG");
 
        // Prime modale cumulée annuelle par couverture principale
        var primeModaleCumulAnnuelParCouvColonneCouvLiee =
-           ((ColonneTableau)tableau).ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
+           tableau.ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
 
        var primeCumulativeCumulAnnuelParCouvColonneCouvLiee =
-           ((ColonneTableau)tableau).ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
+           tableau.ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
 
        #region Formules
 

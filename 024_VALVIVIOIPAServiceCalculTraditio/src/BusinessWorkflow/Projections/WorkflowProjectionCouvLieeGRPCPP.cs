@@ -8,7 +8,6 @@ using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Formules.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities;
 using Tableau = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Tableau;
-using TableauColonnes = VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau;
 using ICalculContext = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.ICalculContext;
 
 namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Projections
@@ -41,14 +40,14 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Projections
 
             // These columns are taken from the parent's table; the two lookups below are the
             // matching columns in the linked coverage's own table.
-            IColonne primeAnnuelleColumn = (CouverturePrincipale.DonneesCouvCourante.TableauColonne as TableauColonnes).ColonneElements.Find(c => c.Id == "PrimeAnnuelle");
-            IColonne montantAssuranceColumn = (CouverturePrincipale.DonneesCouvCourante.TableauColonne as TableauColonnes).ColonneElements.Find(c => c.Id == "MontantAssurance");
-            IColonne montantAssuranceMGColumn = (CouverturePrincipale.DonneesCouvCourante.TableauColonne as TableauColonnes).ColonneElements.Find(c => c.Id == "MontantAssuranceMG");
-            IColonne primeModaleCumulAnnuelParCouvColumn = (CouverturePrincipale.DonneesCouvCourante.TableauColonne as TableauColonnes).ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
-            IColonne primeCumulativeCumulAnnuelParCouvColumn = (CouverturePrincipale.DonneesCouvCourante.TableauColonne as TableauColonnes).ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
+            IColonne primeAnnuelleColumn = CouverturePrincipale.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeAnnuelle");
+            IColonne montantAssuranceColumn = CouverturePrincipale.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "MontantAssurance");
+            IColonne montantAssuranceMGColumn = CouverturePrincipale.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "MontantAssuranceMG");
+            IColonne primeModaleCumulAnnuelParCouvColumn = CouverturePrincipale.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
+            IColonne primeCumulativeCumulAnnuelParCouvColumn = CouverturePrincipale.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
 
-            IColonne primeModaleCumulAnnuelParCouvColumnTableauCourante = (tableau as TableauColonnes).ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
-            IColonne primeCumulativeCumulAnnuelParCouvColumnTableauCourant = (tableau as TableauColonnes).ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
+            IColonne primeModaleCumulAnnuelParCouvColumnTableauCourante = tableau.ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
+            IColonne primeCumulativeCumulAnnuelParCouvColumnTableauCourant = tableau.ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
 
             var primeModalCumulAnnParCouvLiee = _formuleHelper.PrimeModaleCumulAnnuelParCouvLiee(primeModaleCumulAnnuelParCouvColumn, primeModaleCumulAnnuelParCouvColumnTableauCourante, calculContext);
             var primeCumuliveCumulAnnParCouvLiee = _formuleHelper.PrimeCumulativeCumulAnnuelParCouvLiee(primeCumulativeCumulAnnuelParCouvColumn, primeCumulativeCumulAnnuelParCouvColumnTableauCourant, calculContext);

@@ -3,7 +3,6 @@ using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Formules.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities;
-using ColonneTableau = VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau;
 
 
 namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Projections
@@ -47,25 +46,25 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Projections
 
        // IMPORTANT : CES LIGNES SONT NÉCESSAIRES POUR QUE CES COLONNES SOIENT LIÉES
        var primeModaleCumulAnnuelParCouvColonne =
-           ((ColonneTableau)couverturePrincipale.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
+           couverturePrincipale.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
        // Find returns null when a column id is absent; the null is passed on to the formulas
        // unchecked.
        var primeModaleCumulAnnuelBaseMgParCouvColonne =
-           ((ColonneTableau) couverturePrincipale.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "PrimeModaleBaseMGCumulAnnuelParCouv");
+           couverturePrincipale.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeModaleBaseMGCumulAnnuelParCouv");
        var primeModaleCumulAnnuelGrpdParCouvColonne =
-           ((ColonneTableau)couverturePrincipale.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "PrimeModaleGRPDCumulAnnuelParCouv");
+           couverturePrincipale.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeModaleGRPDCumulAnnuelParCouv");
        var primeModaleCumulAnnuelBaseMgDeuxOptionParCouvColonne =
-           ((ColonneTableau)couverturePrincipale.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "PrimeModaleBaseMGDeuxOptionsCumulAnnuelParCouv");
+           couverturePrincipale.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeModaleBaseMGDeuxOptionsCumulAnnuelParCouv");
        var primeModaleGpCumulAnnuelParCouvColonne =
-           ((ColonneTableau)couverturePrincipale.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
+           couverturePrincipale.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
        var montantAssurancePayableMgCouvColonne =
-           ((ColonneTableau)couverturePrincipale.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "MontantAssuranceMG");
+           couverturePrincipale.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "MontantAssuranceMG");
 
        // Prime modale cumulée annuelle par couverture principale
        var primeModaleCumulAnnuelParCouvColonneCouvLiee =
-           ((ColonneTableau)tableau).ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
+           tableau.ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
        var primeCumulativeCumulAnnuelParCouvColonneCouvLiee =
-           ((ColonneTableau)tableau).ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
+           tableau.ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
 
 
        // The linked table's cumulated modal premium must be filled first, because the GRP, GRPD

@@ -5,7 +5,6 @@ using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Formules.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities;
 using Tableau = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Tableau;
-using TableauBase = VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau;
 using ICalculContext = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.ICalculContext;
 
 namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Projections
@@ -37,15 +36,15 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Projections
             };
 
             //Spéciales pour OptAutonomie
-            IColonne primeModaleCumulAnnuelParCouvParent = ((TableauBase)couvParent.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
+            IColonne primeModaleCumulAnnuelParCouvParent = couvParent.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
             // A missing column id yields null from Find rather than an error.
-            IColonne primeCumulativeCumulAnnuelParCouvParent = ((TableauBase)couvParent.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
+            IColonne primeCumulativeCumulAnnuelParCouvParent = couvParent.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
 
             // RenteMensuelleAutonomie is read from this coverage's own table, not the parent's,
             // and is the only input to the annuity step below.
-            IColonne renteMensuelleAutonomie = ((TableauBase)tableau).ColonneElements.Find(c => c.Id == "RenteMensuelleAutonomie");
-            IColonne primeModaleCumulAnnuelParCouv = ((TableauBase)tableau).ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
-            IColonne primeCumulativeCumulAnnuelParCouv = ((TableauBase)tableau).ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
+            IColonne renteMensuelleAutonomie = tableau.ColonneElements.Find(c => c.Id == "RenteMensuelleAutonomie");
+            IColonne primeModaleCumulAnnuelParCouv = tableau.ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
+            IColonne primeCumulativeCumulAnnuelParCouv = tableau.ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
 
             //PrimeModCumulAnnuelParCouvLiee(t)
             _formuleHelper.PrimeModaleCumulAnnuelParCouvLiee(primeModaleCumulAnnuelParCouvParent, primeModaleCumulAnnuelParCouv, calculContext);

@@ -5,7 +5,6 @@ using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Formules.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities;
 using Tableau = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Tableau;
-using TableauBase = VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau;
 using ICalculContext = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.ICalculContext;
 
 namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Projections
@@ -42,19 +41,18 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Projections
             };
 
             //Spéciales pour OptSanté_Autres
-            IColonne surprimeTotaleModCumulAnnuelParCouvParent = ((TableauBase)couvParent.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "SurprimeTotaleModCumulAnnuelParCouv");
+            IColonne surprimeTotaleModCumulAnnuelParCouvParent = couvParent.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "SurprimeTotaleModCumulAnnuelParCouv");
             // Find returns null when the parent table lacks a column with this id; the null is
             // then handed on to the formula as is.
-            IColonne valeurRachatGarantieAffichageParent = ((TableauBase)couvParent.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "ValeurRachatGarantieAffichage");
-            IColonne primeModaleCumulAnnuelParCouvParent = ((TableauBase)couvParent.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
-            IColonne primeCumulativeCumulAnnuelParCouvParent = ((TableauBase)couvParent.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
+            IColonne valeurRachatGarantieAffichageParent = couvParent.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "ValeurRachatGarantieAffichage");
+            IColonne primeModaleCumulAnnuelParCouvParent = couvParent.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
+            IColonne primeCumulativeCumulAnnuelParCouvParent = couvParent.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
 
-            // Target columns in this coverage's own table that receive the linked values; the cast
-            // assumes both tables derive from the base Tableau.
-            IColonne surprimeTotaleModCumulAnnuelParCouv = ((TableauBase)tableau).ColonneElements.Find(c => c.Id == "SurprimeTotaleModCumulAnnuelParCouv");
-            IColonne valeurRachatGarantieAffichage = ((TableauBase)tableau).ColonneElements.Find(c => c.Id == "ValeurRachatGarantieAffichage");
-            IColonne primeModaleCumulAnnuelParCouv = ((TableauBase)tableau).ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
-            IColonne primeCumulativeCumulAnnuelParCouv = ((TableauBase)tableau).ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
+            // Target columns in this coverage's own table that receive the linked values.
+            IColonne surprimeTotaleModCumulAnnuelParCouv = tableau.ColonneElements.Find(c => c.Id == "SurprimeTotaleModCumulAnnuelParCouv");
+            IColonne valeurRachatGarantieAffichage = tableau.ColonneElements.Find(c => c.Id == "ValeurRachatGarantieAffichage");
+            IColonne primeModaleCumulAnnuelParCouv = tableau.ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
+            IColonne primeCumulativeCumulAnnuelParCouv = tableau.ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
 
             //MontantAssuranceOSLiee(t)
             _formuleHelper.MontantAssuranceOSLiee(donneesCouvCourante.MontantAssurance, calculContext);

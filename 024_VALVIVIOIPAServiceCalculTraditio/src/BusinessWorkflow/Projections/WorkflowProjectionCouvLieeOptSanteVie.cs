@@ -3,7 +3,6 @@ using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Formules.BusinessWorkf
 using VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities;
 using System.Linq;
 using Tableau = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Tableau;
-using TableauColonnes = VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau;
 
 namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Projections
 {
@@ -35,23 +34,23 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Projections
             // Find returns null when a column ID is absent; these IDs must match the parent's
             // column IDs exactly.
             var surprimeTotaleModCumulAnnuelParCouv =
-                ((TableauColonnes)couverturePrincipale.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c =>
+                couverturePrincipale.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c =>
                     c.Id == "SurprimeTotaleModCumulAnnuelParCouv");
             var primeModaleCumulAnnuelParCouv =
-                ((TableauColonnes)couverturePrincipale.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c =>
+                couverturePrincipale.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c =>
                     c.Id == "PrimeModaleCumulAnnuelParCouv");
             var primeCumulativeCumulAnnuelParCouv =
-                ((TableauColonnes)couverturePrincipale.DonneesCouvCourante.TableauColonne).ColonneElements.Find(c =>
+                couverturePrincipale.DonneesCouvCourante.TableauColonne.ColonneElements.Find(c =>
                     c.Id == "PrimeCumulativeCumulAnnuelParCouv");
 
             // The same three IDs are looked up in this coverage's table, pairing each parent
             // column with its linked counterpart.
             var surprimeTotaleModCumulAnnuelParCouvLiee =
-                ((TableauColonnes)tableau).ColonneElements.Find(c => c.Id == "SurprimeTotaleModCumulAnnuelParCouv");
+                tableau.ColonneElements.Find(c => c.Id == "SurprimeTotaleModCumulAnnuelParCouv");
             var primeModaleCumulAnnuelParCouvLiee =
-                ((TableauColonnes)tableau).ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
+                tableau.ColonneElements.Find(c => c.Id == "PrimeModaleCumulAnnuelParCouv");
             var primeCumulativeCumulAnnuelParCouvLiee =
-                ((TableauColonnes)tableau).ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
+                tableau.ColonneElements.Find(c => c.Id == "PrimeCumulativeCumulAnnuelParCouv");
 
             // Runs with the parent-table context, before the three cumulative-column steps.
             _formuleHelper.MontantAssuranceOSLiee(donneesCouvCourante.MontantAssurance, ctxPrincipale);

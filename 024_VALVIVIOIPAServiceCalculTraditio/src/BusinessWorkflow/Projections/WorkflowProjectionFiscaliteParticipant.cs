@@ -3,7 +3,6 @@ using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Formules.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities;
 using Tableau = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Tableau;
-using TableauColonnes = VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau;
 using ICalculContext = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.ICalculContext;
 
 namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Projections
@@ -35,11 +34,11 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Projections
 
             // These columns must already be filled by an earlier step; FindAll yields empty lists
             // and Find yields null when absent.
-            var tauxSurPrimeTemporaire = ((TableauColonnes)tableau).ColonneElements.FindAll(c => c.Id == "TauxSurprimeTemporaire");
-            var tauxDePrime = ((TableauColonnes)tableau).ColonneElements.FindAll(c => c.Id == "TauxDePrime");
-            var tauxDeSurprime = ((TableauColonnes)tableau).ColonneElements.FindAll(c => c.Id == "TauxDeSurprime");
-            var pourcentageAjustementPrime = ((TableauColonnes)tableau).ColonneElements.Find(c => c.Id == "PourcentageAjustementPrimeCouv");
-            var fraisCouvertures = ((TableauColonnes)tableau).ColonneElements.Find(c => c.Id == "FraisCouverture");
+            var tauxSurPrimeTemporaire = tableau.ColonneElements.FindAll(c => c.Id == "TauxSurprimeTemporaire");
+            var tauxDePrime = tableau.ColonneElements.FindAll(c => c.Id == "TauxDePrime");
+            var tauxDeSurprime = tableau.ColonneElements.FindAll(c => c.Id == "TauxDeSurprime");
+            var pourcentageAjustementPrime = tableau.ColonneElements.Find(c => c.Id == "PourcentageAjustementPrimeCouv");
+            var fraisCouvertures = tableau.ColonneElements.Find(c => c.Id == "FraisCouverture");
 
             var montantAssuranceFiscalite = _formuleHelper.MontantAssuranceFiscalite(donneesCouvCourante.MontantAssurance, ctx);
             var tauxInteret = _formuleHelper.TauxInteret(ctx);

@@ -3,7 +3,6 @@ using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Formules.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities;
 using Tableau = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Tableau;
-using TableauColonnes = VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau;
 using ICalculContext = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.ICalculContext;
 
 namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Projections
@@ -42,12 +41,12 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.Projections
 
             // FindAll returns every column with the ID, possibly an empty list, so the later
             // formulas receive lists rather than single columns.
-            var v = ((TableauColonnes)tableau).ColonneElements.FindAll(c => c.Id == "v");
-            var tPx = ((TableauColonnes)tableau).ColonneElements.FindAll(c => c.Id == "tPx");
-            var txr = ((TableauColonnes)tableau).ColonneElements.FindAll(c => c.Id == "TXR");
+            var v = tableau.ColonneElements.FindAll(c => c.Id == "v");
+            var tPx = tableau.ColonneElements.FindAll(c => c.Id == "tPx");
+            var txr = tableau.ColonneElements.FindAll(c => c.Id == "TXR");
 
             // Find returns null if the table has no MomentInterpolation column.
-            var momentInterpolation = ((TableauColonnes)tableau).ColonneElements.Find(c => c.Id == "MomentInterpolation");
+            var momentInterpolation = tableau.ColonneElements.Find(c => c.Id == "MomentInterpolation");
 
             // The cost rate is applied with 100000 passed in both amount positions.
             var listeVpCf = _formuleHelper.VPCashFlowPrimeT1(donneesCouvCourante.TauxCoutT1, 100000M, 100000M, v, tPx, ctx);

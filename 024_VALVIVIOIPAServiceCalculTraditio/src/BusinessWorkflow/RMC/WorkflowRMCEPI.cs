@@ -6,7 +6,6 @@ using VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Formules.BusinessWorkflow;
 using Tableau = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Tableau;
-using TableauColonnes = VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau;
 using ICalculContext = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.ICalculContext;
 
 namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.RMC
@@ -39,9 +38,9 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.RMC
 
             // No MontantAssurance column is looked up here because the amount comes from
             // MontantAssuranceEPISansRabais below.
-            var PourcentageAjustementPrimeCouvColumn = (tableau as TableauColonnes).ColonneElements.Find(c => c.Id == "PourcentageAjustementPrimeCouv");
-            var PrimeAnnuelleColumn = (tableau as TableauColonnes).ColonneElements.Find(c => c.Id == "PrimeAnnuelle");
-            var PrimeModaleColumn = (tableau as TableauColonnes).ColonneElements.Find(c => c.Id == "PrimeModale");
+            var PourcentageAjustementPrimeCouvColumn = tableau.ColonneElements.Find(c => c.Id == "PourcentageAjustementPrimeCouv");
+            var PrimeAnnuelleColumn = tableau.ColonneElements.Find(c => c.Id == "PrimeAnnuelle");
+            var PrimeModaleColumn = tableau.ColonneElements.Find(c => c.Id == "PrimeModale");
 
             var taux = _formuleHelper.TauxDePrimeSansRabais(calculContext);
             var tauxDePrimeCouv = _formuleHelper.TauxDePrimeCouvertureSansRabais(taux, calculContext);

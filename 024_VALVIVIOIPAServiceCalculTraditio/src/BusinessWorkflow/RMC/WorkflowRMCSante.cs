@@ -6,7 +6,6 @@ using VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Formules.BusinessWorkflow;
 using Tableau = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Tableau;
-using TableauColonnes = VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau;
 using ICalculContext = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.ICalculContext;
 
 namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.RMC
@@ -40,10 +39,10 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.RMC
 
             // Find returns null when the table has no column with this Id, and the null is passed
             // on as is, so the table must define every column looked up here.
-            var MontantAssuranceColumn = (tableau as TableauColonnes).ColonneElements.Find(c => c.Id == "MontantAssurance");
-            var PourcentageAjustementPrimeCouvColumn = (tableau as TableauColonnes).ColonneElements.Find(c => c.Id == "PourcentageAjustementPrimeCouv");
-            var PrimeAnnuelleColumn = (tableau as TableauColonnes).ColonneElements.Find(c => c.Id == "PrimeAnnuelle");
-            var PrimeModaleColumn = (tableau as TableauColonnes).ColonneElements.Find(c => c.Id == "PrimeModale");
+            var MontantAssuranceColumn = tableau.ColonneElements.Find(c => c.Id == "MontantAssurance");
+            var PourcentageAjustementPrimeCouvColumn = tableau.ColonneElements.Find(c => c.Id == "PourcentageAjustementPrimeCouv");
+            var PrimeAnnuelleColumn = tableau.ColonneElements.Find(c => c.Id == "PrimeAnnuelle");
+            var PrimeModaleColumn = tableau.ColonneElements.Find(c => c.Id == "PrimeModale");
 
             // The order matters: each formula takes the result of the previous one, from rate to
             // coverage rate to units to cost of insurance and then annual and modal premium.

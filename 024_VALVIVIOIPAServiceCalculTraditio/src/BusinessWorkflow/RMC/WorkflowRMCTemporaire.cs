@@ -6,7 +6,6 @@ using VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessWorkflow;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.Formules.BusinessWorkflow;
 using Tableau = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.Tableau;
-using TableauColonnes = VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau;
 using ICalculContext = VALVIVIO.IPA.Service.Calcul.Interfaces.Traditionnel.BusinessEntities.ICalculContext;
 
 namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.RMC
@@ -37,16 +36,16 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessWorkflow.RMC
                 Listescouvertures = donneesCouvs.ListeCouvertures
             };
 
-            var MontantAssuranceColumn = (tableau as TableauColonnes).ColonneElements.Find(c => c.Id == "MontantAssurance");
-            var PourcentageAjustementPrimeCouvColumn = (tableau as TableauColonnes).ColonneElements.Find(c => c.Id == "PourcentageAjustementPrimeCouv");
+            var MontantAssuranceColumn = tableau.ColonneElements.Find(c => c.Id == "MontantAssurance");
+            var PourcentageAjustementPrimeCouvColumn = tableau.ColonneElements.Find(c => c.Id == "PourcentageAjustementPrimeCouv");
             // FindAll, unlike Find, returns a list that may hold several matching columns and is
             // empty, never null, when none match.
-            var SurPrimeAllegeColumn = (tableau as TableauColonnes).ColonneElements.FindAll(c => c.Id == "TauxDeSurprimeAllege");
-            var SurprimeTempAnCouvColumn = (tableau as TableauColonnes).ColonneElements.Find(c => c.Id == "SurprimeTempAnCouv");
-            var FraisCouvColumn = (tableau as TableauColonnes).ColonneElements.Find(c => c.Id == "FraisCouverture");
-            var FraisCouvertureModalColumn = (tableau as TableauColonnes).ColonneElements.Find(c => c.Id == "FraisCouvertureModal");
-            var PrimeAnnuelleColumn = (tableau as TableauColonnes).ColonneElements.Find(c => c.Id == "PrimeAnnuelle");
-            var PrimeModaleColumn = (tableau as TableauColonnes).ColonneElements.Find(c => c.Id == "PrimeModale");
+            var SurPrimeAllegeColumn = tableau.ColonneElements.FindAll(c => c.Id == "TauxDeSurprimeAllege");
+            var SurprimeTempAnCouvColumn = tableau.ColonneElements.Find(c => c.Id == "SurprimeTempAnCouv");
+            var FraisCouvColumn = tableau.ColonneElements.Find(c => c.Id == "FraisCouverture");
+            var FraisCouvertureModalColumn = tableau.ColonneElements.Find(c => c.Id == "FraisCouvertureModal");
+            var PrimeAnnuelleColumn = tableau.ColonneElements.Find(c => c.Id == "PrimeAnnuelle");
+            var PrimeModaleColumn = tableau.ColonneElements.Find(c => c.Id == "PrimeModale");
 
             var taux = _formuleHelper.TauxDePrimeSansRabais(calculContext);
             var tauxDePrimeCouv = _formuleHelper.TauxDePrimeCouvertureSansRabais(taux, calculContext);
