@@ -1095,7 +1095,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
             // contributes each of them to the sum.
             IColonne[] colsAssuranceMGLiee = couvertures
                                    .Select(x => (Tableau)x.DonneesCouvCourante.TableauColonne)
-                                   .SelectMany(x => ((Tableau)x).ColonneElements)
+                                   .SelectMany(x => x.ColonneElements)
                                    .Where(x => x.Id == "MontantAssuranceMGLiee")
                                    .ToArray();
 
@@ -1112,7 +1112,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     }
                 }
 
-				((Tableau)context.Tableau).ColonneElements.Add(colMontantAssuranceMGLieeTotal);
+				context.Tableau.ColonneElements.Add(colMontantAssuranceMGLieeTotal);
             }
 
             return colMontantAssuranceMGLieeTotal;
@@ -1173,7 +1173,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal valeur = _gestOpSimple.Soustraire(100m, GestionListeValeur.ObtenirElement(colPctDebourseCie, i));
                 colPctDebourseActionnaire.Elements.Add(valeur);
             }
-			((Tableau)context.Tableau).ColonneElements.Add(colPctDebourseActionnaire);
+			context.Tableau.ColonneElements.Add(colPctDebourseActionnaire);
 			return colPctDebourseActionnaire;
         }
 
@@ -1192,7 +1192,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                                                                  GestionListeValeur.ObtenirElement(colPrimeModaleCumulAnnuel, i));
                 colPctDebourseCie.Elements.Add(valeur);
             }
-			((Tableau)context.Tableau).ColonneElements.Add(colPctDebourseCie);
+			context.Tableau.ColonneElements.Add(colPctDebourseCie);
 			return colPctDebourseCie;
         }
 
@@ -1207,7 +1207,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
             IColonne colPourcentagePrestationSanteTotal = Colonne.Creer(findureeProjection, "PourcentagePrestationSanteTotal");
 
             var colsPourcentagePrestationSante = couvertures.Select(x => (Tableau)x.DonneesCouvCourante.TableauColonne)
-                                                   .SelectMany(x => ((Tableau)x).ColonneElements)
+                                                   .SelectMany(x => x.ColonneElements)
                                                    .Where(x => x.Id == "PourcentagePrestationSanteParCouvLiee")
                                                    .ToArray();
             {
@@ -1215,7 +1215,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     colPourcentagePrestationSanteTotal.Elements.Add(colsPourcentagePrestationSante.Sum(x => GestionListeValeur.ObtenirElement(x, iDuree)));
             }
 
-			((Tableau)context.Tableau).ColonneElements.Add(colPourcentagePrestationSanteTotal);
+			context.Tableau.ColonneElements.Add(colPourcentagePrestationSanteTotal);
 			return colPourcentagePrestationSanteTotal;
         }
 
@@ -1228,7 +1228,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
             IColonne colRenteMensuelleAutonomieTotale = null;
 
             IColonne[] colsRenteMensuelleAutonomie = couvertures.Select(x => (Tableau)x.DonneesCouvCourante.TableauColonne)
-                                                    .SelectMany(x => ((Tableau)x).ColonneElements)
+                                                    .SelectMany(x => x.ColonneElements)
                                                     .Where(x => x.Id == "RenteMensuelleAutonomie")
                                                     .ToArray();
 
@@ -1244,7 +1244,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     }
                 }
 
-				((Tableau)context.Tableau).ColonneElements.Add(colRenteMensuelleAutonomieTotale);
+				context.Tableau.ColonneElements.Add(colRenteMensuelleAutonomieTotale);
 			}
 
             return colRenteMensuelleAutonomieTotale;
@@ -1258,7 +1258,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
             int findureeProjection =  context.Durees.FinProjectionIllustration;
 
             IColonne[] colsPrimeAnnuelleToutes = couvertures.Select(x => (Tableau)x.DonneesCouvCourante.TableauColonne)
-                                       .SelectMany(x => ((Tableau)x)
+                                       .SelectMany(x => x
                                        .ColonneElements)
                                        .Where(x => x.Id == "PrimeAnnuelle")
                                        .ToArray();
@@ -1271,7 +1271,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 }
             }
 
-			((Tableau)context.Tableau).ColonneElements.Add(colPrimeAnnuelleTotale);
+			context.Tableau.ColonneElements.Add(colPrimeAnnuelleTotale);
 			return colPrimeAnnuelleTotale;
         }
 
@@ -1319,7 +1319,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
             // leaves the table unchanged.
             if (colsPrimeAnnuelleTotaleAvenant.Count > 0)
             {
-                ((Tableau)context.Tableau).ColonneElements.AddRange(colsPrimeAnnuelleTotaleAvenant);
+                context.Tableau.ColonneElements.AddRange(colsPrimeAnnuelleTotaleAvenant);
 			}
 
             return colsPrimeAnnuelleTotaleAvenant;
@@ -3651,7 +3651,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeCumulativeCumulAnnuel.Elements.Add(totalPrimePaye);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeCumulativeCumulAnnuel);
+            context.Tableau.ColonneElements.Add(colPrimeCumulativeCumulAnnuel);
 
             return colPrimeCumulativeCumulAnnuel;
 
@@ -3681,7 +3681,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colRabaisCumulatifCumulAnnuel.Elements.Add(totalPrimeModale);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colRabaisCumulatifCumulAnnuel);
+            context.Tableau.ColonneElements.Add(colRabaisCumulatifCumulAnnuel);
 
             return colRabaisCumulatifCumulAnnuel;
         }
@@ -3848,7 +3848,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 // table afterwards sees the complete set of values.
                 colTriRachat.Elements.AddRange(valeursCalcul);
 
-                ((Tableau)context.Tableau).ColonneElements.Add(colTriRachat);
+                context.Tableau.ColonneElements.Add(colTriRachat);
 
             }
             return colTriRachat;
@@ -3887,7 +3887,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
 
                 colTriRachatPAR.Elements.AddRange(valeursCalcul);
 
-                ((Tableau)context.Tableau).ColonneElements.Add(colTriRachatPAR);
+                context.Tableau.ColonneElements.Add(colTriRachatPAR);
             }
             return colTriRachatPAR;
         }
@@ -3923,7 +3923,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                               );
                 colTriDeces.Elements.AddRange(valeursCalcul);
 
-                ((Tableau)context.Tableau).ColonneElements.Add(colTriDeces);
+                context.Tableau.ColonneElements.Add(colTriDeces);
 
 
             }
@@ -3964,7 +3964,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
 
                 colTriDecesPAR.Elements.AddRange(valeursCalcul);
 
-                ((Tableau)context.Tableau).ColonneElements.Add(colTriDecesPAR);
+                context.Tableau.ColonneElements.Add(colTriDecesPAR);
             }
 
             return colTriDecesPAR;
@@ -4257,7 +4257,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colVecteurTauxT1ValeurRachatBAL.Elements.Add(vecteurTauxT1ValeurRachatBAL);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colVecteurTauxT1ValeurRachatBAL);
+            context.Tableau.ColonneElements.Add(colVecteurTauxT1ValeurRachatBAL);
 
             return colVecteurTauxT1ValeurRachatBAL;
         }

@@ -54,7 +54,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal d = (decimal)_formules.Age(context.AgeMinimum, i - 1);
                 unCol.Elements.Add(d);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(unCol);
+            context.Tableau.ColonneElements.Add(unCol);
             return unCol;
         }
         public IColonne AgePlusUn(IColonne colAge, ICalculContext context)
@@ -67,7 +67,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal d = _gestOpSimple.Additionner(GestionListeValeur.ObtenirElement(colAge, i), decimal.One);
                 unCol.Elements.Add(d);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(unCol);
+            context.Tableau.ColonneElements.Add(unCol);
             return unCol;
         }
         public IColonne Annee(IColonne colDateProjection, ICalculContext context)
@@ -83,7 +83,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 DateTime date = DateTime.ParseExact(GestionListeValeur.ObtenirElement(colDateProjection, i).ToString(CultureInfo.InvariantCulture), "yyyyMMdd", CultureInfo.InvariantCulture);
                 unCol.Elements.Add(date.Year);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(unCol);
+            context.Tableau.ColonneElements.Add(unCol);
             return unCol;
         }
         public IColonne AssuranceLibereeGarantie(IColonne colValeurRachatGarantie, IColonne colTauxDePrimeUniqueNetteAnnuel, decimal valeurUniteTaux, decimal valeurUniteTauxAL, IColonne colMontantAssurance, ICalculContext context)
@@ -101,7 +101,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 }
                 unCol.Elements.Add(d);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(unCol);
+            context.Tableau.ColonneElements.Add(unCol);
             return unCol;
         }
         public IEnumerable<IColonne> CNAP(IEnumerable<IColonne> colsQx, IEnumerable<IColonne> colsMNAR, ICalculContext context)
@@ -127,7 +127,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     colAss.Elements.Add(d);
                 }
                 list.Add(colAss);
-                ((Tableau)context.Tableau).ColonneElements.Add(colAss);
+                context.Tableau.ColonneElements.Add(colAss);
             }
             return list;
         }
@@ -144,7 +144,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal d = colsCNAP.Sum((IColonne col) => GestionListeValeur.ObtenirElement(col, iDuree));
                 unCol.Elements.Add(d);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(unCol);
+            context.Tableau.ColonneElements.Add(unCol);
             return unCol;
         }
         public IColonne COIModalCumulAnnuelParCouv(IColonne colCoutAssuranceModal, decimal facteurFrequence, ICalculContext context)
@@ -156,7 +156,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal d = _formules.COIModalCumulAnnuelParCouv(GestionListeValeur.ObtenirElement(colCoutAssuranceModal, i), facteurFrequence);
                 unCol.Elements.Add(d);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(unCol);
+            context.Tableau.ColonneElements.Add(unCol);
             return unCol;
         }
         public IColonne Commission(List<decimal> tauxDeCommission, decimal valeurUniteTaux, decimal pourcentageAjustementCommission, IColonne colPrimeCommissionable, ICalculContext context)
@@ -170,7 +170,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal d = _formules.Commission(GestionListeValeur.ObtenirElement(tauxDeCommission, i), valeurUniteTaux, pourcentageAjustementCommission, GestionListeValeur.ObtenirElement(colPrimeCommissionable, i));
                 unCol.Elements.Add(d);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(unCol);
+            context.Tableau.ColonneElements.Add(unCol);
             return unCol;
         }
         public IColonne CommissionBoni(decimal pourcentageBoni, IColonne colCommission, ICalculContext context)
@@ -184,7 +184,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal d = _formules.CommissionBoni(pourcentageBoni, GestionListeValeur.ObtenirElement(colCommission, i));
                 unCol.Elements.Add(d);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(unCol);
+            context.Tableau.ColonneElements.Add(unCol);
             return unCol;
         }
         public IColonne CommissionTotaleCouverture(IColonne colCommission, IColonne colCommisionBoni, ICalculContext context)
@@ -197,7 +197,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal d = _formules.CommissionTotaleCouverture(GestionListeValeur.ObtenirElement(colCommission, i), GestionListeValeur.ObtenirElement(colCommisionBoni, i));
                 unCol.Elements.Add(d);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(unCol);
+            context.Tableau.ColonneElements.Add(unCol);
             return unCol;
         }
         public IColonne CoutAssurance(IColonne colTauxDePrimeCouverture, decimal valeurUniteTaux, IColonne colNbrUnite, IColonne colPourcentageAjustementPrimeCouv, ICalculContext context)
@@ -212,7 +212,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal d = _formules.CoutAssurance(GestionListeValeur.ObtenirElement(unAss.TauxAjustementDePrimeAssure, i), GestionListeValeur.ObtenirElement(colTauxDePrimeCouverture, i), valeurUniteTaux, GestionListeValeur.ObtenirElement(colNbrUnite, i), GestionListeValeur.ObtenirElement(colPourcentageAjustementPrimeCouv, i));
                 unCol.Elements.Add(d);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(unCol);
+            context.Tableau.ColonneElements.Add(unCol);
             return unCol;
         }
         public IColonne CoutAssuranceCie(IColonne colTauxDePrimeCouvertureCie, decimal valeurUniteTaux, IColonne colNbrUniteCie, IColonne colPourcentageAjustementPrimeCouv, ICalculContext context)
@@ -232,7 +232,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal d = _formules.CoutAssuranceGenerique(GestionListeValeur.ObtenirElement(colTaux, i), valeurUniteTaux, GestionListeValeur.ObtenirElement(colNbrUnite, i), GestionListeValeur.ObtenirElement(colPourcentageAjustementPrimeCouv, i));
                 unCol.Elements.Add(d);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(unCol);
+            context.Tableau.ColonneElements.Add(unCol);
             return unCol;
         }
         public IColonne CoutAssuranceSansRabais(IColonne colTauxDePrimeCouvertureSansRabais, decimal valeurUniteTaux, IColonne colNbrUniteRMC, IColonne colPourcentageAjustementPrimeCouv, ICalculContext context)
@@ -247,7 +247,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal d = _formules.CoutAssuranceSansRabais(GestionListeValeur.ObtenirElement(unAss.TauxAjustementDePrimeAssureSansRabais, i), GestionListeValeur.ObtenirElement(colTauxDePrimeCouvertureSansRabais, i), valeurUniteTaux, GestionListeValeur.ObtenirElement(colNbrUniteRMC, i), GestionListeValeur.ObtenirElement(colPourcentageAjustementPrimeCouv, i));
                 unCol.Elements.Add(d);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(unCol);
+            context.Tableau.ColonneElements.Add(unCol);
             return unCol;
         }
         public IColonne CoutAssuranceModal(IColonne colCoutAssurance, decimal valeurModale, ICalculContext context)
@@ -267,7 +267,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal d = _formules.CoutAssuranceModalGenerique(GestionListeValeur.ObtenirElement(colCoutAssurance, i), valeurModale);
                 unCol.Elements.Add(d);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(unCol);
+            context.Tableau.ColonneElements.Add(unCol);
             return unCol;
         }
         public IColonne CoutAssuranceModalBaseAvecGAV(IColonne colCoutAssuranceBaseAvecGAV, decimal valeurModale, ICalculContext context)
@@ -301,7 +301,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal d = _gestOpSimple.Soustraire(GestionListeValeur.ObtenirElement(colPrimeAnnuelle, i), GestionListeValeur.ObtenirElement(colDebourseAnnuelCie, i));
                 unCol.Elements.Add(d);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(unCol);
+            context.Tableau.ColonneElements.Add(unCol);
             return unCol;
         }
         public IColonne DebourseAnnuelCie(IColonne colCoutAssuranceCie, IColonne colSurprimePermAnCouvCie, IColonne colFraisCouvertureCie, ICalculContext context)
@@ -313,7 +313,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal d = _formules.DebourseAnnuelCie(GestionListeValeur.ObtenirElement(colCoutAssuranceCie, i), GestionListeValeur.ObtenirElement(colSurprimePermAnCouvCie, i), GestionListeValeur.ObtenirElement(colFraisCouvertureCie, i));
                 unCol.Elements.Add(d);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(unCol);
+            context.Tableau.ColonneElements.Add(unCol);
             return unCol;
         }
         public IColonne DebourseMensuelActionnaire(IColonne colPrimeMensuelle, IColonne colDebourseMensuelCie, ICalculContext context)
@@ -326,7 +326,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal d = _gestOpSimple.Soustraire(GestionListeValeur.ObtenirElement(colPrimeMensuelle, i), GestionListeValeur.ObtenirElement(colDebourseMensuelCie, i));
                 unCol.Elements.Add(d);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(unCol);
+            context.Tableau.ColonneElements.Add(unCol);
             return unCol;
         }
         public IColonne DebourseMensuelCie(IColonne colCoutAssuranceCie, IColonne colSurprimePermAnCouvCie, decimal facteurModal, IColonne colFraisCouvertureMensuelCie, ICalculContext context)
@@ -340,7 +340,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal d = _formules.DebourseMensuelCie(GestionListeValeur.ObtenirElement(colCoutAssuranceCie, i), GestionListeValeur.ObtenirElement(colSurprimePermAnCouvCie, i), facteurModal, GestionListeValeur.ObtenirElement(colFraisCouvertureMensuelCie, i));
                 unCol.Elements.Add(d);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(unCol);
+            context.Tableau.ColonneElements.Add(unCol);
             return unCol;
         }
 
@@ -1307,7 +1307,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colResultat.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colResultat);
+            context.Tableau.ColonneElements.Add(colResultat);
             return colResultat;
         }
 
@@ -1350,7 +1350,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
 
             if (ajouterColonne)
             {
-                ((Tableau)context.Tableau).ColonneElements.Add(primeAnnuelleSansRabaisCol);
+                context.Tableau.ColonneElements.Add(primeAnnuelleSansRabaisCol);
             }
             else
             {
@@ -1378,7 +1378,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colResultat.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colResultat);
+            context.Tableau.ColonneElements.Add(colResultat);
 
             return colResultat;
         }
@@ -1406,7 +1406,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 primeCumulativeIMoins1 = valeur;
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colResultat);
+            context.Tableau.ColonneElements.Add(colResultat);
 
             return colResultat;
         }
@@ -1428,7 +1428,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 primeCumulativeAnnuelleParCouvLieeIMoins1 = valeur;
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colResultat);
+            context.Tableau.ColonneElements.Add(colResultat);
 
             return colResultat;
         }
@@ -1447,7 +1447,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 primeCumulativeCumulativeIMoins1 = valeur;
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colResultat);
+            context.Tableau.ColonneElements.Add(colResultat);
 
             return colResultat;
         }
@@ -1469,7 +1469,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colResultat.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colResultat);
+            context.Tableau.ColonneElements.Add(colResultat);
 
             return colResultat;
         }
@@ -1488,7 +1488,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colResultat.Elements.Add(primeDeBasePourCBR);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colResultat);
+            context.Tableau.ColonneElements.Add(colResultat);
 
             return colResultat;
         }
@@ -1510,7 +1510,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colResultat.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colResultat);
+            context.Tableau.ColonneElements.Add(colResultat);
             return colResultat;
         }
 
@@ -1532,7 +1532,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colResultat.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colResultat);
+            context.Tableau.ColonneElements.Add(colResultat);
             return colResultat;
         }
 
@@ -1550,7 +1550,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colResultat.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colResultat);
+            context.Tableau.ColonneElements.Add(colResultat);
             return colResultat;
         }
 
@@ -1568,7 +1568,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colResultat.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colResultat);
+            context.Tableau.ColonneElements.Add(colResultat);
             return colResultat;
         }
 
@@ -1586,7 +1586,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colResultat.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colResultat);
+            context.Tableau.ColonneElements.Add(colResultat);
             return colResultat;
         }
 
@@ -1608,7 +1608,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colResultat.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colResultat);
+            context.Tableau.ColonneElements.Add(colResultat);
             return colResultat;
         }
 
@@ -1629,7 +1629,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colResultat.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colResultat);
+            context.Tableau.ColonneElements.Add(colResultat);
             return colResultat;
         }
 
@@ -1651,7 +1651,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colResultat.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colResultat);
+            context.Tableau.ColonneElements.Add(colResultat);
             return colResultat;
         }
 
@@ -1672,7 +1672,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colResultat.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colResultat);
+            context.Tableau.ColonneElements.Add(colResultat);
             return colResultat;
         }
 
@@ -1708,7 +1708,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModale.Elements.Add(primeModale);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModale);
+            context.Tableau.ColonneElements.Add(colPrimeModale);
 
             // The same instance that was added to the table is returned, so any change the caller
             // makes to it also shows in the stored table.
@@ -1733,7 +1733,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleAC.Elements.Add(primeModaleAC);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleAC);
+            context.Tableau.ColonneElements.Add(colPrimeModaleAC);
 
             return colPrimeModaleAC;
         }
@@ -1758,7 +1758,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleACCumulAnnuelParCouv.Elements.Add(primeModaleACCumulAnnuelParCouv);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleACCumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colPrimeModaleACCumulAnnuelParCouv);
 
             return colPrimeModaleACCumulAnnuelParCouv;
         }
@@ -1781,7 +1781,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleAssuranceVie.Elements.Add(primeModaleAssuranceVie);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleAssuranceVie);
+            context.Tableau.ColonneElements.Add(colPrimeModaleAssuranceVie);
 
             return colPrimeModaleAssuranceVie;
         }
@@ -1804,7 +1804,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleAE.Elements.Add(primeModaleAE);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleAE);
+            context.Tableau.ColonneElements.Add(colPrimeModaleAE);
 
             return colPrimeModaleAE;
         }
@@ -1828,7 +1828,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleAECumulAnnuelParCouv.Elements.Add(primeModaleAECumulAnnuelParCouv);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleAECumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colPrimeModaleAECumulAnnuelParCouv);
 
             return colPrimeModaleAECumulAnnuelParCouv;
         }
@@ -1887,7 +1887,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleGenerique.Elements.Add(primeModaleBase);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleGenerique);
+            context.Tableau.ColonneElements.Add(colPrimeModaleGenerique);
 
             return colPrimeModaleGenerique;
         }
@@ -1911,7 +1911,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleBaseMGCumulAnnuelParCouv.Elements.Add(primeModaleBaseMGCumulAnnuelParCouv);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleBaseMGCumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colPrimeModaleBaseMGCumulAnnuelParCouv);
 
             return colPrimeModaleBaseMGCumulAnnuelParCouv;
         }
@@ -1936,7 +1936,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleBaseMGDeuxOptions.Elements.Add(primeModaleBaseMGDeuxOptions);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleBaseMGDeuxOptions);
+            context.Tableau.ColonneElements.Add(colPrimeModaleBaseMGDeuxOptions);
 
             return colPrimeModaleBaseMGDeuxOptions;
         }
@@ -1960,7 +1960,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleBaseMGDeuxOptionsCumulAnnuelParCouv.Elements.Add(primeModaleBaseMGDeuxOptionsCumulAnnuel);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleBaseMGDeuxOptionsCumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colPrimeModaleBaseMGDeuxOptionsCumulAnnuelParCouv);
 
             return colPrimeModaleBaseMGDeuxOptionsCumulAnnuelParCouv;
         }
@@ -1985,7 +1985,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleCumulAnnuelBaseGRPParCouvLiee.Elements.Add(primeModaleCumulAnnuelBaseGRPParCouvLiee);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleCumulAnnuelBaseGRPParCouvLiee);
+            context.Tableau.ColonneElements.Add(colPrimeModaleCumulAnnuelBaseGRPParCouvLiee);
 
             return colPrimeModaleCumulAnnuelBaseGRPParCouvLiee;
         }
@@ -2010,7 +2010,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleCumulAnnuelBaseMGParCouvLiee.Elements.Add(primeModaleCumulAnnuelBaseMGParCouvLiee);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleCumulAnnuelBaseMGParCouvLiee);
+            context.Tableau.ColonneElements.Add(colPrimeModaleCumulAnnuelBaseMGParCouvLiee);
 
             return colPrimeModaleCumulAnnuelBaseMGParCouvLiee;
         }
@@ -2035,7 +2035,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleCumulAnnuelGRPGRPDParCouvLiee.Elements.Add(primeModaleCumulAnnuelGRPGRPDParCouvLiee);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleCumulAnnuelGRPGRPDParCouvLiee);
+            context.Tableau.ColonneElements.Add(colPrimeModaleCumulAnnuelGRPGRPDParCouvLiee);
 
             return colPrimeModaleCumulAnnuelGRPGRPDParCouvLiee;
         }
@@ -2057,7 +2057,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleCumulAnnuelGRPParCouvLiee.Elements.Add(primeModaleCumulAnnuelGRPParCouvLiee);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleCumulAnnuelGRPParCouvLiee);
+            context.Tableau.ColonneElements.Add(colPrimeModaleCumulAnnuelGRPParCouvLiee);
 
             return colPrimeModaleCumulAnnuelGRPParCouvLiee;
         }
@@ -2080,7 +2080,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleCumulAnnuelParCouv.Elements.Add(primeModaleCumulAnnuelParCouv);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleCumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colPrimeModaleCumulAnnuelParCouv);
 
             return colPrimeModaleCumulAnnuelParCouv;
         }
@@ -2105,7 +2105,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleCumulAnnuelLiee.Elements.Add(primeModaleCumulAnnuelParCouvLiee);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleCumulAnnuelLiee);
+            context.Tableau.ColonneElements.Add(colPrimeModaleCumulAnnuelLiee);
 
             return colPrimeModaleCumulAnnuelLiee;
         }
@@ -2129,7 +2129,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleCumulAnnuelSansRabaisParCouv.Elements.Add(primeModaleCumulAnnuelSansRabaisParCouv);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleCumulAnnuelSansRabaisParCouv);
+            context.Tableau.ColonneElements.Add(colPrimeModaleCumulAnnuelSansRabaisParCouv);
 
             return colPrimeModaleCumulAnnuelSansRabaisParCouv;
         }
@@ -2151,7 +2151,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleEPI.Elements.Add(primeModaleEPI);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleEPI);
+            context.Tableau.ColonneElements.Add(colPrimeModaleEPI);
 
             return colPrimeModaleEPI;
         }
@@ -2174,7 +2174,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleEPICumulAnnuelParCouv.Elements.Add(primeModaleEPICumulAnnuelParCouv);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleEPICumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colPrimeModaleEPICumulAnnuelParCouv);
 
             return colPrimeModaleEPICumulAnnuelParCouv;
         }
@@ -2196,7 +2196,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleFR.Elements.Add(primeModaleFR);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleFR);
+            context.Tableau.ColonneElements.Add(colPrimeModaleFR);
 
             return colPrimeModaleFR;
         }
@@ -2218,7 +2218,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleFRE.Elements.Add(primeModaleFRE);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleFRE);
+            context.Tableau.ColonneElements.Add(colPrimeModaleFRE);
 
             return colPrimeModaleFRE;
         }
@@ -2240,7 +2240,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleFRCumulAnnuelParCouv.Elements.Add(primeModaleFRCumulAnnuelParCouv);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleFRCumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colPrimeModaleFRCumulAnnuelParCouv);
 
             return colPrimeModaleFRCumulAnnuelParCouv;
         }
@@ -2266,7 +2266,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colPrimeModaleFRECumulAnnuelParCouv.Elements.Add(primeModaleFRECouv);
 
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleFRECumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colPrimeModaleFRECumulAnnuelParCouv);
             return colPrimeModaleFRECumulAnnuelParCouv;
         }
 
@@ -2283,7 +2283,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleGA = _formules.PrimeModaleGA(GestionListeValeur.ObtenirElement(colPrimeModale, annee));
                 colPrimeModaleGA.Elements.Add(primeModaleGA);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleGA);
+            context.Tableau.ColonneElements.Add(colPrimeModaleGA);
             return colPrimeModaleGA;
         }
 
@@ -2300,7 +2300,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleGAE = GestionListeValeur.ObtenirElement(colPrimeModale, annee);
                 colPrimeModaleGAE.Elements.Add(primeModaleGAE);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleGAE);
+            context.Tableau.ColonneElements.Add(colPrimeModaleGAE);
             return colPrimeModaleGAE;
         }
 
@@ -2318,7 +2318,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleGACouv = _formules.PrimeModaleGACumulAnnuelParCouv(GestionListeValeur.ObtenirElement(colPrimeModaleGA, annee), facteurFrequence);
                 colPrimeModaleGACumulAnnuelParCouv.Elements.Add(primeModaleGACouv);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleGACumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colPrimeModaleGACumulAnnuelParCouv);
             return colPrimeModaleGACumulAnnuelParCouv;
         }
 
@@ -2331,7 +2331,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleGAECouv = _gestOpSimple.Multiplier(GestionListeValeur.ObtenirElement(colPrimeModaleGAE, annee), facteurFrequence);
                 colPrimeModaleGAECumulAnnuelParCouv.Elements.Add(primeModaleGAECouv);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleGAECumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colPrimeModaleGAECumulAnnuelParCouv);
             return colPrimeModaleGAECumulAnnuelParCouv;
         }
 
@@ -2350,7 +2350,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleGAV = _formules.PrimeModaleGAV(GestionListeValeur.ObtenirElement(colPrimeModale, annee), GestionListeValeur.ObtenirElement(colPrimeModaleBaseMG, annee), GestionListeValeur.ObtenirElement(colPrimeModaleBaseAvecGMGE, annee));
                 colPrimeModaleGAV.Elements.Add(primeModaleGAV);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleGAV);
+            context.Tableau.ColonneElements.Add(colPrimeModaleGAV);
             return colPrimeModaleGAV;
         }
 
@@ -2363,7 +2363,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleGAVCouv = _gestOpSimple.Multiplier(GestionListeValeur.ObtenirElement(colPrimeModaleGAV, annee), facteurFrequence);
                 colPrimeModaleGAVCumulAnnuelParCouv.Elements.Add(primeModaleGAVCouv);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleGAVCumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colPrimeModaleGAVCumulAnnuelParCouv);
             return colPrimeModaleGAVCumulAnnuelParCouv;
         }
 
@@ -2379,7 +2379,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleGAVGMGE = _gestOpSimple.Additionner(GestionListeValeur.ObtenirElement(colPrimeModaleGAV, annee), GestionListeValeur.ObtenirElement(colPrimeModaleGMGE, annee));
                 colPrimeModaleGAVGMGE.Elements.Add(primeModaleGAVGMGE);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleGAVGMGE);
+            context.Tableau.ColonneElements.Add(colPrimeModaleGAVGMGE);
             return colPrimeModaleGAVGMGE;
         }
 
@@ -2396,7 +2396,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleGAVGMGECouv = _gestOpSimple.Multiplier(GestionListeValeur.ObtenirElement(colPrimeModaleGAVGMGE, annee), facteurFrequence);
                 colPrimeModaleGAVGMGECumulAnnuelParCouv.Elements.Add(primeModaleGAVGMGECouv);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleGAVGMGECumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colPrimeModaleGAVGMGECumulAnnuelParCouv);
             return colPrimeModaleGAVGMGECumulAnnuelParCouv;
         }
 
@@ -2413,7 +2413,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleGMGE = _formules.PrimeModaleGMGE(GestionListeValeur.ObtenirElement(colPrimeModale, annee), GestionListeValeur.ObtenirElement(colPrimeModaleBaseMG, annee), GestionListeValeur.ObtenirElement(colPrimeModaleBaseAvecGRPD, annee), GestionListeValeur.ObtenirElement(colPrimeModaleBaseAvecGAV, annee));
                 colPrimeModaleGMGE.Elements.Add(primeModaleGMGE);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleGMGE);
+            context.Tableau.ColonneElements.Add(colPrimeModaleGMGE);
             return colPrimeModaleGMGE;
         }
 
@@ -2426,7 +2426,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleGMGECouv = _gestOpSimple.Multiplier(GestionListeValeur.ObtenirElement(colPrimeModaleGMGE, annee), facteurFrequence);
                 colPrimeModaleGMGECumulAnnuelParCouv.Elements.Add(primeModaleGMGECouv);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleGMGECumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colPrimeModaleGMGECumulAnnuelParCouv);
             return colPrimeModaleGMGECumulAnnuelParCouv;
         }
 
@@ -2442,7 +2442,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleGRP = GestionListeValeur.ObtenirElement(colPrimeModale, annee);
                 colPrimeModaleGRP.Elements.Add(primeModaleGRP);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleGRP);
+            context.Tableau.ColonneElements.Add(colPrimeModaleGRP);
             return colPrimeModaleGRP;
         }
 
@@ -2458,7 +2458,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleGRPD = _formules.PrimeModaleGRPD(GestionListeValeur.ObtenirElement(colPrimeModale, annee), GestionListeValeur.ObtenirElement(colPrimeModaleBaseMG, annee), GestionListeValeur.ObtenirElement(colPrimeModaleBaseAvecGMGE, annee));
                 colPrimeModaleGRPD.Elements.Add(primeModaleGRPD);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleGRPD);
+            context.Tableau.ColonneElements.Add(colPrimeModaleGRPD);
             return colPrimeModaleGRPD;
         }
 
@@ -2471,7 +2471,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleGRPDCouv = _gestOpSimple.Multiplier(GestionListeValeur.ObtenirElement(colPrimeModaleGRPD, annee), facteurFrequence);
                 colPrimeModaleGRPDCumulAnnuelParCouv.Elements.Add(primeModaleGRPDCouv);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleGRPDCumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colPrimeModaleGRPDCumulAnnuelParCouv);
             return colPrimeModaleGRPDCumulAnnuelParCouv;
         }
 
@@ -2487,7 +2487,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleGRPDGMGE = _gestOpSimple.Additionner(GestionListeValeur.ObtenirElement(colPrimeModaleGRPD, annee), GestionListeValeur.ObtenirElement(colPrimeModaleGMGE, annee));
                 colPrimeModaleGRPDGMGE.Elements.Add(primeModaleGRPDGMGE);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleGRPDGMGE);
+            context.Tableau.ColonneElements.Add(colPrimeModaleGRPDGMGE);
             return colPrimeModaleGRPDGMGE;
         }
 
@@ -2503,7 +2503,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleGRPDGMGECouv = _gestOpSimple.Multiplier(GestionListeValeur.ObtenirElement(colPrimeModaleGRPDGMGE, annee), facteurFrequence);
                 colPrimeModaleGRPDGMGECumulAnnuelParCouv.Elements.Add(primeModaleGRPDGMGECouv);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleGRPDGMGECumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colPrimeModaleGRPDGMGECumulAnnuelParCouv);
             return colPrimeModaleGRPDGMGECumulAnnuelParCouv;
         }
 
@@ -2519,7 +2519,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleMMA = _formules.PrimeModaleMMA(GestionListeValeur.ObtenirElement(colPrimeModale, annee));
                 colPrimeModaleMMA.Elements.Add(primeModaleMMA);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleMMA);
+            context.Tableau.ColonneElements.Add(colPrimeModaleMMA);
             return colPrimeModaleMMA;
         }
 
@@ -2535,7 +2535,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleMMACouv = _formules.PrimeModaleMMACumulAnnuelParCouv(GestionListeValeur.ObtenirElement(colPrimeModale, annee), facteurFrequence);
                 colPrimeModaleMMACumulAnnuelParCouv.Elements.Add(primeModaleMMACouv);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleMMACumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colPrimeModaleMMACumulAnnuelParCouv);
             return colPrimeModaleMMACumulAnnuelParCouv;
         }
 
@@ -2551,7 +2551,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleMU = _formules.PrimeModaleMU(GestionListeValeur.ObtenirElement(colPrimeModale, annee));
                 colPrimeModaleMU.Elements.Add(primeModaleMU);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleMU);
+            context.Tableau.ColonneElements.Add(colPrimeModaleMU);
             return colPrimeModaleMU;
         }
 
@@ -2567,7 +2567,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleMUCouv = _formules.PrimeModaleMUCumulAnnuelParCouv(GestionListeValeur.ObtenirElement(colPrimeModale, annee), facteurFrequence);
                 colPrimeModaleMUCumulAnnuelParCouv.Elements.Add(primeModaleMUCouv);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleMUCumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colPrimeModaleMUCumulAnnuelParCouv);
             return colPrimeModaleMUCumulAnnuelParCouv;
         }
 
@@ -2583,7 +2583,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleOA = GestionListeValeur.ObtenirElement(colPrimeModale, annee);
                 colPrimeModaleOA.Elements.Add(primeModaleOA);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleOA);
+            context.Tableau.ColonneElements.Add(colPrimeModaleOA);
             return colPrimeModaleOA;
         }
 
@@ -2599,7 +2599,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModaleOS = GestionListeValeur.ObtenirElement(colPrimeModale, annee);
                 colPrimeModaleOS.Elements.Add(primeModaleOS);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleOS);
+            context.Tableau.ColonneElements.Add(colPrimeModaleOS);
             return colPrimeModaleOS;
         }
 
@@ -2640,7 +2640,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
             // region.
             if (present)
             {
-                ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModaleSansRabais);
+                context.Tableau.ColonneElements.Add(colPrimeModaleSansRabais);
                 return colPrimeModaleSansRabais;
             }
 
@@ -2660,7 +2660,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModSansSurprime = _formules.PrimeModSansSurprime(GestionListeValeur.ObtenirElement(colCoutAssuranceModal, annee), GestionListeValeur.ObtenirElement(colFraisCouvertureModal, annee));
                 colPrimeModSansSurprime.Elements.Add(primeModSansSurprime);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModSansSurprime);
+            context.Tableau.ColonneElements.Add(colPrimeModSansSurprime);
             return colPrimeModSansSurprime;
         }
         /// <summary>
@@ -2676,7 +2676,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal primeModSansSurprimePerm = _formules.PrimeModSansSurprimePerm(GestionListeValeur.ObtenirElement(colCoutAssurance, annee), GestionListeValeur.ObtenirElement(colSurprimeTempAnCouv, annee), valeurModale, GestionListeValeur.ObtenirElement(colFraisCouvertureModal, annee));
                 colPrimeModSansSurprimePerm.Elements.Add(primeModSansSurprimePerm);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colPrimeModSansSurprimePerm);
+            context.Tableau.ColonneElements.Add(colPrimeModSansSurprimePerm);
             return colPrimeModSansSurprimePerm;
         }
         #endregion
@@ -2695,7 +2695,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 var primeModSansSurprimeTemp = _formules.PrimeModSansSurprimeTemp(GestionListeValeur.ObtenirElement(colCoutAssurance, iDuree), GestionListeValeur.ObtenirElement(colSurprimePermAnCouv, iDuree), valeurModale, GestionListeValeur.ObtenirElement(colFraisCouvertureModal, iDuree));
                 col.Elements.Add(primeModSansSurprimeTemp);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(col);
+            context.Tableau.ColonneElements.Add(col);
             return col;
         }
 
@@ -2722,7 +2722,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     col.Elements.Add(px);
                 }
                 cols.Add(col);
-                ((Tableau)context.Tableau).ColonneElements.Add(col);
+                context.Tableau.ColonneElements.Add(col);
             }
             return cols;
         }
@@ -2755,7 +2755,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     col.Elements.Add(valeurQx);
                 }
                 cols.Add(col);
-                ((Tableau)context.Tableau).ColonneElements.Add(col);
+                context.Tableau.ColonneElements.Add(col);
             }
             return cols;
         }
@@ -2783,7 +2783,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     col.Elements.Add(valeurqxICA8692);
                 }
                 cols.Add(col);
-                ((Tableau)context.Tableau).ColonneElements.Add(col);
+                context.Tableau.ColonneElements.Add(col);
             }
             return cols;
         }
@@ -2801,7 +2801,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 var removeprim = _formules.RemboursementDesPrimesParCouvLieeGenerique(GestionListeValeur.ObtenirElement(colPrimeCumulativeCumulAnnuelParCouvLiee, iDuree), GestionListeValeur.ObtenirElement(colPourcentageRemboursementPrimesParCouvLiee, iDuree));
                 col.Elements.Add(removeprim);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(col);
+            context.Tableau.ColonneElements.Add(col);
             return col;
         }
 
@@ -2814,7 +2814,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 var remprimann = _formules.RemboursementDesPrimesParCouvLieeGenerique(GestionListeValeur.ObtenirElement(colPrimeCumulativeAnnuelleParCouvLiee, iDuree), GestionListeValeur.ObtenirElement(colPourcentageRemboursementPrimesParCouvLiee, iDuree));
                 col.Elements.Add(remprimann);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(col);
+            context.Tableau.ColonneElements.Add(col);
             return col;
         }
 
@@ -2832,7 +2832,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 var colRemDesPrimesAuDeces = _formules.RemboursementDesPrimesAuDecesGenerique(GestionListeValeur.ObtenirElement(colPrimeCumulativeCumulAnnuelParCouv, iDuree), GestionListeValeur.ObtenirElement(colMontantAssuranceMG, iDuree));
                 col.Elements.Add(colRemDesPrimesAuDeces);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(col);
+            context.Tableau.ColonneElements.Add(col);
             return col;
         }
 
@@ -2845,7 +2845,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 var primededescla = _formules.RemboursementDesPrimesAuDecesGenerique(GestionListeValeur.ObtenirElement(colPrimeCumulativeCumulAnnuelParCouvLiee, iDuree), GestionListeValeur.ObtenirElement(colMontantAssuranceMG, iDuree));
                 col.Elements.Add(primededescla);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(col);
+            context.Tableau.ColonneElements.Add(col);
             return col;
         }
 
@@ -2882,7 +2882,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 }
                 col.Elements.Add(rentemautonomie);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(col);
+            context.Tableau.ColonneElements.Add(col);
             return col;
         }
 
@@ -2898,7 +2898,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
             {
                 col.Elements.Add(GestionListeValeur.ObtenirElement(colRenteMensuelleAutonomie, iDuree));
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(col);
+            context.Tableau.ColonneElements.Add(col);
             return col;
         }
 
@@ -2937,7 +2937,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     cold.Elements.Add(valeurRevenueTheor);
                 }
                 cols.Add(cold);
-                ((Tableau)context.Tableau).ColonneElements.Add(cold);
+                context.Tableau.ColonneElements.Add(cold);
             }
             return cols;
         }
@@ -2955,7 +2955,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal valeurRevenueTheor = colsReserveTheorique.Sum(c => GestionListeValeur.ObtenirElement(c, iDuree));
                 col.Elements.Add(valeurRevenueTheor);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(col);
+            context.Tableau.ColonneElements.Add(col);
             return col;
         }
 
@@ -2971,7 +2971,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 decimal valeurRevenueTheor = colsReserveTheoriqueT1.Sum(c => GestionListeValeur.ObtenirElement(c, iDuree));
                 col.Elements.Add(valeurRevenueTheor);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(col);
+            context.Tableau.ColonneElements.Add(col);
             return col;
         }
 
@@ -2992,7 +2992,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 var resInterp = _formules.ReserveTheoriqueInterpolation(GestionListeValeur.ObtenirElement(colTXR, 9), GestionListeValeur.ObtenirElement(colTXR, 1), GestionListeValeur.ObtenirElement(colTXP, 1), GestionListeValeur.ObtenirElement(colTXP, 9));
                 col.Elements.Add(resInterp);
                 cols.Add(col);
-                ((Tableau)context.Tableau).ColonneElements.Add(col);
+                context.Tableau.ColonneElements.Add(col);
             }
             return cols;
         }
@@ -3573,7 +3573,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     GestionListeValeur.ObtenirElement(colPrimeModSansSurprime, iDuree),
                     GestionListeValeur.ObtenirElement(colSurprimeTempMod, iDuree)));
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(surprimePermMod);
+            context.Tableau.ColonneElements.Add(surprimePermMod);
             return surprimePermMod;
         }
 
@@ -3586,7 +3586,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 surprimePermModCouvAn.Elements.Add(_formules.SurprimePermModCumulAnnuelParCouv(
                     GestionListeValeur.ObtenirElement(colSurprimePermMod, iDuree), facteurFrequence));
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(surprimePermModCouvAn);
+            context.Tableau.ColonneElements.Add(surprimePermModCouvAn);
             return surprimePermModCouvAn;
         }
 
@@ -3677,7 +3677,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     GestionListeValeur.ObtenirElement(colPrimeModale, iDuree),
                     GestionListeValeur.ObtenirElement(colPrimeModSansSurprimeTemp, iDuree)));
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(surprimeTempMod);
+            context.Tableau.ColonneElements.Add(surprimeTempMod);
             return surprimeTempMod;
         }
 
@@ -3690,7 +3690,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 surprimeTempModCouvAn.Elements.Add(_formules.SurprimeTempModCumulAnnuelParCouv(
                     GestionListeValeur.ObtenirElement(colSurprimeTempMod, iDuree), facteurFrequence));
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(surprimeTempModCouvAn);
+            context.Tableau.ColonneElements.Add(surprimeTempModCouvAn);
             return surprimeTempModCouvAn;
         }
 
@@ -3707,7 +3707,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     GestionListeValeur.ObtenirElement(colSurprimeTempAnCouv, iDuree),
                     GestionListeValeur.ObtenirElement(colSurprimePermAnCouv, iDuree)));
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(surprimeTotaleAnCouv);
+            context.Tableau.ColonneElements.Add(surprimeTotaleAnCouv);
             return surprimeTotaleAnCouv;
         }
 
@@ -3723,7 +3723,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
             {
                 unCol.Elements.Add(colsAssures.Sum(col => GestionListeValeur.ObtenirElement(col, iDuree)));
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(unCol);
+            context.Tableau.ColonneElements.Add(unCol);
             return unCol;
         }
 
@@ -3744,7 +3744,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     GestionListeValeur.ObtenirElement(colPrimeModSansSurprime, iDuree));
                 surprimeTotMod.Elements.Add(surprimeTotalMod);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(surprimeTotMod);
+            context.Tableau.ColonneElements.Add(surprimeTotMod);
             return surprimeTotMod;
         }
 
@@ -3764,7 +3764,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     facteurFrequence);
                 surprimeTotModCouvAn.Elements.Add(surprimeTotModCouvAnnuel);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(surprimeTotModCouvAn);
+            context.Tableau.ColonneElements.Add(surprimeTotModCouvAn);
             return surprimeTotModCouvAn;
         }
 
@@ -3784,7 +3784,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     GestionListeValeur.ObtenirElement(colSurprimeTotaleModCumulAnnuelParCouvLiee, iDuree));
                 surprimeTotModCouvAnLiee.Elements.Add(surprimeTotModCouvAnnLiee);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(surprimeTotModCouvAnLiee);
+            context.Tableau.ColonneElements.Add(surprimeTotModCouvAnLiee);
             return surprimeTotModCouvAnLiee;
         }
 
@@ -3806,7 +3806,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     tauxDePrime.Elements.Add(taux);
                 }
                 colsTauxDePrime.Add(tauxDePrime);
-                ((Tableau)context.Tableau).ColonneElements.Add(tauxDePrime);
+                context.Tableau.ColonneElements.Add(tauxDePrime);
             }
             return colsTauxDePrime;
         }
@@ -3825,7 +3825,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 var tauxDePrimeCouverturei = colsTauxPrimeAssures.Sum(col => GestionListeValeur.ObtenirElement(col, iDuree));
                 tauxDePrimeCouv.Elements.Add(tauxDePrimeCouverturei);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(tauxDePrimeCouv);
+            context.Tableau.ColonneElements.Add(tauxDePrimeCouv);
             return tauxDePrimeCouv;
         }
 
@@ -3841,7 +3841,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 var tauxDePrimeCouverturei = colsTauxPrimeSansRabais.Sum(col => GestionListeValeur.ObtenirElement(col, iDuree));
                 tauxDePrimeCouvSansRabais.Elements.Add(tauxDePrimeCouverturei);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(tauxDePrimeCouvSansRabais);
+            context.Tableau.ColonneElements.Add(tauxDePrimeCouvSansRabais);
             return tauxDePrimeCouvSansRabais;
         }
 
@@ -3862,7 +3862,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     tauxDePrimeSansRabais.Elements.Add(taux);
                 }
                 colsTauxDePrimeSansRabais.Add(tauxDePrimeSansRabais);
-                ((Tableau)context.Tableau).ColonneElements.Add(tauxDePrimeSansRabais);
+                context.Tableau.ColonneElements.Add(tauxDePrimeSansRabais);
             }
             return colsTauxDePrimeSansRabais;
         }
@@ -3880,7 +3880,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 var taux = GestionListeValeur.ObtenirElement(tauxDePrimeUniqueNetteAssure, iDuree);
                 tauxDePrimeUniqueNetteAnnuel.Elements.Add(taux);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(tauxDePrimeUniqueNetteAnnuel);
+            context.Tableau.ColonneElements.Add(tauxDePrimeUniqueNetteAnnuel);
             return tauxDePrimeUniqueNetteAnnuel;
         }
 
@@ -3912,7 +3912,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     tauxDeSurprime.Elements.Add(taux);
                 }
                 colsTauxDeSurprime.Add(tauxDeSurprime);
-                ((Tableau)context.Tableau).ColonneElements.Add(tauxDeSurprime);
+                context.Tableau.ColonneElements.Add(tauxDeSurprime);
             }
             return colsTauxDeSurprime;
         }
@@ -3934,7 +3934,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     tauxDeSurprimeAllegee.Elements.Add(taux);
                 }
                 colsTauxDeSurprimeAllege.Add(tauxDeSurprimeAllegee);
-                ((Tableau)context.Tableau).ColonneElements.Add(tauxDeSurprimeAllegee);
+                context.Tableau.ColonneElements.Add(tauxDeSurprimeAllegee);
             }
             return colsTauxDeSurprimeAllege;
         }
@@ -3961,7 +3961,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     tauxDeSurprimeNonAllege.Elements.Add(taux);
                 }
                 colsTauxDeSurprimeNonAllege.Add(tauxDeSurprimeNonAllege);
-                ((Tableau)context.Tableau).ColonneElements.Add(tauxDeSurprimeNonAllege);
+                context.Tableau.ColonneElements.Add(tauxDeSurprimeNonAllege);
             }
             return colsTauxDeSurprimeNonAllege;
         }
@@ -3986,7 +3986,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     tauxDeSurprimeNonAllegeSansRabais.Elements.Add(taux);
                 }
                 colsTauxDeSurprimeNonAllegeSansRabaisAssur.Add(tauxDeSurprimeNonAllegeSansRabais);
-                ((Tableau)context.Tableau).ColonneElements.Add(tauxDeSurprimeNonAllegeSansRabais);
+                context.Tableau.ColonneElements.Add(tauxDeSurprimeNonAllegeSansRabais);
             }
             return colsTauxDeSurprimeNonAllegeSansRabaisAssur;
         }
@@ -4018,7 +4018,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     tauxDeSurprimeSansRabais.Elements.Add(taux);
                 }
                 colsTauxDeSurprimeSansRabais.Add(tauxDeSurprimeSansRabais);
-                ((Tableau)context.Tableau).ColonneElements.Add(tauxDeSurprimeSansRabais);
+                context.Tableau.ColonneElements.Add(tauxDeSurprimeSansRabais);
             }
             return colsTauxDeSurprimeSansRabais;
         }
@@ -4035,7 +4035,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 var taux = GestionListeValeur.ObtenirElement(tauxDeValeurRachatAssure, iDuree);
                 tauxDeValeurRachatAnnuel.Elements.Add(taux);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(tauxDeValeurRachatAnnuel);
+            context.Tableau.ColonneElements.Add(tauxDeValeurRachatAnnuel);
             return tauxDeValeurRachatAnnuel;
         }
 
@@ -4059,7 +4059,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     colTauxTemp.Elements.Add(tauxSurprTemp);
                 }
                 colsTauxTemp.Add(colTauxTemp);
-                ((Tableau)context.Tableau).ColonneElements.Add(colTauxTemp);
+                context.Tableau.ColonneElements.Add(colTauxTemp);
             }
             return colsTauxTemp;
         }
@@ -4084,7 +4084,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     colTauxInteret.Elements.Add(tauxInteret);
                 }
                 colsTauxInteret.Add(colTauxInteret);
-                ((Tableau)context.Tableau).ColonneElements.Add(colTauxInteret);
+                context.Tableau.ColonneElements.Add(colTauxInteret);
             }
             return colsTauxInteret;
         }
@@ -4124,7 +4124,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                     tPxAss.Elements.Add(currentPx);
                 }
                 colstPx.Add(tPxAss);
-                ((Tableau)context.Tableau).ColonneElements.Add(tPxAss);
+                context.Tableau.ColonneElements.Add(tPxAss);
             }
             return colstPx;
         }
@@ -4523,7 +4523,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 // Each column is both returned and appended to the shared results table, so
                 // calling this twice adds duplicate columns to the table.
                 vpCashFlowPrime.Add(colVPCashFlowPrime);
-                ((Tableau)context.Tableau).ColonneElements.Add(colVPCashFlowPrime);
+                context.Tableau.ColonneElements.Add(colVPCashFlowPrime);
             }
 
             return vpCashFlowPrime;
@@ -4575,7 +4575,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 }
 
                 vpCashFlowPrimeCumul.Add(colVPCashFlowPrimeCumul);
-                ((Tableau)context.Tableau).ColonneElements.Add(colVPCashFlowPrimeCumul);
+                context.Tableau.ColonneElements.Add(colVPCashFlowPrimeCumul);
             }
 
             return vpCashFlowPrimeCumul;
@@ -4619,7 +4619,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 }
 
                 vpCashFlowPrimeT1.Add(colVPCashFlowPrimeT1);
-                ((Tableau)context.Tableau).ColonneElements.Add(colVPCashFlowPrimeT1);
+                context.Tableau.ColonneElements.Add(colVPCashFlowPrimeT1);
             }
 
             return vpCashFlowPrimeT1;
@@ -4666,7 +4666,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 }
 
                 vpCashFlowPrimeCumulT1.Add(colVPCashFlowPrimeCumulT1);
-                ((Tableau)context.Tableau).ColonneElements.Add(colVPCashFlowPrimeCumulT1);
+                context.Tableau.ColonneElements.Add(colVPCashFlowPrimeCumulT1);
             }
 
             return vpCashFlowPrimeCumulT1;
@@ -4698,7 +4698,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 }
 
                 colTauxDePrimeBaseMGAss.Add(colTauxDePrimeBaseMG);
-                ((Tableau)context.Tableau).ColonneElements.Add(colTauxDePrimeBaseMG);
+                context.Tableau.ColonneElements.Add(colTauxDePrimeBaseMG);
             }
 
             return colTauxDePrimeBaseMGAss;
@@ -4728,7 +4728,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 }
 
                 colTauxDePrimeCieAss.Add(colTauxDePrimeCie);
-                ((Tableau)context.Tableau).ColonneElements.Add(colTauxDePrimeCie);
+                context.Tableau.ColonneElements.Add(colTauxDePrimeCie);
             }
 
             return colTauxDePrimeCieAss;
@@ -4755,7 +4755,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colTauxDePrimeCouvertureBaseMG.Elements.Add(res);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colTauxDePrimeCouvertureBaseMG);
+            context.Tableau.ColonneElements.Add(colTauxDePrimeCouvertureBaseMG);
             return colTauxDePrimeCouvertureBaseMG;
         }
         #endregion
@@ -4777,7 +4777,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colTauxDePrimeCouvertureCie.Elements.Add(res);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colTauxDePrimeCouvertureCie);
+            context.Tableau.ColonneElements.Add(colTauxDePrimeCouvertureCie);
             return colTauxDePrimeCouvertureCie;
         }
         #endregion
@@ -4805,7 +4805,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 }
 
                 colTauxDePrimeBaseAvecGAVAss.Add(colTauxDePrimeBaseAvecGAV);
-                ((Tableau)context.Tableau).ColonneElements.Add(colTauxDePrimeBaseAvecGAV);
+                context.Tableau.ColonneElements.Add(colTauxDePrimeBaseAvecGAV);
             }
 
             return colTauxDePrimeBaseAvecGAVAss;
@@ -4830,7 +4830,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colTauxDePrimeCouvertureBaseAvecGAV.Elements.Add(res);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colTauxDePrimeCouvertureBaseAvecGAV);
+            context.Tableau.ColonneElements.Add(colTauxDePrimeCouvertureBaseAvecGAV);
             return colTauxDePrimeCouvertureBaseAvecGAV;
         }
         #endregion
@@ -4858,7 +4858,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 }
 
                 colTauxDePrimeBaseAvecGMGEAss.Add(colTauxDePrimeBaseAvecGMGE);
-                ((Tableau)context.Tableau).ColonneElements.Add(colTauxDePrimeBaseAvecGMGE);
+                context.Tableau.ColonneElements.Add(colTauxDePrimeBaseAvecGMGE);
             }
 
             return colTauxDePrimeBaseAvecGMGEAss;
@@ -4883,7 +4883,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colTauxDePrimeCouvertureBaseAvecGMGE.Elements.Add(res);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colTauxDePrimeCouvertureBaseAvecGMGE);
+            context.Tableau.ColonneElements.Add(colTauxDePrimeCouvertureBaseAvecGMGE);
             return colTauxDePrimeCouvertureBaseAvecGMGE;
         }
         #endregion
@@ -4911,7 +4911,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 }
 
                 colTauxDePrimeBaseAvecGRPDAss.Add(colTauxDePrimeBaseAvecGRPD);
-                ((Tableau)context.Tableau).ColonneElements.Add(colTauxDePrimeBaseAvecGRPD);
+                context.Tableau.ColonneElements.Add(colTauxDePrimeBaseAvecGRPD);
             }
 
             return colTauxDePrimeBaseAvecGRPDAss;
@@ -4936,7 +4936,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 colTauxDePrimeCouvertureBaseAvecGRPD.Elements.Add(res);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colTauxDePrimeCouvertureBaseAvecGRPD);
+            context.Tableau.ColonneElements.Add(colTauxDePrimeCouvertureBaseAvecGRPD);
             return colTauxDePrimeCouvertureBaseAvecGRPD;
         }
         #endregion
@@ -5481,7 +5481,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 }
                 // Stockage pour les besoins du résultat
                 retour.Add(prime);
-                ((Tableau)context.Tableau).ColonneElements.Add(prime);
+                context.Tableau.ColonneElements.Add(prime);
 
             }
             // The returned list has one column per insured person, in the order of
@@ -5520,7 +5520,7 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Formules.BusinessWorkflow
                 }
                 // Stockage pour les besoins du résultat
                 retour.Add(prime);
-                ((Tableau)context.Tableau).ColonneElements.Add(prime);
+                context.Tableau.ColonneElements.Add(prime);
 
             }
             // The result has one column per insured person, in the order of context.Assures.
