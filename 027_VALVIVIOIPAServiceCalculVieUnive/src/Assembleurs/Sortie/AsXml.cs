@@ -116,9 +116,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Assembleurs.Sortie
             writer.WriteStartElement("ElementTravail");
             writer.WriteStartElement("Global");
 
-            // The column table is cast to the concrete Tableau type; any other implementation
-            // throws InvalidCastException.
-            foreach (VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.IColonne col in ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements)
+            foreach (VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.IColonne col in couvertures.DonneesCouvs.TableauColonne.ColonneElements)
             {
                 Colonnes(writer, col);
             }
@@ -143,7 +141,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Assembleurs.Sortie
 
                 writer.WriteStartElement("Tableau");
 
-                foreach (VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.IColonne col in ((VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.Tableau)couver.DonneesCouvCourante.TableauColonne).ColonneElements)
+                foreach (VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities.IColonne col in couver.DonneesCouvCourante.TableauColonne.ColonneElements)
                 {
                     Colonnes(writer, col);
                 }

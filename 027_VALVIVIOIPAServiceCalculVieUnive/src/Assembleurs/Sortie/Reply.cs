@@ -86,7 +86,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Assembleurs.Sortie
             var couvertureElement = new XElement("Couverture");
             // Each value below is the first element of a named column, taken as the figure for the
             // first period of the projection.
-            var colonnesCouverture = ((Tableau)couverture.DonneesCouvCourante.TableauColonne).ColonneElements;
+            var colonnesCouverture = couverture.DonneesCouvCourante.TableauColonne.ColonneElements;
 
             couvertureElement.SetAttributeValue("CouvertureID", couverture.DonneesCouvCourante.IDCouverture);
             couvertureElement.Add(new XElement("CoutAssuranceAnnuel", colonnesCouverture.Find(c => c.Id == "DeductionMensuelleCOICouvertureVUCumulAnnuelParCouv").Elements[0]));
@@ -119,7 +119,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Assembleurs.Sortie
         private bool ProjectionsExiste(ICouvertures couvertures)
         {
             bool projectionsExiste = false;
-            var colonneAnneeIllustration = ((Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements.Find(c => c.Id == "AnneeIllustrationVU");
+            var colonneAnneeIllustration = couvertures.DonneesCouvs.TableauColonne.ColonneElements.Find(c => c.Id == "AnneeIllustrationVU");
             if (colonneAnneeIllustration != null)
             {
                 projectionsExiste = true;
@@ -153,9 +153,9 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Assembleurs.Sortie
             var projectionParCouvertureElement = new XElement("ProjectionParCouverture");
 
             projectionParCouvertureElement.SetAttributeValue("CouvertureID", couverture.DonneesCouvCourante.IDCouverture);
-            if (((Tableau)couverture.DonneesCouvCourante.TableauColonne).ColonneElements != null)
+            if (couverture.DonneesCouvCourante.TableauColonne.ColonneElements != null)
             {
-                projectionParCouvertureElement.Add(ObtenirNoeudColonnesParCouverture(((Tableau)couverture.DonneesCouvCourante.TableauColonne).ColonneElements, correspondanceColonnes));
+                projectionParCouvertureElement.Add(ObtenirNoeudColonnesParCouverture(couverture.DonneesCouvCourante.TableauColonne.ColonneElements, correspondanceColonnes));
             }
 
             return projectionParCouvertureElement;
@@ -204,12 +204,12 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Assembleurs.Sortie
         {
             var projectionGlobaleElement = new XElement("ProjectionGlobale");
 
-            if (((Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements.Any())
+            if (couvertures.DonneesCouvs.TableauColonne.ColonneElements.Any())
             {
                 // The global projection uses the fixed key "Globale" with Resolve, not TryResolve,
                 // so a platform without a global mapping is not skipped the way a coverage is.
                 var correspondanceColonnes = _factory.Resolve<ICorrespondanceColonnes>(couvertures.DonneesCouvs.PlateformeProduit, "Globale");
-                projectionGlobaleElement.Add(ObtenirNoeudColonnesGlobale(((Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements, correspondanceColonnes));
+                projectionGlobaleElement.Add(ObtenirNoeudColonnesGlobale(couvertures.DonneesCouvs.TableauColonne.ColonneElements, correspondanceColonnes));
             }
 
             xelem.Add(projectionGlobaleElement);
@@ -246,7 +246,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Assembleurs.Sortie
             var valeurGlobale = new XElement("ValeursGlobales");
             // Every Id listed below is looked up directly, with no null check, so the global table
             // must contain each of these columns.
-            var colonnesCouvertures = ((Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements;
+            var colonnesCouvertures = couvertures.DonneesCouvs.TableauColonne.ColonneElements;
 
             valeurGlobale.Add(new XElement("DepotAnnuel", colonnesCouvertures.Find(c => c.Id == "VersementDeBaseVUCumulAnnuel").Elements[0]));
             valeurGlobale.Add(new XElement("DepotMensuel", colonnesCouvertures.Find(c => c.Id == "VersementDeBaseVU").Elements[0]));
@@ -325,10 +325,10 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Assembleurs.Sortie
             // Per-insured totals are matched to insured persons by position: the n-th column with
             // this Id belongs to ListeIdAssures[n]. The column order must therefore follow the
             // order of the insured list, or an index past the found columns throws.
-            var colonnesAssure = ((Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements.FindAll(c => c.Id == "DeductionMensuelleCOICouvertureVUCumulAnnuelParCouvTotal");
+            var colonnesAssure = couvertures.DonneesCouvs.TableauColonne.ColonneElements.FindAll(c => c.Id == "DeductionMensuelleCOICouvertureVUCumulAnnuelParCouvTotal");
             assureElement.Add(new XElement("CoutAssuranceTotalAssAnnuel", colonnesAssure[identifiantAssure].Elements[0]));
 
-            var colonnesAssureMensute = ((Tableau)couvertures.DonneesCouvs.TableauColonne).ColonneElements.FindAll(c => c.Id == "DeductionMensuelleCOICouvertureVUCumulMensuelParCouvTotal");
+            var colonnesAssureMensute = couvertures.DonneesCouvs.TableauColonne.ColonneElements.FindAll(c => c.Id == "DeductionMensuelleCOICouvertureVUCumulMensuelParCouvTotal");
             assureElement.Add(new XElement("CoutAssuranceTotalAssMensuel", colonnesAssureMensute[identifiantAssure].Elements[0]));
             return assureElement;
         }
@@ -351,9 +351,9 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Assembleurs.Sortie
                 var messages = new List<IMessageCalcul>();
                 foreach (var couverture in couvertures.DonneesCouvs.ListeCouvertures)
                 {
-                    messages.AddRange(((Tableau)couverture.DonneesCouvCourante.TableauColonne).MessagesCalcul);
+                    messages.AddRange(couverture.DonneesCouvCourante.TableauColonne.MessagesCalcul);
                 }
-                messages.AddRange(((Tableau)couvertures.DonneesCouvs.TableauColonne).MessagesCalcul);
+                messages.AddRange(couvertures.DonneesCouvs.TableauColonne.MessagesCalcul);
 
                 if (messages.Any())
                 {
@@ -378,9 +378,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Assembleurs.Sortie
             msg.Add(new XElement("Severite", messageCalcul.Severite));
             if (messageCalcul.Parametres != null)
             {
-                // Parametres is cast to List<object>, so the message must hold a List<object>
-                // there and not some other enumerable.
-                msg.Add(ObtenirParametres((List<object>)messageCalcul.Parametres));
+                msg.Add(ObtenirParametres(messageCalcul.Parametres));
             }
 
             return msg;
