@@ -2896,7 +2896,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
 
                 colonne.Elements.Add(valeur);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colonne);
+            context.Tableau.ColonneElements.Add(colonne);
 
             return colonne;
         }
@@ -2981,7 +2981,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     colonne.Elements.Add(somme);
                 }
 
-                ((Tableau)context.Tableau).ColonneElements.Add(colonne);
+                context.Tableau.ColonneElements.Add(colonne);
             }
 
             return colonne;
@@ -3008,7 +3008,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     colonne.Elements.Add(somme);
                 }
 
-                ((Tableau)context.Tableau).ColonneElements.Add(colonne);
+                context.Tableau.ColonneElements.Add(colonne);
             }
 
             return colonne;
@@ -3063,7 +3063,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     colonne.Elements.Add(somme);
                 }
 
-                ((Tableau)context.Tableau).ColonneElements.Add(colonne);
+                context.Tableau.ColonneElements.Add(colonne);
             }
 
             return colonne;
@@ -3122,7 +3122,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 }
                 colonne.Elements.Add(px);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colonne);
+            context.Tableau.ColonneElements.Add(colonne);
 
             return colonne;
         }
@@ -3159,7 +3159,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colonne.Elements.Add(tauxMortalite);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colonne);
+            context.Tableau.ColonneElements.Add(colonne);
 
             return colonne;
         }
@@ -3199,7 +3199,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 }
                 colonne.Elements.Add(qx);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colonne);
+            context.Tableau.ColonneElements.Add(colonne);
 
             return colonne;
         }
@@ -3234,7 +3234,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     colTrouvee.Elements.Add(valeur);
                 }
 
-                ((Tableau)context.Tableau).ColonneElements.Add(colTrouvee);
+                context.Tableau.ColonneElements.Add(colTrouvee);
             }
 
             return colTrouvee;
@@ -3260,7 +3260,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colTrouvee.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colTrouvee);
+            context.Tableau.ColonneElements.Add(colTrouvee);
 
             return colTrouvee;
         }
@@ -3440,7 +3440,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     decimal valeur= _formulesGlobale.RetraitBrutVUCumulAnnuel(retraitBrutVUCumul);
                     colonne.Elements.Add(valeur);
                 }
-                ((Tableau)context.Tableau).ColonneElements.Add(colonne);
+                context.Tableau.ColonneElements.Add(colonne);
             }
             return colonne;
         }
@@ -3512,7 +3512,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     decimal valeur = _formulesGlobale.RetraitNetVUCumulAnnuel(retraitNetVUCumul);
                     colonne.Elements.Add(valeur);
                 }
-                ((Tableau)context.Tableau).ColonneElements.Add(colonne);
+                context.Tableau.ColonneElements.Add(colonne);
             }
             return colonne;
         }
@@ -3537,7 +3537,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
 
                 colonne.Elements.Add(valeur);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(colonne);
+            context.Tableau.ColonneElements.Add(colonne);
 
             return colonne;
         }
@@ -3618,7 +3618,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     decimal valeur = _formulesGlobale.RevenuInvestissementVUCumulAnnuel(revenuInvestissementVUCumul);
                     colonne.Elements.Add(valeur);
                 }
-                ((Tableau)context.Tableau).ColonneElements.Add(colonne);
+                context.Tableau.ColonneElements.Add(colonne);
             }
             return colonne;
         }
@@ -3696,7 +3696,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colonne.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colonne);
+            context.Tableau.ColonneElements.Add(colonne);
             return colonne;
         }
 
@@ -3716,7 +3716,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colonne.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colonne);
+            context.Tableau.ColonneElements.Add(colonne);
             return colonne;
         }
 
@@ -3770,7 +3770,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colonne.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colonne);
+            context.Tableau.ColonneElements.Add(colonne);
             return colonne;
         }
 
@@ -3787,7 +3787,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colonne.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colonne);
+            context.Tableau.ColonneElements.Add(colonne);
             return colonne;
         }
 
@@ -3806,7 +3806,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colonne.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colonne);
+            context.Tableau.ColonneElements.Add(colonne);
             return colonne;
         }
 
@@ -3825,7 +3825,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colonne.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colonne);
+            context.Tableau.ColonneElements.Add(colonne);
 
             return colonne;
         }
@@ -4354,7 +4354,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
 
                     colVersementCTVersPoliceVUCumulAnnuel.Elements.Add(result);
                 }
-                ((Tableau) context.Tableau).ColonneElements.Add(colVersementCTVersPoliceVUCumulAnnuel);
+                context.Tableau.ColonneElements.Add(colVersementCTVersPoliceVUCumulAnnuel);
             }
             return colVersementCTVersPoliceVUCumulAnnuel;
         }
@@ -4422,7 +4422,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
 
                     colVersementDeBaseDansCTVUCumulAnnuel.Elements.Add(resultat);
                 }
-                ((Tableau) context.Tableau).ColonneElements.Add(colVersementDeBaseDansCTVUCumulAnnuel);
+                context.Tableau.ColonneElements.Add(colVersementDeBaseDansCTVUCumulAnnuel);
             }
             return colVersementDeBaseDansCTVUCumulAnnuel;
         }
@@ -4554,7 +4554,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
 
                     colVersementDeBaseDansPoliceVUCumulAnnuel.Elements.Add(resultat);
                 }
-                ((Tableau) context.Tableau).ColonneElements.Add(colVersementDeBaseDansPoliceVUCumulAnnuel);
+                context.Tableau.ColonneElements.Add(colVersementDeBaseDansPoliceVUCumulAnnuel);
             }
             return colVersementDeBaseDansPoliceVUCumulAnnuel;
         }
@@ -4595,7 +4595,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     var resultat = GestionListeValeur.ObtenirElement(colVersementDeBasePourCBRDansAnneeVU, annee * 12);
                     colVersementDeBasePourCBRVUCumulAnnuel.Elements.Add(resultat);
                 }
-                ((Tableau) context.Tableau).ColonneElements.Add(colVersementDeBasePourCBRVUCumulAnnuel);
+                context.Tableau.ColonneElements.Add(colVersementDeBasePourCBRVUCumulAnnuel);
             }
             return colVersementDeBasePourCBRVUCumulAnnuel;
         }
@@ -4648,7 +4648,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     var resultat = GestionListeValeur.ObtenirElement(colVersementDeBasePourCBRCumulatifVU, 12 * annee);
                     colVersementDeBasePourCBRCumulatifVUCumulAnnuel.Elements.Add(resultat);
                 }
-                ((Tableau) context.Tableau).ColonneElements.Add(colVersementDeBasePourCBRCumulatifVUCumulAnnuel);
+                context.Tableau.ColonneElements.Add(colVersementDeBasePourCBRCumulatifVUCumulAnnuel);
             }
             return colVersementDeBasePourCBRCumulatifVUCumulAnnuel;
         }
@@ -4707,7 +4707,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 }
                 colVersementDeBasEPrevuVU.Elements.Add(result);
             }
-            ((Tableau) context.Tableau).ColonneElements.Add(colVersementDeBasEPrevuVU);
+            context.Tableau.ColonneElements.Add(colVersementDeBasEPrevuVU);
 
             return colVersementDeBasEPrevuVU;
         }
@@ -4763,7 +4763,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     colVersementDeBaseVU.Elements.Add(result);
                 }
             }
-            ((Tableau) context.Tableau).ColonneElements.Add(colVersementDeBaseVU);
+            context.Tableau.ColonneElements.Add(colVersementDeBaseVU);
 
             return colVersementDeBaseVU;
         }
@@ -4785,7 +4785,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
 
                 colVersementDeBaseVUCumulAnnuel.Elements.Add(resultat);
             }
-            ((Tableau) context.Tableau).ColonneElements.Add(colVersementDeBaseVUCumulAnnuel);
+            context.Tableau.ColonneElements.Add(colVersementDeBaseVUCumulAnnuel);
 
             return colVersementDeBaseVUCumulAnnuel;
         }
@@ -4857,7 +4857,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
 
                     colVersementForfaitaireDansCTVUCumulAnnuel.Elements.Add(resultat);
                 }
-                ((Tableau) context.Tableau).ColonneElements.Add(colVersementForfaitaireDansCTVUCumulAnnuel);
+                context.Tableau.ColonneElements.Add(colVersementForfaitaireDansCTVUCumulAnnuel);
             }
             return colVersementForfaitaireDansCTVUCumulAnnuel;
         }
@@ -4936,7 +4936,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     outCol.Elements.Add(valeur);
                 }
 
-                ((Tableau)context.Tableau).ColonneElements.Add(outCol);
+                context.Tableau.ColonneElements.Add(outCol);
             }
             return outCol;
         }
@@ -4966,7 +4966,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 outCol.Elements.Add(value);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(outCol);
+            context.Tableau.ColonneElements.Add(outCol);
             return outCol;
         }
 
@@ -4993,7 +4993,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 col.Elements.Add(sumValue);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(col);
+            context.Tableau.ColonneElements.Add(col);
             return col;
         }
 
@@ -5028,7 +5028,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 outCol.Elements.Add(value);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(outCol);
+            context.Tableau.ColonneElements.Add(outCol);
             return outCol;
         }
 
@@ -5054,7 +5054,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 outCol.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(outCol);
+            context.Tableau.ColonneElements.Add(outCol);
             return outCol;
         }
 
@@ -5123,7 +5123,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     outCol.Elements.Add(valeur);
                 }
 
-                ((Tableau)context.Tableau).ColonneElements.Add(outCol);
+                context.Tableau.ColonneElements.Add(outCol);
             }
             return outCol;
         }
@@ -5178,7 +5178,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     var valeur = sumValue;
                     outCol.Elements.Add(valeur);
                 }
-                ((Tableau)context.Tableau).ColonneElements.Add(outCol);
+                context.Tableau.ColonneElements.Add(outCol);
             }
 
             return outCol;
@@ -5239,7 +5239,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     outCol.Elements.Add(valeur);
                 }
 
-                ((Tableau)context.Tableau).ColonneElements.Add(outCol);
+                context.Tableau.ColonneElements.Add(outCol);
             }
             return outCol;
         }
@@ -5288,7 +5288,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     Parametres = new List<Object> { versementMinimum }
                 });
 
-            ((Tableau)context.Tableau).ColonneElements.Add(outCol);
+            context.Tableau.ColonneElements.Add(outCol);
             return outCol;
         }
 
@@ -5316,7 +5316,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 var valeur = sumValue;
                 outCol.Elements.Add(valeur);
             }
-            ((Tableau)context.Tableau).ColonneElements.Add(outCol);
+            context.Tableau.ColonneElements.Add(outCol);
             return outCol;
         }
 
@@ -5350,7 +5350,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 outCol.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(outCol);
+            context.Tableau.ColonneElements.Add(outCol);
             return outCol;
         }
 
@@ -5383,7 +5383,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 outCol.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(outCol);
+            context.Tableau.ColonneElements.Add(outCol);
             return outCol;
         }
 
@@ -5411,7 +5411,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 outCol.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(outCol);
+            context.Tableau.ColonneElements.Add(outCol);
             return outCol;
         }
 
@@ -5444,7 +5444,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 outCol.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(outCol);
+            context.Tableau.ColonneElements.Add(outCol);
             return outCol;
         }
 
@@ -5470,7 +5470,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 outCol.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(outCol);
+            context.Tableau.ColonneElements.Add(outCol);
             return outCol;
         }
 

@@ -18,9 +18,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
     /// Builds each illustration column from the context durations and the results of earlier
     /// columns, and appends every column it creates to the shared result table. The caller must
     /// call the methods in dependency order, because most of them read columns returned by earlier
-    /// calls. Calling a method twice appends a second column with the same name. Every method casts
-    /// context.Tableau to Tableau, so the context must hold that concrete type or the cast throws
-    /// InvalidCastException.
+    /// calls. Calling a method twice appends a second column with the same name.
     /// </summary>
     public class FormulesHelper : IFormulesHelper
     {
@@ -47,7 +45,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colAgeVu.Elements.Add(_formules.AgeVU(context.AgeMinimum, compteur - 1));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colAgeVu);
+            context.Tableau.ColonneElements.Add(colAgeVu);
 
             return colAgeVu;
         }
@@ -64,7 +62,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colAgePlusUnVu.Elements.Add(_gestOpSimple.Additionner(colAgeVu.ObtenirElement(compteur), 1));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colAgePlusUnVu);
+            context.Tableau.ColonneElements.Add(colAgePlusUnVu);
 
             return colAgePlusUnVu;
         }
@@ -84,7 +82,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colAnneeVu.Elements.Add(dateProjectionVu.Year);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colAnneeVu);
+            context.Tableau.ColonneElements.Add(colAnneeVu);
 
             return colAnneeVu;
         }
@@ -114,7 +112,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 }
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colCNAPCumulatifVU);
+            context.Tableau.ColonneElements.Add(colCNAPCumulatifVU);
 
             return colCNAPCumulatifVU;
         }
@@ -143,7 +141,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colCNAPVU.Elements.Add(valeurCNAPVU);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colCNAPVU);
+            context.Tableau.ColonneElements.Add(colCNAPVU);
 
             return colCNAPVU;
         }
@@ -161,7 +159,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colCommissionBoni.Elements.Add(commissionBoni);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colCommissionBoni);
+            context.Tableau.ColonneElements.Add(colCommissionBoni);
 
             return colCommissionBoni;
         }
@@ -179,7 +177,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colCommissionTotaleCouverture.Elements.Add(commissionTotaleCouverture);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colCommissionTotaleCouverture);
+            context.Tableau.ColonneElements.Add(colCommissionTotaleCouverture);
 
             return colCommissionTotaleCouverture;
         }
@@ -202,7 +200,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colCommissionVU.Elements.Add(commissionVu);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colCommissionVU);
+            context.Tableau.ColonneElements.Add(colCommissionVU);
 
             return colCommissionVU;
         }
@@ -221,7 +219,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colCoutACVU.Elements.Add(coutAcvu);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colCoutACVU);
+            context.Tableau.ColonneElements.Add(colCoutACVU);
 
             return colCoutACVU;
         }
@@ -248,7 +246,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colCoutACVUCumulAnnuelParCouv.Elements.Add(coutACVUCumulAnnuelParCouv);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colCoutACVUCumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colCoutACVUCumulAnnuelParCouv);
 
             return colCoutACVUCumulAnnuelParCouv;
         }
@@ -270,7 +268,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     colNbrUniteVU.ObtenirElement(compteur), colPourcentageAjustementPrimeCouvVU.ObtenirElement(compteur)));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colCoutAssuranceAnnuelVU);
+            context.Tableau.ColonneElements.Add(colCoutAssuranceAnnuelVU);
 
             return colCoutAssuranceAnnuelVU;
         }
@@ -284,7 +282,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colCoutGAE_VU.Elements.Add(colDeductionMensuelleCOICouvertureVU.ObtenirElement(compteur));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colCoutGAE_VU);
+            context.Tableau.ColonneElements.Add(colCoutGAE_VU);
 
             return colCoutGAE_VU;
         }
@@ -310,7 +308,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colCoutGAEVUCumulAnnuelParCouv.Elements.Add(coutGAE_VUCumulAnnuelParCouv);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colCoutGAEVUCumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colCoutGAEVUCumulAnnuelParCouv);
 
             return colCoutGAEVUCumulAnnuelParCouv;
         }
@@ -324,7 +322,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colCoutGAVU.Elements.Add(colDeductionMensuelleCOICouvertureVU.ObtenirElement(compteur));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colCoutGAVU);
+            context.Tableau.ColonneElements.Add(colCoutGAVU);
 
             return colCoutGAVU;
         }
@@ -350,7 +348,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colCoutGAVUCumulAnnuelParCouv.Elements.Add(coutGAVUCumulAnnuelParCouv);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colCoutGAVUCumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colCoutGAVUCumulAnnuelParCouv);
 
             return colCoutGAVUCumulAnnuelParCouv;
         }
@@ -364,7 +362,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colCoutMMAVU.Elements.Add(colDeductionMensuelleCOICouvertureVU.ObtenirElement(compteur));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colCoutMMAVU);
+            context.Tableau.ColonneElements.Add(colCoutMMAVU);
 
             return colCoutMMAVU;
         }
@@ -390,7 +388,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colCoutMMAVUCumulAnnuelParCouv.Elements.Add(coutMMAVUCumulAnnuelParCouv);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colCoutMMAVUCumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colCoutMMAVUCumulAnnuelParCouv);
 
             return colCoutMMAVUCumulAnnuelParCouv;
         }
@@ -404,7 +402,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colCoutVMIVU.Elements.Add(colDeductionMensuelleCOICouvertureVU.ObtenirElement(compteur));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colCoutVMIVU);
+            context.Tableau.ColonneElements.Add(colCoutVMIVU);
 
             return colCoutVMIVU;
         }
@@ -430,7 +428,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colCoutVMIVUCumulAnnuelParCouv.Elements.Add(coutVMIVUCumulAnnuelParCouv);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colCoutVMIVUCumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colCoutVMIVUCumulAnnuelParCouv);
 
             return colCoutVMIVUCumulAnnuelParCouv;
         }
@@ -443,7 +441,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
             IColonne colDateExpirationVU = Colonne.Creer(1, "DateExpirationVU");
             colDateExpirationVU.Elements.Add(_formules.DateExpirationVU(dateEffectiveCouv, context.Durees.FinProjectionVU));
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colDateExpirationVU);
+            context.Tableau.ColonneElements.Add(colDateExpirationVU);
 
             return colDateExpirationVU;
         }
@@ -458,7 +456,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
             colDateFinPrimesVU.Elements.Add(_formules.DateFinPrimesVU(dateEffectiveCouv, context.Durees.FinPmtDesPrimesVU,
                 context.Durees.NombreDeMoisVU));
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colDateFinPrimesVU);
+            context.Tableau.ColonneElements.Add(colDateFinPrimesVU);
 
             return colDateFinPrimesVU;
         }
@@ -475,7 +473,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colDateProjectionVU.Elements.Add(_formules.DateProjectionVU(dateEffectiveCouv, compteur - 1));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colDateProjectionVU);
+            context.Tableau.ColonneElements.Add(colDateProjectionVU);
 
             return colDateProjectionVU;
         }
@@ -520,7 +518,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 }
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colDeductionCOIAComblerVU);
+            context.Tableau.ColonneElements.Add(colDeductionCOIAComblerVU);
 
             return colDeductionCOIAComblerVU;
         }
@@ -536,7 +534,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colDeductionMensuelleCOIAssVieVU.Elements.Add(colDeductionMensuelleCOICouverture.ObtenirElement(compteur));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colDeductionMensuelleCOIAssVieVU);
+            context.Tableau.ColonneElements.Add(colDeductionMensuelleCOIAssVieVU);
 
             return colDeductionMensuelleCOIAssVieVU;
         }
@@ -560,7 +558,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     deductionMensuelleCOICouverturePourCommissionVU);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colDeductionMensuelleCOICouverturePourCommissionVU);
+            context.Tableau.ColonneElements.Add(colDeductionMensuelleCOICouverturePourCommissionVU);
 
             return colDeductionMensuelleCOICouverturePourCommissionVU;
         }
@@ -590,7 +588,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     deductionMensuelleCOICouverturePourCommissionVUCumulAnnuelParCouv);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colDeductionMensuelleCOICouverturePourCommissionVUCumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colDeductionMensuelleCOICouverturePourCommissionVUCumulAnnuelParCouv);
 
             return colDeductionMensuelleCOICouverturePourCommissionVUCumulAnnuelParCouv;
         }
@@ -607,7 +605,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     colDeductionMensuelleSurprimeVU.ObtenirElement(compteur)));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colDeductionMensuelleCOICouvertureVU);
+            context.Tableau.ColonneElements.Add(colDeductionMensuelleCOICouvertureVU);
 
             return colDeductionMensuelleCOICouvertureVU;
         }
@@ -637,7 +635,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     deductionMensuelleCOICouvertureVUCumulAnnuelParCouv);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colDeductionMensuelleCOICouvertureVUCumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colDeductionMensuelleCOICouvertureVUCumulAnnuelParCouv);
 
             return colDeductionMensuelleCOICouvertureVUCumulAnnuelParCouv;
         }
@@ -656,7 +654,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     colCoutAssuranceAnnuelVU.ObtenirElement(12 * ((compteur - 1) / 12) + 1), facteurModal));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colDeductionMensuelleCOIVU);
+            context.Tableau.ColonneElements.Add(colDeductionMensuelleCOIVU);
 
             return colDeductionMensuelleCOIVU;
         }
@@ -674,7 +672,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     colSurprimePermAnVU.ObtenirElement(12 * ((compteur - 1) / 12) + 1), facteurModal));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colDeductionMensuelleSurprimePermVU);
+            context.Tableau.ColonneElements.Add(colDeductionMensuelleSurprimePermVU);
 
             return colDeductionMensuelleSurprimePermVU;
         }
@@ -697,7 +695,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     deductionMensuelleSurprimeTempVUPourCommission);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colDeductionMensuelleSurprimeTempVUPourCommission);
+            context.Tableau.ColonneElements.Add(colDeductionMensuelleSurprimeTempVUPourCommission);
 
             return colDeductionMensuelleSurprimeTempVUPourCommission;
         }
@@ -714,7 +712,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     colSurprimeTempAnVU.ObtenirElement(12 * ((compteur - 1) / 12) + 1), facteurModal));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colDeductionMensuelleSurprimeTempVU);
+            context.Tableau.ColonneElements.Add(colDeductionMensuelleSurprimeTempVU);
 
             return colDeductionMensuelleSurprimeTempVU;
         }
@@ -739,7 +737,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     deductionMensuelleSurprimePourCommissionVU);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colDeductionMensuelleSurprimePourCommissionVU);
+            context.Tableau.ColonneElements.Add(colDeductionMensuelleSurprimePourCommissionVU);
 
             return colDeductionMensuelleSurprimePourCommissionVU;
         }
@@ -756,7 +754,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     colDeductionMensuelleSurprimeTempVU.ObtenirElement(compteur)));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colDeductionMensuelleSurprimeVU);
+            context.Tableau.ColonneElements.Add(colDeductionMensuelleSurprimeVU);
 
             return colDeductionMensuelleSurprimeVU;
         }
@@ -785,7 +783,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     deductionMensuelleSurprimeVUCumulAnnuelParCouv);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colDeductionMensuelleSurprimeVUCumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colDeductionMensuelleSurprimeVUCumulAnnuelParCouv);
 
             return colDeductionMensuelleSurprimeVUCumulAnnuelParCouv;
         }
@@ -803,7 +801,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colDureeVU.Elements.Add(compteur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colDureeVU);
+            context.Tableau.ColonneElements.Add(colDureeVU);
 
             return colDureeVU;
         }
@@ -831,7 +829,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colMNARVU.Elements.Add(valeurMNARVU);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colMNARVU);
+            context.Tableau.ColonneElements.Add(colMNARVU);
 
             return colMNARVU;
         }
@@ -857,7 +855,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 }
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colInterpolationVU);
+            context.Tableau.ColonneElements.Add(colInterpolationVU);
 
             return colInterpolationVU;
         }
@@ -875,7 +873,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colMontantAssuranceVU.Elements.Add(_formules.MontantAssuranceVU(montantCouverture));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colMontantAssuranceVU);
+            context.Tableau.ColonneElements.Add(colMontantAssuranceVU);
 
             return colMontantAssuranceVU;
         }
@@ -894,7 +892,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     colMontantAssuranceVU.ObtenirElement((compteur - 1) * 12 + 1));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colMontantAssuranceVUCumulAnnuelParCouv);
+            context.Tableau.ColonneElements.Add(colMontantAssuranceVUCumulAnnuelParCouv);
 
             return colMontantAssuranceVUCumulAnnuelParCouv;
         }
@@ -908,7 +906,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colMontantAssuranceVieVU.Elements.Add(_formules.MontantAssuranceVieVU(montantCouverture));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colMontantAssuranceVieVU);
+            context.Tableau.ColonneElements.Add(colMontantAssuranceVieVU);
 
             return colMontantAssuranceVieVU;
         }
@@ -927,7 +925,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colMontantAssuranceFiscaliteVU.Elements.Add(_formules.MontantAssuranceFiscaliteVU(montantCouverture));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colMontantAssuranceFiscaliteVU);
+            context.Tableau.ColonneElements.Add(colMontantAssuranceFiscaliteVU);
 
             return colMontantAssuranceFiscaliteVU;
         }
@@ -945,7 +943,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colNbrUniteVU.Elements.Add(_formules.NbrUniteVU(colMontantAssuranceVU.ObtenirElement(compteur), valeurUnitaire));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colNbrUniteVU);
+            context.Tableau.ColonneElements.Add(colNbrUniteVU);
 
             return colNbrUniteVU;
         }
@@ -970,7 +968,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colPourcentageAjustementPrimeCouvVU.Elements.Add(pourcentage);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPourcentageAjustementPrimeCouvVU);
+            context.Tableau.ColonneElements.Add(colPourcentageAjustementPrimeCouvVU);
 
             return colPourcentageAjustementPrimeCouvVU;
         }
@@ -1001,7 +999,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
 
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colPxVU);
+            context.Tableau.ColonneElements.Add(colPxVU);
 
             return colPxVU;
         }
@@ -1035,7 +1033,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 }
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colQxICA8692VU);
+            context.Tableau.ColonneElements.Add(colQxICA8692VU);
 
             return colQxICA8692VU;
         }
@@ -1070,7 +1068,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 }
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colQxVU);
+            context.Tableau.ColonneElements.Add(colQxVU);
 
             return colQxVU;
         }
@@ -1086,7 +1084,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
             IColonne colReserveTheoriqueInterpolationVU = Colonne.Creer("ReserveTheoriqueInterpolationVU");
             colReserveTheoriqueInterpolationVU.Elements.Add(_formules.ReserveTheoriqueInterpolationVU(colTXRVU.ObtenirElement(97), colTXRVU.ObtenirElement(1), colTXPVU.ObtenirElement(1), colTXPVU.ObtenirElement(97)));
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colReserveTheoriqueInterpolationVU);
+            context.Tableau.ColonneElements.Add(colReserveTheoriqueInterpolationVU);
 
             return colReserveTheoriqueInterpolationVU;
         }
@@ -1141,7 +1139,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colReserveTheoriqueVU.Elements.Add(valeurReserveTheoriqueVU);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colReserveTheoriqueVU);
+            context.Tableau.ColonneElements.Add(colReserveTheoriqueVU);
 
             return colReserveTheoriqueVU;
         }
@@ -1179,7 +1177,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 }
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colSommeVPCashFlowBeneficeVU);
+            context.Tableau.ColonneElements.Add(colSommeVPCashFlowBeneficeVU);
 
             return colSommeVPCashFlowBeneficeVU;
         }
@@ -1220,7 +1218,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 }
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colSommeVPCashFlowPrimeVU);
+            context.Tableau.ColonneElements.Add(colSommeVPCashFlowPrimeVU);
 
             return colSommeVPCashFlowPrimeVU;
         }
@@ -1236,7 +1234,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     colSurprimeTempAnVU.ObtenirElement(compteur)));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colSurprimeAnnuelleTotaleVU);
+            context.Tableau.ColonneElements.Add(colSurprimeAnnuelleTotaleVU);
 
             return colSurprimeAnnuelleTotaleVU;
         }
@@ -1258,7 +1256,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     colPourcentageAjustementPrimeCouvVU.ObtenirElement(compteur)));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colSurprimePermanenteAnVU);
+            context.Tableau.ColonneElements.Add(colSurprimePermanenteAnVU);
 
             return colSurprimePermanenteAnVU;
         }
@@ -1274,7 +1272,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     colNbrUniteVU.ObtenirElement(compteur)));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colSurprimeTempAnVU);
+            context.Tableau.ColonneElements.Add(colSurprimeTempAnVU);
 
             return colSurprimeTempAnVU;
         }
@@ -1300,7 +1298,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colTauxDePrimeVU.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colTauxDePrimeVU);
+            context.Tableau.ColonneElements.Add(colTauxDePrimeVU);
 
             return colTauxDePrimeVU;
         }
@@ -1316,7 +1314,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     colTauxDeSuprimeAllegeVU.ObtenirElement(compteur)));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colTauxDeSurprimeVU);
+            context.Tableau.ColonneElements.Add(colTauxDeSurprimeVU);
 
             return colTauxDeSurprimeVU;
         }
@@ -1341,7 +1339,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colTauxDeSurprimeAllegeVU.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colTauxDeSurprimeAllegeVU);
+            context.Tableau.ColonneElements.Add(colTauxDeSurprimeAllegeVU);
 
             return colTauxDeSurprimeAllegeVU;
         }
@@ -1355,7 +1353,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colTauxDeSurprimeNonAllegeVU.Elements.Add(_formules.TauxDeSurprimeNonAllegeVU(colTauxDePrimeVU.ObtenirElement(compteur)));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colTauxDeSurprimeNonAllegeVU);
+            context.Tableau.ColonneElements.Add(colTauxDeSurprimeNonAllegeVU);
 
             return colTauxDeSurprimeNonAllegeVU;
         }
@@ -1382,7 +1380,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colTauxReserveCouverture.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colTauxReserveCouverture);
+            context.Tableau.ColonneElements.Add(colTauxReserveCouverture);
 
             return colTauxReserveCouverture;
         }
@@ -1409,7 +1407,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 colTauxSurprimeTemporaireVU.Elements.Add(valeur);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colTauxSurprimeTemporaireVU);
+            context.Tableau.ColonneElements.Add(colTauxSurprimeTemporaireVU);
 
             return colTauxSurprimeTemporaireVU;
         }
@@ -1442,7 +1440,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
 
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(coltPxVU);
+            context.Tableau.ColonneElements.Add(coltPxVU);
 
             return coltPxVU;
         }
@@ -1475,7 +1473,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 }
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colTXPVU);
+            context.Tableau.ColonneElements.Add(colTXPVU);
 
             return colTXPVU;
         }
@@ -1510,7 +1508,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 }
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colTXRVU);
+            context.Tableau.ColonneElements.Add(colTXRVU);
 
             return colTXRVU;
         }
@@ -1531,7 +1529,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     tauxRendementPrimeMaxVU.ObtenirElement(compteur), compteur));
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colValeurCumuleeDeductionCOICouvertureVU);
+            context.Tableau.ColonneElements.Add(colValeurCumuleeDeductionCOICouvertureVU);
 
             return colValeurCumuleeDeductionCOICouvertureVU;
         }
@@ -1561,7 +1559,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                     valeurCumuleeAnnuelleDeductionCOICouvertureVU);
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colValeurCumuleeAnnuelleDeductionCOICouvertureVU);
+            context.Tableau.ColonneElements.Add(colValeurCumuleeAnnuelleDeductionCOICouvertureVU);
 
             return colValeurCumuleeAnnuelleDeductionCOICouvertureVU;
         }
@@ -1601,7 +1599,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 }
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colVPCashFlowBeneficeVU);
+            context.Tableau.ColonneElements.Add(colVPCashFlowBeneficeVU);
 
             return colVPCashFlowBeneficeVU;
         }
@@ -1635,7 +1633,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 }
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colVPCashFlowBeneficeCumulVU);
+            context.Tableau.ColonneElements.Add(colVPCashFlowBeneficeCumulVU);
 
             return colVPCashFlowBeneficeCumulVU;
         }
@@ -1671,7 +1669,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
 
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colVPCashFlowPrimeVU);
+            context.Tableau.ColonneElements.Add(colVPCashFlowPrimeVU);
 
             return colVPCashFlowPrimeVU;
         }
@@ -1701,7 +1699,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 }
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colVPCashFlowPrimeCumulVU);
+            context.Tableau.ColonneElements.Add(colVPCashFlowPrimeCumulVU);
 
             return colVPCashFlowPrimeCumulVU;
         }
@@ -1727,7 +1725,7 @@ namespace VALVIVIO.IPA.Service.Calcul.VieUniverselle.Formules.BusinessWorkflow
                 }
             }
 
-            ((Tableau)context.Tableau).ColonneElements.Add(colvVU);
+            context.Tableau.ColonneElements.Add(colvVU);
 
             return colvVU;
         }
