@@ -895,7 +895,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL
 				yearlyTaxablePreTestDumpOutArray.Add((System.Nullable<double>)(System.Nullable<double>)(_local_taxablePreTestdumpin));
                 AsHelper.CollectionSetValue(OutputArraysCollection, "YearlyTaxablePreTestDumpOutArrayKey", yearlyTaxablePreTestDumpOutArray);
 				double _local_taxOnpreTestdumpin = 0.0;
-                _local_taxOnpreTestdumpin = AsHelper.ToDouble((object)AsHelper.ItemAtIndex(ScenarioDataCollection, "TaxOnServiceAccountKey"));
+                _local_taxOnpreTestdumpin = AsHelper.ToDouble((object)AsHelper.ItemAtIndex(ScenarioDataCollection, "PreTestDumpOutImpactKey"));
 				System.Collections.Generic.List<System.Nullable<double>> yearlyPreTestDumpOutImpactArray = new System.Collections.Generic.List<System.Nullable<double>>();
 				yearlyPreTestDumpOutImpactArray = new System.Collections.Generic.List<System.Nullable<double>>(AsHelper.ToInt(0));
 				yearlyPreTestDumpOutImpactArray.AddRange(System.Linq.Enumerable.Repeat<System.Nullable<double>>(new System.Nullable<double>(0d), AsHelper.ToInt(0)));
