@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Xunit;
 using SSPUL = FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SSPUL;
+using SUL = FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL;
 
 namespace CalcEngine.Tests
 {
@@ -30,6 +31,18 @@ namespace CalcEngine.Tests
             var output = SSPUL.Function_ULIllustrationInitOutputArrays.Execute(null, scenario);
 
             output = SSPUL.Function_ULIllustrationCalcEOYValues.Execute(null, scenario, output);
+
+            Assert.Equal(new double?[] { 250 }, output["YearlyPreTestDumpOutImpactArrayKey"]);
+        }
+
+        [Fact]
+        public void SUL_year_end_records_the_pre_test_dump_out_impact()
+        {
+            NoAdminDatabase.UseLibraryKernel();
+            var scenario = Scenario();
+            var output = SUL.Function_ULIllustrationInitOutputArrays.Execute(null, scenario);
+
+            output = SUL.Function_ULIllustrationCalcEOYValues.Execute(null, scenario, output);
 
             Assert.Equal(new double?[] { 250 }, output["YearlyPreTestDumpOutImpactArrayKey"]);
         }

@@ -739,7 +739,7 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
                 yrlyTaxblPreTestDumpOutTxble.Add(new Double?(Dec_TaxablePreTestDumpOutAmt));
                 AsHelper.CollectionSetValue(OutputArraysCollection, "YearlyTaxablePreTestDumpOutArrayKey", yrlyTaxblPreTestDumpOutTxble);
                 Double Dec_TaxOnPreTestDumpOut;
-                Dec_TaxOnPreTestDumpOut = AsHelper.ToDouble(AsHelper.ItemAtIndex(ScenarioDataCollection, "TaxOnServiceAccountKey"));
+                Dec_TaxOnPreTestDumpOut = AsHelper.ToDouble(AsHelper.ItemAtIndex(ScenarioDataCollection, "PreTestDumpOutImpactKey"));
                 List<Double?> yrlyTaxOnPreTestDumpOutServiceList = new List<Double?>(AsHelper.ToInt(0));
                 yrlyTaxOnPreTestDumpOutServiceList.AddRange(Enumerable.Repeat(new Double?(0), AsHelper.ToInt(0)));
                 yrlyTaxOnPreTestDumpOutServiceList = (List<Double?>)AsHelper.ItemAtIndex(OutputArraysCollection, "YearlyPreTestDumpOutImpactArrayKey");
