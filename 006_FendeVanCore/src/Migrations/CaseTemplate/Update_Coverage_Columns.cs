@@ -15,9 +15,9 @@ namespace FendeVan.Core.Migrations.CaseTemplate
         
         public override void Down()
         {
-            // Down re-adds the column and then drops it, so the column is absent after rollback.
-            AddColumn("CaseTemplate.tblCoverage", "MaturityBenefitOption", c => c.String());
+            // Down drops the integer column and re-adds it as text, as it was before Up.
             DropColumn("CaseTemplate.tblCoverage", "MaturityBenefitOption");
+            AddColumn("CaseTemplate.tblCoverage", "MaturityBenefitOption", c => c.String());
         }
     }
 }
