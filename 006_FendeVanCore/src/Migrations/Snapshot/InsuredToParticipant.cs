@@ -33,6 +33,8 @@ namespace FendeVan.Core.Migrations.Snapshot
             Sql(@"INSERT INTO Snapshot.tblParticipant(ParticipantId, FirstName, LastName, Gender, HasDateofBirth, Age, DateOfBirth, UwClass, TobaccoUse, InsuredHasRating, PermTableRating, PermFlatExtra, TempFlatExtra,TempFlatExtraDuration, InsuredType, Prefix, Suffix, MiddleName, PrefixId, SuffixId, IsOwner, IsJointOwner, BasedOnSpouseAge)SELECT InsuredId, FirstName, LastName, Gender, HasDateofBirth, Age, DateOfBirth, UwClass, TobaccoUse, InsuredHasRating, PermTableRating, PermFlatExtra, TempFlatExtra,TempFlatExtraDuration, InsuredType, Prefix, Suffix, MiddleName, PrefixId, SuffixId, IsOwner, IsJointOwner, BasedOnSpouseAge FROM Snapshot.tblInsured");
 
             AddColumn("Snapshot.tblInsured", "ParticipantId", c => c.Int(nullable: false));
+            // NOW update ParticipantId = InsuredId, before the foreign key checks it
+            Sql(@"UPDATE Snapshot.tblInsured SET ParticipantId = InsuredId");
             CreateIndex("Snapshot.tblInsured", "ParticipantId");
             AddForeignKey("Snapshot.tblInsured", "ParticipantId", "Snapshot.tblParticipant", "ParticipantId");
             DropColumn("Snapshot.tblInsured", "FirstName");
@@ -57,9 +59,6 @@ namespace FendeVan.Core.Migrations.Snapshot
             DropColumn("Snapshot.tblParticipant", "IsOwner");
             DropColumn("Snapshot.tblParticipant", "IsJointOwner");
             DropColumn("Snapshot.tblParticipant", "BasedOnSpouseAge");
-
-            // NOW update ParticipantId = InsuredId
-            Sql(@"UPDATE Snapshot.tblInsured SET ParticipantId = InsuredId");
         }
         
         public override void Down()
