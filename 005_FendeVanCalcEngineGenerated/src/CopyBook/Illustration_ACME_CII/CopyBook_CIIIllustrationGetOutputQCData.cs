@@ -255,7 +255,7 @@ namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_ACME_CII
 
 			}
 			// This is the limited-pay family. Its fixed column order is T75 LimPay15, T100
-			// LimPay10, T100 LimPay15. A base name in neither family leaves the OUTPUT arrays at
+			// LimPay15, T100 LimPay10. A base name in neither family leaves the OUTPUT arrays at
 			// zero and leaves the ORDER_ arrays unchanged by this method.
 			if ((genCtx.BaseSegmentShortName == genCtx.SELDEVEX_CII_T75_LIMPAY15) || (genCtx.BaseSegmentShortName == genCtx.SELDEVEX_CII_T100_LIMPAY10) || (genCtx.BaseSegmentShortName == genCtx.SELDEVEX_CII_T100_LIMPAY15))
 			{
@@ -424,8 +424,8 @@ namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_ACME_CII
 
 				}
 				genCtx.BaseSegmentQCArray[0] = genCtx.SELDEVEX_CII_T75_LIMPAY15;
-				genCtx.BaseSegmentQCArray[1] = genCtx.SELDEVEX_CII_T100_LIMPAY10;
-				genCtx.BaseSegmentQCArray[2] = genCtx.SELDEVEX_CII_T100_LIMPAY15;
+				genCtx.BaseSegmentQCArray[1] = genCtx.SELDEVEX_CII_T100_LIMPAY15;
+				genCtx.BaseSegmentQCArray[2] = genCtx.SELDEVEX_CII_T100_LIMPAY10;
 
 			}
 			genCtx.QC1_ShortName = Convert.ToString(as__.ItemAtIndex(genCtx.BaseSegmentQCArray, 0));
