@@ -426,6 +426,45 @@ namespace WebWorkflow.Tests
         }
 
         /// <summary>
+        /// A company's field change (UpdateIPAEntrepriseCommand, the clients tab's companies) writes
+        /// only the fields the tab edits: one that names the company's illustration is refused with
+        /// a message, and the company stays on its illustration.
+        /// </summary>
+        [Fact]
+        public async Task Company_field_change_naming_its_illustration_is_refused_and_the_company_stays_on_it()
+        {
+            var kernel = Kernel();
+            OuvrirRequete();
+            try
+            {
+                var autre = await NouvelleIllustration(kernel, "1037400001", (PolicyProductType)2);
+                var police = await NouvelleIllustration(kernel, "1037400001", (PolicyProductType)2);
+                var entreprise = new IPAEntreprise { IPA_PolicyId = police.PolicyId, IPA_RaisonSocialeNom = "Roy inc." };
+                using (var commun = Commun(kernel))
+                {
+                    commun.DbSet<IPAEntreprise>().Add(entreprise);
+                    commun.SaveChanges();
+                }
+
+                var reponse = await kernel.Get<FendeVan.Clients.Quanedor.Core.Workflows.Entreprise.Commands.UpdateIPAEntrepriseCommandHandler>().HandleAsync(new FendeVan.Clients.Quanedor.Core.Workflows.Entreprise.Commands.UpdateIPAEntrepriseCommand
+                {
+                    PolicyId = police.PolicyId, EntityId = entreprise.IPA_EntrepriseId, FieldName = "IPA_PolicyId", ModelFieldName = "IPA_PolicyId",
+                    FieldValue = autre.PolicyId.ToString(), IPAEntreprise = new IPAEntreprise { IPA_PolicyId = autre.PolicyId }
+                });
+
+                Assert.Contains(reponse.Messages, m => m.MessageSeverity == FendeVan.Core.Models.Messages.MessageSeverity.Error);
+                using (var commun = Commun(kernel))
+                {
+                    Assert.Equal(police.PolicyId, commun.DbSet<IPAEntreprise>().AsNoTracking().Single(e => e.IPA_EntrepriseId == entreprise.IPA_EntrepriseId).IPA_PolicyId);
+                }
+            }
+            finally
+            {
+                FermerRequete();
+            }
+        }
+
+        /// <summary>
         /// The pairing, as a representative of the network coded 9 signed in through the identity
         /// provider stand-in (its token kept as the bootstrap context): RechercherReference exchanges
         /// the token (stubs/IdentityProvider) and finds the sample reference (stubs/ApparierReferenceIPA,

@@ -30,6 +30,12 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Entreprise.Commands
         private readonly IPolice _policeWF;
         #endregion
 
+        /// <summary>
+        /// The company's fields that a client may change (those the clients tab edits); its keys,
+        /// its policy and its search name are not among them.
+        /// </summary>
+        private static readonly string[] UpdatableFields = { "IPA_RaisonSocialeNom", "IPA_TypeRaisonSociale", "IPA_EstPreneur" };
+
 
         public UpdateIPAEntrepriseCommandHandler(IFendeVanDbContextFactory dbContextFactory,
                                                 IMediator mediator, IIPAValidationHelper validationHelper, IOutilsEstObsolete outilsEstObsolete, IPolice policeWF)
@@ -57,6 +63,15 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Entreprise.Commands
                         "ErrorUpdatingEntreprise",
                         FendeVan.Core.Models.Messages.MessageSeverity.Error,
                         "EntrepriseToUpdateNotFound"));
+                    return commandResponse;
+                }
+
+                if (!UpdatableFields.Contains(command.FieldName))
+                {
+                    commandResponse.Messages.Add(new FendeVan.Core.Models.Messages.Message(
+                        "ErrorUpdatingEntreprise",
+                        FendeVan.Core.Models.Messages.MessageSeverity.Error,
+                        "EntrepriseFieldCannotBeUpdated"));
                     return commandResponse;
                 }
 
