@@ -292,6 +292,44 @@ namespace WebWorkflow.Tests
         }
 
         /// <summary>
+        /// Another representative's saved illustration is not opened (Ouvrir answers 401): its
+        /// working copy keeps its unsaved amount.
+        /// </summary>
+        [Fact]
+        public async Task Opening_another_agents_saved_illustration_is_refused()
+        {
+            var kernel = Kernel();
+            OuvrirRequete();
+            try
+            {
+                var autre = await NouvelleIllustration(kernel, "1037400001", (PolicyProductType)2);
+                var mediator = kernel.Get<IMediator>();
+                var rep0002 = (await mediator.RequestThrowAsync(new AgentQuery { AgentCode = "REP0002" })).Data.Agent.AgentId;
+                using (var commun = Commun(kernel))
+                {
+                    commun.IPAPortfolioEx.Single(p => p.PortfolioId == autre.PortfolioId).AgentId = rep0002;
+                    commun.SaveChanges();
+                }
+                await mediator.RequestThrowAsync(new SavePortfolioCommand { PortfolioId = autre.PortfolioId, CaseName = "A un autre", SourceSchema = SchemaName.Common, DestinationSchema = SchemaName.Snapshot });
+                using (var commun = Commun(kernel))
+                {
+                    commun.CaseTransactions.Single(t => t.Coverage.PolicyId == autre.PolicyId).Amount = 130000;
+                    commun.SaveChanges();
+                }
+
+                Assert.Equal(401, (await Assert.ThrowsAsync<HttpException>(() => kernel.Get<IllustrationController>().Ouvrir(autre.PortfolioId))).GetHttpCode());
+                using (var commun = Commun(kernel))
+                {
+                    Assert.Equal(130000, Montant(commun, autre.PolicyId));
+                }
+            }
+            finally
+            {
+                FermerRequete();
+            }
+        }
+
+        /// <summary>
         /// Save as (SauvegarderSousPortefolio) makes a new illustration under the name given, saved
         /// too.
         /// </summary>

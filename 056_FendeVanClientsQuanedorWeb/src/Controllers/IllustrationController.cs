@@ -644,6 +644,9 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
         [Route("Ouvrir")]
         public async Task<ActionResult> Ouvrir(int portfolioId)
         {
+            var portfolioReponse = await _mediator.RequestThrowAsync(new PortfolioQuery { PortfolioId = portfolioId });
+            EntiteAutorisation.VerifierAccesAgent(portfolioReponse.Data.PolicyId, _currentInformationService.GetCurrentAgentSync().AgentId);
+
             var openPortfolioCommandResponse = await _mediator.RequestThrowAsync(new OpenPortfolioCommand
             {
                 PortfolioId = portfolioId,
