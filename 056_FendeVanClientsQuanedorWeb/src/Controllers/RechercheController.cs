@@ -277,7 +277,7 @@ namespace FendeVan.Clients.Quanedor.Web.Controllers
             return PartialView("_ListeRepresentant", representants);
         }
 
-        [HttpGet]
+        [HttpPost]
         [Autorisation("DSIGN_IREATRIBILLUSTR", "DSIGN_IREATRIBILLUSTRRES", "DSIGN_IREATRIBILLUSTRSS")]
         public async Task<ActionResult> ConfirmerReattribution(int[] portfolioIds, int representantId)
         {
