@@ -21,6 +21,8 @@ using FendeVan.Core.Repositories;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Tools;
 using FendeVan.Core.Tools.Interfaces;
+using FendeVan.Core.Workflows.PolicyProducts.Managers;
+using FendeVan.Core.Workflows.PolicyProducts.Managers.CoverageProducts;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using Ninject;
@@ -104,6 +106,33 @@ namespace Engines.Tests
             Assert.Equal("WL20V1", (string)request.XPathSelectElement("/TXLife/TXLifeRequest/OLifE/Holding/Policy/ProductVersionCode"));
             Assert.Contains(request.XPathSelectElements("/TXLife/TXLifeRequest/OLifE/Party/Person/LastName"), e => e.Value == "Tremblay");
             Assert.Equal(new[] { "250000", "50000" }, request.XPathSelectElements("/TXLife/TXLifeRequest/OLifE/Holding/Policy/Life/Coverage/InitCovAmt").Select(e => e.Value));
+            Assert.Null(request.XPathSelectElement("//QuickCompare"));
+        }
+
+        /// <summary>
+        /// A policy whose single base coverage has no insured yet (none is entered): the request
+        /// builder of its product group builds the request, without a quick comparison.
+        /// </summary>
+        [Theory]
+        [InlineData(typeof(TermGroupRequest), PolicyProductGroupCode.TermGroup)]
+        public async Task Request_of_a_base_coverage_without_insured_has_no_quick_comparison(Type requestType, PolicyProductGroupCode productGroup)
+        {
+            var policyProduct = WholeLifeProduct();
+            policyProduct.OLifEExtension.PolicyProductConfiguration.PolicyProductGroupCode = productGroup;
+            var kernel = LoadKernel(policyProduct);
+            kernel.Bind<IRequest>().To(requestType).Named(productGroup.ToString());
+            kernel.Bind<IPolicyProductManagerFactory>().To<PolicyProductManagerFactory>();
+            kernel.Bind<ICoverageProductManager>().ToConstant(new CoverageProductManager(policyProduct, null, null));
+            var portfolio = new Portfolio { PortfolioId = 1, Name = "Case", Agent = new Agent { AgentId = 2, Code = "A100", FirstName = "Ann", LastName = "Agent" } };
+            var policy = new Policy { PolicyId = 3, PolicyProductCode = "WL20", EffectiveDate = new DateTime(2020, 6, 1), Portfolio = portfolio };
+            portfolio.Policies.Add(policy);
+            policy.Coverages.Add(new Coverage { CoverageId = 6, CoverageType = CoverageType.Coverage, ProductCode = CoverageProductCode.Base, ShortName = "WL20_BASE", Policy = policy });
+
+            var requestBuilder = kernel.Get<IRequestFactory>().Get<IRequest>(policyProduct);
+            var request = await requestBuilder.BuildRequestAsync(new BuildRequestInformation { PolicyEntity = policy });
+
+            Assert.IsType(requestType, requestBuilder);
+            Assert.NotNull(request.XPathSelectElement("/TXLife/TXLifeRequest/OLifE/Holding/Policy"));
             Assert.Null(request.XPathSelectElement("//QuickCompare"));
         }
 

@@ -129,11 +129,11 @@ namespace FendeVan.Core.Engines.Illustration.Requests.ProductGroups
                 coverageProductManager.RetrieveApplicableCoverageProductsForInsureds(policyEntity,
                                                                                      Core.Models.Constants.CoverageProductCode.Base);
 
-            // Max throws on an empty sequence, so this step needs at least one insured coverage
-            // across all coverages; the single-group check above does not guarantee that.
+            // Null when no coverage has an insured coverage yet (the single-group check above does
+            // not guarantee one): then no product qualifies and no QuickCompare block is added.
             var oldestInsuredAge =
                 policyEntity.Coverages.SelectMany(co => co.InsuredCoverages)
-                            .Max(insuredCoverage => insuredCoverage.Insured.RetainedAge(ageCalculationMethod));
+                            .Max(insuredCoverage => (int?)insuredCoverage.Insured.RetainedAge(ageCalculationMethod));
 
             var compares =
                 coverages.SelectMany(c => c.Value)
