@@ -115,12 +115,13 @@ namespace Engines.Tests
         /// </summary>
         [Theory]
         [InlineData(typeof(TermGroupRequest), PolicyProductGroupCode.TermGroup)]
+        [InlineData(typeof(WholeLifeGroupRequest), PolicyProductGroupCode.WholeLifeGroup)]
         public async Task Request_of_a_base_coverage_without_insured_has_no_quick_comparison(Type requestType, PolicyProductGroupCode productGroup)
         {
             var policyProduct = WholeLifeProduct();
             policyProduct.OLifEExtension.PolicyProductConfiguration.PolicyProductGroupCode = productGroup;
             var kernel = LoadKernel(policyProduct);
-            kernel.Bind<IRequest>().To(requestType).Named(productGroup.ToString());
+            kernel.Rebind<IRequest>().To(requestType).Named(productGroup.ToString());
             kernel.Bind<IPolicyProductManagerFactory>().To<PolicyProductManagerFactory>();
             kernel.Bind<ICoverageProductManager>().ToConstant(new CoverageProductManager(policyProduct, null, null));
             var portfolio = new Portfolio { PortfolioId = 1, Name = "Case", Agent = new Agent { AgentId = 2, Code = "A100", FirstName = "Ann", LastName = "Agent" } };

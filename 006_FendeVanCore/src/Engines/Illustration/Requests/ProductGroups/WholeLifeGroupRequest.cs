@@ -153,12 +153,11 @@ namespace FendeVan.Core.Engines.Illustration.Requests.ProductGroups
 
             var coverageProductsForEachInsured = coverageRepository.RetrieveApplicableCoverageProductsForInsureds(policyEntity, CoverageProductCode.Base);
 
-            // Max throws when no coverage has an insured, so quick compare needs at least one
-            // insured coverage; the highest calculated age is the limit every compared product
-            // must cover.
+            // The highest calculated age is the limit every compared product must cover; it is
+            // null when no coverage has an insured yet, and then no product qualifies.
             var oldestInsuredAge = policyEntity.Coverages
                 .SelectMany(co => co.InsuredCoverages)
-                .Max(insuredCoverage => insuredCoverage.Insured.RetainedAge(ageCalculationMethod));
+                .Max(insuredCoverage => (int?)insuredCoverage.Insured.RetainedAge(ageCalculationMethod));
 
             // A product qualifies only if its maturity age minus its guaranteed initial renewal
             // years still reaches the oldest insured, e.g. maturity 95, 20 years, age 70 gives 5
