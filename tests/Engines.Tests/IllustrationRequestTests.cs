@@ -116,6 +116,7 @@ namespace Engines.Tests
         [Theory]
         [InlineData(typeof(TermGroupRequest), PolicyProductGroupCode.TermGroup)]
         [InlineData(typeof(WholeLifeGroupRequest), PolicyProductGroupCode.WholeLifeGroup)]
+        [InlineData(typeof(CriticalIllnessGroupRequest), PolicyProductGroupCode.CriticalIllnessGroup)]
         public async Task Request_of_a_base_coverage_without_insured_has_no_quick_comparison(Type requestType, PolicyProductGroupCode productGroup)
         {
             var policyProduct = WholeLifeProduct();

@@ -264,10 +264,10 @@ namespace FendeVan.Core.Engines.Illustration.Requests.ProductGroups
                 policyEntity,
                 CoverageProductCode.Base);
 
-            // Max throws on an empty sequence, so this assumes the single coverage group above has
-            // at least one insured coverage.
+            // Null when the single coverage group above has no insured coverage yet: then no
+            // product qualifies and no QuickCompare element is written.
             var oldestInsuredAge = policyEntity.Coverages.SelectMany(co => co.InsuredCoverages)
-                .Max(insuredCoverage => insuredCoverage.Insured.RetainedAge(ageCalculationMethod));
+                .Max(insuredCoverage => (int?)insuredCoverage.Insured.RetainedAge(ageCalculationMethod));
 
             /*
              *  Available if --> (MaturityAge–rateGuarInitRenewYrs)–oldestInsuredAge >= 0
