@@ -5,6 +5,7 @@ using System.Resources;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using System.Xml.XPath;
+using FendeVan.Clients.Quanedor.Core.Models;
 using FendeVan.Core.Engines.Illustration.Helpers;
 using FendeVan.Core.Engines.Illustration.NewBusiness.Helpers;
 using FendeVan.Core.Engines.Illustration.NewBusiness.Services.Coverage;
@@ -26,6 +27,7 @@ using FendeVan.Core.Workflows.PolicyProducts.Managers.CoverageProducts;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
 using Ninject;
+using VALVIVIO.IPA.Service.Protection.Interface.BusinessWorkflow;
 using Ninject.Extensions.Conventions.BindingGenerators;
 using Xunit;
 
@@ -109,6 +111,11 @@ namespace Engines.Tests
             Assert.Null(request.XPathSelectElement("//QuickCompare"));
         }
 
+        private class Methode : IMethodeCalculAge
+        {
+            public AgeCalculationMethod ObtenirMethode(IPACoverageEx couverture) => AgeCalculationMethod.AgeLastBirthday;
+        }
+
         /// <summary>
         /// A policy whose single base coverage has no insured yet (none is entered): the request
         /// builder of its product group builds the request, without a quick comparison.
@@ -117,6 +124,7 @@ namespace Engines.Tests
         [InlineData(typeof(TermGroupRequest), PolicyProductGroupCode.TermGroup)]
         [InlineData(typeof(WholeLifeGroupRequest), PolicyProductGroupCode.WholeLifeGroup)]
         [InlineData(typeof(CriticalIllnessGroupRequest), PolicyProductGroupCode.CriticalIllnessGroup)]
+        [InlineData(typeof(FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests.TermGroupRequest), PolicyProductGroupCode.TermGroup)]
         public async Task Request_of_a_base_coverage_without_insured_has_no_quick_comparison(Type requestType, PolicyProductGroupCode productGroup)
         {
             var policyProduct = WholeLifeProduct();
@@ -125,10 +133,11 @@ namespace Engines.Tests
             kernel.Rebind<IRequest>().To(requestType).Named(productGroup.ToString());
             kernel.Bind<IPolicyProductManagerFactory>().To<PolicyProductManagerFactory>();
             kernel.Bind<ICoverageProductManager>().ToConstant(new CoverageProductManager(policyProduct, null, null));
+            kernel.Rebind<IMethodeCalculAge>().ToConstant(new Methode());
             var portfolio = new Portfolio { PortfolioId = 1, Name = "Case", Agent = new Agent { AgentId = 2, Code = "A100", FirstName = "Ann", LastName = "Agent" } };
             var policy = new Policy { PolicyId = 3, PolicyProductCode = "WL20", EffectiveDate = new DateTime(2020, 6, 1), Portfolio = portfolio };
             portfolio.Policies.Add(policy);
-            policy.Coverages.Add(new Coverage { CoverageId = 6, CoverageType = CoverageType.Coverage, ProductCode = CoverageProductCode.Base, ShortName = "WL20_BASE", Policy = policy });
+            policy.Coverages.Add(new IPACoverageEx { CoverageId = 6, CoverageType = CoverageType.Coverage, ProductCode = CoverageProductCode.Base, ShortName = "WL20_BASE", Policy = policy });
 
             var requestBuilder = kernel.Get<IRequestFactory>().Get<IRequest>(policyProduct);
             var request = await requestBuilder.BuildRequestAsync(new BuildRequestInformation { PolicyEntity = policy });

@@ -135,10 +135,10 @@ namespace FendeVan.Clients.Quanedor.Core.Engines.Illustration.Requests
             Dictionary<int, List<CoverageProduct>> applicableBaseProductsPerInsured =
                 coverageProductManager.RetrieveApplicableCoverageProductsForInsureds(policyEntity, CoverageProductCode.Base);
 
-            // Max throws on an empty sequence, so at least one insured coverage must exist here;
-            // the oldest insured drives the age filter.
-            int oldestInsuredAge = policyEntity.Coverages.SelectMany(co => co.InsuredCoverages)
-                .Max(insuredCoverage => insuredCoverage.Insured.CalculatedAge(ageCalculationMethod));
+            // The oldest insured drives the age filter; null when no insured coverage exists yet,
+            // and then no product qualifies.
+            int? oldestInsuredAge = policyEntity.Coverages.SelectMany(co => co.InsuredCoverages)
+                .Max(insuredCoverage => (int?)insuredCoverage.Insured.CalculatedAge(ageCalculationMethod));
 
             // find the applicable base products for all insureds, Distinct the products, filter by age/duration
             List<string> applicableBaseProductCodesForAllInsureds = applicableBaseProductsPerInsured
