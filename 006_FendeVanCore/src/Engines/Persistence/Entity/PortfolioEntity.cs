@@ -25,10 +25,6 @@ namespace FendeVan.Core.Engines.Persistence.Entity
         {
             if (source != null)
             {
-                // The copy is mapped here, before the card is looked up, so the BusinessCardId set
-                // further down goes onto source, not onto this copy.
-                dbContext.Portfolios.AddOrUpdate(Mapper.Map<Portfolio>(source));
-
                 if (destinationSchemaName == SchemaName.Local)
                 {
                     if (!source.BusinessCardId.HasValue)
@@ -42,6 +38,9 @@ namespace FendeVan.Core.Engines.Persistence.Entity
                         }
                     }
                 }
+
+                // The copy is mapped once the card is set on source, so it carries that card.
+                dbContext.Portfolios.AddOrUpdate(Mapper.Map<Portfolio>(source));
 
                 await dbContext.SaveChangesAsync(preserveDates);
             }
