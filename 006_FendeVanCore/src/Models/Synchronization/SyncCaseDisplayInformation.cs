@@ -8,7 +8,7 @@ namespace FendeVan.Core.Models.Synchronization
     /// This class is used to combine the client case info and Sync statuses
     /// for the collection in the UI.
     /// </summary>
-    public class SyncPortfolioDisplayInformation: INotifyCollectionChanged
+    public class SyncPortfolioDisplayInformation: INotifyCollectionChanged, INotifyPropertyChanged
     {
         /// <summary>
         /// Each new entry starts in the New status.
@@ -24,8 +24,7 @@ namespace FendeVan.Core.Models.Synchronization
         private bool isChecked;
 
         /// <summary>
-        /// Declared without implementing INotifyPropertyChanged, so bindings that look for that
-        /// interface do not subscribe.
+        /// Raised when IsChecked is set, so the lists bound to IsChecked show a change made by code.
         /// </summary>
         public event PropertyChangedEventHandler PropertyChanged;
 

@@ -1,0 +1,26 @@
+using System.ComponentModel;
+using FendeVan.Core.Models.Synchronization;
+using Xunit;
+
+namespace Core.Tests
+{
+    public class SyncDisplayInformationTests
+    {
+        /// <summary>
+        /// A list bound to the synchronisation cases (a BindingList, as a UI list binds them) is told
+        /// when the code checks a case.
+        /// </summary>
+        [Fact]
+        public void Bound_list_is_told_when_the_code_checks_a_portfolio()
+        {
+            var portfolio = new SyncPortfolioDisplayInformation();
+            var list = new BindingList<SyncPortfolioDisplayInformation> { portfolio };
+            ListChangedEventArgs change = null;
+            list.ListChanged += (sender, e) => change = e;
+
+            portfolio.IsChecked = true;
+
+            Assert.Equal(ListChangedType.ItemChanged, change?.ListChangedType);
+        }
+    }
+}
