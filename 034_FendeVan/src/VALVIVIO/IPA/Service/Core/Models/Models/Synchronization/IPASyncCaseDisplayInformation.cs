@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace VALVIVIO.IPA.Service.Core.Models.Models.Synchronization
 {
-    public class IPASyncCaseDisplayInformation
+    public class IPASyncCaseDisplayInformation : INotifyPropertyChanged
     {
         #region Fields
         private bool _isChecked;
