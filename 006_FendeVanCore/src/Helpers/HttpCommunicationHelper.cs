@@ -142,7 +142,7 @@ namespace FendeVan.Core.Helpers
         /// Binds only FendeVan's own types, strings and System value types, and arrays or generic
         /// collections of these; any other type named in a response is refused.
         /// </summary>
-        private sealed class FendeVanTypesBinder : DefaultSerializationBinder
+        internal sealed class FendeVanTypesBinder : DefaultSerializationBinder
         {
             public override Type BindToType(string assemblyName, string typeName)
             {
@@ -152,7 +152,7 @@ namespace FendeVan.Core.Helpers
                 return type;
             }
 
-            private static bool IsAllowed(Type type)
+            internal static bool IsAllowed(Type type)
             {
                 if (type.IsArray)
                     return IsAllowed(type.GetElementType());

@@ -1,9 +1,9 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
+using FendeVan.Core.Helpers;
 using FendeVan.Core.Models;
 
 namespace FendeVan.Core.Engines.Illustration.Responses.Tools
@@ -38,30 +38,18 @@ namespace FendeVan.Core.Engines.Illustration.Responses.Tools
         }
 
         /// <summary>
-        /// Binds only FendeVan's own types, strings, System value types, the Type of each stored
-        /// value, and arrays or generic collections of these; any other type named in the bytes is
-        /// refused.
+        /// Binds only the types HttpCommunicationHelper's binder allows (FendeVan's own types,
+        /// strings, System value types, and arrays or generic collections of these) and the Type of
+        /// each stored value; any other type named in the bytes is refused.
         /// </summary>
         private sealed class CalcResponseTypesBinder : SerializationBinder
         {
             public override Type BindToType(string assemblyName, string typeName)
             {
                 var type = Type.GetType($"{typeName}, {assemblyName}", true);
-                if (!IsAllowed(type))
+                if (type.FullName != "System.UnitySerializationHolder" && !HttpCommunicationHelper.FendeVanTypesBinder.IsAllowed(type))
                     throw new SerializationException($"Type {typeName} is not allowed in a stored response.");
                 return type;
-            }
-
-            private static bool IsAllowed(Type type)
-            {
-                if (type.IsArray)
-                    return IsAllowed(type.GetElementType());
-                var allowed = type.Assembly.GetName().Name.StartsWith("FendeVan", StringComparison.Ordinal)
-                    || type == typeof(string)
-                    || (type.IsValueType && type.Namespace == "System")
-                    || (type.IsGenericType && type.Namespace == "System.Collections.Generic")
-                    || type.FullName == "System.UnitySerializationHolder";
-                return allowed && type.GetGenericArguments().All(IsAllowed);
             }
         }
     }
