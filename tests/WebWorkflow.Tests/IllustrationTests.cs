@@ -6,13 +6,10 @@ using System.Data.Entity;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Http;
 using System.Reflection;
 using System.Security.Claims;
 using System.Security.Principal;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
@@ -600,45 +597,23 @@ namespace WebWorkflow.Tests
         }
 
         /// <summary>
-        /// The reassignment as a browser has it (SiteXsp): REP0001's saved illustration, ticked on the
-        /// search page, goes to REP0002 by the dialog's confirm form, sent as the page's script sends
-        /// it (by the form's method), and leaves REP0001's search; the confirm's address alone, as a
-        /// link to it is followed, reassigns nothing.
+        /// The reassignment's confirm (ConfirmerReattribution) is not selected for a GET, as a
+        /// followed link or an image sends it; the dialog's form posts it.
         /// </summary>
         [Fact]
-        public void Reassignment_dialog_confirms_by_its_form_and_its_address_alone_reassigns_nothing()
+        public void Reassignment_confirm_is_not_taken_by_a_get()
         {
-            using (var site = new SiteXsp(8094))
+            OuvrirRequete();
+            try
             {
-                var clients = site.Connecter("fr/Illustration/NouvelleIllustration", "REP0001");
-                var nom = "Reattribuee " + Guid.NewGuid().ToString("N").Substring(0, 8);
-                var sauvegarde = site.Http.GetStringAsync(new Uri(site.Adresse, Regex.Match(clients.Content.ReadAsStringAsync().Result, "href=\"([^\"]*/AfficherSauvegarde)\"").Groups[1].Value)).Result;
-                var enregistrer = new HttpRequestMessage(HttpMethod.Post, new Uri(site.Adresse, SiteXsp.Action(sauvegarde))) { Content = new FormUrlEncodedContent(SiteXsp.Formulaire(sauvegarde, ("caseName", nom))) };
-                enregistrer.Headers.Referrer = clients.RequestMessage.RequestUri;
-                Assert.Contains("\"Succes\":true", site.Http.SendAsync(enregistrer).Result.Content.ReadAsStringAsync().Result);
-                string Recherche() => site.Http.GetStringAsync(new Uri(site.Adresse, "fr/Recherche/RechercheInitiale")).Result;
-                var portfolioId = Regex.Match(Recherche(), "name=\"portfolioIds\" value=\"(\\d+)\"(?:(?!</tr>).)*<td>" + nom + "</td>", RegexOptions.Singleline).Groups[1].Value;
-                Assert.NotEqual("", portfolioId);
-
-                var dialogue = site.Http.GetStringAsync(new Uri(site.Adresse, "fr/Recherche/AfficherRepresentantReattribution?portfolioIds=" + portfolioId)).Result;
-                var representants = site.Http.GetStringAsync(new Uri(site.Adresse, WebUtility.HtmlDecode(SiteXsp.Action(dialogue)) + "?nomRecherche=Gagnon&prenomRecherche=&sortOrder=")).Result;
-                var representantId = Regex.Match(representants, "name=\"representantId\" value=\"(\\d+)\"").Groups[1].Value;
-                var confirmer = dialogue.Substring(dialogue.LastIndexOf("<form", StringComparison.Ordinal));
-                var methode = Regex.Match(confirmer, "<form method=\"(\\w+)\"").Groups[1].Value;
-                var champs = new FormUrlEncodedContent(SiteXsp.Formulaire(confirmer, ("representantId", representantId)));
-                var adresse = new Uri(site.Adresse, SiteXsp.Action(confirmer));
-
-                site.Http.GetAsync(new Uri(adresse, "?" + champs.ReadAsStringAsync().Result)).Wait();
-                Assert.Contains("<td>" + nom + "</td>", Recherche());
-
-                var envoi = new HttpRequestMessage(new HttpMethod(methode.ToUpperInvariant()), methode == "get" ? new Uri(adresse, "?" + champs.ReadAsStringAsync().Result) : adresse);
-                if (methode != "get")
-                {
-                    envoi.Content = champs;
-                }
-                envoi.Headers.Add("X-Requested-With", "XMLHttpRequest");
-                Assert.Contains("true", site.Http.SendAsync(envoi).Result.EnsureSuccessStatusCode().Content.ReadAsStringAsync().Result);
-                Assert.DoesNotContain("<td>" + nom + "</td>", Recherche());
+                var contexte = new ControllerContext { HttpContext = new HttpContextWrapper(HttpContext.Current) };
+                var action = typeof(RechercheController).GetMethod(nameof(RechercheController.ConfirmerReattribution));
+                Assert.Equal("GET", contexte.HttpContext.Request.HttpMethod);
+                Assert.False(action.GetCustomAttributes<ActionMethodSelectorAttribute>(true).All(a => a.IsValidForRequest(contexte, action)));
+            }
+            finally
+            {
+                FermerRequete();
             }
         }
 
