@@ -41,11 +41,12 @@ namespace FendeVan.Core.Workflows.CaseTemplates.Queries
         {
             var response=new TemplateQueryResponse();
             var dbContext = _dbContextFactory.Get(SchemaName.FendeVan);
-            // Templates are matched on PolicyId against the requested PortfolioId, and the first
-            // match wins if several share it.
+            // Templates are matched on the PolicyId of a policy of the requested portfolio, and the
+            // first match wins if several share it.
+            var policyIds = dbContext.Policies.Where(c => c.PortfolioId == query.PortfolioId).Select(c => c.PolicyId);
             var entity = await dbContext.Templates
                 .Include(p => p.TemplateContents)
-                .FirstOrDefaultAsync(p => p.PolicyId == query.PortfolioId);
+                .FirstOrDefaultAsync(p => policyIds.Contains(p.PolicyId));
             // The contents are included above so these reads need no extra round trip.
             response.TemplateLongDescription = entity.TemplateContents.FirstOrDefault().LongDescription;
             response.TemplateShortDescription = entity.TemplateContents.FirstOrDefault().ShortDescription;

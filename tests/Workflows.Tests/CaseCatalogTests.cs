@@ -1,0 +1,100 @@
+using System;
+using System.Data.Entity;
+using System.Linq;
+using System.Data.Entity.Infrastructure;
+using System.Data.Entity.Migrations;
+using System.Threading.Tasks;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Workflows.CaseTemplates.Queries;
+using FendeVan.Core.Infrastructure.Ninject.Modules;
+using FendeVan.Shared.Infrastructure.Ninject;
+using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
+using Ninject;
+using Ninject.Extensions.Conventions.BindingGenerators;
+using Xunit;
+
+namespace Workflows.Tests
+{
+    /// <summary>
+    /// Handlers that read a case from the database, on a catalog of the SQL Server stand-in that
+    /// the Common and IPA migrations make once a run.
+    /// </summary>
+    public class CaseCatalogTests
+    {
+        private const string ConnectionString = "Data Source=127.0.0.1,14330;Initial Catalog=FendeVanWorkflowsTests;User ID=sa;Password=sa";
+
+        private static readonly Lazy<bool> Made = new Lazy<bool>(() =>
+        {
+            // The saves stamp their dates through the kernel's date helper, as a host binds it.
+            var kernel = new StandardKernel();
+            kernel.Bind<IBindingGenerator>().To<SharedBindingGenerator>().Named("SharedBindingGenerator");
+            kernel.Load(typeof(AttributeBindingModule).Assembly);
+            FendeVanStaticKernel.Kernel = kernel;
+            Database.Delete(ConnectionString);
+            // The Common migrations, then the IPA ones that complete its tables (the agents' code).
+            foreach (var configuration in new DbMigrationsConfiguration[] { new FendeVan.Core.Migrations.Common.Configuration(), new FendeVan.Clients.Quanedor.Web.Migrations.IPAFendeVanDbContext.Configuration() })
+            {
+                configuration.TargetDatabase = new DbConnectionInfo(ConnectionString, "System.Data.SqlClient");
+                new DbMigrator(configuration).Update();
+            }
+            return true;
+        });
+
+        private class Factory : IFendeVanDbContextFactory
+        {
+            public IFendeVanDbContext Context;
+            public T Get<T>() => (T)Context;
+            public object Get(Type type) => Context;
+            public IFendeVanDbContext Get(SchemaName schema = SchemaName.Common) => Context;
+        }
+
+        /// <summary>
+        /// A new case of an agent, with two policies (so the second one's id is not the case's).
+        /// </summary>
+        private static Portfolio NewCase(FendeVanDbContext context)
+        {
+            _ = Made.Value;
+            var agent = new Agent { Code = Guid.NewGuid().ToString(), FirstName = "Anne", LastName = "Roy" };
+            var portfolio = new Portfolio { Agent = agent, Name = "Case" };
+            portfolio.Policies.Add(new Policy { PolicyProductCode = "1037400001" });
+            portfolio.Policies.Add(new Policy { PolicyProductCode = "1037400001" });
+            context.Portfolios.Add(portfolio);
+            context.SaveChanges();
+            return portfolio;
+        }
+
+        private static FendeVanDbContext NewContext()
+        {
+            var context = new FendeVanDbContext();
+            context.Database.Connection.ConnectionString = ConnectionString;
+            return context;
+        }
+
+        /// <summary>
+        /// A case's template is the one saved on a policy of the case.
+        /// </summary>
+        [Fact]
+        public async Task Template_query_finds_the_template_saved_on_a_policy_of_the_case()
+        {
+            int portfolioId;
+            using (var context = NewContext())
+            {
+                var portfolio = NewCase(context);
+                var template = new Template { PolicyId = portfolio.Policies.Last().PolicyId, AgentId = portfolio.AgentId };
+                template.TemplateContents.Add(new TemplateContent { TemplateName = "Family", ShortDescription = "Family", Language = "fr" });
+                context.Templates.Add(template);
+                context.SaveChanges();
+                portfolioId = portfolio.PortfolioId;
+            }
+
+            using (var context = NewContext())
+            {
+                var response = await new TemplateQueryHandler(new Factory { Context = context }).HandleAsync(new TemplateQuery { PortfolioId = portfolioId });
+
+                Assert.Equal("Family", response.TemplateName);
+            }
+        }
+    }
+}
