@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Workflows.CaseAuthority.Commands;
 using FendeVan.Core.Workflows.CaseTemplates.Queries;
 using FendeVan.Core.Infrastructure.Ninject.Modules;
 using FendeVan.Shared.Infrastructure.Ninject;
@@ -94,6 +95,30 @@ namespace Workflows.Tests
                 var response = await new TemplateQueryHandler(new Factory { Context = context }).HandleAsync(new TemplateQuery { PortfolioId = portfolioId });
 
                 Assert.Equal("Family", response.TemplateName);
+            }
+        }
+
+        /// <summary>
+        /// The first claim of a case (no claim saved yet) is saved and answered with its agent.
+        /// </summary>
+        [Fact]
+        public async Task Refresh_case_authority_answers_the_first_claim_of_a_case()
+        {
+            Portfolio portfolio;
+            using (var context = NewContext())
+            {
+                portfolio = NewCase(context);
+            }
+
+            using (var context = NewContext())
+            {
+                var response = await new RefreshCaseAuthorityCommandHandler(new Factory { Context = context }, null).HandleAsync(
+                    new RefreshCaseAuthorityCommand { PortfolioId = portfolio.PortfolioId, AgentId = portfolio.AgentId, AgentName = portfolio.Agent.Code, HostAddress = "host", ClientAddress = "10.0.0.1" });
+
+                Assert.Empty(response.Messages);
+                Assert.Equal(portfolio.Agent.Code, response.CaseAuthorityInformation.AgentUserName);
+                Assert.Equal("host", response.CaseAuthorityInformation.HostAddress);
+                Assert.True(await context.CaseAuthorities.AnyAsync(c => c.PortfolioId == portfolio.PortfolioId && c.AgentId == portfolio.AgentId));
             }
         }
     }

@@ -119,16 +119,19 @@ namespace FendeVan.Core.Workflows.CaseAuthority.Commands
             response.ClaimedByAnotherUser = claimedByAnotherUser;
 
             // Built from the navigation loaded with the portfolio, not from caseAuthorityEntity,
-            // so it reflects the state read before the write in this context.
+            // so it reflects the state read before the write in this context; a first claim (no
+            // row read) reports the new claim and its agent.
+            var caseAuthority = caseEntity.CaseAuthority ?? caseAuthorityEntity;
+            var caseAuthorityAgent = caseAuthority.Agent ?? agentEntity;
             response.CaseAuthorityInformation = new CaseAuthorityInformation()
             {
-                AgentFirstName = caseEntity.CaseAuthority.Agent.FirstName,
-                AgentLastName = caseEntity.CaseAuthority.Agent.LastName,
-                AgentUserName = caseEntity.CaseAuthority.Agent.Code,
-                ClientAddress = caseEntity.CaseAuthority.ClientAddress,
-                HostAddress = caseEntity.CaseAuthority.HostName,
-                AgentId = caseEntity.CaseAuthority.AgentId,
-                PortfolioId = caseEntity.CaseAuthority.PortfolioId,
+                AgentFirstName = caseAuthorityAgent.FirstName,
+                AgentLastName = caseAuthorityAgent.LastName,
+                AgentUserName = caseAuthorityAgent.Code,
+                ClientAddress = caseAuthority.ClientAddress,
+                HostAddress = caseAuthority.HostName,
+                AgentId = caseAuthority.AgentId,
+                PortfolioId = caseAuthority.PortfolioId,
             };
             
             return response;
