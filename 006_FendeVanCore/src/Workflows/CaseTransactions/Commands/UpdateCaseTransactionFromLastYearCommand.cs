@@ -1,3 +1,4 @@
+using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Workflows.Common.Responses;
 using ShortBus;
 
@@ -11,5 +12,9 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Commands
     {
         public int CaseTransactionId { get; set; }
         public int? PolicyId { get; set; }
+        /// <summary>
+        /// Db schema where the transaction is read and updated
+        /// </summary>
+        public SchemaName SourceSchema { get; set; }
     }
 }

@@ -35,7 +35,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Commands
 
         public async Task<CommandResponse> HandleAsync(UpdateCaseTransactionFromLastYearCommand command)
         {
-            var dbContext = _dbContextFactory.Get(SchemaName.Common);
+            var dbContext = _dbContextFactory.Get(command.SourceSchema);
 
             // A missing id gives null here, and the next line then throws.
             var caseTransaction = await dbContext.CaseTransactions.FirstOrDefaultAsync(c => c.CaseTransactionId == command.CaseTransactionId);

@@ -31,7 +31,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Commands
 
     public async Task<UpdateCaseTransactionsFromLastYearCommandResponse> HandleAsync(UpdateCaseTransactionsFromLastYearCommand command)
     {
-      var dbContext = _dbContextFactory.Get(SchemaName.Common);
+      var dbContext = _dbContextFactory.Get(command.SourceSchema);
       var commandResponse = new UpdateCaseTransactionsFromLastYearCommandResponse();
 
       // Only transactions reached through an annuity of the policy are included.
@@ -49,7 +49,7 @@ namespace FendeVan.Core.Workflows.CaseTransactions.Commands
       // context together.
       foreach (var caseTransaction in caseTransactions)
       {
-        await _mediator.RequestAsync(new UpdateCaseTransactionFromLastYearCommand{CaseTransactionId = caseTransaction.CaseTransactionId, PolicyId = command.PolicyId});
+        await _mediator.RequestAsync(new UpdateCaseTransactionFromLastYearCommand{CaseTransactionId = caseTransaction.CaseTransactionId, PolicyId = command.PolicyId, SourceSchema = command.SourceSchema});
       }
 
       // Saves anything still pending on this context after the per-transaction commands.
