@@ -10,6 +10,7 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.CovOptions.Common;
 using FendeVan.Core.Workflows.CovOptions.Helpers;
+using FendeVan.Core.Workflows.CovOptions.Helpers.Information;
 using FendeVan.Core.Workflows.Insureds.Common;
 using FendeVan.Core.Workflows.Insureds.Extensions;
 using FendeVan.Core.Workflows.PolicyProducts.Common;
@@ -75,10 +76,18 @@ namespace FendeVan.Core.Workflows.CovOptions.Queries
                                                                        .IncludeOnlyByProductCode(query.IncludedAvailableProductCodes);
 
                 var covOptionCoverages = policyEntity.Coverages.Where(c => c.CoverageType == CoverageType.CovOption).ToList();
-                var applicableCovOptions = new List<CovOptionProduct>();
-                // Nothing fills this dictionary here, so the loop below runs zero times and
-                // availableCovOptionProducts stays empty unless this changes.
-                var tempAvailableCovOptionProducts = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<CovOptionProduct>>();
+                // The base coverage's options that apply to the policy, and to each insured (keyed
+                // by insured id; insureds to whom none applies are left out).
+                var getApplicableOptionalBenefitsHelper = _fendeVanKernel.Get<IGetApplicableOptionalBenefitsHelper>();
+                var getApplicableOptionalBenefitsInformation = new GetApplicableOptionalBenefitsInformation
+                {
+                    PolicyId = query.PolicyId,
+                    CoverageProductCode = CoverageProductCode.Base,
+                    OptionalBenefitUniqueIdentifier = query.OptionalBenefitUniqueIdentifier
+                };
+                var applicableCovOptions = await getApplicableOptionalBenefitsHelper.GetAsync(getApplicableOptionalBenefitsInformation);
+                var tempAvailableCovOptionProducts = (await getApplicableOptionalBenefitsHelper.GetGroupedByInsuredAsync(getApplicableOptionalBenefitsInformation))
+                    .ToDictionary(x => x.Key.InsuredId, x => x.Value);
                 var availableCovOptionProducts = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<CovOptionProduct>>();
 
                 // Filter the available cov options after adding insured to each of them
