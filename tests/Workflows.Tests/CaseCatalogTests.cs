@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Workflows.CaseAuthority.Commands;
 using FendeVan.Core.Workflows.CaseTemplates.Queries;
 using FendeVan.Core.Infrastructure.Ninject.Modules;
@@ -49,6 +50,11 @@ namespace Workflows.Tests
             public T Get<T>() => (T)Context;
             public object Get(Type type) => Context;
             public IFendeVanDbContext Get(SchemaName schema = SchemaName.Common) => Context;
+        }
+
+        private class NoSetting : IConfigurationTool
+        {
+            public object GetConfigurationValue(string key) => null;
         }
 
         /// <summary>
@@ -99,10 +105,11 @@ namespace Workflows.Tests
         }
 
         /// <summary>
-        /// The first claim of a case (no claim saved yet) is saved and answered with its agent.
+        /// The first claim of a case (no claim saved yet) is saved and answered with its agent; once
+        /// it has expired, another agent's claim replaces it.
         /// </summary>
         [Fact]
-        public async Task Refresh_case_authority_answers_the_first_claim_of_a_case()
+        public async Task Refresh_case_authority_answers_a_first_claim_and_saves_a_takeover()
         {
             Portfolio portfolio;
             using (var context = NewContext())
@@ -119,6 +126,23 @@ namespace Workflows.Tests
                 Assert.Equal(portfolio.Agent.Code, response.CaseAuthorityInformation.AgentUserName);
                 Assert.Equal("host", response.CaseAuthorityInformation.HostAddress);
                 Assert.True(await context.CaseAuthorities.AnyAsync(c => c.PortfolioId == portfolio.PortfolioId && c.AgentId == portfolio.AgentId));
+            }
+
+            // No timeout is set, so the claim has expired: another agent takes the case over.
+            var other = new Agent { Code = Guid.NewGuid().ToString(), FirstName = "Marc", LastName = "Roy" };
+            using (var context = NewContext())
+            {
+                context.Agents.Add(other);
+                context.SaveChanges();
+            }
+
+            using (var context = NewContext())
+            {
+                var response = await new RefreshCaseAuthorityCommandHandler(new Factory { Context = context }, new NoSetting()).HandleAsync(
+                    new RefreshCaseAuthorityCommand { PortfolioId = portfolio.PortfolioId, AgentId = other.AgentId, AgentName = other.Code });
+
+                Assert.False(response.ClaimedByAnotherUser);
+                Assert.Equal(other.AgentId, (await context.CaseAuthorities.SingleAsync(c => c.PortfolioId == portfolio.PortfolioId)).AgentId);
             }
         }
     }

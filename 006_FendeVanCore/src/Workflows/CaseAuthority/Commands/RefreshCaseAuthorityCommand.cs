@@ -274,8 +274,8 @@ namespace FendeVan.Core.Workflows.CaseAuthority.Commands
         }
 
         /// <summary>
-        /// Builds a MERGE keyed on portfolio and agent, updating the row for that pair or inserting
-        /// a new one.
+        /// Builds a MERGE keyed on the portfolio (one row per portfolio, the table's key), updating
+        /// its row, agent included, or inserting a new one.
         /// </summary>
         private string GetRequestSql(int portfolioId, int agentId, DateTime claimDate, DateTime lastActionDate,string clientAddress ,string hostName)
         {
@@ -294,9 +294,9 @@ namespace FendeVan.Core.Workflows.CaseAuthority.Commands
             // receives '' rather than NULL.
             sql.AppendFormat("({0}, {1}, convert(datetime,'{2}'), convert(datetime,'{3}'), '{4}', '{5}')) ", portfolioId, agentId, claimDate.ToString(dateFormat, System.Globalization.CultureInfo.InvariantCulture), lastActionDate.ToString(dateFormat, System.Globalization.CultureInfo.InvariantCulture), string.IsNullOrEmpty(hostName) ? null : hostName, string.IsNullOrEmpty(clientAddress) ? null : clientAddress);
             sql.Append("AS S (PortfolioId, AgentId, ClaimDate, LastActionDate, HostName, ClientAddress)  ");
-            sql.AppendFormat("ON (T.PortfolioId = {0} AND T.AgentId = {1})  ", portfolioId, agentId);
+            sql.AppendFormat("ON (T.PortfolioId = {0})  ", portfolioId);
             sql.Append("WHEN MATCHED  ");                                                               
-            sql.AppendFormat("THEN UPDATE SET T.ClaimDate = convert(datetime,'{0}'), ", claimDate.ToString(dateFormat, System.Globalization.CultureInfo.InvariantCulture));
+            sql.AppendFormat("THEN UPDATE SET T.AgentId = {1}, T.ClaimDate = convert(datetime,'{0}'), ", claimDate.ToString(dateFormat, System.Globalization.CultureInfo.InvariantCulture), agentId);
             sql.AppendFormat("T.LastActionDate = convert(datetime,'{0}'), ", lastActionDate.ToString(dateFormat, System.Globalization.CultureInfo.InvariantCulture));
             sql.AppendFormat("T.HostName = '{0}', ", hostName);                                                                       
             sql.AppendFormat("T.ClientAddress = '{0}' ", clientAddress);
