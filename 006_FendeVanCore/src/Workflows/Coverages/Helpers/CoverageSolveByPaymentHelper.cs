@@ -136,8 +136,8 @@ namespace FendeVan.Core.Workflows.Coverages.Helpers
 
             var createTransactionCommandResponse = _createTransactionCommandHelper.CreateTransaction(createTransactionInformation, output);
 
-            // Returns the result of the Error-severity check on the response messages.
-            return createTransactionCommandResponse.Messages.Exists(message => message.MessageSeverity == Core.Models.Messages.MessageSeverity.Error);
+            // Succeeds when the response holds no message of Error severity, as in ToggleAsync.
+            return createTransactionCommandResponse.Messages.Exists(message => message.MessageSeverity == Core.Models.Messages.MessageSeverity.Error) == false;
         }
 
         // fields

@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using FendeVan.Core.Models;
+using FendeVan.Core.Models.ACORD2;
+using FendeVan.Core.Models.ACORD2.Extensions;
+using FendeVan.Core.Models.Constants;
+using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Repositories.Services;
+using FendeVan.Core.Workflows.Coverages.Commands;
+using FendeVan.Core.Workflows.Coverages.Commands.Updaters;
+using FendeVan.Core.Workflows.Coverages.Helpers;
+using FendeVan.Core.Workflows.PolicyProducts.Helpers.CovOptionProducts;
+using FendeVan.Core.Workflows.Transactions.Commands.Helpers;
+using FendeVan.Core.Workflows.Transactions.Commands.Information;
+using FendeVan.Shared.Infrastructure.Ninject;
+using FendeVan.Shared.Workflows.Common.Commands.Updaters.Helpers;
+using Moq;
+using Xunit;
+
+namespace Workflows.Tests
+{
+    public class CoverageUpdaterTests
+    {
+        /// <summary>
+        /// The synchronous toggle reports success, as the async one does, when the new transaction
+        /// is created without an error.
+        /// </summary>
+        [Fact]
+        public void Solve_by_payment_toggle_reports_a_transaction_created_without_error_as_success()
+        {
+            var kernel = new Mock<IFendeVanKernel> { DefaultValue = DefaultValue.Mock };
+            var create = new Mock<ICreateTransactionCommandHelper>();
+            create.Setup(c => c.CreateTransaction(It.IsAny<CreateTransactionInformation>(), It.IsAny<IFendeVanDbContext>()))
+                .Returns(new CreateTransactionResponse());
+            var helper = new CoverageSolveByPaymentHelper(null, kernel.Object, new Mock<ICoverageTransactionHelper>().Object, null, create.Object);
+
+            Assert.True(helper.Toggle(1, new Mock<IFendeVanDbContext>().Object));
+        }
+    }
+}
