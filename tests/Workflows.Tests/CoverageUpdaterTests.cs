@@ -36,5 +36,17 @@ namespace Workflows.Tests
 
             Assert.True(helper.Toggle(1, new Mock<IFendeVanDbContext>().Object));
         }
+
+        /// <summary>
+        /// Merged options never added for a group of coverages come back null, as the interface
+        /// says, not as a cached empty list.
+        /// </summary>
+        [Fact]
+        public void Merged_cov_options_of_a_group_never_added_are_null()
+        {
+            var cache = new MergedCovOptionProductsCacheHelper(null);
+
+            Assert.Null(cache.GetMergedCovOptionProducts(new List<CoverageProduct>(), new PolicyProduct()));
+        }
     }
 }

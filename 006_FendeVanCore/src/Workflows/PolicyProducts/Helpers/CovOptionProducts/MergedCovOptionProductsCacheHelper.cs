@@ -63,9 +63,8 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Helpers.CovOptionProducts
 				// Returns the cached list itself, so callers that change it change the cache.
 				return _cache[PolicyProductUniqueIdentifier(currentPolicyProduct)][CoverageProductsUniqueIdentifier(coverageProducts)];
 			}
-			// A miss returns a fresh empty list, which callers cannot tell apart from a cached
-			// empty result; use ContainsMergedCovOptionProducts to distinguish them.
-			return new List<CovOptionProduct>();
+			// A miss returns null, so callers can tell it apart from a cached empty result.
+			return null;
 		}
 
 		public virtual bool ContainsMergedCovOptionProducts(List<CoverageProduct> coverageProducts, PolicyProduct innerPolicyProduct = null)
