@@ -22,6 +22,30 @@ namespace Workflows.Tests
     public class CoverageUpdaterTests
     {
         /// <summary>
+        /// Setting change to cash takes the cash option configured for the coverage's dividend type
+        /// (here Specified), not the product-level one (Earliest).
+        /// </summary>
+        [Fact]
+        public async Task ChangeToCash_updater_takes_the_cash_option_of_the_coverage_dividend_type()
+        {
+            var configuration = new PolicyProductConfiguration();
+            configuration.DefaultValuesConfiguration.DividendOptionConfiguration.DividendChangeToCash = ChangeCashOption.Earliest;
+            var ofType = new DividendOptionConfiguration { DividendChangeToCash = ChangeCashOption.Specified };
+            ofType.DividendType.Attributes.tc = "3";
+            configuration.DefaultValuesConfiguration.DividendOptionConfigurationList.Add(ofType);
+            var information = new Mock<ICurrentInformationService>();
+            information.Setup(i => i.GetPolicyProductConfiguration()).Returns(configuration);
+            var kernel = new Mock<IFendeVanKernel> { DefaultValue = DefaultValue.Mock };
+            var coverage = new Coverage();
+            coverage.DividendOptions.Add(new DividendOption { DividendOptionType = DividendOptionType.PaidUpAdditionalInsurance });
+
+            await new ChangeToCashUpdater(kernel.Object, new UpdaterValueHelper(), information.Object)
+                .Update(new UpdateCoverageCommand { FieldName = "ChangeToCash", FieldValue = "true" }, coverage, null);
+
+            Assert.Equal(ChangeCashOption.Specified, Assert.Single(coverage.DividendOptions).ChangeToCashOption);
+        }
+
+        /// <summary>
         /// The synchronous toggle reports success, as the async one does, when the new transaction
         /// is created without an error.
         /// </summary>

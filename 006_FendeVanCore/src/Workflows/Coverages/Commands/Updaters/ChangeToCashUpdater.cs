@@ -44,10 +44,12 @@ namespace FendeVan.Core.Workflows.Coverages.Commands.Updaters
                 return updaterInformation;
             }
             dividendOption.ChangeToCash = _updaterValueHelper.GetBool(command.FieldValue);
-            var config = _currentInformationService.GetPolicyProductConfiguration().DefaultValuesConfiguration.DividendOptionConfiguration;
-            // The cash option always comes from the single product-level configuration entry, not
-            // from the per-type list, and it overwrites any earlier choice whenever the flag is
-            // set, true or false.
+            var defaultValuesConfiguration = _currentInformationService.GetPolicyProductConfiguration().DefaultValuesConfiguration;
+            // The cash option comes from the per-type entry of the coverage's dividend type, else
+            // from the single product-level entry, and it overwrites any earlier choice whenever
+            // the flag is set, true or false.
+            var config = defaultValuesConfiguration.DividendOptionConfigurationList
+                .FirstOrDefault(doc => doc.DividendType.Attributes.tc == dividendOption.DividendOptionType.ToString("d")) ?? defaultValuesConfiguration.DividendOptionConfiguration;
             dividendOption.ChangeToCashOption = config.DividendChangeToCash;
             // The beginning year is recomputed on every change, so a year entered by hand is lost.
             var defaultBeginningOfYearHelper = _fendeVanKernel.Get<IDefaultBeginningOfYearHelper>();
