@@ -68,7 +68,7 @@ namespace FendeVan.Core.Workflows.Validation.Commands.TalbeRio
                 //Foreach calcflag.Values, remove already added validation messages
                 foreach (var validationMessageId in calcFlag.Value.Where(validationMessageId => !validationMessageIdAdded.Contains(validationMessageId)))
                 {
-                    commandResponse.ValidationMessages.Add(GetValidationMessagesFromValidationMessageId(validationMessageId, calcFlag.Key));
+                    commandResponse.ValidationMessages.Add(GetValidationMessagesFromValidationMessageId(validationMessageId, calcFlag.Key, policyEntity.PolicyId));
                     validationMessageIdAdded.Add(validationMessageId);
                 }                
             }
@@ -91,7 +91,7 @@ namespace FendeVan.Core.Workflows.Validation.Commands.TalbeRio
         /// Maps a calc message id to a transaction message key and finds the transaction it refers
         /// to. Unlisted ids keep an empty key.
         /// </summary>
-        internal ValidationMessage GetValidationMessagesFromValidationMessageId(string validationMessageId, string validationTransactionGuid)
+        internal ValidationMessage GetValidationMessagesFromValidationMessageId(string validationMessageId, string validationTransactionGuid, int policyId)
         {
             var transactionKey = string.Empty;
             switch (validationMessageId)
@@ -132,10 +132,9 @@ namespace FendeVan.Core.Workflows.Validation.Commands.TalbeRio
             }
 
             var dbContext = dbContextFactory.Get(SchemaName.Common);
-            // A blank identifier falls back to the first ElectIncome transaction; otherwise the
-            // transaction whose CalcUniqueIdentifier text matches. Neither lookup is limited to
-            // this policy.
-            var transaction = string.IsNullOrWhiteSpace(validationTransactionGuid) ? dbContext.CaseTransactions.FirstOrDefault(ct => ct.TransactionType == CaseTransactionType.ElectIncome) : dbContext.CaseTransactions.FirstOrDefault(ct => ct.CalcUniqueIdentifier.ToString() == validationTransactionGuid);
+            // A blank identifier falls back to the first ElectIncome transaction of this policy's
+            // annuities; otherwise the transaction whose CalcUniqueIdentifier text matches.
+            var transaction = string.IsNullOrWhiteSpace(validationTransactionGuid) ? dbContext.CaseTransactions.FirstOrDefault(ct => ct.TransactionType == CaseTransactionType.ElectIncome && ct.Annuity.PolicyId == policyId) : dbContext.CaseTransactions.FirstOrDefault(ct => ct.CalcUniqueIdentifier.ToString() == validationTransactionGuid);
             // No matching transaction gives EntityId 0 and a null EntityInfo.
             var caseTransactionId = transaction == null ? 0 : transaction.CaseTransactionId; ;
             var type = FendeVan.Core.Infrastructure.Types.Enums.ValidationMessageType.Error;
