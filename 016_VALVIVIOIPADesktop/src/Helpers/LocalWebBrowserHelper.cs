@@ -82,7 +82,11 @@ namespace VALVIVIO.IPA.Desktop.Helpers
                     notificationHelper.SetBusyIndicator(false);
                     return response;
                 }
-            );
+            ).ContinueWith(
+                (failedTask) =>
+                {
+                    notificationHelper.SetBusyIndicator(false);
+                }, TaskContinuationOptions.OnlyOnFaulted);
         }        
     }
 }
