@@ -4,7 +4,9 @@ using System.Web.Mvc;
 using FendeVan.Clients.Quanedor.Core.Types.Enums;
 using FendeVan.Clients.Quanedor.Web.Controllers;
 using FendeVan.Clients.Quanedor.Web.Models;
+using FendeVan.Core.Workflows.Illustration.Commands;
 using Ninject;
+using ShortBus;
 using Xunit;
 
 namespace WebWorkflow.Tests
@@ -52,6 +54,34 @@ namespace WebWorkflow.Tests
                 Assert.Equal(10, resultat.RowCount);
                 Assert.Equal(new object[] { 41m, 42m }, resultat.Colonnes.Single(c => c.Key == "Age").Data.Take(2));
                 Assert.Equal(1627.68m, resultat.Colonnes.Single(c => c.Key == "PrimeAnnuelleVersee").Data[0]);
+            }
+            finally
+            {
+                IllustrationTests.FermerRequete();
+            }
+        }
+
+        /// <summary>
+        /// A calculation's reply saved for an illustration (SaveIllustrationResponseCommand, as the
+        /// site's RunIllustration handler sends it): the save answers its success.
+        /// </summary>
+        [Fact]
+        public async Task Saved_calculation_reply_answers_its_success()
+        {
+            var kernel = IllustrationTests.Kernel();
+            IllustrationTests.OuvrirRequete();
+            try
+            {
+                var police = await IllustrationTests.NouvelleIllustration(kernel, "1037400001", (PolicyProductType)2);
+
+                var reponse = (await kernel.Get<IMediator>().RequestAsync(new SaveIllustrationResponseCommand
+                {
+                    PolicyId = police.PolicyId,
+                    Response = "<Illustration><ValeursGlobales><PrimeAnnuelleTotaleVS>1230.50</PrimeAnnuelleTotaleVS></ValeursGlobales></Illustration>"
+                })).Data;
+
+                Assert.Empty(reponse.Messages);
+                Assert.True(reponse.IsSaveIllustrationSuccessful);
             }
             finally
             {

@@ -49,8 +49,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands
         [Logging]
         public async Task<SaveIllustrationResponseCommandResponse> HandleAsync(SaveIllustrationResponseCommand command)
         {
-            // Starts as failed and is never set to true here, so callers must read the messages
-            // rather than this flag to tell outcomes apart.
+            // Starts as failed and is set to true only once the response is saved.
             var commandResponse = new SaveIllustrationResponseCommandResponse { IsSaveIllustrationSuccessful = false };
 
             // A null resolution skips the save and returns an error message instead of throwing.
@@ -87,6 +86,7 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands
                     // Nothing is persisted until this call; the helper only updates tracked
                     // entities or adds new ones.
                     await dbContext.SaveChangesAsync();
+                    commandResponse.IsSaveIllustrationSuccessful = true;
                 }
                 catch (Exception e)
                 {
