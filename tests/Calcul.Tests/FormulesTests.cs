@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using VALVIVIO.IPA.Service.Calcul.BusinessEntities;
 using VALVIVIO.IPA.Service.Calcul.Infrastructure;
+using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessComponent;
 using VALVIVIO.IPA.Service.Calcul.Interfaces.BusinessEntities;
+using VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessComponent.ElementsVariationParProduit;
 using Assure = VALVIVIO.IPA.Service.Calcul.Traditionnel.BusinessEntities.Assure;
 using ProjectionGlobaleContext = VALVIVIO.IPA.Service.Calcul.VieUniverselle.BusinessEntities.ProjectionGlobaleContext;
 using Xunit;
@@ -73,6 +75,18 @@ namespace Calcul.Tests
 
             // Only the first insured's 1.5 x 100 counts; the second is out of the commission base.
             Assert.Equal(new[] { 150m }, couverture.Elements);
+        }
+
+        [Fact]
+        public void ElementsVariation_AvenantInvalidite_PPMPlusECHMF_CommeSonPendantNonMF()
+        {
+            InjectionDependences.Initialiser();
+
+            // The disability rider's rate keys ("AJU") of the PPMPlus ECH MF variant: indemnity
+            // period and usual-occupation period, as for PPMPlus ECH.
+            var elements = new CalculFactory().Resolve<IElementsVariationParProduit>(null, null, "PPMPlusECHMF", null, "AJU");
+
+            Assert.IsType<ElementsVariation_PI_PPH>(elements);
         }
 
         [Fact]

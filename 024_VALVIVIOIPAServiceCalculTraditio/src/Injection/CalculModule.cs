@@ -399,6 +399,8 @@ namespace VALVIVIO.IPA.Service.Calcul.Traditionnel.Injection
             Bind<Interfaces.BusinessComponent.IElementsVariationParProduit>()
                 .To<ElementsVariation_PI_PPH>().Named(Infrastructure.CalculFactory.NomBindingCodeProduit(Interfaces.Traditionnel.BusinessEntities.Produits.ProduitsDisponible.PPMPlusMF.ToString(), null, "AJU"));
             Bind<Interfaces.BusinessComponent.IElementsVariationParProduit>()
+                .To<ElementsVariation_PI_PPH>().Named(Infrastructure.CalculFactory.NomBindingCodeProduit(Interfaces.Traditionnel.BusinessEntities.Produits.ProduitsDisponible.PPMPlusECHMF.ToString(), null, "AJU"));
+            Bind<Interfaces.BusinessComponent.IElementsVariationParProduit>()
                 .To<ElementsVariation_PI>().Named(Infrastructure.CalculFactory.NomBindingCodeProduit(Interfaces.Traditionnel.BusinessEntities.Produits.ProduitsDisponible.PPM5MF.ToString(), null, "AJU"));
             Bind<Interfaces.BusinessComponent.IElementsVariationParProduit>()
                 .To<ElementsVariation_PIIP>().Named(Infrastructure.CalculFactory.NomBindingCodeProduit(Interfaces.Traditionnel.BusinessEntities.Produits.ProduitsDisponible.PPM5JumelMF.ToString(), null, "AJU"));
