@@ -11,6 +11,7 @@ using FendeVan.Clients.Quanedor.Web.Models;
 using FendeVan.Clients.Quanedor.Core.Workflows.Illustration.Commands;
 using FendeVan.Clients.Quanedor.Core.Workflows.Portfolios.Queries;
 using FendeVan.Core.Infrastructure.Extensions;
+using FendeVan.Core.Workflows.Insureds.Commands;
 using Ninject;
 using ShortBus;
 using Xunit;
@@ -116,6 +117,32 @@ namespace WebWorkflow.Tests
                 var mediator = kernel.Get<IMediator>();
                 Assert.Equal(0, (await mediator.RequestThrowAsync(new IPAActualiserPrimesCommand { PolicyId = police.PolicyId, ConnectionId = "" })).Data.CodeRetour);
                 Assert.Equal(840m, Assert.Single((await mediator.RequestThrowAsync(new CaseSummaryQuery { PolicyId = police.PolicyId })).Data.Coverages).PrimeAnnuelle);
+            }
+            finally
+            {
+                IllustrationTests.FermerRequete();
+            }
+        }
+
+        /// <summary>
+        /// Deleting the client (Clients/SupprimerClient's service) whose coverage is the disability
+        /// illustration's only one leaves no coverage, so the professional information goes too.
+        /// </summary>
+        [Fact]
+        public async Task Deleting_the_client_of_the_only_coverage_removes_the_professional_information()
+        {
+            var kernel = IllustrationTests.Kernel();
+            IllustrationTests.OuvrirRequete();
+            try
+            {
+                var police = await IllustrationTests.NouvelleIllustration(kernel, "1037400004", (PolicyProductType)1037443000);
+                await Sauvegarder(kernel, police.PolicyId, null, null, false);
+                await kernel.Get<IMediator>().RequestThrowAsync(new CreateInsuredCommand { PolicyId = police.PolicyId, ConnectionId = "0" });
+                var assure = IllustrationTests.Commun(kernel).InsuredCoverages.Single(c => c.Coverage.PolicyId == police.PolicyId).InsuredId;
+
+                Assert.True((await kernel.Get<VALVIVIO.IPA.Service.Client.Interface.BusinessWorkflow.IClient>().SupprimerClient(assure, police.PolicyId)).EstSucces);
+
+                Assert.Null(IllustrationTests.Commun(kernel).IPAPolicyEx.Single(p => p.PolicyId == police.PolicyId).IdRenseignementProfessionnel);
             }
             finally
             {

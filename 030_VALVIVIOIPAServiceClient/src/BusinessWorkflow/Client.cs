@@ -162,9 +162,6 @@ namespace VALVIVIO.IPA.Service.Client.BusinessWorkflow
             // professional-data removal all see the same schema.
             using (IIPAFendeVanDbContext contexteBD = (IIPAFendeVanDbContext)_dbContextFactory.Get(SchemaName.IPA))
             {
-                // Read before any deletion runs, so the later emptiness checks use the product
-                // coverages as they stood at the start, not after this insured's removal.
-                var protectionRestantes = await contexteBD.Coverages.Where(x => x.PolicyId == policeId && x.CoverageType == CoverageTypeEnum.Coverage).ToListAsync();
                 // Read without tracking, so changes to this object are never saved; a missing
                 // policy yields null and the next line would throw.
                 var police = await contexteBD.IPAPolicyEx.AsNoTracking().Where(x => x.PolicyId == policeId).FirstOrDefaultAsync();
@@ -184,6 +181,9 @@ namespace VALVIVIO.IPA.Service.Client.BusinessWorkflow
 
                 //Supprime le client dans la base de donnée 
                 await _client.SupprimerClient(idInsured);
+                // Read after the deletion, so the emptiness checks below see only the product
+                // coverages that remain once this insured's have been removed.
+                var protectionRestantes = await contexteBD.Coverages.Where(x => x.PolicyId == policeId && x.CoverageType == CoverageTypeEnum.Coverage).ToListAsync();
 
                 #region Temporaire
                 // Identification produit C
