@@ -1,18 +1,25 @@
 using System;
+using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Data.Entity.Infrastructure;
 using System.Data.Entity.Migrations;
 using System.Threading.Tasks;
+using FendeVan.Core.Engines.Illustration.Responses.DataProviders;
 using FendeVan.Core.Models;
+using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
+using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Workflows.CaseAuthority.Commands;
 using FendeVan.Core.Workflows.CaseTemplates.Queries;
+using FendeVan.Core.Workflows.Validation.Commands;
+using FendeVan.Core.Workflows.Validation.Commands.TalbeRio;
 using FendeVan.Core.Infrastructure.Ninject.Modules;
 using FendeVan.Shared.Infrastructure.Ninject;
 using FendeVan.Shared.Infrastructure.Ninject.BindingDefinitions;
+using Moq;
 using Ninject;
 using Ninject.Extensions.Conventions.BindingGenerators;
 using Xunit;
@@ -143,6 +150,38 @@ namespace Workflows.Tests
 
                 Assert.False(response.ClaimedByAnotherUser);
                 Assert.Equal(other.AgentId, (await context.CaseAuthorities.SingleAsync(c => c.PortfolioId == portfolio.PortfolioId)).AgentId);
+            }
+        }
+
+        /// <summary>
+        /// A calc flag without a transaction identifier refers to the elect-income transaction of
+        /// the policy validated, not to the first one of another policy.
+        /// </summary>
+        [Fact]
+        public async Task Flag_without_a_transaction_refers_to_the_elect_income_of_its_own_policy()
+        {
+            using (var context = NewContext())
+            {
+                var portfolio = NewCase(context);
+                CaseTransaction ElectIncome(Policy policy)
+                {
+                    var electIncome = new CaseTransaction { TransactionType = CaseTransactionType.ElectIncome, CalcUniqueIdentifier = Guid.NewGuid() };
+                    policy.Annuities.Add(new Annuity { CaseTransactions = new List<CaseTransaction> { electIncome } });
+                    return electIncome;
+                }
+                ElectIncome(portfolio.Policies.First());
+                var own = ElectIncome(portfolio.Policies.Last());
+                context.SaveChanges();
+                var policyId = own.Annuity.PolicyId;
+                var dataProvider = new Mock<IDataProvider>();
+                dataProvider.Setup(d => d.GetCalcFlags(policyId)).ReturnsAsync(new Dictionary<string, List<string>> { { "", new List<string> { "W31" } } });
+                var dataProviders = new Mock<IDataProviderFactory>();
+                dataProviders.Setup(d => d.GetDataProvider(It.IsAny<PolicyProduct>())).Returns(dataProvider.Object);
+
+                var response = await new ValidateCaseFromCalcCommandHandler(new Factory { Context = context }, new Mock<ICurrentInformationService>().Object, dataProviders.Object)
+                    .HandleAsync(new ValidatePolicyFromCalcCommand { PolicyId = policyId });
+
+                Assert.Equal(own.CaseTransactionId, Assert.Single(response.ValidationMessages).EntityId);
             }
         }
     }
