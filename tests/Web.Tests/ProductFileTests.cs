@@ -95,6 +95,27 @@ namespace Web.Tests
             Assert.All(regroupements, r => Assert.Equal(1, Assert.Single(r.ListeInfoTypeProtection).NbreMaximumAssur));
         }
         /// <summary>
+        /// 049's removal of a coverage takes every one of its case transactions with it, not only the
+        /// first, so none is left behind without its coverage.
+        /// </summary>
+        [Fact]
+        public void Removed_protection_takes_both_of_its_case_transactions_with_it()
+        {
+            var kernel = NinjectWebCommon.GetKernel();
+            var factory = kernel.Get<IFendeVanDbContextFactory>();
+            NouvellePolice(out _, out var protection);
+            var context = (IIPAFendeVanDbContext)factory.Get(SchemaName.IPA);
+            var coverage = context.Coverages.Include(c => c.CaseTransactions).Include(c => c.InsuredCoverages).Single(c => c.CoverageId == protection.CoverageId);
+            coverage.CaseTransactions.Add(new CaseTransaction { TransactionType = coverage.CaseTransactions.Single().TransactionType, Amount = 50000m });
+            context.SaveChanges();
+            var transactions = coverage.CaseTransactions.Select(t => t.CaseTransactionId).ToList();
+
+            kernel.Get<IProtection>().SupprimerCouverture(new SupprimerCouvertureRequete { Couverture = coverage, ContexteBD = context });
+            context.SaveChanges();
+
+            Assert.False(((IIPAFendeVanDbContext)factory.Get(SchemaName.IPA)).CaseTransactions.Any(t => transactions.Contains(t.CaseTransactionId)));
+        }
+        /// <summary>
         /// A new illustration of the traditional platform: an insured and the protection 049 makes
         /// for him from the product file.
         /// </summary>

@@ -1782,9 +1782,12 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
         {
             if (couverture.CaseTransactions != null && couverture.CaseTransactions.Any())
             {
-                // Only the first case transaction is removed, even when the coverage holds
-                // several.
-                contexteBD.CaseTransactions.Remove(couverture.CaseTransactions.FirstOrDefault());
+                // Every case transaction of the coverage is removed. The loop runs backwards
+                // because Remove on the context can take the transaction out of CaseTransactions.
+                for (int index = couverture.CaseTransactions.Count - 1; index >= 0; index--)
+                {
+                    contexteBD.CaseTransactions.Remove(couverture.CaseTransactions.ElementAt(index));
+                }
             }
         }
 
