@@ -240,9 +240,9 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
         {
             var montantProtectionPrincipale = (int)police.Coverages.First(f => f.CoverageType == CoverageType.Coverage).CaseTransactions.First().Amount;
             // Recomputes through the total path so the current total, base plus supplement, is
-            // kept while the base and supplement are split again at the new rate. Needs
-            // MontantSupplement to be non-null.
-            await CalculerMontantsSupplementAssurance(new CalculerMontantsSupplementAssuranceRequete { Police = police, Valeur = montantProtectionPrincipale + (int)police.IPAParticipation.MontantSupplement.Value, NomChamps = ChampMiseAJourParticipation.MontantTotalAssurance });
+            // kept while the base and supplement are split again at the new rate. A null
+            // MontantSupplement counts as 0.
+            await CalculerMontantsSupplementAssurance(new CalculerMontantsSupplementAssuranceRequete { Police = police, Valeur = montantProtectionPrincipale + (int)(police.IPAParticipation.MontantSupplement ?? 0), NomChamps = ChampMiseAJourParticipation.MontantTotalAssurance });
         }
 
         private async Task MettreAjourCodeDureeSupplement(IPAPolicyEx police, MettreAJourParticipationRequete requete)
@@ -537,10 +537,9 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             // Requires a base-plan coverage with at least one case transaction that has an amount.
             // Otherwise First or Value throws.
             var montantDeBase = (int)requete.Police.Coverages.First(f => f.CoverageType == CoverageType.Coverage).CaseTransactions.First().Amount.Value;
-            // Throws when MontantSupplement is null, so every path that reaches here must have set
-            // a supplement first. The Multiple option sets the configured minimum before calling
-            // this method.
-            var montantSupp = (int) requete.Police.IPAParticipation.MontantSupplement.Value; 
+            // A null MontantSupplement (none set yet since the initialisation, or cleared by an
+            // option other than Multiple) counts as 0, as in CalculerMontantTotal.
+            var montantSupp = (int) (requete.Police.IPAParticipation.MontantSupplement ?? 0); 
 
             CalculerMontants(requete, retour, reponseTauxENH, montantDeBase, montantSupp);
 
