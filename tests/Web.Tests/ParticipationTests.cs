@@ -39,11 +39,13 @@ namespace Web.Tests
 
         /// <summary>
         /// A participation without a supplement amount, as its initialisation leaves it (the
-        /// maximum flag from the configuration): a new total above the base amount is split into
-        /// base and supplement, at a rate of 0 all base.
+        /// maximum flag from the configuration) or as an option other than the supplement leaves
+        /// it (no maximum flag either): a new total above the base amount is split into base and
+        /// supplement, at a rate of 0 all base.
         /// </summary>
         [Theory]
         [InlineData(false)]
+        [InlineData(null)]
         public async Task Total_amount_is_split_on_a_participation_without_a_supplement(bool? estMontantMaxSupplement)
         {
             var transaction = new CaseTransaction { Amount = 100000 };

@@ -440,8 +440,8 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
             }
             else
             {
-                // Any other option clears the supplement fields, so any later amount recalculation
-                // on this policy would fail until Multiple is chosen again.
+                // Any other option clears the supplement fields; a later amount recalculation
+                // takes them as no supplement and no maximum.
                 participation.CodeDureeSupplement = null;
                 participation.MontantSupplement = null;
                 participation.EstMontantMaxSupplement = null;
@@ -573,10 +573,9 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                 nouveauMontant = int.Parse(requete.Valeur.ToString());
             }
 
-            // Throws when EstMontantMaxSupplement is null, so the flag must be set before any
-            // recalculation. The Multiple option and the default creation set it from the
-            // configuration.
-            if (requete.Police.IPAParticipation.EstMontantMaxSupplement.Value)
+            // The Multiple option and the default creation set EstMontantMaxSupplement from the
+            // configuration; a null flag (cleared by any other option) counts as false.
+            if (requete.Police.IPAParticipation.EstMontantMaxSupplement == true)
             {
                 switch (requete.NomChamps)
                 {
