@@ -40,13 +40,14 @@ namespace Web.Tests
         /// <summary>
         /// A participation without a supplement amount, as its initialisation leaves it (the
         /// maximum flag from the configuration) or as an option other than the supplement leaves
-        /// it (no maximum flag either): a new total above the base amount is split into base and
-        /// supplement, at a rate of 0 all base.
+        /// it (no maximum flag either), at a rate of 0: a new total above the base amount is all
+        /// base; under the maximum flag a supplement entry (as a term change sends) keeps the base.
         /// </summary>
         [Theory]
-        [InlineData(false)]
-        [InlineData(null)]
-        public async Task Total_amount_is_split_on_a_participation_without_a_supplement(bool? estMontantMaxSupplement)
+        [InlineData(false, ChampMiseAJourParticipation.MontantTotalAssurance, 120000, 120000)]
+        [InlineData(null, ChampMiseAJourParticipation.MontantTotalAssurance, 120000, 120000)]
+        [InlineData(true, ChampMiseAJourParticipation.MontantAssuranceSupplementaire, 5000, 100000)]
+        public async Task Amounts_are_recalculated_on_a_participation_without_a_supplement(bool? estMontantMaxSupplement, ChampMiseAJourParticipation champ, int valeur, int montantDeBase)
         {
             var transaction = new CaseTransaction { Amount = 100000 };
             var protection = new IPACoverageEx { CoverageType = CoverageType.Coverage, CoverageLivesType = CoverageLivesType.Single };
@@ -56,9 +57,9 @@ namespace Web.Tests
             police.Coverages.Add(protection);
             var participation = new Participation(null, null, null, NinjectWebCommon.GetKernel().Get<IDateTool>(), null, null, null, null, null, null, new SansCodePlan());
 
-            await participation.MettreAJourParticipation(police, new MettreAJourParticipationRequete { Police = police, NomChamps = ChampMiseAJourParticipation.MontantTotalAssurance, Valeur = 120000 }, new List<string>());
+            await participation.MettreAJourParticipation(police, new MettreAJourParticipationRequete { Police = police, NomChamps = champ, Valeur = valeur }, new List<string>());
 
-            Assert.Equal(120000m, transaction.Amount);
+            Assert.Equal(montantDeBase, transaction.Amount);
             Assert.Equal(0m, police.IPAParticipation.MontantSupplement);
         }
     }

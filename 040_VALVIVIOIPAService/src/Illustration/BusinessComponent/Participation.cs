@@ -561,7 +561,6 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
         /// Works out base, supplement and total from the field that changed. Each NomChamps not
         /// handled in the active branch leaves the response at its zero defaults, which
         /// AffecterValeursMontants then writes to the policy, so base and supplement both become 0.
-        /// This happens for a supplement entry while the maximum flag is on.
         /// </summary>
         private static void CalculerMontants(CalculerMontantsSupplementAssuranceRequete requete, CalculerMontantsSupplementAssuranceReponse retour, ReponseService<TauxAmeliorerSupplementAssuranceReponse> reponseTauxENH, int montantDeBase, int montantSupp)
         {
@@ -595,6 +594,9 @@ namespace VALVIVIO.IPA.Service.Illustration.BusinessComponent
                         retour.MontantSupplementAssurance = nouveauMontant - retour.MontantAssuranceProtection;
                         retour.MontantTotalAssurance = nouveauMontant;
                         break;
+                    // A supplement entry (as a term change sends) cannot move the supplement off
+                    // base times rate, so it keeps the current base, as turning the flag on does.
+                    case ChampMiseAJourParticipation.MontantAssuranceSupplementaire:
                     case ChampMiseAJourParticipation.IndicateurMontantAssuranceSupplementaireMax:
                         retour.MontantAssuranceProtection = montantDeBase;
                         retour.MontantSupplementAssurance = (int)Math.Floor(retour.MontantAssuranceProtection * reponseTauxENH.Donnees.Taux);
