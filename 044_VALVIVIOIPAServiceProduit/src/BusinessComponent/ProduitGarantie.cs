@@ -188,11 +188,12 @@ namespace VALVIVIO.IPA.Service.Produit.BusinessComponent
             return resultat;
         }
 
-        public IEnumerable<CovOptionProduct> ObtenirGarantiesOffertesPlusRecentePourFamille(string codePlateforme)
+        public IEnumerable<CovOptionProduct> ObtenirGarantiesOffertesPlusRecentePourFamille(string codePlateforme,
+            PolicyProductType famille)
         {
             var resultat = _policyProductCache
-                .ObtenirPourPlateforme(codePlateforme)
-                .SelectMany(x => x.LifeProduct.CoverageProductList)
+                .ObtenirPourPlateformeEtType(codePlateforme, famille)
+                .LifeProduct.CoverageProductList
                 .SelectMany(x => x.CovOptionProductList)
                 .OfType<CovOptionProduct>()
                 .Where(x => (CoverageType)Int32.Parse(

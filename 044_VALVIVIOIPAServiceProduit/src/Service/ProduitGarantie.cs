@@ -218,10 +218,9 @@ namespace VALVIVIO.IPA.Service.Produit.Service
         /// <returns>Liste des garanties offertes pour une plateforme</returns>
         public ReponseService<IEnumerable<CovOptionProduct>> ObtenirGarantiesOffertesPourFamille(string codePlateforme, PolicyProductType famille, DateTime date, bool estCotationSpeciale)
         {
-            // On the special-quote path only codePlateforme is forwarded, so the famille and date
-            // arguments have no effect on that result.
+            // On the special-quote path the date argument has no effect on the result.
             IEnumerable<CovOptionProduct> cov = estCotationSpeciale
-                ? _bcProduitGarantie.ObtenirGarantiesOffertesPlusRecentePourFamille(codePlateforme)
+                ? _bcProduitGarantie.ObtenirGarantiesOffertesPlusRecentePourFamille(codePlateforme, famille)
                 : _bcProduitGarantie.ObtenirGarantiesOffertesPourDateEtFamille(codePlateforme, famille, date);
             // A null list gives EstSucces false, while an empty list is reported as success.
             return ConstruireReponse(cov);

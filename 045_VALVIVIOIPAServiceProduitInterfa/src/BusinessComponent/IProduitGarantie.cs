@@ -80,10 +80,11 @@ namespace VALVIVIO.IPA.Service.Produit.Interface.BusinessComponent
             DateTime date);
 
         /// <summary>
-        /// Takes no family argument, so which family it uses is left to the implementation.
+        /// Filters by product family, whatever the date.
         /// </summary>
         IEnumerable<CovOptionProduct> ObtenirGarantiesOffertesPlusRecentePourFamille(
-            string codePlateforme);
+            string codePlateforme,
+            PolicyProductType famille);
 
         /// <summary>
         /// Covers every rider on all platforms, without filtering by platform or date.
