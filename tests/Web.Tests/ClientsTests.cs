@@ -97,5 +97,31 @@ namespace Web.Tests
 
             Assert.Equal(InsuredType.TitulaireOption, context.Insureds.AsNoTracking().Single(i => i.PolicyId == policy.PolicyId).InsuredType);
         }
+
+        /// <summary>
+        /// The web's protection service changes a coverage's insured named by the id it is given,
+        /// which the insured object (here a bare one, its own id unset) need not carry.
+        /// </summary>
+        [Fact]
+        public async Task Insured_of_a_coverage_is_changed_by_the_id_given_to_the_protection_service()
+        {
+            SiteCatalog.Make();
+            HttpContext.Current = null;
+            var context = (IIPAFendeVanDbContext)NinjectWebCommon.GetKernel().Get<IFendeVanDbContextFactory>().Get(SchemaName.IPA);
+            var portfolio = new IPAPortfolioEx { Agent = new IPAAgentEx { IPA_ReseauId = 1, Code = "P" + Guid.NewGuid().ToString("N").Substring(0, 8), CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now } };
+            var policy = new IPAPolicyEx { Portfolio = portfolio, PolicyProductCode = "1037400001", EffectiveDate = DateTime.Today, PaymentMode = (int)PaymentMode.Monthly };
+            var insured = new Insured { Policy = policy, Participant = new IPAParticipantEx { Portfolio = portfolio, FirstName = "Anne", LastName = "Roy" } };
+            var protection = new IPACoverageEx { CoverageType = CoverageType.Coverage, ProductCode = (CoverageProductCode)1037411010, CoverageLivesType = CoverageLivesType.Individual };
+            protection.InsuredCoverages.Add(new IPAInsuredCoverageEx { Insured = insured, Coverage = protection });
+            policy.Insureds.Add(insured);
+            policy.Coverages.Add(protection);
+            context.Policies.Add(policy);
+            context.SaveChanges();
+            FendeVan.Clients.Quanedor.Web.Services.IProtection service = new FendeVan.Clients.Quanedor.Web.Services.Protection();
+
+            var reponse = await service.ModifierAssure(policy.PolicyId, protection.CoverageId, insured.InsuredId, new VALVIVIO.IPA.Service.Protection.BusinessEntity.Assure());
+
+            Assert.True(reponse.EstSucces);
+        }
     }
 }

@@ -113,16 +113,15 @@ namespace   FendeVan.Clients.Quanedor.Web.Services
         }
 
         /// <summary>
-        /// AssureId is taken from assure.Id, not from the assureId parameter, and a null assure
-        /// throws here. The call goes to the business component assureBC, not to the workflow like
-        /// the other methods.
+        /// AssureId is taken from the assureId parameter, not from assure.Id. The call goes to the
+        /// business component assureBC, not to the workflow like the other methods.
         /// </summary>
         async Task<ReponseService> IProtection.ModifierAssure(int policeId, int protectionId, int assureId, VALVIVIO.IPA.Service.Protection.BusinessEntity.Assure assure)
         {
             var requete = new ModifierAssureRequete()
             {
                 Assure = assure,
-                AssureId = assure.Id,
+                AssureId = assureId,
                 PoliceId = policeId,
                 ProtectionId = protectionId,
             };
