@@ -84,7 +84,7 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Common
             {
                 // The summary is refreshed before any message is pushed, so the browser has the
                 // new views before the messages arrive.
-                await RefreshCaseSummary(notification.PolicyId, caseSummaryRefreshLevel, hub);
+                await RefreshCaseSummary(notification.PolicyId, caseSummaryRefreshLevel, hub, notification.ConnectionId);
             }
 
             // Display errors
@@ -180,9 +180,8 @@ namespace FendeVan.Clients.Quanedor.Web.Notifications.Common
         /// <summary>
         /// Rafraichir les vues du case summary
         /// </summary>
-        private async Task RefreshCaseSummary(int policyId, CaseSummarySection caseSummaryRefreshLevel, IHub hub)
+        private async Task RefreshCaseSummary(int policyId, CaseSummarySection caseSummaryRefreshLevel, IHub hub, string connectionId)
         {
-            var connectionId = "1";
             // Each section level sends only its own view. Any enum value without a case throws
             // rather than being silently ignored.
             switch (caseSummaryRefreshLevel)
