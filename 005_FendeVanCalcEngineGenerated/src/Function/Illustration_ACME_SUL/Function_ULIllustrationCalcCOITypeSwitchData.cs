@@ -373,7 +373,12 @@ namespace FendeVan.CalcEngine.Generated.Function.Illustration_ACME_SUL
                     string ULSegmentCalculationRulesMapCOICalculationTypeFromMap = 
                           System.Convert.ToString((object)AsHelper.ItemAtIndex(ULSegmentCalculationRulesMap,"COICalculationTypeFromMap"));
                     // Only the level COI calculation type ("01") builds new COI and juvenile COI
-                    // tables.
+                    // tables. Any other type leaves both empty for this segment, so its reserve
+                    // rates never read a previous segment's tables.
+                    COIRateArray = 
+                          new List<double?>();
+                    JuvenileCOIRateArray = 
+                          new List<double?>();
                     if (ULSegmentCalculationRulesMapCOICalculationTypeFromMap == LIFECOVSTRUCTURE_LEVEL)
                     {
                         string ULSegmentCalculationRulesMapSegmentSubTypeFromMap = 
