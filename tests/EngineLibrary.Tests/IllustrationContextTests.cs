@@ -78,5 +78,21 @@ namespace EngineLibrary.Tests
             Assert.Equal(new DateTime(2044, 3, 5), request.EndDate);
             Assert.Equal(new DateTime(2030, 1, 1), request.IllustrationTransactions.Single().StartDate);
         }
+
+        [Fact]
+        public void BuildFromXml_keeps_every_illustration_request_of_the_policy()
+        {
+            NoAdminDatabase.UseLibraryKernel();
+            var doc = XDocument.Parse(@"
+<AsXML>
+  <AsPolicy><PolicyGuid>P1</PolicyGuid></AsPolicy>
+  <AsIllustrationRequest><IllustrationRequestGuid>I1</IllustrationRequestGuid><PolicyGuid>P1</PolicyGuid></AsIllustrationRequest>
+  <AsIllustrationRequest><IllustrationRequestGuid>I2</IllustrationRequestGuid><PolicyGuid>P1</PolicyGuid></AsIllustrationRequest>
+</AsXML>");
+
+            var requests = IllustrationContext.BuildFromXml(doc).Policy.IllustrationRequests;
+
+            Assert.Equal(new[] { "I1", "I2" }, requests.Select(r => r.IllustrationRequestGuid));
+        }
     }
 }

@@ -341,11 +341,12 @@ namespace FendeVan.Engine.Library.Dcl
                .Where(a => a.Element("PolicyGuid").Value == guid)
                .ToList();
 
+            policy.IllustrationRequests = new List<IllustrationRequestDcl>();
+
             foreach (XElement illustrationRequest in illustrationRequests)
             {
                 IllustrationRequestDcl illustrationRequestDcl = IllustrationRequestDcl.BuildFromXml(illustrationRequest, policy);
 
-                policy.IllustrationRequests = new List<IllustrationRequestDcl>();
                 policy.IllustrationRequests.Add(illustrationRequestDcl);
 
                 BuildIllustrationBasis(illustrationRequestDcl, element);
