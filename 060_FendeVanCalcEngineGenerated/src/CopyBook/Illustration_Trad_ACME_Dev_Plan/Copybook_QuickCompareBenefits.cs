@@ -88,6 +88,10 @@ namespace FendeVan.CalcEngine.Generated.CopyBook.Illustration_Trad_ACME_Dev_Plan
 		          genCtx.SegmentTDBLoop_QC_Indexer = genCtx.SegmentTDBLoop_QC_Indexer + 1;
 		        }
 		
+		        genCtx.QuickCompareTotalModalPremiumArray[genCtx.QuickCompareResultsLoopIndex] = genCtx.ThisQuickCompareBaseModalPremium;
+		        
+		        genCtx.QuickCompareTotalAnnualPremiumArray[genCtx.QuickCompareResultsLoopIndex] = genCtx.ThisQuickCompareBaseAnnualPremium;
+		        
 		        genCtx.QuickCompareResultsLoop_Indexer = genCtx.QuickCompareResultsLoop_Indexer + 1;
 		    }
 		
