@@ -992,7 +992,7 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 await _optionWF.RemplacerAssureOption(requete);
 
                 // Message de validation
-                adjustmentMessages.AddRange(_validationHelper.ValidateEntityAsync(protection, EntityType.Coverage, new[] { "Coverage_FaceAmount" }).Result);
+                adjustmentMessages.AddRange(await _validationHelper.ValidateEntityAsync(protection, EntityType.Coverage, new[] { "Coverage_FaceAmount" }));
 
                 // Notification
                 if (notificationsEntity.Any())
