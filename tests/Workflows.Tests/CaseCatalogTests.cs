@@ -154,6 +154,38 @@ namespace Workflows.Tests
         }
 
         /// <summary>
+        /// A synchronous claim denied because another agent holds the case (not timed out) answers
+        /// with the holder, not with the agent who asked.
+        /// </summary>
+        [Fact]
+        public void Refresh_case_authority_denied_answers_with_the_holder()
+        {
+            Portfolio portfolio;
+            var other = new Agent { Code = Guid.NewGuid().ToString(), FirstName = "Marc", LastName = "Roy" };
+            using (var context = NewContext())
+            {
+                portfolio = NewCase(context);
+                context.Agents.Add(other);
+                context.SaveChanges();
+            }
+
+            var setting = Mock.Of<IConfigurationTool>(c => c.GetConfigurationValue("CaseAuthorityTimeoutMinutes") == (object)"30");
+            RefreshCaseAuthorityCommandResponse response = null;
+            foreach (var agent in new[] { portfolio.Agent, other })
+            {
+                using (var context = NewContext())
+                {
+                    response = new RefreshCaseAuthorityCommandHandler(new Factory { Context = context }, setting).Handle(
+                        new RefreshCaseAuthorityCommand { PortfolioId = portfolio.PortfolioId, AgentId = agent.AgentId, AgentName = agent.Code });
+                }
+            }
+
+            Assert.True(response.ClaimedByAnotherUser);
+            Assert.Equal(portfolio.Agent.Code, response.CaseAuthorityInformation.AgentUserName);
+            Assert.Equal("Anne", response.CaseAuthorityInformation.AgentFirstName);
+        }
+
+        /// <summary>
         /// A calc flag without a transaction identifier refers to the elect-income transaction of
         /// the policy validated, not to the first one of another policy.
         /// </summary>

@@ -196,13 +196,14 @@ namespace FendeVan.Core.Workflows.CaseAuthority.Commands
                         
             response.ClaimedByAnotherUser = claimedByAnotherUser;
 
-            // Unlike the async path, this reports the computed claim entity and the resolved
-            // agent.
+            // Unlike the async path, this reports the computed claim entity and its agent: the
+            // resolved agent, or the holder (loaded with the portfolio) when the claim is denied.
+            var caseAuthorityAgent = claimedByAnotherUser ? caseEntity.CaseAuthority.Agent : agentEntity;
             response.CaseAuthorityInformation = new CaseAuthorityInformation()
                                                     {
-                                                        AgentFirstName = agentEntity.FirstName,
-                                                        AgentLastName = agentEntity.LastName,
-                                                        AgentUserName = agentEntity.Code,
+                                                        AgentFirstName = caseAuthorityAgent.FirstName,
+                                                        AgentLastName = caseAuthorityAgent.LastName,
+                                                        AgentUserName = caseAuthorityAgent.Code,
                                                         ClientAddress = caseAuthorityEntity.ClientAddress,
                                                         HostAddress = caseAuthorityEntity.HostName,
                                                         AgentId = caseAuthorityEntity.AgentId,
