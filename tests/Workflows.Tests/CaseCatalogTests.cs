@@ -14,6 +14,8 @@ using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Workflows.CaseAuthority.Commands;
 using FendeVan.Core.Workflows.CaseTemplates.Queries;
+using FendeVan.Core.Workflows.Policies.Queries;
+using FendeVan.Core.Workflows.Reports.Queries.TalbeRio;
 using FendeVan.Core.Workflows.Validation.Commands;
 using FendeVan.Core.Workflows.Validation.Commands.TalbeRio;
 using FendeVan.Core.Infrastructure.Ninject.Modules;
@@ -183,6 +185,37 @@ namespace Workflows.Tests
             Assert.True(response.ClaimedByAnotherUser);
             Assert.Equal(portfolio.Agent.Code, response.CaseAuthorityInformation.AgentUserName);
             Assert.Equal("Anne", response.CaseAuthorityInformation.AgentFirstName);
+        }
+
+        /// <summary>
+        /// The TalbeRio report of a policy is that policy's report, not the one of the case's first
+        /// policy.
+        /// </summary>
+        [Fact]
+        public async Task Talbe_rio_report_query_answers_the_report_of_the_requested_policy()
+        {
+            Policy requested;
+            using (var context = NewContext())
+            {
+                var portfolio = NewCase(context);
+                portfolio.BusinessCard = new BusinessCard { Agent = portfolio.Agent, FirstName = "Anne", LastName = "Roy" };
+                foreach (var policy in portfolio.Policies)
+                {
+                    policy.Reports.Add(new Report());
+                }
+                context.SaveChanges();
+                requested = portfolio.Policies.Last();
+            }
+
+            var mediator = new Mock<ShortBus.IMediator>();
+            mediator.Setup(m => m.RequestAsync(It.IsAny<ShortBus.IAsyncRequest<PolicyQueryResponse>>())).ReturnsAsync(
+                new ShortBus.Response<PolicyQueryResponse> { Data = new PolicyQueryResponse { PortfolioId = requested.PortfolioId, PolicyId = requested.PolicyId } });
+            using (var context = NewContext())
+            {
+                var response = await new ReportQueryHandler(new Factory { Context = context }, mediator.Object, null).HandleAsync(new ReportQuery { PolicyId = requested.PolicyId });
+
+                Assert.Equal(requested.Reports.Single().ReportId, response.Report.ReportId);
+            }
         }
 
         /// <summary>

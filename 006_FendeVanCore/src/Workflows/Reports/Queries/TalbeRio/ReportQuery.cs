@@ -62,7 +62,7 @@ namespace FendeVan.Core.Workflows.Reports.Queries.TalbeRio
             }
 
             // Runs only after the policy query has succeeded, so caseQueryResponse.Data is present.
-            var report = await GetReport(dbContext, caseQueryResponse.Data.PortfolioId, query.ReportType);
+            var report = await GetReport(dbContext, caseQueryResponse.Data.PolicyId, query.ReportType);
 
             // The portfolio's own card wins; the current user's default card is the fallback.
             var card = await dbContext.Portfolios.Where(p => p.PortfolioId == caseQueryResponse.Data.PortfolioId)
@@ -153,10 +153,10 @@ namespace FendeVan.Core.Workflows.Reports.Queries.TalbeRio
         /// Returns the policy's report of the given type, creating and saving a new one when none
         /// exists.
         /// </summary>
-        private async Task<Report> GetReport(IFendeVanDbContext dbContext, int portfolioId, ReportType? reportType)
+        private async Task<Report> GetReport(IFendeVanDbContext dbContext, int policyId, ReportType? reportType)
         {
-            // Takes the first policy of the portfolio; a null policy throws on the next line.
-            var policy = await dbContext.Policies.FirstOrDefaultAsync(p => p.PortfolioId == portfolioId);
+            // Takes the requested policy; a null policy throws on the next line.
+            var policy = await dbContext.Policies.FirstOrDefaultAsync(p => p.PolicyId == policyId);
 
             var report = policy.Reports.FirstOrDefault(r => r.ReportType == reportType);
 
