@@ -13,9 +13,16 @@ using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Tools.Interfaces;
 using FendeVan.Core.Workflows.CaseAuthority.Commands;
+using FendeVan.Core.Workflows.CaseTemplates.Commands;
 using FendeVan.Core.Workflows.CaseTemplates.Queries;
 using FendeVan.Core.Workflows.Policies.Queries;
 using FendeVan.Core.Workflows.Reports.Queries.TalbeRio;
+using FendeVan.Core.Engines.Validation.Helpers;
+using FendeVan.Core.Infrastructure.Types.Enums;
+using FendeVan.Core.Workflows.Portfolios.Commands.Helpers;
+using FendeVan.Core.Workflows.Validation.Common;
+using FendeVan.Shared.Engines.Persistence.Interfaces;
+using ShortBus;
 using FendeVan.Core.Workflows.Validation.Commands;
 using FendeVan.Core.Workflows.Validation.Commands.TalbeRio;
 using FendeVan.Core.Infrastructure.Ninject.Modules;
@@ -247,6 +254,35 @@ namespace Workflows.Tests
                     .HandleAsync(new ValidatePolicyFromCalcCommand { PolicyId = policyId });
 
                 Assert.Equal(own.CaseTransactionId, Assert.Single(response.ValidationMessages).EntityId);
+            }
+        }
+
+        /// <summary>
+        /// Saving a case as a template answers the saved template's id and its portfolio's id.
+        /// </summary>
+        [Fact]
+        public async Task Saving_a_case_template_answers_its_template_and_portfolio_ids()
+        {
+            using (var context = NewContext())
+            {
+                var portfolio = NewCase(context);
+                var validation = new Mock<IValidationHelper>();
+                validation.Setup(v => v.ValidateEntityAsync(It.IsAny<object>(), It.IsAny<EntityType>(), It.IsAny<string[]>())).ReturnsAsync(new List<ValidationMessage>());
+                var contexts = new Mock<IPersistenceEngineDbContextFactory>();
+                contexts.Setup(c => c.Get<IFendeVanDbContext>(It.IsAny<SchemaName>())).Returns(context);
+                var persistence = new Mock<IPersistenceEngine>();
+                persistence.Setup(p => p.InsertEntity(It.IsAny<IBaseDbContext>(), It.IsAny<IBaseDbContext>(), It.IsAny<Policy>(), It.IsAny<bool>(), It.IsAny<SchemaName?>()))
+                    .Returns((IBaseDbContext source, IBaseDbContext destination, Policy policy, bool preserve, SchemaName? schema) => Task.FromResult(new List<object> { policy }));
+                var mediator = new Mock<IMediator> { DefaultValue = DefaultValue.Mock };
+                mediator.Setup(m => m.RequestAsync(It.IsAny<SaveCaseTemplateDetailsCommand>()))
+                    .ReturnsAsync(new Response<SaveCaseTemplateDetailsCommandResponse> { Data = new SaveCaseTemplateDetailsCommandResponse { PortfolioTemplateId = 7 } });
+                var command = new SaveCaseTemplateCommand { TemplateName = "Family", PortfolioId = portfolio.PortfolioId, PolicyId = portfolio.Policies.First().PolicyId, AgentId = portfolio.AgentId };
+
+                var response = await new SaveCaseTemplateCommandHandler(mediator.Object, validation.Object, new Factory { Context = context }, contexts.Object, persistence.Object, new Mock<IDuplicateParticipantHelper>().Object)
+                    .HandleAsync(command);
+
+                Assert.Empty(response.Messages);
+                Assert.Equal((7, command.PortfolioId), (response.PortfolioTemplateId, response.PortfolioId));
             }
         }
     }

@@ -194,6 +194,9 @@ namespace FendeVan.Core.Workflows.CaseTemplates.Commands
                 return response;
             }
 
+            response.PortfolioTemplateId = template.Data.PortfolioTemplateId;
+            response.PortfolioId = command.PortfolioId;
+
             // This request uses command.PortfolioId, which may have been replaced by the new work
             // portfolio id above.
             await _mediator.RequestThrowAsync(new RemoveCaseAuthorityCommand {PortfolioId = command.PortfolioId});
