@@ -10,6 +10,8 @@ using FendeVan.Core.Workflows.Coverages.Commands;
 using FendeVan.Core.Workflows.Coverages.Commands.Updaters;
 using FendeVan.Core.Workflows.Coverages.Helpers;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers.CovOptionProducts;
+using FendeVan.Core.Workflows.PolicyProducts.Helpers.CoverageProducts;
+using FendeVan.Core.Workflows.PolicyProducts.Managers.CoverageProducts;
 using FendeVan.Core.Workflows.Transactions.Commands.Helpers;
 using FendeVan.Core.Workflows.Transactions.Commands.Information;
 using FendeVan.Shared.Infrastructure.Ninject;
@@ -71,6 +73,25 @@ namespace Workflows.Tests
             var cache = new MergedCovOptionProductsCacheHelper(null);
 
             Assert.Null(cache.GetMergedCovOptionProducts(new List<CoverageProduct>(), new PolicyProduct()));
+        }
+
+        /// <summary>
+        /// A manager built on a given product answers a coverage's lives types: those that the
+        /// matching product's lives type (BothJoints) stands for.
+        /// </summary>
+        [Fact]
+        public void Manager_of_a_given_product_answers_the_lives_types_of_a_coverage()
+        {
+            var product = new CoverageProduct();
+            product.LivesType.Attributes.tc = "10";
+            var helper = new Mock<ICoverageProductHelper>();
+            helper.Setup(h => h.RetrieveAvailableCoverageProduct("T10", null, CoverageLivesType.JointLastToDie, It.IsAny<PolicyProduct>())).Returns(product);
+            var kernel = new Mock<IFendeVanKernel>();
+            kernel.Setup(k => k.Get<ICoverageProductHelper>(null)).Returns(helper.Object);
+
+            var livesTypes = new CoverageProductManager(new PolicyProduct(), null, kernel.Object).InnerRetrieveApplicableCoverageLivesTypes("T10", CoverageLivesType.JointLastToDie);
+
+            Assert.Equal(3, livesTypes.Count);
         }
     }
 }

@@ -42,13 +42,14 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Managers.CoverageProducts
         }
 
         /// <summary>
-        /// This constructor leaves _applicableCoverageLivesTypesHelper unset, so instances created
-        /// this way only hold the context factory and the kernel.
+        /// This constructor takes the lives types helper that the kernel binds by default, so
+        /// instances created this way need only the context factory and the kernel.
         /// </summary>
         public CoverageProductManager(PolicyProduct overridePolicyProduct, IFendeVanDbContextFactory dbContextFactory, IFendeVanKernel fendeVanKernel)
             : base(overridePolicyProduct)
         {
             _dbContextFactory = dbContextFactory;
+            _applicableCoverageLivesTypesHelper = new FendeVan.Core.Workflows.Common.Helpers.ApplicableCoverageLivesTypesHelper();
             _fendeVanKernel = fendeVanKernel;
         }
 
