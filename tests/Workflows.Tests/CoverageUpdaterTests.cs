@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using FendeVan.Core.Models;
 using FendeVan.Core.Models.ACORD2;
@@ -9,6 +10,7 @@ using FendeVan.Core.Repositories.Services;
 using FendeVan.Core.Workflows.Coverages.Commands;
 using FendeVan.Core.Workflows.Coverages.Commands.Updaters;
 using FendeVan.Core.Workflows.Coverages.Helpers;
+using FendeVan.Core.Workflows.Coverages.Queries;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers.CovOptionProducts;
 using FendeVan.Core.Workflows.PolicyProducts.Helpers.CoverageProducts;
 using FendeVan.Core.Workflows.PolicyProducts.Managers.CoverageProducts;
@@ -92,6 +94,17 @@ namespace Workflows.Tests
             var livesTypes = new CoverageProductManager(new PolicyProduct(), null, kernel.Object).InnerRetrieveApplicableCoverageLivesTypes("T10", CoverageLivesType.JointLastToDie);
 
             Assert.Equal(3, livesTypes.Count);
+        }
+
+        /// <summary>
+        /// Coverages found by type are those of the type asked, not the Coverage-type ones.
+        /// </summary>
+        [Fact]
+        public void Coverages_found_by_type_are_those_of_the_type_asked()
+        {
+            var coverages = new[] { new Coverage { CoverageId = 1, CoverageType = CoverageType.Coverage }, new Coverage { CoverageId = 2, CoverageType = CoverageType.CovOption } };
+
+            Assert.Equal(2, Assert.Single(CoveragesQueryExtension.FindBy(coverages.AsQueryable(), CoverageType.CovOption, true)).CoverageId);
         }
     }
 }

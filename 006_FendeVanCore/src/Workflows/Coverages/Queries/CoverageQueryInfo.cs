@@ -50,13 +50,13 @@ namespace FendeVan.Core.Workflows.Coverages.Queries
         }
 
         /// <summary>
-        /// The coverageType argument is ignored; the filter always uses CoverageType.Coverage.
+        /// includeOwnerWaiver false drops WaiverSpecifiedPremium coverages of the requested type.
         /// </summary>
         public static IQueryable<Coverage> FindBy(
             this IQueryable<Coverage> list, CoverageType coverageType,
             bool includeOwnerWaiver)
         {
-            return list.Where(c => c.CoverageType == CoverageType.Coverage &&
+            return list.Where(c => c.CoverageType == coverageType &&
                                    (includeOwnerWaiver || c.ProductCode != CoverageProductCode.WaiverSpecifiedPremium));
         }
     }
