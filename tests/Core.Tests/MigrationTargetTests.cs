@@ -1,5 +1,6 @@
 using System;
 using System.Data.Entity;
+using System.Data.SqlClient;
 using System.Data.Entity.Infrastructure;
 using System.Data.Entity.Migrations;
 using System.Data.Entity.Migrations.Infrastructure;
@@ -70,6 +71,39 @@ namespace Core.Tests
                 .Where(t => t.Namespace != null && (t.Namespace.StartsWith("FendeVan.Core.Migrations") || t.Namespace.StartsWith("FendeVan.Clients.Quanedor.Web.Migrations")) && typeof(DbMigration).IsAssignableFrom(t)))
             {
                 ((DbMigration)Activator.CreateInstance(migrationType)).Up();
+            }
+        }
+
+        /// <summary>
+        /// A 2015 migration run on a catalog whose tables hold rows links them as its new foreign
+        /// key wants (the query counts the rows so linked), on a catalog of the SQL Server stand-in.
+        /// The Snapshot migrations run after the Common ones, as the desktop runs them.
+        /// </summary>
+        [Theory]
+        [InlineData(typeof(FendeVan.Core.Migrations.Common.Configuration), "201504161947434_AddReportFile", "201504171913373_OwnerPortfolioHolderFK",
+            "INSERT INTO Common.tblParticipant (AccessId, Notify, LinkNotify, NotifyCount, CategoryGroupId, LineOfAuthorityCodeId) VALUES (0, 0, 0, 0, 0, 0); INSERT INTO Common.tblOwner DEFAULT VALUES; INSERT INTO Common.tblPortfolioHolder DEFAULT VALUES",
+            "SELECT COUNT(*) FROM Common.tblOwner o, Common.tblPortfolioHolder h WHERE o.ParticipantId = 1 AND h.ParticipantId = 1")]
+        [InlineData(typeof(FendeVan.Core.Migrations.Snapshot.Configuration), "201504161948140_AddReportFile", "201504171914248_OwnerPortfolioHolderFK",
+            "INSERT INTO Snapshot.tblParticipant (ParticipantId, SnapshotId, Gender, IsSmoking, HostID) VALUES (7, 0, 0, 0, 0); INSERT INTO Snapshot.tblOwner (OwnerId) VALUES (7); INSERT INTO Snapshot.tblPortfolioHolder (PortfolioHolderId) VALUES (7)",
+            "SELECT COUNT(*) FROM Snapshot.tblOwner o, Snapshot.tblPortfolioHolder h WHERE o.ParticipantId = 7 AND h.ParticipantId = 7")]
+        public void Migration_links_the_rows_it_finds(Type configurationType, string before, string migration, string rows, string linked)
+        {
+            const string connectionString = "Data Source=127.0.0.1,14330;Initial Catalog=FendeVanMigrationTargetTests;User ID=sa;Password=sa";
+            Database.Delete(connectionString);
+            var connectionInfo = new DbConnectionInfo(connectionString, "System.Data.SqlClient");
+            if (configurationType != typeof(FendeVan.Core.Migrations.Common.Configuration))
+            {
+                new DbMigrator(new FendeVan.Core.Migrations.Common.Configuration { TargetDatabase = connectionInfo }).Update();
+            }
+            var configuration = (DbMigrationsConfiguration)Activator.CreateInstance(configurationType);
+            configuration.TargetDatabase = connectionInfo;
+            new DbMigrator(configuration).Update(before);
+            using (var connection = new SqlConnection(connectionString))
+            {
+                connection.Open();
+                new SqlCommand(rows, connection).ExecuteNonQuery();
+                new DbMigrator(configuration).Update(migration);
+                Assert.Equal(1, new SqlCommand(linked, connection).ExecuteScalar());
             }
         }
 

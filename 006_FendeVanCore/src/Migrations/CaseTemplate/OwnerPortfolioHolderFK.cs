@@ -10,6 +10,9 @@ using System.Data.Entity.Migrations;
             // built on it.
             AddColumn("CaseTemplate.tblOwner", "ParticipantId", c => c.Int(nullable: false));
             AddColumn("CaseTemplate.tblPortfolioHolder", "ParticipantId", c => c.Int(nullable: false));
+            // Existing rows get their participant's id, which their own key held.
+            Sql("UPDATE CaseTemplate.tblOwner SET ParticipantId = OwnerId");
+            Sql("UPDATE CaseTemplate.tblPortfolioHolder SET ParticipantId = PortfolioHolderId");
             // The tables were made without foreign keys (Add_Owner_PortfolioHolder_Tables), so
             // there is none to drop. Each table is then keyed on its own identifier and links to a
             // participant by ParticipantId.

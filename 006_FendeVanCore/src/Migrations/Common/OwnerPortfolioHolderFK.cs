@@ -6,10 +6,12 @@ namespace FendeVan.Core.Migrations.Common
     {
         public override void Up()
         {
-            // Non-nullable columns on tables that already have rows get the column default, which
-            // must match an existing participant before the foreign keys below can be added.
+            // Non-nullable columns on tables that already have rows get the column default, then
+            // their participant's id, which their own key held, so the foreign keys below hold.
             AddColumn("Common.tblOwner", "ParticipantId", c => c.Int(nullable: false));
             AddColumn("Common.tblPortfolioHolder", "ParticipantId", c => c.Int(nullable: false));
+            Sql("UPDATE Common.tblOwner SET ParticipantId = OwnerId");
+            Sql("UPDATE Common.tblPortfolioHolder SET ParticipantId = PortfolioHolderId");
 
             // The drops assume these keys and primary keys already exist; on a database without
             // them these steps fail.

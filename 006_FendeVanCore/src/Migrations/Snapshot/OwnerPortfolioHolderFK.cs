@@ -6,10 +6,12 @@ namespace FendeVan.Core.Migrations.Snapshot
     {
         public override void Up()
         {
-            // Existing rows get ParticipantId 0 and must be repointed before the foreign key below
-            // can hold.
+            // Existing rows get ParticipantId 0, then their participant's id, which their own key
+            // held, so that the foreign key below holds.
             AddColumn("Snapshot.tblOwner", "ParticipantId", c => c.Int(nullable: false, defaultValue: 0));
             AddColumn("Snapshot.tblPortfolioHolder", "ParticipantId", c => c.Int(nullable: false, defaultValue: 0));
+            Sql("UPDATE Snapshot.tblOwner SET ParticipantId = OwnerId");
+            Sql("UPDATE Snapshot.tblPortfolioHolder SET ParticipantId = PortfolioHolderId");
             // The link to tblParticipant is dropped before the primary keys change, and is added
             // back only once the new keys exist.
             DropForeignKey("Snapshot.tblOwner", "ParticipantId", "Snapshot.tblParticipant");
@@ -20,8 +22,7 @@ namespace FendeVan.Core.Migrations.Snapshot
             // portfolio holder rows.
             AddPrimaryKey("Snapshot.tblOwner", "OwnerId");
             AddPrimaryKey("Snapshot.tblPortfolioHolder", "PortfolioHolderId");
-            // This fails if any row still points at a ParticipantId with no participant, such as
-            // the 0 default.
+            // Each row now points at the participant its own key pointed at.
             AddForeignKey("Snapshot.tblOwner", "ParticipantId", "Snapshot.tblParticipant", "ParticipantId");
             AddForeignKey("Snapshot.tblPortfolioHolder", "ParticipantId", "Snapshot.tblParticipant", "ParticipantId");
         }
