@@ -29,9 +29,11 @@ namespace FendeVan.Core.Migrations.Common
                 .Index(t => t.AnnuityId)
                 .Index(t => t.CoverageId);
             
-            // Non-nullable with no default, so existing option rows get 0, which matches no
-            // identity GraphId and makes the new foreign key fail unless the table is empty.
+            // Non-nullable with no default, so existing option rows get 0, then the graph made here
+            // for their annuity, so the new foreign key holds.
             AddColumn("Common.tblGraphGraphOption", "GraphId", c => c.Int(nullable: false));
+            Sql("INSERT INTO Common.tblGraph (AnnuityId) SELECT DISTINCT AnnuityId FROM Common.tblGraphGraphOption");
+            Sql("UPDATE Common.tblGraphGraphOption SET GraphId = (SELECT g.GraphId FROM Common.tblGraph g WHERE g.AnnuityId = Common.tblGraphGraphOption.AnnuityId)");
             CreateIndex("Common.tblGraphGraphOption", "GraphId");
             AddForeignKey("Common.tblGraphGraphOption", "GraphId", "Common.tblGraph", "GraphId");
             // Dropped last, after the new link exists.

@@ -48,6 +48,9 @@ namespace FendeVan.Core.Migrations.Snapshot
                 .Index(t => t.CoverageId);
             
             AddColumn("Snapshot.tblGraphGraphOption", "GraphId", c => c.Int(nullable: false));
+            // Existing option rows go to a graph made for their annuity, so the foreign key holds.
+            Sql("INSERT INTO Snapshot.tblGraph (AnnuityId) SELECT DISTINCT AnnuityId FROM Snapshot.tblGraphGraphOption");
+            Sql("UPDATE Snapshot.tblGraphGraphOption SET GraphId = (SELECT g.GraphId FROM Snapshot.tblGraph g WHERE g.AnnuityId = Snapshot.tblGraphGraphOption.AnnuityId)");
             CreateIndex("Snapshot.tblGraphGraphOption", "GraphId");
             AddForeignKey("Snapshot.tblGraphGraphOption", "GraphId", "Snapshot.tblGraph", "GraphId");
             DropColumn("Snapshot.tblGraphGraphOption", "AnnuityId");
