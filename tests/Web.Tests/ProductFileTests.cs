@@ -116,6 +116,30 @@ namespace Web.Tests
             Assert.False(((IIPAFendeVanDbContext)factory.Get(SchemaName.IPA)).CaseTransactions.Any(t => transactions.Contains(t.CaseTransactionId)));
         }
         /// <summary>
+        /// An insured's rider that the product file does not offer, and its child rider on the same
+        /// insured: 049's adjustment removes both (the parent with its only child) and lists both ids.
+        /// </summary>
+        [Fact]
+        public async Task Ineligible_rider_and_its_child_rider_are_both_removed()
+        {
+            var kernel = NinjectWebCommon.GetKernel();
+            var policy = NouvellePolice(out var insured, out _);
+            var context = (IIPAFendeVanDbContext)kernel.Get<IFendeVanDbContextFactory>().Get(SchemaName.IPA);
+            var parent = new IPACoverageEx { PolicyId = policy.PolicyId, ProductCode = CoverageProductCode.MonBonusCreditFracture, CoverageType = CoverageType.CovOption, CoverageLivesType = CoverageLivesType.Single };
+            var enfant = new IPACoverageEx { PolicyId = policy.PolicyId, ProductCode = CoverageProductCode.MonBonusCreditFracture, CoverageType = CoverageType.CovOption, CoverageLivesType = CoverageLivesType.Single, ParentCoverage = parent };
+            foreach (var garantie in new[] { parent, enfant })
+            {
+                context.InsuredCoverages.Add(new IPAInsuredCoverageEx { Coverage = garantie, InsuredId = insured.InsuredId, InsuredType = InsuredType.Secondary });
+            }
+            context.SaveChanges();
+            var assure = context.Insureds.Include(i => i.Policy.Coverages.Select(c => c.InsuredCoverages)).Single(i => i.InsuredId == insured.InsuredId);
+
+            using (Requete(policy))
+            {
+                Assert.Equal(new[] { parent.CoverageId, enfant.CoverageId }.OrderBy(i => i), (await kernel.Get<IProtection>().AjusterGarantiesSurAssure(assure, null, context)).OrderBy(i => i));
+            }
+        }
+        /// <summary>
         /// A new illustration of the traditional platform: an insured and the protection 049 makes
         /// for him from the product file.
         /// </summary>

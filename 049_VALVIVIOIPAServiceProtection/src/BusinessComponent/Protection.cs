@@ -825,8 +825,11 @@ namespace VALVIVIO.IPA.Service.Protection.BusinessComponent
                 if (garantiesASupprimer.Contains(garantiesAssure.ElementAt(i)))
                 {
                     // Looks the coverage up again in the policy's collection so the removal acts
-                    // on the tracked entity, not the filtered copy.
-                    Coverage garantie = assure.Policy.Coverages.First(x => x.CoverageId == garantiesAssure.ElementAt(i).CoverageId);
+                    // on the tracked entity, not the filtered copy. An earlier removal here (its
+                    // parent with its children, or its only child through it) may have taken it
+                    // out already, its id listed then.
+                    Coverage garantie = assure.Policy.Coverages.FirstOrDefault(x => x.CoverageId == garantiesAssure.ElementAt(i).CoverageId);
+                    if (garantie == null) continue;
                     // A parent whose only child is being removed is dropped as a whole;
                     // SupprimerGarantie then removes the child through the parent.
                     if (garantie.ParentCoverage != null && garantie.ParentCoverage.ChildCoverages.Count == 1)
