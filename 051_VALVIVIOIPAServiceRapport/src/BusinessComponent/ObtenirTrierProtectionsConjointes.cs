@@ -12,7 +12,7 @@ namespace VALVIVIO.IPA.Service.Rapport.BusinessComponent
     /// </summary>
     public class ObtenirTrierProtectionsConjointes : ObtenirTrierProtectionsBase
     {
-        public ObtenirTrierProtectionsConjointes(IProduitProtection serviceProduitProtection) : base(serviceProduitProtection)
+        public ObtenirTrierProtectionsConjointes(IProduitProtection serviceProduitProtection, IProduitGarantie serviceProduitGarantie) : base(serviceProduitProtection, serviceProduitGarantie)
         {
 
         }
