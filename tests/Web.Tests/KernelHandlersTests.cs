@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
 using FendeVan.Clients.Quanedor.Core.Models;
@@ -25,6 +27,7 @@ using FendeVan.Core.Workflows.Statistics.Queries;
 using Ninject;
 using ShortBus;
 using Xunit;
+using QuanedorCards = FendeVan.Clients.Quanedor.Core.Workflows.BusinessCards;
 
 namespace Web.Tests
 {
@@ -193,6 +196,36 @@ namespace Web.Tests
             var messages = await kernel.Get<IPolicyPostCalcAdjustmentAndNotificationHelper>().AdjustAndNotifyAsync(policy.PolicyId, kernel.Get<IFendeVanDbContextFactory>().Get());
 
             Assert.Empty(messages);
+        }
+
+        /// <summary>
+        /// The Quanedor default card query (014's handler, which the report handlers ask) for an
+        /// adviser of network 1 with a default card: the response carries the adviser and the
+        /// names of his network's designations in the culture's language.
+        /// </summary>
+        [Fact]
+        public void Default_card_query_carries_the_agent_and_the_designations_of_his_network()
+        {
+            var kernel = Kernel();
+            var context = kernel.Get<IFendeVanDbContextFactory>().Get();
+            var agent = new IPAAgentEx { IPA_ReseauId = 1, Code = "R" + Guid.NewGuid().ToString("N").Substring(0, 8), CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
+            context.BusinessCards.Add(new IPABusinessCardEx { Agent = agent, FirstName = "Marie", LastName = "Tremblay", DefaultCard = true });
+            context.SaveChanges();
+            var cultures = new[] { CultureInfo.DefaultThreadCurrentUICulture, Thread.CurrentThread.CurrentUICulture };
+            CultureInfo.DefaultThreadCurrentUICulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo("fr-CA");
+            try
+            {
+                var response = kernel.Get<IAsyncRequestHandler<QuanedorCards.DefaultBusinessCardQuery, QuanedorCards.BusinessCardQueryResponse>>()
+                    .HandleAsync(new QuanedorCards.DefaultBusinessCardQuery { AgentId = agent.AgentId, CodeLangue = "fr" }).GetAwaiter().GetResult();
+
+                Assert.Equal(agent.Code, response.Agent?.Code);
+                Assert.Equal(new[] { "Conseiller en sécurité financière" }, response.IPADesignationProNoms.Select(d => d.IPA_Nom));
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentUICulture = cultures[0];
+                Thread.CurrentThread.CurrentUICulture = cultures[1];
+            }
         }
 
         private static IKernel Kernel()

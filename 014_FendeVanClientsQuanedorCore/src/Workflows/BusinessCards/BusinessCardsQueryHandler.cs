@@ -6,6 +6,7 @@ using FendeVan.Core.Models;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
+using FendeVan.Core.Workflows.Agents.Common;
 using FendeVan.Core.Workflows.BusinessCards.Common;
 using ShortBus;
 using System;
@@ -113,6 +114,8 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.BusinessCards
 
                 return new BusinessCardQueryResponse
                 {
+                    Agent = agentX == null ? null : new AgentInformation { AgentId = agentX.AgentId, AgentFirstName = agentX.FirstName, AgentLastName = agentX.LastName, Code = agentX.Code, UserGroup = agentX.UserGroup },
+                    IPADesignationProNoms = listDesignationProNom.Select(d => new DesignationProNom { IPA_DesignationProNomId = d.IPA_DesignationProNomId, IPA_CodeLangue = d.IPA_CodeLangue, IPA_Nom = d.IPA_Nom, IPA_DesignationProId = d.IPA_DesignationProId.ToString() }).ToList(),
                     BusinessCard = new BusinessCardInformationEx()
                     {
 
