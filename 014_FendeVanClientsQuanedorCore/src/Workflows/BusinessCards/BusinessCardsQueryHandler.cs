@@ -114,8 +114,21 @@ namespace FendeVan.Clients.Quanedor.Core.Workflows.BusinessCards
 
                 return new BusinessCardQueryResponse
                 {
-                    Agent = agentX == null ? null : new AgentInformation { AgentId = agentX.AgentId, AgentFirstName = agentX.FirstName, AgentLastName = agentX.LastName, Code = agentX.Code, UserGroup = agentX.UserGroup },
-                    IPADesignationProNoms = listDesignationProNom.Select(d => new DesignationProNom { IPA_DesignationProNomId = d.IPA_DesignationProNomId, IPA_CodeLangue = d.IPA_CodeLangue, IPA_Nom = d.IPA_Nom, IPA_DesignationProId = d.IPA_DesignationProId.ToString() }).ToList(),
+                    Agent = agentX == null ? null : new AgentInformation
+                    {
+                        AgentId = agentX.AgentId,
+                        AgentFirstName = agentX.FirstName,
+                        AgentLastName = agentX.LastName,
+                        Code = agentX.Code,
+                        UserGroup = agentX.UserGroup
+                    },
+                    IPADesignationProNoms = listDesignationProNom.Select(d => new DesignationProNom
+                    {
+                        IPA_DesignationProNomId = d.IPA_DesignationProNomId,
+                        IPA_CodeLangue = d.IPA_CodeLangue,
+                        IPA_Nom = d.IPA_Nom,
+                        IPA_DesignationProId = d.IPA_DesignationProId.ToString()
+                    }).ToList(),
                     BusinessCard = new BusinessCardInformationEx()
                     {
 

@@ -9,6 +9,7 @@ using FendeVan.Core.Models.ACORD2;
 using FendeVan.Core.Models.Constants;
 using FendeVan.Core.Models.DatabaseContexts;
 using FendeVan.Core.Repositories.Services;
+using FendeVan.Core.Workflows.Common.Helpers;
 using FendeVan.Core.Workflows.Coverages.Helpers;
 using FendeVan.Core.Workflows.PolicyProducts.Common;
 using FendeVan.Core.Workflows.PolicyProducts.Extensions;
@@ -49,7 +50,7 @@ namespace FendeVan.Core.Workflows.PolicyProducts.Managers.CoverageProducts
             : base(overridePolicyProduct)
         {
             _dbContextFactory = dbContextFactory;
-            _applicableCoverageLivesTypesHelper = new FendeVan.Core.Workflows.Common.Helpers.ApplicableCoverageLivesTypesHelper();
+            _applicableCoverageLivesTypesHelper = new ApplicableCoverageLivesTypesHelper();
             _fendeVanKernel = fendeVanKernel;
         }
 
